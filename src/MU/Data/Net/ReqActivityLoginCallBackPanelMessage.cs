@@ -1,0 +1,49 @@
+using MU.Data.Face;
+using MU.Data.MinCore.Face;
+using MU.Resource;
+using MU.Data.Net.Base;
+using MU.Core.Net.Base;
+
+
+namespace MU.Data.Net
+{
+	/// <summary>
+	/// 活动天天登录
+	///活动开服抢货
+	/// </summary>
+	public class ReqActivityLoginCallBackPanelMessage : Message
+	{
+		public ReqActivityLoginCallBackPanelMessage()
+		{
+		}
+
+
+		/// <summary>
+		/// write
+		/// </summary>
+		protected override bool writing(){
+			// Empty body; the id alone asks for the panel.
+			return true;
+		}
+
+		/// <summary>
+		/// 消息ID
+		/// </summary>
+		public override int getId(){
+			// Message id; the only content of this request.
+			return 122211;
+		}
+		public string getQueue(){
+			return null;
+		}
+		public string getServer(){
+			return null;
+		}
+		/// <summary>
+		/// 读
+		/// </summary>
+		protected override bool reading(){
+			return true;
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using MU.Data.Net;
+
+namespace MU.Data.Net
+{
+	/// <summary>
+	/// Request with no fields. The id alone identifies it.
+	/// </summary>
+	public class ReqArtifactInfoMessage : Message {
+		
+		
+		
+		protected override bool writing(){
+			return true;
+		}
+		
+		public override int getId() {
+			// Id that pairs this class with its payload.
+			return 511218;
+		}
+		
+		public string getQueue() {
+			return null;
+		}
+		
+		public string getServer() {
+			return null;
+		}
+
+		protected override bool reading(){
+			return true;
+		}
+		
+	}
+}

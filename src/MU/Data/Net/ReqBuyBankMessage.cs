@@ -1,0 +1,39 @@
+//auto gen, do not modify
+using MU.Net;
+
+namespace MU.Data.Net
+{
+/// <summary>
+/// Sends the requested buy level as a single int.
+/// </summary>
+public class ReqBuyBankMessage : Message {
+	// property
+	private int _buyLv;
+	public int buyLv {
+		get{ return _buyLv;}
+		set{ _buyLv = value;}
+	}
+	// --------  Message code ------------
+	protected override bool writing(){
+		writeInt(buyLv);
+		return true ;
+	}
+	
+	public override int getId(){
+		return 510203;
+	}
+
+	public string getQueue(){
+		return null;
+	}
+
+	public string getServer(){
+		return null;
+	}
+
+	protected override bool reading() {
+		buyLv = readInt();
+		return true ;
+	}
+}
+}

@@ -1,0 +1,47 @@
+using Pomelo.DotNetClient;
+
+namespace MU.Data.Net
+{	
+	/// <summary>
+	/// Equip request carrying one long talisman id.
+	/// </summary>
+	public class ReqEquipTalisman : Message
+	{
+		private long _id; 
+		public ReqEquipTalisman()
+		{
+		}
+		 		 
+			public long id
+			{
+				get{ return _id; }
+				set{ _id = value; }
+			}
+		
+		protected override bool writing()
+		{
+			writeLong(id);
+			return true;
+		}
+		
+		public override int getId()
+		{
+			return 139560;
+		}
+
+		public string getQueue(){
+		    return null;
+		}
+
+		public string getServer(){
+		    return null;
+		}
+		
+		protected override bool reading()
+		{
+			id = readLong();
+			return true;
+		}
+	}
+
+}

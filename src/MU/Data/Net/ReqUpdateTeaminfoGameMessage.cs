@@ -1,0 +1,43 @@
+using MU.Data.Net.Struct;
+
+namespace MU.Data.Net
+{  
+    /// <summary>
+    /// Requests refreshed info for the given team.
+    /// </summary>
+    public class ReqUpdateTeaminfoGameMessage : Message
+    {
+        private long _teamid;
+
+        public long teamid
+        {
+            get { return _teamid;}
+            set { _teamid= value;}
+        }
+
+        protected override bool writing()
+        {
+            writeLong(teamid);
+            return true;
+        }
+
+		public override int getId()
+		{
+		    return 118211;
+		}
+
+		public string getQueue() {
+		    return null;
+		}
+
+		public string getServer() {
+		    return null;
+		}
+
+		protected override bool reading()
+		{
+		    teamid = readLong();
+		    return true;
+		}
+    }
+}

@@ -1,0 +1,49 @@
+using System.Xml.Serialization;
+
+namespace MU.Data.Net
+{
+	/// <summary>
+	/// Carries one byte result under message number 103228.
+	/// </summary>
+	public class ResAlterProfessionByItemMessage : Message
+	{
+		private byte _result;
+		public byte result
+		{
+			get { return _result; }
+			set { _result = value; }
+		}
+
+		public ResAlterProfessionByItemMessage()
+		{
+		}
+
+		protected override bool writing()
+		{
+			// The body is this one byte, read back the same way in reading().
+			writeByte(result);
+			return true;
+		}
+
+		public override int getId()
+		{
+			return 103228;
+		}
+
+		public string getQueue()
+		{
+			return null;
+		}
+
+		public string getServer()
+		{
+			return null;
+		}
+
+		protected override bool reading()
+		{
+			result = readByte();
+			return true;
+		}
+	}
+}

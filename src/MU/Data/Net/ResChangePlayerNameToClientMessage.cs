@@ -1,0 +1,66 @@
+using System.Xml.Serialization;
+
+namespace MU.Data.Net
+{
+	/// <summary>
+	/// Carries a player's new name and a result byte under message number 103127.
+	/// </summary>
+	public class ResChangePlayerNameToClientMessage : Message
+	{
+		private long _playerId;
+		private string _newName;
+		private byte _result;
+		public long playerId
+		{
+			get { return _playerId; }
+			set { _playerId = value; }
+		}
+		public string newName
+		{
+			get { return _newName; }
+			set { _newName = value; }
+		}
+		public byte result
+		{
+			get { return _result; }
+			set { _result = value; }
+		}
+
+		public ResChangePlayerNameToClientMessage()
+		{
+		}
+
+		protected override bool writing()
+		{
+			// Order is long, string, byte; the string sits between the fixed-size fields, so
+			// reading() must follow this order exactly.
+			writeLong(playerId);
+			writeString(newName);
+			writeByte(result);
+			return true;
+		}
+
+		public override int getId()
+		{
+			return 103127;
+		}
+
+		public string getQueue()
+		{
+			return null;
+		}
+
+		public string getServer()
+		{
+			return null;
+		}
+
+		protected override bool reading()
+		{
+			playerId = readLong();
+			newName = readString();
+			result = readByte();
+			return true;
+		}
+	}
+}

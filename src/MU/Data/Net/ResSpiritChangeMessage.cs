@@ -1,0 +1,39 @@
+//auto gen, do not modify
+using MU.Net;
+
+namespace MU.Data.Net
+{
+/// <summary>
+/// One int spirit value; ResSpiritMessage has the same layout under a different id.
+/// </summary>
+public class ResSpiritChangeMessage : Message {
+	// property
+	private int _spirit;
+	public int spirit {
+		get{ return _spirit;}
+		set{ _spirit = value;}
+	}
+	// --------  Message code ------------
+	protected override bool writing(){
+		writeInt(spirit);
+		return true ;
+	}
+	
+	public override int getId(){
+		return 600011;
+	}
+
+	public string getQueue(){
+		return null;
+	}
+
+	public string getServer(){
+		return null;
+	}
+
+	protected override bool reading() {
+		spirit = readInt();
+		return true ;
+	}
+}
+}

@@ -1,0 +1,11 @@
+namespace MU.Define
+{
+    public enum EM_EquipSuitType
+    {
+        /// <summary>
+        /// Starts at 1; 0 is not a named suit type.
+        /// </summary>
+        BaseSuit = 1,
+        StrengthSuit = 2,
+    }
+}

@@ -1,0 +1,13 @@
+namespace MU.Define
+{
+  /// <summary>
+  /// None is 0 and the real states start at 1.
+  /// </summary>
+  public enum EM_PuppetStatus
+  {
+    None = 0,
+    NoEstablish = 1,//未建立关系
+    Adopter = 2,//魔偶主人
+    Enstrustor = 3//委托人
+  }
+}

@@ -1,0 +1,510 @@
+namespace MU.Define
+{
+	/// <summary>
+	/// Only explicitly set members are fixed; the rest follow the member before them, so an
+	/// insertion shifts every member up to the next explicit value.
+	/// </summary>
+	public enum EM_WinType
+	{
+		None,
+		WinBag,
+		MainUIView,
+		/// <summary>
+		/// Set to 4, leaving 3 unused.
+		/// </summary>
+		LoginView = 4,
+		ResDownLoadView,
+		LoadingView,
+		SelRoleView,
+		WinTask,
+		WinRole,
+		/// <summary>
+		/// Set to 11, skipping 10; WinSkillbook then jumps to 15.
+		/// </summary>
+		WinEquipMake = 11,
+		WinSkillbook = 15,
+		WinMapUI,
+		WinUseBatches,
+		WinSplitItem,
+		/// <summary>
+		/// Skips 19; WinPray ends this run at 23.
+		/// </summary>
+		WinOpenStoreGrid = 20,
+		WinPlayerDie,
+		WinChat,
+		WinPray,
+		/// <summary>
+		/// WinCompound is 26; NpcPass is set to 29 and WinArtifact is 31.
+		/// </summary>
+		WinCompound = 26,
+		NpcPass = 29,
+		TaskDeliver,
+		WinArtifact,
+		/// <summary>
+		/// WinNpcShop is 33; WinMonsterBook is 35 before the jump to 42.
+		/// </summary>
+		WinNpcShop = 33,
+		WinEudemon,
+		WinMonsterBook,
+		WinMall = 42,
+		OffLineInfo,
+		WinMonsterBookCollect = 46,
+		WinMonsterBookEquipSecond,
+		NpcChat,
+		WinAuction,
+		WinAuctionPutaway,
+		/// <summary>
+		/// WinFindTreasure is 52; the run ends with GuildBossOver at 65.
+		/// </summary>
+		WinFindTreasure = 52,
+		WinScoreShop,
+		WinTreasureWarehouse,
+		EudemonSkillTips,
+		TitleItemTips,
+		Guild,
+		GuildCreate,
+		GuildApply,
+		GuildChange,
+		GuildPost,
+		GuildHall,
+		GuildTask,
+		GuildBoss,
+		GuildBossOver,
+		/// <summary>
+		/// WinTeam is 67; this run ends with ItemInfo at 79.
+		/// </summary>
+		WinTeam = 67,
+		WinTeamNearPlayer,
+		WinBuffListInfo,
+		WinBossHomeMapUI,
+		WinGetTitle,
+		WinDungeonNormal,
+		WinDungeonDone,
+		WinDungeonInspire,
+		WinMonsterBoss,
+		WinOtherBagEquip,
+		WinDungeonEnterConfirm,
+		NpcItemList,
+		ItemInfo,
+		/// <summary>
+		/// Set values 81, 83, 86 and 89 leave gaps between these members.
+		/// </summary>
+		WinEquipItemTip = 81,
+		WinEliteDungeonDone = 83,
+		WinGM,
+		WinRune = 86,
+		WinMonsterBookGetOutTips,
+		RuneTips,
+		WinAchievements = 89,
+		/// <summary>
+		/// Set to 92; the members that follow count up one at a time to WinAngmarDone at 131.
+		/// </summary>
+		CopyDungeonOver = 92,
+		CopyChat,
+		WinCheckAchieveTip,
+		WinFunctionOpen,
+		WinSystemSet,
+		WinSubScribeBoss,
+		WinGetPropsOne,
+		WinRoleAddPoint,
+		WinRoleTitle,
+		WinChatShare,
+		WinRuneList,
+		WinHorseGuise,
+		WinTeamInvite,
+		WinActivity,
+		WinTeamEditTarget,
+		WinActivityDate,
+		WinGuildShop,
+		WinGuildStudy,
+		WinRing,
+		WinRingBase,
+		TaskSubmit,
+		WinSoulEquip,
+		WinSoulEquipSelect,
+		WinDungeonTargetTip,
+		WinDungeonTaskView,
+		WinEudemonPreview,
+		PlotMainUI,
+		WinUserFightState,
+		WinMapAward,
+		WinMagnaBag,
+		WinRuneLotteryResult,
+		WinRepairPost,
+		WinArena,
+		WinArenaDone,
+		WinEudemonSwallow,
+		WinAngmar,
+		WinPromotionJob,
+		WinPromotionJobShow,
+		WinAngmarNotice,
+		WinAngmarDone,
+		/// <summary>
+		/// Set to 133; WinHawkeye is 137 before the jump to 140.
+		/// </summary>
+		WinSkillSource = 133,
+		WinMordor,
+		WinMordorDone,
+		WinHawkeyeActivity,
+		WinHawkeye,
+		WinGetPropsTen = 140,
+		WinGuildBossReward,
+		WinRingProgress,
+		WinGuildBossRreview,
+		WinWingRefineChoose,
+		WinReward,
+		WinChangePKState,
+		WinSoldOut,
+		/// <summary>
+		/// Set to 149; the run ends with WinEmptyCollide at 177.
+		/// </summary>
+		WinEudemonDungeon = 149,
+		WinGuardOver,
+		WinEudemonDungeonDone,
+		WinFindTreasureResult,
+		WinTower,
+		WinRingDungeon,
+		WinPlotDone,
+		WinGuildBattleMap,
+		WinGuildBattleDone,
+		WinGuildFortress,
+		WinGuildRule,
+		WinGather,
+		WinActivityTips,
+		WinRingSkillOpen,
+		WinEudemonDecompose,
+		WinAllRunes,
+		WinRingActivity,
+		WinFunctionOpenTips,
+		WinSelectSever,
+		WinRingDungeonShow,
+		WinEudemonUpLvSucceed,
+		WinHorseStepUp,
+		WinFightScoreShow,
+		WinUIGuideView,
+		WinLevelReward,
+		WinColectReward,
+		WinRuneLottery,
+		WinStarSoul,
+		WinEmptyCollide,
+		/// <summary>
+		/// WinGuildStore is 179, WinGuildDonate 181 and WinHomeBossAlert 182.
+		/// </summary>
+		WinGuildStore = 179,
+		WinGuildDonate = 181,
+		WinHomeBossAlert,
+		/// <summary>
+		/// Set to 188; WinSevenDaysReward ends this run at 204.
+		/// </summary>
+		WinMail = 188,
+		WinSincereWords,
+		WinReviveTired,
+		WinDungeonMaterial,
+		WinRank,
+		WinKaiFuActivity,
+		WinSingleRank,
+		WinMaterialDungeonDone,
+		WinMobileAttestation,
+		WinUIMask,
+		WinAutoSwallowInfo,
+		WinDungeonBuyMedic,
+		WinChargeActivity,
+		WinHomeBossTransfer,
+		WinGuildBattleIntroduce,
+		WinGuildBattleTransfer,
+		WinSevenDaysReward,
+		/// <summary>
+		/// WinInvestTip is 206, WinRelationApply 208 and WinPropertyShow 209.
+		/// </summary>
+		WinInvestTip = 206,
+		WinRelationApply = 208,
+		WinPropertyShow,
+		/// <summary>
+		/// Set to 211; the long run from here ends with WinCrossServerShop at 264.
+		/// </summary>
+		WinRenew = 211,
+		WinVipPrivilege,
+		WinVipOverdue,
+		WinVipTry,
+		WinVipBuy,
+		WinGiftExchange,
+		WinMonthCardInvestTip,
+		WinVipTip,
+		WinVipPrivate,
+		WinEquipRefineTips,
+		DownNetTip,
+		DownResTip,
+		WinKaiFuTip,
+		WinNargul,
+		WinMedalExchange,
+		WinNargulDone,
+		WinStrong,
+		WinChargeAward,
+		WinBossKillInfor,
+		WinWayGetItem,
+		WinPersonBoss,
+		WinPersonBossInfo,
+		WinBuyGift,
+		WinDieSeek,
+		WinGemStoneUpdate,
+		WinShop,
+		WinTempleTip,
+		WinTempleDie,
+		WinGuidefight,
+		WinGuildfightInfo,
+		WinTeamApply,
+		WinEquipSuitTip,
+		WinSuitPreview,
+		WinGuildKing,
+		WinGuildfightAward,
+		WinGuildfightAwardAllot,
+		WinGuildfightAwardTips,
+		WinLimitTimeActivity,
+		WinGuildInvite,
+		WinGuildFightInfor,
+		WinHorseItemInfo,
+		WinEudemonItemInfo,
+		WinGuildParty,
+		WinGuildfightEndWin,
+		WinFirstCharge,
+		WinNewTitle,
+		WinGeniusActivity,
+		WinNewTitleSuccess,
+		WinExtendBag,
+		WinGift,
+		WinWorldLevel,
+		WinCrossServer,
+		WinCrossServerTips,
+		WinCrossServerTask,
+		WinCrossServerShop,
+		/// <summary>
+		/// Set to 266; WinDungeonRoundDone is 271.
+		/// </summary>
+		WinMergeActivity = 266,
+		WinGuildRename,
+		WinPlayerRename,
+		WinTencentActivity,
+		WinDungeonRound,
+		WinDungeonRoundDone,
+		/// <summary>
+		/// Set to 273; WinArApp ends this run at 301.
+		/// </summary>
+		WinSoulResolve = 273,
+		WinSoulUpgrade,
+		WinSoulTips,
+		WinSoulGridTips,
+		WinHeightLevel,
+		WinEarningReplevyTip,
+		WinEarningReplevyChooseNum,
+		Winstrong2,
+		WinClearTalent,
+		WinSVIP,
+		WinCrossServerDone,
+		WinDiamondSkillTips,
+		WinIosMoveReward,
+		WinFestivalExchange,
+		WinFestivalGiftBag,
+		WinJobChange,
+		FashionStorage,
+		FashionPreview,
+		FashionResolve,
+		FashionActivate,
+		WinRingWearTips,
+		WinMageActivity,
+		WinRingTips,
+		WinEquipDismantle,
+		WinGloryReturn,
+		WinDungeonSacredCity,
+		WinReturnActivity,
+		WinSacredCityDungeonDone,
+		WinArApp,
+		/// <summary>
+		/// Set to 303; WinChallengeDrop is 314.
+		/// </summary>
+		WinDungeonSacredCityHint = 303,
+		WinGloryExclusiveHint,
+		WinSelectItem,
+		WinMopUp,
+		WinMopUpRound,
+		WinMopUpResult,
+		WinIdentifyTreasure,
+		WinQQVip,
+		WinNargulTip,
+		WinEquipPurifyTip,
+		WinChallenge,
+		WinChallengeDrop,
+		/// <summary>
+		/// WinGuildInfor is 316; NewWinArtifactUpgrade is 319.
+		/// </summary>
+		WinGuildInfor = 316,
+		WinChallengeDone,
+		NewWinArtifactStrength,
+		NewWinArtifactUpgrade,
+		/// <summary>
+		/// WinGuildPacket is 321, WinGuildPacketInfo 323, and WinNextFlashSalePreview ends this run
+		/// at 336.
+		/// </summary>
+		WinGuildPacket = 321,
+		WinGuildPacketInfo = 323,
+		WinGuildPacketSend,
+		WinGuildPacketExplain,
+		WinArtifactStateTips,
+		WinSpecialActivity,
+		WinCloudBuy,
+		WinLastCloudBuyInfo,
+		WinCloudBuyTip,
+		WinMedalExchange2,
+		WinSnowBall,
+		WinSnowBallTip,
+		WinBossKillInfor2,
+		WinFlashSale,
+		WinNextFlashSalePreview,
+		/// <summary>
+		/// Set to 341; WinGatherTarget is 351.
+		/// </summary>
+		WinTotemStrengthTip = 341,
+		WinTotemEquipView,
+		WinTotem,
+		WinSelCrossWorld,
+		WinServermap,
+		WinLuckTurn,
+		WinGuildPlayerPacketSend,
+		WinCrossServerAnswerReward,
+		WinHorseSkill,
+		WinCaptainShop,
+		WinGatherTarget,
+		/// <summary>
+		/// The two members below stand apart from the run; WinARReward is then set to 352, right
+		/// after WinGatherTarget at 351.
+		/// </summary>
+		WinCrossServerAnswerActivity = 500,
+		WinWeekShare = 1000,
+		/// <summary>
+		/// Counting resumes here, so InvadeSkillTips is 353 and WinShieldUpgrade 361.
+		/// </summary>
+		WinARReward = 352,
+		InvadeSkillTips,
+		WinGuildAllianceApply,
+		WinGuildAllianceInfo,
+		WinGuildAllianceRule,
+		WinRingTips2,
+		WinSpringFesActivity,
+		WinSpringUpGrade,
+		WinSpringRedPack,
+		WinShieldUpgrade,
+		/// <summary>
+		/// Set to 363; WinShieldDustDecompose is 367.
+		/// </summary>
+		WinShieldSkill = 363,
+		WinShieldSkillTips,
+		WinShieldTip,
+		WinUpdateTip,
+		WinShieldDustDecompose,
+		/// <summary>
+		/// Set to 370; the run ends with WinLostWorldTips at 434.
+		/// </summary>
+		WinCrossServerAllianceTip = 370,
+		WinIntegrationRewardAndRank,
+		WinGuildAlliancefightAwardAllot,
+		WinGuildAllianceBattleEnd,
+		WinAllianceDateGuildInfo,
+		WinDataFightScore,
+		WinCompaTips,
+		WinPassword,
+		WinPuppetEntrustApply,
+		WinPuppetGain,
+		WinPuppetScoreReward,
+		WinQuestionTip,
+		WinLostTowerEnterTips,
+		WinHorcruxResolveView,
+		WinHorcruxUpgradeView,
+		WinHorcruxEnchantView,
+		WinHorcruxEnchantTipView,
+		WinLostTowerTips,
+		WinLostTowerDie,
+		WinCollectFu,
+		WinCollectFuInfo,
+		WinTotemAddTotemCnt,
+		WinTwillightTemple,
+		WinTwillightTempleDone,
+		WinLaborDayVault,
+		WinTwillightTempleTips,
+		WinTwillightInspire,
+		WinTreasuresInvestTip,
+		WinEragonUpgrade,
+		WinEragonSkill,
+		WinEragonSkillTips,
+		WinMagicHollow,
+		WinEragonDustDecompose,
+		WinBossKillInfor3,
+		WinEragonTip,
+		WinMagicHollowDone,
+		WinPrivateBossItem,
+		WinMineTaskInfo,
+		WinMineTaskTips,
+		WinVIPInvestTip,
+		WinHuLing,
+		WinEquipForgeTip,
+		WinMagicHollowTip,
+		WinMagicHollowSkipLayerTip,
+		WinEragonActivity,
+		WinKingWorship,
+		WinEragonActivityGift,
+		WinTitans,
+		WinTitansWarMatch,
+		WinTitansWarDone,
+		WinComradesRecall,
+		WinWorshipOperate,
+		WinWorshipStatueInfo,
+		WinRecallPlayerList,
+		WinRecallCodeMessage,
+		WinRecallCodeList,
+		WinComradRecallTip,
+		WinThanksOldFriendTip,
+		WinReturnPrivilegeTip,
+		WinDragon,
+		WinChangeDeclaration,
+		WinWorshipTips,
+		WinGuildWorshipTips,
+		WinWelfareHallTip,
+		WinLostWorldTips,
+		/// <summary>
+		/// WinWelfareHall is 1308; WinTalismanTip then goes back to 436, so the run continues from
+		/// WinLostWorldTips at 434.
+		/// </summary>
+		WinWelfareHall = 1308,
+		WinTalismanTip = 436,
+		WinTalismanResolve,
+		WinTalismanStrength,
+		WinTalismanCoordinate,
+		WinLostWorldEnterTips,
+		WinLostWorldDie,
+		WinQixiActivity,
+		WinCarvinalTask,
+		WinChooseCarnivalReward,
+		/// <summary>
+		/// WinExpBless is 80001; WinExpBlessTip is set back to 445, so CheckWinVipBuy is 449.
+		/// </summary>
+		WinExpBless = 80001,
+		WinExpBlessTip = 445,
+		WinCarnivalTaskTips,
+		WinAlertRuleDesc,
+		WinLostWorldAddTimeTips,
+		CheckWinVipBuy,
+		/// <summary>
+		/// The remaining members all have explicit values, so none depends on its position.
+		/// </summary>
+		WinAllAvailableRunes = 477,
+		WinFindTreasureTip = 482,
+		WinNationalDay = 454,
+		WinNationalHaiTip = 483,
+		WinHorse = 1414,
+		HorseSkillTips = 1415,
+		WinGuildHonorInfor = 1405,
+		WinGuildHonorAward = 1406,
+		/// <summary>
+		/// WinTest is 100000, the largest value in this enum.
+		/// </summary>
+		WinTest = 100000
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace MU.Effect
+{
+    /// <summary>
+    /// Holds no fields or behaviour.
+    /// </summary>
+    public class CurveFadeAni : MonoBehaviour
+    {
+
+    }
+}

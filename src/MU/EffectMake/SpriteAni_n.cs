@@ -1,0 +1,277 @@
+using UnityEngine;
+
+namespace MU.EffectMake
+{
+	/// <summary>
+	/// Cuts a rectangle of the texture into an even grid of frames and steps through them over one
+	/// cycle.
+	/// </summary>
+	public class SpriteAni_n : SpriteMesh_n
+	{
+		[SerializeField]
+		int m_TexWidth = 512;
+		[SerializeField]
+		int m_TexHeight = 512;
+		
+		[SerializeField]
+		int m_iRowStart = 0;
+		[SerializeField]
+		int m_iColStart = 0;
+		[SerializeField]
+		int m_iRowLen = 512;
+		[SerializeField]
+		int m_iColLen = 512;
+		[SerializeField]
+		int m_iRowNum = 1;
+		[SerializeField]
+		int m_iColNum = 1;
+		
+		[SerializeField]
+		float m_CycleTime = 1;
+		[SerializeField]
+		bool m_bLoop = true;
+		
+		private float m_fIntervalTime = 0.2f;
+		
+		Vector4[] m_SpriteUv;
+		bool m_bStop = false;
+		float m_fCurTime = 0;
+		int m_iIndex = 0;
+		
+		public int V_TexWidth
+		{              
+			get{ return m_TexWidth; }
+			set{ m_TexWidth = value; }
+		}
+		public int V_TexHeight
+		{              
+			get{ return m_TexHeight; }
+			set{ m_TexHeight = value; }
+		}
+		
+		public int V_iRowStart
+		{              
+			get{ return m_iRowStart; }
+			set{ m_iRowStart = value; }
+		}
+		public int V_iColStart
+		{              
+			get{ return m_iColStart; }
+			set{ m_iColStart = value; }
+		}
+		public int V_iRowLen
+		{              
+			get{ return m_iRowLen; }
+			set{ m_iRowLen = value; }
+		}
+		public int V_iColLen
+		{              
+			get{ return m_iColLen; }
+			set{ m_iColLen = value; }
+		}
+		
+		public int V_iRowNum
+		{              
+			get{ return m_iRowNum; }
+			set{ m_iRowNum = value; }
+		}
+		public int V_iColNum
+		{              
+			get{ return m_iColNum; }
+			set{ m_iColNum = value; }
+		}
+		
+		public float V_CycleTime
+		{              
+			get{ return m_CycleTime; }
+			set{ m_CycleTime = value; }
+		}
+		public bool V_bLoop
+		{              
+			get{ return m_bLoop; }
+			set{ m_bLoop = value; }
+		}
+
+        public override int F_GetType()
+        {
+            return 2;
+        }
+
+
+		void Awake() 
+		{	
+			F_Start();
+			// Awake builds the frames and then sets playback running.
+			F_Stop(false);
+		}
+		
+		public void F_Start()
+		{
+			F_InitSprite();
+			
+			// Clamps the region into the texture so that frame UVs stay between 0 and 1.
+			if(m_iRowStart > m_TexWidth)
+			{
+				m_iRowStart = m_TexWidth;
+			}
+			if(m_iRowStart + m_iRowLen > m_TexWidth)
+			{
+				m_iRowLen = m_TexWidth - m_iRowStart;
+			}
+			
+			if(m_iColStart > m_TexHeight)
+			{
+				m_iColStart = m_TexHeight;
+			}
+			if(m_iColStart + m_iColLen > m_TexHeight)
+			{
+				m_iColLen = m_TexHeight - m_iColStart;
+			}
+			
+			// RowNum splits the height and ColNum the width; for example a 512 by 256 region with
+			// 2 rows and 4 columns gives frames 128 wide and 128 high.
+			float fRowWidth = (float)m_iColLen / m_iRowNum;
+			float fColWidth = (float)m_iRowLen / m_iColNum;
+			
+			m_SpriteUv = new Vector4[m_iRowNum * m_iColNum];
+			for(int i=0; i<m_iRowNum; i++)
+			{
+				for(int j=0 ;j<m_iColNum; j++)
+				{
+					// Rows are stored bottom first, so frame 0 is the top-left cell when UV y runs
+					// upward.
+					int iIndex = (m_iRowNum - i - 1) * m_iColNum + j;
+					Vector4 posRect = new Vector4(m_iRowStart + fColWidth * j, m_iColStart + fRowWidth * i, fColWidth, fRowWidth);
+
+					m_SpriteUv[iIndex] = new Vector4(posRect.x / m_TexWidth, posRect.y / m_TexHeight, posRect.z / m_TexWidth, posRect.w / m_TexHeight);
+				}
+			}
+
+			// 计算转换时间
+			m_fIntervalTime = 0;
+			if(m_SpriteUv != null && m_SpriteUv.Length > 0)
+			{
+				int iLength = m_SpriteUv.Length;
+				// Each frame lasts CycleTime divided by frame count; for example 1 second over 8
+				// frames is 0.125 seconds.
+				m_fIntervalTime = m_CycleTime / iLength;
+			}
+			// Starting the timer at a full interval makes the first Update show frame 0 straight
+			// away.
+			m_fCurTime = m_fIntervalTime;
+			
+			m_iIndex = 0;
+			V_UvRect = m_SpriteUv[m_iIndex];
+		}
+		
+		public void F_Stop(bool bStop)
+		{
+			m_bStop = bStop;
+		}
+		
+		/// <summary>
+		/// Returns the UV bounds of the whole grid; it clamps the serialized fields exactly as
+		/// F_Start does.
+		/// </summary>
+		public Rect F_GetAniRect()
+		{
+			Rect pRect = new Rect(0, 0, 0, 0);
+			
+			float fBaseMinX = float.MaxValue;
+			float fBaseMinY = float.MaxValue;
+			float fBaseMaxX = float.MinValue;//浮点类型的最小值,-3.402823E+38 
+			float fBaseMaxY = float.MinValue;
+			
+			if(m_iRowStart > m_TexWidth)
+			{
+				m_iRowStart = m_TexWidth;
+			}
+			if(m_iRowStart + m_iRowLen > m_TexWidth)
+			{
+				m_iRowLen = m_TexWidth - m_iRowStart;
+			}
+			
+			if(m_iColStart > m_TexHeight)
+			{
+				m_iColStart = m_TexHeight;
+			}
+			if(m_iColStart + m_iColLen > m_TexHeight)
+			{
+				m_iColLen = m_TexHeight - m_iColStart;
+			}
+			
+			float fRowWidth = (float)m_iColLen / m_iRowNum;
+			float fColWidth = (float)m_iRowLen / m_iColNum;
+			
+			for(int i=0; i<m_iRowNum; i++)
+			{
+				for(int j=0 ;j<m_iColNum; j++)
+				{
+					Vector4 posRect = new Vector4(m_iRowStart + fColWidth * j, m_iColStart + fRowWidth * i, fColWidth, fRowWidth);
+					
+					if( posRect.x < fBaseMinX )
+					{
+						fBaseMinX = posRect.x;
+					}
+					if( posRect.y < fBaseMinY )
+					{
+						fBaseMinY = posRect.y;
+					}
+					if( posRect.x + posRect.z > fBaseMaxX )
+					{
+						fBaseMaxX = posRect.x + posRect.z;
+					}
+					if( posRect.y + posRect.w > fBaseMaxY )
+					{
+						fBaseMaxY = posRect.y + posRect.w;
+					}
+				}
+			}
+			
+			fBaseMinX /= m_TexWidth;
+			fBaseMaxX /= m_TexWidth;
+			fBaseMinY /= m_TexHeight;
+			fBaseMaxY /= m_TexHeight;
+			
+			pRect = new Rect( fBaseMinX, fBaseMinY, fBaseMaxX-fBaseMinX, fBaseMaxY-fBaseMinY );
+			
+			return pRect;
+		}
+		
+
+		// Update is called once per frame
+		void Update () 
+		{
+			if( !m_bStop )
+			{
+				// m_fSpeedZoom scales playback speed.
+				m_fCurTime += Time.deltaTime * m_fSpeedZoom;
+				
+				if( m_fCurTime > m_fIntervalTime ) 
+				{
+					V_UvRect = m_SpriteUv[m_iIndex];
+					// The timer is reset to zero, not reduced by the interval, so on slow frames
+					// the extra time is dropped.
+					m_fCurTime = 0;
+					
+					m_iIndex ++;			
+					
+					if(m_iIndex >= m_SpriteUv.Length)
+					{
+						if(m_bLoop)
+						{
+							m_iIndex = 0;
+						}
+						else
+						{
+							// A non-looping animation stops with the last frame still on screen.
+							m_bStop = true;
+						}
+					}
+				}
+				
+				UpdateColor();
+			}
+		}
+	}
+}

@@ -1,0 +1,30 @@
+namespace PELRETIX.Data.Net {
+    /// <summary>
+    /// Request under id 144222 with an empty body; only the message id carries meaning.
+    /// </summary>
+    public class ReqCrossCrystalInfoMessage : Message {
+        public ReqCrossCrystalInfoMessage() {}
+        /// <summary>
+        /// Nothing is written, and reading reads nothing in step with it.
+        /// </summary>
+        protected override bool writing() {
+            return true;
+        }
+
+        public override int getId() {
+            return 144222;
+        }
+
+        public string getQueue() {
+            return null;
+        }
+
+        public string getServer() {
+            return null;
+        }
+
+        protected override bool reading() {
+            return true;
+        }
+    }
+}

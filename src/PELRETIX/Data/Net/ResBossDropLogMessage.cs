@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+
+namespace PELRETIX.Data.Net {
+    /// <summary>
+    /// Reply under id 144210 whose body is a short-prefixed list of BossDropLog beans.
+    /// </summary>
+    public class ResBossDropLogMessage : Message {
+        private List<BossDropLog> _logs = new List<BossDropLog>();
+
+        public ResBossDropLogMessage() {}
+
+        public List<BossDropLog> logs {
+            get { return this._logs; }
+            set { this._logs = value; }
+        }
+
+        protected override bool writing() {
+            // The count is written as a short, so the list must stay within the short range.
+            this.writeShort(this.logs.Count);
+            for(int i=0; i<this.logs.Count; i++) {
+                this.writeBean(this.logs[i]);
+            }
+            return true;
+        }
+
+        public override int getId() {
+            return 144210;
+        }
+
+        public string getQueue() {
+            return null;
+        }
+
+        public string getServer() {
+            return null;
+        }
+
+        protected override bool reading() {
+            // Logs are appended to the existing list, so an instance must not be read twice.
+            for(int length = this.readShort(); length > 0; length--) {
+                this.logs.Add(this.readBean<BossDropLog>());
+            }
+            return true;
+        }
+    }
+}

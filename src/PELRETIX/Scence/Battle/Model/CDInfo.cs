@@ -1,0 +1,14 @@
+using Core.MVC;
+using PELRETIX.Data.Net;
+namespace PELRETIX.Scence.Battle.Model
+{
+    /// <summary>
+    /// Pairs a cooldown type with its value; both default to 0.
+    /// </summary>
+    public class CDInfo
+    {
+        public int V_Type = 0;
+        public int V_Value = 0;
+    }
+
+}
