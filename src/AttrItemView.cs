@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
-using PELRETIX.Common;
-using PELRETIX.Base.Eudemon;
-using PELRETIX.Data.Config;
-using PELRETIX.UI.Base;
+using MU.Common;
+using MU.Base.Eudemon;
+using MU.Data.Config;
+using MU.UI.Base;
 using UnityEngine;
-using PELRETIX.Manager;
-using PELRETIX.Bag;
-using PELRETIX.Scence.Battle.EntityView;
-using PELRETIX.Scence.Battle;
-using PELRETIX.Tool;
+using MU.Manager;
+using MU.Bag;
+using MU.Scence.Battle.EntityView;
+using MU.Scence.Battle;
+using MU.Tool;
 using Core.Asset;
 
 public class AttrItemView : BaseMonoBehaviour

@@ -3,37 +3,17 @@ using UnityEngine;
 using Core.Panel;
 using Core.Sound;
 using MU.Manager;
-using Core.Utility;
 using MU.Define;
 using MU.UI;
 using MU.Scence.Battle.Model;
-using MU.Tools;
 using MU.Data.Config;
-using Core.MVC.View.Command;
 using Core;
 using Core.Asset;
-using Core.Extend;
 using MU.Scence;
-using MU.Platform;
 using MU.Data;
-using Core.Log;
 using MU;
-using LuaFramework;
-using MU.ScriptEngine;
-using MU.Scence.Battle.Model.Maze;
-using MU.UI.Notice;
-using MU.Item;
 using UnityEngine.SocialPlatforms;
-using MU.Function;
-using MU.Sound;
 
-using MU.UI.Confirm;
-using MU.UI.EquipmentCompose;
-using MU.Scence.Battle.Controller;
-using MU.Scence.Battle.Model.Personality;
-using MU.Scence.Battle.View.Effect;
-using MU.Scence.Battle.Model.Entity;
-using MU.Activity;
 
 public class BtnSincereWords : BaseMonoBehaviour {
     /// <summary>

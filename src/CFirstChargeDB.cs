@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MU.Base.DB;
 using MU.Tool;
-using CSEngine;
 
 /// <summary>
 /// Caches first-purchase offers keyed by int id.

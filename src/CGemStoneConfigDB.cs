@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MU.Base.DB;
 using MU.Data.Config;
-using CSEngine;
 
 /// <summary>
 /// Caches gem rows by id and socketing rows by a composite string key.

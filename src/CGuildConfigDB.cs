@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MU.Base.DB;
-using CSEngine;
 
 /// <summary>
 /// Caches guild tables and derives the banner level at which each guild feature opens.

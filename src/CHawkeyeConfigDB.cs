@@ -4,7 +4,6 @@ using UnityEngine;
 using MU.Base.DB;
 using MU.Data;
 using MU.Data.Config;
-using ShartZipLib;
 
 public class CHawkeyeConfigDB : ConfigBase
 {

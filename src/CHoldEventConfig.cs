@@ -3,7 +3,6 @@ using UnityEngine;
 using MU.Base.DB;
 using MU.Data;
 using MU.Data.Config;
-using ShartZipLib;
 
 public class CHoldEventConfig : ConfigBase
 {

@@ -1,6 +1,5 @@
 using System;
 
-using MU.Config;
 using MU.Base.DB;
 using MU.Data.Config;
 using UnityEngine;

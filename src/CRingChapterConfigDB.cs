@@ -2,8 +2,6 @@ using System.Collections.Generic;
 
 using MU.Base.DB;
 using MU.Base;
-using MU.Config;
-using MU.Base.RESM;
 using MU.Data.Config;
 
 public class CRingChapterConfigDB: ConfigBase

@@ -2,7 +2,6 @@ using Core.MVC;
 using MU.Define;
 using MU.Scence.Battle.Model;
 using UnityEngine;
-using Core.UI;
 using MU.Scence.Battle;
 using Core.Panel;
 using MU.Scence;

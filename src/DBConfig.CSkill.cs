@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using PELRETIX.Base.DB;
-using PELRETIX.Common;
-using PELRETIX.Data.Config;
-using PELRETIX.Scence.Battle;
+using MU.Base.DB;
+using MU.Common;
+using MU.Data.Config;
+using MU.Scence.Battle;
 
 /// <summary>
 /// Lookup tables for skills, combos, buffs, talents, innate and invasion skills. F_InitConfigInfo

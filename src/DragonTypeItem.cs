@@ -7,22 +7,13 @@ using MU.Data;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
-using MU.Event;
 using MU.Manager;
-using MU.Network;
-using MU.Network.GameService;
-using MU.Network.GuildService.C;
 using MU.Property;
-using MU.Resource;
-using MU.Tutorial;
 using MU.UI;
-using MU.UI.Avatar;
 using MU.UI.Base;
 using MU.UI.Tip;
 using Pathfinding;
-using pbc;
 using UnityEngine;
-using xp_core;
 
 /// <summary>
 /// A grade slot for one dragon. It shows fill progress, the max marker, connector bars, selection,

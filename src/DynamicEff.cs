@@ -1,6 +1,5 @@
 using Core.Timer;
 using MU.Define;
-using MU.Loader;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using MU.Tool;

@@ -4,11 +4,9 @@ using MU.Manager;
 using MU.Data.Config;
 using MU.Property;
 using MU.Bag;
-using MU.Resource;
 using MU.Data;
 using MU.Common;
 using MU.UI.Base;
-using MU.UI.Item;
 
 /// <summary>
 /// Enhancing-list entry; it holds the equipment item, shows its name with the enhancement level,

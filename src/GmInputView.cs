@@ -1,13 +1,10 @@
 using MU.Data.Net;
 using Core.Net.Sockets;
 using UnityEngine;
-using Data.Config;
 using Core.Panel;
 using MU.Data.Config;
 using MU.UI;
-using Data.DB;
 using MU.Scence.Battle;
-using Core.Manager;
 using MU.Define;
 
 public class GmInputView : BaseMonoBehaviour

@@ -1,11 +1,8 @@
 using UnityEngine;
 using Core.MVC;
-using Core.Tool;
 using MU.Base.CoolDown;
 using MU.Base.DB;
-using MU.Bag.Console;
 using MU.Data.Config;
-using MU.Debug.Module;
 using MU.Define;
 
 /// <summary>

@@ -1,10 +1,8 @@
-using PELRETIX.Base.DB;
-using PELRETIX.Scence.Battle;
-using PELRETIX.Skill;
-using PELRETIX.Tool;
+using MU.Base.DB;
+using MU.Scence.Battle;
+using MU.Tool;
 using UnityEngine;
-using PELRETIX.Define;
-using PELRETIX.UI.Campaign;
+using MU.Define;
 
 /// <summary>
 /// Icon cell for one learned skill on the horse panel; it keeps the data for the tips window.

@@ -1,11 +1,9 @@
 using UnityEngine;
 
 using MU;
-using MU.Res;
 using MU.Tool;
 using MU.Define;
 using System;
-using zxing.client;
 using MU.Scence.Battle;
 using System.Threading;
 

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections;
 using System.Collections.Generic;
-using Core.Managers;
 using UnityEngine;
 
 /// <summary> 贴图节点  </summary>

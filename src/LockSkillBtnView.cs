@@ -3,10 +3,8 @@ using MU.Data.Config;
 using MU.Data;
 using MU.Tool;
 using MU.UI.Ring;
-using Data.Config;
 using Core.Panel;
 using MU.Scence.Battle;
-using Core.Manager;
 using MU.Manager;
 using MU.Scence.Plot;
 

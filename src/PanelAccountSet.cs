@@ -8,9 +8,8 @@ using MU.UI;
 using MU.Scence.GameLogin;
 using MU.Tool;
 using MU.Entity;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Task;
-using MU.UI.Home;
 using MU.Scence;
 using MU.Data.Config;
 

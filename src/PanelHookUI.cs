@@ -1,15 +1,12 @@
 using UnityEngine;
 
 using Core.Panel;
-using Core.MVC.Base;
 
 using MU.Define;
 using MU.UI;
-using MU.Util;
 using MU.Data.Config;
 
 using MU.Scence.Battle;
-using Game.MU.Se;
 
 public class PanelHookUI : BaseTabPanel
 {

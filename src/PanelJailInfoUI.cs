@@ -9,14 +9,13 @@
 using UnityEngine;
 using Core.Panel;
 using MU.Define;
-using MU.Resource;
 using MU.UI;
 using MU.Common;
 using MU.Scence.Battle;
 using MU.Entity;
 using MU.Data;
 using Core.Timer;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Manager;
 
 #endregion

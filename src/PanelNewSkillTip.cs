@@ -3,8 +3,6 @@ using MU.Define;
 using Core.Panel;
 using MU.Tool;
 using MU.Manager;
-using MU.Config;
-using MU.Skill;
 using MU.Data.Config;
 using Core.Timer;
 using MU.Scence.Plot;

@@ -3,16 +3,12 @@ using System;
 using System.Collections.Generic;
 
 using Core.Panel;
-using Core.MVC.Base;
-using Core.Util;
 
 using MU.Define;
 using MU.UI;
-using MU.Util;
 using MU.Data.Config;
 
 using MU.Scence.Battle;
-using Game.MU.Se;
 
 public class PanelPrivateUI : BaseTabPanel
 {

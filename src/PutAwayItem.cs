@@ -5,7 +5,6 @@ using MU.UI;
 
 
 using MU.Scence.Battle;
-using DG.Tweening;
 
 
 /// <summary>

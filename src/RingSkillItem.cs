@@ -3,7 +3,6 @@ using MU.Base.Ring;
 using MU.Define;
 using MU.Tool;
 using MU.UI.Tip;
-using MU.UI.Village;
 using UnityEngine;
 /// <summary>
 /// One entry in the ring skill list; shows icon, name and lock state, and on click marks itself

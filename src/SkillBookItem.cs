@@ -1,7 +1,6 @@
 using System;
 using MU.Base.Ring;
 using MU.Define;
-using MU.Msg;
 using MU.Tool;
 using MU.UI.Base;
 using MU.UI.Ring;

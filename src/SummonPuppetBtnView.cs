@@ -1,8 +1,8 @@
 using UnityEngine;
 using Core.MVC;
-using PELRETIX.Define;
+using MU.Define;
 using Core.Panel;
-using PELRETIX.Scence.Battle;
+using MU.Scence.Battle;
 
 /// <summary>
 /// 城镇主界面傀儡师招财招人按钮

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Core.Panel;
-using Core.Utility;
 using MU.Define;
 
 public class TaskFinishTips : BaseTips 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using MU.Define;
 using MU.Manager;
-using MUNetwork.PacketHandle;
-using MU.Event;
 using MU.Common;
 using Core.Timer;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using MU.Manager;
 using Core.Panel;
 using MU.Data.Config;
-using MU.DataMgr;
 using MU.Define;
 
 /// <summary>

@@ -1,7 +1,4 @@
 using UnityEngine;
-using MU.Game;
-using MU.Res;
-using MU.Script;
 using Core.Asset;
 using MU;
 using MU.Manager;

@@ -1,15 +1,11 @@
 using System.Collections.Generic;
 using MU.Data.Net;
 using MU.Data.Config;
-using MU.Data.Session;
 using MU.Scence.Battle.Model;
 using MU.Scence.Battle;
-using MU.Base.Raid;
 using MU.Data;
-using MU.Module;
 using MU.Define;
 using MU.StateMachine;
-using MU.Scence.Battle.Entity;
 //服务器推送的使用技能通知单条目标的
 public  class FightTagetsInfo
 {

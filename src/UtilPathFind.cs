@@ -3,13 +3,10 @@ using UnityEngine;
 using System.Collections.Generic;
 using MU.Common;
 using MU.Data.Net;
-using MU.Config;
-using MU.Battle;
 using Pathfinding;
 using MU.Data.Config;
 using MU.Manager;
 using MU.Scence.Battle;
-using MU.Res;
 
 public struct DirectionCount
 {

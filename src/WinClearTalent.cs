@@ -1,14 +1,11 @@
 using UnityEngine;
 using Core.Panel;
 using MU.Bag;
-using MU.DataMgr;
 using MU.Manager;
-using MU.Skill;
 using MU.Tool;
 using MU.Common;
 using MU.Property;
 using MU.Data.Config;
-using Core.Char;
 using MU.Define;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using UnityEngine;
 using Core.Net;
 using Core.Panel;
-using Core.Sdk;
 
 using MU.Define;
 using MU.Data.Config;

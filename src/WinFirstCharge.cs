@@ -8,7 +8,7 @@ using MU.Data.Net;
 using MU.Data.Config;
 using MU.Common;
 using MU.Scence.Battle;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 public class WinFirstCharge : BaseWindow
 {

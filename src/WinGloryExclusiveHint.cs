@@ -1,7 +1,5 @@
 using UnityEngine;
 using Core.Panel;
-using Core.Res;
-using Core.Event;
 using MU.Scence;
 
 /// <summary>

@@ -3,7 +3,6 @@ using MU;
 using Core.Panel;
 using MU.Define;
 using MU.Property;
-using ZyEnum;
 using MU.UI;
 using MU.Scence.Battle;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using Core.Panel;
 using MU.Property;
 using MU.Define;
-using ZyEnum;
 using MU.Scence.Battle.Logic;
 using MU.Scence.Battle;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Core;
-using Core.Atlas;
-using Core.Managers;
 using Core.Timer;
 using MU.Scence.GameResDownLoad;
 using MU.Tool;

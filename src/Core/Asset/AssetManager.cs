@@ -6,7 +6,6 @@ using MU.Define;
 using MU;
 using MU.Manager;
 using MU.Tool;
-using Core.Managers;
 
 namespace Core.Asset {
 	// 资源管理.

@@ -1,4 +1,3 @@
-using Core.Data;
 using MU.Define;
 using UnityEngine;
 

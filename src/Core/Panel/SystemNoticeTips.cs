@@ -3,7 +3,6 @@ using Core.Panel;
 using Core.Timer;
 using UnityEngine;
 using System;
-using Core.Eventer;
 using MU.Define;
 using MU.Manager;
 

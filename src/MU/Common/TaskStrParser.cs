@@ -1,5 +1,4 @@
 using UnityEngine;
-using MU.Data.Base;
 using MU.Data.Config;
 using MU.Data.Net;
 using System;

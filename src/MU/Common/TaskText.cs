@@ -1,10 +1,7 @@
 using UnityEngine;
 using System;
 using MU.Define;
-using MU.Data.Base;
 using MU.Data.Config;
-using MU.Resource;
-using MU.Utility;
 using MU.Data.Net;
 using MU.Manager;
 

@@ -5,7 +5,7 @@ using MU.Tool;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Core;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 namespace MU.Common
 {
@@ -79,7 +79,7 @@ namespace MU.Common
                 Debuger.Log("源文件不存在");
                 return;
             }
-            ZipConstants.DefaultCodePage = 65001;
+            ZipStrings.CodePage = 65001;
             if (!Directory.Exists(decPath))
             {
                 Directory.CreateDirectory(decPath);
@@ -133,7 +133,7 @@ namespace MU.Common
             FileInfo fileInfo = new FileInfo(sourceDire);
             if (fileInfo != null)
             {
-                ZipConstants.DefaultCodePage = 65001;
+                ZipStrings.CodePage = 65001;
                 try
                 {
                     ZipOutputStream zipStream = new ZipOutputStream(File.Create(zipfile));

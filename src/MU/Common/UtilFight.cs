@@ -6,7 +6,6 @@ using UnityEngine;
 using MU.Manager;
 using MU.Data.Config;
 using MU.Define;
-using MU.Scence.Battle.View;
 using MU.Tool;
 
 namespace MU.Common

@@ -1,4 +1,3 @@
-using com.game.consts;
 
 namespace MU.Define
 {

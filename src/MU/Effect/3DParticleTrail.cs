@@ -4,7 +4,6 @@ using MU.Scence;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
 using MU.Manager;
-using MU.Calc;
 
 namespace MU.Effect
 {

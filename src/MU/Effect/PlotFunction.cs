@@ -1,6 +1,4 @@
 using UnityEngine;
-using Utils;
-using Core.Audio;
 
 namespace MU.Effect
 {

@@ -1,5 +1,4 @@
 using MU.Entity;
-using MU.Entity.Control;
 using UnityEngine;
 
 namespace MU.Effect {

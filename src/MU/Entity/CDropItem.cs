@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using MU.Scence.Battle;
 using UnityEngine;
 using MU.Define;
-using Core.Common.Utils;
 using Core.Panel;
 using MU.Common;
-using SelmeTro.Common;
 using MU.Data.Net;
 using MU.Property;
 

@@ -1,15 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MU.DB;
 using MU.Define;
 using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
 using MU.Data.Config;
-using MU.IO;
 using UnityEngine.Networking;
-using MU.Misc;
-using MU.Network;
-using MU.Utility;
 
 namespace MU.Manager
 {

@@ -1,16 +1,11 @@
 using System;
 using System.IO.Compression;
-using MU.Project;
 using MU.Define;
 using Core.MVC;
-using MU.Network;
 
 using Version = System.Version;
 using MU.Data;
-using MU.Tools;
 using MU.UI;
-using MU.Utility;
-using MU.Misc;
 
 using UnityEngine;
 

@@ -4,12 +4,9 @@ using MU.Entity;
 using MU.Scence.Battle;
 using MU.Data.Config;
 using MU.Define;
-using Core.Managers;
-using Core.Utils;
 using MU.Scence.Battle.Logic;
 using MU.Scence.Battle.Model;
 using MU.Scence.Battle.EntityView;
-using MU.Scence.Battle.PlayerRelation;
 
 
 namespace MU.Manager

@@ -1,11 +1,9 @@
-using Core.Managers;
 using MU.Tool;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.IO;
 using System;
-using Core.Utils;
 using MU.Common;
 
 namespace MU.Manager

@@ -2,22 +2,15 @@ using MU.Common;
 using MU.Data.Config;
 using MU.Define;
 using MU.Entity;
-using MU.Res;
 using MU.Scence.Battle;
 using MU.Tool;
 using MU.UI;
-using MU.UI.Friends;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Core.Utils;
-using Core.Managers;
 using Core.Timer;
 using Core.Panel;
-using GameHotfix;
 using MU.Scence.GameLoading;
-using MU.UI.Image;
 using MU.Scence.Plot;
-using MU.Scence.Battle.AI;
 
 namespace MU.Manager
 {

@@ -1,11 +1,9 @@
-using Core.Managers;
 using LitJson;
 using MU.Common;
 using MU.Data.Config;
 using MU.Define;
 using MU.Scence.Battle;
 using MU.Tool;
-using NSpeex;
 using System;
 using UnityEngine;
 

@@ -7,8 +7,6 @@ using System;
 using MU.Common;
 using MU.Data.Net;
 using MU.Scence.Battle;
-using MU.Kit;
-using MU.Data.Msg;
 
 namespace MU.Property
 {

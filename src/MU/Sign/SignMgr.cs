@@ -1,14 +1,12 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Define;
 using MU.Manager;
-using GamePlay;
 using MU.Data;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Scence.Battle.Model;
 using MU.Scence.Battle.Logic;
 using MU.Property;
-using MU.Mission;
 
 
 namespace MU.Sign{

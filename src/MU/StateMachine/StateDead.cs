@@ -1,12 +1,8 @@
 using MU.Define;
 using MU.Data.Net;
-using MU.Data.Session;
 using MU.Data;
-using MU.Module;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
-using MU.Scence.Battle.Entity;
-using MU.Animations;
 namespace MU.StateMachine
 {
 	public class StateDead: StateBase

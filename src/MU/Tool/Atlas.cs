@@ -1,4 +1,3 @@
-using Core.Tool;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;

@@ -11,7 +11,6 @@ using MU.UI;
 using MU.UI.Chat;
 using UnityEngine;
 using Core.Panel;
-using Core.Drawing;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Manager;

@@ -1,6 +1,5 @@
 using MU.Define;
 using UnityEngine;
-using zFrame.Asset;
 using System.Collections.Generic;
 
 namespace MU.Tool

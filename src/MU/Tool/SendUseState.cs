@@ -1,11 +1,9 @@
-using Core.Net.Http;
 using Core.Timer;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.GameLogin;
 using UnityEngine;
-using Hotfire;
 
 namespace MU.Tool
 {

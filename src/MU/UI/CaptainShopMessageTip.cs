@@ -6,7 +6,6 @@ namespace MU.UI
     using MU.Scence;
     using MU.Scence.Battle;
     using MU.Scence.Battle.Model;
-    using Core.Common;
     using Core.MVC;
     using Core.Panel;
     using System.Collections.Generic;

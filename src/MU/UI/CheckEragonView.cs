@@ -1,4 +1,4 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Manager;
 using MU.UI;
 using System;

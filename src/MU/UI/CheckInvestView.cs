@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using Core.MVC;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Manager;
 using MU.Define;
 using MU.Scence.Battle;

@@ -4,7 +4,7 @@ using MU.Define;
 using MU.Manager;
 using Core.MVC;
 using MU.Data.Net;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 
 namespace MU.UI

@@ -3,7 +3,7 @@ using MU.Scence.Battle;
 using MU.Define;
 using Core.MVC;
 using MU.Data.Net;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 namespace MU.UI
 {
     public class CheckMobileAttestation : View

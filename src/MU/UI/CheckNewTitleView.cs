@@ -2,10 +2,9 @@ using UnityEngine;
 using MU.Manager;
 using MU.Define;
 using Core.MVC;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Scence.Battle;
 using MU.Bag;
-using MU.Base.Bag;
 
 namespace MU.UI
 {

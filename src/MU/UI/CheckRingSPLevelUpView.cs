@@ -2,7 +2,7 @@ using UnityEngine;
 using MU.Define;
 using MU.Manager;
 using Core.MVC;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Scence.Battle;
 using MU.Ring;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using MU.Define;
 using MU.Manager;
 using Core.MVC;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Base.Rune;
 using MU.Data.Config;
 using MU.Scence.Battle;

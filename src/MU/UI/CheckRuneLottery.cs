@@ -2,7 +2,7 @@ using UnityEngine;
 using MU.Scence.Battle;
 using MU.Define;
 using Core.MVC;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 namespace MU.UI
 {
     public class CheckRuneLottery : View

@@ -1,15 +1,10 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Data.Config;
-using MU.Data.Logic;
 using MU.Data.Net;
 using Core.MVC;
 using UnityEngine;
 using System.Collections.Generic;
-using MU.LogicModel;
-using MU.UI.Widget;
 using MU.Define;
-using MU.Resource;
-using MU.Audio;
 using MU.Scence.Battle;
 using MU.Bag;
 using MU.Manager;

@@ -1,5 +1,4 @@
 using System;
-using Core.Net.Http;
 using Core.Panel;
 using MU.Base.ResVersion;
 using MU.Common;

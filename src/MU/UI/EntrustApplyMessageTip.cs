@@ -6,9 +6,8 @@ namespace MU.UI
     using MU.Scence;
     using MU.Scence.Battle;
     using MU.UI.Puppet;
-    using Core.Common;
     using Core.MVC;
-    using Core.MVC.Notifier;
+    using static Core.MVC.Notifier;
     using Core.Panel;
     using UnityEngine;
 

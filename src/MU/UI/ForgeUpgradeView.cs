@@ -4,7 +4,6 @@ using UnityEngine;
 using MU.Scence.Battle;
 using MU.Manager;
 using MU.Tool;
-using Data.Config;
 using MU.UI;
 using MU.Data;
 using MU.Scence.GameLogin;

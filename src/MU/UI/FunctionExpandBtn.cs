@@ -2,7 +2,6 @@ using UnityEngine;
 using Core.MVC;
 using Core.Panel;
 using Core.Timer;
-using Core.Table;
 using MU.Define;
 
 namespace MU.UI

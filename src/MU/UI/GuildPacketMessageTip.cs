@@ -7,7 +7,6 @@ namespace MU.UI
     using MU.Scence;
     using MU.Scence.Battle;
     using MU.UI.Puppet;
-    using Core.Common;
     using Core.MVC;
     using Core.Panel;
     using UnityEngine;

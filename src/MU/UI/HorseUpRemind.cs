@@ -1,6 +1,5 @@
 using UnityEngine;
 using Core.MVC;
-using Core.Tool;
 using MU.Define;
 using MU.Manager;
 

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using Core.Asset;
-using MU.Config;
 using MU.Data.Config;
 using MU.EffectMake;
 using MU.Manager;
 using MU.UI;
-using MU.Utils;
 using UnityEngine;
 
 

@@ -2,7 +2,6 @@ using System;
 using Core.Asset;
 using MU.Define;
 using MU.Tool;
-using MU.Utils;
 using UnityEngine;
 
 namespace MU.UI

@@ -1,10 +1,7 @@
 namespace MU.UI
 {
-    using Core.MVC.Notifier;
+    using static Core.MVC.Notifier;
     using Core.Panel;
-    using Data.Config;
-    using Data.Net;
-    using Manager;
     using MU.Bag;
     using MU.Common;
     using MU.Define;
@@ -15,7 +12,6 @@ namespace MU.UI
     using MU.Scence.GameResDownLoad.Model;
     using MU.Tool;
     using MU.UI.Boss;
-    using MU.UI.Guard;
     using MU.UI.Guild;
     using System;
     using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using Core.MVC;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Bag;
 using System.Collections.Generic;
 using UnityEngine;

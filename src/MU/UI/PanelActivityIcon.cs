@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Core.Panel;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Manager;
 using MU.Data.Config;
 using MU.Scence.Battle;

@@ -1,4 +1,4 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using Core.Timer;
 using MU.Common;
@@ -8,7 +8,6 @@ using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
-using MU.Scence.Battle.View;
 using UnityEngine;
 
 namespace MU.UI

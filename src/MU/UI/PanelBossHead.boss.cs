@@ -1,6 +1,6 @@
 using UnityEngine;
 using Core.Panel;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Tool;
 using MU.Define;
 using MU.Entity;

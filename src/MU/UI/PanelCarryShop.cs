@@ -6,7 +6,7 @@ namespace MU.UI
 	using System;
 	using System.Collections.Generic;
 	using UnityEngine;
-	using Core.MVC.Notifier;
+	using static Core.MVC.Notifier;
 	using Core.Panel;
 
 	public class PanelCarryShop : BaseTabPanel

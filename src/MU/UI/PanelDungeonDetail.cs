@@ -12,7 +12,7 @@ using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
 using MU.Tool;
 using Core.Asset;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using Core.Timer;
 using UnityEngine;

@@ -5,9 +5,7 @@ using Core.Panel;
 using System.Collections.Generic;
 using MU.Data.Config;
 using MU.Entity;
-using MU.Performance;
 using MU.Scence.Battle.EntityView;
-using MU.Ai;
 using MU.Scence.Battle;
 using MU.Manager;
 

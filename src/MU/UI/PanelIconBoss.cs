@@ -1,6 +1,4 @@
 using UnityEngine;
-using MuGame;
-using GameClient;
 
 
 namespace MU.UI

@@ -1,13 +1,7 @@
-using Core.Procedure;
 using UnityEngine;
-using Core.MVC.View;
-using Core.MVC.Model;
-using Core.MVC.Notifier;
-using Core.Assets.Common;
-using Core.Assets.BundleAction;
+using static Core.MVC.Notifier;
 using Core.MVC;
 using Core.Panel;
-using MU.Army.TaskScene.Data;
 using MU.Define;
 using MU.Data.Net;
 using MU.Bag;

@@ -6,11 +6,9 @@ using MU.Tool;
 using MU.Scence.Battle.EntityView;
 using MU.Scence.Battle;
 using MU.Data.Config;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
-using MU.Scence.Battle.OgreAI;
 using MU.Define;
-using MU.Sound;
 using MU.Entity;
 using Core.Timer;
 

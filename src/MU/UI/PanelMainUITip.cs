@@ -1,22 +1,17 @@
 using System;
 using System.Collections.Generic;
-using Core.MVC.Notifier;
-using Google.ProtocolBuffers.Collections;
-using MU.Data.Enums;
+using static Core.MVC.Notifier;
 using MU.Data.Net;
 using Core.Net;
 using MU.Define;
 using MU.Scence.Battle;
 using UnityEngine;
 using Core.Panel;
-using Core.Language;
 using Core.Timer;
 using MU.Manager;
 using MU.Data.Config;
-using MU.Scence.Player;
 
 using Core.Sound;
-using MU.Data.NewRole;
 
 namespace MU.UI
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using MU.Define;
 using MU.Tool;
-using MU.Config;
 using MU.Data;
 using MU.Data.Net;
 using MU.Common;

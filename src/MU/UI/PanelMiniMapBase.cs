@@ -2,20 +2,12 @@ using System.Collections.Generic;
 using MU.Scence.Battle.EntityView;
 using UnityEngine;
 using System.Linq;
-using DG.Tweening;
-using MU.Common.Sockets;
-using MU.Core.XGame;
-using MU.Core.XLua;
 using MU.Data.Config;
 using MU.Define;
 using MU.Effect;
 using MU.Entity;
 using MU.Manager;
 using MU.Scence.Battle;
-using MU.Scence.View;
-using MU.RO.Battle;
-using MU.Scence.Battle.Action;
-using MU.UI.Item;
 
 namespace MU.UI
 {

@@ -1,4 +1,3 @@
-using MU.Common.CustomEvent;
 using MU.Data.Config;
 using MU.Define;
 using MU.Manager;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using MU.Define;
 using MU.Manager;
-using MUNetwork.PacketHandle;
 using Core.Panel;
 using MU.Data.Config;
 using MU.Common;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using MU.Define;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Scence.Battle;
 
 namespace MU.UI

@@ -1,15 +1,12 @@
 using Core.MVC;
-using Core.MVC.Notifier;
-using Core.MVC.Utils;
+using static Core.MVC.Notifier;
 using MU.Base;
 using MU.Base.Task;
 using MU.Data.Config;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
-using MU.Tip;
 using MU.UI.Base;
-using MU.UI.Panel;
 using UnityEngine;
 
 namespace MU.UI

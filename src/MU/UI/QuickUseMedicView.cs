@@ -2,7 +2,6 @@ using MU.Scence.Battle;
 using Core.MVC;
 using MU.Define;
 using Core.Timer;
-using MU.UI.Skill;
 
 namespace MU.UI
 {

@@ -2,22 +2,12 @@ using UnityEngine;
 using System.Collections.Generic;
 using MU.Scence.Battle;
 using MU.Manager;
-using Thrift.Protocol.Utilities;
-using Core.Utilities;
-using Core.Inventor;
 using Core.Timer;
 using MU.Data.Net;
 using MU.Data.Config;
 using Core.Panel;
-using Core.Notify;
-using MU.Resource;
-using Core.GoCression;
 using MU.Common;
 using MU.Define;
-using MU.UI.NpcFunction.Downtown.AutoFight;
-using MU.UI.Shop;
-using MU.RPC;
-using Thrift.Protocol;
 
 namespace MU.UI
 {

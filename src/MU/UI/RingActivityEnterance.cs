@@ -1,34 +1,14 @@
 using UnityEngine;
 using Core.MVC;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Common;
 using Core.Timer;
 using MU.Define;
-using MU.Character;
 using MU.Data.Config;
-using MU.Data.Runtime;
-using MU.Data.Runtime.Character;
-using MU.Data.Runtime.Operation;
 using System.Collections.Generic;
-using MU.Data.Runtime.Setting;
-using MU.Data.Runtime.Mail;
-using MU.UI.Common.ToolTip;
 using MU.Scence.Battle;
 using MU.Data;
-using MU.Named.Event;
-using MU.Stage;
-using MU.Scence.Battle.Data.Runtime;
-using MU.Data.Config.Battle;
-using MU.UI.Drama;
-using MU.Data.Runtime.VIP;
-using MU.Data.Runtime.GM;
-using DG.Tweening;
-using MU.Data.Config.Operation;
-using MU.Data.Runtime.CrossServer;
 using MU.Scence.Battle.Model;
-using MU.Data.Config.VIP;
-using MU.Data.Config.GM;
-using MU.UI.Common.Menu;
 using MU.Manager;
 
 namespace MU.UI

@@ -4,7 +4,6 @@ using MU.Scence.Battle;
 using Core.MVC;
 using MU.Define;
 using Core.Timer;
-using MU.UI.Skill;
 using MU.Ring;
 using MU.UI.Task;
 

@@ -5,7 +5,6 @@ namespace MU.UI
     using MU.Define;
     using MU.Scence;
     using MU.Scence.Battle;
-    using Core.Common;
     using Core.MVC;
     using Core.Panel;
     using System;

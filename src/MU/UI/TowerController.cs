@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Core.Timer;
-using MU.Res;
 using MU.Define;
-using MU.Network;
-using P29;
 using MU.Manager;
 
 namespace MU.UI

@@ -1,7 +1,6 @@
 using System;
-using Core.Common;
 using Core.Panel;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Data.Config;
 using MU.Define;
 using MU.UI.Base;

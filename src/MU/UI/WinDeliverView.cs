@@ -1,16 +1,12 @@
-using Proto;
 using System.Collections.Generic;
-using Core.Manager;
 using MU.Base.Task;
 using MU.Common;
-using MU.Data.Common;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
-using MU.Scence.Battle.Net;
 using MU.Task;
 using MU.UI.Task;
 using UnityEngine;

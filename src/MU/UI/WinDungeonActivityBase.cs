@@ -10,7 +10,6 @@ using MU.Data.Net;
 
 using MU.Define;
 using MU.Manager;
-using MU.Event;
 using MU.UI.Base;
 
 namespace MU.UI

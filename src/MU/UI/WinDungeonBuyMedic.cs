@@ -2,7 +2,6 @@ using UnityEngine;
 using Core.Panel;
 using MU.Define;
 using MU.Scence.Battle;
-using MU.Data.Shops;
 using Core.MVC;
 using MU.Manager;
 using MU.Property;

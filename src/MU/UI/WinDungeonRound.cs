@@ -16,9 +16,8 @@ using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using MU.UI;
 using MU.UI.Base;
-using ProtoBuf;
 using UI;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 namespace MU.UI
 {

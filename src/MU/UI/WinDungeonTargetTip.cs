@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using UnityEngine;
 using Core.Net;
 using Core.Panel;
-using Core.Sdk;
 
 using BW = BW.Net;
 using MU.Define;

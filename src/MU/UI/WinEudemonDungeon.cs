@@ -10,7 +10,7 @@ using MU.Common;
 using MU.UI.Base;
 using MU.Manager;
 using Core.Panel;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 namespace MU.UI
 {

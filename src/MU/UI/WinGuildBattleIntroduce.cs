@@ -1,14 +1,9 @@
 using Core.Panel;
-using JALVEDOR.Req;
 using UnityEngine;
 using MU.Define;
-using MU.InstanceDungeon;
-using MU.ScenceControl;
 using MU.Scence.Battle;
 using MU.Data;
 using MU;
-using Core.Animation;
-using Core.Audio;
 
 namespace MU.UI
 {

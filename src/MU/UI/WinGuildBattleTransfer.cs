@@ -1,18 +1,10 @@
 using Core.Panel;
-using JALVEDOR.Req;
 using UnityEngine;
 using MU.Define;
-using MU.InstanceDungeon;
-using MU.ScenceControl;
 using MU.Scence.Battle;
 using MU.Entity;
 using MU.Data;
 using MU;
-using PathologicalGames;
-using Core.Control;
-using Core.Language;
-using Core.Lib;
-using Core.Scence;
 using Core.Timer;
 
 namespace MU.UI

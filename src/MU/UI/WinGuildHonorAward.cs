@@ -1,6 +1,6 @@
 namespace MU.UI
 {
-    using Core.MVC.Notifier;
+    using static Core.MVC.Notifier;
     using Core.Panel;
     using System;
     using UnityEngine;

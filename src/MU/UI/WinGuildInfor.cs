@@ -1,7 +1,6 @@
 using UnityEngine;
 using MU.Define;
 using MU.UI;
-using MU.CommonData;
 
 namespace MU.UI
 {

@@ -1,6 +1,5 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
-using MU.Client;
 using MU.Data.Config;
 using MU.Define;
 using MU.Guild;

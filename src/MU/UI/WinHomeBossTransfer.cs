@@ -1,5 +1,4 @@
 using UnityEngine;
-using Core.AssetMgr;
 using Core.Panel;
 using MU.Common;
 using MU.Data.Net;
@@ -7,11 +6,7 @@ using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
-using MU.Scence.Battle.Logic.Dungeon;
-using MU.Scence.Net.Dungeon;
-using MU.Scence.Net.GameMap;
 using MU.Task;
-using MU.User;
 
 namespace MU.UI
 {

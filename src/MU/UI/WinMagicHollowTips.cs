@@ -8,7 +8,6 @@ using MU.Scence.Battle;
 using MU.Data.Net;
 using Core.Timer;
 using MU.UI.Common;
-using MU.Scence.Battle.Module;
 
 namespace MU.UI
 {

@@ -3,21 +3,15 @@ using UnityEngine;
 using System;
 using System.Linq;
 using MU.Data.Config;
-using NSpeex;
 using MU.Data;
 using MU.Define;
 using MU.UI.Base;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Manager;
 using MU.Bag;
-using MU.Equip;
 using MU.Scence.Battle;
-using MU.Icon;
 using MU.Common;
-using MU.View;
-using Core.Resource;
-using Pathfinding.Serialization.JsonFx;
 
 
 namespace MU.UI

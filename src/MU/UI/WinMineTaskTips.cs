@@ -1,5 +1,4 @@
 using Core.Panel;
-using Core.Res;
 using MU.Define;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ namespace MU.UI
     using MU.Common;
     using MU.Data.Config;
     using MU.Data.Net;
-    using MU.Data.Notice;
     using MU.Define;
     using MU.Manager;
     using MU.Scence.Battle;

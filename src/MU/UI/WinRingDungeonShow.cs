@@ -6,7 +6,6 @@ using Core.Panel;
 using Core.Timer;
 using MU.Manager;
 using UnityEngine;
-using Core.Debug;
 using MU.Data.Config;
 using MU.Define;
 using Core.Asset;

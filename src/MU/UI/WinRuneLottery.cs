@@ -1,8 +1,5 @@
 using UnityEngine;
-using Core.Res;
 using Core.Panel;
-using MU.Resource;
-using MU.Res;
 using MU.Define;
 using MU.Scence.Battle;
 

@@ -1,26 +1,19 @@
 using UnityEngine;
 using MU.Define;
 
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Data;
 
 using MU.Data.Config;
 
-using MU.UI.Core;
-using MU.Network.NetMessage;
 using MU.Common;
-using MU.Network;
-using MU.Data.NetData;
 using MU.Scence;
 using MU.Scence.Battle;
 
-using MU.Network.Protocols;
 using MU.Manager;
 using MU.Tool;
 
-using Pathfinding.Serialization.JsonFx;
-using MU.Network.HttpReq;
 
 
 

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Core.Res;
-using MU.Resource;
-using MU.Res;
 using Core.Panel;
 using MU.Define;
 using MU.Manager;

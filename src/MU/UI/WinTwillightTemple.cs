@@ -8,9 +8,8 @@ using MU.Scence.Battle;
 using MU.Manager;
 using MU.UI.Base;
 using System;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Scence.Battle.Model;
-using MUNetwork.PacketHandle;
 using MU.Data.Net;
 using Core.Timer;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using MU;
 using MU.Define;
 using Core.Panel;
-using Model.Role.Mgr;
 
 namespace MU.UI
 {

@@ -4,7 +4,6 @@ using Core.Panel;
 using MU.Scence.Battle.Model;
 using MU.Common;
 using MU.Manager;
-using LuaInterface;
 
 namespace MU.UI
 {

@@ -1,6 +1,5 @@
 using Core.MVC;
 using MU.Manager;
-using MU.Proto;
 using UnityEngine;
 namespace MU.UI
 {

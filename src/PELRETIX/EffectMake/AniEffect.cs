@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace PELRETIX.EffectMake
+namespace MU.EffectMake
 {
     /// <summary>
     /// 动画特效，动画名可以自定义，如何没有填写则播放物体身上的动画片段。

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace PELRETIX.EffectMake
+namespace MU.EffectMake
 {
     /// <summary>
     /// 一个特技效果的父类

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace PELRETIX.EffectMake{
+namespace MU.EffectMake{
     //需要相机的对象
     [RequireComponent(typeof(Camera))]
     public class CameraRotation : MonoBehaviour

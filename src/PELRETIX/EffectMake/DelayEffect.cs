@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace PELRETIX.EffectMake
+namespace MU.EffectMake
 {
     /// <summary>
     /// “延迟”表象行为组件, 有显示时间内就显示，没有就直接隐藏

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System;
 
-namespace PELRETIX.EffectMake
+namespace MU.EffectMake
 {
     public class EffectCommon
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-namespace PELRETIX.EffectMake
+namespace MU.EffectMake
 {
     /// <summary>
     /// 一个特效 1个控制器

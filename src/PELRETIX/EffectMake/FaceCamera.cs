@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace PELRETIX.EffectMake
+namespace MU.EffectMake
 {
     /// <summary>
     /// 面相相机的脚本,如果有相机朝向控制，不设置FaceObj时默认面向Main。设置FaceObj时，面相FaceObj

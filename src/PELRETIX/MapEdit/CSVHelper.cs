@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using UnityEngine;
 
-namespace PELRETIX.MapEdit
+namespace MU.MapEdit
 {
     /// <summary>
     /// Lazy singleton with a private constructor; creation is not locked, so first use is expected

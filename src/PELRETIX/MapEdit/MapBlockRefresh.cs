@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
 
-namespace PELRETIX.MapEdit
+namespace MU.MapEdit
 {
 	//地图刷点工具
 	public class MapBlockRefresh : MonoBehaviour{

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace PELRETIX.MapEdit
+namespace MU.MapEdit
 {
 	//地图刷点工具
 	public class MapBlockRefreshPoint : MonoBehaviour {

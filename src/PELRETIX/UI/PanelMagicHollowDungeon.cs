@@ -2,22 +2,19 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using PELRETIX.Define;
+using MU.Define;
 using Core.Panel;
-using PELRETIX.Common;
-using PELRETIX.Scence.Battle;
-using PELRETIX.Data.Net;
-using PELRETIX.Data.Config;
-using Core.MVC.Notifier;
-using Core.MVC.DataModel;
-using Core.Resource.Assets;
+using MU.Common;
+using MU.Scence.Battle;
+using MU.Data.Net;
+using MU.Data.Config;
+using static Core.MVC.Notifier;
 using Core.Timer;
-using PELRETIX.Client;
 using Core.Net.Sockets;
-using PELRETIX.Manager;
+using MU.Manager;
 using Core;
 
-namespace PELRETIX.UI
+namespace MU.UI
 {
     public class PanelMagicHollowDungeon : BaseTabPanel
     {

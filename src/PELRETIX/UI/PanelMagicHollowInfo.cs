@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using UnityEngine;
 using Core.Panel;
 using Core.Timer;
-using PELRETIX.Common;
-using PELRETIX.Data.Config;
-using PELRETIX.Data.Net;
-using Core.Resource.Assets;
-using PELRETIX.Scence.Battle;
-using PELRETIX.Manager;
+using MU.Common;
+using MU.Data.Config;
+using MU.Data.Net;
+using MU.Scence.Battle;
+using MU.Manager;
 
-namespace PELRETIX.UI
+namespace MU.UI
 {
     public class PanelMagicHollowInfo : BaseTabPanel
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Core.Timer;
 
 //招财招人按钮特效
-namespace PELRETIX.UI
+namespace MU.UI
 {
     public class ShakeAndEffect : BaseMonoBehaviour
     {

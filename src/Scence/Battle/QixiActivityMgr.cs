@@ -1,4 +1,4 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Define;
 using Scence.Battle.Logic;
 using Scence.Battle.Model;

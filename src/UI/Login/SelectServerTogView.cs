@@ -1,13 +1,10 @@
 using System;
 using UnityEngine;
-using Core.Notify;
 using Core.Panel;
 using Core.MVC;
-using Core.Vo;
 
 using MU.Define;
 using MU.Common;
-using MyGUIPlugin;
 
 using MU.Scence;
 

@@ -1,14 +1,9 @@
 using System;
 using UnityEngine;
 using Core.Panel;
-using Core.Notify;
-using Core.Res;
-using Core.ConfigData;
-using AppGame;
 
 using MU.Scence.GameLogin;
 using MU.Scence.GameLogin.Model;
-using MyGUIPlugin;
 using MU.Define;
 using MU.Common;
 

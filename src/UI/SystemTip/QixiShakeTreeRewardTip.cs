@@ -3,7 +3,6 @@ using Core.Panel;
 using Core.Timer;
 using MU.Define;
 using MU.UI.Base;
-using MU.UI.TaskNew;
 using System.Collections.Generic;
 using MU.UI.activity;
 using UnityEngine;

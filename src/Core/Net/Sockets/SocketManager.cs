@@ -89,9 +89,9 @@ namespace Core.Net.Sockets
         }
 
         //发送请求给服务器
-        public void F_SendMsg(Message pMsg)
+        public void F_SendMsg(Message pMsg, bool pCanRedirect = true)
         {
-            m_Socket.F_Send(pMsg);
+            m_Socket.F_Send(pMsg, pCanRedirect);
         }
         //关闭Socket
         public void F_CloseSocketCon(bool pNeedShowAlert = false)

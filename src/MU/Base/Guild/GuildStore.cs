@@ -5,7 +5,6 @@ using MU.Manager;
 using MU.Scence.Battle;
 using MU.Data.Net;
 using MU.Define;
-using MU.Module;
 using MU.Common;
 using MU.UI.Guild;
 using MU.UI.RichText;

@@ -1,5 +1,4 @@
 using MU.Data.Config;
-using CfgBuff = MU.Data.Config.CSkill;
 
 using System;
 

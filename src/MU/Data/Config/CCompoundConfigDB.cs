@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using MU.Data.Config;
-using CfgBuff = MU.Data.Config.CSkill;
 
 
 namespace MU.Data.Config

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using MU.Base.DB;
 using UnityEngine;
-using CSEngine;
 using Core.Asset;
 using MU.Define;
 using MU.Manager;

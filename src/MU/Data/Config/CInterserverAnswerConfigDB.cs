@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MU.Base.DB;
 using MU.Data;
 using MU.Data.Config;
-using ShartZipLib;
 
 namespace MU.Data.Config
 {

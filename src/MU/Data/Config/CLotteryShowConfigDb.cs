@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using MU.Data.Model;
-using MU.Data.Managers;
 using MU.Data.Config;
 
 namespace MU.Data.Config

@@ -1,5 +1,4 @@
 using System;
-using ShartZipLib;
 
 namespace MU.Data.Config
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MU.Base;
 using MU.Base.DB;
-using MU.Config;
 using MU.Data.Config;
 
 namespace MU.Data.Config

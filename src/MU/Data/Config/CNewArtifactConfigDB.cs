@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MU.Config;
 using MU.Base.DB;
 namespace MU.Data.Config
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MU.Base.DB;
-using MU.Config;
 
 namespace MU.Data.Config
 {

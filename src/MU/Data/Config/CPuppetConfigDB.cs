@@ -2,8 +2,6 @@ using System.Collections.Generic;
 
 using MU.Base;
 using MU.Base.DB;
-using MU.Config;
-using MU.Base.RESM;
 
 namespace MU.Data.Config
 {

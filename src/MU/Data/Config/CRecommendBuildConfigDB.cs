@@ -1,7 +1,5 @@
 using MU.Base;
 using MU.Base.DB;
-using MU.Config;
-using MU.Base.RESM;
 namespace MU.Data.Config
 {
     public class CRecommendBuildConfigDB : ConfigBase

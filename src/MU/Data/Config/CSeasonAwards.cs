@@ -1,4 +1,3 @@
-using MU.Config;
 
 namespace MU.Data.Config
 {

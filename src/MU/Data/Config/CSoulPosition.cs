@@ -1,5 +1,4 @@
 using System;
-using Google.ProtocolBuffers;
 using UnityEngine;
 
 namespace MU.Data.Config {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utils;
 using MU.Data.Config;
 
 namespace MU.Data.Config

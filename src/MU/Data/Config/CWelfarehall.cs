@@ -1,5 +1,4 @@
 namespace MU.Data.Config {
-using MU.Config;
 
 public class CWelfarehall : CfgBean
 {

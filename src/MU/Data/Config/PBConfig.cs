@@ -3,7 +3,7 @@ namespace MU.Data.Config
     #region CAchieve
 
     /// <exclude />
-    public class CAchieve : MU.Data.Config.CfgBean
+    public class CAchieve : CfgBean
     {
         #region field
         private int _q_id;
@@ -190,7 +190,7 @@ namespace MU.Data.Config
     #region CActivationAttribute
 
     /// <exclude />
-    public class CActivationAttribute : MU.Data.Config.CfgBean
+    public class CActivationAttribute : CfgBean
     {
         #region field
         private int _q_id;
@@ -273,7 +273,7 @@ namespace MU.Data.Config
     #region CActive
 
     /// <exclude />
-    public class CActive : MU.Data.Config.CfgBean
+    public class CActive : CfgBean
     {
         #region field
         private int _q_id;
@@ -418,7 +418,7 @@ namespace MU.Data.Config
     #region CActiveCalendar
 
     /// <exclude />
-    public class CActiveCalendar : MU.Data.Config.CfgBean
+    public class CActiveCalendar : CfgBean
     {
         #region field
         private int _q_id;
@@ -549,7 +549,7 @@ namespace MU.Data.Config
     #region CActiveEvent
 
     /// <exclude />
-    public class CActiveEvent : MU.Data.Config.CfgBean
+    public class CActiveEvent : CfgBean
     {
         #region field
         private int _q_id;
@@ -952,7 +952,7 @@ namespace MU.Data.Config
     #region CActiveGesture
 
     /// <exclude />
-    public class CActiveGesture : MU.Data.Config.CfgBean
+    public class CActiveGesture : CfgBean
     {
         #region field
         private int _q_id;
@@ -1171,7 +1171,7 @@ namespace MU.Data.Config
     #region CActiveGuide
 
     /// <exclude />
-    public class CActiveGuide : MU.Data.Config.CfgBean
+    public class CActiveGuide : CfgBean
     {
         #region field
         private int _q_id;
@@ -1243,7 +1243,7 @@ namespace MU.Data.Config
     #region CActiveReward
 
     /// <exclude />
-    public class CActiveReward : MU.Data.Config.CfgBean
+    public class CActiveReward : CfgBean
     {
         #region field
         private int _q_id;
@@ -1368,7 +1368,7 @@ namespace MU.Data.Config
     #region CActivities
 
     /// <exclude />
-    public class CActivities : MU.Data.Config.CfgBean
+    public class CActivities : CfgBean
     {
         #region field
         private int _q_id;
@@ -1513,7 +1513,7 @@ namespace MU.Data.Config
     #region CAngemaReward
 
     /// <exclude />
-    public class CAngemaReward : MU.Data.Config.CfgBean
+    public class CAngemaReward : CfgBean
     {
         #region field
         private int _q_score;
@@ -1563,7 +1563,7 @@ namespace MU.Data.Config
     #region CAnswerReward
 
     /// <exclude />
-    public class CAnswerReward : MU.Data.Config.CfgBean
+    public class CAnswerReward : CfgBean
     {
         #region field
         private int _q_id;

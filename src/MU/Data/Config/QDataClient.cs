@@ -1,6 +1,5 @@
 #pragma warning disable 414
 using UnityEngine;
-using MU.IO.Config;
 
 namespace MU.Data.Config {
 	/// <summary>

@@ -1,5 +1,4 @@
 namespace MU.Data.Net {
-using MU.Message;
 
 /// <summary>
 /// This nested record is serialized inside other messages. Its layout is int, int, byte, long,

@@ -1,5 +1,4 @@
 namespace MU.Data.Net {
-using MU.Message;
 
 /// <summary>
 /// This nested record holds three ints, read and written in the order type, unreward, percent. Both

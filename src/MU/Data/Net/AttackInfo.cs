@@ -1,6 +1,5 @@
 namespace MU.Data.Net
 {
-	using MU.Utils.Stream;
 
 
 	public class AttackInfo : Bean

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Admin request to log protocols for one user; its wire form is a long user id, then a short

@@ -1,7 +1,5 @@
 namespace MU.Data.Net
 {
-	using MU.Proto;
-	using MU.Message;
 	/// <summary>
 	/// Shop item record. Fields go on the wire in the order written here, and reading() must match
 	/// that order and each width, or every later field is misread.

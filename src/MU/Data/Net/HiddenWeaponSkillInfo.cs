@@ -1,5 +1,4 @@
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// One hidden-weapon skill of another player: a byte index, then int skill and int level.

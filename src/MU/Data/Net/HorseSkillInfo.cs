@@ -1,5 +1,4 @@
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// One mount skill: int id then int level.

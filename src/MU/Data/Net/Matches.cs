@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// One bracket of contest matches: a short-counted list of strings, then a short-counted list

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MU.Network;
 
 namespace MU.Data.Net
 {

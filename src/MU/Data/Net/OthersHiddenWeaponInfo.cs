@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Another player's hidden weapon: layer and current layer, then a short-counted list of

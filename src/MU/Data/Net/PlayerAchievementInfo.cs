@@ -1,8 +1,3 @@
-using MU.Data.Face;
-using MU.Core.Net.Base;
-using MU.Data.MinCore.Face;
-using MU.Resource;
-using MU.Data.Net.Base;
 
 namespace MU.Data.Net
 {

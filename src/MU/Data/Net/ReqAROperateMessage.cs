@@ -1,7 +1,3 @@
-using MU.Core.Net.Base;
-using MU.Data.Face;
-using MU.Resource;
-using MU.Data.Net.Base;
 
 
 namespace MU.Data.Net

@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Request whose only field is the talent id to activate.
 /// </summary>
-public class ReqActiveGeniusMessage : MU.Data.Net.Message {
+public class ReqActiveGeniusMessage : Message {
     private int _geniusId;
     public ReqActiveGeniusMessage()
     {

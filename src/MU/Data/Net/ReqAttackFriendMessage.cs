@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Attack request against a friendly target; TargetType is its only byte field and goes last.
 /// </summary>
-public class ReqAttackFriendMessage : MU.Data.Net.Message {
+public class ReqAttackFriendMessage : Message {
     private int _fightType;
     private int _fightDirection;
     private long _fightTarget;

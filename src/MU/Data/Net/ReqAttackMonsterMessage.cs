@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Monster attack request. Unlike the player and friend requests, it also carries an x, y position.
 /// </summary>
-public class ReqAttackMonsterMessage : MU.Data.Net.Message {
+public class ReqAttackMonsterMessage : Message {
     private byte _actionId;
     private byte _continuation;
     private int _fightType;

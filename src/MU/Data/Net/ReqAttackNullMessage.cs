@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Attack request with no target field. It sends skillId, direction and an x, y position instead.
 /// </summary>
-public class ReqAttackNullMessage : MU.Data.Net.Message {
+public class ReqAttackNullMessage : Message {
     private byte _actionId;
     private byte _continuation;
     private int _skillId;

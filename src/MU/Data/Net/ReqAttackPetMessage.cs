@@ -5,7 +5,7 @@ namespace MU.Data.Net
 /// Same fields and order as ReqAttackSummonPetMessage. Only the id, 102204 against 102205, tells
 /// them apart.
 /// </summary>
-public class ReqAttackPetMessage : MU.Data.Net.Message {
+public class ReqAttackPetMessage : Message {
     private int _fightType;
     private int _fightDirection;
     private long _fightTarget;

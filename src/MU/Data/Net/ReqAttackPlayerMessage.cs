@@ -5,7 +5,7 @@ namespace MU.Data.Net
 /// Player attack request: the actionId byte first, then type, direction and target, with no
 /// position or continuation.
 /// </summary>
-public class ReqAttackPlayerMessage : MU.Data.Net.Message {
+public class ReqAttackPlayerMessage : Message {
     private byte _actionId;
     private int _fightType;
     private int _fightDirection;

@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Attack aimed at a position rather than a target: skill model, x, y and angle, all ints.
 /// </summary>
-public class ReqAttackPostionMessage : MU.Data.Net.Message {
+public class ReqAttackPostionMessage : Message {
     private int _skillModelId;
     private int _x;
     private int _y;

@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Layout identical to ReqAttackPetMessage; the id 102205 is what distinguishes it.
 /// </summary>
-public class ReqAttackSummonPetMessage : MU.Data.Net.Message {
+public class ReqAttackSummonPetMessage : Message {
     private int _fightType;
     private int _fightDirection;
     private long _fightTarget;

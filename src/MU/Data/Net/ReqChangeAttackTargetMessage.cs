@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Here the target type is sent as an int, unlike the byte TargetType in ReqAttackFriendMessage.
 /// </summary>
-public class ReqChangeAttackTargetMessage : MU.Data.Net.Message {
+public class ReqChangeAttackTargetMessage : Message {
     private int _targetType;
     private long _targetId;
     public ReqChangeAttackTargetMessage()

@@ -1,5 +1,4 @@
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Asks to change the mount shown; the only field is the display level, written as an int.

@@ -1,5 +1,4 @@
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Asks to change riding state; the status is sent as a single byte.

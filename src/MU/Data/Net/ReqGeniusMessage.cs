@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Empty body. The id alone carries the request, so writing() and reading() touch no fields.
 /// </summary>
-public class ReqGeniusMessage : MU.Data.Net.Message {
+public class ReqGeniusMessage : Message {
     public ReqGeniusMessage()
     {
     }

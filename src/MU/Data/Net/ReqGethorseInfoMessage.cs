@@ -1,5 +1,4 @@
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Asks for mount information; the body is empty, so only the id 126201 identifies it.

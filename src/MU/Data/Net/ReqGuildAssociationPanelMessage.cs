@@ -1,5 +1,4 @@
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Asks for the guild contest panel; the body is empty, so only the id 752100 identifies it.

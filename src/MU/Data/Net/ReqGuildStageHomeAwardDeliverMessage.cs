@@ -1,5 +1,4 @@
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Asks to deliver an award item to a guild member; the body is two longs, the item id then the

@@ -1,5 +1,4 @@
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Asks for the end-of-season award panel; the body is empty and the reply is message 752205.

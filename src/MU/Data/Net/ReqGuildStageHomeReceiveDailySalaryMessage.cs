@@ -1,5 +1,4 @@
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Asks to collect the daily pay; the body is empty, so only the id 752104 identifies the

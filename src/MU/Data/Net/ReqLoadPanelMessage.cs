@@ -1,5 +1,4 @@
 namespace MU.Data.Net {
-using MU.Message;
 
 /// <summary>
 /// This request carries no payload, so both writing and reading are no-ops and the id alone

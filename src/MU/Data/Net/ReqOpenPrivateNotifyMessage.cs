@@ -1,4 +1,3 @@
-using Pomelo.DotNetClient;
 
 namespace MU.Data.Net
 {	

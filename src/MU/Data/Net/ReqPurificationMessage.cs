@@ -6,7 +6,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Purification request: a fixed header, then a counted list of target ids.
 /// </summary>
-public class ReqPurificationMessage : MU.Data.Net.Message {
+public class ReqPurificationMessage : Message {
     private byte _actionId;
     private int _skillModelId;
     private int _angle;

@@ -1,7 +1,5 @@
 namespace MU.Data.Net
 {
-	using MU.Proto;
-	using MU.Message;
 	/// <summary>
 	/// 分解天饰套装装备
 	/// </summary>

@@ -1,5 +1,4 @@
 using System;
-using MU.Proto.Net;
 namespace MU.Data.Net
 {
     /// <summary>

@@ -1,5 +1,4 @@
 namespace MU.Data.Net {
-using MU.Message;
 
 /// <summary>
 /// The request body is a single string. The same readString and writeString pair is used for both

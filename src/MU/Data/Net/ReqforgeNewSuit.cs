@@ -1,7 +1,5 @@
 namespace MU.Data.Net
 {
-	using MU.Proto;
-	using MU.Message;
 	/// <summary>
 	/// 锻造天饰套装
 	/// </summary>

@@ -6,7 +6,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Reply for a targetless attack: header fields, then a counted list of Position beans.
 /// </summary>
-public class ResAttackNullMessage : MU.Data.Net.Message {
+public class ResAttackNullMessage : Message {
     private byte _motion;
     private byte _actionId;
     private byte _continuation;

@@ -6,7 +6,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Carries only a counted list of grid ints.
 /// </summary>
-public class ResAttackRangeMessage : MU.Data.Net.Message {
+public class ResAttackRangeMessage : Message {
     private List<int> _grids = new List<int>();
     public ResAttackRangeMessage()
     {

@@ -6,7 +6,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Attack result for the sender itself: a header, then a counted list of AttackInfo beans.
 /// </summary>
-public class ResAttackResultByOneselfMessage : MU.Data.Net.Message {
+public class ResAttackResultByOneselfMessage : Message {
     private byte _actionId;
     private byte _continuation;
     private int _fightDirection;

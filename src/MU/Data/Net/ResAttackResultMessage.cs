@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// A single result: an actionId byte and one AttackResultInfo bean, not a list.
 /// </summary>
-public class ResAttackResultMessage : MU.Data.Net.Message {
+public class ResAttackResultMessage : Message {
     private byte _actionId;
     private AttackResultInfo _state;
     public ResAttackResultMessage()

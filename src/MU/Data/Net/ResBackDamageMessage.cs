@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// The body is a single int, back, which both reading() and writing() handle alone.
 /// </summary>
-public class ResBackDamageMessage : MU.Data.Net.Message {
+public class ResBackDamageMessage : Message {
     private int _back;
     public ResBackDamageMessage()
     {

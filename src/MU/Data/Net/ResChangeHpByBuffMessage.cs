@@ -6,7 +6,7 @@ namespace MU.Data.Net
 /// <summary>
 /// HP change from a buff: personId and buffId, then a counted list of BuffAttackInfo entries.
 /// </summary>
-public class ResChangeHpByBuffMessage : MU.Data.Net.Message {
+public class ResChangeHpByBuffMessage : Message {
     private long _personId;
     private int _buffId;
     private List<BuffAttackInfo> _infos = new List<BuffAttackInfo>();

@@ -1,8 +1,6 @@
 using System;
 
 using System.Collections.Generic;
-using Engine.Utility;
-using Renvoro.Net.Protocol;
 
 namespace MU.Data.Net
 {

@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Combo count for one player: the player id, then the int value.
 /// </summary>
-public class ResComboMessage : MU.Data.Net.Message {
+public class ResComboMessage : Message {
     private long _playerId;
     private int _value;
     public ResComboMessage()

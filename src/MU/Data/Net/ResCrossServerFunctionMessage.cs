@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MU.Core.Net.Base;
-using MU.Data.Face;
-using MU.Resource;
-using MU.Data.Net.Base;
 
 
 namespace MU.Data.Net

@@ -1,4 +1,3 @@
-using MU.Network;
 namespace MU.Data.Net
 {
     /// <summary>

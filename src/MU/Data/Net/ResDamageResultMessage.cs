@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Damage result for a player: the id, a type byte and the blood int, in that order.
 /// </summary>
-public class ResDamageResultMessage : MU.Data.Net.Message {
+public class ResDamageResultMessage : Message {
     private long _playerId;
     private byte _type;
     private int _blood;

@@ -1,4 +1,3 @@
-using MU.Network;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

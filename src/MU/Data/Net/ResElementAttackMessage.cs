@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Two longs, playerId then targetId.
 /// </summary>
-public class ResElementAttackMessage : MU.Data.Net.Message {
+public class ResElementAttackMessage : Message {
     private long _playerId;
     private long _targetId;
     public ResElementAttackMessage()

@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// playerId, followed by two bytes: reason, then type.
 /// </summary>
-public class ResElementEntitylMessage : MU.Data.Net.Message {
+public class ResElementEntitylMessage : Message {
     private long _playerId;
     private byte _reason;
     private byte _type;

@@ -7,7 +7,7 @@ namespace MU.Data.Net
 /// Fight broadcast: a header carrying personId, direction and skill, then a counted list of
 /// FightBroadInfo targets.
 /// </summary>
-public class ResFightBroadcastMessage : MU.Data.Net.Message {
+public class ResFightBroadcastMessage : Message {
     private byte _actionId;
     private byte _continuation;
     private long _personId;

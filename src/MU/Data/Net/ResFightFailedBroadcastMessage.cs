@@ -4,7 +4,7 @@ namespace MU.Data.Net
 /// <summary>
 /// Failed-fight notice: fightId and personId, then direction, type and target.
 /// </summary>
-public class ResFightFailedBroadcastMessage : MU.Data.Net.Message {
+public class ResFightFailedBroadcastMessage : Message {
     private long _fightId;
     private long _personId;
     private int _fightDirection;

@@ -1,7 +1,5 @@
 namespace MU.Data.Net
 {
-	using MU.Proto;
-	using MU.Message;
 	public class ResForgeNewSuit : Message
 	{
 		public ResForgeNewSuit () {

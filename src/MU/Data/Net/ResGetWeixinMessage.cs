@@ -1,5 +1,4 @@
 //auto gen, do not modify
-using MU.Net;
 
 namespace MU.Data.Net
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Contest panel reply: seven ints, which are status, current time, expiry and the open and end

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Win-streak award list reply: a short count, then that many strings.

@@ -1,5 +1,4 @@
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Red-dot alert for the stage home: an int id, then a bool saying whether the dot shows.

@@ -1,5 +1,4 @@
 using MU.Data;
-using MU.Like;
 namespace MU.Data.Net{
     /// <summary>
     /// Stage home panel reply: guild id, guild name, win streak, then the president's info as a

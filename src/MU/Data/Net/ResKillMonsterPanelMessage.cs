@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MU.Network;
 using System;
 namespace MU.Data.Net
 {

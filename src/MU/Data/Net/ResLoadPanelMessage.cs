@@ -1,5 +1,4 @@
 namespace MU.Data.Net {
-using MU.Message;
 
 /// <summary>
 /// The reply to the panel request (800009) with id 810009. Reading and writing use the same

@@ -1,5 +1,4 @@
 namespace MU.Data.Net {
-using MU.Message;
 
 /// <summary>
 /// This message carries only the season number and its time span, as a subset of the fields in

@@ -2,8 +2,6 @@ namespace MU.Data.Net
 {
 	using System;
 	using System.Collections.Generic;
-	using MU.Proto;
-	using MU.Message;
 	public class ResNewSuitEffect : Message
 	{
 		public ResNewSuitEffect () {

@@ -1,7 +1,6 @@
 //auto gen, do not modify
 using System;
 using System.Collections.Generic;
-using MU.Net;
 
 namespace MU.Data.Net
 {

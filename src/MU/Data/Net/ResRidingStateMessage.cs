@@ -1,7 +1,5 @@
 using System;
 
-using Engine.Utility;
-using Renvoro.Net.Protocol;
 
 namespace MU.Data.Net
 {

@@ -1,4 +1,3 @@
-using PelraFen;
 using System;
 namespace MU.Data.Net
 {

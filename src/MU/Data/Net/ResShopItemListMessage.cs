@@ -1,4 +1,3 @@
-using PelraFen;
 using System;
 using System.Collections.Generic;
 namespace MU.Data.Net

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Pomelo.DotNetClient;
 
 namespace MU.Data.Net
 {	

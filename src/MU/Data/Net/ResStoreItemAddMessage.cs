@@ -1,4 +1,3 @@
-using MU.Proto.Net;
 namespace MU.Data.Net
 {
     /// <summary>

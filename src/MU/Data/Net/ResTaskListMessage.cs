@@ -1,5 +1,4 @@
 using System;
-using MU.Data.Net.Struct;
 using System.Collections.Generic;
 
 namespace MU.Data.Net

@@ -1,4 +1,3 @@
-using MU.Data.Net.Struct;
 
 namespace MU.Data.Net
 {  

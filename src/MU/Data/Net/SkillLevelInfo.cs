@@ -1,4 +1,3 @@
-using PelraFen;
 namespace MU.Data.Net
 {
 	 /// <summary>

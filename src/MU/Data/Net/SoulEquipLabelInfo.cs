@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Pomelo.DotNetClient;
-using TelbeVexData.Data.Net;
 
 namespace MU.Data.Net
 {	

@@ -1,5 +1,3 @@
-using Pomelo.DotNetClient;
-using TelbeVexData.Data.Net;
 
 namespace MU.Data.Net
 {	

@@ -1,5 +1,4 @@
 using System;
-using MU.Proto.Net;
 using System.Collections.Generic;
 namespace MU.Data.Net
 {

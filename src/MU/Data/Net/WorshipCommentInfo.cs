@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MU.Data.Face;
-using MU.Core.Net.Base;
-using MU.Data.MinCore.Face;
-using MU.Resource;
-using MU.Data.Net.Base;
 
 
 namespace MU.Data.Net

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MU.Data.Config;
 using MU.Define;
-using MU.Entity.EntityPos;
 using MU.Scence.Battle.EntityView;
 using MU.Scence.Plot;
 using Pathfinding;

@@ -11,18 +11,13 @@ using MU.Scence.Battle.EntityView;
 using MU.Scence.Plot;
 using MU.Manager;
 using MU.Task;
-using MU.Tween;
-using MU.Skill;
 using MU.Common;
 using Pathfinding;
 using MU.Tool;
-using CommandLine;
 using Core;
-using MU.Scence.Battle.HeadInfo;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using Core.Timer;
-using Pathfinding.Serialization.JsonFx;
 
 namespace MU.Entity.Motor
 {

@@ -1,7 +1,5 @@
 using MU.Define;
 using MU.Entity;
-using MU.Scence.Battle.AI;
-using MU.Scence.Battle.AliveState;
 using MU.Scence.Battle.Logic;
 using MU.Scence.Battle.Model;
 using UnityEngine;

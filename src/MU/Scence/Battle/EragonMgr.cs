@@ -1,9 +1,7 @@
 using Core.Net;
 using MU.Scence.Battle.Logic;
 using MU.Scence.Battle.Model;
-using MU.Manager.Net;
 using Debuger = Core.Utils.Logger;
-using MU.Data.NetProto;
 
 namespace MU.Scence.Battle
 {

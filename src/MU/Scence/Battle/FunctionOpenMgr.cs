@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using MU.Scence.Battle.Logic;
 using MU.Scence.Battle.Model;
-using MU.Manager.Net;
 
 using Debuger = Core.Utils.Logger;
 
@@ -11,8 +10,6 @@ using MU.Manager;
 using MU.Define;
 using MU.Data.Config;
 using Core.Panel;
-using MU.Manager.Cfg;
-using Core.Utils;
 using MU.Scence;
 using Core.Asset;
 using UnityEngine;

@@ -5,8 +5,6 @@ using MU.Property;
 using MU.UI.JobChange;
 using Debuger = Core.Utils.Logger;
 using MU.Data.Config;
-using MU.Data.NetProto;
-using MU.Manager.Net;
 using MU.UI;
 using MU.Manager;
 using MU.Bag;

@@ -3,7 +3,6 @@ using MU.Common;
 using MU.Data.Config;
 using MU.Define;
 using MU.Manager;
-using MU.Resource;
 using MU.Scence.GameResDownLoad;
 using MU.UI;
 using MU.UI.SystemTip;

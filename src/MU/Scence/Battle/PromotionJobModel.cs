@@ -8,15 +8,13 @@ using MU.Data.Config;
 using MU.Common;
 using MU.Bag;
 using MU.Task;
-using MU.Item;
-using MU.Tips;
 
 namespace MU.Scence.Battle
 {
     /// <summary>
     /// 4阶以及5阶转职的model
     /// </summary>
-    public class PromotionJobModel : Model
+    public class PromotionJobModel : Core.MVC.Model
     {
         public int V_OneStageDragonChipCnt { get { return 6; } }
 

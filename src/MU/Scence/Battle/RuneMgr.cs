@@ -1,4 +1,4 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU;
 using MU.Define;
 using MU.Manager;

@@ -3,8 +3,6 @@ using System;
 
 using MU.Scence.Battle.Model;
 using MU.Scence.Battle.Logic;
-using MU.Net.Database;
-using MU.Net.Protocol;
 using MU.Manager;
 using MU.Define;
 

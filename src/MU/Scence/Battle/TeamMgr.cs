@@ -2,8 +2,6 @@ using UnityEngine;
 
 using MU.Scence.Battle.Model;
 using MU.Scence.Battle.Logic;
-using MU.Net.Database;
-using MU.Net.Protocol;
 
 namespace MU.Scence.Battle
 {

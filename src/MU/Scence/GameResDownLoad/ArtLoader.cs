@@ -1,7 +1,5 @@
 namespace MU.Scence.GameResDownLoad
 {
-    using Core.Managers;
-    using Core.Net.Http;
     using Core.Timer;
     using MU;
     using MU.Base.ResVersion;

@@ -1,7 +1,5 @@
 namespace MU.Scence.GameResDownLoad
 {
-    using Core.Managers;
-    using Core.Net.Http;
     using MU.Base.ResVersion;
     using MU.Tool;
     using System.Collections;

@@ -1,6 +1,5 @@
 namespace MU.Scence.GameResDownLoad
 {
-    using Core.Managers;
     using ICSharpCode.SharpZipLib.Zip;
     using MU;
     using MU.Base.ResVersion;

@@ -1,5 +1,4 @@
 using Core.Asset;
-using Core.Managers;
 using Core.Panel;
 using MU.Base.ResVersion;
 using MU.Common;
@@ -11,7 +10,6 @@ using MU.Scence.GameResDownLoad.Model;
 using MU.Scence.Plot;
 using MU.Tool;
 using MU.UI;
-using MU.UI.ResDownLoad;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using MU.Define;
-using Core.Net.Http;
 using MU.Tool;
 using System;
 using System.Threading;

@@ -1,5 +1,3 @@
-using MU.Net;
-using Net.mu.protocol.player;
 using MU.Scence.GameSelCharacter.Logic;
 using MU.Scence.GameSelCharacter.View;
 

@@ -3,28 +3,18 @@ using UnityEngine;
 using MU.Common;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Logic;
-using MU.View;
 using MU.Entity;
-using MU.EntityView;
 using MU.Define;
-using MU.Skill;
 using MU.Data.Config;
-using MU.Kit;
 using Core.Panel;
-using MU.DataMgr;
 using MU.Manager;
-using MU.NetMsg;
 using MU.Property;
 using Core.Net;
-using Core.Effect;
 using MU.CoolDown;
-using MU.Render;
 using MU.Tool;
 using MU.UI;
 using MU.UI.Chat;
 using MU.UI.Ring;
-using Core.Scutil;
-using MU.Scence.Plot.State;
 
 namespace MU.Scence.Plot
 {

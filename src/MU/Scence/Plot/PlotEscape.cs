@@ -3,7 +3,6 @@ using MU.Scence.Battle.EntityView;
 using Pathfinding;
 using MU.Entity;
 using MU.Entity.Motor;
-using MU.Entity.Map;
 
 namespace MU.Scence.Plot
 {

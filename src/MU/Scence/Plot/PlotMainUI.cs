@@ -4,7 +4,7 @@ using Core.Asset;
 using Core.Panel;
 using MU.Common;
 using MU.Entity;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Timer;
 using MU.UI;
 using MU.Define;

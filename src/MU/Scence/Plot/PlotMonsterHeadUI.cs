@@ -3,7 +3,7 @@ using MU.Common;
 using MU.Entity;
 using MU.Define;
 using Core.Panel;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 namespace MU.Scence.Plot
 {

@@ -1,5 +1,4 @@
 using Core.Asset;
-using MU.Config;
 using MU.Define;
 using MU.Entity;
 using MU.Entity.Motor;
@@ -9,7 +8,6 @@ using MU.Tool;
 using MU.UI;
 using MU.UI.entityEff;
 using MU.UI.HeadUI;
-using MU.Voice;
 using UnityEngine;
 
 namespace MU.Scence.Plot

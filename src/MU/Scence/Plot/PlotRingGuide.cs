@@ -2,7 +2,6 @@ using UnityEngine;
 using MU.UI;
 using MU.UI.Ring;
 using MU.Define;
-using MU.Kit;
 using Core.Timer;
 using Core.Panel;
 using Core.Asset;

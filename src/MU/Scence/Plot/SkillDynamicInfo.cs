@@ -1,19 +1,12 @@
 using Core;
-using Core.Manager.MusicManager;
-using Core.Manager.ScGuideManager;
 using Core.Panel;
-using Core.Utility;
 using MU.Common;
 using MU.Data.Config;
 using MU.Define;
-using MU.Entity.EntityPos;
 using MU.Entity.Motor;
 using MU.Manager;
-using MU.Scence.Battle.Buff;
 using MU.Scence.Battle.EntityView;
-using MU.Scence.Battle.Skill;
 using MU.Scence.Plot;
-using MU.Scence.Utility;
 using UnityEngine;
 
 namespace MU.Scence.Plot

@@ -4,7 +4,6 @@ using UnityEngine;
 using MU.Define;
 using MU.Manager;
 using MU.Data.Config;
-using MU.Data.Runtime;
 
 namespace MU.UI.Achievement
 {

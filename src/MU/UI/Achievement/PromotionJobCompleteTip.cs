@@ -7,9 +7,6 @@ using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.UI;
-using MU.UI.Levels;
-using MU.UI.Panel.Avatar;
-using MU.Logic;
 
 namespace MU.UI.Achievement
 {

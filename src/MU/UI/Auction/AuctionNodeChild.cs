@@ -5,15 +5,10 @@ using MU.Data.Config;
 using MU.Define;
 using MU.Scence.Battle;
 using MU.UI.Base;
-using MU.UI.Panel;
 using MU.Base.DB;
 using MU.Data;
 using MU.Tool;
-using MU.Base.Tool;
-using SimpleJson;
-using MU.Base.DB.Protocol;
 using MU.Base;
-using MU.Base.Net;
 namespace MU.UI.Auction
 {
 	public class AuctionNodeChild : BaseMonoBehaviour

@@ -5,16 +5,11 @@ using MU.Data.Config;
 using MU.Define;
 using MU.Scence.Battle;
 using MU.UI.Base;
-using MU.UI.Panel;
 using MU.Base.DB;
 using MU.Data;
 using MU.Tool;
 using System.Collections.Generic;
-using MU.Base.Tool;
-using SimpleJson;
-using MU.Base.DB.Protocol;
 using MU.Base;
-using MU.Base.Net;
 using System;
 namespace MU.UI.Auction
 {

@@ -1,4 +1,4 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using System.Collections.Generic;
 using System;
 using Core.Panel;
@@ -7,7 +7,6 @@ using System.Linq;
 using MU.Manager;
 using MU.Base.DB;
 using MU.Define;
-using MU.Base.UIPlayer;
 using MU.Data.Config;
 using Core.MVC;
 using MU.Scence.Battle;

@@ -3,7 +3,7 @@ using MU.Define;
 using MU.UI.Common;
 using MU.UI;
 
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Common;
 using MU.Scence.Battle;
 using MU.Base.DB;

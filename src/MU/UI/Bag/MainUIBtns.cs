@@ -7,24 +7,14 @@ using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using MU.Define;
-using Core.Util;
-using MU.Scence.Battle.Loader;
 using MU.Entity;
-using MU.Data.Model;
-using Core.Network.Model;
-using MU.UI.Battle.DamageMgr;
-using Core.Profiler;
-using Core.Network;
 using Core.Panel;
-using MU.Data.Event;
-using MU.Net;
 using MU.UI.Bag;
 using MU.UI.Soul;
 using MU.UI.Mail;
 using MU.UI.Task;
 using MU.UI.Guild;
 using MU.Guild;
-using MU.Chat.Emotion;
 using MU.UI;
 
 namespace MU.UI.Bag

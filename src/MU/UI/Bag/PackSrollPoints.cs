@@ -1,4 +1,4 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using UnityEngine;
 using System.Collections.Generic;
 using MU.UI.Base;

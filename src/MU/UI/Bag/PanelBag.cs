@@ -1,4 +1,4 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using UnityEngine;
 using System.Collections.Generic;
 using MU.Manager;
@@ -9,7 +9,6 @@ using Core.Panel;
 using MU.Scence.Battle.Model;
 using MU.Scence.Battle;
 using MU.Property;
-using MU.AppEvaluate;
 
 namespace MU.UI.Bag
 {

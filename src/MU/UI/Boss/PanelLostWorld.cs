@@ -12,11 +12,9 @@ using Core.Timer;
 using MU.Scence.Battle.Model;
 using Core.Net.Sockets;
 using MU.Scence.GameResDownLoad.Model;
-using Net.Command;
 using MU.Entity;
 using MU.Tool;
 using MU.Data.Config;
-using MU.UI.BossLostWorld;
 using Core.MVC;
 
 

@@ -5,7 +5,6 @@ using Core.Panel;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
-using MU.Function;
 using MU.Manager;
 using MU.Scence;
 using MU.Scence.Battle;

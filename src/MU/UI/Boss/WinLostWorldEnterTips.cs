@@ -9,7 +9,7 @@ namespace MU.UI.Boss
     using MU.Manager;
     using MU.Property;
     using MU.Scence.Battle;
-    using Core.MVC.Notifier;
+    using static Core.MVC.Notifier;
     using Core.Net.Sockets;
     using Core.Panel;
     using Core.Timer;

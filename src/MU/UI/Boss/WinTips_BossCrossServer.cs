@@ -1,5 +1,4 @@
 using Core.Panel;
-using MU.Data.Mem;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;

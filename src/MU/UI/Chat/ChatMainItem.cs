@@ -2,10 +2,8 @@ using MU.Common;
 using MU.Data;
 using MU.Data.Net;
 using MU.Define;
-using MU.MVC;
 using MU.Scence.Battle;
 using MU.UI.RichText;
-using MU.UI.Tips;
 using UnityEngine;
 namespace MU.UI.Chat
 {

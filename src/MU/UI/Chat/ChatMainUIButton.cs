@@ -5,7 +5,6 @@ using Core.Panel;
 using MU.Data;
 using MU.Entity;
 using MU.Manager;
-using Core.MVC.Events;
 
 namespace MU.UI.Chat
 {

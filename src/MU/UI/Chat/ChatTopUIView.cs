@@ -1,6 +1,6 @@
 using MU.Define;
 using UnityEngine;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 namespace MU.UI.Chat
 {

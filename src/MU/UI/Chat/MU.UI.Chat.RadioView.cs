@@ -5,7 +5,7 @@ using MU.Tool;
 using UnityEngine;
 using System;
 using Core.Panel;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 
 namespace MU.UI.Chat

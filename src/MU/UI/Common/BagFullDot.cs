@@ -2,7 +2,6 @@ using UnityEngine;
 using MU.Scence;
 using MU.Define;
 using MU.Bag;
-using MU.Scence.Battle.Function;
 using MU.Scence.Battle;
 namespace MU.UI.Common
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using MU.Scence;
 using MU.Define;
 using MU.Scence.Battle;
-using MU.Scence.Battle.Function;
 namespace MU.UI.Common
 {
     /// <summary>

@@ -1,5 +1,5 @@
 using Core.MVC;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Define;
 using MU.Scence.Battle;
 using System;

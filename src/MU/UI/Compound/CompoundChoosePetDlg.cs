@@ -4,7 +4,6 @@ using Core.Panel;
 using MU.Bag;
 using MU.Property;
 using MU.Define;
-using MU.Table;
 using MU.Common;
 using MU.Scence.Battle;
 using System;

@@ -4,7 +4,6 @@ using MU.UI.Base;
 using MU.Bag;
 using MU.Property;
 using MU.Common;
-using MU.Table;
 
 namespace MU.UI.Compound
 {

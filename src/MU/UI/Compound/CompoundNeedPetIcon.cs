@@ -5,7 +5,6 @@ using MU.UI.Base;
 using MU.Bag;
 using MU.Property;
 using MU.Common;
-using MU.Table;
 using MU.Scence.Battle;
 
 namespace MU.UI.Compound

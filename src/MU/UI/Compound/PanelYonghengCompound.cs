@@ -1,21 +1,12 @@
 using System.Collections.Generic;
 using MU.Scence.Battle;
 using UnityEngine;
-using Core.Utils;
-using MU.Data.DB;
 using Core;
-using Core.Network;
-using Core.Assets;
 using MU.Data;
-using MU.Data.Container;
 using MU.Data.Config;
-using MU.Data.HuiShou;
 using MU.Define;
 using MU.Manager;
-using MU.Module;
 using Core.Panel;
-using MU.Protocol;
-using MU.Util;
 
 
 namespace MU.UI.Compound

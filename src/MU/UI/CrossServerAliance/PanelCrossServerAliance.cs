@@ -7,7 +7,6 @@ using MU.Data.Net;
 using Core.MVC;
 using Core;
 using MU.Common;
-using MU.Common.Data;
 using MU.Manager;
 
 

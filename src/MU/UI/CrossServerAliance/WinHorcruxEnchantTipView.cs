@@ -1,16 +1,13 @@
 using UnityEngine;
 using MU.UI.Base;
 using Core.Panel;
-using Core.MVC.Model;
 using MU.Data.Net;
 using MU.Data.Config;
 using MU.Manager;
 using MU.Common;
 using MU.Bag;
-using Core.Manager;
 using MU.Data;
 using MU.Scence.Battle;
-using nsInstrate;
 using MU.Define;
 using Core.Timer;
 using MU.Tool;

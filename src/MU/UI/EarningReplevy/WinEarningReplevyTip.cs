@@ -1,8 +1,6 @@
 using Core.Panel;
-using MU.Net.Mail;
 using MU.Scence.Battle;
 using MU.Define;
-using MU.Utils;
 using UnityEngine;
 using MU.Scence;
 

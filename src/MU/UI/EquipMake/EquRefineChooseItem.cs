@@ -1,7 +1,6 @@
 using MU.Manager;
 using MU.Define;
 using MU.Bag;
-using Common;
 using UnityEngine;
 using MU.UI.Base;
 

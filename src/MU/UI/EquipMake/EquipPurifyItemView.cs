@@ -2,7 +2,6 @@ using MU.Bag;
 using MU.Data;
 using MU.Property;
 using MU.UI.Base;
-using MU.UI.Item;
 using UnityEngine;
 
 namespace MU.UI.EquipMake

@@ -3,14 +3,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using MU.Common;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Manager;
 using MU.Define;
 using MU.Bag;
 using Core.Panel;
 using MU.Data.Config;
 using MU.Property;
-using DataModel;
 using MU.Scence.Battle;
 using MU.Data.Net;
 

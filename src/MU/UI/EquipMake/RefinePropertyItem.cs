@@ -1,5 +1,4 @@
 using System;
-using Core.Manager.Audio;
 using Core.MVC;
 using MU.Common;
 using MU.Data.Config;
@@ -7,8 +6,6 @@ using MU.Define;
 using MU.Manager;
 using MU.Property;
 using UnityEngine;
-using MU.Graph.Effect;
-using MU.Network.FS;
 using MU.Bag;
 using MU.Scence.Battle;
 using MU.UI.EquipMake;

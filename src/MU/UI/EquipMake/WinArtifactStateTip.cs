@@ -1,8 +1,4 @@
 using Core.Panel;
-using Core.Property;
-using Core.Util;
-using Core.Xml;
-using MU.Config;
 using MU.Define;
 using MU.Property;
 using UnityEngine;

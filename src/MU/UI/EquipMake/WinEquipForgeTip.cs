@@ -1,6 +1,5 @@
 using UnityEngine;
 using Core.Panel;
-using Core.Notify;
 using MU.Define;
 using MU.Common;
 

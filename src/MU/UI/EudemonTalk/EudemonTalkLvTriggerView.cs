@@ -2,7 +2,7 @@ using UnityEngine;
 using Core.MVC;
 using MU.Scence.Battle;
 using MU.Define;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 namespace MU.UI.EudemonTalk
 {

@@ -5,7 +5,6 @@ using MU.Scence.Battle.EntityView;
 using MU.Define;
 using MU.Manager;
 using MU.Data.Config;
-using MU.Scence.Player;
 
 namespace MU.UI.EudemonTalk
 {

@@ -1,8 +1,6 @@
 using MU.Data.Config;
-using MU.Data.NetProto;
 using MU.Define;
 using MU.Manager;
-using MU.Manager.Net;
 using MU.Scence.Battle.Logic;
 using MU.Scence.Battle.Model;
 using MU.UI.FindTreasure;

@@ -1,19 +1,10 @@
 using UnityEngine;
 using Core.Net;
-using Core.Scene;
 using Core;
 using Core.Panel;
-using Core.Quest;
-using Core.Quest.Behavior;
-using MU.NetMessage;
 using MU.Define;
 using MU.Data.Config;
-using MU.UI.Quest;
-using MU.NetWork;
-using Core.Battle.Settlement;
 using MU.Data;
-using Core.Data;
-using MU.UI.Pet;
 
 namespace MU.UI.FindTreasure
 {

@@ -1,6 +1,5 @@
 using Core.Panel;
 using MU.Base.Guild;
-using MU.Data.Conf;
 using MU.Data.Net;
 using MU.Guild;
 using MU.Manager;

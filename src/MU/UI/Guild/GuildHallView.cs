@@ -1,12 +1,10 @@
 using UnityEngine;
-using MU.Data.DB;
 using Core;
 using Core.Panel;
 using MU.Define;
 using MU.Data.Config;
 using MU.Scence.Battle.Model;
 using MU.Guild;
-using MU.Guild.Model;
 using MU.Task;
 using MU.Scence.Battle;
 using MU.Data.Net;

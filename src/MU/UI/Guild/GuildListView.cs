@@ -3,7 +3,6 @@ using MU.Define;
 using MU.Data.Net;
 using Core.Panel;
 using MU.Base.Guild;
-using MU.IDTable;
 using MU.UI.Base;
 using System;
 using MU.Common;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Core.Panel;
-using MU.IDTable;
 using MU.Common;
 using MU.Define;
 using MU.Manager;

@@ -1,6 +1,6 @@
 namespace MU.UI.Guild
 {
-	using Core.MVC.Notifier;
+	using static Core.MVC.Notifier;
 	using Core.Panel;
 	using MU.Define;
 	using MU.Guild;

@@ -1,4 +1,3 @@
-using Core.ServerService;
 using MU.Common;
 using MU.Data.Config;
 using MU.Guild;
@@ -7,9 +6,7 @@ using MU.Define;
 using MU.Base.Guild;
 using Core.Panel;
 using UnityEngine;
-using MU.Login;
 using MU.Property;
-using MU.Sound;
 
 namespace MU.UI.Guild
 {

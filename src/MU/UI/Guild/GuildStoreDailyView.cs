@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using MU.Base.Guild;
 using Define = MU.Define;
-using MU.Net.proto;
 using MU.Guild;
 
 namespace MU.UI.Guild

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MU.Config;
 
 namespace MU.UI.Guild
 {

@@ -3,7 +3,6 @@ using MU.Scence.Battle.Model;
 using MU.UI.Chat;
 using MU.Manager;
 using MU.Define;
-using MU.Scence.UI.RankAward;
 using Core.Panel;
 using UnityEngine;
 using MU.Entity;
@@ -11,8 +10,6 @@ using MU.Data;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Tool;
-using MU.Helper;
-using Core.Instance;
 using MU.Scence;
 using MU.Guild;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using MU.Define;
-using MU.Base.FriendGroup;
 using MU.Data.Net;
 using System.Collections.Generic;
 using MU.Base.Guild;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using MU.Define;
-using MU.Base.FriendGroup;
 using MU.Data.Net;
 using MU.Base.Guild;
 using MU.Scence.Battle;

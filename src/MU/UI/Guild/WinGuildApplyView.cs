@@ -1,4 +1,3 @@
-using Core.MVC.View;
 using System;
 using Core.Panel;
 using UnityEngine;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Core.Asset;
 using Core.MVC;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using Core.Timer;
 using MU.Data.Config;

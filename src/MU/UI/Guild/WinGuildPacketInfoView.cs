@@ -1,26 +1,11 @@
 using UnityEngine;
-using MU.UI.TopNav;
-using MU.UI.Hero;
-using Game.UI.PackageNameSpace;
 using UnityEngine.UI;
 using MU.Define;
-using Game.DigitalEntity;
-using Game.Script.UI.AlertUI;
 using MU.UI;
-using Com.Game.Module;
-using DG.Tweening;
-using MU.Game.Module.UI;
 using MU.Base;
 using MU.Base.Guild;
-using MU.SDK.WeChartAPI;
-using MU.SDK;
-using MU.Game.Module;
-using Core.Utility;
 using Core.Panel;
-using MU.NetApi;
 using MU.Guild;
-using MU.Game.Report;
-using Game.UI.ParagonFight;
 namespace MU.UI.Guild
 {
     public class WinGuildPacketInfoView : BaseWindow

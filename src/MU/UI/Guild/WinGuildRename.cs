@@ -8,7 +8,6 @@ using MU.Data.Config;
 using MU.Manager;
 using MU.Common;
 using MU.Scence.Battle;
-using Core.MVC.Model;
 using MU.Bag;
 
 namespace MU.UI.Guild

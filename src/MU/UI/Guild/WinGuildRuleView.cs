@@ -1,13 +1,11 @@
 using UnityEngine;
 using Core.Panel;
-using Core.MVC.Model;
 using MU.Define;
 using MU.Guild;
 using MU.Property;
-using MU.UI.Cell;
 using MU.Scence.Battle;
 using MU.Base.Guild;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Base;
 
 namespace MU.UI.Guild

@@ -1,14 +1,12 @@
 using UnityEngine;
 using Core.Panel;
-using Core.MVC.Model;
 using MU.Define;
 using MU.Guild;
 using System.Collections.Generic;
 using MU.Property;
-using MU.UI.Cell;
 using MU.Scence.Battle;
 using MU.Base.Guild;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Base;
 using MU.Data.Config;
 

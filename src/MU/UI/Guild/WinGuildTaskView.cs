@@ -1,24 +1,16 @@
 using UnityEngine;
-using Core.AssetMgr;
 using Core.Panel;
 using MU.Base.Task;
 using MU.Common;
-using MU.Common.TableConfig;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
 using MU.Entity;
 using MU.Manager;
-using MU.Net.GameSys;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
-using MU.Scence.Battle.Interface;
-using MU.Scence.Battle.Logic.PklrPunished;
-using MU.Scence.Net.GameMap;
 using MU.Task;
-using MU.UI.Build;
 using MU.UI.Task;
-using MU.User;
 
 namespace MU.UI.Guild
 {

@@ -3,7 +3,6 @@ using MU.UI.Common;
 using Core.Panel;
 using MU.UI.Boss;
 using MU.Define;
-using MU.UI.Chatting;
 using MU.Data.Net;
 using MU.Guild;
 

@@ -13,7 +13,7 @@ using System.Collections.Generic;
 using MU.Common;
 using MU.Scence.Battle;
 using MU.Data.Net;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 namespace MU.UI.Horcrux
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using Core.Panel.Refresh;
 using MU.Base.DB;
 using MU.Bag;
 using MU.Common;

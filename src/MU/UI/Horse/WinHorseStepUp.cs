@@ -1,6 +1,6 @@
 using System;
 using Core.Asset;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Data.Config;
 using MU.Define;

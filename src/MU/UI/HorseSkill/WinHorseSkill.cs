@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Base.DB;
 using MU.Bag;
@@ -11,7 +11,6 @@ using MU.Manager;
 using MU.Property;
 using MU.Scence;
 using MU.Scence.Battle;
-using MU.Skill;
 using MU.Tool;
 using MU.UI.Base;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using System;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Common;
 using MU.Define;

@@ -3,7 +3,7 @@ using Core.Panel;
 using System.Collections.Generic;
 using MU.Define;
 using MU.Bag;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Property;
 using MU.Tool;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Core.MVC;
 using MU.Define;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using Core.Panel;

@@ -2,7 +2,7 @@ using UnityEngine;
 using Core.MVC;
 using Core.Panel;
 using MU.Define;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Base;
 using MU.Tool;
 using System.Collections.Generic;
@@ -11,9 +11,7 @@ using MU.Common;
 using MU.Data.Config;
 using MU.Scence.Battle.Model;
 using MU.Scence.Battle;
-using MU.AppEvaluate;
 using LitJson;
-using Core.Managers;
 
 namespace MU.UI.Mail
 {

@@ -5,7 +5,7 @@ using MU.Scence.Battle;
 using MU.Tool;
 using UnityEngine;
 using Core.Asset;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using System.Collections.Generic;
 using Core.Panel;
 using MU.UI.MonsterBook;

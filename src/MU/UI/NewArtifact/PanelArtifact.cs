@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using MU.Scence.Battle;
 using MU.Define;
 using MU.Property;
-using MU.Net;
 using MU.Common;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using System;
 using MU.UI.Base;
 

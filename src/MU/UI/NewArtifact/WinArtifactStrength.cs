@@ -1,5 +1,4 @@
 using Core.Panel;
-using MU.Config;
 using MU.Define;
 using MU.Property;
 using UnityEngine;

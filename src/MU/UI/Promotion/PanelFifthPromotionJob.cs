@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using Core.Panel;
 using Core;
-using Core.Data;
 using Core.Timer;
 using MU;
 using MU.Bag;

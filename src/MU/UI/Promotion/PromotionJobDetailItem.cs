@@ -5,8 +5,6 @@ using MU.Data.Config;
 using MU.Data.Net;
 using MU.Manager;
 using MU.Scence.Battle;
-using MU.UI.Panel;
-using MU.UI.Panel.Avatar;
 using UnityEngine;
 
 namespace MU.UI.Promotion

@@ -6,11 +6,7 @@ using MU.Scence.Battle;
 using MU.Tool;
 using UnityEngine;
 using MU.Define;
-using MU.UI.Levels;
-using MU.UI.Panel;
-using MU.UI.Panel.Avatar;
 using System;
-using MU.Logic;
 using MU.Data.Net;
 
 namespace MU.UI.Promotion

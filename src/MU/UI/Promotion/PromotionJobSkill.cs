@@ -1,11 +1,9 @@
 using MU.Common;
 using MU.Data.Config;
 using MU.Define;
-using MU.Logic;
 using MU.Scence.Battle;
 using MU.Tool;
 using MU.UI;
-using MU.UI.Panel.Avatar;
 using System;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using MU.Data.Net;
 using MU.Scence.Battle;
-using MU.Manager.Network;
 using MU.Define;
 using MU.Manager;
 using MU.Property;

@@ -1,7 +1,6 @@
 namespace MU.UI.Puppet
 {
     using Core.Panel;
-    using Core.UI;
     using MU;
     using MU.Bag;
     using MU.Common;

@@ -1,13 +1,10 @@
 #if PRJ_GameCS
 using MU;
-using Pathfinding.Util;
 using MU.Scence.Battle;
 using MU.Bag;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using MU.Scence.Battle.SkillCenter;
-using MU.Scence.Battle.Skill;
 using MU.Scence.Battle.Model;
 using MU.Data.Net;
 using MU.Data.Config;

@@ -1,12 +1,9 @@
 #if PRJ_GameCS
 using MU;
-using Pathfinding.Util;
 using MU.Scence.Battle;
 using MU.Bag;
 using System;
 using UnityEngine;
-using MU.Scence.Battle.SkillCenter;
-using MU.Scence.Battle.Skill;
 using MU.Data.Net;
 using MU.Data.Config;
 using MU.Data;

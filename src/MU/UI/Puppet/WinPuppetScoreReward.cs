@@ -3,8 +3,7 @@ using MU.Define;
 using MU.Manager;
 using MU.UI.Puppet;
 using UnityEngine;
-using Core.MVC.Proxy;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Data.Config;
 using MU.Scence.Battle;
 

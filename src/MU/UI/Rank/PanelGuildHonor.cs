@@ -1,6 +1,6 @@
 namespace MU.UI.Rank
 {
-    using Core.MVC.Notifier;
+    using static Core.MVC.Notifier;
     using Core.Panel;
     using MU;
     using MU.Data.Net;

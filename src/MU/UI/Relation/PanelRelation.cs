@@ -2,7 +2,7 @@ using MU;
 using MU.Common;
 using MU.Data.Net;
 using UnityEngine;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Net;
 using Core.Panel;
 using MU.Relation;

@@ -1,6 +1,4 @@
-using Core.MVC.Notifier;
-using Core.MVC.View.Impl;
-using LuaInterface;
+using static Core.MVC.Notifier;
 using MU.Base.CoolDown;
 using MU.CoolDown;
 using MU.Data.Net;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using MU.Data.Net;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using System.Collections.Generic;
 
 using MU.Guild;

@@ -3,7 +3,7 @@ using MU.Data.Net;
 using MU.Define;
 using MU.Relation;
 using UnityEngine;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 
 namespace MU.UI.Relation

@@ -9,20 +9,12 @@ namespace MU.UI.Ring
     using MU.Data.Config;
     using MU.Data.Net;
     using MU.Define;
-    using MU.Event;
     using MU.Manager;
-    using MU.Network;
-    using MU.Network.GameService;
-    using MU.Network.GuildService.C;
     using MU.Property;
-    using MU.Resource;
-    using MU.Tutorial;
     using MU.UI;
-    using MU.UI.Avatar;
     using MU.UI.Base;
     using MU.UI.Tip;
     using Pathfinding;
-    using pbc;
     using UnityEngine;
 
     /// <summary>

@@ -1,7 +1,6 @@
 namespace MU.UI.Ring
 {
     using UnityEngine;
-    using xp_core;
 
     public class DragonEnviModelView : BaseMonoBehaviour
     {

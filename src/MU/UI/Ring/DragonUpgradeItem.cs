@@ -1,7 +1,6 @@
 using Core.Asset;
 using Core.Panel;
 using Core.Sound;
-using Framework.FastBlur;
 using MU;
 using MU.Bag;
 using MU.Common;
@@ -9,23 +8,14 @@ using MU.Data;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
-using MU.Event;
 using MU.Manager;
-using MU.Network;
-using MU.Network.GameService;
-using MU.Network.GuildService.C;
 using MU.Property;
-using MU.Resource;
-using MU.Tutorial;
 using MU.UI;
-using MU.UI.Avatar;
 using MU.UI.Base;
 using MU.UI.Tip;
 using Pathfinding;
-using pbc;
 using System.Collections.Generic;
 using UnityEngine;
-using xp_core;
 
 namespace MU.UI.Ring
 {

@@ -9,7 +9,6 @@ using Core.Timer;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Ring;
-using MU.Skill;
 using MU.Base;
 using MU.Base.Ring;
 using MU.Bag;

@@ -1,16 +1,10 @@
 using System;
 using UnityEngine;
 using MU;
-using Core.SceneEntity;
 using Core.MVC;
-using Core.MVC.View;
 using Core.Panel;
-using Core.Table;
-using Carriage;
 using MU.Define;
 using MU.Common;
-using Core.Audio;
-using MU.UI.GetWin;
 
 namespace MU.UI.Ring {
     /// <summary>

@@ -3,7 +3,7 @@ using MU.Base;
 using MU;
 using MU.Data.Config;
 using System.Collections.Generic;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Base.Ring;
 using MU.Base.Task;
 using Core.Panel;

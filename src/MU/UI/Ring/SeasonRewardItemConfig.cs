@@ -2,7 +2,6 @@
 
 using MU.Common;
 using MU.Data;
-using MU.Proto;
 
 #endregion
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Core.MVC;
 using Core.Panel;
-using Core.Effect;
 using MU.Data;
 using MU.Data.Config;
 using MU.Ring;
@@ -10,14 +9,9 @@ using MU.Scence.Battle.Model;
 using MU.UI.Common;
 using MU.Common;
 using MU.Scence.Battle;
-using MU.Data.Config.Battle;
-using MU.Character;
-using Core.Log;
-using Scene.Battle.Skill.SkillEffect;
-using MU.Data.Config.GM;
 using MU.Manager;
 using System.Collections.Generic;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 namespace MU.UI.RingActivity
 {

@@ -1,4 +1,3 @@
-using Core.MVC.Presenter;
 using MU.Define;
 using MU.Property;
 using MU.Scence.Battle;

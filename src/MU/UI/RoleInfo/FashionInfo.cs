@@ -1,4 +1,4 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Data.Config;
 using UnityEngine;
 using MU.Property;
@@ -11,8 +11,6 @@ using Core.Panel;
 using MU.Scence.Battle.EntityView;
 using Core.Timer;
 using MU.UI.RoleInfo;
-using Core.Update;
-using MU.Scence.Battle.FSM;
 using FSM = MU.Scence.FSM;
 using MU.Entity;
 using MU.Bag;

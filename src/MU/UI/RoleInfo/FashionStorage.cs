@@ -1,17 +1,15 @@
 using System;
 using System.Collections.Generic;
 using Core.MVC;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Data.Config;
 using MU.Define;
-using MU.Input;
 using MU.Manager;
 using MU.Property;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
 using MU.UI.Base;
-using MU.UI.Equip;
 using UnityEngine;
 
 namespace MU.UI.RoleInfo

@@ -1,10 +1,8 @@
 using MU.Scence.Battle.EntityView;
-using MU.Scence.Battle.MVC;
 using UnityEngine;
 using MU.Define;
 using Core.MVC;
 using Core.Panel;
-using Core.Resource;
 using MU.Property;
 using MU.Manager;
 using MU.Tool;

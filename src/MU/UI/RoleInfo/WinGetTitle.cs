@@ -7,11 +7,9 @@ using MU.Define;
 using MU.Data.Config;
 using MU.Common;
 using MU.Entity;
-using Lib.PathFinder;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
-using Lib.Utility;
 namespace MU.UI.RoleInfo
 {
     /// <summary>

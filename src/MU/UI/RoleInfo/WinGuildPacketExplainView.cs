@@ -1,16 +1,9 @@
 using UnityEngine;
 using MU.Define;
 using MU.UI.Base;
-using MU.UI.PetTrain;
 using MU.Data.Config;
-using MU.Data.Char;
 using MU.Data.Net;
-using ItemMgr;
-using MU.ItemMgr;
-using MU.CommonData;
-using MU.Data.PacketData;
 using Core.Panel;
-using MU.Core.MVC.Notifier;
 using MU.Guild;
 using MU.Base.Guild;
 

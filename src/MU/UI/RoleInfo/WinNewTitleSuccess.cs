@@ -6,7 +6,6 @@ using Core.Panel;
 using MU.Manager;
 using MU.Scence.Battle.EntityView;
 using MU.UI.Base;
-using MU.Scence.Battle.SceneModule;
 using UnityEngine;
 using MU.Data.Config;
 

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using GCGame;
-using GCGame.Table;
-using Client;
 using MU.Define;
 
 namespace MU.UI.RoleInfo

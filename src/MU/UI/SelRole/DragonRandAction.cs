@@ -1,6 +1,5 @@
 using UnityEngine;
 using MU.Define;
-using GCGame;
 using MU.Manager;
 
 namespace MU.UI.SelRole

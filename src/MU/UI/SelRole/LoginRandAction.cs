@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GCGame;
 using MU.Define;
 using MU.Scence.Battle;
 using MU.Manager;

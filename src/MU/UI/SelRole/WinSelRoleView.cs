@@ -10,7 +10,6 @@ using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
 using MU.Effect;
-using MU.Logic;
 using MU.Manager;
 using MU.Scence;
 using MU.Scence.Battle;

@@ -3,22 +3,13 @@ using System.Collections.Generic;
 using MU.Scence.Battle.Model;
 using MU.Sign;
 using MU.Define;
-using Core.MVC.Notifier;
-using MU.Tools;
-using MU.Config;
+using static Core.MVC.Notifier;
 using MU.Data;
-using MU.Item;
 using Core.Panel;
 using Core.Sound;
 using MU.Manager;
-using Core.Utility;
 using MU.Data.Config;
-using MU.Scence.Battle.Model.Personality;
-using MU.Entity.Person;
 using MU.Scence.Battle;
-using MU.Scence.Battle.Model.Entity;
-using MU.Scence.Battle.View.Effect;
-using MU.Protocol;
 
 namespace MU.UI.Sign
 {

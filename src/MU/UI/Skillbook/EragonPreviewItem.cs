@@ -1,6 +1,5 @@
 namespace MU.UI.Skillbook
 {
-    using The3rd.ZCode.Localization;
 
     using Core.Panel;
     using MU;

@@ -8,7 +8,6 @@ using MU.UI.Skillbook;
 using MU.Scence.Battle;
 using MU.Data.Config;
 using MU.Property;
-using MU.Skill;
 using MU.Manager;
 
 

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
-using MU.Core.Panel;
 using MU.Data.Config;
 using MU.Define;
 using MU.Manager;
 using MU.Property;
 using MU.Scence.Battle;
-using MU.Skill;
 using UnityEngine;
 
 namespace MU.UI.Skillbook

@@ -1,15 +1,8 @@
-using Core.Assets;
-using Core.Component;
-using Core.Event;
 using Core.Panel;
-using Core.Utility;
 using MU.Define;
-using MU.Network;
-using MU.Network.MessageSchema;
 using MU.Property;
 using MU.Ring;
 using MU.Scence.Battle.Model;
-using MU.Skill;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -5,9 +5,7 @@ using MU.Define;
 using MU.Data.Config;
 using MU.Tool;
 using MU.Common;
-using MU.Skill;
 using MU.Scence.Battle;
-using MU.DataMgr;
 
 namespace MU.UI.Skillbook
 {

@@ -1,14 +1,8 @@
 using System.Collections.Generic;
 using MU.Data.Config;
 using UnityEngine;
-using Core.LogUtil;
-using MU.Data.Table;
 using MU.Define;
-using MU.GameObjectInterface;
-using MU.GameObjectInterface.HUD;
-using MU.I18N;
 using MU.Manager;
-using MU.Utility;
 using System;
 using Core.Panel;
 

@@ -4,7 +4,6 @@ using MU.Data.Config;
 using MU.Manager;
 using MU.Tool;
 using MU.Define;
-using MU.Skill;
 using Core.Panel;
 namespace MU.UI.Skillbook
 {

@@ -6,7 +6,6 @@ using MU.Property;
 using MU.Manager;
 using MU.Tool;
 using MU.Define;
-using MU.Skill;
 using MU.Data.Config;
 using MU.Common;
 

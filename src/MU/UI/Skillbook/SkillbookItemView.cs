@@ -4,9 +4,7 @@ using UnityEngine;
 using MU.Manager;
 using MU.Tool;
 using MU.Define;
-using MU.Skill;
 using MU.Data.Config;
-using Core.Char;
 using MU.Common;
 using MU.Scence.Battle;
 

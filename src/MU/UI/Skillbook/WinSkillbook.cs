@@ -1,7 +1,6 @@
 using Core.Panel;
 using MU.Define;
 using MU.Scence.Battle;
-using MU.Skill;
 using MU.UI.Common;
 using UnityEngine;
 

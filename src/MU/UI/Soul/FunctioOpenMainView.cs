@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Core.MVC;
 using MU.Define;
-using MU.Helper;
 using Core.Panel;
-using UI.Global;
 using MU.Manager;
 using MU.Scence.Battle;
 

@@ -2,7 +2,6 @@ using MU.Define;
 using MU.UI.Base;
 using UnityEngine;
 using MU.Manager;
-using com.ootii.Messages;
 using Core.MVC;
 using MU.Scence.Battle;
 

@@ -2,7 +2,6 @@ using MU.Data.Config;
 using MU.Define;
 using MU.Manager;
 using UnityEngine;
-using com.ootii.Messages;
 using Core.Sound;
 using Core.MVC;
 

@@ -3,10 +3,6 @@ using UnityEngine;
 using Core.Panel;
 using MU.Define;
 using MU.Scence.Battle;
-using MU.Config;
-using Core.Data;
-using Core.Scence.Controller;
-using Core.Scence.Model;
 using Core;
 
 namespace MU.UI.SystemTip

@@ -1,10 +1,8 @@
 using Core;
-using Core.Data;
 using Core.Panel;
 using MU.Define;
 using MU.Scence.Battle;
 using MU.Tool;
-using MU.UI.TaskNew;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Core.Panel;
-using MU.Config;
 using MU.Define;
 
 namespace MU.UI.SystemTip

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Core.Eventer;
 using MU.Define;
 using MU.Manager;
 using Core.Panel;

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Core.DataDriven;
-using Core.Audio;
-using Core.Common;
 using Core.Panel;
 using MU.Common;
 using MU.Data.Net;
@@ -10,9 +7,7 @@ using MU.Data.Config;
 using Core.Timer;
 using MU.Define;
 using MU.Manager;
-using MU.Net;
 using MU.Scence.Battle;
-using MU.Scence.Battle.UtilItems;
 
 namespace MU.UI.TalismanUI
 {

@@ -1,7 +1,6 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Base;
-using MU.Base.Config;
 using MU.Base.Task;
 using MU.Data.Config;
 using MU.Data.Net;
@@ -11,10 +10,7 @@ using MU.Scence.Battle;
 using MU.Task;
 using MU.Common;
 using UnityEngine;
-using Core.UI;
 using MU.UI;
-using Core.Object.Mono;
-using Core.Utils.GameObjectUtil;
 
 namespace MU.UI.Task
 {

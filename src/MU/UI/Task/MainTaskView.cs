@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Base.Task;
 using MU.Common;
@@ -8,8 +8,6 @@ using MU.Data;
 using MU.Data.Net;
 using MU.Define;
 using MU.Task;
-using MU.TipInfo;
-using MU.UI.Mall;
 using UnityEngine;
 
 namespace MU.UI.Task

@@ -1,11 +1,9 @@
-using Core.Base;
 using Core.Panel;
 using MU.Base.Task;
 using MU.Common;
 using MU.Define;
 using MU.Scence.Battle;
 using MU.Task;
-using MU.UI.Shop;
 using UnityEngine;
 
 namespace MU.UI.Task

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using MU.Base.Task;
 using MU.Task;
-using Core.Utility;
 
 namespace MU.UI.Task
 {

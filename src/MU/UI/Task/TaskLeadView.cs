@@ -1,4 +1,3 @@
-using Core.MVC.Proxy;
 using MU.Base.Task;
 using MU.Define;
 using MU.Scence.Battle;

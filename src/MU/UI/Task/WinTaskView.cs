@@ -3,10 +3,8 @@ using Core.Panel;
 using MU;
 using Core.MVC;
 using MU.UI.Common;
-using MU.Business;
 using MU.Scence.Battle;
 using MU.Common;
-using MU.Double;
 using MU.Data.Net;
 using MU.Define;
 //3.3任务窗口

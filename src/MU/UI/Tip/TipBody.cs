@@ -13,7 +13,6 @@ using MU.Base.Ring;
 using MU.Data;
 using MU.Entity;
 using MU.Ring;
-using Pet;
 
 namespace MU.UI.Tip
 {

@@ -9,8 +9,6 @@ using MU.Data;
 using MU.Data.Config;
 using MU.Scence.Battle;
 using MU.Property;
-using MU.Scence.Battle.WalkRule;
-using MU.BluePrint;
 
 namespace MU.UI.Tip {
     /// <summary>

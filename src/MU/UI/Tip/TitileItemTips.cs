@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Manager;
 using MU.Scence.Battle;
 using MU.Define;
 using MU.Data.Config;
 using MU.Entity;
-using MU.Scence.Mode;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Base.RoleTitle;
 namespace MU.UI.Tip
 {

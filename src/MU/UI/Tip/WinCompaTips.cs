@@ -5,7 +5,6 @@ using Core.Panel;
 using MU.Define;
 using MU.Manager;
 using MU.Data.Config;
-using MU.UI.Operation;
 using MU.Data.Net;
 using MU.Entity;
 

@@ -10,7 +10,6 @@ using MU.Data.Net;
 using System.Collections.Generic;
 using MU.Tool;
 using MU.Effect;
-using MU.Sound;
 
 namespace MU.UI.TitansWar
 {

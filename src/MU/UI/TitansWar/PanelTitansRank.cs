@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Data.Net;
 using MU.Define;
 using MU.Scence.Battle;

@@ -12,7 +12,6 @@ using MU.Tool;
 using MU.UI.Base;
 using MU.UI.PayFunction;
 using MU.UI.activity;
-using MU.UI.task;
 using MU.Scence.Battle.Model;
 using MU.UI.Common;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Common;
 using MU.Data.Config;
@@ -8,7 +8,6 @@ using MU.Property;
 using MU.Scence.Battle;
 using MU.Tool;
 using MU.UI.Base;
-using MU.UI.Character;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,12 +5,10 @@ using MU.Common;
 using Core.MVC;
 using MU.Define;
 using MU.Manager;
-using MU.Scence.Battle.NetLogic;
 using MU.Property;
 using MU.Data.Config;
 using MU.Tool;
 using MU.Bag;
-using DG.Tweening;
 
 namespace MU.UI.Totem
 {

@@ -5,13 +5,11 @@ using MU.Common;
 using Core.MVC;
 using MU.Define;
 using MU.Manager;
-using MU.Scence.Battle.NetLogic;
 using MU.Property;
 using MU.Data.Config;
 using MU.UI.Base;
 using MU.Bag;
 using MU.Tool;
-using DG.Tweening;
 namespace MU.UI.Totem
 {
     /// <summary>

@@ -5,7 +5,6 @@ using MU.Common;
 using Core.MVC;
 using MU.Define;
 using MU.Manager;
-using MU.Scence.Battle.NetLogic;
 using MU.Property;
 using MU.Data.Config;
 namespace MU.UI.Totem

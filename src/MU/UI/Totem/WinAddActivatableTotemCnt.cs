@@ -10,7 +10,6 @@ using MU.Manager;
 using MU.Scence.Battle;
 using MU.Data.Config;
 using MU.Tool;
-using DG.Tweening;
 namespace MU.UI.Totem
 {
     /// <summary>

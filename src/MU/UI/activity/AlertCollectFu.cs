@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using MU.Scence.Battle.Model;
 using MU.Define;
-using MU.Const;
 using MU.Scence.Battle;
 using Core.MVC;
 using MU.Scence;

@@ -1,21 +1,15 @@
 using System;
 using System.Collections.Generic;
-using Core.Manager;
-using Core.Utils;
 using MU.Common;
-using MU.Common.Control;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
-using MU.Event;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using MU.UI.Base;
-using MU.Xml;
 using UnityEngine;
 using Core.Panel;
-using Core.MVC.View.Mediator;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 namespace MU.UI.activity
 {
 	/// <summary>

@@ -5,11 +5,7 @@ using MU.Data.Net;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.UI.Base;
-using MU.UI.BattleItem;
-using MU.UI.CommonUI;
 using MU.UI.Ring;
-using MU.UI.Scroll;
-using pbc;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,6 @@
 using MU.Scence.Battle;
 using UnityEngine;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Define;
 
 namespace MU.UI.activity

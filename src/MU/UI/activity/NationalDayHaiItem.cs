@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.MVC;
 using UnityEngine;
 using MU.Data.Net;

@@ -1,4 +1,4 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.MVC;
 using UnityEngine;
 using MU.Data.Net;

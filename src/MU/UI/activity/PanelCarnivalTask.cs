@@ -1,4 +1,4 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Common;
 using MU.Data.Config;
@@ -7,7 +7,6 @@ using MU.Manager;
 using MU.UI.Base;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
-using MU.UI.Prompt;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Core.Audio;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using Core.Timer;
 using MU.Data.Config;

@@ -4,12 +4,9 @@ using UnityEngine;
 using Core.Panel;
 using MU.Common;
 using MU.Scence.Battle.Model;
-using Core.MVC.Notifier;
-using Core.MVC.Controller;
-using Core.MVC.Mediator;
+using static Core.MVC.Notifier;
 using MU.Define;
 using MU.Manager;
-using MU.Data.Enum;
 using MU.Data.Config;
 using MU.Scence.Battle;
 

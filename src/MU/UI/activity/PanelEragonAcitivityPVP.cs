@@ -1,6 +1,5 @@
 using System;
-using Core.MVC.Base;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using Core.Timer;
 using MU.Common;

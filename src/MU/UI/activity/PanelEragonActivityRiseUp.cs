@@ -1,8 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Core.Asset;
-using Core.MVC.Base;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using Core.Timer;
 using MU.Common;
@@ -12,7 +11,6 @@ using MU.Define;
 using MU.Entity;
 using MU.Manager;
 using MU.Scence.Battle;
-using MU.Scence.Battle.CSkill;
 using MU.Scence.Battle.EntityView;
 using MU.Tool;
 using MU.UI.Base;

@@ -3,10 +3,8 @@
 using UnityEngine;
 using MU.Common;
 using MU.Data.Config;
-using MU.Core.Panel;
 using MU.Data.Net;
 using MU.UI.Common;
-using MU.Core.Timer;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;

@@ -7,8 +7,7 @@ using MU.Scence.Battle.Model;
 using MU.UI.Base;
 using MU.Define;
 using Core.Panel;
-using Core.MVC.View.Mediator;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 namespace MU.UI.activity
 {

@@ -9,7 +9,6 @@ using UnityEngine;
 using Core.Net;
 using Core.Panel;
 using MU.Tool;
-using GameProtocol;
 using System.Collections;
 
 namespace MU.UI.activity

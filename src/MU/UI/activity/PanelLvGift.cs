@@ -1,8 +1,6 @@
 #region using
 
 using MU.Common;
-using MU.Core.Panel;
-using MU.Core.Timer;
 using MU.Data.Config;
 using MU.Define;
 using MU.Manager;

@@ -1,6 +1,6 @@
 using System;
 using Core;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using Core.Timer;
 using MU;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Core;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Timer;
 using MU;
 using MU.Common;

@@ -1,11 +1,10 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Common;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
-using MU.Network;
 using MU.Scence.Battle;
 using MU.UI.Base;
 using System.Collections.Generic;

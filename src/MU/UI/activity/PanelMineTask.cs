@@ -8,7 +8,7 @@ using UnityEngine;
 using MU.UI.Base;
 using Core.Panel;
 using Core.MVC;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Define;
 
 namespace MU.UI.activity

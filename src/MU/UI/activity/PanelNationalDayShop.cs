@@ -11,7 +11,7 @@ using MU.Data.Config;
 using MU.UI.Base;
 using Core.Panel;
 using MU.Common;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Bag;
 using MU.Task;
 namespace MU.UI.activity

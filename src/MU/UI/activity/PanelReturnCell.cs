@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using MU.Common;
-using MU.Common.Control;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
-using MU.Net;
 using MU.Scence.Battle;
 using MU.UI.Base;
-using MU.Xml;
 using UnityEngine;
 
 namespace MU.UI.activity

@@ -1,8 +1,7 @@
 using UnityEngine;
-using Core.MVC.Model;
 using MU.Scence.Battle.Model;
 using MU.Define;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.UI.Base;
 using MU.Common;
@@ -11,7 +10,6 @@ using MU.Manager;
 using MU.Scence.Battle;
 using MU.Tool;
 using MU.Data.Net;
-using MU.Net;
 using ZXing;
 using ZXing.QrCode;
 namespace MU.UI.activity

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Core.Panel;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Define;
 using MU.Data.Net;
 using MU.Scence.Battle;

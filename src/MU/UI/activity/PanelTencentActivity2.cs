@@ -1,16 +1,12 @@
 using UnityEngine;
 using Core.Timer;
 using Core.Panel;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Define;
 using MU.Data.Config;
 using MU.Data.Net;
-using MU.Data.Server;
-using MU.UI.Activity;
 using MU.Scence.Battle;
 using MU.Manager;
-using MU.Utils;
-using MU.ResourceManager;
 using MU.Common;
 
 namespace MU.UI.activity

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Core.MVC.Model;
 using MU.Scence.Battle.Model;
 using MU.Define;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.UI.Base;
 using MU.Common;
@@ -13,7 +12,6 @@ using MU.Manager;
 using MU.Scence.Battle;
 using MU.Tool;
 using MU.Data.Net;
-using MU.Net;
 using ZXing;
 using ZXing.QrCode;
 namespace MU.UI.activity

@@ -1,18 +1,15 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using Core.Timer;
 using MU.UI.Base;
-using MU.UI.Tools;
 using MU.Define;
 using MU.Data.Config;
 using MU.Manager;
-using MU.Data.Server;
 using MU.Data.Net;
 using MU.Scence.Battle;
-using MU.UI.Equip;
 
 namespace MU.UI.activity
 {

@@ -1,9 +1,7 @@
 using UnityEngine;
-using Core.MVC.Model;
 using MU.Define;
 using MU.Manager;
 using MU.Data.Config;
-using MU.Data.Activity;
 using MU.Tool;
 
 namespace MU.UI.activity

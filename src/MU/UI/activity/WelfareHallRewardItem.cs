@@ -1,7 +1,6 @@
 using UnityEngine;
 using MU.UI.Base;
 using MU.Define;
-using Core.Item;
 using Core.Panel;
 using Core.MVC;
 using Core.Timer;

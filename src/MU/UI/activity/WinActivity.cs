@@ -1,5 +1,4 @@
-using Core.MVC.Notifier;
-using Core.Common;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Define;
 using MU.Data.Config;

@@ -1,5 +1,4 @@
 using System;
-using Core.Common;
 using Core.Panel;
 using MU.Data.Config;
 using MU.Define;

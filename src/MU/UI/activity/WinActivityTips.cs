@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Core.Common;
 using Core.Panel;
-using Core.Resource;
-using Core.Utils;
 using MU.Common;
 using MU.Data;
 using MU.Data.Config;

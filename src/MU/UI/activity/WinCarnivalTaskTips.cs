@@ -1,6 +1,5 @@
 using Core.Panel;
-using Core.Common;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Data;
 using MU.Define;
 using MU.Scence;

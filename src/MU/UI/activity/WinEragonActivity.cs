@@ -1,4 +1,3 @@
-using Core.MVC.Base;
 using MU.Define;
 using MU.UI.Base;
 using MU.UI.Common;

@@ -1,6 +1,5 @@
 using System.Linq;
-using Core.MVC.Base;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Common;
 using MU.Data.Net;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Data.Config;
 using MU.Data.Net;

@@ -1,10 +1,8 @@
 using Core.Panel;
 using MU.Common;
 using MU.Data.Net;
-using MU.Data.Net.skill;
 using MU.Define;
 using MU.Scence.Battle;
-using MU.Scence.GameWorld.Camera;
 using MU.UI.Base;
 using System;
 using System.Collections.Generic;

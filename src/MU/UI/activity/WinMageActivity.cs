@@ -1,26 +1,12 @@
 using Core.Panel;
-using Game.Control;
-using Game.CtrlAdapter.Entity;
-using Game.CtrlAdapter.WorldManager;
-using Game.Data.Base;
-using Game.Manager;
-using Game.ModelView;
-using Game.ModelView.Define;
-using Game.utils;
-using Game.View.Char;
 using MU.Common;
-using MU.Data.Char;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
-using MU.Model;
 using MU.Scence.Battle;
 using MU.UI.Ring;
-using MU.UI.Scroll;
-using MU.UI.Stage;
 using MU.UI.Task;
-using UI.PlotDialogue;
 using UnityEngine;
 
 namespace MU.UI.activity

@@ -1,6 +1,5 @@
 using Core.Panel;
 using MU.Data.Config;
-using MU.Data.res;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;

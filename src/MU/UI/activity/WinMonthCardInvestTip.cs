@@ -1,7 +1,6 @@
 using UnityEngine;
 using MU.UI;
 using MU.Define;
-using MU.Net.Control;
 using Core.Panel;
 
 namespace MU.UI.activity

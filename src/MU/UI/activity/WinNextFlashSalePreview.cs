@@ -6,8 +6,6 @@ using MU.Define;
 using MU.UI.Base;
 using MU.Data.Net;
 using MU.Scence.Battle;
-using MU.Net.Control;
-using MU.Bll.Network;
 
 namespace MU.UI.activity
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Core.Panel;
 using MU.Define;
-using MU.Bll.Network;
 using MU.Scence.Battle;
 
 

@@ -1,16 +1,11 @@
 using UnityEngine;
-using Core.Res;
-using Core.Event;
 using MU.Common;
 using Core.Asset;
-using MU.UI.componet;
 using MU.Manager;
 using Core.Timer;
 using Core.Sound;
 using MU.UI.Common;
 using MU.Entity;
-using MU.Common.MuGameFile;
-using MU.DungeonMgr;
 
 namespace MU.UI.activity
 {

@@ -2,7 +2,6 @@ using Core.Panel;
 using MU.Common;
 using MU.Data.Config;
 using MU.Data.Net;
-using MU.Data.res;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;

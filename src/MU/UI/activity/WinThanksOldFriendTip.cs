@@ -1,8 +1,5 @@
 using UnityEngine;
-using Core.Control;
 using Core.Panel;
-using Core.Event;
-using Core.Res;
 using MU.Scence;
 using MU.Common;
 

@@ -8,8 +8,6 @@ using MU.Manager;
 using MU.Data.Config;
 using MU.Scence.Battle.Model;
 using MU.Data.Net;
-using Core.Table;
-using MU.Data.Awards;
 using System;
 using System.Collections.Generic;
 namespace MU.UI.activity

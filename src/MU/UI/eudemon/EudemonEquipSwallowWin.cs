@@ -14,7 +14,6 @@ using MU.Common;
 using MU.Bag;
 using Core.Panel;
 using Core;
-using DialogConroller;
 using MU.Scence.Battle.EntityView;
 
 namespace MU.UI.eudemon

@@ -12,7 +12,6 @@ namespace MU.UI.eudemon
     using MU.Tool;
     using System;
     using System.Collections.Generic;
-    using UICommon.UI.CommonInterface;
     using UnityEngine;
     
     public class WinEudemonPreview : BaseWindow

@@ -3,7 +3,6 @@ using MU.Define;
 using Core.Panel;
 using MU.Data.Config;
 using MU.Manager;
-using MU.UI.Item;
 using MU.Tool;
 using Core.MVC;
 

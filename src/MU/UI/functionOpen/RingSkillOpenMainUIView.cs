@@ -1,9 +1,7 @@
 using UnityEngine;
 using Core.MVC;
 using MU.Define;
-using MU.Helper;
 using Core.Panel;
-using UI.Global;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Ring;

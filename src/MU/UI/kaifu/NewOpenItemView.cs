@@ -4,7 +4,6 @@ using MU.UI.Base;
 using MU.Scence.Battle;
 using MU.Data.Config;
 using MU.Data.Net;
-using MU.ConfigDB;
 using MU.Property;
 using MU.Manager;
 

@@ -6,7 +6,6 @@ using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
-using MU.UI.Tips;
 using UnityEngine;
 using Log = MU.Common.Debuger;
 

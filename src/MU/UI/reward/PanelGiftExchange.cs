@@ -3,7 +3,6 @@ using MU.Scence.Battle.Model;
 using MU.Data.Net;
 using MU.Scence.Battle;
 using MU.Common;
-using MU.Network;
 using MU.Manager;
 using MU.Data.Config;
 

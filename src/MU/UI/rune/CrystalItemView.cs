@@ -3,7 +3,7 @@ using MU.UI.Base;
 using MU.Define;
 using MU.Scence.Battle;
 using MU.Manager;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using MU.Property;
 using MU.Data.Config;
 

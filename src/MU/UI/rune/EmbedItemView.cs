@@ -3,7 +3,7 @@ using MU.Scence.Battle;
 using MU.Data.Config;
 using MU.Define;
 using MU.Base.Rune;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 
 namespace MU.UI.rune

@@ -5,7 +5,7 @@ using MU.Common;
 using MU.Tool;
 using Core.Panel;
 using MU.Manager;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 
 
 namespace MU.UI.rune

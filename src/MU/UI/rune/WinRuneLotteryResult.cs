@@ -12,7 +12,6 @@ using MU.Common;
 using MU.Property;
 
 using System;
-using MU.AppEvaluate;
 
 namespace MU.UI.rune
 {

@@ -1,10 +1,10 @@
-namespace PELRETIX.Data.Config
+namespace MU.Data.Config
 {
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
-    using PELRETIX.Base.DB;
-    using PELRETIX.Data;
-    using PELRETIX.Data.Config;
+    using MU.Base.DB;
+    using MU.Data;
+    using MU.Data.Config;
 
     /// <summary>
     /// Soul attributes keyed by q_id.
@@ -51,7 +51,7 @@ namespace PELRETIX.Data.Config
             {
                 return this.m_DicSoulAttri[id];
             }
-            id = PELRETIX.Common.UtilItem.CommonItemIds[4];
+            id = MU.Common.UtilItem.CommonItemIds[4];
             if (this.m_DicSoulAttri.ContainsKey(id))
             {
                 return this.m_DicSoulAttri[id];
@@ -92,7 +92,7 @@ namespace PELRETIX.Data.Config
                     }
                 }
             }
-            modeId = PELRETIX.Common.UtilItem.CommonItemIds[4];
+            modeId = MU.Common.UtilItem.CommonItemIds[4];
             return this.m_DicSoulAttri[modeId];
         }
     }

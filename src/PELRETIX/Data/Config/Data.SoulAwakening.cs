@@ -1,10 +1,10 @@
-namespace PELRETIX.Data.Config
+namespace MU.Data.Config
 {
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
-    using PELRETIX.Base.DB;
-    using PELRETIX.Data;
-    using PELRETIX.Data.Config;
+    using MU.Base.DB;
+    using MU.Data;
+    using MU.Data.Config;
 
     /// <summary>
     /// Awakening grids are split by q_reincarnation: 4 goes into the soul table, 5 into the dragon

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Record nested inside other messages through writeBean and readBean, made of three ints in
     /// order id, time, reviveWait.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Record with three ints followed by a short-prefixed list of ints; it is nested in the
     /// fatigue info reply.

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Record nested in kill log replies, holding a string followed by an int.
     /// </summary>

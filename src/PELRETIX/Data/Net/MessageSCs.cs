@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     public class ResBuffInfoMessage : Message
     {
         private long _buffId;

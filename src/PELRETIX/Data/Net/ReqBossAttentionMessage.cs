@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Request under id 144206 carrying an int and then a single byte.
     /// </summary>

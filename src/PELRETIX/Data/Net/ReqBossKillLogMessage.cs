@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Request under id 144211 whose body is a single int.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Request under id 731007 whose body is a single int, line.
     /// </summary>

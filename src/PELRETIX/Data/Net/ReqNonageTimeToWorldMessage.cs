@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Request carrying a player id and a user id under message id 103309. Fields go on the wire in
     /// declaration order: the long first, then the string.

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Request naming one soul grid by int id under message id 103218.
     /// </summary>

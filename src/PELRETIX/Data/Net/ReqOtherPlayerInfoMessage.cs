@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Request for another player's info by person id and a one-byte type, under message id 103203.
     /// </summary>

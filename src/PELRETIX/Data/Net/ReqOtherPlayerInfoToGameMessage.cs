@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Same body layout as ReqOtherPlayerInfoToWorldMessage but sent under id 103308; only the id
     /// tells the two apart.

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Shares its layout with ReqOtherPlayerInfoToGameMessage and differs only by message id
     /// 103307.

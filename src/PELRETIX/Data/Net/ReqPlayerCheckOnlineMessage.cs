@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Request checking whether a player is online, looked up by name under message id 103212.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Request under message id 103311 carrying two player ids, a coordinate pair and a type byte.
     /// </summary>

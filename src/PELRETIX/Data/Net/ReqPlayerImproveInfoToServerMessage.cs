@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Request under message id 529307 pairing a player id with an int userInfo.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Body-free request under message id 529308; the id alone carries the meaning.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Body-free request under message id 529214, the same id ReqSubmitImproveDataMessage returns.
     /// </summary>

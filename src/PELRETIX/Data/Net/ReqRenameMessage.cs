@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Rename request under message id 103220 carrying a one-byte type and the new name.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Body-free request under message id 103201; sending it is the whole request.
     /// </summary>

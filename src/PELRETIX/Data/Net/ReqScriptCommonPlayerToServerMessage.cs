@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /**
      * 人物在剧情内(game)对剧情的请求
      */

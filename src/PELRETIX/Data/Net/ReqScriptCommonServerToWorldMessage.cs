@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Same scriptId, type, messageData layout as ReqScriptCommonPlayerToServerMessage but under
     /// message id 103328.

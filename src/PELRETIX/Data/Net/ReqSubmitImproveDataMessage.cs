@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Carries a name and id card string under message id 529214, shared with
     /// ReqRemoveSelectMessage.

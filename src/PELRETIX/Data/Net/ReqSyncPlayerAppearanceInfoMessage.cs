@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Syncs a player's appearance bean plus two int ids under message id 103306.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Syncs a player's arrow info string under message id 103333.
     /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Full attribute snapshot of a player under message id 103327, mixing fixed ints and longs,
     /// strings and a counted list of attribute beans.

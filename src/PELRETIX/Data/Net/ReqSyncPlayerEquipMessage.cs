@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Syncs one equipment slot under message id 103325, with the slot as a byte and the equipment
     /// as a string.

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Syncs one gem slot under message id 103326; the layout matches ReqSyncPlayerEquipMessage
     /// with gem in place of equip.

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reports a gold expenditure with an int reason code and amount under message id 103337.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Syncs hidden-weapon stage, levels and a long time value under message id 103335.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Syncs horse stage, levels, time, experience and horseduangu under message id 103322.
     /// </summary>

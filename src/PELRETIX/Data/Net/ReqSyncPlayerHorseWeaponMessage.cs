@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Syncs horse-weapon stage, levels and time under message id 103334; the layout matches the
     /// hidden-weapon sync.

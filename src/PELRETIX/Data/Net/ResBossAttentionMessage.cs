@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 144213 with the same layout as the request under 144206: an int and then a
     /// byte.

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 144214 holding a nested BossDeathLog bean and then a long.
     /// </summary>

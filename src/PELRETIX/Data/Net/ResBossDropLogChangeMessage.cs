@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 144203 holding two ints and then a nested BossDropLog bean.
     /// </summary>

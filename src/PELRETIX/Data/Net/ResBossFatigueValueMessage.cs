@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 144217 holding three ints in the order bossFatigueValue, maxFatigueValue,
     /// monsterId.

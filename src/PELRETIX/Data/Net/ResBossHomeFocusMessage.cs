@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 700087 whose body is a single int, modelId.
     /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 144209 holding a short-prefixed list of BossDeathLog beans and then a
     /// short-prefixed list of ints.

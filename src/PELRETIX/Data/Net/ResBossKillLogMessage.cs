@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 144204 holding an int and then a short-prefixed list of BossKillLog beans.
     /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 144212 whose body is a short-prefixed list of BossDeathLog beans.
     /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 732101. Its wire order is score, leaveTime, brisks, rewards, openBusiness,
     /// which differs from the order the fields and properties are declared in.

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 732102 holding a nested BriskInfo bean and then an int score.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply carrying a single string under message id 511219. writing and reading must handle the
     /// same fields in the same order, or the peer misreads the stream.

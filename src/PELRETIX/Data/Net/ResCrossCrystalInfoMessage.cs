@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 144223 with the same field layout as the reply under 144221: two longs and
     /// then three ints.

@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 144221 with the same layout as the reply under 144223; a change to either
     /// layout leaves the other unaffected.

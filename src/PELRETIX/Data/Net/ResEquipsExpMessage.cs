@@ -1,4 +1,4 @@
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply carrying one int under message id 511014; the body is exactly one int.
     /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 511214 with two flag bytes and then two length-prefixed lists of longs, in a
     /// fixed order.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 144227 with the same layout as the reply under 144210: a short-prefixed list
     /// of BossDropLog beans.

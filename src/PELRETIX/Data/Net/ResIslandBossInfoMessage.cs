@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELRETIX.Data.Net {
+namespace MU.Data.Net {
     /// <summary>
     /// Reply under id 144229 with the same layout as the reply under 144209: a list of BossDeathLog
     /// beans and then a list of ints, each short-prefixed.

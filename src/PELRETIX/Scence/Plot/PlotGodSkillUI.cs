@@ -1,14 +1,13 @@
 using UnityEngine;
-using PELRETIX.CoolDown;
-using PELRETIX.Define;
-using PELRETIX.Base.CoolDown;
-using PELRETIX.Skill;
-using PELRETIX.Scence.Plot;
-using PELRETIX.Tool;
-using PELRETIX.Property;
-using PELRETIX.Manager;
+using MU.CoolDown;
+using MU.Define;
+using MU.Base.CoolDown;
+using MU.Scence.Plot;
+using MU.Tool;
+using MU.Property;
+using MU.Manager;
 
-namespace PELRETIX.Scence.Plot
+namespace MU.Scence.Plot
 {
 	/// <summary>
 	/// Skill button for story mode: shows the cooldown mask and countdown, and casts on tap or

@@ -1,18 +1,17 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PELRETIX.Define;
-using PELRETIX.Manager;
-using PELRETIX.Scence.Battle;
-using PELRETIX.Data;
-using PELRETIX.Animate;
-using PELRETIX.Scence.Battle.EntityView;
-using PELRETIX.Scence.Plot;
-using PELRETIX.Common;
-using PELRETIX.Tool;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.Data;
+using MU.Scence.Battle.EntityView;
+using MU.Scence.Plot;
+using MU.Common;
+using MU.Tool;
 using Core.Sound;
 using Core.Panel;
 
-namespace PELRETIX.Scence.Plot
+namespace MU.Scence.Plot
 {
     /// <summary>
     /// Story dialogue panel: one speaker per line on the left or right, with portrait, typewriter

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Core.Panel;
 
-namespace PELRETIX.Scence.Plot
+namespace MU.Scence.Plot
 {
     /// <summary>
     /// The collider receives the NGUI press and drag events.

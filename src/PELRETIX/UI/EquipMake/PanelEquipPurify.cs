@@ -1,4 +1,4 @@
-namespace PELRETIX.UI.EquipMake
+namespace MU.UI.EquipMake
 {
     using System;
     using System.Collections.Generic;

@@ -1,21 +1,20 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
-using PELRETIX.Common;
-using PELRETIX.Property;
-using PELRETIX.Define;
-using Com.Proto;
-using PELRETIX.Bag;
-using PELRETIX.Manager;
+using MU.Common;
+using MU.Property;
+using MU.Define;
+using MU.Bag;
+using MU.Manager;
 using System;
-using PELRETIX.Task;
-using PELRETIX.UI.Task;
-using PELRETIX.Data;
-using PELRETIX.Data.Config;
-using PELRETIX.Scence.Battle;
+using MU.Task;
+using MU.UI.Task;
+using MU.Data;
+using MU.Data.Config;
+using MU.Scence.Battle;
 
-namespace PELRETIX.UI.EquipMake
+namespace MU.UI.EquipMake
 {
     public class PanelEquipRefine : BaseTabPanel
     {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Core.Panel;
 
-namespace PELRETIX.UI.EquipMake
+namespace MU.UI.EquipMake
 {
     public class WinSuitPreview : BaseWindow
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
-using PELRETIX.UI.Base;
+using MU.UI.Base;
 
-namespace PELRETIX.UI.EquipMake
+namespace MU.UI.EquipMake
 {
     public class WingRefineItemIcon:ItemIconBase
     {
@@ -21,7 +21,7 @@ namespace PELRETIX.UI.EquipMake
         /// </summary>
         protected override void OnClick()
         {
-            var wingEquip = PELRETIX.Scence.Battle.BattleMgr.GetInstance().V_UserModel.F_GetEquipItem(Define.EM_EquWearType.Wing);
+            var wingEquip = MU.Scence.Battle.BattleMgr.GetInstance().V_UserModel.F_GetEquipItem(Define.EM_EquWearType.Wing);
             if (wingEquip != null)
             {
                 Define.EM_ItemTipType itemTipType = Define.EM_ItemTipType.ItemOnlyShow;

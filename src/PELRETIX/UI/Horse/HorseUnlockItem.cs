@@ -1,12 +1,11 @@
-using PELRETIX.Define;
-using PELRETIX.Property;
-using PELRETIX.UI.Base;
-using PELRETIX.UI.ItemTip;
-using PELRETIX.Manager;
-using PELRETIX.Tool;
+using MU.Define;
+using MU.Property;
+using MU.UI.Base;
+using MU.Manager;
+using MU.Tool;
 using UnityEngine;
 
-namespace PELRETIX.UI.Horse
+namespace MU.UI.Horse
 {
 
 

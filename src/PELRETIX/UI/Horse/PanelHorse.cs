@@ -3,22 +3,20 @@ using System.Collections.Generic;
 using Core.Asset;
 using Core.MVC;
 using Core.Panel;
-using PELRETIX.Base.DB;
-using PELRETIX.Const;
-using PELRETIX.Data.Config;
-using PELRETIX.Define;
-using PELRETIX.Manager;
-using PELRETIX.Scence.Battle;
-using PELRETIX.Skill;
-using PELRETIX.Tool;
+using MU.Base.DB;
+using MU.Data.Config;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.Tool;
 using UnityEngine;
-using PELRETIX.Scence;
-using PELRETIX.UI.Base;
-using PELRETIX.UI.HorseSkill;
-using PELRETIX.Scence.GameResDownLoad.Model;
+using MU.Scence;
+using MU.UI.Base;
+using MU.UI.HorseSkill;
+using MU.Scence.GameResDownLoad.Model;
 
 
-namespace PELRETIX.UI.Horse
+namespace MU.UI.Horse
 {
     /// <summary>
     /// Main mount panel: the rotatable model, tier, attributes, score, learned skills and the ride

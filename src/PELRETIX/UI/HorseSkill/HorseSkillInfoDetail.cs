@@ -1,14 +1,13 @@
-using PELRETIX.Base.DB;
-using PELRETIX.Data.Config;
-using PELRETIX.Define;
-using PELRETIX.Manager;
-using PELRETIX.Scence.Battle;
-using PELRETIX.Skill;
-using PELRETIX.Tool;
+using MU.Base.DB;
+using MU.Data.Config;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.Tool;
 using UnityEngine;
-using CButtonExt = PELRETIX.UI.Base.CButtonExt;
+using CButtonExt = MU.UI.Base.CButtonExt;
 
-namespace PELRETIX.UI.HorseSkill
+namespace MU.UI.HorseSkill
 {
     public class HorseSkillInfoDetail : BaseMonoBehaviour
     {

@@ -1,16 +1,15 @@
-using PELRETIX.Base.DB;
-using PELRETIX.Bag;
-using PELRETIX.Data.Config;
-using PELRETIX.Define;
-using PELRETIX.Manager;
-using PELRETIX.Property;
-using PELRETIX.Scence.Battle;
-using PELRETIX.Skill;
-using PELRETIX.Tool;
+using MU.Base.DB;
+using MU.Bag;
+using MU.Data.Config;
+using MU.Define;
+using MU.Manager;
+using MU.Property;
+using MU.Scence.Battle;
+using MU.Tool;
 using UnityEngine;
-using CButtonExt = PELRETIX.UI.Base.CButtonExt;
+using CButtonExt = MU.UI.Base.CButtonExt;
 
-namespace PELRETIX.UI.HorseSkill
+namespace MU.UI.HorseSkill
 {
     /// <summary>
     /// One cell in the skill list. F_Refresh returns true when the red dot is shown, meaning the

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using PELRETIX.Base.DB;
-using PELRETIX.Data.Config;
-using PELRETIX.Define;
-using PELRETIX.Manager;
+using MU.Base.DB;
+using MU.Data.Config;
+using MU.Define;
+using MU.Manager;
 using UnityEngine;
 
-namespace PELRETIX.UI.HorseSkill
+namespace MU.UI.HorseSkill
 {
     /// <summary>
     /// Shows the level, type, cooldown and descriptions of a horse skill.

@@ -1,14 +1,14 @@
 using UnityEngine;
 using Core.MVC;
-using Core.MVC.Notifier;
-using PELRETIX.Scence.Battle;
-using PELRETIX.Define;
-using PELRETIX.Manager;
-using PELRETIX.Data.Net;
-using PELRETIX.Data.Config;
-using PELRETIX.Common;
+using static Core.MVC.Notifier;
+using MU.Scence.Battle;
+using MU.Define;
+using MU.Manager;
+using MU.Data.Net;
+using MU.Data.Config;
+using MU.Common;
 
-namespace PELRETIX.UI.Puppet
+namespace MU.UI.Puppet
 {
     //总评分奖励物品控件
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace PELRETIX.UI.Puppet
+namespace MU.UI.Puppet
 {
     public class ScoreRewardItemTip: BaseMonoBehaviour
     {

@@ -1,15 +1,15 @@
 using UnityEngine;
 using System;
 using Core.Panel;
-using Core.MVC.Notifier;
-using PELRETIX.Define;
-using PELRETIX.Data.Net;
-using PELRETIX.Relation;
-using PELRETIX.Scence.Battle;
+using static Core.MVC.Notifier;
+using MU.Define;
+using MU.Data.Net;
+using MU.Relation;
+using MU.Scence.Battle;
 using Core.Timer;
 using System.Collections.Generic;
 
-namespace PELRETIX.UI.Puppet
+namespace MU.UI.Puppet
 {
     public class WinPuppetEntrustApply : BaseWindow
     {

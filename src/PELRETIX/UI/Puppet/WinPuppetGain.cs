@@ -1,17 +1,17 @@
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using System;
 using UnityEngine;
 using Core.Panel;
-using PELRETIX.Define;
+using MU.Define;
 using Core.MVC;
-using PELRETIX.Scence.Battle;
-using PELRETIX.Scence.Battle.Model;
+using MU.Scence.Battle;
+using MU.Scence.Battle.Model;
 using System.Collections.Generic;
-using PELRETIX.Data.Net;
-using PELRETIX.Data.Config;
-using PELRETIX.Manager;
+using MU.Data.Net;
+using MU.Data.Config;
+using MU.Manager;
 
-namespace PELRETIX.UI.Puppet
+namespace MU.UI.Puppet
 {
     public class WinPuppetGain : BaseWindow
     {

@@ -3,13 +3,13 @@ using System;
 using System.Collections.Generic;
 using Core.MVC;
 using Core.Panel;
-using PELRETIX.Common;
-using PELRETIX.Define;
-using PELRETIX.Scence.Battle;
-using PELRETIX.UI.Base;
+using MU.Common;
+using MU.Define;
+using MU.Scence.Battle;
+using MU.UI.Base;
 using UnityEngine;
 
-namespace PELRETIX.UI.TalismanUI
+namespace MU.UI.TalismanUI
 {
     /// <summary>
     /// Main seal screen. It binds to the seal model for dust, score, pack, slot and resolve events.
@@ -30,7 +30,7 @@ namespace PELRETIX.UI.TalismanUI
 
         [SerializeField] private List<TalismanSlotItem> m_TalismanSlots = new List<TalismanSlotItem>();   // 已装备的法印表
 
-        private BetterList<PELRETIX.Data.Net.Talisman> m_SortedPackIndexList = null;                       // 储存所有要显示的ITEM，已排序
+        private BetterList<MU.Data.Net.Talisman> m_SortedPackIndexList = null;                       // 储存所有要显示的ITEM，已排序
 
         //attributes Tips
         [SerializeField] UILabel m_AddAttrsL;                       // 属性加成
@@ -229,7 +229,7 @@ namespace PELRETIX.UI.TalismanUI
                 if (!hole.available || hole.talisman.id <= 0)
                     continue;
 
-                var cTalisman = PELRETIX.Manager.DBMgr.GetInstance().V_TalismanDB.F_GetTalisman(hole.talisman.itemId);
+                var cTalisman = MU.Manager.DBMgr.GetInstance().V_TalismanDB.F_GetTalisman(hole.talisman.itemId);
                 if (cTalisman == null)
                     continue;
 
@@ -257,10 +257,10 @@ namespace PELRETIX.UI.TalismanUI
 
             // 套装属性显示
             var equipedSuits = TalismanMgr.GetInstance().V_NetLogic.F_GetSuitsEquipedTalimansCnt();
-            var cTalismanSuits = PELRETIX.Manager.DBMgr.GetInstance().V_TalismanDB.V_TalismanCoordinatesDic;
+            var cTalismanSuits = MU.Manager.DBMgr.GetInstance().V_TalismanDB.V_TalismanCoordinatesDic;
 
             int suitId = 0;
-            PELRETIX.Data.Config.CTalismanCoordinates cTalismanSuit = null;
+            MU.Data.Config.CTalismanCoordinates cTalismanSuit = null;
             foreach (var info in cTalismanSuits)
             {
                 suitId = info.Key;
@@ -434,7 +434,7 @@ namespace PELRETIX.UI.TalismanUI
             {
 				if(view != null)
 				{
-					PELRETIX.UI.Totem.WinTotemStrengthTip ti = view as PELRETIX.UI.Totem.WinTotemStrengthTip;
+					MU.UI.Totem.WinTotemStrengthTip ti = view as MU.UI.Totem.WinTotemStrengthTip;
 	                ti.F_Refresh(Localization.Get("design_talisman_tip2"));
 		            ti.F_RefreshSizePos(22, new Vector2(518, 382), new Vector2(490, 218), Localization.Get("design_talisman_tip29"));
 				}
@@ -449,10 +449,10 @@ namespace PELRETIX.UI.TalismanUI
             //打开法决窗口
             UIManager.GetInstance().F_ShowWin(EM_WinType.WinEudemonItemInfo, true, (view) =>
             {
-                var winEudemonItem = view as PELRETIX.UI.eudemon.WinEudemonItemInfo;
+                var winEudemonItem = view as MU.UI.eudemon.WinEudemonItemInfo;
                 if (winEudemonItem != null)
                 {
-                    winEudemonItem.F_InitInfos(PELRETIX.Define.EM_AttrItemType.TalismanAttrItem);
+                    winEudemonItem.F_InitInfos(MU.Define.EM_AttrItemType.TalismanAttrItem);
                 }
             }, true, false, false);
         }
@@ -473,7 +473,7 @@ namespace PELRETIX.UI.TalismanUI
         /// <summary>
         /// 鼠标点击某个包裹中的某个选项的回调(显示法印的tips)
         /// </summary>
-        private void SelectItemCallBack(PELRETIX.Data.Net.Talisman info, int customLv)
+        private void SelectItemCallBack(MU.Data.Net.Talisman info, int customLv)
         {
             UIManager.GetInstance().F_ShowWin(EM_WinType.WinTalismanTip, true, (view) =>
             {
@@ -514,7 +514,7 @@ namespace PELRETIX.UI.TalismanUI
         {
             if (m_SortedPackIndexList == null)
             {
-                m_SortedPackIndexList = new BetterList<PELRETIX.Data.Net.Talisman>();
+                m_SortedPackIndexList = new BetterList<MU.Data.Net.Talisman>();
                 m_LastItemCnt = 0;
             }
             else
@@ -551,7 +551,7 @@ namespace PELRETIX.UI.TalismanUI
         }
         #endregion
     }// End PanelTalisman
-}// End PELRETIX.UI.TalismanUI namespace
+}// End MU.UI.TalismanUI namespace
 
 /// <summary>
 /// GUI Event Script. 

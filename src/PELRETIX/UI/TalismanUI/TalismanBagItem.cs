@@ -1,12 +1,12 @@
 // 法印背包item
 using System;
 using System.Collections.Generic;
-using PELRETIX.Manager;
-using PELRETIX.Scence.Battle;
-using PELRETIX.UI.Base;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.UI.Base;
 using UnityEngine;
 
-namespace PELRETIX.UI.TalismanUI
+namespace MU.UI.TalismanUI
 {
     public class TalismanBagItem : ItemIconBase
     {
@@ -22,9 +22,9 @@ namespace PELRETIX.UI.TalismanUI
         private GameObject m_newMaskGo;
 
         // 当前显示的法印
-        private PELRETIX.Data.Net.Talisman itemInfo;
+        private MU.Data.Net.Talisman itemInfo;
         // 点击回调(法印, 强化等级)
-        public Action<PELRETIX.Data.Net.Talisman, int> SelectCallBack;
+        public Action<MU.Data.Net.Talisman, int> SelectCallBack;
         // 是否为空格子
         private bool isEmpty = true;
         // 显示的强化等级，-1表示取插槽等级
@@ -35,7 +35,7 @@ namespace PELRETIX.UI.TalismanUI
         /// <summary>
         /// 设置显示的法印，info为空时显示空格子
         /// </summary>
-        public void F_Init(PELRETIX.Data.Net.Talisman info, int iCustomStrengthLv = -1)
+        public void F_Init(MU.Data.Net.Talisman info, int iCustomStrengthLv = -1)
         {
             // isEmpty is reset first, so a null info leaves the cell ignoring clicks.
             isEmpty = true;

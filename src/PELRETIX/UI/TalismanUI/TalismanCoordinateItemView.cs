@@ -1,10 +1,10 @@
 using UnityEngine;
-using PELRETIX.Manager;
-using PELRETIX.Common;
-using PELRETIX.Scence.Battle;
+using MU.Manager;
+using MU.Common;
+using MU.Scence.Battle;
 using Core.Panel;
 
-namespace PELRETIX.UI.TalismanUI
+namespace MU.UI.TalismanUI
 {
 /// <summary>
 /// One row of the suit list. It shows the suit's equipped-piece count and forwards selection to the

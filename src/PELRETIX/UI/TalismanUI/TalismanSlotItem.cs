@@ -2,15 +2,15 @@
 
 using Core.MVC;
 using Core.Panel;
-using PELRETIX.Data.Config;
-using PELRETIX.Data.Net;
-using PELRETIX.Define;
-using PELRETIX.Manager;
-using PELRETIX.Scence.Battle;
-using PELRETIX.UI.Base;
+using MU.Data.Config;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.UI.Base;
 using UnityEngine;
 
-namespace PELRETIX.UI.TalismanUI
+namespace MU.UI.TalismanUI
 {
 public class TalismanSlotItem : View
 {

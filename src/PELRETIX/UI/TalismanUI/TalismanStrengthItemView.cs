@@ -1,13 +1,13 @@
 using UnityEngine;
-using PELRETIX.Manager;
-using PELRETIX.Common;
-using PELRETIX.Scence.Battle;
-using PELRETIX.Define;
-using PELRETIX.UI.Base;
+using MU.Manager;
+using MU.Common;
+using MU.Scence.Battle;
+using MU.Define;
+using MU.UI.Base;
 using Core.MVC;
-using PELRETIX.Data.Net;
+using MU.Data.Net;
 
-namespace PELRETIX.UI.TalismanUI
+namespace MU.UI.TalismanUI
 {
 /// <summary>
 /// One slot row in the strength window. It shows the slot's strength level and forwards selection
@@ -26,8 +26,8 @@ public class TalismanStrengthItemView : ItemIconBase
 
     #region CtrlField
     WinTalismanStrength m_Parent = null;
-    PELRETIX.Data.Net.Talisman m_ItemInfo = null;
-    PELRETIX.Data.Config.CTalisman m_ItemConfigInfo = null;
+    MU.Data.Net.Talisman m_ItemInfo = null;
+    MU.Data.Config.CTalisman m_ItemConfigInfo = null;
     int m_ID = -1;
     #endregion
 
@@ -41,7 +41,7 @@ public class TalismanStrengthItemView : ItemIconBase
         BindModel(EM_TalismanEvent.TalismanSlotUpdate, F_RefreshStrenghtLv);
 
     }
-    public void F_RefreshData(int iId, PELRETIX.Data.Net.Talisman cItem, bool select = false)
+    public void F_RefreshData(int iId, MU.Data.Net.Talisman cItem, bool select = false)
     {
         if (cItem == null)
             return;
@@ -51,7 +51,7 @@ public class TalismanStrengthItemView : ItemIconBase
         m_ItemConfigInfo = DBMgr.GetInstance().V_TalismanDB.F_GetTalisman(cItem.itemId);
         if (m_ItemConfigInfo == null)
             return;
-        PELRETIX.Data.Config.CItem itemConfig = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(m_ItemConfigInfo.q_id, 0);
+        MU.Data.Config.CItem itemConfig = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(m_ItemConfigInfo.q_id, 0);
 
         base.F_Refresh(itemConfig);
 

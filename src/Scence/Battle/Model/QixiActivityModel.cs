@@ -9,8 +9,6 @@ using MU.Manager;
 using MU.Property;
 using MU.Scence.Battle;
 using MU.UI;
-using MU.UI.ActiInfo;
-using MU.UI.DonateUI;
 using UnityEngine;
 
 namespace Scence.Battle.Model
@@ -19,7 +17,7 @@ namespace Scence.Battle.Model
   /// Holds state for the tree-shaking and donation festival events. The setters raise events only
   /// when a value actually changes.
   /// </summary>
-  public class QixiActivityModel : Model
+  public class QixiActivityModel : Core.MVC.Model
   {
     public Dictionary<long, ShakingNotice> V_ShakeTreeRecord = new Dictionary<long, ShakingNotice>();
     private long V_ShakeTreeRecordTimestamp;

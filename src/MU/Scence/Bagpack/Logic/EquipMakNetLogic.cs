@@ -11,7 +11,6 @@ using MU.Manager;
 using MU.UI.EquipMake;
 using System.Collections.Generic;
 using MU.Data;
-using MU.UI.ChatInfo;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
 using MU.Entity;

@@ -1,9 +1,6 @@
-using Battle.EventArgs;
 using Core.MVC;
 using MU.Define;
 using MU.Entity;
-using MU.Event;
-using MU.Extension;
 using UnityEngine;
 
 namespace MU.Scence.Battle.EntityView

@@ -1,12 +1,8 @@
-using MU.Base.ColliderCheck;
-using MU.Base.Npc;
 using MU.Data.Config;
 using MU.Define;
 using MU.Entity;
-using MU.Map;
 using MU.Manager;
 using MU.Scence.Battle.Model;
-using MU.Utility;
 using UnityEngine;
 
 namespace MU.Scence.Battle.EntityView

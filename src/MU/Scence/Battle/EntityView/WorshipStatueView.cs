@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Core.Asset;
-using Core.MVC.Notifier;
+using static Core.MVC.Notifier;
 using Core.Panel;
 using MU.Common;
 using MU.Define;

@@ -8,17 +8,12 @@
 
 using System.Collections.Generic;
 using UnityEngine;
-using Core.Language;
-using Core.Tools;
-using MU.Config;
 using Core.Net.Sockets;
-using Core.Audio;
 using MU.Data.Net;
 using Core.Panel;
 using MU.Define;
 using MU.UI.Skillbook;
 using MU.Entity;
-using MU.Scence.Logic;
 using MU.UI.Chat;
 using MU.UI.Ring;
 

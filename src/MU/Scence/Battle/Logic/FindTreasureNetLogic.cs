@@ -3,7 +3,6 @@ namespace MU.Scence.Battle.Logic
     using MU.Data.Net;
     using MU.Define;
     using MU.Manager;
-    using MU.Model;
     using MU.UI.FindTreasure;
     using Core.Net;
     using Core.Net.Sockets;

@@ -17,7 +17,6 @@ using MU.UI;
 using MU.UI.Chat;
 using MU.UI.Guild;
 using MU.Bag;
-using FunctionOpen;
 using UnityEngine;
 
 namespace MU.Scence.Battle.Logic

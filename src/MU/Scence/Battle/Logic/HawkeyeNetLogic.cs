@@ -2,7 +2,7 @@ using MU.Define;
 using MU.Data.Net;
 using MU.UI;
 using Core.Net.Sockets;
-using Message = Core.Net.Sockets.Message;
+using Message = Message;
 using Core.Panel;
 
 namespace MU.Scence.Battle.Logic

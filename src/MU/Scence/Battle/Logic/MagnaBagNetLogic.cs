@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Core.Net.Sockets;
-using Message = Core.Net.Sockets.Message;
+using Message = Message;
 using MU.Data.Net;
 using MU.Scence.Battle.Model;
 using MU.Property;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Core.Net.Sockets;
 using MU.Data.Net;
 using MU.Define;
-using MU.UI.Artifact;
 
 namespace MU.Scence.Battle.Logic
 {

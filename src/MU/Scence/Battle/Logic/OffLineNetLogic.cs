@@ -3,17 +3,13 @@ using Core.Net.Sockets;
 using MU.Data.Net;
 using MU.UI;
 using Core.Timer;
-using MU.Gui;
 using MU.Define;
 using MU.Manager;
-using MU.UI.OffLine;
 using Core.Panel;
 using MU.Base.OffLine;
 using MU.Base;
 using MU.Data;
-using Game.Data;
 using MU.Tool;
-using MU.UI.Digimon;
 
 namespace MU.Scence.Battle.Logic
 {

@@ -11,7 +11,6 @@ using Core.Panel;
 using MU.UI.RoleInfo;
 using MU.UI;
 using MU.Scence.Battle.EntityView;
-using MU.Scence.Battle.AIManager;
 using MU.Entity;
 
 namespace MU.Scence.Battle.Logic

@@ -1,15 +1,11 @@
-using MU.Base.Player;
 using MU.Data;
-using MU.Role;
 using MU.Entity;
-using MU.Scence.Battle.AIManager;
 using MU.Scence.Battle.EntityView;
 using MU.UI;
 using MU.UI.RoleInfo;
 using Core.Net.Sockets;
 using System.Collections.Generic;
 using MU.Data.Net;
-using MU.Scence.AIManager;
 using UnityEngine;
 using Core.Panel;
 using MU.Define;

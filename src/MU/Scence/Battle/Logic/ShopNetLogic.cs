@@ -10,8 +10,6 @@ using MU.Scence.Battle.Model;
 using MU.Entity;
 using MU.Define;
 using MU.Property;
-using Core.Model;
-using Core.Tools;
 using MU.Manager;
 
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using MU.Data.Net;
 using MU.Data;
 using MU.Sign;
-using Core.Container;
 using Core.Net.Sockets;
 
 namespace MU.Scence.Battle.Logic

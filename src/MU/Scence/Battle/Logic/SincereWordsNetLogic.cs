@@ -1,6 +1,5 @@
 using UnityEngine;
 using MU.Data.Net;
-using Core.Container;
 using Core.Net.Sockets;
 using Core.Timer;
 using MU.UI;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MU.Common;
-using MU.Model;
 using Core.Net.Sockets;
 using MU.Data.Net;
 using MU.Property;

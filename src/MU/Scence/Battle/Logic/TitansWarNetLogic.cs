@@ -1,5 +1,4 @@
 using UnityEngine;
-using Core.Managers;
 using Core.Net.Sockets;
 using MU.Common;
 using MU.Data;

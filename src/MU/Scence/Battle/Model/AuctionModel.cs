@@ -6,7 +6,7 @@ using MU.Base.DB;
 
 namespace MU.Scence.Battle.Model
 {
-    public class AuctionModel : Model
+    public class AuctionModel : Core.MVC.Model
     {
         public CSmallMarketInfo V_BuyItemInfo = null;
         public long V_BugItemId;

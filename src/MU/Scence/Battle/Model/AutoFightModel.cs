@@ -5,7 +5,6 @@ using UnityEngine;
 using MU;
 using MU.Define;
 using MU.Manager;
-using MU.Sound;
 
 namespace MU.Scence.Battle.Model
 {

@@ -16,7 +16,7 @@ namespace MU.Scence.Battle.Model
     /// Holds every entity in view on the battle map, keyed by id. Add and remove events go through
     /// Refresh so views can follow.
     /// </summary>
-    public class BattleEntityModel : Model
+    public class BattleEntityModel : Core.MVC.Model
     {
         #region 字段
         public Dictionary<long, Monster> V_NearMonster = new Dictionary<long, Monster>();

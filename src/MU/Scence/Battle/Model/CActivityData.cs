@@ -1,7 +1,6 @@
 namespace MU.Scence.Battle.Model
 {
     using Core.Timer;
-    using Manager;
     using Scence.Battle;
 
     public class CActivityData

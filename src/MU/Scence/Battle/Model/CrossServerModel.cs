@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Core.Panel;
 using Core.Net.Sockets;
 using MU.Define;
-using MU.Transform;
 using MU.Data.Config;
 using MU.UI.Ring;
 

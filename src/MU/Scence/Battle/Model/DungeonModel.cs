@@ -3,16 +3,14 @@ using MU.Data.Config;
 using MU.Data.Net;
 namespace MU.Scence.Battle.Model
 {
-    using MU.Core.MVC;
     using MU.Data;
     using MU.Manager;
     using MU.Define;
-    using MU.Core.Panel;
     using MU.UI;
     using UnityEngine;
     using MU.Scence.Plot;
 
-    public class DungeonModel : Model
+    public class DungeonModel : Core.MVC.Model
     { 
         private EM_DungeonType m_CurDungeonType;
         public int V_TeamEnterDungeonId { get; set; }

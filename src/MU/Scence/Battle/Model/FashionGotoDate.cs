@@ -1,7 +1,6 @@
 using MU.Data.Config;
 using MU.Define;
 using MU.Manager;
-using MU.Util;
 using UnityEngine;
 using MU.Data.Net;
 

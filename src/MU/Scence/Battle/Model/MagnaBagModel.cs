@@ -10,7 +10,7 @@ namespace MU.Scence.Battle.Model
     /// Battle item bag; every change to its contents ends with a BagChange notification carrying
     /// the new item count.
     /// </summary>
-    public class MagnaBagModel : Model
+    public class MagnaBagModel : Core.MVC.Model
     {
         private List<CItemBase> m_ItemBases = new List<CItemBase>();
 

@@ -9,7 +9,7 @@ namespace MU.Scence.Battle.Model
     /// Mailbox state; the two counters are kept in step with the V_Accessory and V_Read flags of
     /// the mails in V_MailDict.
     /// </summary>
-    public class MailModel : Model
+    public class MailModel : Core.MVC.Model
     {
         /// <summary>
         /// 未领取邮件个数

@@ -6,7 +6,7 @@ namespace MU.Scence.Battle.Model
     /// <summary>
     /// Holds no data; each method only forwards server results to listeners as monster book events.
     /// </summary>
-    public class MonsterBookModel : Model
+    public class MonsterBookModel : Core.MVC.Model
     {
 
         public void F_EquipMonsterBook(int equipId)

@@ -9,7 +9,6 @@ using MU.Manager;
 using MU.Property;
 using MU.Scence.Battle;
 using MU.UI;
-using MU.UI.Peak;
 using MU.UI.Puppet;
 
 namespace MU.Scence.Battle.Model
@@ -18,7 +17,7 @@ namespace MU.Scence.Battle.Model
   /// Holds the player's delegation state as both delegator and adopter, plus scores, rewards and
   /// cached config lookups; F_Release returns every field to its initial value.
   /// </summary>
-  public class PuppetModel : Model
+  public class PuppetModel : Core.MVC.Model
   {
     private EM_PuppetStatus m_Status = EM_PuppetStatus.None;
     private EM_PuppetSummonStatus m_SummonStatus = EM_PuppetSummonStatus.None;

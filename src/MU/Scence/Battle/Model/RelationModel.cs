@@ -4,7 +4,6 @@ using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
-using MU.Navigator;
 using MU.Tool;
 using MU.UI;
 using MU.UI.Chat;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MU.Core.MVC;
 using MU.Define;
 using MU.Manager;
 using UnityEngine;
@@ -8,7 +7,7 @@ using MU.Data.Config;
 
 namespace MU.Scence.Battle.Model
 {
-    public class RingActivityModel : Model
+    public class RingActivityModel : Core.MVC.Model
     {
         private Dictionary<int,List<RingActivityItemData>> RingActivityDict; //key 阶段 数据
         public int V_CurStep = 0; //当前阶段

@@ -1,10 +1,7 @@
 using UnityEngine;
 using MU.Manager;
-using MU.Beldano;
 using MU.Property;
 using MU.Data.Config;
-using MU.Scence.Battle.ClientLogic;
-using MU.Scence.Battle.Ladder;
 namespace MU.Scence.Battle.Model
 {
    /// <summary>

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using MU.Core.MVC;
 using MU.Define;
 using MU.Property;
 
 
 namespace MU.Scence.Battle.Model
 {
-    public class StoreModel:Model
+    public class StoreModel:Core.MVC.Model
     {
         /// <summary>
         /// 已拥有物品 key为gid

@@ -1,16 +1,14 @@
 using System;
 using System.Collections.Generic;
-using MU.Core.MVC;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
-using MU.Utils;
 using System.Linq;
 
 namespace MU.Scence.Battle.Model
 {
-    public class TalismanModel : Model
+    public class TalismanModel : Core.MVC.Model
     {
         private long mDust;
         private int mPackMaxCnt;

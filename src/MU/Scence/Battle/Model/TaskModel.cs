@@ -13,7 +13,6 @@ using MU.Bag;
 using MU.Guild;
 using MU.UI;
 using MU.UI.Task;
-using MU.Data.Table;
 
 namespace MU.Scence.Battle.Model
 {

@@ -7,8 +7,6 @@ namespace MU.Scence.Battle.Model
     using MU.Common;
     using MU.Bag;
     using MU.Entity;
-    using MU.Net;
-    using MU.Modules;
     using MU.Define;
     using MU.Data.Config;
     using MU.Data.Net;

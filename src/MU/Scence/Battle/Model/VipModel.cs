@@ -4,21 +4,17 @@ using MU.Define;
 using MU.Entity;
 using MU.Manager;
 using System.Text.RegularExpressions;
-using MU.Core.MVC;
 using MU.Data.Config;
-using MU.Logic.Net;
 using MU.Property;
 using MU.Scence.Battle.EntityView;
-using MU.Scence.Battle.View;
 using MU.Task;
 using MU.UI;
-using MU.Utility;
 using UnityEngine;
 using System.Collections.Generic;
 
 namespace MU.Scence.Battle.Model
 {
-	public class VipModel : Model
+	public class VipModel : Core.MVC.Model
 	{
 		public VipInfo m_VipInfo = new VipInfo ();
 

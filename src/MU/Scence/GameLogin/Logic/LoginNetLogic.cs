@@ -1,7 +1,6 @@
 namespace MU.Scence.GameLogin.Logic
 {
-    using Core.Managers;
-    using Core.MVC.Notifier;
+    using static Core.MVC.Notifier;
     using Core.Net.Sockets;
     using Core.Panel;
     using Core.Timer;

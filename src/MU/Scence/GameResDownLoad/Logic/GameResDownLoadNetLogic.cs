@@ -2,14 +2,10 @@ using System;
 using Model;
 using System.IO;
 using UnityEngine;
-using MU.Common.ObserverHelper;
 using MU.Define;
 using MU.Common;
-using Core.Managers;
-using MU.UI.ResDownLoad;
 using Core.Panel;
 using MU.Tool;
-using Core.Net.Http;
 
 namespace MU.Scence.GameResDownLoad.Logic
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Core.Panel;
-using MU.UI.ResDownLoad;
 using MU.Define;
 
 namespace MU.Scence.GameResDownLoad.View

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace PELRETIX.Scence.Battle.Logic
+namespace MU.Scence.Battle.Logic
 {
     /// <summary>
     /// Client side of crafting: sends compose and gem-merge requests and forwards the server's

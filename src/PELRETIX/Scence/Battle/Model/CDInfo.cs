@@ -1,6 +1,6 @@
 using Core.MVC;
-using PELRETIX.Data.Net;
-namespace PELRETIX.Scence.Battle.Model
+using MU.Data.Net;
+namespace MU.Scence.Battle.Model
 {
     /// <summary>
     /// Pairs a cooldown type with its value; both default to 0.

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Core.MVC;
-using PELRETIX.Data.Net;
-using PELRETIX.Data.Config;
-using PELRETIX.Manager;
+using MU.Data.Net;
+using MU.Data.Config;
+using MU.Manager;
 using UnityEngine;
-using PELRETIX.Define;
-using PELRETIX.Base.Rune;
+using MU.Define;
+using MU.Base.Rune;
 
-namespace PELRETIX.Scence.Battle.Model
+namespace MU.Scence.Battle.Model
 {
     /// <summary>
     /// Holds the player's rune state: pack runes keyed by id, embedded runes keyed by groove

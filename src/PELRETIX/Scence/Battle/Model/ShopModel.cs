@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Core.MVC;
-using PELRETIX.Define;
-using PELRETIX.Manager;
-using PELRETIX.Data.Net;
-namespace PELRETIX.Scence.Battle.Model
+using MU.Define;
+using MU.Manager;
+using MU.Data.Net;
+namespace MU.Scence.Battle.Model
 {
     /// <summary>
     /// Holds the carried-item shop list and tells views when it is replaced.

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using Core.MVC;
-using PELRETIX.Manager;
-using PELRETIX.Base.Sign;
-using PELRETIX.Data.Net;
-using PELRETIX.Data.Config;
-using PELRETIX.Scence.Battle.Model;
-using PELRETIX.Define;
+using MU.Manager;
+using MU.Base.Sign;
+using MU.Data.Net;
+using MU.Data.Config;
+using MU.Scence.Battle.Model;
+using MU.Define;
 using UnityEngine;
 
-namespace PELRETIX.Scence.Battle.Model
+namespace MU.Scence.Battle.Model
 {
     /// <summary>
     /// Monthly sign-in state built from the server SignInfo and sign config, plus reward string

@@ -1,0 +1,10 @@
+namespace MU.Define
+{
+    /// <summary>
+    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// </summary>
+    public enum EM_EquipCompoundShowTypes
+    {
+        shz_Rune,
+    }
+}

@@ -1,0 +1,15 @@
+namespace MU.Define
+{
+    /// <summary>
+    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// </summary>
+    public enum EM_JobSystemType
+    {
+        None,
+        EragonSystem,
+        WarriorSystem,
+        MagicianSystem,
+        BowmenSystem,
+        WizardSystem,
+    }
+}

@@ -1,0 +1,14 @@
+namespace MU.Define
+{
+    /// <summary>
+    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// </summary>
+    public enum EM_KaiFuRewardType
+    {
+        Rank,
+        Normal,
+        Guild_Leader,
+        Guild_Member,
+        Guild_Enter,
+    }
+}

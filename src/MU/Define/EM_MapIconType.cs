@@ -1,0 +1,7 @@
+/// <summary>
+/// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+/// </summary>
+public enum EM_MapIconType
+{
+    Icon_6,
+}

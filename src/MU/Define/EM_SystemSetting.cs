@@ -1,0 +1,9 @@
+/// <summary>
+/// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+/// </summary>
+public enum EM_SystemSetting
+{
+    Guaji,
+    Bosstips,
+    Remind,
+}

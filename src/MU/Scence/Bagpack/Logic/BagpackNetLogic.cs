@@ -1,0 +1,269 @@
+using System.Collections.Generic;
+using Core.Net.Sockets;
+using MU.Bag;
+using MU.Common;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Property;
+using MU.Scence.Battle;
+using MU.Scence.Battle.Model;
+
+namespace MU.Scence.Bagpack.Logic
+{
+    /// <summary>
+    /// 背包网络命令: the server's bag pushes (104xxx), the worn-equipment pushes (106101/106102),
+    /// the second-level lock state (1232xx), and the bag requests the windows send.
+    /// Handlers are registered by F_InitEvent (BagMgr calls it once).
+    /// </summary>
+    public class BagpackNetLogic
+    {
+        public BagpackNetLogic()
+        {
+        }
+
+        #region 接收协议
+        public void F_InitEvent()
+        {
+            MessagePool.GetInstance().F_Register(104101, typeof(ResItemInfosMessage), ResItemInfos);
+            MessagePool.GetInstance().F_Register(104102, typeof(ResItemAddMessage), ResItemAdd);
+            MessagePool.GetInstance().F_Register(104103, typeof(ResItemChangeMessage), ResItemChange);
+            MessagePool.GetInstance().F_Register(104104, typeof(ResItemRemoveMessage), ResItemRemove);
+            MessagePool.GetInstance().F_Register(104105, typeof(ResMoneyChangeMessage), ResMoneyChange);
+            MessagePool.GetInstance().F_Register(104106, typeof(ResGoldChangeMessage), ResGoldChange);
+            MessagePool.GetInstance().F_Register(104110, typeof(ResOpenCellResultMessage), ResOpenCellResult);
+            MessagePool.GetInstance().F_Register(104111, typeof(ResBindGoldChangeMessage), ResBindGoldChange);
+            MessagePool.GetInstance().F_Register(104120, typeof(ResAttributeDrugPanelMessage), ResAttrItemUseInfo);
+            MessagePool.GetInstance().F_Register(106101, typeof(WearEquipItemMessage), ResWearEquip);
+            MessagePool.GetInstance().F_Register(106102, typeof(UnwearEquipItemMessage), ResUnwearEquip);
+            MessagePool.GetInstance().F_Register(123201, typeof(ResLockStateChangeMessage), ResLockStateChange);
+        }
+
+        /// <summary>
+        /// Equipment models become CEquipItem and all other items CPackItem (as in the store).
+        /// </summary>
+        private CItemBase CreatePackItem(ItemInfo pInfo)
+        {
+            if (UtilItem.GetItemIsEquip(pInfo.itemModelId))
+            {
+                return new CEquipItem(pInfo);
+            }
+            return new CPackItem(pInfo);
+        }
+
+        private void RaiseItemChanged()
+        {
+            EventMgr.GetInstance().RaiseEvent(EM_EventType.ItemChanged.ToString(), new object[0]);
+        }
+
+        private void ResItemInfos(Message pInfo)
+        {
+            ResItemInfosMessage msg = pInfo as ResItemInfosMessage;
+            Dictionary<int, CItemBase> items = new Dictionary<int, CItemBase>();
+            for (int i = 0; i < msg.items.Count; ++i)
+            {
+                ItemInfo info = msg.items[i];
+                // A later item on the same cell wins, as in the store list.
+                items[info.gridId] = CreatePackItem(info);
+            }
+            BagMgr.GetInstance().V_BagModel.F_InitAllPackInfo(msg.cellNum, items);
+            RaiseItemChanged();
+        }
+
+        private void ResItemAdd(Message pInfo)
+        {
+            ResItemAddMessage msg = pInfo as ResItemAddMessage;
+            BagMgr.GetInstance().V_BagModel.F_AddItem(msg.item.gridId, CreatePackItem(msg.item));
+            RaiseItemChanged();
+        }
+
+        /// <summary>
+        /// A known item is updated in place (so views holding it see the new values); an unknown
+        /// id is created.
+        /// </summary>
+        private void ResItemChange(Message pInfo)
+        {
+            ResItemChangeMessage msg = pInfo as ResItemChangeMessage;
+            BagModel model = BagMgr.GetInstance().V_BagModel;
+            CItemBase item = model.F_GetPackItem(msg.item.itemId);
+            if (item == null)
+            {
+                item = CreatePackItem(msg.item);
+            }
+            else
+            {
+                item.UpdateAllAttrs(msg.item);
+            }
+            model.F_ChangeItem(msg.item.gridId, item);
+            RaiseItemChanged();
+        }
+
+        private void ResItemRemove(Message pInfo)
+        {
+            ResItemRemoveMessage msg = pInfo as ResItemRemoveMessage;
+            BagMgr.GetInstance().V_BagModel.F_RemoveItem(msg.itemId);
+            RaiseItemChanged();
+        }
+
+        private void ResMoneyChange(Message pInfo)
+        {
+            ResMoneyChangeMessage msg = pInfo as ResMoneyChangeMessage;
+            BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.MONEY, msg.money);
+        }
+
+        private void ResGoldChange(Message pInfo)
+        {
+            ResGoldChangeMessage msg = pInfo as ResGoldChangeMessage;
+            BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, msg.gold);
+        }
+
+        private void ResBindGoldChange(Message pInfo)
+        {
+            ResBindGoldChangeMessage msg = pInfo as ResBindGoldChangeMessage;
+            BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.BINDGOLD, msg.bindGold);
+        }
+
+        /// <summary>
+        /// Only isSuccess 1 opens cells; cellId is the highest opened cell, i.e. the new count.
+        /// </summary>
+        private void ResOpenCellResult(Message pInfo)
+        {
+            ResOpenCellResultMessage msg = pInfo as ResOpenCellResultMessage;
+            if (msg.isSuccess == 1)
+            {
+                BagMgr.GetInstance().V_BagModel.F_OpenCellResult(msg.cellId);
+            }
+        }
+
+        private void ResAttrItemUseInfo(Message pInfo)
+        {
+            ResAttributeDrugPanelMessage msg = pInfo as ResAttributeDrugPanelMessage;
+            BagMgr.GetInstance().V_BagModel.F_RefreshAttrItemUseInfo(msg.usedIds, msg.usedNums);
+        }
+
+        /// <summary>
+        /// The server put equipment on slot posite (EM_EquWearType); the item leaves the bag by its
+        /// own 104104 push.
+        /// </summary>
+        private void ResWearEquip(Message pInfo)
+        {
+            WearEquipItemMessage msg = pInfo as WearEquipItemMessage;
+            CEquipItem equip = new CEquipItem(msg.equip);
+            Dictionary<EM_EquWearType, CEquipItem> equips = BattleMgr.GetInstance().V_UserModel.GetAllEquips();
+            equips[(EM_EquWearType)msg.posite] = equip;
+            BagMgr.GetInstance().V_BagModel.F_EquipChanged(equip);
+            RaiseItemChanged();
+        }
+
+        private void ResUnwearEquip(Message pInfo)
+        {
+            UnwearEquipItemMessage msg = pInfo as UnwearEquipItemMessage;
+            Dictionary<EM_EquWearType, CEquipItem> equips = BattleMgr.GetInstance().V_UserModel.GetAllEquips();
+            CEquipItem equip = null;
+            EM_EquWearType pos = (EM_EquWearType)msg.pos;
+            if (equips.TryGetValue(pos, out equip) && equip.V_ID == msg.itemId)
+            {
+                equips.Remove(pos);
+            }
+            BagMgr.GetInstance().V_BagModel.F_EquipChanged(equip);
+            RaiseItemChanged();
+        }
+
+        private void ResLockStateChange(Message pInfo)
+        {
+            ResLockStateChangeMessage msg = pInfo as ResLockStateChangeMessage;
+            BagMgr.GetInstance().V_BagModel.F_RefreshLockState(msg.enable, msg.question);
+        }
+        #endregion
+
+        #region 请求协议
+        /// <summary>
+        /// 批量使用物品; a count below 1 is not sent.
+        /// </summary>
+        public void F_RequestUseBatches(long itemId, int num)
+        {
+            if (num < 1)
+            {
+                return;
+            }
+            ReqUseItemMessage req = new ReqUseItemMessage();
+            req.itemId = itemId;
+            req.num = num;
+            SocketManager.GetInstance().F_SendMsg(req);
+        }
+
+        /// <summary>
+        /// 拆分物品: num goes to a new stack; the split must leave at least one in the old stack.
+        /// </summary>
+        public void F_RequestSplitItem(long itemId, int num)
+        {
+            CItemBase item = BagMgr.GetInstance().V_BagModel.F_GetPackItem(itemId);
+            if (item == null || num < 1 || num >= item.V_Num)
+            {
+                return;
+            }
+            ReqSplitGoodsMessage req = new ReqSplitGoodsMessage();
+            req.itemId = itemId;
+            req.num = num;
+            SocketManager.GetInstance().F_SendMsg(req);
+        }
+
+        //整理背包
+        public void F_RequestClearUpGoods()
+        {
+            SocketManager.GetInstance().F_SendMsg(new ReqClearUpGoodsMessage());
+        }
+
+        /// <summary>
+        /// 属性丹使用情况 (type 0 = all).
+        /// </summary>
+        public void F_ReqAttrItemUseInfo(int type)
+        {
+            ReqAttributeDrugPanelMessage req = new ReqAttributeDrugPanelMessage();
+            req.type = (byte)type;
+            SocketManager.GetInstance().F_SendMsg(req);
+        }
+
+        //设置二级密码
+        public void F_ReqSetLockMessage(string password, int question, string answer)
+        {
+            ReqSetLockMessage req = new ReqSetLockMessage();
+            req.password = password;
+            req.question = question;
+            req.answer = answer;
+            SocketManager.GetInstance().F_SendMsg(req);
+        }
+
+        //修改二级密码
+        public void F_ReqUpdateLockMessage(string password, string answer)
+        {
+            ReqUpdateLockMessage req = new ReqUpdateLockMessage();
+            req.password = password;
+            req.answer = answer;
+            SocketManager.GetInstance().F_SendMsg(req);
+        }
+
+        //清除二级密码
+        public void F_ReqClearLockMessage(string answer)
+        {
+            ReqClearLockMessage req = new ReqClearLockMessage();
+            req.answer = answer;
+            SocketManager.GetInstance().F_SendMsg(req);
+        }
+
+        //解锁
+        public void F_ReqUnLockMessage(string password)
+        {
+            ReqUnLockMessage req = new ReqUnLockMessage();
+            req.password = password;
+            SocketManager.GetInstance().F_SendMsg(req);
+        }
+
+        //上锁
+        public void F_ReqLockMessage()
+        {
+            SocketManager.GetInstance().F_SendMsg(new ReqLockMessage());
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace MU.Scence.Battle.EntityView
+{
+	public class UserView : PlayerView
+	{
+	}
+}

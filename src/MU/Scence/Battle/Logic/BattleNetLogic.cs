@@ -1,0 +1,12 @@
+using Core.Net.Sockets;
+using MU.Data.Net;
+
+namespace MU.Scence.Battle.Logic
+{
+	public class BattleNetLogic
+	{
+		public void F_InitEvent()
+		{
+		}
+	}
+}

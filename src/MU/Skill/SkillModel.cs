@@ -1,0 +1,6 @@
+namespace MU.Skill
+{
+	public class SkillModel : Core.MVC.Model
+	{
+	}
+}
