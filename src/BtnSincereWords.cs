@@ -12,7 +12,6 @@ using Core.Asset;
 using MU.Scence;
 using MU.Data;
 using MU;
-using UnityEngine.SocialPlatforms;
 
 
 public class BtnSincereWords : BaseMonoBehaviour {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MU.Base.DB;
 using MU.Data.Config;
-using Debuger = MU.Base.Debuger;
 
 /*----非自动生成标记，加上此标记后，自动生成不会覆盖当前文件----*/
 

@@ -1,6 +1,8 @@
 // Stands in for the game server and the resource CDN: the CDN half. Serves the files of one folder
-// over HTTP on 127.0.0.1 (GET and HEAD; the query string, e.g. "?guid=...", is ignored).
+// over HTTP on 127.0.0.1 (GET and HEAD; the query string, e.g. "?guid=...", is ignored), plus
+// files made when requested (the config file packed from the text tables).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -11,6 +13,7 @@ namespace GameServer
 	{
 		private readonly string m_Root;
 		private readonly HttpListener m_Listener = new HttpListener();
+		private readonly Dictionary<string, Func<byte[]>> m_Packed = new Dictionary<string, Func<byte[]>>();
 
 		public CdnServer(string pRoot, int pPort)
 		{
@@ -18,9 +21,14 @@ namespace GameServer
 			this.m_Listener.Prefixes.Add("http://127.0.0.1:" + pPort + "/");
 		}
 
+		/// <summary>Serves pName (a path under the root) with what pMake returns at each request.</summary>
+		public void F_AddPacked(string pName, Func<byte[]> pMake)
+		{
+			this.m_Packed[pName.TrimStart('/')] = pMake;
+		}
+
 		public void F_Start()
 		{
-			Directory.CreateDirectory(this.m_Root);
 			this.m_Listener.Start();
 			Thread thread = new Thread(this.F_Loop);
 			thread.IsBackground = true;
@@ -52,13 +60,22 @@ namespace GameServer
 				string rel = Uri.UnescapeDataString(pCtx.Request.Url.AbsolutePath).TrimStart('/');
 				string path = Path.GetFullPath(Path.Combine(this.m_Root, rel));
 				bool inside = path.StartsWith(this.m_Root + Path.DirectorySeparatorChar, StringComparison.Ordinal);
-				if (!inside || !File.Exists(path))
+				Func<byte[]> make;
+				byte[] data;
+				if (this.m_Packed.TryGetValue(rel, out make))
+				{
+					data = make();
+				}
+				else if (inside && File.Exists(path))
+				{
+					data = File.ReadAllBytes(path);
+				}
+				else
 				{
 					res.StatusCode = 404;
 					Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " [cdn] 404 " + rel);
 					return;
 				}
-				byte[] data = File.ReadAllBytes(path);
 				res.StatusCode = 200;
 				res.ContentType = "application/octet-stream";
 				res.ContentLength64 = data.Length;

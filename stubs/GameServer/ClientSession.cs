@@ -118,6 +118,11 @@ namespace GameServer
 					return;
 				}
 				Message msg = Scenario.F_Build(reply, pRequest);
+				if (msg == null)
+				{
+					this.F_Log("not sent: no message class for " + reply.Id + " in the Game build");
+					continue;
+				}
 				byte[] frame = ByteSocket.F_EncodeFrame(msg);
 				lock (this.m_WriteLock)
 				{

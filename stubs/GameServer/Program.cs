@@ -8,7 +8,11 @@
 //   scenario   first plain argument | GAMESERVER_SCENARIO  | stubs/GameServer/scenarios/login.json
 //   --port     socket port          | GAMESERVER_PORT      | 9100
 //   --http-port CDN port            | GAMESERVER_HTTP_PORT | 9101
-//   --cdn      CDN folder           | GAMESERVER_CDN       | stubs/GameServer/cdn
+//   --cdn      CDN folder           | GAMESERVER_CDN       | Assets/Cdn
+//   --config-tables  text tables     | GAMESERVER_CONFIG_TABLES | Assets/Config
+//   --config-file    their CDN name  | GAMESERVER_CONFIG_FILE   | cfg.bytes (the config path of Assets/Cdn/ver_1.xml)
+// The config file is packed from the text tables (ConfigPacker) when it is requested; it is never
+// written into the repository.
 using System;
 using System.IO;
 using System.Net;
@@ -26,6 +30,8 @@ namespace GameServer
 			string port = Environment.GetEnvironmentVariable("GAMESERVER_PORT");
 			string httpPort = Environment.GetEnvironmentVariable("GAMESERVER_HTTP_PORT");
 			string cdn = Environment.GetEnvironmentVariable("GAMESERVER_CDN");
+			string tables = Environment.GetEnvironmentVariable("GAMESERVER_CONFIG_TABLES");
+			string configFile = Environment.GetEnvironmentVariable("GAMESERVER_CONFIG_FILE");
 			for (int i = 0; i < args.Length; i++)
 			{
 				string a = args[i];
@@ -41,13 +47,21 @@ namespace GameServer
 				{
 					cdn = args[++i];
 				}
+				else if (a == "--config-tables" && i + 1 < args.Length)
+				{
+					tables = args[++i];
+				}
+				else if (a == "--config-file" && i + 1 < args.Length)
+				{
+					configFile = args[++i];
+				}
 				else if (!a.StartsWith("--", StringComparison.Ordinal))
 				{
 					scenarioPath = a;
 				}
 				else
 				{
-					Console.Error.WriteLine("usage: GameServer [SCENARIO.json] [--port N] [--http-port N] [--cdn DIR]");
+					Console.Error.WriteLine("usage: GameServer [SCENARIO.json] [--port N] [--http-port N] [--cdn DIR] [--config-tables DIR] [--config-file NAME]");
 					return 2;
 				}
 			}
@@ -55,9 +69,18 @@ namespace GameServer
 			{
 				scenarioPath = Path.Combine(projectDir, "scenarios", "login.json");
 			}
+			string repo = Path.GetFullPath(Path.Combine(projectDir, "..", ".."));
 			if (string.IsNullOrEmpty(cdn))
 			{
-				cdn = Path.Combine(projectDir, "cdn");
+				cdn = Path.Combine(repo, "Assets", "Cdn");
+			}
+			if (string.IsNullOrEmpty(tables))
+			{
+				tables = Path.Combine(repo, "Assets", "Config");
+			}
+			if (string.IsNullOrEmpty(configFile))
+			{
+				configFile = "cfg.bytes";
 			}
 			int socketPort = string.IsNullOrEmpty(port) ? 9100 : int.Parse(port);
 			int cdnPort = string.IsNullOrEmpty(httpPort) ? 9101 : int.Parse(httpPort);
@@ -66,8 +89,14 @@ namespace GameServer
 			Console.WriteLine("scenario " + Path.GetFullPath(scenarioPath));
 
 			CdnServer cdnServer = new CdnServer(cdn, cdnPort);
+			if (Directory.Exists(tables))
+			{
+				string tableDir = tables;
+				cdnServer.F_AddPacked(configFile, () => ConfigPacker.Pack(tableDir));
+			}
 			cdnServer.F_Start();
-			Console.WriteLine("cdn http://127.0.0.1:" + cdnPort + "/ from " + Path.GetFullPath(cdn));
+			Console.WriteLine("cdn http://127.0.0.1:" + cdnPort + "/ from " + Path.GetFullPath(cdn)
+				+ (Directory.Exists(tables) ? "; " + configFile + " packed from " + Path.GetFullPath(tables) : ""));
 
 			TcpListener listener = new TcpListener(IPAddress.Loopback, socketPort);
 			listener.Start();

@@ -79,17 +79,25 @@ namespace GameServer
 				r.DelayMs = F_Has(e, "delayMs") ? (int)F_ToLong(e["delayMs"]) : 0;
 				if (!r.Close && MessageTypes.F_Find(r.Id, r.ClassName, "Res") == null)
 				{
-					throw new InvalidDataException("scenario names message " + r.Id + " " + r.ClassName + ", which the game does not declare");
+					// Not (yet) in the Game build: it is left out when it is due, with a line in the log.
+					Console.Error.WriteLine("warning: scenario names message " + r.Id + " " + r.ClassName + ", which the Game build does not declare");
 				}
 				list.Add(r);
 			}
 			return list;
 		}
 
-		/// <summary>The message of a reply, its fields set; pRequest is the message answered (or null).</summary>
+		/// <summary>
+		/// The message of a reply, its fields set; pRequest is the message answered (or null). Null
+		/// when the Game build has no class for the id.
+		/// </summary>
 		public static Message F_Build(ScenarioReply pReply, Message pRequest)
 		{
 			Type t = MessageTypes.F_Find(pReply.Id, pReply.ClassName, "Res");
+			if (t == null)
+			{
+				return null;
+			}
 			Message msg = (Message)Activator.CreateInstance(t);
 			if (pReply.Fields != null)
 			{

@@ -7,5 +7,6 @@ namespace MU.Define
     {
         PreBuild,
         DldjmAssetBuild,
+        Test,
     }
 }

@@ -4,7 +4,6 @@ using MU.Define;
 using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
 using MU.Data.Config;
-using UnityEngine.Networking;
 
 namespace MU.Manager
 {

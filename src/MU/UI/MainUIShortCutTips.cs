@@ -4,6 +4,7 @@ namespace MU.UI
     using Core.Panel;
     using MU.Bag;
     using MU.Common;
+    using MU.Data.Config;
     using MU.Define;
     using MU.Entity;
     using MU.Property;

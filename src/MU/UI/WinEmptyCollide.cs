@@ -1,7 +1,6 @@
 using Core.Panel;
 using UnityEngine;
 using MU.Define;
-using CAudioClipConfigInfo = MU.Data.Config.CAudioClipConfigInfo;
 
 namespace MU.UI {
     /// <summary>

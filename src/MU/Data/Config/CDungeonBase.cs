@@ -13,6 +13,37 @@ namespace MU.Data.Config {
 			get { return _q_dungeonid; }
 			set { _q_dungeonid = value; }
 		}
+		private int idx_q_name;
+		private string _q_name;
+		public string q_name {
+			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
+			set { _q_name = value; }
+		}
+		private int _q_type;
+		public int q_type {
+			get { return _q_type; }
+			set { _q_type = value; }
+		}
+		private int _q_group;
+		public int q_group {
+			get { return _q_group; }
+			set { _q_group = value; }
+		}
+		private int _q_map_id;
+		public int q_map_id {
+			get { return _q_map_id; }
+			set { _q_map_id = value; }
+		}
+		private int _q_level_min;
+		public int q_level_min {
+			get { return _q_level_min; }
+			set { _q_level_min = value; }
+		}
+		private int _q_level_max;
+		public int q_level_max {
+			get { return _q_level_max; }
+			set { _q_level_max = value; }
+		}
 		private int idx_q_addit_condition;
 		private string _q_addit_condition;
 		public string q_addit_condition {
@@ -76,36 +107,10 @@ namespace MU.Data.Config {
 			get { return _q_finish_countdown; }
 			set { _q_finish_countdown = value; }
 		}
-		private int _q_group;
-		public int q_group {
-			get { return _q_group; }
-			set { _q_group = value; }
-		}
-		private int _q_level_max;
-		public int q_level_max {
-			get { return _q_level_max; }
-			set { _q_level_max = value; }
-		}
-		private int _q_level_min;
-		public int q_level_min {
-			get { return _q_level_min; }
-			set { _q_level_min = value; }
-		}
 		private int _q_manual_num;
 		public int q_manual_num {
 			get { return _q_manual_num; }
 			set { _q_manual_num = value; }
-		}
-		private int _q_map_id;
-		public int q_map_id {
-			get { return _q_map_id; }
-			set { _q_map_id = value; }
-		}
-		private int idx_q_name;
-		private string _q_name;
-		public string q_name {
-			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
-			set { _q_name = value; }
 		}
 		private int idx_q_need_item;
 		private string _q_need_item;
@@ -146,11 +151,6 @@ namespace MU.Data.Config {
 			get { return _q_team_type; }
 			set { _q_team_type = value; }
 		}
-		private int _q_type;
-		public int q_type {
-			get { return _q_type; }
-			set { _q_type = value; }
-		}
 		private int _q_vip;
 		public int q_vip {
 			get { return _q_vip; }
@@ -162,6 +162,12 @@ namespace MU.Data.Config {
 		/// </summary>
 		protected override bool reading() {
 			_q_dungeonid = readInt();
+			idx_q_name = ReadStringIdx();
+			_q_type = readInt();
+			_q_group = readInt();
+			_q_map_id = readInt();
+			_q_level_min = readInt();
+			_q_level_max = readInt();
 			idx_q_addit_condition = ReadStringIdx();
 			_q_alive_time = readInt();
 			idx_q_complete = ReadStringIdx();
@@ -173,12 +179,7 @@ namespace MU.Data.Config {
 			idx_q_evaluate = ReadStringIdx();
 			idx_q_evaluate_desc = ReadStringIdx();
 			_q_finish_countdown = readInt();
-			_q_group = readInt();
-			_q_level_max = readInt();
-			_q_level_min = readInt();
 			_q_manual_num = readInt();
-			_q_map_id = readInt();
-			idx_q_name = ReadStringIdx();
 			idx_q_need_item = ReadStringIdx();
 			idx_q_open_time = ReadStringIdx();
 			idx_q_raid_condition = ReadStringIdx();
@@ -186,7 +187,6 @@ namespace MU.Data.Config {
 			idx_q_reward_show = ReadStringIdx();
 			_q_start_countdown = readInt();
 			_q_team_type = readInt();
-			_q_type = readInt();
 			_q_vip = readInt();
 			return true;
 		}

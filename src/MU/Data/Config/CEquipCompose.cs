@@ -13,6 +13,11 @@ namespace MU.Data.Config {
 			get { return _q_id; }
 			set { _q_id = value; }
 		}
+		private int _q_level;
+		public int q_level {
+			get { return _q_level; }
+			set { _q_level = value; }
+		}
 		private int idx_compose_icon;
 		private string _compose_icon;
 		public string compose_icon {
@@ -41,11 +46,6 @@ namespace MU.Data.Config {
 		public int q_dungeonid {
 			get { return _q_dungeonid; }
 			set { _q_dungeonid = value; }
-		}
-		private int _q_level;
-		public int q_level {
-			get { return _q_level; }
-			set { _q_level = value; }
 		}
 		private int idx_q_txt;
 		private string _q_txt;
@@ -92,12 +92,12 @@ namespace MU.Data.Config {
 		/// </summary>
 		protected override bool reading() {
 			_q_id = readInt();
+			_q_level = readInt();
 			idx_compose_icon = ReadStringIdx();
 			idx_item_name = ReadStringIdx();
 			idx_item_type = ReadStringIdx();
 			idx_other_result_items_client = ReadStringIdx();
 			_q_dungeonid = readInt();
-			_q_level = readInt();
 			idx_q_txt = ReadStringIdx();
 			_success_percent = readInt();
 			_tabs_type = readInt();

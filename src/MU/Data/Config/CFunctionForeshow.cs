@@ -13,6 +13,11 @@ namespace MU.Data.Config {
 			get { return _q_id; }
 			set { _q_id = value; }
 		}
+		private int _q_type;
+		public int q_type {
+			get { return _q_type; }
+			set { _q_type = value; }
+		}
 		private int idx_q_common_icon;
 		private string _q_common_icon;
 		public string q_common_icon {
@@ -42,11 +47,6 @@ namespace MU.Data.Config {
 			get { return _q_tips == null ? GetString(idx_q_tips) : _q_tips; }
 			set { _q_tips = value; }
 		}
-		private int _q_type;
-		public int q_type {
-			get { return _q_type; }
-			set { _q_type = value; }
-		}
 		private int idx_q_word;
 		private string _q_word;
 		public string q_word {
@@ -59,12 +59,12 @@ namespace MU.Data.Config {
 		/// </summary>
 		protected override bool reading() {
 			_q_id = readInt();
+			_q_type = readInt();
 			idx_q_common_icon = ReadStringIdx();
 			idx_q_icon = ReadStringIdx();
 			_q_key = readInt();
 			idx_q_mainui_word = ReadStringIdx();
 			idx_q_tips = ReadStringIdx();
-			_q_type = readInt();
 			idx_q_word = ReadStringIdx();
 			return true;
 		}

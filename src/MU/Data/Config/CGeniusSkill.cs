@@ -13,6 +13,17 @@ namespace MU.Data.Config {
 			get { return _q_skill_id; }
 			set { _q_skill_id = value; }
 		}
+		private int idx_q_name;
+		private string _q_name;
+		public string q_name {
+			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
+			set { _q_name = value; }
+		}
+		private int _q_level;
+		public int q_level {
+			get { return _q_level; }
+			set { _q_level = value; }
+		}
 		private int idx_q_arrow;
 		private string _q_arrow;
 		public string q_arrow {
@@ -46,21 +57,10 @@ namespace MU.Data.Config {
 			get { return _q_job; }
 			set { _q_job = value; }
 		}
-		private int _q_level;
-		public int q_level {
-			get { return _q_level; }
-			set { _q_level = value; }
-		}
 		private int _q_max_level;
 		public int q_max_level {
 			get { return _q_max_level; }
 			set { _q_max_level = value; }
-		}
-		private int idx_q_name;
-		private string _q_name;
-		public string q_name {
-			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
-			set { _q_name = value; }
 		}
 		private int idx_q_need_attribute_point;
 		private string _q_need_attribute_point;
@@ -107,15 +107,15 @@ namespace MU.Data.Config {
 		/// </summary>
 		protected override bool reading() {
 			_q_skill_id = readInt();
+			idx_q_name = ReadStringIdx();
+			_q_level = readInt();
 			idx_q_arrow = ReadStringIdx();
 			_q_cost_point = readInt();
 			idx_q_desc = ReadStringIdx();
 			_q_first_type = readInt();
 			idx_q_icon = ReadStringIdx();
 			_q_job = readInt();
-			_q_level = readInt();
 			_q_max_level = readInt();
-			idx_q_name = ReadStringIdx();
 			idx_q_need_attribute_point = ReadStringIdx();
 			idx_q_need_genius = ReadStringIdx();
 			idx_q_need_point = ReadStringIdx();

@@ -13,6 +13,12 @@ namespace MU.Data.Config {
 			get { return _q_id; }
 			set { _q_id = value; }
 		}
+		private int idx_q_name;
+		private string _q_name;
+		public string q_name {
+			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
+			set { _q_name = value; }
+		}
 		private int idx_q_attr;
 		private string _q_attr;
 		public string q_attr {
@@ -41,12 +47,6 @@ namespace MU.Data.Config {
 			get { return _q_model == null ? GetString(idx_q_model) : _q_model; }
 			set { _q_model = value; }
 		}
-		private int idx_q_name;
-		private string _q_name;
-		public string q_name {
-			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
-			set { _q_name = value; }
-		}
 		private int idx_q_namepic;
 		private string _q_namepic;
 		public string q_namepic {
@@ -70,12 +70,12 @@ namespace MU.Data.Config {
 		/// </summary>
 		protected override bool reading() {
 			_q_id = readInt();
+			idx_q_name = ReadStringIdx();
 			idx_q_attr = ReadStringIdx();
 			_q_attrratio = readInt();
 			_q_camera = readInt();
 			idx_q_enchant = ReadStringIdx();
 			idx_q_model = ReadStringIdx();
-			idx_q_name = ReadStringIdx();
 			idx_q_namepic = ReadStringIdx();
 			_q_seriesid = readInt();
 			idx_q_seriesname = ReadStringIdx();

@@ -14,6 +14,17 @@ namespace MU.Data.Config {
 			get { return _horse_id == null ? GetString(idx_horse_id) : _horse_id; }
 			set { _horse_id = value; }
 		}
+		private int idx_q_name;
+		private string _q_name;
+		public string q_name {
+			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
+			set { _q_name = value; }
+		}
+		private int _q_level;
+		public int q_level {
+			get { return _q_level; }
+			set { _q_level = value; }
+		}
 		private int _horse_item_id;
 		public int horse_item_id {
 			get { return _horse_item_id; }
@@ -55,11 +66,6 @@ namespace MU.Data.Config {
 			get { return _q_layer; }
 			set { _q_layer = value; }
 		}
-		private int _q_level;
-		public int q_level {
-			get { return _q_level; }
-			set { _q_level = value; }
-		}
 		private int _q_maxHp;
 		public int q_maxHp {
 			get { return _q_maxHp; }
@@ -69,12 +75,6 @@ namespace MU.Data.Config {
 		public int q_model_unlock {
 			get { return _q_model_unlock; }
 			set { _q_model_unlock = value; }
-		}
-		private int idx_q_name;
-		private string _q_name;
-		public string q_name {
-			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
-			set { _q_name = value; }
 		}
 		private int idx_q_skill;
 		private string _q_skill;
@@ -98,6 +98,8 @@ namespace MU.Data.Config {
 		/// </summary>
 		protected override bool reading() {
 			idx_horse_id = ReadStringIdx();
+			idx_q_name = ReadStringIdx();
+			_q_level = readInt();
 			_horse_item_id = readInt();
 			_q_attack = readInt();
 			idx_q_condition = ReadStringIdx();
@@ -106,10 +108,8 @@ namespace MU.Data.Config {
 			_q_horse_exp = readInt();
 			_q_horse_stand = readInt();
 			_q_layer = readInt();
-			_q_level = readInt();
 			_q_maxHp = readInt();
 			_q_model_unlock = readInt();
-			idx_q_name = ReadStringIdx();
 			idx_q_skill = ReadStringIdx();
 			_q_speed = readInt();
 			_q_up_item_id = readInt();

@@ -13,6 +13,22 @@ namespace MU.Data.Config {
 			get { return _q_id; }
 			set { _q_id = value; }
 		}
+		private int idx_q_name;
+		private string _q_name;
+		public string q_name {
+			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
+			set { _q_name = value; }
+		}
+		private int _q_type;
+		public int q_type {
+			get { return _q_type; }
+			set { _q_type = value; }
+		}
+		private int _q_level;
+		public int q_level {
+			get { return _q_level; }
+			set { _q_level = value; }
+		}
 		private int _q_cd;
 		public int q_cd {
 			get { return _q_cd; }
@@ -36,17 +52,6 @@ namespace MU.Data.Config {
 			get { return _q_item == null ? GetString(idx_q_item) : _q_item; }
 			set { _q_item = value; }
 		}
-		private int _q_level;
-		public int q_level {
-			get { return _q_level; }
-			set { _q_level = value; }
-		}
-		private int idx_q_name;
-		private string _q_name;
-		public string q_name {
-			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
-			set { _q_name = value; }
-		}
 		private int _q_need_level;
 		public int q_need_level {
 			get { return _q_need_level; }
@@ -63,27 +68,22 @@ namespace MU.Data.Config {
 			get { return _q_skill_id; }
 			set { _q_skill_id = value; }
 		}
-		private int _q_type;
-		public int q_type {
-			get { return _q_type; }
-			set { _q_type = value; }
-		}
 
 		/// <summary>
 		/// Reads the columns in table order; string columns keep only their string-table index.
 		/// </summary>
 		protected override bool reading() {
 			_q_id = readInt();
+			idx_q_name = ReadStringIdx();
+			_q_type = readInt();
+			_q_level = readInt();
 			_q_cd = readInt();
 			idx_q_desc = ReadStringIdx();
 			idx_q_icon_id = ReadStringIdx();
 			idx_q_item = ReadStringIdx();
-			_q_level = readInt();
-			idx_q_name = ReadStringIdx();
 			_q_need_level = readInt();
 			idx_q_skill_des = ReadStringIdx();
 			_q_skill_id = readInt();
-			_q_type = readInt();
 			return true;
 		}
 	}

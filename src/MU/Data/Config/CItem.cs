@@ -13,6 +13,22 @@ namespace MU.Data.Config {
 			get { return _q_id; }
 			set { _q_id = value; }
 		}
+		private int idx_q_name;
+		private string _q_name;
+		public string q_name {
+			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
+			set { _q_name = value; }
+		}
+		private int _q_type;
+		public int q_type {
+			get { return _q_type; }
+			set { _q_type = value; }
+		}
+		private int _q_level;
+		public int q_level {
+			get { return _q_level; }
+			set { _q_level = value; }
+		}
 		private int _q_add_type;
 		public int q_add_type {
 			get { return _q_add_type; }
@@ -115,11 +131,6 @@ namespace MU.Data.Config {
 			get { return _q_kind; }
 			set { _q_kind = value; }
 		}
-		private int _q_level;
-		public int q_level {
-			get { return _q_level; }
-			set { _q_level = value; }
-		}
 		private int _q_max;
 		public int q_max {
 			get { return _q_max; }
@@ -135,12 +146,6 @@ namespace MU.Data.Config {
 		public int q_max_strength {
 			get { return _q_max_strength; }
 			set { _q_max_strength = value; }
-		}
-		private int idx_q_name;
-		private string _q_name;
-		public string q_name {
-			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
-			set { _q_name = value; }
 		}
 		private int _q_quality_lv;
 		public int q_quality_lv {
@@ -184,11 +189,6 @@ namespace MU.Data.Config {
 			get { return _q_third_type; }
 			set { _q_third_type = value; }
 		}
-		private int _q_type;
-		public int q_type {
-			get { return _q_type; }
-			set { _q_type = value; }
-		}
 		private int idx_q_value;
 		private string _q_value;
 		public string q_value {
@@ -201,6 +201,9 @@ namespace MU.Data.Config {
 		/// </summary>
 		protected override bool reading() {
 			_q_id = readInt();
+			idx_q_name = ReadStringIdx();
+			_q_type = readInt();
+			_q_level = readInt();
 			_q_add_type = readInt();
 			_q_bind = readInt();
 			idx_q_buff = ReadStringIdx();
@@ -219,11 +222,9 @@ namespace MU.Data.Config {
 			idx_q_item_limit = ReadStringIdx();
 			idx_q_job_limit = ReadStringIdx();
 			_q_kind = readInt();
-			_q_level = readInt();
 			_q_max = readInt();
 			idx_q_max_promote = ReadStringIdx();
 			_q_max_strength = readInt();
-			idx_q_name = ReadStringIdx();
 			_q_quality_lv = readInt();
 			idx_q_remarkable_score = ReadStringIdx();
 			_q_score = readInt();
@@ -232,7 +233,6 @@ namespace MU.Data.Config {
 			idx_q_stars_score = ReadStringIdx();
 			_q_strength_type = readInt();
 			_q_third_type = readInt();
-			_q_type = readInt();
 			idx_q_value = ReadStringIdx();
 			return true;
 		}

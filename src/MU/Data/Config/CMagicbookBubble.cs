@@ -13,6 +13,11 @@ namespace MU.Data.Config {
 			get { return _q_id; }
 			set { _q_id = value; }
 		}
+		private int _q_type;
+		public int q_type {
+			get { return _q_type; }
+			set { _q_type = value; }
+		}
 		private int _q_delaytime;
 		public int q_delaytime {
 			get { return _q_delaytime; }
@@ -35,11 +40,6 @@ namespace MU.Data.Config {
 			get { return _q_occasion_time; }
 			set { _q_occasion_time = value; }
 		}
-		private int _q_type;
-		public int q_type {
-			get { return _q_type; }
-			set { _q_type = value; }
-		}
 		private int _q_value;
 		public int q_value {
 			get { return _q_value; }
@@ -51,11 +51,11 @@ namespace MU.Data.Config {
 		/// </summary>
 		protected override bool reading() {
 			_q_id = readInt();
+			_q_type = readInt();
 			_q_delaytime = readInt();
 			idx_q_dialog = ReadStringIdx();
 			idx_q_dialog_occasion = ReadStringIdx();
 			_q_occasion_time = readInt();
-			_q_type = readInt();
 			_q_value = readInt();
 			return true;
 		}

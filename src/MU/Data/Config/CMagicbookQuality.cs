@@ -13,6 +13,17 @@ namespace MU.Data.Config {
 			get { return _q_id; }
 			set { _q_id = value; }
 		}
+		private int idx_q_name;
+		private string _q_name;
+		public string q_name {
+			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
+			set { _q_name = value; }
+		}
+		private int _q_level;
+		public int q_level {
+			get { return _q_level; }
+			set { _q_level = value; }
+		}
 		private int _q_break_attributes;
 		public int q_break_attributes {
 			get { return _q_break_attributes; }
@@ -29,21 +40,10 @@ namespace MU.Data.Config {
 			get { return _q_exp; }
 			set { _q_exp = value; }
 		}
-		private int _q_level;
-		public int q_level {
-			get { return _q_level; }
-			set { _q_level = value; }
-		}
 		private int _q_model_unlock;
 		public int q_model_unlock {
 			get { return _q_model_unlock; }
 			set { _q_model_unlock = value; }
-		}
-		private int idx_q_name;
-		private string _q_name;
-		public string q_name {
-			get { return _q_name == null ? GetString(idx_q_name) : _q_name; }
-			set { _q_name = value; }
 		}
 		private int idx_q_name_resource;
 		private string _q_name_resource;
@@ -89,12 +89,12 @@ namespace MU.Data.Config {
 		/// </summary>
 		protected override bool reading() {
 			_q_id = readInt();
+			idx_q_name = ReadStringIdx();
+			_q_level = readInt();
 			_q_break_attributes = readInt();
 			idx_q_condition = ReadStringIdx();
 			_q_exp = readInt();
-			_q_level = readInt();
 			_q_model_unlock = readInt();
-			idx_q_name = ReadStringIdx();
 			idx_q_name_resource = ReadStringIdx();
 			_q_new = readInt();
 			idx_q_resmodel = ReadStringIdx();

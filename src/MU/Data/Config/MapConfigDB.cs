@@ -3,6 +3,7 @@ namespace MU.Data.Config {
     using UnityEngine;
     using MU.Manager;
     using MU.Define;
+    using MU.Base.DB;
     using System;
 
     /// <summary>

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ReqAuctionAddMessage : Data.Net.Message
+	public class ReqAuctionAddMessage : Message
 	{
 		public ReqAuctionAddMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ReqAuctionBuyMessage : Data.Net.Message
+	public class ReqAuctionBuyMessage : Message
 	{
 		public ReqAuctionBuyMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ReqAuctionOffShelfMessage : Data.Net.Message
+	public class ReqAuctionOffShelfMessage : Message
 	{
 		public ReqAuctionOffShelfMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ReqAuctionSearchMessage : Data.Net.Message
+	public class ReqAuctionSearchMessage : Message
 	{
 		public ReqAuctionSearchMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ReqAuctionShowItemMessage : Data.Net.Message
+	public class ReqAuctionShowItemMessage : Message
 	{
 		public ReqAuctionShowItemMessage()
 		{

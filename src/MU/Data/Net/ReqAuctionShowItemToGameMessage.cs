@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ReqAuctionShowItemToGameMessage : Data.Net.Message
+	public class ReqAuctionShowItemToGameMessage : Message
 	{
 		public ReqAuctionShowItemToGameMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ReqCreateCharacterMessage : Data.Net.Message
+	public class ReqCreateCharacterMessage : Message
 	{
 		public ReqCreateCharacterMessage()
 		{

@@ -3,7 +3,7 @@ namespace MU.Data.Net
 	/// <summary>
 	/// No fields, so an empty body is written and read.
 	/// </summary>
-	public class ReqLoadIOS319Message : Data.Net.Message
+	public class ReqLoadIOS319Message : Message
 	{
 		public ReqLoadIOS319Message()
 		{

@@ -3,7 +3,7 @@ namespace MU.Data.Net
 	/// <summary>
 	/// Empty request; the id 512206 is the whole message.
 	/// </summary>
-	public class ReqQuryMyItemsMessage : Data.Net.Message
+	public class ReqQuryMyItemsMessage : Message
 	{
 		public ReqQuryMyItemsMessage()
 		{

@@ -3,7 +3,7 @@ namespace MU.Data.Net
 	/// <summary>
 	/// Has no body: writing and reading touch no data, so only the id 100205 sets it apart.
 	/// </summary>
-	public class ReqReselectCharacterMessage : Data.Net.Message
+	public class ReqReselectCharacterMessage : Message
 	{
 		public ReqReselectCharacterMessage()
 		{

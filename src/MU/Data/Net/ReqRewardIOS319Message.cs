@@ -3,7 +3,7 @@ namespace MU.Data.Net
 	/// <summary>
 	/// No fields to send; the request is known by its id only.
 	/// </summary>
-	public class ReqRewardIOS319Message : Data.Net.Message
+	public class ReqRewardIOS319Message : Message
 	{
 		public ReqRewardIOS319Message()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ReqUploadClientVersionMessage : Data.Net.Message
+	public class ReqUploadClientVersionMessage : Message
 	{
 		public ReqUploadClientVersionMessage()
 		{

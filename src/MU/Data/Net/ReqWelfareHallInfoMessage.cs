@@ -3,7 +3,7 @@ namespace MU.Data.Net
 	/// <summary>
 	/// Empty request; the id 140000 alone makes up the message.
 	/// </summary>
-	public class ReqWelfareHallInfoMessage : Data.Net.Message
+	public class ReqWelfareHallInfoMessage : Message
 	{
 		public ReqWelfareHallInfoMessage()
 		{

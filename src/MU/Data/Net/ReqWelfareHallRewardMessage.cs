@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ReqWelfareHallRewardMessage : Data.Net.Message
+	public class ReqWelfareHallRewardMessage : Message
 	{
 		public ReqWelfareHallRewardMessage()
 		{

@@ -3,7 +3,7 @@ namespace MU.Data.Net
 	/// <summary>
 	/// Empty request; writing and reading move no data.
 	/// </summary>
-	public class ReqWorldLevelMessage : Data.Net.Message
+	public class ReqWorldLevelMessage : Message
 	{
 		public ReqWorldLevelMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResAdultStatusMessage : Data.Net.Message
+	public class ResAdultStatusMessage : Message
 	{
 		public ResAdultStatusMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResAuctioinBuycheckToGameMessage : Data.Net.Message
+	public class ResAuctioinBuycheckToGameMessage : Message
 	{
 		public ResAuctioinBuycheckToGameMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResAuctionAddedFailToGameMessage : Data.Net.Message
+	public class ResAuctionAddedFailToGameMessage : Message
 	{
 		public ResAuctionAddedFailToGameMessage()
 		{

@@ -4,7 +4,7 @@ namespace MU.Data.Net
 	/// Shares its exact field layout with ResAuctionBuyDeductingToGameMessage. Only the id differs:
 	/// 512306 here, 512305 there.
 	/// </summary>
-	public class ResAuctionBuyAddMoneyToGameMessage : Data.Net.Message
+	public class ResAuctionBuyAddMoneyToGameMessage : Message
 	{
 		public ResAuctionBuyAddMoneyToGameMessage()
 		{

@@ -4,7 +4,7 @@ namespace MU.Data.Net
 	/// Same fields in the same order as ResAuctionBuyAddMoneyToGameMessage; the id 512305 is the
 	/// only difference.
 	/// </summary>
-	public class ResAuctionBuyDeductingToGameMessage : Data.Net.Message
+	public class ResAuctionBuyDeductingToGameMessage : Message
 	{
 		public ResAuctionBuyDeductingToGameMessage()
 		{

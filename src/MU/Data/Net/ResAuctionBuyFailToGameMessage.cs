@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResAuctionBuyFailToGameMessage : Data.Net.Message
+	public class ResAuctionBuyFailToGameMessage : Message
 	{
 		public ResAuctionBuyFailToGameMessage()
 		{

@@ -3,7 +3,7 @@ namespace MU.Data.Net
 	/// <summary>
 	/// Empty body; only the id 512010 identifies it.
 	/// </summary>
-	public class ResAuctionBuyfinshMessage : Data.Net.Message
+	public class ResAuctionBuyfinshMessage : Message
 	{
 		public ResAuctionBuyfinshMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResAuctionOffShelfToGameMessage : Data.Net.Message
+	public class ResAuctionOffShelfToGameMessage : Message
 	{
 		public ResAuctionOffShelfToGameMessage()
 		{

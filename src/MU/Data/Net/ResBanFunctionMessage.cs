@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResBanFunctionMessage : Data.Net.Message
+	public class ResBanFunctionMessage : Message
 	{
 		public ResBanFunctionMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResCreateCharacterFailedMessage : Data.Net.Message
+	public class ResCreateCharacterFailedMessage : Message
 	{
 		public ResCreateCharacterFailedMessage()
 		{

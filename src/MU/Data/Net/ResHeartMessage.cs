@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResHeartMessage : Data.Net.Message
+	public class ResHeartMessage : Message
 	{
 		public ResHeartMessage()
 		{

@@ -3,7 +3,7 @@ namespace MU.Data.Net
 	/// <summary>
 	/// Empty body; only the id 100105 sets this message apart.
 	/// </summary>
-	public class ResIOS319PlatformMessage : Data.Net.Message
+	public class ResIOS319PlatformMessage : Message
 	{
 		public ResIOS319PlatformMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResKickoutMessage : Data.Net.Message
+	public class ResKickoutMessage : Message
 	{
 		public ResKickoutMessage()
 		{

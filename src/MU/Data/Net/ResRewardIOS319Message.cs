@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResRewardIOS319Message : Data.Net.Message
+	public class ResRewardIOS319Message : Message
 	{
 		public ResRewardIOS319Message()
 		{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace MU.Data.Net
 {
-	public class ResWelfareHallInfoMessage : Data.Net.Message
+	public class ResWelfareHallInfoMessage : Message
 	{
 		public ResWelfareHallInfoMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResWelfareHallRewardMessage : Data.Net.Message
+	public class ResWelfareHallRewardMessage : Message
 	{
 		public ResWelfareHallRewardMessage()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class ResWorldLevelMessage : Data.Net.Message
+	public class ResWorldLevelMessage : Message
 	{
 		public ResWorldLevelMessage()
 		{

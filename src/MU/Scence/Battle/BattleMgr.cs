@@ -18,14 +18,14 @@ namespace MU.Scence.Battle
 		private static BattleMgr m_Instance;
 
 		/// <summary>
-		/// Server time in milliseconds, set by each heartbeat reply (100108).
+		/// Server time in seconds, set by each heartbeat reply (100108).
 		/// </summary>
-		public static long V_ServerTime;
+		public static int V_ServerTime;
 
 		/// <summary>
 		/// The local player. Replaced by a new, empty one on every role change or logout.
 		/// </summary>
-		public User V_UserModel = new User();
+		public UserModel V_UserModel = new UserModel();
 
 		/// <summary>
 		/// Every entity in view on the current map.
@@ -187,7 +187,7 @@ namespace MU.Scence.Battle
 		{
 			F_ChangeMapCleanRes(true);
 			V_EntityModel.RemoveAllWorshipModel();
-			V_UserModel = new User();
+			V_UserModel = new UserModel();
 			V_PartDic = null;
 			V_TransferLimit = null;
 			V_CurrentOpenTransfer = 0;

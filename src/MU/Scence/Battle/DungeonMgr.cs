@@ -11,7 +11,6 @@ namespace MU.Scence.Battle
 
 		private DungeonMgr()
 		{
-			V_NetLogic.F_InitEvent();
 		}
 
 		public static DungeonMgr GetInstance()

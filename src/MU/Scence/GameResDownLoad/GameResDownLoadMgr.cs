@@ -884,7 +884,7 @@ namespace MU.Scence.GameResDownLoad
         /// 下载后期资源包
         /// </summary>
         /// <param name="isStop"></param>
-        public void F_DownLateRes(bool isStop)
+        public void F_DownLateRes(bool isStop = false)
         {
             if (V_DownLoadModel.V_Ab80XmlConfig == null)
             {

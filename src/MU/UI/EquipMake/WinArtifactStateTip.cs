@@ -2,7 +2,6 @@ using Core.Panel;
 using MU.Define;
 using MU.Property;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace MU.UI.EquipMake
 {

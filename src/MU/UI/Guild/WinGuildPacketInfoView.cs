@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using MU.Define;
 using MU.UI;
 using MU.Base;

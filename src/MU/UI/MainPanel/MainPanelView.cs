@@ -1,7 +1,6 @@
 using MU.Define;
 using MU.UI.Common;
 using UnityEngine;
-using UnityEngine.UI;
 namespace MU.UI.MainPanel
 {    
     public class MainPanelView : Core.Panel.BaseWindow

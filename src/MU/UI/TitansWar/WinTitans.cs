@@ -6,7 +6,6 @@ using MU.Scence.Battle;
 using MU.Tool;
 using MU.UI.Common;
 using UnityEngine;
-using UnityEngine.UI;
 using MU.Scence.Battle.Model;
 
 namespace MU.UI.TitansWar

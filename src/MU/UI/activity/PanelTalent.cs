@@ -10,7 +10,6 @@ using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using MU.Tool;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace MU.UI.activity
 {

@@ -51,7 +51,7 @@ namespace MU.Scence.Battle.Logic
             {
                 Win.FreshResult(msg.equipId, msg.position);
             }
-            Manager.BattleMgr.GetInstance().V_UserModel.F_GemStoneStateChange();
+            BattleMgr.GetInstance().V_UserModel.F_GemStoneStateChange();
         }
 
         public void ReqGemUpLevelMessage(long _equipId,int pos)
@@ -127,7 +127,7 @@ namespace MU.Scence.Battle.Logic
             }
             // This runs even when the item was not found in either place, so the gem state is
             // recomputed on every reply.
-            Manager.BattleMgr.GetInstance().V_UserModel.F_GemStoneStateChange();
+            BattleMgr.GetInstance().V_UserModel.F_GemStoneStateChange();
             //声音
             EventMgr.GetInstance().RaiseEvent(EM_EventType.PlaySound.ToString(), new object[] { EM_EventSoundType.CommomComplete });
         }
@@ -152,7 +152,7 @@ namespace MU.Scence.Battle.Logic
                     item.V_GemInfo.Remove(msg.position);
                 }
             }
-            Manager.BattleMgr.GetInstance().V_UserModel.F_GemStoneStateChange();
+            BattleMgr.GetInstance().V_UserModel.F_GemStoneStateChange();
         }
 
         // 接收宝石合成应答
@@ -169,10 +169,10 @@ namespace MU.Scence.Battle.Logic
         {
             ResRareEffectMessage msg = info as MU.Data.Net.ResRareEffectMessage;
             MU.Scence.Battle.EntityView.PlayerView player = null;
-            if (msg.playerId == Manager.BattleMgr.GetInstance().V_UserModel.V_ID) {
-                player = Manager.BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
+            if (msg.playerId == BattleMgr.GetInstance().V_UserModel.V_ID) {
+                player = BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
             } else {
-                player = Manager.BattleMgr.GetInstance().V_AllViewMgr.V_PlayerListView.F_GetPlayerById(msg.playerId);
+                player = BattleMgr.GetInstance().V_AllViewMgr.V_PlayerListView.F_GetPlayerById(msg.playerId);
             }
             if(player != null) {
                 // The effect type maps to an equipment slot. The star level is stored per slot,
@@ -187,7 +187,7 @@ namespace MU.Scence.Battle.Logic
            }
             // The bag's character preview is a separate view from the battle view, so the local
             // user's effect is applied to both.
-            if (msg.playerId == Manager.BattleMgr.GetInstance().V_UserModel.V_ID) {
+            if (msg.playerId == BattleMgr.GetInstance().V_UserModel.V_ID) {
                 if (MU.UI.Bag.BagEquipManager.V_UserView != null) {
                     int eqPoint = CEffectConfigDB.GetTypeEffectPoint(msg.effect.type);
                     MU.UI.Bag.BagEquipManager.V_UserView.RefreshGemEffect(eqPoint, msg.effect.star,2);

@@ -68,9 +68,17 @@ namespace MU.Scence.Battle.Logic
             V_Model.F_GetPlayerInfoId(msg.playerId, msg.level, msg.job, msg.teamId, msg.guildId, msg.titleId, msg.online == 1);
         }
 
+        /// <summary>
+        /// Kept for the team window, which shows it at once when it is open.
+        /// </summary>
         private void ResQuickTeamList(Message pInfo)
         {
             V_QuickTeamList = pInfo as ResGetQuickTeamListMessage;
+            MU.UI.WinTeam win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(MU.Define.EM_WinType.WinTeam) as MU.UI.WinTeam;
+            if (win != null)
+            {
+                win.F_RefreshQuickTeamList();
+            }
         }
         #endregion
 
@@ -147,6 +155,16 @@ namespace MU.Scence.Battle.Logic
         {
             ReqAutoIntoTeamApplyGameMessage req = new ReqAutoIntoTeamApplyGameMessage();
             req.autointoteamapply = auto;
+            SocketManager.GetInstance().F_SendMsg(req);
+        }
+
+        /// <summary>
+        /// 快速组队列表 (700239); no dungeon ids asks for every team.
+        /// </summary>
+        public void F_ReqQuickTeamList(params int[] dungeonIds)
+        {
+            ReqGetQuickTeamListMessage req = new ReqGetQuickTeamListMessage();
+            req.dungeonIds.AddRange(dungeonIds);
             SocketManager.GetInstance().F_SendMsg(req);
         }
 

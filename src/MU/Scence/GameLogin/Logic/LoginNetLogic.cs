@@ -462,7 +462,7 @@ namespace MU.Scence.GameLogin.Logic
         {
             ReqLoseFocusMessage msg = new ReqLoseFocusMessage();
             // The flag is inverted: focus is 1 when focus is kept and 0 when it is lost.
-            msg.focus = !pIsLose ? 1 : 0;
+            msg.focus = (byte)(!pIsLose ? 1 : 0);
             SocketManager.GetInstance().F_SendMsg(msg);
         }
 

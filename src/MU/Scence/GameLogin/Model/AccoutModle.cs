@@ -7,7 +7,7 @@ namespace MU.Scence.GameLogin.Model
     /// The logged-in account: the platform sign-in data the SDK callbacks hand over (PhoneMsgReceiver),
     /// the third-party bind state, the GM level, and the character list of the last login reply.
     /// </summary>
-    public class AccoutModle
+    public class AccoutModle : Core.MVC.Model
     {
         /// <summary>
         /// 同一账号最多角色数

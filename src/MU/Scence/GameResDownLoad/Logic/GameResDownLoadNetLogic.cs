@@ -1,5 +1,4 @@
 using System;
-using Model;
 using System.IO;
 using UnityEngine;
 using MU.Define;
@@ -332,7 +331,7 @@ namespace MU.Scence.GameResDownLoad.Logic
                     {
                         // Test builds tolerate a failed ab80 download and continue without
                         // V_Ab80XmlConfig.
-                        if (GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_BuildType == BuildType.Test)
+                        if (GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_BuildType == EM_BuildType.Test)
                         {
                             LoadMutilLanguageVerinfo();
                         }

@@ -96,11 +96,11 @@ namespace MU.Scence.GameResDownLoad.Model
         /// <summary>
         /// 获得包类型
         /// </summary>
-        public int V_BuildType
+        public EM_BuildType V_BuildType
         {
             get
             {
-                return SystemSettingMgr.GetInstance().F_GetIntSettingVal(EM_SettingConstant.BuildType);
+                return (EM_BuildType)SystemSettingMgr.GetInstance().F_GetIntSettingVal(EM_SettingConstant.BuildType);
             }
         }
 
@@ -781,7 +781,7 @@ namespace MU.Scence.GameResDownLoad.Model
                 return false;
             }
             // Art bundle checks run only for build type 1. Other checks skip work only for type 0.
-            if (V_BuildType != 1)
+            if (V_BuildType != EM_BuildType.DldjmAssetBuild)
             {
                 return false;
             }
@@ -821,7 +821,7 @@ namespace MU.Scence.GameResDownLoad.Model
                 Debuger.LogError("未获取到服务器版本文件");
                 return false;
             }
-            if (V_BuildType != 1)
+            if (V_BuildType != EM_BuildType.DldjmAssetBuild)
             {
                 return false;
             }
@@ -853,7 +853,7 @@ namespace MU.Scence.GameResDownLoad.Model
         {
             // Returns true, meaning nothing is blocked, for builds other than type 1, a missing
             // server file, or a complete package.
-            if (GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_BuildType != 1)
+            if (GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_BuildType != EM_BuildType.DldjmAssetBuild)
             {
                 return true;
             }
@@ -1150,7 +1150,7 @@ namespace MU.Scence.GameResDownLoad.Model
         {
             // Builds other than type 1 and clients with late resources already present never block
             // an asset.
-            if (GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_BuildType != 1)
+            if (GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_BuildType != EM_BuildType.DldjmAssetBuild)
             {
                 return true;
             }

@@ -22,7 +22,7 @@ namespace MU.Scence.Battle.Logic
         }
 
         #region net msg handle
-        private void ResEquipCompoundResult(Core.Net.Message pInfo)
+        private void ResEquipCompoundResult(Message pInfo)
         {
             Data.Net.ResComposeItemToClientMessage p = pInfo as Data.Net.ResComposeItemToClientMessage;
             UI.Compound.WinCompound win = (UI.Compound.WinCompound)(object)Core.Panel.UIManager.GetInstance().F_GetWindowByType(Define.EM_WinType.WinCompound);

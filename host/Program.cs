@@ -1,0 +1,111 @@
+// Does what the Unity player does for the game (PLAN §3): builds the first scene (the "GameEnter"
+// root with its UI root "AllUIViewRoot" and HotGameStart), runs the frame loop, and delivers the
+// user's touches, read from standard input one a line between frames:
+//   click PATH        a touch on that object (NGUI: UICamera.Notify(go, "OnClick", null))
+//   type PATH TEXT    sets the UIInput's text and submits it
+//   screen            prints the active UI tree: object paths, each UILabel's text and UISprite's sprite
+//   wait SECONDS      lets the game run that long before the next line
+//   quit
+using System;
+using System.Collections.Concurrent;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+	static readonly BlockingCollection<string> s_Lines = new BlockingCollection<string>();
+	static float s_WaitUntil;
+
+	public static void Main()
+	{
+		GameObject root = new GameObject("GameEnter");
+		GameObject uiRoot = new GameObject("AllUIViewRoot");
+		uiRoot.transform.parent = root.transform;
+		uiRoot.AddComponent<UIRoot>();
+		GameObject logo = new GameObject("Logo");
+		logo.transform.parent = uiRoot.transform;
+		// The scene's HotGameStart refers to the logo object under the UI root.
+		root.SetActive(false);
+		HotGameStart start = root.AddComponent<HotGameStart>();
+		typeof(HotGameStart).GetField("m_Logo", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(start, logo.AddComponent<ScreenTexture>());
+		root.SetActive(true);
+
+		Thread reader = new Thread(() =>
+		{
+			string line;
+			while ((line = Console.In.ReadLine()) != null)
+			{
+				s_Lines.Add(line.Trim());
+			}
+		});
+		reader.IsBackground = true;
+		reader.Start();
+
+		EngineLoop.Run(() =>
+		{
+			string line;
+			while (Time.realtimeSinceStartup >= s_WaitUntil && s_Lines.TryTake(out line))
+			{
+				Apply(line);
+			}
+			return true;
+		});
+	}
+
+	static void Apply(string line)
+	{
+		string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (parts.Length == 0)
+		{
+			return;
+		}
+		GameObject go = parts.Length > 1 ? GameObject.Find(parts[1]) : null;
+		switch (parts[0])
+		{
+			case "click":
+				if (go == null) { Console.WriteLine("no object " + (parts.Length > 1 ? parts[1] : "")); return; }
+				UICamera.Notify(go, "OnClick", null);
+				break;
+			case "type":
+				UIInput input = go == null ? null : go.GetComponent<UIInput>();
+				if (input == null) { Console.WriteLine("no input " + (parts.Length > 1 ? parts[1] : "")); return; }
+				input.value = parts.Length > 2 ? parts[2] : string.Empty;
+				input.Submit();
+				break;
+			case "screen":
+				StringBuilder sb = new StringBuilder();
+				GameObject ui = GameObject.Find("GameEnter/AllUIViewRoot");
+				if (ui != null) Print(ui.transform, "GameEnter/AllUIViewRoot", sb);
+				Console.Write(sb.ToString());
+				break;
+			case "wait":
+				float seconds;
+				if (parts.Length > 1 && float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+					s_WaitUntil = Time.realtimeSinceStartup + seconds;
+				break;
+			case "quit":
+				Application.Quit();
+				break;
+			default:
+				Console.WriteLine("commands: click PATH | type PATH TEXT | screen | wait SECONDS | quit");
+				break;
+		}
+	}
+
+	static void Print(Transform t, string path, StringBuilder sb)
+	{
+		sb.Append(path);
+		UILabel label = t.GetComponent<UILabel>();
+		if (label != null) sb.Append("  label=\"").Append(label.text).Append('"');
+		UISprite sprite = t.GetComponent<UISprite>();
+		if (sprite != null) sb.Append("  sprite=").Append(sprite.spriteName);
+		sb.AppendLine();
+		for (int i = 0; i < t.childCount; i++)
+		{
+			Transform child = t.GetChild(i);
+			if (child.gameObject.activeSelf) Print(child, path + "/" + child.name, sb);
+		}
+	}
+}

@@ -1,0 +1,75 @@
+using MU.Data.Net;
+using MU.Define;
+using MU.Property;
+
+namespace MU.Entity
+{
+	/// <summary>
+	/// The user as BattleMgr keeps it (V_UserModel): the User entity filled from the server's
+	/// ResMyPlayerInfo (103107).
+	/// </summary>
+	public class UserModel : User
+	{
+		/// <summary>
+		/// Takes the player's own data from ResMyPlayerInfo: identity, level, position, the
+		/// attributes and the worn equipment. Each property raises its refresh event.
+		/// </summary>
+		public void F_InitMyPlayerInfo(ResMyPlayerInfoMessage pMsg)
+		{
+			V_ID = pMsg.personId;
+			V_Name = pMsg.name;
+			V_Direction = pMsg.dir;
+			F_SetPropertyAndNotify(EM_Property.JOB, pMsg.job);
+			F_SetPropertyAndNotify(EM_Property.EXP, pMsg.exp);
+			V_Level = pMsg.level;
+			for (int i = 0; i < pMsg.attributes.Count; i++)
+			{
+				F_SetPropertyAndNotify((EM_Property)pMsg.attributes[i].type, pMsg.attributes[i].value);
+			}
+			F_SetPropertyAndNotify(EM_Property.SD, pMsg.shield);
+			F_SetPropertyAndNotify(EM_Property.MAXSD, pMsg.maxShield);
+			F_SetPropertyAndNotify(EM_Property.VIPLevel, pMsg.vipid);
+			F_SetPropertyAndNotify(EM_Property.JOBLEVEL, pMsg.jobLevel);
+			F_SetBaseProperty(pMsg.attibute_one);
+			V_PkState = (EM_PkState)pMsg.pkState;
+			F_ChangeNameColorFromPkValue(pMsg.pkValue);
+			V_GuildName = pMsg.guildName;
+			V_NewTitleId = pMsg.newTitleId;
+			V_DragonId = pMsg.dragonId;
+			V_GridPosition = new UnityEngine.Vector2(pMsg.x, pMsg.y);
+			m_DicEquip.Clear();
+			for (int i = 0; i < pMsg.equips.Count; i++)
+			{
+				AddWornEquip(new CEquipItem(pMsg.equips[i]));
+			}
+			F_SetSuitFormEquip();
+			InitFashion(pMsg.armorFashion, pMsg.weaponFashion, pMsg.weaponOtherFashion, pMsg.showFashion);
+			F_PlayerInitHorseInfo(pMsg.horseid);
+			Refresh(EM_PlayerEvent.EquInfoChange, new object[0]);
+		}
+
+		/// <summary>
+		/// An item goes to the slot its config names; a second ring takes the free ring slot.
+		/// </summary>
+		private void AddWornEquip(CEquipItem pItem)
+		{
+			if (pItem.V_Cfg == null)
+			{
+				return;
+			}
+			EM_EquWearType type = (EM_EquWearType)pItem.V_Cfg.q_kind;
+			if (m_DicEquip.ContainsKey(type))
+			{
+				if (type == EM_EquWearType.MainRing)
+				{
+					type = EM_EquWearType.SecondRing;
+				}
+				else if (type == EM_EquWearType.SecondRing)
+				{
+					type = EM_EquWearType.MainRing;
+				}
+			}
+			m_DicEquip[type] = pItem;
+		}
+	}
+}

@@ -1,0 +1,567 @@
+namespace MU.Scence.Battle.Logic
+{
+	using System.Collections.Generic;
+	using Core.Net.Sockets;
+	using MU.Data.Net;
+	using MU.Define;
+	using MU.Scence.Battle.Model;
+
+	/// <summary>
+	/// Network side of the activities hub. F_InitEvent (called once by ActivityMgr's constructor) binds the
+	/// activity replies to handlers that fill ActivityMgr's ActivityModel; the F_Req* methods build the request
+	/// messages the activity windows send.
+	/// </summary>
+	public class ActivityNetLogic
+	{
+		private ActivityModel Model
+		{
+			get { return ActivityMgr.GetInstance().V_Model; }
+		}
+
+		public void F_InitEvent()
+		{
+			MessagePool pool = MessagePool.GetInstance();
+			pool.F_Register(700005, typeof(ResActivityOpenMessage), OnActivityOpen);
+			pool.F_Register(700015, typeof(ResActivityAwardPanelMessage), OnActivityAwardPanel);
+			pool.F_Register(700016, typeof(ResActivityFirstChargingMessage), OnFirstCharging);
+			pool.F_Register(700017, typeof(ResActivityAccumulateChargingMessage), OnAccumulateCharging);
+			pool.F_Register(700018, typeof(ResActivityChargingPanelMessage), OnChargingPanel);
+			pool.F_Register(700099, typeof(ResActivityHaiPointMessage), OnHaiPoint);
+			pool.F_Register(700101, typeof(ResRanksQueryMessage), OnRanksQuery);
+			pool.F_Register(700104, typeof(ResActivityMagicianCeremondScoreMessage), OnMagicianScore);
+			pool.F_Register(700106, typeof(ResMagicialCeremondBackMessage), OnMagicialBack);
+			pool.F_Register(700107, typeof(ResActivityMagicianCeremondScoreSegmentMessage), OnMagicianSegment);
+			pool.F_Register(700109, typeof(ResActivityLoginPanelMessage), OnLoginPanel);
+			pool.F_Register(700115, typeof(ResOperateActivityMessage), OnOperateActivity);
+			pool.F_Register(700136, typeof(ResActivityNationalHaiPointMessage), OnNationalHaiPoint);
+			pool.F_Register(700140, typeof(ResKillMonsterPanelMessage), OnKillMonsterPanel);
+			pool.F_Register(700141, typeof(ResActivityNationalShopMessage), OnNationalShop);
+			pool.F_Register(700202, typeof(ResWorldLevelMessage), OnWorldLevel);
+			pool.F_Register(700224, typeof(ResActivityTreasureMessage), OnActivityTreasure);
+			pool.F_Register(731003, typeof(ResBriskRewardMessage), OnBriskReward);
+			pool.F_Register(736109, typeof(ResCollectWordMessage), OnCollectWord);
+			pool.F_Register(736110, typeof(ResCollectWordExchangeMessage), OnCollectWordExchange);
+			pool.F_Register(738001, typeof(ResSevenRewardMessage), OnSevenReward);
+			pool.F_Register(739211, typeof(ResGetInvestRewardMessage), OnGetInvestReward);
+			pool.F_Register(739212, typeof(ResInvestMessage), OnInvest);
+			pool.F_Register(739213, typeof(ResGetInvestMonthlyRewardMessage), OnGetMonthlyReward);
+			pool.F_Register(739214, typeof(ResInvestMonthlyCardMessage), OnInvestMonthlyCard);
+			pool.F_Register(739215, typeof(ResInvestMonthlyCardEndMessage), OnInvestMonthlyCardEnd);
+			pool.F_Register(739216, typeof(ResGetInvMonthGoodRewardMessage), OnGetInvMonthGoodReward);
+			pool.F_Register(739217, typeof(ResInvMonthGoodMessage), OnInvMonthGood);
+			pool.F_Register(739218, typeof(ResInvMonthGoodEndMessage), OnInvMonthGoodEnd);
+			pool.F_Register(739219, typeof(ResGetVipExaltedRewardMessage), OnGetVipExaltedReward);
+			pool.F_Register(739220, typeof(ResInvestVipExaltedMessage), OnInvestVipExalted);
+			pool.F_Register(739221, typeof(ResInvestVipExaltedEndMessage), OnInvestVipExaltedEnd);
+			pool.F_Register(122201, typeof(ResActivityLoginDayConsumePanelMessage), OnDayConsume);
+			pool.F_Register(122202, typeof(ResActivityLoginTotalConsumePanelMessage), OnTotalConsume);
+			pool.F_Register(122203, typeof(ResActivityLoginServerPanelMessage), OnLoginServerPanel);
+			pool.F_Register(122204, typeof(ResActivityLoginCallBackPanelMessage), OnCallBackPanel);
+			pool.F_Register(138200, typeof(ResPlayerLevelActivityPanelMessage), OnPlayerLevelActivity);
+			pool.F_Register(138201, typeof(ResPVPScoreActivityPanelMessage), OnPVPScoreActivity);
+			pool.F_Register(138202, typeof(ResRedpackActivityPanelMessage), OnRedpackActivity);
+			pool.F_Register(138204, typeof(ResPVPScoreRankActivityPanelMessage), OnPVPScoreRank);
+			pool.F_Register(138205, typeof(ResDropActivityPanel2Message), OnDropActivity2);
+			pool.F_Register(136200, typeof(ResMinetaskPanelMessage), OnMinetaskPanel);
+			pool.F_Register(110200, typeof(ResSpringFestivalPanelMessage), OnSpringFestivalPanel);
+			pool.F_Register(139552, typeof(ResRefreshStatue), OnRefreshStatue);
+			pool.F_Register(139551, typeof(ResSendComment), OnSendComment);
+			pool.F_Register(139554, typeof(ResWorshipStatusChange), OnWorshipStatusChange);
+			pool.F_Register(139556, typeof(ResAllWorshipComments), OnAllWorshipComments);
+		}
+
+		#region handlers
+		private void OnActivityOpen(Message msg)
+		{
+			ResActivityOpenMessage m = (ResActivityOpenMessage)msg;
+			Model.F_SetActivityOpen(m.activityId, m.isOpen);
+		}
+
+		private void OnActivityAwardPanel(Message msg)
+		{
+			Model.F_SetKaiFuInfo((ResActivityAwardPanelMessage)msg);
+		}
+
+		private void OnFirstCharging(Message msg)
+		{
+			Model.F_SetFirstChargeState(((ResActivityFirstChargingMessage)msg).award);
+		}
+
+		private void OnAccumulateCharging(Message msg)
+		{
+			ResActivityAccumulateChargingMessage m = (ResActivityAccumulateChargingMessage)msg;
+			Model.V_AccumulateCharging = m;
+			CombineChargeInfo info = Model.V_CombineChargeInfo;
+			info.V_StartTime = m.startTimestamp;
+			info.V_LeftTime = m.endTimestamp - BattleMgr.V_ServerTime;
+			info.V_Charge = m.totalCharge;
+			info.V_OutofTime = info.V_LeftTime <= 0;
+			info.V_CanGet = m.award.Contains(1);
+			Model.Refresh(EM_ActivityEvent.CombineCharge);
+		}
+
+		private void OnChargingPanel(Message msg)
+		{
+			Model.V_ChargingPanel = (ResActivityChargingPanelMessage)msg;
+			Model.Refresh(EM_ActivityEvent.ChargeActivity);
+		}
+
+		private void OnHaiPoint(Message msg)
+		{
+			Model.V_HaiPointInfo = (ResActivityHaiPointMessage)msg;
+			Model.Refresh(EM_ActivityEvent.HaiInfoChangeEvent);
+		}
+
+		private void OnRanksQuery(Message msg)
+		{
+			Model.F_SetRankInfo((ResRanksQueryMessage)msg);
+		}
+
+		private void OnMagicianScore(Message msg)
+		{
+			Model.MagicianCeremondScoreData = (ResActivityMagicianCeremondScoreMessage)msg;
+			Model.Refresh(EM_ActivityEvent.MageScore);
+		}
+
+		private void OnMagicialBack(Message msg)
+		{
+			ResMagicialCeremondBackMessage m = (ResMagicialCeremondBackMessage)msg;
+			Model.MagicialCeremondBackData = m;
+			Model.MagicialCeremondBackLeftTime = m.endTime;
+			Model.Refresh(EM_ActivityEvent.MageCome);
+		}
+
+		private void OnMagicianSegment(Message msg)
+		{
+			Model.MagicianCeremondScoreSegmentData = (ResActivityMagicianCeremondScoreSegmentMessage)msg;
+			Model.Refresh(EM_ActivityEvent.MageScoreReward);
+		}
+
+		private void OnLoginPanel(Message msg)
+		{
+			Model.F_SetActivityLoginInfo((ResActivityLoginPanelMessage)msg);
+		}
+
+		private void OnOperateActivity(Message msg)
+		{
+			Model.V_SpecialActivityList = ((ResOperateActivityMessage)msg).list;
+			Model.Refresh(EM_ActivityEvent.OperateActivity);
+		}
+
+		private void OnNationalHaiPoint(Message msg)
+		{
+			Model.V_NationalHaiPointInfo = (ResActivityNationalHaiPointMessage)msg;
+			Model.Refresh(EM_ActivityEvent.NationalDayHaiInfo);
+		}
+
+		private void OnKillMonsterPanel(Message msg)
+		{
+			Model.V_LaborDayVaultInfo = (ResKillMonsterPanelMessage)msg;
+			Model.Refresh(EM_ActivityEvent.FestivalVault);
+		}
+
+		private void OnNationalShop(Message msg)
+		{
+			Model.V_NationalShopInfo.F_Refresh((ResActivityNationalShopMessage)msg);
+			Model.Refresh(EM_ActivityEvent.NationalDayShop);
+		}
+
+		private void OnWorldLevel(Message msg)
+		{
+			ResWorldLevelMessage m = (ResWorldLevelMessage)msg;
+			Model.V_forevereWorldLevel = m.worldLevel;
+			Model.V_MagicianRankWorldLevel = m.worldLevel;
+			Model.Refresh(EM_ActivityEvent.ForevereLevelInfo, m.worldLevel);
+		}
+
+		private void OnActivityTreasure(Message msg)
+		{
+			Model.F_SetCarnivalTaskData((ResActivityTreasureMessage)msg);
+		}
+
+		private void OnBriskReward(Message msg)
+		{
+			int id = ((ResBriskRewardMessage)msg).rewardId;
+			if (!Model.V_Rewards.Contains(id)) Model.V_Rewards.Add(id);
+			Model.Refresh(EM_ActivityEvent.AddReward, id);
+		}
+
+		private void OnCollectWord(Message msg)
+		{
+			ResCollectWordMessage m = (ResCollectWordMessage)msg;
+			Model.F_SetCollectWord(m.endTime, m.collectWordInfos);
+		}
+
+		private void OnCollectWordExchange(Message msg)
+		{
+			ResCollectWordExchangeMessage m = (ResCollectWordExchangeMessage)msg;
+			Model.F_SetCollectWordLeft(m.exchangeId, m.canExchangeNum);
+		}
+
+		private void OnSevenReward(Message msg)
+		{
+			Model.F_AddSevenDaysReward(((ResSevenRewardMessage)msg).rewardId);
+		}
+
+		private void OnGetInvestReward(Message msg) { Model.F_SetInvestInfo(((ResGetInvestRewardMessage)msg).investInfo); }
+		private void OnInvest(Message msg)
+		{
+			ResInvestMessage m = (ResInvestMessage)msg;
+			Model.F_SetInvestInfos(m.investNum, m.investInfos);
+		}
+		private void OnGetMonthlyReward(Message msg) { Model.F_SetMonthCardInvestInfo(((ResGetInvestMonthlyRewardMessage)msg).investInfo); }
+		private void OnInvestMonthlyCard(Message msg) { Model.F_SetMonthCardInvestInfos(((ResInvestMonthlyCardMessage)msg).investInfos); }
+		private void OnInvestMonthlyCardEnd(Message msg) { Model.F_MonthCardInvestEnd(); }
+		private void OnGetInvMonthGoodReward(Message msg) { Model.F_SetTreasuresInvest(((ResGetInvMonthGoodRewardMessage)msg).investInfo); }
+		private void OnInvMonthGood(Message msg)
+		{
+			ResInvMonthGoodMessage m = (ResInvMonthGoodMessage)msg;
+			Model.F_SetTreasuresInvests(m.hasBuy != 0, m.investInfos);
+		}
+		private void OnInvMonthGoodEnd(Message msg) { Model.F_TreasuresInvestEnd(); }
+		private void OnGetVipExaltedReward(Message msg) { Model.F_SetVIPInvest(((ResGetVipExaltedRewardMessage)msg).investInfo); }
+		private void OnInvestVipExalted(Message msg) { Model.F_SetVIPInvests((ResInvestVipExaltedMessage)msg); }
+		private void OnInvestVipExaltedEnd(Message msg) { Model.F_VIPInvestEnd(); }
+
+		private void OnDayConsume(Message msg) { Model.F_SetDayGloryCostInfo((ResActivityLoginDayConsumePanelMessage)msg); }
+		private void OnTotalConsume(Message msg) { Model.F_SetGloryCostInfo((ResActivityLoginTotalConsumePanelMessage)msg); }
+		private void OnLoginServerPanel(Message msg) { Model.F_SetReturnPrivilegeInfo((ResActivityLoginServerPanelMessage)msg); }
+		private void OnCallBackPanel(Message msg) { Model.F_SetRecallInfo((ResActivityLoginCallBackPanelMessage)msg); }
+
+		private void OnPlayerLevelActivity(Message msg)
+		{
+			Model.EragonActivityRiseUpData = (ResPlayerLevelActivityPanelMessage)msg;
+			Model.Refresh(EM_ActivityEvent.EragonActivityRiseUp);
+		}
+
+		private void OnPVPScoreActivity(Message msg)
+		{
+			Model.EragonActivityPVPScoreData = (ResPVPScoreActivityPanelMessage)msg;
+			Model.Refresh(EM_ActivityEvent.EragonActivityCorssServer);
+		}
+
+		private void OnPVPScoreRank(Message msg)
+		{
+			Model.EragonActivityPVPRankData = (ResPVPScoreRankActivityPanelMessage)msg;
+			Model.Refresh(EM_ActivityEvent.EragonActivityCorssServer);
+		}
+
+		private void OnRedpackActivity(Message msg)
+		{
+			Model.EragonActivityGiftData = (ResRedpackActivityPanelMessage)msg;
+			Model.Refresh(EM_ActivityEvent.EragonActivityGift);
+		}
+
+		private void OnDropActivity2(Message msg)
+		{
+			Model.EragonActivityGiftExchangeData = (ResDropActivityPanel2Message)msg;
+			Model.EragonActivityGiftLastDropTime = UnityEngine.Time.realtimeSinceStartup;
+			Model.Refresh(EM_ActivityEvent.EragonActivityGift2);
+		}
+
+		private void OnMinetaskPanel(Message msg)
+		{
+			Model.V_MineTaskData = (ResMinetaskPanelMessage)msg;
+			Model.Refresh(EM_ActivityEvent.MineTask);
+		}
+
+		private void OnSpringFestivalPanel(Message msg)
+		{
+			Model.F_SetSpringActivityInfo((ResSpringFestivalPanelMessage)msg);
+		}
+
+		private void OnRefreshStatue(Message msg)
+		{
+			Model.V_IsWorshipOpen = ((ResRefreshStatue)msg).statues.Count > 0;
+			Model.F_CheckStatueDeclaration();
+		}
+
+		private void OnSendComment(Message msg)
+		{
+			ResSendComment m = (ResSendComment)msg;
+			Model.F_AddComment(m.statueId, m.playerId, m.type, m.comment);
+		}
+
+		private void OnWorshipStatusChange(Message msg)
+		{
+			ResWorshipStatusChange m = (ResWorshipStatusChange)msg;
+			Model.V_IsInWorshipArea = m.isInArea;
+		}
+
+		private void OnAllWorshipComments(Message msg)
+		{
+			foreach (WorshipCommentInfo info in ((ResAllWorshipComments)msg).worshipComment)
+			{
+				foreach (string c in info.comments)
+				{
+					Model.F_AddComment(info.statueId, 0, 0, c);
+				}
+			}
+			Model.Refresh(EM_ActivityEvent.QuickAddNewComment);
+		}
+		#endregion
+
+		#region requests
+		private static void Send(Message msg)
+		{
+			SocketManager.GetInstance().F_SendMsg(msg);
+		}
+
+		/// <summary>A request whose message class the client files do not contain: nothing can be sent.</summary>
+		private static void NoMessage(string what)
+		{
+			Debuger.LogError("ActivityNetLogic: no request message for " + what + " in the client files");
+		}
+
+		/// <summary>Asks for an activity's panel (type 16 = details) or claims its reward of the given type.</summary>
+		public void F_ReqActivityInfo(int activityId, byte type)
+		{
+			F_ReqActivityReceiveAward(activityId, type);
+		}
+
+		/// <summary>The daily hub's refresh when WinActivity opens.</summary>
+		public void F_ReqActivityInfo()
+		{
+			NoMessage("daily activity info");
+		}
+
+		public void F_ReqActivityReceiveAward(int activityId, byte type)
+		{
+			ReqActivityReceiveAwardMessage msg = new ReqActivityReceiveAwardMessage();
+			msg.activityId = activityId;
+			msg.type = type;
+			Send(msg);
+		}
+
+		public void F_ReqRankInfo(int type, int start, int end)
+		{
+			ActivityMgr.GetInstance().V_Model.V_CurrentRankType = type;
+			ReqRanksQueryMessage msg = new ReqRanksQueryMessage();
+			msg.type = type;
+			msg.start = start;
+			msg.end = end;
+			Send(msg);
+		}
+
+		public void F_ReqWorshipGiveOp(long playerId, int type)
+		{
+			ReqGiveToStatue msg = new ReqGiveToStatue();
+			msg.playerId = playerId;
+			msg.type = type;
+			Send(msg);
+		}
+
+		public void F_ReqWorshipSendComment(long playerId, int type, string comment)
+		{
+			ReqSendComment msg = new ReqSendComment();
+			msg.playerId = playerId;
+			msg.type = type;
+			msg.comment = comment;
+			Send(msg);
+		}
+
+		public void F_ReqStatueInfo(long id)
+		{
+			ReqStatueInfo msg = new ReqStatueInfo();
+			msg.id = id;
+			Send(msg);
+		}
+
+		public void F_ReqStatues()
+		{
+			Send(new ReqStatuesInMap());
+		}
+
+		public void F_ReqReward(int rewardId)
+		{
+			ReqBriskRewardMessage msg = new ReqBriskRewardMessage();
+			msg.rewardId = rewardId;
+			Send(msg);
+		}
+
+		public void F_ReqGet7DaysReward(int rewardId)
+		{
+			ReqSevenRewardMessage msg = new ReqSevenRewardMessage();
+			msg.rewardId = rewardId;
+			Send(msg);
+		}
+
+		public void F_ReqGiftExchange(string code, int type)
+		{
+			ReqGetGiftPackageMessage msg = new ReqGetGiftPackageMessage();
+			msg.code = code;
+			msg.type = type;
+			Send(msg);
+		}
+
+		public void F_ReqGiftExchange(int giftId, int type)
+		{
+			F_ReqGiftExchange(giftId.ToString(), type);
+		}
+
+		public void F_ReqCollectWordPanel()
+		{
+			Send(new ReqGetCollectWordMessage());
+		}
+
+		public void F_ReqCollectWord(int exchangeId)
+		{
+			ReqCollectWordExchangeMessage msg = new ReqCollectWordExchangeMessage();
+			msg.exchangeId = exchangeId;
+			Send(msg);
+		}
+
+		public void F_ReqMinetaskPanelMessage()
+		{
+			Send(new ReqMinetaskPanelMessage());
+		}
+
+		public void F_ReqMinetaskReceiveAwardMessage(int id)
+		{
+			ReqMinetaskReceiveAwardMessage msg = new ReqMinetaskReceiveAwardMessage();
+			msg.id = id;
+			Send(msg);
+		}
+
+		public void F_ReqShareArMessage()
+		{
+			Send(new ReqShareArMessage());
+		}
+
+		public void F_ReqFacebookLikeUsMessage()
+		{
+			Send(new ReqFacebookLikeUsMessage());
+		}
+
+		public void F_ReqActivityHaiPointAwardMessage(int awardId)
+		{
+			ReqActivityHaiPointAwardMessage msg = new ReqActivityHaiPointAwardMessage();
+			msg.awardId = awardId;
+			Send(msg);
+		}
+
+		public void F_ReqActivityNationalHaiPointAwardMessage(bool each, int awardId)
+		{
+			ReqActivityNationalHaiPointAwardMessage msg = new ReqActivityNationalHaiPointAwardMessage();
+			msg.each = each;
+			msg.awardId = awardId;
+			Send(msg);
+		}
+
+		/// <summary>Refreshes the national-day shop, free (with a free refresh left) or paid.</summary>
+		public void F_ReqActivityNationalShopMessage(int activityId, bool free)
+		{
+			ReqActivityNationalShopRefreshMessage msg = new ReqActivityNationalShopRefreshMessage();
+			msg.activityId = activityId;
+			msg.free = free;
+			Send(msg);
+		}
+
+		public void F_ReqActivityMagicianCeremondScoreAwardMessage(byte type)
+		{
+			ReqActivityMagicianCeremondScoreAwardMessage msg = new ReqActivityMagicianCeremondScoreAwardMessage();
+			msg.type = type;
+			Send(msg);
+		}
+
+		public void F_ReqRecallInfo()
+		{
+			Send(new ReqActivityLoginCallBackPanelMessage());
+		}
+
+		public void F_ReqRecallPlayerList()
+		{
+			Send(new ReqActivityLoginCanCallListMessage());
+		}
+
+		public void F_ReqRecallCodeList()
+		{
+			Send(new ReqActivityLoginCalledListMessage());
+		}
+
+		public void F_ReqRecallPlayer(int activityId, long roleId)
+		{
+			ReqActivityLoginCallBackMessage msg = new ReqActivityLoginCallBackMessage();
+			msg.activityId = activityId;
+			msg.roleId = roleId;
+			Send(msg);
+		}
+
+		public void F_ReqSendRecallCode(int activityId, long code)
+		{
+			ReqActivityLoginCallBackInputSNMessage msg = new ReqActivityLoginCallBackInputSNMessage();
+			msg.activityId = activityId;
+			msg.sN = code;
+			Send(msg);
+		}
+
+		public void F_ReqSendRecallCode(int activityId, string code)
+		{
+			long sn;
+			if (long.TryParse(code, out sn))
+			{
+				F_ReqSendRecallCode(activityId, sn);
+			}
+		}
+
+		public void F_ReqGetInvestReward(int level)
+		{
+			ReqGetInvestRewardMessage msg = new ReqGetInvestRewardMessage();
+			msg.level = level;
+			Send(msg);
+		}
+
+		public void F_ReqGetMonthCardInvestReward(int day)
+		{
+			ReqGetInvestMonthlyCardRewardMessage msg = new ReqGetInvestMonthlyCardRewardMessage();
+			msg.day = day;
+			Send(msg);
+		}
+
+		public void F_ReqBuyTreasuresInvestInfos()
+		{
+			Send(new ReqInvMonthGoodMessage());
+		}
+
+		public void F_ReqGetTreasuresInvestReward(int day)
+		{
+			ReqGetInvMonthGoodRewardMessage msg = new ReqGetInvMonthGoodRewardMessage();
+			msg.day = day;
+			Send(msg);
+		}
+
+		public void F_ReqVIPInvest(int investType)
+		{
+			ReqInvestVipExaltedMessage msg = new ReqInvestVipExaltedMessage();
+			msg.investType = (byte)investType;
+			Send(msg);
+		}
+
+		public void F_ReqGetVIPInvestReward(int investId)
+		{
+			ReqGetVipExaltedRewardMessage msg = new ReqGetVipExaltedRewardMessage();
+			msg.investId = investId;
+			Send(msg);
+		}
+
+		/// <summary>Carnival: move the treasure to the next floor.</summary>
+		public void F_ReqUpgradeRewardLevel()
+		{
+			Send(new ReqActivityTreasureNextFloorMessage());
+		}
+
+		/// <summary>Flash sale = the RMB shop panel (its reply 700092 is ShopNetLogic's).</summary>
+		public void F_ReqFlashSaleInfo()
+		{
+			Send(new ReqRmbShopPanelMessage());
+		}
+
+		public void F_ReqPreviewFlashSale() { NoMessage("flash sale preview"); }
+		public void F_ReqRefreshFlashSale() { NoMessage("flash sale refresh"); }
+		public void F_ReqCollectFuMessage() { NoMessage("collect-fu panel"); }
+		public void F_ReqOpenCard(int no, int price) { NoMessage("collect-fu open card " + no); }
+		public void F_ReqChooseReward(int rewardId, int pos) { NoMessage("choose reward " + rewardId); }
+		public void F_GetEragonActivityGift(int index) { NoMessage("red-pack gift " + index); }
+		#endregion
+	}
+}

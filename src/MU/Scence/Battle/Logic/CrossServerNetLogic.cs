@@ -1,0 +1,261 @@
+namespace MU.Scence.Battle.Logic
+{
+	using System.Collections.Generic;
+	using Core.Net.Sockets;
+	using MU.Common;
+	using MU.Data.Net;
+	using MU.Define;
+	using MU.Entity;
+		using MU.Scence.Battle.Model;
+	using MU.Scence.GameLogin;
+
+	/// <summary>
+	/// Network side of the cross-server plays (ladder, cross guild war / alliance, cross mine, cross world).
+	/// Entering a cross server is a server-side ticket (ResLadderApply / ResReconnectCrossServer): the client
+	/// reconnects its main socket to the cross server and logs in with the ticket (LoginNetLogic's cross login);
+	/// coming back reconnects to the home server with the back password. Replies fill CrossServerMgr's model.
+	/// </summary>
+	public class CrossServerNetLogic
+	{
+		private bool m_IsShowDone;
+
+		public CrossServerNetLogic()
+		{
+			F_InitEvent();
+		}
+
+		private static CrossServerModel Model
+		{
+			get { return CrossServerMgr.GetInstance().V_Model; }
+		}
+
+		public void F_InitEvent()
+		{
+			MessagePool pool = MessagePool.GetInstance();
+			pool.F_Register(810001, typeof(ResLoadLadderTaskMessage), OnLoadLadderTask);
+			pool.F_Register(810003, typeof(ResLadderRankMessage), OnLadderRank);
+			pool.F_Register(810005, typeof(ResLadderApplyMessage), OnLadderApply);
+			pool.F_Register(810008, typeof(ResReconnectCrossServerMessage), OnReconnectCrossServer);
+			pool.F_Register(810009, typeof(ResLoadPanelMessage), OnLoadPanel);
+			pool.F_Register(810011, typeof(ResLadderPointRewardMessage), OnLadderPointReward);
+			pool.F_Register(810012, typeof(ResSeasonLadderScoreMessage), OnSeasonLadderScore);
+			pool.F_Register(812101, typeof(ResLadderRoundVictoryMessage), OnLadderRoundVictory);
+			pool.F_Register(117204, typeof(ResCrossGuildScoreRankMessage), OnCrossGuildScoreRank);
+			pool.F_Register(117207, typeof(ResCrossGuildRedPointMessage), OnCrossGuildRedPoint);
+			pool.F_Register(117210, typeof(ResGuildWarPanelInfo), OnGuildWarPanelInfo);
+			pool.F_Register(117211, typeof(ResGuildWarRankInfo), OnGuildWarRankInfo);
+			pool.F_Register(115206, typeof(ResInvadePanelMessage), OnInvadePanel);
+		}
+
+		#region handlers
+		public List<LadderTask> V_LadderTasks = new List<LadderTask>();
+		public ResCrossGuildScoreRankMessage V_CrossGuildScoreRank;
+		public ResGuildWarPanelInfo V_GuildWarPanelInfo;
+		public ResGuildWarRankInfo V_GuildWarRankInfo;
+		public ResLadderRoundVictoryMessage V_LastRoundVictory;
+
+		private void OnLoadLadderTask(Message msg)
+		{
+			ResLoadLadderTaskMessage m = (ResLoadLadderTaskMessage)msg;
+			V_LadderTasks = m.tasks;
+			Model.F_UpdateLoadpointInfo(m.point);
+		}
+
+		private void OnLadderRank(Message msg)
+		{
+			ResLadderRankMessage m = (ResLadderRankMessage)msg;
+			int start = m.index;
+			Model.F_RefreshRank(start, start + m.ranks.Count, Model.V_CurrentRankType, -1, m.ranks, start + m.ranks.Count);
+		}
+
+		private void OnLadderApply(Message msg)
+		{
+			ResLadderApplyMessage m = (ResLadderApplyMessage)msg;
+			Model.V_CrossServerName = m.name;
+			CorssServerLogin(m.ip, m.prot, m.ticket, m.backPassword, true);
+		}
+
+		private void OnReconnectCrossServer(Message msg)
+		{
+			ResReconnectCrossServerMessage m = (ResReconnectCrossServerMessage)msg;
+			CorssServerLogin(m.ip, m.port, m.ticketId, m.password, true);
+		}
+
+		private void OnLoadPanel(Message msg)
+		{
+			Model.V_loadPanelInfo = (ResLoadPanelMessage)msg;
+		}
+
+		private void OnLadderPointReward(Message msg)
+		{
+			Model.V_hasGetPointRewardList = ((ResLadderPointRewardMessage)msg).receivedAwards;
+		}
+
+		private void OnSeasonLadderScore(Message msg)
+		{
+			Model.V_ScoreInfo = (ResSeasonLadderScoreMessage)msg;
+		}
+
+		/// <summary>A ladder game ended: the result window shows until it is closed.</summary>
+		private void OnLadderRoundVictory(Message msg)
+		{
+			V_LastRoundVictory = (ResLadderRoundVictoryMessage)msg;
+			m_IsShowDone = true;
+			Core.Panel.UIManager.GetInstance().F_ShowWin(EM_WinType.WinCrossServerDone, false, delegate (Core.Panel.BaseWindow w)
+			{
+				m_IsShowDone = w != null;
+			});
+		}
+
+		private void OnCrossGuildScoreRank(Message msg)
+		{
+			V_CrossGuildScoreRank = (ResCrossGuildScoreRankMessage)msg;
+			Model.Refresh(EM_CrossServerAllianceEventType.UpdateScoreRankInfo, V_CrossGuildScoreRank);
+		}
+
+		private void OnCrossGuildRedPoint(Message msg)
+		{
+			ResCrossGuildRedPointMessage m = (ResCrossGuildRedPointMessage)msg;
+			Model.F_SetCrossGuildAllianceRedByType(m.type, m.open);
+		}
+
+		private void OnGuildWarPanelInfo(Message msg)
+		{
+			V_GuildWarPanelInfo = (ResGuildWarPanelInfo)msg;
+			Model.Refresh(EM_CrossServerAllianceEventType.UpdateGuildWarPanelInfo, V_GuildWarPanelInfo);
+		}
+
+		private void OnGuildWarRankInfo(Message msg)
+		{
+			V_GuildWarRankInfo = (ResGuildWarRankInfo)msg;
+			Model.Refresh(EM_CrossServerAllianceEventType.UpdateGuildWarRankInfo, V_GuildWarRankInfo);
+		}
+
+		private void OnInvadePanel(Message msg)
+		{
+			Model.F_RefreshInvadePanelInfo(((ResInvadePanelMessage)msg).panelInfo);
+		}
+		#endregion
+
+		#region cross login
+		/// <summary>True while a ladder result (WinCrossServerDone) is on screen.</summary>
+		public bool F_GetShow()
+		{
+			return m_IsShowDone;
+		}
+
+		/// <summary>
+		/// Goes to the cross server ip:port: the ticket and back password are kept on the user, the main socket is
+		/// closed and reconnected there, and the connect sends the cross login (LoginNetLogic.F_ReqCrossLoginMessage).
+		/// </summary>
+		public void CorssServerLogin(string ip, int port, long ticket, string backPassword, bool isCross)
+		{
+			UserModel user = BattleMgr.GetInstance().V_UserModel;
+			if (user != null)
+			{
+				user.F_SetProperty(EM_Property.TICKET, ticket);
+				user.v_password = backPassword ?? string.Empty;
+			}
+			LoginMgr.GetInstance().isCrossServerLogin = isCross;
+			SocketManager.GetInstance().F_CloseSocketCon(false);
+			SocketManager.GetInstance().F_InitSocketCon(ip, port, false);
+		}
+
+		/// <summary>
+		/// Back to the home server (type 1 = from a ladder / cross server, 2 = from the Titans war): reconnect to the
+		/// selected server; the connect sends the back login with the kept password.
+		/// </summary>
+		public void LoginBack(int type)
+		{
+			LoginMgr.GetInstance().isCrossServerLoginBack = type;
+			MU.Scence.GameLogin.Model.ServerItem item = SelectServerMgr.GetInstance().V_SelectServerMode.V_CurServerItem;
+			SocketManager.GetInstance().F_CloseSocketCon(false);
+			if (item != null)
+			{
+				SocketManager.GetInstance().F_InitSocketCon(item.domain, item.port, false);
+			}
+		}
+
+		public void F_QuitAttack()
+		{
+			LoginBack(1);
+		}
+
+		/// <summary>Cross world: the chosen world server's play is asked for over the cross (light) socket.</summary>
+		public void F_SelWorldServer(int serverId)
+		{
+			F_ReqEnterApplyMessage(serverId, 2, 0);
+		}
+		#endregion
+
+		#region requests
+		/// <summary>Applies to a cross play: gameId is the play (2 cross hall, 4/5 island, 7 oblivion), subtype its dungeon.</summary>
+		public void F_ReqEnterApplyMessage(int serverId, int gameId, int subtype)
+		{
+			ReqEnterApplyMessage msg = new ReqEnterApplyMessage();
+			msg.serverId = serverId;
+			msg.gameId = gameId;
+			msg.subtype = subtype;
+			SocketManager.GetInstance().F_SendMsg(msg);
+		}
+
+		/// <summary>Already on a cross server: the play is changed there (the apply goes over the light socket).</summary>
+		public void F_ChangePlayType(int gameId, int subtype = 0)
+		{
+			ReqEnterApplyMessage msg = new ReqEnterApplyMessage();
+			msg.gameId = gameId;
+			msg.subtype = subtype;
+			LightSocket.F_GetInstance().F_Send(msg, true);
+		}
+
+		public void ReqLadderApplyMessage()
+		{
+			ReqLadderApplyMessage msg = new ReqLadderApplyMessage();
+			// "gid_platform" of the logged-in account.
+			msg.gidPlatform = LoginMgr.GetInstance().V_AccoutInfo.V_Gid + "_" + LoginMgr.GetInstance().V_AccoutInfo.V_PlatForm;
+			SocketManager.GetInstance().F_SendMsg(msg);
+		}
+
+		public void ReqLoadPanelMessage() { SocketManager.GetInstance().F_SendMsg(new ReqLoadPanelMessage()); }
+		public void ReqLoadLadderTaskMessage() { SocketManager.GetInstance().F_SendMsg(new ReqLoadLadderTaskMessage()); }
+		public void ReqLadderBuyCount() { SocketManager.GetInstance().F_SendMsg(new ReqLadderBuyCountMessage()); }
+
+		public void ReqLadderTaskRewardMessage(int qid)
+		{
+			ReqLadderTaskRewardMessage msg = new ReqLadderTaskRewardMessage();
+			msg.qid = qid;
+			SocketManager.GetInstance().F_SendMsg(msg);
+		}
+
+		public void F_ReqCrossGuildWarPanelMessage() { SocketManager.GetInstance().F_SendMsg(new ReqCrossGuildWarPanelMessage()); }
+		public void F_ReqCrossGuildScoreRankMessage() { SocketManager.GetInstance().F_SendMsg(new ReqCrossGuildScoreRankMessage()); }
+		public void F_ReqCrossGuildAwardsDeliveringPanelMessage() { SocketManager.GetInstance().F_SendMsg(new ReqCrossGuildAwardsDeliveringPanelMessage()); }
+		public void F_ReqGuildWarPanelInfo() { SocketManager.GetInstance().F_SendMsg(new ReqGuildWarPanelInfo()); }
+		public void F_ReqGuildWarRankInfo() { SocketManager.GetInstance().F_SendMsg(new ReqGuildWarRankInfo()); }
+		public void F_ReqCrossGuildWarDungeonExit() { SocketManager.GetInstance().F_SendMsg(new ReqCrossGuildWarDungeonExit()); }
+
+		public void F_ReqCrossGuildDeclareWarMessage(long targetGuild, int bookScore)
+		{
+			ReqCrossGuildDeclareWarMessage msg = new ReqCrossGuildDeclareWarMessage();
+			msg.targetGuild = targetGuild;
+			msg.bookScore = bookScore;
+			SocketManager.GetInstance().F_SendMsg(msg);
+		}
+
+		public void F_ReqCrossGuildDeliverAwardsMessage(long playerId, long rewardId)
+		{
+			ReqCrossGuildDeliverAwardsMessage msg = new ReqCrossGuildDeliverAwardsMessage();
+			msg.playerId = playerId;
+			msg.rewardId = rewardId;
+			SocketManager.GetInstance().F_SendMsg(msg);
+		}
+
+		public void F_ReqViewGuildSubscriberMessage(long guildId)
+		{
+			ReqViewGuildSubscriberMessage msg = new ReqViewGuildSubscriberMessage();
+			msg.guildId = guildId;
+			SocketManager.GetInstance().F_SendMsg(msg);
+		}
+		#endregion
+	}
+}
