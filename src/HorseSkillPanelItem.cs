@@ -1,5 +1,6 @@
 using MU.Base.DB;
 using MU.Scence.Battle;
+using MU.Skill;
 using MU.Tool;
 using UnityEngine;
 using MU.Define;

@@ -3,6 +3,7 @@ using MU.Define;
 using Core.Panel;
 using MU.Tool;
 using MU.Manager;
+using MU.Skill;
 using MU.Data.Config;
 using Core.Timer;
 using MU.Scence.Plot;

@@ -4,6 +4,7 @@ using MU.Entity;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
+using MU.Skill;
 using UnityEngine;
 
 public class TipsTimeBroken : BaseTips

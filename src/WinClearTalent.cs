@@ -2,6 +2,7 @@ using UnityEngine;
 using Core.Panel;
 using MU.Bag;
 using MU.Manager;
+using MU.Skill;
 using MU.Tool;
 using MU.Common;
 using MU.Property;

@@ -20,6 +20,12 @@ namespace Core.Panel
         public UIButton CloseBtn;
 
         /// <summary>
+        /// Close button that the window wires itself (its own close handling).
+        /// </summary>
+        [SerializeField]
+        protected UIButton m_CloseBtn;
+
+        /// <summary>
         /// Set by CWinList: put back into EntityPool on close instead of destroyed.
         /// </summary>
         [System.NonSerialized]
@@ -56,6 +62,13 @@ namespace Core.Panel
         /// </summary>
         protected int m_TabValue = 0;
 
+        /// <summary>
+        /// True while the window's open effect plays (from ShowSecondLevelWindowEffect /
+        /// ShowTopWindowEffect until V_OnEffectFinish runs).
+        /// </summary>
+        [System.NonSerialized]
+        public bool m_bPlayEffect = false;
+
         private bool m_IsEffectFinish = false;
         private bool m_IsLoadWait = false;
         private GameObject m_ScreenShotBG;
@@ -75,6 +88,14 @@ namespace Core.Panel
         public bool V_IsLoadWait
         {
             get { return m_IsLoadWait; }
+        }
+
+        /// <summary>
+        /// The screen capture shown behind a full-screen window (SetScreenShotBG); null if none.
+        /// </summary>
+        public GameObject V_ScreenShotBG
+        {
+            get { return m_ScreenShotBG; }
         }
 
         protected override void Start()
@@ -163,6 +184,7 @@ namespace Core.Panel
         protected void ShowSecondLevelWindowEffect()
         {
             V_WindowEffectType = EM_WindowEffectType.SecondWindow;
+            m_bPlayEffect = !m_IsEffectFinish;
             SecondLevelWinEffect effect = gameObject.GetComponent<SecondLevelWinEffect>();
             if (effect == null)
             {
@@ -179,6 +201,7 @@ namespace Core.Panel
         protected void ShowTopWindowEffect()
         {
             V_WindowEffectType = EM_WindowEffectType.TopWindow;
+            m_bPlayEffect = !m_IsEffectFinish;
             if (!V_IsNeedToCloseMainCamera)
             {
                 F_ShowTopWindowEffect();
@@ -219,6 +242,7 @@ namespace Core.Panel
                 return;
             }
             m_IsEffectFinish = true;
+            m_bPlayEffect = false;
             EventDelegate.Execute(V_OnEffectFinish);
         }
     }

@@ -1488,7 +1488,7 @@ namespace Core.Sound
             // calls Register again.
             if (!m_IsInitCallback)
             {
-                Managers.EnterFrameManager.GetInstance().Register(UpdateVolumeSources);
+                EnterFrameManager.GetInstance().Register(UpdateVolumeSources);
             }
             // Only the first emphasised source lowers the others. Sources created later start at
             // whatever level LoadClipToPlay gives them.

@@ -26,7 +26,7 @@ namespace Core.Sound {
                 {
                     // Background and environment sounds follow the music volume and every other
                     // type follows the effects volume, each scaled by this source's own volume.
-                    if (m_SoundType == AudioSourceRootType.Background || m_SoundType == AudioSourceRootType.Environment)
+                    if (m_SoundType == AudioSourceRootType.BackGround || m_SoundType == AudioSourceRootType.Environment)
                     {
                         m_AudioSource.volume = SoundManager.GetInstance().V_MusicVolume * m_fVolume;
                     }

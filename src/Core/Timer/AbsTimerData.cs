@@ -16,6 +16,10 @@ namespace Core.Timer
         /// </summary>
         public ulong Sequence;
         public bool IsDeleted;
+        /// <summary>
+        /// Runs left before a repeating timer stops by itself; 0 = until deleted.
+        /// </summary>
+        public int RemainTimes;
 
         public abstract Delegate Action { get; set; }
 

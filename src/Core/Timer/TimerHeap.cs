@@ -37,6 +37,18 @@ namespace Core.Timer
             return Add(timer, start, interval);
         }
 
+        /// <summary>
+        /// A timer that runs pTimes times at most (0: until deleted, as the interval says); e.g.
+        /// (1000, 1000, h, 3) runs h at 1, 2 and 3 seconds.
+        /// </summary>
+        public static uint AddTimer(uint start, int interval, Action handler, int pTimes)
+        {
+            TimerData timer = new TimerData();
+            timer.Action = handler;
+            timer.RemainTimes = pTimes < 0 ? 0 : pTimes;
+            return Add(timer, start, interval);
+        }
+
         public static uint AddTimer<T>(uint start, int interval, Action<T> handler, T arg1)
         {
             TimerData<T> timer = new TimerData<T>();
@@ -113,8 +125,12 @@ namespace Core.Timer
                 {
                     continue;
                 }
-                if (timer.Interval > 0)
+                if (timer.Interval > 0 && timer.RemainTimes != 1)
                 {
+                    if (timer.RemainTimes > 1)
+                    {
+                        timer.RemainTimes--;
+                    }
                     timer.NextTick += (ulong)timer.Interval;
                     if (timer.NextTick <= now)
                     {

@@ -1,13 +1,14 @@
 namespace MU.Define
 {
     /// <summary>
-    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// The starting job code of each class (the class in the hundreds, stage 1): the values
+    /// UtilJob.F_GetBaseJobId returns and the job codes the JOB property carries.
     /// </summary>
     public enum EM_JobType
     {
-        Warrior,
-        Magician,
-        Bowmen,
-        Eragon,
+        Warrior = 101,
+        Magician = 201,
+        Bowmen = 301,
+        Eragon = 401,
     }
 }

@@ -10,6 +10,8 @@ namespace MU.Define
     /// </summary>
     CanGet,//可领取
     NotGet,//未领取
-    HasGet//已领取  
+    HasGet,//已领取  
+    CanGain = CanGet,//可领取 (RingActivityModel)
+    Enable = CanGet//可领取 (PanelRingActivity, RingActivityItem)
   }
 }

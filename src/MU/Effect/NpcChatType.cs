@@ -6,6 +6,10 @@ namespace MU.Effect
 	public enum NpcChatType
 	{
 		BlackChat,
-		BlackWord
+		BlackWord,
+		// A chat with head icons in the black border waits for a click (PlotNpcChat fills its icon
+		// list, PlotFunction shows it as border chat); both names are BlackChat.
+		Icon = BlackChat,
+		Border = BlackChat
 	}
 }

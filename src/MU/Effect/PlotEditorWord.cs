@@ -209,7 +209,7 @@ namespace MU.Effect
                 // An id of 0 or below, or an empty entry, plays no voice.
                 if (iSoundId_Npc > 0)
                 {
-                    MU.Core.Sound.SoundManager.GetInstance().F_PlayNpcVoice(iSoundId_Npc);
+                    Core.Sound.SoundManager.GetInstance().F_PlayNpcVoice(iSoundId_Npc);
                 }
             }
         }

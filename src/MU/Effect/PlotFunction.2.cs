@@ -36,7 +36,7 @@ namespace MU.Effect
         {
             if (!bDebug)
             {       
-                return MU.Core.Sound.SoundManager.GetInstance().F_PlayUISound(SoundId);
+                return Core.Sound.SoundManager.GetInstance().F_PlayUISound(SoundId);
             }
             else
             {
@@ -53,7 +53,7 @@ namespace MU.Effect
         {
             if (!bDebug)
             {
-                MU.Core.Sound.SoundManager.GetInstance().F_StopUISound(SoundPlayId);
+                Core.Sound.SoundManager.GetInstance().F_StopUISound(SoundPlayId);
             }
             else
             {

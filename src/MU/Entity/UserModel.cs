@@ -49,6 +49,14 @@ namespace MU.Entity
 		}
 
 		/// <summary>
+		/// The gem task's state changed: the views that show it refresh.
+		/// </summary>
+		public void F_GemStoneStateChange()
+		{
+			Refresh(EM_PlayerEvent.GemStoneStateChange, new object[0]);
+		}
+
+		/// <summary>
 		/// An item goes to the slot its config names; a second ring takes the free ring slot.
 		/// </summary>
 		private void AddWornEquip(CEquipItem pItem)

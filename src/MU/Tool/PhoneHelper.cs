@@ -1181,9 +1181,9 @@ namespace MU.Tool
 
         public void F_SetRadioVolume(int radioVolume)
         {
-            // While the radio state is ReceiveOK, volume changes are ignored, including the mute
+            // While the radio is playing, volume changes are ignored, including the mute
             // sent by F_OpenRadioVolume(false).
-            if (ChatManager.GetInstance().V_Radio.V_state == ChatRadioModel.EM_Radio_State.ReceiveOK)
+            if (ChatManager.GetInstance().V_Radio.V_state == MU.Scence.Battle.Model.RadioModel.enState.play)
             {
                 return;
             }

@@ -1,5 +1,7 @@
 using System;
 using UnityEngine;
+using Core.Panel;
+using MU.Define;
 namespace MU.UI
 {
     /// <summary>

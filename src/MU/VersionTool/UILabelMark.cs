@@ -143,7 +143,7 @@ namespace MU.VersionTool
                             // Any overflow mode other than clamp or shrink detaches the anchor
                             // first, so the new size and position are not overwritten by the
                             // anchor.
-                            if (aj.m_Overflow != AdjustOverflow.ClampContent && aj.m_Overflow != AdjustOverflow.Shrink)
+                            if (aj.m_Overflow != AdjustOverflow.ClampContent && aj.m_Overflow != AdjustOverflow.ShrinkContent)
                             {
                                 lb.SetAnchor((GameObject)null);
                                 lb.ResetAndUpdateAnchors();
@@ -193,7 +193,7 @@ namespace MU.VersionTool
                                 lbx.alignment = aj.m_Alignment;
                             if (aj.m_bOverflowChange)
                             {
-                                if (aj.m_Overflow != AdjustOverflow.ClampContent && aj.m_Overflow != AdjustOverflow.Shrink)
+                                if (aj.m_Overflow != AdjustOverflow.ClampContent && aj.m_Overflow != AdjustOverflow.ShrinkContent)
                                 {
                                     lbx.SetAnchor((GameObject)null);
                                     lbx.ResetAndUpdateAnchors();

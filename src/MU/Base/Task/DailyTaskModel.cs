@@ -20,7 +20,7 @@ namespace MU.Base.Task
 		private CTaskDaily m_Config;
 		private CNpc m_TaskNpc;
 		private CTaskExtraRewards m_ExtraRewardConfig;
-		private BreakLead m_BreakGuide;
+		private System.Collections.Generic.List<BreakLead> m_BreakGuide = new System.Collections.Generic.List<BreakLead>();
 		private int m_Ring;
 		private int m_IndexInRing;
 
@@ -173,7 +173,7 @@ namespace MU.Base.Task
 		/// </summary>
 		public int V_QuickOneFinshGlodNum { get { return m_Info == null ? 0 : m_Info.quickFinishCost; } }
 
-		public BreakLead V_BreakGuide { get { return m_BreakGuide; } }
+		public System.Collections.Generic.List<BreakLead> V_BreakGuide { get { return m_BreakGuide; } }
 
 		public void F_SetCDNum(int pCDNum)
 		{
@@ -205,29 +205,8 @@ namespace MU.Base.Task
 
 		public void F_RefreshBreak()
 		{
-			m_BreakGuide = null;
-			if (m_Config == null || string.IsNullOrEmpty(m_Config.q_break_guide) || m_Config.q_break_guide == "0")
-			{
-				return;
-			}
-			string[] parts = m_Config.q_break_guide.Split('_');
-			if (parts.Length < 2)
-			{
-				return;
-			}
-			m_BreakGuide = new BreakLead();
-			m_BreakGuide.v_bShow = !V_FinshAction;
-			int.TryParse(parts[0], out m_BreakGuide.v_ButtonType);
-			int.TryParse(parts[1], out m_BreakGuide.v_WinType);
-			if (parts.Length > 2)
-			{
-				int.TryParse(parts[2], out m_BreakGuide.m_PageId);
-			}
-			if (parts.Length > 3)
-			{
-				int.TryParse(parts[3], out m_BreakGuide.m_IndexId);
-			}
-			m_BreakGuide.v_ButtonName = parts.Length > 4 ? parts[4] : string.Empty;
+			// The hints show until the day's action is done.
+			m_BreakGuide = BreakLead.F_Parse(m_Config == null ? null : m_Config.q_break_guide, !V_FinshAction);
 		}
 
 		/// <summary>

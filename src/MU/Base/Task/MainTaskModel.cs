@@ -40,7 +40,7 @@ namespace MU.Base.Task
 		private MainTaskInfo m_Info;
 		private CTaskMain m_Config;
 		private TaskGuideModel m_TaskGuideModel = new TaskGuideModel();
-		private BreakLead m_BreakGuide;
+		private List<BreakLead> m_BreakGuide = new List<BreakLead>();
 
 		public MainTaskModel(MainTaskInfo pInfo)
 		{
@@ -116,7 +116,7 @@ namespace MU.Base.Task
 			set { m_TaskGuideModel = value; }
 		}
 
-		public BreakLead V_BreakGuide { get { return m_BreakGuide; } }
+		public List<BreakLead> V_BreakGuide { get { return m_BreakGuide; } }
 
 		/// <summary>
 		/// The NPC the player goes to: the accept NPC before acceptance, the end NPC after.
@@ -168,6 +168,11 @@ namespace MU.Base.Task
 		public void F_RefreshAccept()
 		{
 			V_bCanAccept = CheckCanAccept();
+			// The break hints show while the task is neither held nor acceptable.
+			for (int i = 0; i < m_BreakGuide.Count; i++)
+			{
+				m_BreakGuide[i].v_bShow = !V_bAccept && !V_bCanAccept;
+			}
 		}
 
 		/// <summary>
@@ -226,24 +231,9 @@ namespace MU.Base.Task
 				int.TryParse(finish[0], out m_TaskGuideModel.v_FinishGuideType);
 				m_TaskGuideModel.v_FinishGuideText = finish.Length > 1 ? finish[1] : string.Empty;
 			}
-			// q_break_guide is "buttonType_winType_pageId_indexId_buttonName".
-			string[] breakGuide = Split(m_Config.q_break_guide);
-			if (breakGuide != null && breakGuide.Length >= 2)
-			{
-				m_BreakGuide = new BreakLead();
-				m_BreakGuide.v_bShow = true;
-				int.TryParse(breakGuide[0], out m_BreakGuide.v_ButtonType);
-				int.TryParse(breakGuide[1], out m_BreakGuide.v_WinType);
-				if (breakGuide.Length > 2)
-				{
-					int.TryParse(breakGuide[2], out m_BreakGuide.m_PageId);
-				}
-				if (breakGuide.Length > 3)
-				{
-					int.TryParse(breakGuide[3], out m_BreakGuide.m_IndexId);
-				}
-				m_BreakGuide.v_ButtonName = breakGuide.Length > 4 ? breakGuide[4] : string.Empty;
-			}
+			// q_break_guide: ';'-separated "buttonType_winType_pageId_indexId_buttonName" entries,
+			// shown while the task waits for a condition (F_RefreshAccept).
+			m_BreakGuide = BreakLead.F_Parse(m_Config.q_break_guide, !V_bAccept && !V_bCanAccept);
 		}
 
 		private static string[] Split(string str)

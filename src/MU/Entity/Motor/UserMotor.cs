@@ -18,6 +18,7 @@ using Core;
 using static Core.MVC.Notifier;
 using Core.Panel;
 using Core.Timer;
+using MU.Skill;
 
 namespace MU.Entity.Motor
 {

@@ -15,6 +15,7 @@ namespace MU.Scence.Battle
 			MU.UI.FindTreasure.FindTreasureMgr.GetInstance();
 			global::Scence.Battle.QixiActivityMgr.F_GetInstance();
 			DungeonMgr.GetInstance();
+			Logic.DungeonResNetLogic.F_Init();
 		}
 	}
 }

@@ -1,5 +1,9 @@
 namespace MU.Scence.Battle
 {
+	/// <summary>
+	/// Whether the main UI shows the fight state: the user is in a fight (it attacked or was
+	/// attacked lately, as the server's state tells).
+	/// </summary>
 	public class MainUIFightStateMgr
 	{
 		private static MainUIFightStateMgr m_Instance;
@@ -10,6 +14,11 @@ namespace MU.Scence.Battle
 				m_Instance = new MainUIFightStateMgr();
 			}
 			return m_Instance;
+		}
+
+		public bool F_IsInFightState()
+		{
+			return BattleMgr.GetInstance().V_UserModel.V_IsInFight;
 		}
 	}
 }

@@ -5,6 +5,7 @@ using MU.Scence.Battle;
 using MU.Scence.Battle.Logic;
 using MU.Entity;
 using MU.Define;
+using MU.Skill;
 using MU.Data.Config;
 using Core.Panel;
 using MU.Manager;

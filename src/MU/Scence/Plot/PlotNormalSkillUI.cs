@@ -3,6 +3,7 @@ using UnityEngine;
 using MU.Tool;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
+using MU.Skill;
 using MU.Entity;
 using MU.Define;
 using MU.UI;

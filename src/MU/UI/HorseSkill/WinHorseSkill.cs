@@ -11,6 +11,7 @@ using MU.Manager;
 using MU.Property;
 using MU.Scence;
 using MU.Scence.Battle;
+using MU.Skill;
 using MU.Tool;
 using MU.UI.Base;
 using UnityEngine;

@@ -9,6 +9,7 @@ using Core.Timer;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Ring;
+using MU.Skill;
 using MU.Base;
 using MU.Base.Ring;
 using MU.Bag;

@@ -11,6 +11,7 @@ using MU.Manager;
 using MU.Property;
 using MU.Data.Config;
 using MU.Ring;
+using MU.Skill;
 using MU.Scence.Battle;
 using MU.UI.Compound;
 using MU.Base.Ring;

@@ -9,6 +9,7 @@ using MU.Scence.Battle;
 using MU.Data.Config;
 using MU.Property;
 using MU.Manager;
+using MU.Skill;
 
 
 namespace MU.UI.Skillbook

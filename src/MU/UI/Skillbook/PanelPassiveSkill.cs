@@ -5,6 +5,7 @@ using MU.Manager;
 using MU.Property;
 using MU.Scence.Battle;
 using UnityEngine;
+using MU.Skill;
 
 namespace MU.UI.Skillbook
 {

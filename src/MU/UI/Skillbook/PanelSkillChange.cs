@@ -5,6 +5,7 @@ using MU.Ring;
 using MU.Scence.Battle.Model;
 using System.Collections.Generic;
 using UnityEngine;
+using MU.Skill;
 
 namespace MU.UI.Skillbook
 {

@@ -5,6 +5,7 @@ using MU.Define;
 using MU.Data.Config;
 using MU.Tool;
 using MU.Common;
+using MU.Skill;
 using MU.Scence.Battle;
 
 namespace MU.UI.Skillbook

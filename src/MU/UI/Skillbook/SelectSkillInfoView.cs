@@ -5,6 +5,7 @@ using MU.Manager;
 using MU.Tool;
 using MU.Define;
 using Core.Panel;
+using MU.Skill;
 namespace MU.UI.Skillbook
 {
 	/// <summary>

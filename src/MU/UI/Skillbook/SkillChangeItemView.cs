@@ -8,6 +8,7 @@ using MU.Tool;
 using MU.Define;
 using MU.Data.Config;
 using MU.Common;
+using MU.Skill;
 
 namespace MU.UI.Skillbook
 {

@@ -7,6 +7,7 @@ using MU.Define;
 using MU.Data.Config;
 using MU.Common;
 using MU.Scence.Battle;
+using MU.Skill;
 
 namespace MU.UI.Skillbook
 {

@@ -3,6 +3,7 @@ using MU.Define;
 using MU.Scence.Battle;
 using MU.UI.Common;
 using UnityEngine;
+using MU.Skill;
 
 namespace MU.UI.Skillbook
 {

@@ -110,7 +110,7 @@ namespace MU.UI.Task
                      {
                          // Auto-run is switched off before the give-up request is sent.
                          TaskMgr.GetInstance().v_model.V_DailyTaskAutoRun = false;
-                         TaskMgr.GetInstance().v_net.F_ReqGiveUpTaskMessage(TaskMgr.GetInstance().v_model.V_DailyTaskModel.V_ModelId, (int)EM_TaskType.DailyTask);
+                         TaskMgr.GetInstance().v_net.F_ReqGiveUpTaskMessage(TaskMgr.GetInstance().v_model.V_DailyTaskModel.V_ModelId, 1);
                      }
                  });
             }

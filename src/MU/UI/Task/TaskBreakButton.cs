@@ -74,7 +74,7 @@ namespace MU.UI.Task
                 {//直接购买
                     // When this remind type reports over, the request is sent without asking.
                     // Otherwise the confirm dialog offers the same remind type.
-                    if (TaskMgr.GetInstance().v_model.V_TaskRemind.F_RemindOver(EM_RemindType.REISSUE_QUEST_CONFIRM))
+                    if (TaskMgr.GetInstance().v_model.V_TaskRemind.F_RemindOver((int)EM_RemindType.REISSUE_QUEST_CONFIRM))
                     {
                         // Both purchase paths clear auto-run before sending the same request, so
                         // keep them in step.
@@ -88,7 +88,7 @@ namespace MU.UI.Task
                             var prompt = view as SystemTwoAlert;
                             if (prompt != null)
                             {
-                                prompt.F_Refresh(lableInfo, string.Empty, string.Empty, string.Empty, EM_RemindType.REISSUE_QUEST_CONFIRM);
+                                prompt.F_Refresh(lableInfo, string.Empty, string.Empty, string.Empty, (int)EM_RemindType.REISSUE_QUEST_CONFIRM);
                             }
                         }, (type, b) =>
                         {
@@ -120,7 +120,7 @@ namespace MU.UI.Task
                     {
                         // This lambda reads m_WinId when the window callback runs, not when the
                         // click happened.
-                        if (m_WinId == (int)EM_WinType.WinTaskView)
+                        if (m_WinId == (int)EM_WinType.WinTask)
                         {
                             WinTaskView view = panel as WinTaskView;
                             if (view != null)
@@ -128,7 +128,7 @@ namespace MU.UI.Task
                                 view.F_ShowIndexTab(12);
                             }
                         }
-                        else if (m_WinId == (int)EM_WinType.WinMiniMapView)
+                        else if (m_WinId == (int)EM_WinType.WinMapUI)
                         {
                             WinMapUI view = panel as WinMapUI;
                             if(view != null)
@@ -136,7 +136,7 @@ namespace MU.UI.Task
                                 view.F_GuideClick();
                             }
                         }
-                        else if (m_WinId == (int)EM_WinType.WinAuctionView)
+                        else if (m_WinId == (int)EM_WinType.WinAuction)
                         {
                             MU.UI.Auction.WinAuctionView view = panel as MU.UI.Auction.WinAuctionView;
                             if (view != null)

@@ -20,6 +20,7 @@ namespace MU.UI.Tip {
         #region serialize
 
         private const int VERTICAL_GAP = 7;
+        private const float DIFF_METERIAL_DESIGN = 1f;
 
         [SerializeField]
         private TipItem m_item;

@@ -436,7 +436,7 @@ namespace MU.UI.Tip
                         {
                             // int.Parse throws if the first field is not an integer.
                             int limit = int.Parse(arr[0]);
-                            int cnt = Bag.BagMgr.GetInstance().V_BagModel.F_GetBagLimitById(m_itemBase.V_Cfg.q_id);
+                            int cnt = MU.Bag.BagMgr.GetInstance().V_BagModel.F_GetBagLimitById(m_itemBase.V_Cfg.q_id);
                             m_txtLimit.text = string.Format(Localization.Get("design_item_limit_" + arr[1]), cnt, limit);
                             m_txtLimit.gameObject.SetActive(true);
                         }

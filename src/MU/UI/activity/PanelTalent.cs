@@ -8,6 +8,7 @@ using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
+using MU.Skill;
 using MU.Tool;
 using UnityEngine;
 

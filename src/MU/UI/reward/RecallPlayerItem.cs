@@ -3,6 +3,7 @@ using MU.Data.Net;
 using MU.Common;
 using MU.Manager;
 using MU.Data.Config;
+using MU.Scence.Battle;
 
 namespace MU.UI.reward
 {

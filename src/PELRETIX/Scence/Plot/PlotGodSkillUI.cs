@@ -2,6 +2,7 @@ using UnityEngine;
 using MU.CoolDown;
 using MU.Define;
 using MU.Base.CoolDown;
+using MU.Skill;
 using MU.Scence.Plot;
 using MU.Tool;
 using MU.Property;

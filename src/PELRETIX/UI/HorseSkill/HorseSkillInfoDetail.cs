@@ -3,6 +3,7 @@ using MU.Data.Config;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
+using MU.Skill;
 using MU.Tool;
 using UnityEngine;
 using CButtonExt = MU.UI.Base.CButtonExt;

@@ -5,6 +5,7 @@ using MU.Define;
 using MU.Manager;
 using MU.Property;
 using MU.Scence.Battle;
+using MU.Skill;
 using MU.Tool;
 using UnityEngine;
 using CButtonExt = MU.UI.Base.CButtonExt;

@@ -66,7 +66,7 @@ namespace MU.Scence.Battle.EntityView
         {
             if (m_skill == null)
             {
-                CGlobalItem pGItem = MU.Manager.DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(687);
+                CGlobal pGItem = MU.Manager.DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(687);
                 string arg = pGItem.q_string_value;
                 EntityFightView pView = MU.UI.Battle.BattleMgr.GetInstance().V_AllViewMgr.F_GetEntityFightInBattleView(m_FightEntity.V_ID);
                 if (pView != null)
@@ -181,7 +181,7 @@ namespace MU.Scence.Battle.EntityView
         {
             if (m_skill == null)
             {
-                CGlobalItem pGItem = MU.Manager.DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(687);
+                CGlobal pGItem = MU.Manager.DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(687);
                 string arg = pGItem.q_string_value;
                 EntityFightView pView = MU.UI.Battle.BattleMgr.GetInstance().V_AllViewMgr.F_GetEntityFightInBattleView(m_FightEntity.V_ID);
                 if (pView != null)

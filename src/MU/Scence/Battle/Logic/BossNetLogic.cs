@@ -141,7 +141,8 @@ namespace MU.Scence.Battle.Logic
 		private void OnIslandBossDropLog(Message msg)
 		{
 			Mgr.F_SetBossDropList2(ToDropInfos(((ResIslandBossDropLogMessage)msg).logs));
-			RefreshDropLogs();
+			WinServermap map = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinServermap) as WinServermap;
+			if (map != null) map.F_RefreshDropLogs2();
 		}
 
 		/// <summary>One log replaced: delIdx removed (if in range), the new log put at newIdx.</summary>

@@ -1,5 +1,7 @@
 using Core.Net.Sockets;
+using Core.Panel;
 using MU.Data.Net;
+using MU.Define;
 
 namespace MU.Scence.Battle.Logic
 {
@@ -51,6 +53,79 @@ namespace MU.Scence.Battle.Logic
 		public void F_RequEliteDungeonMaxId()
 		{
 			SocketManager.GetInstance().F_SendMsg(new ReqElitePanelMessage());
+		}
+
+		/// <summary>
+		/// The oblivion dungeon's panel (its reply fills the dungeon model).
+		/// </summary>
+		public void F_ReqOblivionPanelInfo()
+		{
+			SocketManager.GetInstance().F_SendMsg(new ReqOblivionInfoMessage());
+		}
+
+		public void F_ReqExitOblivion()
+		{
+			SocketManager.GetInstance().F_SendMsg(new ReqOblivionExitMessage());
+		}
+
+		/// <summary>
+		/// The Angmar (abyss) panel.
+		/// </summary>
+		public void F_ReqAugmarPanelData()
+		{
+			SocketManager.GetInstance().F_SendMsg(new ReqAngmarPanelMessage());
+		}
+
+		public void F_ReqAnmgarAward()
+		{
+			SocketManager.GetInstance().F_SendMsg(new ReqAngmarRewardMessage());
+		}
+
+		/// <summary>
+		/// Talks to an npc of the guild fortress.
+		/// </summary>
+		public void ReqTalkGuildFortNpcMessage(long pNpcId)
+		{
+			ReqTalkGuildFortNpcMessage msg = new ReqTalkGuildFortNpcMessage();
+			msg.npcId = pNpcId;
+			SocketManager.GetInstance().F_SendMsg(msg);
+		}
+
+		/// <summary>
+		/// Builds the tower of the tower-defence npc.
+		/// </summary>
+		public void F_ReqTowerDungeonBuild(long pNpcId)
+		{
+			ReqTowerDungeonBuildMessage msg = new ReqTowerDungeonBuildMessage();
+			msg.npcId = pNpcId;
+			SocketManager.GetInstance().F_SendMsg(msg);
+		}
+
+		public void F_ReqSpecialBossRedDot()
+		{
+			SocketManager.GetInstance().F_SendMsg(new ReqSpecialBossRedDot());
+		}
+
+		/// <summary>
+		/// Encourages (buffs) the team in the Twilight Temple.
+		/// </summary>
+		public void F_ReqTwDungeonInspire()
+		{
+			SocketManager.GetInstance().F_SendMsg(new ReqDungeonTempleEncourageMessage());
+		}
+
+		/// <summary>
+		/// A dungeon can be cleared by raid only from outside any dungeon; inside one the user is
+		/// told why not.
+		/// </summary>
+		public bool F_IsCanRaid(int pDungeonId)
+		{
+			if (DungeonMgr.GetInstance().V_Model.V_CurDungeonType != EM_DungeonType.None)
+			{
+				UIManager.GetInstance().F_ShowTips(EM_TipsType.SystemTips, new object[] { Localization.Get("design_raid_desc10") }, false, true);
+				return false;
+			}
+			return true;
 		}
 	}
 }

@@ -7,6 +7,7 @@ namespace MU.Scence.Battle.Logic
     using MU.Manager;
     using MU.Scence.Battle.Model;
     using MU.Scence.GameLogin;
+    using MU.Skill;
     using MU.UI;
     using Core.Net;
     using Core.Net.Sockets;

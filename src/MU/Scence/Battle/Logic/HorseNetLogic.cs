@@ -5,6 +5,7 @@ using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
+using MU.Skill;
 using MU.UI;
 using MU.UI.Horse;
 using MU.UI.HorseSkill;

@@ -6,6 +6,7 @@ using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle.Logic;
+using MU.Skill;
 using MU.Task;
 using MU.UI;
 

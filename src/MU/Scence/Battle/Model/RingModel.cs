@@ -13,6 +13,7 @@ using MU.Entity;
 using MU.Manager;
 using MU.Property;
 using MU.Ring;
+using MU.Skill;
 using MU.Task;
 using MU.UI;
 using UnityEngine;

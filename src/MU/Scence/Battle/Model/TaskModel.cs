@@ -2730,7 +2730,7 @@ namespace MU.Scence.Battle.Model
             // Inside a dungeon the window is only stored in V_NextWinId for later. With bMap it
             // opens now only when the best monster coordinate is on the current map. On another
             // map it is deferred, and with no coordinate nothing happens.
-            if (DungeonMgr.GetInstance().V_Model.V_CurDungeonType != EM_Dungeon.None)
+            if (DungeonMgr.GetInstance().V_Model.V_CurDungeonType != EM_DungeonType.None)
             {
 
                 V_NextWinId = wType;
@@ -2767,7 +2767,7 @@ namespace MU.Scence.Battle.Model
         {
             // In a dungeon or during a plot only the flag is stored, so auto fight can start
             // later.
-            if (DungeonMgr.GetInstance().V_Model.V_CurDungeonType != EM_Dungeon.None)
+            if (DungeonMgr.GetInstance().V_Model.V_CurDungeonType != EM_DungeonType.None)
             {
                 m_bAutoFight = true;
             }

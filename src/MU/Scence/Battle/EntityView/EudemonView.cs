@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using MU.Base.Eudemon;
+using MU.Define;
+using MU.UI.EudemonTalk;
+using MU.UI.HeadUI;
+using UnityEngine;
+
+namespace MU.Scence.Battle.EntityView
+{
+	/// <summary>
+	/// A player's eudemon (magic book companion): it follows its owner and says the lines its
+	/// talk script triggers over its head.
+	/// </summary>
+	public class EudemonView : EntityFightView
+	{
+		protected PlayerView m_OwnerView;
+
+		/// <summary>
+		/// The talk script of the user's own eudemon; null for other players' eudemons.
+		/// </summary>
+		public UserEudemonTalk V_UserEudemonTalk;
+
+		private Queue<string> m_Talks = new Queue<string>();
+
+		public CUserEudemon F_GetUserEudemonInfo()
+		{
+			return m_Entity as CUserEudemon;
+		}
+
+		public PlayerView V_OwnerView
+		{
+			get { return m_OwnerView; }
+		}
+
+		/// <summary>
+		/// Shows pEudemon next to pOwner.
+		/// </summary>
+		public void F_InitEudemonView(PlayerView pOwner, CUserEudemon pEudemon)
+		{
+			m_OwnerView = pOwner;
+			if (pOwner != null)
+			{
+				transform.position = pOwner.transform.position;
+			}
+			F_InitViewInfo(pEudemon);
+		}
+
+		/// <summary>
+		/// A line to say: shown in the head bar's dialog, or queued until the head bar is in.
+		/// </summary>
+		public void F_AddTalk(EM_EudemonTalkTriggerType pType, string pText)
+		{
+			if (string.IsNullOrEmpty(pText))
+			{
+				return;
+			}
+			EudemonHeadUI head = m_HeadUI as EudemonHeadUI;
+			if (head != null && !head.V_IsTalking)
+			{
+				head.F_ShowTalkDialog(pText);
+			}
+			else
+			{
+				m_Talks.Enqueue(pText);
+			}
+		}
+
+		protected override void Update()
+		{
+			base.Update();
+			EudemonHeadUI head = m_HeadUI as EudemonHeadUI;
+			if (head != null && !head.V_IsTalking && m_Talks.Count > 0)
+			{
+				head.F_ShowTalkDialog(m_Talks.Dequeue());
+			}
+		}
+	}
+}

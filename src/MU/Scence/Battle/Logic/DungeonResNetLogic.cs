@@ -1,0 +1,139 @@
+using Core.Net.Sockets;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.UI;
+
+namespace MU.Scence.Battle.Logic
+{
+	/// <summary>
+	/// The dungeon replies whose handling the project's files show, routed to them: the dungeon model (lost tower,
+	/// twilight temple, magic hollow), the user's cached dungeon/athena state plus the events the sacred-city
+	/// panels listen to, the main UI's dungeon detail panel and the temple result window.
+	/// (DungeonNetLogic, which sends the dungeon requests, registers no replies.) Registered once by F_Init, called from
+	/// the activities managers' start (BattleMgr.InitActivitiesMgrs).
+	/// </summary>
+	public class DungeonResNetLogic
+	{
+		private static DungeonResNetLogic m_Instance;
+
+		/// <summary>
+		/// Registers the handlers once (later calls do nothing).
+		/// </summary>
+		public static void F_Init()
+		{
+			if (m_Instance != null)
+			{
+				return;
+			}
+			m_Instance = new DungeonResNetLogic();
+			MessagePool pool = MessagePool.GetInstance();
+			pool.F_Register(128200, typeof(ResLostTowerInfoMessage), m_Instance.OnLostTowerInfo);
+			pool.F_Register(134201, typeof(ResTempleInfoMessage), m_Instance.OnTempleInfo);
+			pool.F_Register(134202, typeof(ResTempleWinMessage), m_Instance.OnTempleWin);
+			pool.F_Register(135203, typeof(ResWonderIslandPanelMessage), m_Instance.OnWonderIslandPanel);
+			pool.F_Register(700023, typeof(ResDungeonMessage), m_Instance.OnDungeon);
+			pool.F_Register(700080, typeof(ResRingDungeonMessage), m_Instance.OnRingDungeon);
+			pool.F_Register(700082, typeof(ResEquipRefineMessage), m_Instance.OnEquipRefineDungeon);
+			pool.F_Register(700193, typeof(ResAthenaDamageRankInfoMessage), m_Instance.OnAthenaDamageRank);
+			pool.F_Register(700195, typeof(ResAthenaMonsterInfoMessage), m_Instance.OnAthenaMonsterInfo);
+			pool.F_Register(700196, typeof(ResCommonTowerDefenseReady2CreateMonsterMessage), m_Instance.OnTowerDefenseCreateMonster);
+		}
+
+		private static MainUIView MainUI
+		{
+			get { return UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MainUIView; }
+		}
+
+		private void OnLostTowerInfo(Message msg)
+		{
+			DungeonMgr.GetInstance().V_Model.F_RefreshLostTowerInfo((ResLostTowerInfoMessage)msg);
+		}
+
+		private void OnTempleInfo(Message msg)
+		{
+			DungeonMgr.GetInstance().V_Model.F_RefreshTwTempleInfo((ResTempleInfoMessage)msg);
+		}
+
+		/// <summary>
+		/// Temple result: shown in the temple result window (opened if needed).
+		/// </summary>
+		private void OnTempleWin(Message msg)
+		{
+			ResTempleWinMessage info = (ResTempleWinMessage)msg;
+			WinTwillightTempleDone win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinTwillightTempleDone) as WinTwillightTempleDone;
+			if (win != null)
+			{
+				win.F_Refresh(info);
+				return;
+			}
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinTwillightTempleDone, true, (view) =>
+			{
+				WinTwillightTempleDone done = view as WinTwillightTempleDone;
+				if (done != null)
+				{
+					done.F_Refresh(info);
+				}
+			});
+		}
+
+		private void OnWonderIslandPanel(Message msg)
+		{
+			DungeonMgr.GetInstance().V_Model.F_RefreshMagicHollowInfo((ResWonderIslandPanelMessage)msg);
+		}
+
+		/// <summary>
+		/// Dungeon progress: kept on the user for panels that open later, raised for the open ones, and shown in
+		/// the main UI's dungeon detail.
+		/// </summary>
+		private void OnDungeon(Message msg)
+		{
+			ResDungeonMessage info = (ResDungeonMessage)msg;
+			BattleMgr.GetInstance().V_UserModel.V_ResDungeonMessage = info;
+			EventMgr.GetInstance().RaiseEvent(EM_EventType.DungeonMessage.ToString(), info);
+			MainUIView main = MainUI;
+			if (main != null && info.dungeonBean != null)
+			{
+				main.F_RefreshDungeonInfo(info.dungeonBean);
+			}
+		}
+
+		private void OnRingDungeon(Message msg)
+		{
+			MainUIView main = MainUI;
+			if (main != null && main.V_DungeonDetail != null)
+			{
+				main.V_DungeonDetail.gameObject.SetActive(true);
+				main.V_DungeonDetail.F_RefreshRingDungeon((ResRingDungeonMessage)msg);
+			}
+		}
+
+		private void OnEquipRefineDungeon(Message msg)
+		{
+			MainUIView main = MainUI;
+			if (main != null && main.V_DungeonDetail != null)
+			{
+				main.V_DungeonDetail.gameObject.SetActive(true);
+				main.V_DungeonDetail.F_RefreshMaterialDungeon((ResEquipRefineMessage)msg);
+			}
+		}
+
+		private void OnAthenaDamageRank(Message msg)
+		{
+			ResAthenaDamageRankInfoMessage info = (ResAthenaDamageRankInfoMessage)msg;
+			BattleMgr.GetInstance().V_UserModel.V_ResAthenaDamageRankInfoMessage = info;
+			EventMgr.GetInstance().RaiseEvent(EM_EventType.AthenaDamageRankInfoMessage.ToString(), info);
+		}
+
+		private void OnAthenaMonsterInfo(Message msg)
+		{
+			EventMgr.GetInstance().RaiseEvent(EM_EventType.AthenaMonsterInfoMessage.ToString(), msg);
+		}
+
+		private void OnTowerDefenseCreateMonster(Message msg)
+		{
+			EventMgr.GetInstance().RaiseEvent(EM_EventType.CommonTowerDefenseReady2CreateMonsterMessage.ToString(), msg);
+		}
+	}
+}
