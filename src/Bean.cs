@@ -137,6 +137,12 @@ public abstract class Bean
 		return bean;
 	}
 
+	// The form some message classes call (readBean<T>(0f)): the argument carries nothing.
+	protected T readBean<T>(float unused) where T : Bean, new()
+	{
+		return readBean<T>();
+	}
+
 	protected void writeInt(int v)
 	{
 		WriteBigEndian(v, 4);

@@ -102,7 +102,7 @@ public class LockScreenBtn : BaseMonoBehaviour
     {
         // Clears the lock flag, then closes the lock screen alert.
         SystemSettingMgr.GetInstance().V_Model.V_bLockScreen = false;
-        UIManager.GetInstance().F_CloseAlertType(Define.EM_AlertType.LockScreenAlert);
+        UIManager.GetInstance().F_CloseAlertType(MU.Define.EM_AlertType.LockScreenAlert);
     }
 
 }

@@ -694,7 +694,7 @@ namespace Core.Asset
         #endregion
 
         #region 资源释放
-        public void F_AsyncLoadLev(string assetPath, string pLev, Action<bool> callBack, Action clearCallBack)
+        public void F_AsyncLoadLev(string assetPath, string pLev, Action<bool> callBack, Action clearCallBack = null)
         {
             CoroutineManager.StartCoroutine(LoadAsyncSceneBundle(assetPath, pLev, callBack, clearCallBack));
         }

@@ -75,7 +75,7 @@ namespace Core.Asset {
 		}
 
 		// 获得资源.
-		public void F_GetAsset(string assetPath ,Action<UnityEngine.Object> callback, bool Async, bool IsInstantiate = true, bool IsPrepareRes = false, bool IsNeedFast = false, bool forceCallBack = false, bool needDepend = false) {
+		public void F_GetAsset(string assetPath ,Action<UnityEngine.Object> callback, bool Async = true, bool IsInstantiate = true, bool IsPrepareRes = false, bool IsNeedFast = false, bool forceCallBack = false, bool needDepend = false) {
 			// An empty path returns silently and the callback is never called.
 			if(string.IsNullOrEmpty(assetPath)) {
 				return;

@@ -12,7 +12,7 @@ namespace Core.Panel
     /// (ShowSecondLevelWindowEffect / ShowTopWindowEffect); V_OnEffectFinish runs when the
     /// effect ends, or at Start when the window has no effect.
     /// </summary>
-    public abstract class BaseWindow : View
+    public abstract class BaseWindow : View, IWindowBase
     {
         /// <summary>
         /// Optional close button; a click closes the window through OnClickCloseBtn.

@@ -157,7 +157,7 @@ namespace Core.Panel
 
         #region 窗口
 
-        public void F_ShowWin(EM_WinType pWinType, bool isFullScreen, Action<BaseWindow> finishCallBack = null, bool isAsync = true,
+        public void F_ShowWin(EM_WinType pWinType, bool isFullScreen = false, Action<BaseWindow> finishCallBack = null, bool isAsync = true,
             bool usePool = false, bool useSelfDepth = false)
         {
             CWinList list = V_WinList;

@@ -39,13 +39,16 @@ namespace Core.Timer
 
         /// <summary>
         /// A timer that runs pTimes times at most (0: until deleted, as the interval says); e.g.
-        /// (1000, 1000, h, 3) runs h at 1, 2 and 3 seconds.
+        /// (1000, 1000, h, 3) runs h at 1, 2 and 3 seconds. pTimes is unsigned so that a
+        /// parameterless `delegate { }` followed by an int argument (the callers' form) binds to
+        /// AddTimer&lt;T&gt; without ambiguity, while `() =&gt; {}` and Action method groups with a
+        /// constant count bind here.
         /// </summary>
-        public static uint AddTimer(uint start, int interval, Action handler, int pTimes)
+        public static uint AddTimer(uint start, int interval, Action handler, uint pTimes)
         {
             TimerData timer = new TimerData();
             timer.Action = handler;
-            timer.RemainTimes = pTimes < 0 ? 0 : pTimes;
+            timer.RemainTimes = (int)Math.Min(pTimes, (uint)int.MaxValue);
             return Add(timer, start, interval);
         }
 
@@ -54,6 +57,16 @@ namespace Core.Timer
             TimerData<T> timer = new TimerData<T>();
             timer.Action = handler;
             timer.Arg1 = arg1;
+            return Add(timer, start, interval);
+        }
+
+        /// <summary>AddTimer&lt;T&gt; that runs pTimes times at most (0: until deleted).</summary>
+        public static uint AddTimer<T>(uint start, int interval, Action<T> handler, T arg1, uint pTimes)
+        {
+            TimerData<T> timer = new TimerData<T>();
+            timer.Action = handler;
+            timer.Arg1 = arg1;
+            timer.RemainTimes = (int)Math.Min(pTimes, (uint)int.MaxValue);
             return Add(timer, start, interval);
         }
 

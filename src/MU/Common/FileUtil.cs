@@ -10,7 +10,7 @@ namespace MU.Common
     /// File helpers of the download and config steps: loads through WWW (http:// or file://),
     /// saves, copies and deletes files under the resource folders.
     /// </summary>
-    public static class FileUtil
+    public static partial class FileUtil
     {
         /// <summary>
         /// Coroutine: loads pUrl; on success pOnLoad gets the WWW (and the bytes are saved to

@@ -1,10 +1,11 @@
 namespace MU.Define
 {
     /// <summary>
-    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// Resource group ids, compared with the pid version's gid (VersionManager.V_ResGid, 0 when no pid
+    /// version is set): the inner test group is the default one.
     /// </summary>
-    public enum EM_Group
+    public static class EM_Group
     {
-        EM_Group_InnerTest,
+        public const int EM_Group_InnerTest = 0;
     }
 }

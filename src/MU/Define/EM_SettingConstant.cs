@@ -86,6 +86,12 @@ namespace MU.Define
     /// </summary>
     TryPlayPort,
     //Bundle版本号
-    BundleVersion
+    BundleVersion,
+    /// <summary>
+    /// 语音识别地址 (VoiceMgr), 语音令牌地址, 翻译地址 (TranslateMgr); from urlConfig
+    /// </summary>
+    VoiceServerURL,
+    VoiceTokenURL,
+    TranslateURL
   }
 }

@@ -47,7 +47,7 @@ namespace MU.Manager
             msg = System.Text.RegularExpressions.Regex.Replace(msg, filterStr, string.Empty);
 
             string wantLanguage = PhoneHelper.GetInstance().F_GetSystemCurLanguage();
-            string revertJson = string.Format("https://www.googleapis.com/language/translate/v2?q={0}&target={1}&key=YOUR_GOOGLE_API_KEY", WWW.EscapeURL(msg), wantLanguage);
+            string revertJson = string.Format("{2}?q={0}&target={1}&key=YOUR_GOOGLE_API_KEY", WWW.EscapeURL(msg), wantLanguage, DBMgr.GetInstance().V_SettingConfigDB.F_GetSettingValue(EM_SettingConstant.TranslateURL));
             CoroutineManager.StartCoroutine(
                 FileUtil.F_LoadFile(
                 revertJson,

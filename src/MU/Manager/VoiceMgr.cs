@@ -52,7 +52,7 @@ namespace MU.Manager
 
 
 
-        readonly string m_ServerURL = "http://vop.baidu.com/server_api";
+        string m_ServerURL { get { return DBMgr.GetInstance().V_SettingConfigDB.F_GetSettingValue(EM_SettingConstant.VoiceServerURL); } }
         readonly string m_ApiKey = "YOUR_BAIDU_API_KEY";
         readonly string m_SecretKey = "YOUR_BAIDU_SECRET_KEY";
 
@@ -213,7 +213,7 @@ namespace MU.Manager
         /// </summary>
         public void F_ReqToken()
         {
-            string url = "https://openapi.baidu.com/oauth/2.0/token?grant_type=client_credentials&client_id=" + m_ApiKey + "&client_secret=" + m_SecretKey;
+            string url = DBMgr.GetInstance().V_SettingConfigDB.F_GetSettingValue(EM_SettingConstant.VoiceTokenURL) + "?grant_type=client_credentials&client_id=" + m_ApiKey + "&client_secret=" + m_SecretKey;
             CoroutineManager.StartCoroutine(LoadFile(url,
                 (www) =>
                 {

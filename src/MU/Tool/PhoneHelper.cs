@@ -11,6 +11,7 @@ using MU.Manager;
 using MU.Scence.GameLogin;
 using MU.Common;
 using MU.UI.Chat;
+using MU.AppEvaluate;
 using System.Xml;
 using MU.Scence.GameResDownLoad.Model;
 

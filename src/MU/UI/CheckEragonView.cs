@@ -40,7 +40,7 @@ namespace MU.UI
                 {
                     if (itemCfg.q_type == 95)
                     {
-                        int itemHaveCount = Bag.BagMgr.GetInstance().V_BagModel.F_GetItemCount(bagSlotId);
+                        int itemHaveCount = MU.Bag.BagMgr.GetInstance().V_BagModel.F_GetItemCount(bagSlotId);
                         Scence.Battle.FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(Define.EM_FunctionType.Dot_EragonUpgrade2, itemHaveCount > 0);
                     }
                 }

@@ -47,7 +47,7 @@ namespace MU.UI
             string lItemName = mCItem.V_Cfg.q_name;
             // Returns a format string wrapping the name in the quality colour; SetName uses it as
             // the format.
-            string lQualityColor = Common.Util.GetColorStr(mCItem.V_Cfg.q_quality_lv);
+            string lQualityColor = MU.Common.Util.GetColorStr(mCItem.V_Cfg.q_quality_lv);
             SetName(lItemName, lQualityColor);
 
             if (m_label_cash)

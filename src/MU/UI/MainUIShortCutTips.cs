@@ -2,6 +2,9 @@ namespace MU.UI
 {
     using static Core.MVC.Notifier;
     using Core.Panel;
+    using Data.Config;
+    using Data.Net;
+    using Manager;
     using MU.Bag;
     using MU.Common;
     using MU.Data.Config;

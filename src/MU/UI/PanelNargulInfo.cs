@@ -149,7 +149,7 @@ namespace MU.UI
                     // The +1 counts down to the first second past this grade's limit. With limit
                     // 120 and costTime 100 it shows 21.
                     int NextPointTime = m_PointKeys[m_CurEvaluate] - costTime + 1;
-                    string cdC = Common.Util.F_Time2CNString(NextPointTime);
+                    string cdC = MU.Common.Util.F_Time2CNString(NextPointTime);
                     // Keeps m_EvaluatKeys[m_CurEvaluate + 1] in range when the config has more
                     // thresholds than grade letters.
                     if (m_CurEvaluate < m_EvaluatKeys.Count - 1)
@@ -159,7 +159,7 @@ namespace MU.UI
                 }
                 else
                 {
-                    string cdC = Common.Util.F_Time2CNString(m_CDTime - BattleMgr.V_ServerTime);
+                    string cdC = MU.Common.Util.F_Time2CNString(m_CDTime - BattleMgr.V_ServerTime);
                     m_EvaluatTipLabel.text = string.Format(Localization.Get("NargulEndTip"), cdC);
                 }
             }
@@ -174,7 +174,7 @@ namespace MU.UI
                 ClearTimer();
                 return;
             }
-            m_CDLabel.text = Common.Util.F_Time2CNString(m_CDTime - BattleMgr.V_ServerTime);
+            m_CDLabel.text = MU.Common.Util.F_Time2CNString(m_CDTime - BattleMgr.V_ServerTime);
             RefreshEvaluate();
         }
 
@@ -214,7 +214,7 @@ namespace MU.UI
             m_CDTime = info.endTime + BattleMgr.V_ServerTime;
             if (m_CDTime - BattleMgr.V_ServerTime > 0)
             {
-                m_CDLabel.text = Common.Util.F_Time2CNString(m_CDTime - BattleMgr.V_ServerTime);
+                m_CDLabel.text = MU.Common.Util.F_Time2CNString(m_CDTime - BattleMgr.V_ServerTime);
                 RefreshEvaluate();
                 // Only the first refresh of a run creates the timer and plays the intro. Later
                 // refreshes just move the end time.

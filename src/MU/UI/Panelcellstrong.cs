@@ -58,7 +58,7 @@ namespace MU.UI
                             UIManager.GetInstance().F_CloseWin((Define.EM_WinType)(int.Parse(temps[0])));
                         }
                     }
-                    Common.Util.F_FastToOtherPanel(m_config.q_openui);
+                    MU.Common.Util.F_FastToOtherPanel(m_config.q_openui);
                 }
                 else
                 {
@@ -497,8 +497,8 @@ namespace MU.UI
                     {
                         // Below the maximum, the next level is shown. For example, current 2 with
                         // maximum 5 shows the Chinese numeral for 3.
-                        string ccc = currentIndex == totalIndex ? Common.Util.F_Num2CNString(currentIndex) :
-                            Common.Util.F_Num2CNString(currentIndex + 1);
+                        string ccc = currentIndex == totalIndex ? MU.Common.Util.F_Num2CNString(currentIndex) :
+                            MU.Common.Util.F_Num2CNString(currentIndex + 1);
 
                         m_icon.spriteName = config.q_icon;
                         m_des.text = F_ParseStaticStr(Localization.Get(config.q_localization1), ccc);

@@ -1,3 +1,4 @@
+using Core.Panel;
 using Core.MVC;
 using static Core.MVC.Notifier;
 using MU.Base;

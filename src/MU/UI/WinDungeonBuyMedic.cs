@@ -124,7 +124,7 @@ namespace MU.UI
                     if (id > 0)
                     {
                         CItemBase item = BagMgr.GetInstance().V_BagModel.F_GetPackItem(id);
-                        Common.UtilItem.F_CheckBuff(item, () =>
+                        MU.Common.UtilItem.F_CheckBuff(item, () =>
                         {
                             BagMgr.GetInstance().V_BagpackNetLogic.F_RequestUseBatches(id, 1);
                         });

@@ -331,7 +331,7 @@ namespace MU.UI
                                 if (tDeal)
                                 {
                                     SoulGatherMgr.F_GetInstance().v_model.V_NeedOpenResolve = true;
-                                    Common.Util.F_FastToOtherPanel(9, 14, -1);
+                                    MU.Common.Util.F_FastToOtherPanel(9, 14, -1);
                                 }
                                 else if (!this.VipTip())
                                 {

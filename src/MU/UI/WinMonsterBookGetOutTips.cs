@@ -104,7 +104,7 @@ namespace MU.UI
                 m_collectBtn.gameObject.SetActive(true);
             }
 
-            string color = Common.Util.GetColorStr(mCItem.V_Cfg.q_quality_lv);
+            string color = MU.Common.Util.GetColorStr(mCItem.V_Cfg.q_quality_lv);
             m_name.text = string.Format(color, mCItem.V_Cfg.q_name);
             m_useLevel.text = string.Format(Localization.Get("monsterbooktips_useLevel"), mCItem.V_Cfg.q_level.ToString());
             string str = Localization.Get("ItemTip_CastColor");

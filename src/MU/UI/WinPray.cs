@@ -1,3 +1,4 @@
+using Core.Panel;
 namespace MU.UI
 {
     using MU.Bag;
@@ -268,7 +269,7 @@ namespace MU.UI
             }
             else
             {
-                string strRemainTime = Common.Util.RoudTiemTextForSecs(F_GetCdTick());
+                string strRemainTime = MU.Common.Util.RoudTiemTextForSecs(F_GetCdTick());
                 m_cdtips.text = string.Format(Localization.Get("Pay_Gold_CdTips"), strRemainTime);
                 FreshMoneyPrayState(false);
                 if (0 == timerid)

@@ -119,14 +119,15 @@ namespace MU.Base.Task
 		}
 
 		/// <summary>
-		/// Seconds left on the ring cooldown.
+		/// Server time (seconds) the ring cooldown ends at; 0 when none (the task views count
+		/// V_CD - BattleMgr.V_ServerTime down, ResDailyClearCd sets it to 0).
 		/// </summary>
 		public int V_CD { get; set; }
 
 		/// <summary>
-		/// The ring is done and its cooldown runs.
+		/// The ring is done and its cooldown still runs.
 		/// </summary>
-		public bool V_OpenCD { get { return V_CD > 0; } }
+		public bool V_OpenCD { get { return V_CD > BattleMgr.V_ServerTime; } }
 
 		/// <summary>
 		/// The guild task is open (the player has a guild task or counters for one).

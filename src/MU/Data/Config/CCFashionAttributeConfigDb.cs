@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using JetBrains.Annotations;
 using UnityEngine;
 
+using Manager;
 using Scence.Battle;
 using MU.Common;
 using Define;

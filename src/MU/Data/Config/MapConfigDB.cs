@@ -1,5 +1,6 @@
 namespace MU.Data.Config {
     using System.Collections.Generic;
+    using Base.DB;
     using UnityEngine;
     using MU.Manager;
     using MU.Define;

@@ -6,7 +6,7 @@ namespace MU.Data.Net
 	/// <summary>
 	/// A nested record with no id, built from other beans.
 	/// </summary>
-	public class ArrowInfo : Data.Net.Bean
+	public class ArrowInfo : Bean
 	{
 		public ArrowInfo()
 		{

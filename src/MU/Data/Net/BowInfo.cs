@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class BowInfo : Data.Net.Bean
+	public class BowInfo : Bean
 	{
 		public BowInfo()
 		{

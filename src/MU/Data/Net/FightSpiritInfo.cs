@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class FightSpiritInfo : Data.Net.Bean
+	public class FightSpiritInfo : Bean
 	{
 		public FightSpiritInfo()
 		{

@@ -1,6 +1,6 @@
 namespace MU.Data.Net
 {
-	public class StarInfo : Data.Net.Bean
+	public class StarInfo : Bean
 	{
 		public StarInfo()
 		{

@@ -4,7 +4,7 @@ namespace MU.Data.Net
 	/// A nested record rather than a message. It has no id and is written inside other messages
 	/// through writeBean.
 	/// </summary>
-	public class WelfareHallBean : Data.Net.Bean
+	public class WelfareHallBean : Bean
 	{
 		public WelfareHallBean()
 		{

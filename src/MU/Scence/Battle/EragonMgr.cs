@@ -1,7 +1,6 @@
 using Core.Net;
 using MU.Scence.Battle.Logic;
 using MU.Scence.Battle.Model;
-using Debuger = Core.Utils.Logger;
 
 namespace MU.Scence.Battle
 {

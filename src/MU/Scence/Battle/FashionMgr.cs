@@ -7,7 +7,6 @@ using MU.Property;
 using Core.Panel;
 using MU.UI;
 using MU.UI.RoleInfo;
-using Debuger = Core.Utils.Logger;
 using UnityEngine;
 using MU.Bag;
 using MU.Manager;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using MU.Scence.Battle.Logic;
 using MU.Scence.Battle.Model;
 
-using Debuger = Core.Utils.Logger;
 
 using MU.UI;
 using MU.Manager;

@@ -1,6 +1,5 @@
 using MU.Scence.Battle.Logic;
 using MU.Scence.Battle.Model;
-using Debuger = Core.Utils.Logger;
 
 namespace MU.Scence.Battle
 {

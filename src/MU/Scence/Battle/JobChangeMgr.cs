@@ -3,7 +3,6 @@ using Core.Panel;
 using MU.Define;
 using MU.Property;
 using MU.UI.JobChange;
-using Debuger = Core.Utils.Logger;
 using MU.Data.Config;
 using MU.UI;
 using MU.Manager;

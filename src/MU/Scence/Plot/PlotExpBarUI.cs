@@ -160,7 +160,7 @@ namespace MU.Scence.Plot
                 effGo.transform.localPosition = new Vector2(m_spExpBar.width - m_OriWidth / 2, 0);
                 effGo.transform.localEulerAngles = Vector3.zero;
                 GameObject.Destroy(effGo, 1.5f);
-            });
+            }, true);
         }       
     }
 

@@ -13,7 +13,6 @@ using MU.Manager;
 using MU.Tool;
 using MU.Data;
 using MU.UI.Guide;
-using Debuger = MU.Debuger;
 namespace MU.Scence.Plot
 {
     /// <summary>

@@ -38,6 +38,11 @@ namespace MU.Scence.Plot
 
 		private int m_LastMoveStopDis;
 
+		private Monster m_MonsterInfo
+		{
+			get { return m_Entity as Monster; }
+		}
+
 		public EntityFightView V_TargetView
 		{
 			get
@@ -220,7 +225,7 @@ namespace MU.Scence.Plot
 						m_SelectEffObj.transform.localScale = Vector3.one;
 						PlotManager.GetInstance().F_PlotChangeLayer(m_SelectEffObj, "Plot");
 					}
-				});
+				}, true);
 			}
 			F_ShowHeadUI(pIsShow: true);
 			if (m_HeadUI != null)
@@ -281,7 +286,7 @@ namespace MU.Scence.Plot
 						}
 					}
 				}
-			});
+			}, true);
 		}
 
 		private bool CheckTargetLength(EntityView pEntity, float pRange)

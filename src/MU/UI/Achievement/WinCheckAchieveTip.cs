@@ -57,7 +57,7 @@ namespace MU.UI.Achievement
            //成就显示时间 
             if (isUser)
             {
-                this.m_txt_Show.text += Localization.Get("Achieve_MainCompleteTime") + Common.Util.F_MilliSecondTimeToString(completeTime);
+                this.m_txt_Show.text += Localization.Get("Achieve_MainCompleteTime") + MU.Common.Util.F_MilliSecondTimeToString(completeTime);
             }
             else
             {
@@ -69,7 +69,7 @@ namespace MU.UI.Achievement
                     int _length = pPlayerName.IndexOf('.') + 1;
                     playerName = pPlayerName.Substring(_length, pPlayerName.Length - _length);
                 }
-                this.m_txt_Show.text += string.Format(Localization.Get("Achieve_OtherCompleteTime"), playerName, Common.Util.F_MilliSecondTimeToString(completeTime));
+                this.m_txt_Show.text += string.Format(Localization.Get("Achieve_OtherCompleteTime"), playerName, MU.Common.Util.F_MilliSecondTimeToString(completeTime));
                 //请求玩家是否也有该成就
                 AchievementMgr.GetInstance().V_NetLogic.F_ReqCheckPlayerAchieve(AchieveId);
             }
@@ -81,7 +81,7 @@ namespace MU.UI.Achievement
        public void AddPlayerOtherInfo(bool pIsComplete,long pCompleteTime)
         {
             if(pIsComplete)
-                this.m_txt_Show.text += string.Format(Localization.Get("Achieve_UserCompleteTime"), Common.Util.F_MilliSecondTimeToString(pCompleteTime));
+                this.m_txt_Show.text += string.Format(Localization.Get("Achieve_UserCompleteTime"), MU.Common.Util.F_MilliSecondTimeToString(pCompleteTime));
             else
                 this.m_txt_Show.text += Localization.Get("Achieve_Strive");
         }

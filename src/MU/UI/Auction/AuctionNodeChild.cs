@@ -19,7 +19,7 @@ namespace MU.UI.Auction
 		private UISprite m_sp_Icon;
 		
 		[SerializeField]
-		private MU.Core.MVC.View m_parent;
+		private Core.MVC.View m_parent;
 		
 		private CMarketing m_Market;
 		

@@ -84,7 +84,7 @@ namespace MU.UI.Auction
 			{
 				m_txt_playerName.text = Localization.Get("market_Sele");
 			}
-			m_txt_tradingTime.text = Common.Util.GetDetailTimeTxtBySecond(pInfo.V_TradeTime);
+			m_txt_tradingTime.text = MU.Common.Util.GetDetailTimeTxtBySecond(pInfo.V_TradeTime);
 			// A total of zero or less shows the no-cost text in place of the tax, and the total is
 			// tinted red with NGUI colour tags.
 			if(pInfo.V_TotalCost <= 0)

@@ -622,7 +622,7 @@ namespace MU.UI.Auction
             outStandBtn.gameObject.SetActive(true);
             outStandBtn.transform.localPosition = firstPos + new Vector3(0, startY - firstPos.y, 0);
             systemSettingItem = DBMgr.GetInstance().V_SystemSettingConfigDb.F_GetOneScreenSetting(1003);
-            allSettingStr = Common.Util.ParseStringListFromStr(systemSettingItem.q_value);
+            allSettingStr = MU.Common.Util.ParseStringListFromStr(systemSettingItem.q_value);
             parentTr = outStandBtn.transform.parent;
             for (int i = 0; i < allSettingStr.Count; i++)
             {
@@ -636,7 +636,7 @@ namespace MU.UI.Auction
             outStandAllBtn.gameObject.SetActive(true);
             outStandAllBtn.transform.localPosition = firstPos + new Vector3(0, startY - firstPos.y, 0);
             systemSettingItem = DBMgr.GetInstance().V_SystemSettingConfigDb.F_GetOneScreenSetting(1001);
-            allSettingStr = Common.Util.ParseStringListFromStr(systemSettingItem.q_value);
+            allSettingStr = MU.Common.Util.ParseStringListFromStr(systemSettingItem.q_value);
             parentTr = outStandAllBtn.transform.parent;
             for (int i = 0; i < allSettingStr.Count; i++)
             {
@@ -652,7 +652,7 @@ namespace MU.UI.Auction
             stageBtn.gameObject.SetActive(true);
             stageBtn.transform.localPosition = firstPos + new Vector3(0, startY - firstPos.y, 0);
             systemSettingItem = DBMgr.GetInstance().V_SystemSettingConfigDb.F_GetOneScreenSetting(1002);
-            allSettingStr = Common.Util.ParseStringListFromStr(systemSettingItem.q_value);
+            allSettingStr = MU.Common.Util.ParseStringListFromStr(systemSettingItem.q_value);
             parentTr = stageBtn.transform.parent;
             for (int i = 0; i < allSettingStr.Count; i++)
             {
@@ -666,7 +666,7 @@ namespace MU.UI.Auction
             wingStageBtn.gameObject.SetActive(true);
             wingStageBtn.transform.localPosition = firstPos + new Vector3(0, startY - firstPos.y, 0);
             systemSettingItem = DBMgr.GetInstance().V_SystemSettingConfigDb.F_GetOneScreenSetting(1004);
-            allSettingStr = Common.Util.ParseStringListFromStr(systemSettingItem.q_value);
+            allSettingStr = MU.Common.Util.ParseStringListFromStr(systemSettingItem.q_value);
             parentTr = wingStageBtn.transform.parent;
             for (int i = 0; i < allSettingStr.Count; i++)
             {

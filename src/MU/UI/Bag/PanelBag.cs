@@ -9,6 +9,7 @@ using Core.Panel;
 using MU.Scence.Battle.Model;
 using MU.Scence.Battle;
 using MU.Property;
+using MU.AppEvaluate;
 
 namespace MU.UI.Bag
 {

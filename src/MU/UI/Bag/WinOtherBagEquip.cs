@@ -210,7 +210,7 @@ namespace MU.UI.Bag
 
             m_nameLabel.text = otherPlayerInfo.name.Substring(otherPlayerInfo.name.IndexOf('.') + 1);
             m_levelLabel.text = " Lv." + otherPlayerInfo.level;
-            Common.Util.F_SetLevelState(otherPlayerInfo.level, m_levelSp, m_levelLabel, false);
+            MU.Common.Util.F_SetLevelState(otherPlayerInfo.level, m_levelSp, m_levelLabel, false);
 
             UserModel uModel = BattleMgr.GetInstance().V_UserModel;
             // The title label changes width once set, so the name table is laid out again in the

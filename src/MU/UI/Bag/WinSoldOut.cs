@@ -151,7 +151,7 @@ namespace MU.UI.Bag
                         // higher than what is worn in the same slot; if that slot is empty it is
                         // skipped. Equipment for other jobs is listed whenever the auto-sell
                         // config allows it.
-                        bool v_checkAutoSell = Common.UtilJob.F_JudgeCurJobProfession(v.V_Cfg.q_job_limit, Scence.Battle.BattleMgr.GetInstance().V_UserModel.V_Job);
+                        bool v_checkAutoSell = MU.Common.UtilJob.F_JudgeCurJobProfession(v.V_Cfg.q_job_limit, Scence.Battle.BattleMgr.GetInstance().V_UserModel.V_Job);
                         //可见装备需要判断战力
                         if (v_checkAutoSell)
                         {
@@ -237,8 +237,8 @@ namespace MU.UI.Bag
                 {
                     if (v1 != null && v2 != null)
                     {
-                        int a = Common.UtilItem.F_GetEquipQualityLv(v1);
-                        int b = Common.UtilItem.F_GetEquipQualityLv(v2);
+                        int a = MU.Common.UtilItem.F_GetEquipQualityLv(v1);
+                        int b = MU.Common.UtilItem.F_GetEquipQualityLv(v2);
                         if (a != b)
                         {
                             return -a.CompareTo(b);

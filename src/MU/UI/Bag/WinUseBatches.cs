@@ -112,7 +112,7 @@ namespace MU.UI.Bag
             // Stops without a request when the item's config does not pass the use check.
             if (m_item != null)
             {
-                if (!Common.UtilItem.F_CheckCanUse(m_item.V_Cfg))
+                if (!MU.Common.UtilItem.F_CheckCanUse(m_item.V_Cfg))
                 {
                     return;
                 }

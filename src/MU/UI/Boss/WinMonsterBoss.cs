@@ -2,6 +2,7 @@ using UnityEngine;
 using Core.Panel;
 using MU.Define;
 using MU.Scence.Battle;
+using MU.UI.Common;
 
 namespace MU.UI.Boss
 {

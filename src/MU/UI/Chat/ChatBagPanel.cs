@@ -53,7 +53,7 @@ namespace MU.UI.Chat
                 m_AllItemList.Add(pData);
             }
 
-            List<System.Object> pPackList = Bag.BagMgr.GetInstance().V_BagModel.F_GetAllPackItemAssginType();
+            List<System.Object> pPackList = MU.Bag.BagMgr.GetInstance().V_BagModel.F_GetAllPackItemAssginType();
 
             // Entries that are neither CEquipItem nor CPackItem are left out of the picker.
             for (int i = 0; i < pPackList.Count; i++)

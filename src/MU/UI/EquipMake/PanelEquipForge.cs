@@ -257,7 +257,7 @@ namespace MU.UI.EquipMake
         void UpdateForgeMoney()
         {
             long ptr = BagMgr.GetInstance().V_BagModel.GetForgeMoneyNum();
-            m_ForgeMoney.text = Common.Util.F_CostToString(ptr);
+            m_ForgeMoney.text = MU.Common.Util.F_CostToString(ptr);
         }
 
         #region 装备列表

@@ -480,7 +480,7 @@ namespace MU.UI.EquipMake
         }
         private void SetChangeAttrs(Property.CEquipItem item)
         {
-            string nextTxt =Common.UtilItem.F_GetEquipNextStrengthTxt(item);
+            string nextTxt =MU.Common.UtilItem.F_GetEquipNextStrengthTxt(item);
             m_ChageAttrslabel.text = nextTxt;
         }
 
@@ -980,13 +980,13 @@ namespace MU.UI.EquipMake
             m_StrengthBtn.isEnabled = enabel;
             if (!enabel)
             {
-                m_StrengthBtnLabel.color = Common.UtilUI.BUTON_DISABLE_COLOR;
-                m_StrengthBtnLabel.effectColor = Common.UtilUI.BUTON_DISABLE_OUTLINECOLOR;
+                m_StrengthBtnLabel.color = MU.Common.UtilUI.BUTON_DISABLE_COLOR;
+                m_StrengthBtnLabel.effectColor = MU.Common.UtilUI.BUTON_DISABLE_OUTLINECOLOR;
             }
             else
             {
-                m_StrengthBtnLabel.color = Common.UtilUI.BUTON_NORMAL_COLOR;
-                m_StrengthBtnLabel.effectColor = Common.UtilUI.BUTON_OUTLINECOLOR_GREEN;
+                m_StrengthBtnLabel.color = MU.Common.UtilUI.BUTON_NORMAL_COLOR;
+                m_StrengthBtnLabel.effectColor = MU.Common.UtilUI.BUTON_OUTLINECOLOR_GREEN;
             }
         }
 

@@ -4,7 +4,6 @@ using MU.Manager;
 using MU.Scence.Battle.Logic;
 using MU.Scence.Battle.Model;
 using MU.UI.FindTreasure;
-using Debuger = Core.Utils.Logger;
 
 namespace MU.UI.FindTreasure
 {

@@ -304,7 +304,7 @@ namespace MU.UI.Guild
         public void F_FindGuild()
         {
 
-            int length = Common.Util.GetNameLength(m_GuildFindName.value);
+            int length = MU.Common.Util.GetNameLength(m_GuildFindName.value);
             // If m_minLength is above 0, empty input fails here and shows the tip, so the branch
             // for empty input below is reached only when the minimum is 0.
             if (length > m_maxLength || length < m_minLength)

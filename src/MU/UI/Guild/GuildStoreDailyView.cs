@@ -10,7 +10,7 @@ namespace MU.UI.Guild
     /// Scrolling list of daily store donations. Row objects are pooled and reused across refreshes,
     /// never destroyed.
     /// </summary>
-    public class GuildStoreDailyView : MU.Core.Panel.BaseTabPanel
+    public class GuildStoreDailyView : Core.Panel.BaseTabPanel
     {
         [SerializeField] private UIScrollView m_ScrollView;
         [SerializeField] private GameObject m_Grid;

@@ -285,31 +285,31 @@ namespace MU.UI.Guild
             v_DaTingKaiqQiDengJi = Localization.Get("v_DaTingKaiqQiDengJi");
             // These use MU.Localization explicitly. The other calls use the unqualified
             // Localization name.
-            v_RenWuKaiqQiDengJi = MU.Localization.Get("design_GuildTaskItem_zhanmengMissionLevel");
-            v_RenWuKaiqQiTiaoJian = MU.Localization.Get("design_GuildTaskItem_zhanmengMissionLevel2");
+            v_RenWuKaiqQiDengJi = Localization.Get("design_GuildTaskItem_zhanmengMissionLevel");
+            v_RenWuKaiqQiTiaoJian = Localization.Get("design_GuildTaskItem_zhanmengMissionLevel2");
 
-            v_YiManJi = MU.Localization.Get("design_guild_v_YiManJi");
-            v_ZhanMengShouLiangBuZu = MU.Localization.Get("design_guild_v_ZhanMengShouLiangBuZu");
-            v_JingPaiYiJieShu = MU.Localization.Get("design_guild_v_JingPaiYiJieShu");
-            v_BenCiYaoSaiJieShu = MU.Localization.Get("design_guild_v_BenCiYaoSaiJieShu");
-            v_ZhanMengYaoSaiWeiKaiQi = MU.Localization.Get("design_guild_v_ZhanMengYaoSaiWeiKaiQi");
+            v_YiManJi = Localization.Get("design_guild_v_YiManJi");
+            v_ZhanMengShouLiangBuZu = Localization.Get("design_guild_v_ZhanMengShouLiangBuZu");
+            v_JingPaiYiJieShu = Localization.Get("design_guild_v_JingPaiYiJieShu");
+            v_BenCiYaoSaiJieShu = Localization.Get("design_guild_v_BenCiYaoSaiJieShu");
+            v_ZhanMengYaoSaiWeiKaiQi = Localization.Get("design_guild_v_ZhanMengYaoSaiWeiKaiQi");
 
-            v_ZhouYi = MU.Localization.Get("design_guild_v_ZhouYi");
-            v_ZhouEr = MU.Localization.Get("design_guild_v_ZhouEr");
-            v_ZhouSan = MU.Localization.Get("design_guild_v_ZhouSan");
-            v_ZhouSi = MU.Localization.Get("design_guild_v_ZhouSi");
-            v_ZhouWu = MU.Localization.Get("design_guild_v_ZhouWu");
-            v_ZhouLiu = MU.Localization.Get("design_guild_v_ZhouLiu");
-            v_ZhouRi = MU.Localization.Get("design_guild_v_ZhouRi");
+            v_ZhouYi = Localization.Get("design_guild_v_ZhouYi");
+            v_ZhouEr = Localization.Get("design_guild_v_ZhouEr");
+            v_ZhouSan = Localization.Get("design_guild_v_ZhouSan");
+            v_ZhouSi = Localization.Get("design_guild_v_ZhouSi");
+            v_ZhouWu = Localization.Get("design_guild_v_ZhouWu");
+            v_ZhouLiu = Localization.Get("design_guild_v_ZhouLiu");
+            v_ZhouRi = Localization.Get("design_guild_v_ZhouRi");
 
-            v_DangQianJiChuShanBi = MU.Localization.Get("design_Guild_BasicDodgeCurrent");
-            v_JiChuShanBiYongJiuJiaCheng = MU.Localization.Get("design_Guild_BasicDodgeForever");
-            v_DangQianJiChuMingZhong = MU.Localization.Get("design_Guild_BasicRatingCurrent");
-            v_JiChuMingZhongYongJiuJiaCheng = MU.Localization.Get("design_Guild_BasicRatingForever");
-            v_DangQianJiChuYuanSuGongJiZhi = MU.Localization.Get("design_Guild_BasicElemBelmezaCurrent");
-            v_JiChuYuansuGongJiYongJiuJiaCheng = MU.Localization.Get("design_Guild_BasicElemBelmezaForever");
-            v_DangQianJiChuYuanSuFangYuZhi = MU.Localization.Get("design_Guild_BasicElemDefCurrent");
-            v_JiChuYuanSuFangYuYongJiuJiaCheng = MU.Localization.Get("design_Guild_BasicElemDefForever");
+            v_DangQianJiChuShanBi = Localization.Get("design_Guild_BasicDodgeCurrent");
+            v_JiChuShanBiYongJiuJiaCheng = Localization.Get("design_Guild_BasicDodgeForever");
+            v_DangQianJiChuMingZhong = Localization.Get("design_Guild_BasicRatingCurrent");
+            v_JiChuMingZhongYongJiuJiaCheng = Localization.Get("design_Guild_BasicRatingForever");
+            v_DangQianJiChuYuanSuGongJiZhi = Localization.Get("design_Guild_BasicElemBelmezaCurrent");
+            v_JiChuYuansuGongJiYongJiuJiaCheng = Localization.Get("design_Guild_BasicElemBelmezaForever");
+            v_DangQianJiChuYuanSuFangYuZhi = Localization.Get("design_Guild_BasicElemDefCurrent");
+            v_JiChuYuanSuFangYuYongJiuJiaCheng = Localization.Get("design_Guild_BasicElemDefForever");
         }
     }
 }

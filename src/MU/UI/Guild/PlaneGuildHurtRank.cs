@@ -184,7 +184,7 @@ namespace MU.UI.Guild
             }
             if (MU.Guild.GuildMgr.GetInstance().v_model.V_GuildBoss.V_BossMonster != null)
             {
-                m_DungeonTarget.text = "[ffff00]" + MU.Define.GuildText.v_JiSha + ":[-]" + MU.Guild.GuildMgr.GetInstance().v_model.V_GuildBoss.V_BossMonster.q_name
+                m_DungeonTarget.text = "[ffff00]" + GuildText.v_JiSha + ":[-]" + MU.Guild.GuildMgr.GetInstance().v_model.V_GuildBoss.V_BossMonster.q_name
                     + "[00ff00]" + s + "[-]";
                 m_bInit = true;
             }
@@ -241,7 +241,7 @@ namespace MU.UI.Guild
             }
             else
             {
-                MU.Core.Panel.UIManager.GetInstance().F_ShowSystemMsgTips(101092);
+                Core.Panel.UIManager.GetInstance().F_ShowSystemMsgTips(101092);
             }
         }
 
@@ -394,10 +394,10 @@ namespace MU.UI.Guild
             // instead of to the next grade.
             if (bCurAssess)
             {
-                m_AssessTime.text = GuildStrParser.F_GetGuildBossTime(iH, iM, iS) + MU.Define.GuildText.v_HouFuBenJieSu;
+                m_AssessTime.text = GuildStrParser.F_GetGuildBossTime(iH, iM, iS) + GuildText.v_HouFuBenJieSu;
             } else 
             {
-                m_AssessTime.text = GuildStrParser.F_GetGuildBossTime(iH, iM, iS) + MU.Define.GuildText.v_HouJiangWei + Assess + MU.Define.GuildText.v_JiPingJia;
+                m_AssessTime.text = GuildStrParser.F_GetGuildBossTime(iH, iM, iS) + GuildText.v_HouJiangWei + Assess + GuildText.v_JiPingJia;
             }
         }
 

@@ -11,6 +11,7 @@ using MU.Common;
 using MU.Data.Config;
 using MU.Scence.Battle.Model;
 using MU.Scence.Battle;
+using MU.AppEvaluate;
 using LitJson;
 
 namespace MU.UI.Mail

@@ -115,7 +115,7 @@ namespace MU.UI.NewArtifact
         }
 
         void GoToBtnHandler() {
-            Common.Util.F_FastToOtherPanel(313.ToString());
+            MU.Common.Util.F_FastToOtherPanel(313.ToString());
         }
 
         private void onInititem(GameObject obj, int index) {

@@ -81,7 +81,7 @@ namespace MU.UI.PayFunction
             m_RingId = Id;
             // The int id is cast straight to EM_RingType, so the ids must match that enum. If no
             // data is found, only the name and stored id change.
-            Base.Ring.RingData ringdata = Ring.RingMgr.GetInstance().v_model.F_GetRingData((Define.EM_RingType)Id);
+            MU.Base.Ring.RingData ringdata = MU.Ring.RingMgr.GetInstance().v_model.F_GetRingData((Define.EM_RingType)Id);
             if (ringdata != null)
             {
                 //赋值图标
@@ -126,7 +126,7 @@ namespace MU.UI.PayFunction
                 // If the attribute string is empty, the label keeps whatever text it held before.
                 if (!string.IsNullOrEmpty(attribute))
                 {
-                    m_normalAttrL.text = Common.UtilItem.F_GetCommonAttr(attribute);
+                    m_normalAttrL.text = MU.Common.UtilItem.F_GetCommonAttr(attribute);
                 }
 
             }

@@ -72,7 +72,7 @@ namespace MU.UI.Relation
 			{
 				this.m_ApplyName.text = GuildStrParser.F_FilterName(this.m_Info.playerName);
 				this.m_ApplyLevel.text = string.Empty + this.m_Info.level;
-				Common.Util.F_SetLevelState(this.m_Info.level, this.m_levelSp, this.m_ApplyLevel, false);
+				MU.Common.Util.F_SetLevelState(this.m_Info.level, this.m_levelSp, this.m_ApplyLevel, false);
 				this.m_LevelNode.Reposition();
 				BattleMgr.GetInstance().V_UserModel.F_SetPlayerNewTitleName(this.m_Info.newTitleId, this.m_NewTitleLab, null, false, 35, null, null);
 				Vector3 localPosition = this.m_ApplyName.gameObject.transform.localPosition;

@@ -106,9 +106,9 @@ namespace MU.UI.Ring
             UnBindModel(EM_DiamondModelMsg.Diamond, onDiamondChange);
             UnBindModel(EM_DiamondModelMsg.Baptize, onDiamondBaptize);
             UnBindModel(EM_DiamondModelMsg.UnlockSkill, onUnlockSkill);
-            string modelName = Bag.BagMgr.GetInstance().V_BagModel.GetModelName();
-            Bag.BagMgr.GetInstance().V_BagModel.RemoveEventHandler(modelName + EM_BagEventType.ChangeBagItem, getItem);
-            Bag.BagMgr.GetInstance().V_BagModel.RemoveEventHandler(modelName + EM_BagEventType.AddBagItem, getItem);
+            string modelName = MU.Bag.BagMgr.GetInstance().V_BagModel.GetModelName();
+            MU.Bag.BagMgr.GetInstance().V_BagModel.RemoveEventHandler(modelName + EM_BagEventType.ChangeBagItem, getItem);
+            MU.Bag.BagMgr.GetInstance().V_BagModel.RemoveEventHandler(modelName + EM_BagEventType.AddBagItem, getItem);
             // Data ref
             if (m_itemList != null)
                 m_itemList.Clear();
@@ -142,9 +142,9 @@ namespace MU.UI.Ring
             BindModel(EM_DiamondModelMsg.Diamond, onDiamondChange);
             BindModel(EM_DiamondModelMsg.Baptize, onDiamondBaptize);
             BindModel(EM_DiamondModelMsg.UnlockSkill, onUnlockSkill);
-            string modelName = Bag.BagMgr.GetInstance().V_BagModel.GetModelName();
-            Bag.BagMgr.GetInstance().V_BagModel.AddEventHandler(modelName + EM_BagEventType.ChangeBagItem, getItem);
-            Bag.BagMgr.GetInstance().V_BagModel.AddEventHandler(modelName + EM_BagEventType.AddBagItem, getItem);
+            string modelName = MU.Bag.BagMgr.GetInstance().V_BagModel.GetModelName();
+            MU.Bag.BagMgr.GetInstance().V_BagModel.AddEventHandler(modelName + EM_BagEventType.ChangeBagItem, getItem);
+            MU.Bag.BagMgr.GetInstance().V_BagModel.AddEventHandler(modelName + EM_BagEventType.AddBagItem, getItem);
             // Data
             m_typeDatas.Clear();
             m_typeDatas.Add(new TypeData(Localization.Get("magic_ring_unlock4"), "magic_sword",
@@ -276,7 +276,7 @@ namespace MU.UI.Ring
             // refreshItemArea and onFunClick index by m_currentSel against these three.
             for (int i = 0; i < 3; i++)
             {
-                m_itemNums.Add(i < m_itemList.Count ? Bag.BagMgr.GetInstance().V_BagModel.F_GetItemCount(m_itemList[i].q_id) : 0);
+                m_itemNums.Add(i < m_itemList.Count ? MU.Bag.BagMgr.GetInstance().V_BagModel.F_GetItemCount(m_itemList[i].q_id) : 0);
             }
         }
 

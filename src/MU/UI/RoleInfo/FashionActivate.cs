@@ -115,7 +115,7 @@ namespace MU.UI.RoleInfo
         {
             _ConsumeItem.F_InitItem(_itemBase.V_Cfg);
 
-            int myCount = Bag.BagMgr.GetInstance().V_BagModel.F_GetItemCount(_itemBase.V_Cfg.q_id);
+            int myCount = MU.Bag.BagMgr.GetInstance().V_BagModel.F_GetItemCount(_itemBase.V_Cfg.q_id);
             int nowCount = FashionMgr.GetInstance().Model.GetActiveFashionLevelByItemId(_itemBase.V_Cfg.q_id);
             // Level 3 is the cap: the consume slot is replaced by the max notice, and activation
             // needs both a level below 3 and at least one owned copy.
@@ -176,7 +176,7 @@ namespace MU.UI.RoleInfo
         public void OnActivate()
         {
             int nowCount = FashionMgr.GetInstance().Model.GetActiveFashionLevelByItemId(_itemBase.V_Cfg.q_id);
-            int myCount = Bag.BagMgr.GetInstance().V_BagModel.F_GetItemCount(_itemBase.V_Cfg.q_id);
+            int myCount = MU.Bag.BagMgr.GetInstance().V_BagModel.F_GetItemCount(_itemBase.V_Cfg.q_id);
 
             // Repeats the button's check at click time, since bag count or level may have changed
             // after the last refresh.

@@ -267,7 +267,7 @@ namespace MU.UI.RoleInfo
                 m_IsFullLv = false;
                 string s = curExp.ToString();
                 long nextRequireExp = cfg.q_exp * m_ExpBase;
-                m_ExpBarLabel.text = string.Format("{0}/{1}", Common.Util.F_NumString(curExp), Common.Util.F_NumString(nextRequireExp));
+                m_ExpBarLabel.text = string.Format("{0}/{1}", MU.Common.Util.F_NumString(curExp), MU.Common.Util.F_NumString(nextRequireExp));
                 float expRatio = (float)((double)curExp / (double)nextRequireExp);
                 m_ExpBar.value = expRatio;
                 m_ReverseExpBar.value = 1 - expRatio;

@@ -119,7 +119,7 @@ namespace MU.UI.SelRole
 
             if (Info != null)
             {
-                switch (Common.UtilJob.F_GetBaseJob(v_Info.job))
+                switch (MU.Common.UtilJob.F_GetBaseJob(v_Info.job))
                 {
                     case EM_JobSystemType.BowmenSystem:
                         {

@@ -79,7 +79,7 @@ namespace MU.UI.Share
                         UIManager.GetInstance().F_CloseWin(EM_WinType.WinWeekShare);
                         FaceBookMgr.GetInstance().v_model.V_bShowEffect = true;
 
-                        Common.Util.F_FastToOtherPanel(this.m_Info.m_winId, this.m_Info.m_PageId, this.m_Info.m_IndexId);
+                        MU.Common.Util.F_FastToOtherPanel(this.m_Info.m_winId, this.m_Info.m_PageId, this.m_Info.m_IndexId);
                         return;
                     }
                 }

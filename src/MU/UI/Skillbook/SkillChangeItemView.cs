@@ -1,3 +1,4 @@
+using Core.Panel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -169,7 +170,7 @@ namespace MU.UI.Skillbook
                     {
                         List<string> _paramList = new List<string>();
                         _paramList.Add(_ringCfg.q_name);
-                        _sysMsgStr = Common.Util.F_ParseStaticStrByList(_sysMsg.q_system_message, _paramList);
+                        _sysMsgStr = MU.Common.Util.F_ParseStaticStrByList(_sysMsg.q_system_message, _paramList);
                     }
                     object[] _param = new object[] { _sysMsgStr };
                     UIManager.GetInstance().F_ShowTips(MU.Define.EM_TipsType.SystemTips, _param, false, true);

@@ -411,11 +411,11 @@ namespace MU.UI.TalismanUI
                 {
                     // NGUI colour tags mark the cost red when dust falls short and white
                     // otherwise.
-                    m_NeedDust.text = "[ff0005ff]" + Common.Util.getShowStringByNum(totalDust) + "/" + Common.Util.getShowStringByNum(dust);
+                    m_NeedDust.text = "[ff0005ff]" + MU.Common.Util.getShowStringByNum(totalDust) + "/" + MU.Common.Util.getShowStringByNum(dust);
                 }
                 else
                 {
-                    m_NeedDust.text = "[ffffffff]" + Common.Util.getShowStringByNum(totalDust) + "/" + Common.Util.getShowStringByNum(dust);
+                    m_NeedDust.text = "[ffffffff]" + MU.Common.Util.getShowStringByNum(totalDust) + "/" + MU.Common.Util.getShowStringByNum(dust);
                 }
             }
         }
@@ -707,11 +707,11 @@ namespace MU.UI.TalismanUI
                 long curTotalDust = TalismanMgr.GetInstance().V_Model.V_Dust;
                 if (dust > curTotalDust)
                 {
-                    m_NeedDust.text = "[ff0005ff]" + Common.Util.getShowStringByNum(curTotalDust) + "/" + Common.Util.getShowStringByNum(dust);
+                    m_NeedDust.text = "[ff0005ff]" + MU.Common.Util.getShowStringByNum(curTotalDust) + "/" + MU.Common.Util.getShowStringByNum(dust);
                 }
                 else
                 {
-                    m_NeedDust.text = "[ffffffff]" + Common.Util.getShowStringByNum(curTotalDust) + "/" + Common.Util.getShowStringByNum(dust);
+                    m_NeedDust.text = "[ffffffff]" + MU.Common.Util.getShowStringByNum(curTotalDust) + "/" + MU.Common.Util.getShowStringByNum(dust);
                 }
             }
         }

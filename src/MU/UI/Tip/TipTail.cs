@@ -278,7 +278,7 @@ namespace MU.UI.Tip
             }
             else
             {
-                msg = Common.Util.F_Time2TimeString2(leftTime);
+                msg = MU.Common.Util.F_Time2TimeString2(leftTime);
                 msg = string.Format(Localization.Get("design_costbox_time_desc1"), msg);
             }
             // Once the required consumption is reached, this message replaces the countdown or the
@@ -487,7 +487,7 @@ namespace MU.UI.Tip
             if (m_equipItem != null)
             {
                 int steplv = m_equipItem.V_Cfg.q_equip_steplv;
-                level = Common.Util.F_Num2CNString(steplv);
+                level = MU.Common.Util.F_Num2CNString(steplv);
                 // A step level of 0 or less adds no suffix. The number is formatted before this
                 // check, but only used when it is positive.
                 if (steplv > 0)

@@ -63,7 +63,7 @@ namespace MU.UI.activity
             m_Lv = cfg.q_level;
             // Only the level digits inside the description are swapped for the converted level
             // text, so a description that holds those digits elsewhere is changed there too.
-            m_NameLabel.text = cfg.q_describe.Replace(m_Lv.ToString(), Common.Util.F_ChageToSoulLevelSt(m_Lv));
+            m_NameLabel.text = cfg.q_describe.Replace(m_Lv.ToString(), MU.Common.Util.F_ChageToSoulLevelSt(m_Lv));
             m_TipLabel.text = cfg.q_tips;
             // Every mark is reset before the branches below, so each branch only has to switch on
             // what applies to it.

@@ -33,7 +33,7 @@ namespace MU.UI.activity
             int qualityType = Manager.DBMgr.GetInstance().V_ItemConfigDB.GetItemConfigInfo(p_Id).q_quality_lv;
             if (qualityType > 1)
             {
-                m_EffectBgSpr.spriteName = Common.UtilItem.F_GetItemQualitySprName(qualityType);
+                m_EffectBgSpr.spriteName = MU.Common.UtilItem.F_GetItemQualitySprName(qualityType);
                 m_EffectBgSpr.gameObject.SetActive(true);
             }
             else

@@ -1,3 +1,4 @@
+using Core.Panel;
 using MU.Bag;
 using MU.Common;
 using MU.Data.Config;

@@ -299,7 +299,7 @@ namespace MU.UI.activity
             {
                 if (m_TxtActivityRemainTime != null && QixiActivityMgr.F_GetInstance().V_Model.V_QixiDonateServerData != null)
                 {
-                    m_TxtActivityRemainTime.text = Common.Util.F_CaculateRemainTime(QixiActivityMgr.F_GetInstance().V_Model.V_QixiDonateServerData.activityCloseTime);
+                    m_TxtActivityRemainTime.text = MU.Common.Util.F_CaculateRemainTime(QixiActivityMgr.F_GetInstance().V_Model.V_QixiDonateServerData.activityCloseTime);
                 }
             }
         }

@@ -111,7 +111,7 @@ namespace MU.UI.activity
             {
                 FunctionOpenMgr.GetInstance().V_Model.F_FilerFunction(EM_FunctionType.CollectWord, true);
             }
-            m_timeLabel.text = string.Format(Localization.Get("design_activity_collect_text5"), Common.Util.RoudTiemTextForSecs(restSec));  
+            m_timeLabel.text = string.Format(Localization.Get("design_activity_collect_text5"), MU.Common.Util.RoudTiemTextForSecs(restSec));  
         }
 
         string toZero(int pValue)

@@ -1,3 +1,4 @@
+using Core.Panel;
 #region using
 
 using UnityEngine;

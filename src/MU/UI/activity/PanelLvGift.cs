@@ -1,3 +1,5 @@
+using Core.Panel;
+using Core.Timer;
 #region using
 
 using MU.Common;

@@ -68,7 +68,7 @@ namespace MU.UI.activity
 
                 bool isFitJob = false;
                 // Entries with three or fewer fields are shown for every job.
-                if (itemSize > 3 && !Common.UtilJob.IsFitJob(itemStr[3], job))
+                if (itemSize > 3 && !MU.Common.UtilJob.IsFitJob(itemStr[3], job))
                 {
                     isFitJob = true;
                 }

@@ -7,7 +7,7 @@ using MU.Scence.Battle;
 using MU.Scence.GameLogin;
 using Core.Timer;
 using UnityEngine;
-using Log = MU.Common.Debuger;
+using Log = Debuger;
 
 namespace MU.UI.notice
 {

@@ -12,6 +12,7 @@ using MU.Common;
 using MU.Property;
 
 using System;
+using MU.AppEvaluate;
 
 namespace MU.UI.rune
 {

@@ -144,7 +144,7 @@ namespace MU.UI.EquipMake
             if (this.m_SelectID > 0L)
             {
                 this.m_NoneGo1.SetActive(false);
-                this.m_Item = Bag.BagMgr.GetInstance().F_GetEquipItem(this.m_SelectID);
+                this.m_Item = MU.Bag.BagMgr.GetInstance().F_GetEquipItem(this.m_SelectID);
                 if (this.m_Item != null)
                 {
                     this.PutIcon(this.m_Item);
@@ -313,7 +313,7 @@ namespace MU.UI.EquipMake
                     if (confirmed)
                     {
                         // The last argument 1 asks for the diamond-guaranteed refine.
-                        Bag.BagMgr.GetInstance().V_EquipMakNetLogic.F_ReqEquipPurify(this.m_SelectID, (byte) this.m_CurType, 1);
+                        MU.Bag.BagMgr.GetInstance().V_EquipMakNetLogic.F_ReqEquipPurify(this.m_SelectID, (byte) this.m_CurType, 1);
                         // The "never remind" choice is stored only when the player confirms.
                         m_NotAlertDiamondTips = (bool) args[1];
                     }
@@ -448,7 +448,7 @@ namespace MU.UI.EquipMake
             {
                 foreach (long id in this.m_EquipItemDict.Keys)
                 {
-                    Property.CEquipItem item = Bag.BagMgr.GetInstance().F_GetEquipItem(id);
+                    Property.CEquipItem item = MU.Bag.BagMgr.GetInstance().F_GetEquipItem(id);
                     if (!item.F_CanPurify())
                     {
                         disableList.Add(id);
@@ -491,8 +491,8 @@ namespace MU.UI.EquipMake
         {
             ids.Sort(delegate (long obj1, long obj2)
             {
-                Property.CEquipItem item1 = Bag.BagMgr.GetInstance().F_GetEquipItem(obj1);
-                Property.CEquipItem item2 = Bag.BagMgr.GetInstance().F_GetEquipItem(obj2);
+                Property.CEquipItem item1 = MU.Bag.BagMgr.GetInstance().F_GetEquipItem(obj1);
+                Property.CEquipItem item2 = MU.Bag.BagMgr.GetInstance().F_GetEquipItem(obj2);
                 int result = item1.V_Cfg.q_kind.CompareTo(item2.V_Cfg.q_kind);
                 if (result != 0)
                 {
@@ -552,7 +552,7 @@ namespace MU.UI.EquipMake
         {
             if (this.m_SelectID > 0L)
             {
-                this.m_Item = Bag.BagMgr.GetInstance().F_GetEquipItem(this.m_SelectID);
+                this.m_Item = MU.Bag.BagMgr.GetInstance().F_GetEquipItem(this.m_SelectID);
                 this.RefreshCurSelectInfo();
                 if (this.m_EquipItemDict.ContainsKey(this.m_SelectID))
                 {
@@ -599,7 +599,7 @@ namespace MU.UI.EquipMake
                         }
                         else if (!this.F_AlertDiamondComsume())
                         {
-                            Bag.BagMgr.GetInstance().V_EquipMakNetLogic.F_ReqEquipPurify(this.m_SelectID, (byte) this.m_CurType, 1);
+                            MU.Bag.BagMgr.GetInstance().V_EquipMakNetLogic.F_ReqEquipPurify(this.m_SelectID, (byte) this.m_CurType, 1);
                         }
                     }
                     else if (num2 != 0)
@@ -617,7 +617,7 @@ namespace MU.UI.EquipMake
                                 bool confirmed = (bool) args[0];
                                 if (confirmed)
                                 {
-                                    Bag.BagMgr.GetInstance().V_EquipMakNetLogic.F_ReqEquipPurify(this.m_SelectID, (byte) this.m_CurType, 0);
+                                    MU.Bag.BagMgr.GetInstance().V_EquipMakNetLogic.F_ReqEquipPurify(this.m_SelectID, (byte) this.m_CurType, 0);
                                 }
                                 if (args.Length > 1)
                                 {
@@ -626,9 +626,9 @@ namespace MU.UI.EquipMake
                                     {
                                         // Suppressed warning ids are kept in the bag model, so
                                         // RefreshAttrInfos skips them for any item from now on.
-                                        if (!Bag.BagMgr.GetInstance().V_BagModel.V_EquPurifyWarningList.Contains(num2))
+                                        if (!MU.Bag.BagMgr.GetInstance().V_BagModel.V_EquPurifyWarningList.Contains(num2))
                                         {
-                                            Bag.BagMgr.GetInstance().V_BagModel.V_EquPurifyWarningList.Add(num2);
+                                            MU.Bag.BagMgr.GetInstance().V_BagModel.V_EquPurifyWarningList.Add(num2);
                                         }
                                         // If the accepted id equals track 1's flag, track 1's flag
                                         // is cleared; otherwise track 2's flag is cleared.
@@ -647,7 +647,7 @@ namespace MU.UI.EquipMake
                     }
                     else
                     {
-                        Bag.BagMgr.GetInstance().V_EquipMakNetLogic.F_ReqEquipPurify(this.m_SelectID, (byte) this.m_CurType, 0);
+                        MU.Bag.BagMgr.GetInstance().V_EquipMakNetLogic.F_ReqEquipPurify(this.m_SelectID, (byte) this.m_CurType, 0);
                     }
                 }
             }
@@ -731,7 +731,7 @@ namespace MU.UI.EquipMake
                         // q_fail_reduce 5 shows 0.
                         int lv = Mathf.Max(this.m_Item.V_EquPurifyLv1 - cfg.q_fail_reduce, 0);
                         str = string.Format(Localization.Get("equipPurify_tip_5"), lv);
-                        if ((cfg.q_tips != 0) && !Bag.BagMgr.GetInstance().V_BagModel.V_EquPurifyWarningList.Contains(cfg.q_tips))
+                        if ((cfg.q_tips != 0) && !MU.Bag.BagMgr.GetInstance().V_BagModel.V_EquPurifyWarningList.Contains(cfg.q_tips))
                         {
                             this.m_DegradFlag1 = cfg.q_tips;
                         }
@@ -822,7 +822,7 @@ namespace MU.UI.EquipMake
                     {
                         int val = Mathf.Max(this.m_Item.V_EquPurifyLv2 - cfg.q_fail_reduce, 0);
                         str = string.Format(Localization.Get("equipPurify_tip_5"), val);
-                        if ((cfg.q_tips != 0) && !Bag.BagMgr.GetInstance().V_BagModel.V_EquPurifyWarningList.Contains(cfg.q_tips))
+                        if ((cfg.q_tips != 0) && !MU.Bag.BagMgr.GetInstance().V_BagModel.V_EquPurifyWarningList.Contains(cfg.q_tips))
                         {
                             this.m_DegradFlag2 = cfg.q_tips;
                         }
@@ -960,7 +960,7 @@ namespace MU.UI.EquipMake
             EventDelegate.Add(this.m_Tog2.onChange, new EventDelegate.Callback(this.OnTog2));
             EventDelegate.Add(this.m_Tog3.onChange, new EventDelegate.Callback(this.OnTog3));
             this.m_Tog1.value = true;
-            this.Init(Bag.BagMgr.GetInstance().V_BagModel);
+            this.Init(MU.Bag.BagMgr.GetInstance().V_BagModel);
             this.BindModel(Define.EM_BagEventType.EquInfoChange, new Core.MVC.Notifier.StandardDelegate(this.OnEquipChange));
             // The list must be filled and sorted before the default selection picks the first grid
             // child.

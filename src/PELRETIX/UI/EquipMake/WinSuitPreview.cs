@@ -80,7 +80,7 @@ namespace MU.UI.EquipMake
                 }
             }
             m_AttLabel.text = string.Format(Localization.Get("ItemTip_Color2"), string.Format(Localization.Get("design_newsuit_desc9"), cfg.q_equip_steplv));
-            m_AttLabel.text += Common.UtilItem.F_GetSuitInfo(cfg.q_id);
+            m_AttLabel.text += MU.Common.UtilItem.F_GetSuitInfo(cfg.q_id);
 
             // An empty slot passes model ID 0.
             var dressId = mainHand == null ? 0 : mainHand.V_ModelID;

@@ -294,7 +294,7 @@ namespace MU.UI.Horse
                 string temp1 = Localization.Get("design_horse_extra_desc1");
                 // The level is written in Chinese numerals with line breaks under the tier prefix.
                 // A layer of 0 or less leaves the old display unchanged.
-                string temp2 = Localization.Get("horse_PanelHorse_desc6")+"\n" + Common.Util.F_Num2CNStringWithLineFeeding(level);
+                string temp2 = Localization.Get("horse_PanelHorse_desc6")+"\n" + MU.Common.Util.F_Num2CNStringWithLineFeeding(level);
 
                 if (m_layerTxt != null)
                 {

@@ -102,7 +102,7 @@ namespace MU.UI.HorseSkill
         string F_SetHorseLayer(int layer)
         {
             string temp1 = Localization.Get("design_horse_extra_desc1");
-            string temp2 = Localization.Get("horse_PanelHorse_desc6") + Common.Util.F_Num2CNString(layer);
+            string temp2 = Localization.Get("horse_PanelHorse_desc6") + MU.Common.Util.F_Num2CNString(layer);
             return temp2;
         }
 

@@ -402,7 +402,7 @@ namespace MU.Scence.Battle.Logic
             var msg = pInfo as ResDeblockingMessage;
 
             //播放升阶成功界面
-            Core.Panel.UIManager.GetInstance().F_ShowWin(EM_WinType.WinEudemonUpLvSucceed, true, (BaseWindow v) =>
+            Core.Panel.UIManager.GetInstance().F_ShowWin(EM_WinType.WinEudemonUpLvSucceed, true, (Core.Panel.BaseWindow v) =>
              {
                  WinEudemonUpLvSucceed win = v as WinEudemonUpLvSucceed;
                  if (null != win)

@@ -1,6 +1,7 @@
 namespace MU.Scence.Battle.Model
 {
     using Core.Timer;
+    using Manager;
     using Scence.Battle;
 
     public class CActivityData

@@ -1,3 +1,4 @@
+using Core.Panel;
 using System.Collections.Generic;
 using MU.Data.Config;
 using MU.Data.Net;

@@ -1889,7 +1889,7 @@ namespace MU.Scence.Battle.Model
             object[] param = new object[] { npcId, taskModelId, Obj, strTitle };
             UIManager.GetInstance().F_ShowTips(EM_TipsType.TaskCollectTips, param);
         }
-        public void F_StopGather(bool Success)
+        public void F_StopGather(bool Success = false)
         {
             // While the current task is collecting for delivery and its collect object has
             // v_CanStop false, the call returns early: the tips stay open and m_CurTask is kept.
