@@ -201,7 +201,7 @@ public class CrossServerAllianceItemInfo : MonoBehaviour
     /// </summary>
     void ClickBtnHandler()
     {
-        EntityView.UserView UserView = BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
+        MU.Scence.Battle.EntityView.UserView UserView = BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
         if (BattleMgr.GetInstance().V_UserModel.V_AutoFightState)
         {
             UserView.AutoFightMove = true;

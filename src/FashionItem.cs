@@ -57,6 +57,21 @@ public class FashionItem : ItemIconBase
         }
     }
 
+    /// <summary>
+    /// Hides the quality frame and the glow behind the icon (a locked costume shows neither).
+    /// </summary>
+    public void HideQualityMark()
+    {
+        if (m_QualitySpr != null)
+        {
+            m_QualitySpr.gameObject.SetActive(false);
+        }
+        if (m_EffectBgSpr != null)
+        {
+            m_EffectBgSpr.gameObject.SetActive(false);
+        }
+    }
+
     private void ShowHasGot()
     {
         if (m_SpHasGot)

@@ -228,7 +228,7 @@ public class PanelAccountSet : BaseTabPanel
 
     private void FBBind()
     {
-        PhoneHelper.GetInstance().F_DORLEDORBindFacebook();
+        PhoneHelper.GetInstance().F_HWSDKBindFacebook();
     }
 
     /// <summary>
@@ -254,7 +254,7 @@ public class PanelAccountSet : BaseTabPanel
                     bool result = (bool)b[0];
                     if (result)
                     {
-                        PhoneHelper.GetInstance().F_DORLEDORUnBindFacebook();
+                        PhoneHelper.GetInstance().F_HWSDKUnBindFacebook();
                     }
                 }
             });
@@ -263,7 +263,7 @@ public class PanelAccountSet : BaseTabPanel
 
     private void GPBind()
     {
-        PhoneHelper.GetInstance().F_DORLEDORBindGooglePlay();
+        PhoneHelper.GetInstance().F_HWSDKBindGooglePlay();
     }
 
     private void GPUnbind()
@@ -285,7 +285,7 @@ public class PanelAccountSet : BaseTabPanel
                     bool result = (bool)b[0];
                     if (result)
                     {
-                        PhoneHelper.GetInstance().F_DORLEDORUnBindGooglePlay();
+                        PhoneHelper.GetInstance().F_HWSDKUnBindGooglePlay();
                     }
                 }
             });
@@ -294,7 +294,7 @@ public class PanelAccountSet : BaseTabPanel
 
     private void GCBind()
     {
-        PhoneHelper.GetInstance().F_DORLEDORBindGameCenter();
+        PhoneHelper.GetInstance().F_HWSDKBindGameCenter();
     }
 
     private void FBLick()
@@ -321,7 +321,7 @@ public class PanelAccountSet : BaseTabPanel
                     bool result = (bool)b[0];
                     if (result)
                     {
-                        PhoneHelper.GetInstance().F_DORLEDORUnBindGameCenter();
+                        PhoneHelper.GetInstance().F_HWSDKUnBindGameCenter();
                     }
                 }
             });
@@ -408,11 +408,11 @@ public class PanelAccountSet : BaseTabPanel
                 bool result = (bool)b[0];
                 if (result)
                 {
-                    PhoneHelper.GetInstance().F_DorleDorGooglePlayLogin();
+                    PhoneHelper.GetInstance().F_HwSDKGooglePlayLogin();
                 }
                 else
                 {
-                    PhoneHelper.GetInstance().F_DorleDorFacebookLogin();
+                    PhoneHelper.GetInstance().F_HwSDKFacebookLogin();
                 }
             }
         }, false);

@@ -84,7 +84,7 @@ public class PanelCrossServerAlianceDungeonInfo : BaseTabPanel
         BindModel(EM_CrossServerAllianceEventType.UpdateGuildWarPanelInfo, UpdatePanelInfo);
         CrossServerMgr.GetInstance().V_NetLogic.F_ReqGuildWarPanelInfo();
         frameCount = Time.time;
-        EntityView.UserView UserView = MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
+        MU.Scence.Battle.EntityView.UserView UserView = MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
         if(UserView != null)
         {
             UserView.F_CrossServerAlliaceChangeNameColor();
@@ -145,7 +145,7 @@ public class PanelCrossServerAlianceDungeonInfo : BaseTabPanel
             m_rankList = null;
         }
         CrossServerMgr.GetInstance().V_Model.V_IsAllianceDefend = false;
-        EntityView.UserView UserView = MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
+        MU.Scence.Battle.EntityView.UserView UserView = MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
         if (UserView != null)
         {
             UserView.F_CrossServerAlliaceChangeNameColor();

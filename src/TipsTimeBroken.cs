@@ -1,5 +1,6 @@
 using Core.Panel;
 using MU;
+using Define = MU.Define;
 using MU.Entity;
 using MU.Manager;
 using MU.Scence.Battle;

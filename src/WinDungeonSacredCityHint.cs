@@ -12,7 +12,6 @@ using MU.UI;
 using MU.UI.Base;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
-using GameRes = Data.Config;
 
 /// <summary>
 /// Plain notice window that can always open and holds no state.

@@ -108,6 +108,8 @@ public class UIPlayAnimation : MonoBehaviour
 
 	void OnClick() { if (enabled && trigger == Trigger.OnClick) Play(true, false); }
 
+	public void Play() { Play(true, false); }
+
 	public void Play(bool forward) { Play(forward, false); }
 
 	/// <summary>Plays the clip on the animator or animation; onFinished runs when it has played.</summary>

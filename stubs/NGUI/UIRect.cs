@@ -51,6 +51,12 @@ public abstract class UIRect : MonoBehaviour
 	public bool isAnchored { get { return isAnchoredHorizontally || isAnchoredVertically; } }
 	public bool isFullyAnchored { get { return leftAnchor.target != null && rightAnchor.target != null && topAnchor.target != null && bottomAnchor.target != null; } }
 
+	/// <summary>The nearest UIRect above this one in the hierarchy (null at the top).</summary>
+	public UIRect parent
+	{
+		get { return transform.parent != null ? transform.parent.GetComponentInParent<UIRect>() : null; }
+	}
+
 	/// <summary>The alpha this rect is drawn with: its own times its parents'.</summary>
 	public virtual float finalAlpha
 	{

@@ -114,7 +114,7 @@ namespace Core.Asset {
 		// @type：资源类型.
 		// @Async：异步加载.
 		// @needFast：优先加载，即放到加载列表的最前面.
-		public void F_GetAsset(string assetPath, Action<UnityEngine.Object> callback, Type type, bool Async, bool IsInstantiate = true, bool IsPrepareRes = false, bool IsNeedFast = false, bool forceCallBack = false, bool needDepend = false) {
+		public void F_GetAsset(string assetPath, Action<UnityEngine.Object> callback, Type type, bool Async = true, bool IsInstantiate = true, bool IsPrepareRes = false, bool IsNeedFast = false, bool forceCallBack = false, bool needDepend = false) {
 			Debuger.Log("------- F_GetAsset :" + assetPath);
 			if (string.IsNullOrEmpty(assetPath)) {
 				Debuger.LogError("F_GetAsset assetPath == NULL");

@@ -48,6 +48,12 @@ namespace Core.MVC
             _bindModel = pModel;
         }
 
+        // The typed form some views call (Init<ActivityModel>(...)): same as Init(model).
+        public void Init<T>(T pModel) where T : Model
+        {
+            Init((Model)pModel);
+        }
+
         public void BindModel(Enum pEvent, Notifier.StandardDelegate pHandler)
         {
             if (_bindModel == null)

@@ -421,7 +421,7 @@ namespace Core.Panel
         /// <summary>
         /// Not enough diamonds: the recharge reminder; pCallBack gets the answer.
         /// </summary>
-        public void F_ShowBuyGoldPanel(Action<EM_AlertType, object[]> pCallBack, bool isAsync)
+        public void F_ShowBuyGoldPanel(Action<EM_AlertType, object[]> pCallBack = null, bool isAsync = false)
         {
             F_ShowAlert(EM_AlertType.SystemPayAlert, null, null, pCallBack, isAsync, false);
         }
@@ -515,9 +515,13 @@ namespace Core.Panel
             }
         }
 
-        public void F_ShowSystemTips(int pMsgId)
+        public void F_ShowSystemTips(int pMsgId, params object[] pArgs)
         {
-            F_ShowSystemMsgTips(pMsgId);
+            string text = DBMgr.GetInstance().V_SystemmessageConfigDB.Get(pMsgId, pArgs);
+            if (!string.IsNullOrEmpty(text))
+            {
+                F_ShowTips(EM_TipsType.SystemTips, new object[] { text }, false, true);
+            }
         }
 
         public void F_ShowSystemMessageEx(int pMsgId)

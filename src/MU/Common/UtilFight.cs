@@ -149,7 +149,7 @@ namespace MU.Common
                 BattleMgr.GetInstance().V_AllViewMgr.V_UserView.V_ReachAction = () =>
                 {
                     BattleMgr.GetInstance().V_AllViewMgr.V_UserView.V_ReachAction = null;
-                    BattleMgr.GetInstance().V_AllViewMgr.V_UserView.F_Stop();
+                    BattleMgr.GetInstance().V_AllViewMgr.V_UserView.F_StopMove();
 
                         BattleMgr.GetInstance().V_UserModel.V_AutoFightState = true;
 

@@ -13,7 +13,7 @@ namespace MU.Common
 	/// its coloured name, whether the player can use or wear it, the stand-in ids for model ids
 	/// the config does not know, and reward strings.
 	/// </summary>
-	public static class UtilItem
+	public static partial class UtilItem
 	{
 		/// <summary>Model id of the gold (MONEY) item, the one the gold tips show.</summary>
 		public const int MONEY_ITEM_MODELID = 100012;
@@ -28,7 +28,11 @@ namespace MU.Common
 		/// </summary>
 		public static List<int> CommonItemIds = new List<int>();
 
-		/// <summary>Attributes counted as excellent on equipment / totems (empty: none, the old data form).</summary>
+		/// <summary>
+		/// Attribute types counted as excellent on equipment (q_global 359, "type_kind" pairs) and on
+		/// totems (q_global 835, a ';' list). Empty: the old data form, where every good attribute that
+		/// is not a wash attribute counts. Filled by InitUtilItemData.
+		/// </summary>
 		public static List<int> V_EKeyList = new List<int>();
 		public static List<int> V_TotemKeyList = new List<int>();
 
@@ -39,6 +43,7 @@ namespace MU.Common
 		public static void InitUtilItemData()
 		{
 			CommonItemIds.Clear();
+			InitAttrTables();
 			int first = 0;
 			List<CItem> items = CfgManager.GetInstance().getAllCfgItems<CItem>(CItem.TableName);
 			if (items != null)

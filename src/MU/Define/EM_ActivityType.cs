@@ -28,5 +28,9 @@ namespace MU.Define
         SpringFesActivity = 17, //春节活动
         LaborDayVault = 18,  //劳动节活动
         MineTask = 19, //采矿任务
+        // Spring-festival merry-go-round and red-pack activities (PanelActivityIcon); no caller
+        // or data fixes their codes, so they follow in order.
+        SpringFesMerryGoRound,
+        SpringFesRedPack,
     }
 }

@@ -55,5 +55,9 @@ namespace MU.Define
         /// 99999 sits far outside the other dungeon codes.
         /// </summary>
         CrossServer = 99999,  //跨服战场地图
+        // Named by WinRoundDone (boss-home runs, element dungeons); no caller or data fixes
+        // their codes, so they follow CrossServer in order.
+        BossHome,
+        ElementDungeon,
     }
 }

@@ -7,5 +7,8 @@ namespace MU.Define
         /// </summary>
         BaseSuit = 1,
         StrengthSuit = 2,
+        // The names CheckSuitView uses: the normal suit and the legend (surpass/strengthen) suit.
+        Normal = BaseSuit,
+        Legend = StrengthSuit,
     }
 }

@@ -1,11 +1,12 @@
 namespace MU.Define
 {
     /// <summary>
-    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// Monster config ids (int keys of the monster table) used when a map has no entry for a
+    /// monster: 999999999 stands in for an unknown boss, 888888888 for any other monster.
     /// </summary>
-    public enum EM_MonsterDefaultCfg
+    public static class EM_MonsterDefaultCfg
     {
-        Default_999999999,
-        Default_888888888,
+        public const int Default_999999999 = 999999999;
+        public const int Default_888888888 = 888888888;
     }
 }

@@ -1,11 +1,11 @@
 namespace MU.Define
 {
     /// <summary>
-    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// System message config ids (the int key GetSystemMessageConfig takes), named by their id.
     /// </summary>
-    public enum EM_SystemMessage
+    public static class EM_SystemMessage
     {
-        ID_151005,
-        ID_179009,
+        public const int ID_151005 = 151005;
+        public const int ID_179009 = 179009;
     }
 }

@@ -1,12 +1,13 @@
 namespace MU.Define
 {
     /// <summary>
-    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// A tower floor's state, passed as the int EliteTower.F_SetState reads: 0 shows it open (the
+    /// current floor), 1 locked (a floor still ahead), 2 completed (a floor already passed).
     /// </summary>
-    public enum EM_TowerState
+    public static class EM_TowerState
     {
-        Elt_Finish,
-        Elt_Now,
-        Elt_Future,
+        public const int Elt_Now = 0;
+        public const int Elt_Future = 1;
+        public const int Elt_Finish = 2;
     }
 }

@@ -152,7 +152,7 @@ namespace MU.Entity
             {
                 CEquipItem equip = new CEquipItem(V_Cfg);
                 // A critical-hit drop adds this attribute so it counts toward the quality level.
-                if (V_HaveCriticalHit)equip.V_GoodAttributes.Add((int)EM_RoleAttribute.CriticalHit_RoleFumolOpen, 1);
+                if (V_HaveCriticalHit)equip.V_GoodAttributes.Add((int)EM_GoodAttributes.knowingAttackpercent, 1);
                 return UtilItem.F_GetEquipQualityLv(equip);
             }
             // Items that are not equipment report quality 0.

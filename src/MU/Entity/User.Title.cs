@@ -2,6 +2,7 @@ using System;
 using MU.Data.Config;
 using MU.Define;
 using MU.Manager;
+using MU.Tool;
 using UnityEngine;
 
 namespace MU.Entity
@@ -35,7 +36,7 @@ namespace MU.Entity
 		/// optionally in a given font size, then lays out pTable and calls pCallBack, since the
 		/// label's width has changed.
 		/// </summary>
-		public void F_SetPlayerNewTitleName(int pTitleId, UILabel pLabel, GameObject pEffParent = null, bool pShowEff = false, int pFontSize = 0, Action pCallBack = null, UITable pTable = null)
+		public void F_SetPlayerNewTitleName(int pTitleId, UILabel pLabel, Component pEffParent = null, bool pShowEff = false, int pFontSize = 0, Action pCallBack = null, UITable pTable = null)
 		{
 			if (pLabel == null)
 			{
@@ -56,9 +57,9 @@ namespace MU.Entity
 					pLabel.fontSize = pFontSize;
 				}
 			}
-			if (pEffParent != null)
+			if (pEffParent != null && pShowEff)
 			{
-				pEffParent.SetActive(pShowEff && cfg != null && cfg.q_shining > 0);
+				pEffParent.gameObject.SetActive(cfg != null && cfg.q_shining > 0);
 			}
 			if (pTable != null)
 			{

@@ -18,9 +18,9 @@ namespace MU.Entity
 		private EM_PkState m_PkState = EM_PkState.Peace;
 		private int m_ShieldLv;
 		private int m_ShieldStep;
-		private int m_ShieldExp;
+		private long m_ShieldExp;
 		private int m_ShieldStar;
-		private int m_ShieldStarExp;
+		private long m_ShieldStarExp;
 		private int m_AttestationResult;
 		private bool m_IsInFight;
 		private int m_WorldLevel;
@@ -41,9 +41,9 @@ namespace MU.Entity
 		public int maxFatigueValue;
 		public int m_iWorldLevelExp;
 		public int V_JailState;
-		public long V_LeaveJailTime;
+		public int V_LeaveJailTime;
 		public int V_MonsterBookLv;
-		public int V_MonsterBookExp;
+		public long V_MonsterBookExp;
 		/// <summary>
 		/// Equipped monster books by slot (health, defense, attack, special).
 		/// </summary>
@@ -97,6 +97,15 @@ namespace MU.Entity
 					Refresh(EM_PlayerEvent.FightStateChange, new object[] { value });
 				}
 			}
+		}
+
+		/// <summary>
+		/// In a fight while in a pk mode other than peace (fighting players): the user is not put on
+		/// the horse automatically then.
+		/// </summary>
+		public bool V_IsInPk
+		{
+			get { return m_IsInFight && m_PkState != EM_PkState.Peace; }
 		}
 
 		public int m_iWorldLevel
@@ -157,14 +166,14 @@ namespace MU.Entity
 			m_BaseProperty = pValues != null ? new List<int>(pValues) : new List<int>();
 		}
 
-		public long F_GetBaseProperty(EM_PlayerBasePropertyType pType)
+		public int F_GetBaseProperty(EM_PlayerBasePropertyType pType)
 		{
 			int index = (int)pType;
 			if (index >= 0 && index < m_BaseProperty.Count)
 			{
 				return m_BaseProperty[index];
 			}
-			return 0L;
+			return 0;
 		}
 
 		/// <summary>
@@ -190,7 +199,7 @@ namespace MU.Entity
 			set { m_ShieldStep = value; Refresh(EM_PlayerEvent.ShieldStepChange, new object[] { value }); }
 		}
 
-		public int V_ShieldExp
+		public long V_ShieldExp
 		{
 			get { return m_ShieldExp; }
 			set { m_ShieldExp = value; Refresh(EM_PlayerEvent.ShieldExpChange, new object[] { value }); }
@@ -202,7 +211,7 @@ namespace MU.Entity
 			set { m_ShieldStar = value; Refresh(EM_PlayerEvent.ShieldStarChange, new object[] { value }); }
 		}
 
-		public int V_ShieldStarExp
+		public long V_ShieldStarExp
 		{
 			get { return m_ShieldStarExp; }
 			set { m_ShieldStarExp = value; Refresh(EM_PlayerEvent.ShieldStarExpChange, new object[] { value }); }

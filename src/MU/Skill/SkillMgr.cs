@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Core.Net.Sockets;
+using Core.Panel;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
@@ -7,6 +9,8 @@ using MU.Manager;
 using MU.Property;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
+using MU.Scence.Battle.Logic;
+using MU.Scence.Plot;
 using UnityEngine;
 
 namespace MU.Skill
@@ -21,6 +25,21 @@ namespace MU.Skill
 		private static SkillMgr m_Instance;
 		public SkillModel V_SkillModel = new SkillModel();
 
+		/// <summary>
+		/// The skill requests and the skill, shortcut and genius replies.
+		/// </summary>
+		public SkillNetLogic V_SkillLogic = new SkillNetLogic();
+
+		/// <summary>
+		/// Skills learned during a plot, announced once a window that shows skills opens.
+		/// </summary>
+		private List<CSkillItem> m_DelaySkills = new List<CSkillItem>();
+
+		/// <summary>
+		/// True while the sheep-surgery cast tip is shown.
+		/// </summary>
+		private bool m_SheepTipShown;
+
 		public static SkillMgr GetInstance()
 		{
 			if (m_Instance == null)
@@ -28,6 +47,61 @@ namespace MU.Skill
 				m_Instance = new SkillMgr();
 			}
 			return m_Instance;
+		}
+
+		private SkillMgr()
+		{
+			V_SkillLogic.F_InitEvent();
+		}
+
+		/// <summary>
+		/// Announces a newly learned skill (the new-skill float, which also puts it on a free
+		/// shortcut grid); during a plot it waits for F_OpenDelaySkill.
+		/// </summary>
+		public void F_ShowNewSkill(CSkillItem pItem)
+		{
+			if (pItem == null)
+			{
+				return;
+			}
+			if (PlotManager.GetInstance().V_InPlot)
+			{
+				m_DelaySkills.Add(pItem);
+				return;
+			}
+			UIManager.GetInstance().F_ShowFloatingPanel(EM_FloatGroupType.NewSkill, new object[] { pItem }, false);
+		}
+
+		/// <summary>
+		/// Shows the new-skill floats held back during a plot.
+		/// </summary>
+		public void F_OpenDelaySkill()
+		{
+			if (m_DelaySkills.Count == 0 || PlotManager.GetInstance().V_InPlot)
+			{
+				return;
+			}
+			List<CSkillItem> delay = new List<CSkillItem>(m_DelaySkills);
+			m_DelaySkills.Clear();
+			for (int i = 0; i < delay.Count; i++)
+			{
+				F_ShowNewSkill(delay[i]);
+			}
+		}
+
+		/// <summary>
+		/// The user moved: a sheep-surgery cast in progress is broken, its tip closes and the
+		/// user is told.
+		/// </summary>
+		public void F_CloseAndShowSheepTip()
+		{
+			if (!m_SheepTipShown)
+			{
+				return;
+			}
+			m_SheepTipShown = false;
+			UIManager.GetInstance().F_CloseTips(EM_TipsType.SheepSurgery);
+			V_SkillModel.V_SavingSkill = -1;
 		}
 
 		/// <summary>
@@ -64,6 +138,12 @@ namespace MU.Skill
 				user.transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
 			}
 			user.F_ChangeToAttack(pSkill.q_attack_id, pSkill);
+			if (pSkill.q_skill_type == (int)EM_SkillType.SheepSurgery)
+			{
+				// The cast shows its progress tip until it ends or the user moves.
+				m_SheepTipShown = true;
+				UIManager.GetInstance().F_ShowTips(EM_TipsType.SheepSurgery, pSkill.q_skillName);
+			}
 			Vector2 grid = target.V_EntityPos.V_Grid;
 			if (target.F_GetType() == EM_EntityType.Player)
 			{

@@ -302,6 +302,19 @@ namespace MU.Tool
 			return Path.Combine(this.V_PathRes, path).Replace("\\", "/");
 		}
 
+		/// <summary>
+		/// pRelative (a zip entry's folder or file name, maybe with "..") under pBase, resolved to a
+		/// full path with '/' separators, so the caller can check it stays inside pBase.
+		/// </summary>
+		public string F_PathCombinRelative(string pBase, string pRelative)
+		{
+			if (pBase == null || pRelative == null)
+			{
+				return string.Empty;
+			}
+			return Path.GetFullPath(Path.Combine(pBase, pRelative)).Replace("\\", "/");
+		}
+
 		public string F_PathCombineAssets(string path)
 		{
 			if (path == null)

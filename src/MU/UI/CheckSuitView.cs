@@ -9,6 +9,7 @@ using MU.Common;
 using MU.Manager;
 using MU.Effect;
 using MU.Scence.Battle;
+using MU.Scence.Battle.Model;
 using MU.Data.Config;
 using MU.Bag;
 using MU.Property;

@@ -18,7 +18,7 @@ namespace MU.UI
 
         void Start()
         {
-            Init<MU.Scence.Battle.Model.CUserModel>(MU.Scence.Battle.BattleMgr.GetInstance().V_UserModel);
+            Init<MU.Entity.UserModel>(MU.Scence.Battle.BattleMgr.GetInstance().V_UserModel);
             BindModel(EM_PlayerEvent.HorseInfoChange, OnRecvBagInfo);
             // The handler is registered under the event's string name, and OnDestroy must remove
             // it under the same name.

@@ -126,7 +126,7 @@ namespace MU.UI
 				// passed as both arguments. The normal use below still runs.
 				if(Scence.Plot.PlotManager.GetInstance().V_InPlot)
 				{
-					Skill.PlotSkillMgr.GetInstance().F_UserUseSkill(m_SkillInfo,Scence.Plot.PlotObjMgr.GetInstance().V_PlotView,Scence.Plot.PlotObjMgr.GetInstance().V_PlotView,false);
+					Scence.Plot.PlotSkillMgr.GetInstance().F_UserUseSkill(m_SkillInfo,Scence.Plot.PlotObjMgr.GetInstance().V_PlotView,Scence.Plot.PlotObjMgr.GetInstance().V_PlotView,false);
 				}
 				Skill.SkillMgr.GetInstance().F_UserUseSkill(m_SkillInfo,true);
 			}
@@ -177,7 +177,7 @@ namespace MU.UI
 		private void F_CheckNeedCoolDown()
 		{
 			//查看info
-			Base.CoolDown.CBaseCDInfo tCdInfo = CoolDown.CoolDownMgr.GetInstance ().F_GetSkillCDInfo (m_SkillInfo.q_skillID);
+			MU.Base.CoolDown.CBaseCDInfo tCdInfo = CoolDown.CoolDownMgr.GetInstance ().F_GetSkillCDInfo (m_SkillInfo.q_skillID);
 			if(tCdInfo != null)
 			{
 				m_MaxCD = tCdInfo.V_NeedCoolDownTime;

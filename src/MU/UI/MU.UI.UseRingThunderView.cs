@@ -172,7 +172,7 @@ namespace MU.UI
 		void F_CheckNeedCoolDown ()
 		{
 			//查看info
-			Base.CoolDown.CBaseCDInfo tCdInfo = CoolDown.CoolDownMgr.GetInstance ().F_GetSkillCDInfo (m_SkillInfo.q_skillID);
+			MU.Base.CoolDown.CBaseCDInfo tCdInfo = CoolDown.CoolDownMgr.GetInstance ().F_GetSkillCDInfo (m_SkillInfo.q_skillID);
 			if (tCdInfo != null) {
 				m_MaxCD = tCdInfo.V_NeedCoolDownTime;
 				m_CurLeftCD = tCdInfo.F_GetLastCDTime ();

@@ -85,7 +85,7 @@ namespace MU.UI
             // next queued one before the callback runs.
             long showGuard = m_CurShowGuradId;
             UIManager.GetInstance().F_ShowWin(EM_WinType.WinGuardOver, false, delegate(BaseWindow win) {
-                MU.UI.Guard.WinGuardOver guardOver = (MU.UI.Guard.WinGuardOver) win;
+                WinGuardOver guardOver = (WinGuardOver) win;
                 guardOver.F_Show(showGuard);
             }, true, false, false);
             this.OnClickCloseBtn();

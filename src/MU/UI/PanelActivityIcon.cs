@@ -1026,7 +1026,7 @@ namespace MU.UI
         private void OpenStrong()
         {
             m_BtnBianQiang.transform.FindChild("HandMark").gameObject.SetActive(false);
-            BattleMgr.GetInstance().V_GuardNetLogic.ReqFightPowerMessage();
+            BattleMgr.GetInstance().V_GuardNetLogic.ReqFightPowerMessage(BattleMgr.GetInstance().V_UserModel.V_ID);
         }
 
         private void ShowMallWin()

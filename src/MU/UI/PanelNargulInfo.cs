@@ -248,7 +248,7 @@ namespace MU.UI
                 // Changed from milliseconds to whole seconds for the tip window.
                 int tipTimer = cfg.q_start_countdown;
                 tipTimer = tipTimer / 1000;
-                UIManager.GetInstance().F_ShowWin(EM_WinType.WinNargulTip, false, (view) =>
+                UIManager.GetInstance().F_ShowWin(Define.EM_WinType.WinNargulTip, false, (view) =>
                 {
                     WinNargulTip win = view as WinNargulTip;
                     if (win != null)

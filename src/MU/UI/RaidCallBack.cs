@@ -22,7 +22,7 @@ namespace MU.UI
             Core.Panel.UIManager.GetInstance().F_ShowTips(MU.Define.EM_TipsType.SystemTips, new object[] { str }, false, true);
         }
 
-        public static void OnRaidButtonClick(MU.Define.EM_WinType winType, int curDungeonId, bool isVip, vipCallBack fun=null) {
+        public static void OnRaidButtonClick(MU.Define.EM_WinType winType, int curDungeonId, bool isVip = false, vipCallBack fun=null) {
             CDungeonBase info = DBMgr.GetInstance().V_DungeonConfigDB.F_GetDungeonBaseInfoById(curDungeonId);
             string message = string.Empty;
             if (isVip)

@@ -5,7 +5,6 @@ using UnityEngine;
 using Core.Net;
 using Core.Panel;
 
-using BW = BW.Net;
 using MU.Data;
 using MU.Data.Config;
 using MU.Data.Net;

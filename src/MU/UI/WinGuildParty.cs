@@ -110,7 +110,7 @@ namespace MU.UI
             {
                 // Server time counts seconds from 1970-01-01, turned into local time.
                 DateTime localTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-                uint serverTime = MU.Scence.Battle.BattleMgr.V_ServerTime;
+                uint serverTime = (uint)MU.Scence.Battle.BattleMgr.V_ServerTime;
                 DateTime time = localTime.AddSeconds((double)serverTime);
                 // The day keys run from 1 for Sunday to 7 for Saturday, because DayOfWeek counts
                 // from Sunday as 0.

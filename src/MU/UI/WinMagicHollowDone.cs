@@ -9,6 +9,7 @@ using MU.Scence.Battle;
 using MU.Data.Net;
 using Core.Timer;
 using MU.UI.Common;
+using MU.UI.Base;
 
 namespace MU.UI
 {

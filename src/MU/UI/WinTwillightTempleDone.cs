@@ -6,6 +6,7 @@ using MU.Data.Config;
 using MU.Define;
 using MU.Scence.Battle;
 using MU.Common;
+using MU.UI.Base;
 using MU.Manager;
 
 namespace MU.UI{

@@ -22,7 +22,7 @@ namespace MU.UI
             base.Start();
             // The size is read once on Start, so it is not refreshed while the window stays open.
             long size = GameResDownLoadMgr.GetInstance().V_DownLoadModel.F_GetAllLoadSize();
-            m_SizeLab.text = string.Format(Localization.Get("design_updatetip_desc4"), Common.FileUtil.CountSize(size));
+            m_SizeLab.text = string.Format(Localization.Get("design_updatetip_desc4"), MU.Common.FileUtil.CountSize(size));
         }
 
         public override EM_WinType F_GetWinType()

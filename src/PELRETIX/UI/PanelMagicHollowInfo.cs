@@ -318,7 +318,7 @@ namespace MU.UI
                 // q_start_countdown is in milliseconds, and integer division drops any fraction of
                 // a second.
                 timer /= 1000;
-                UIManager.GetInstance().F_ShowWin(EM_WinType.WinMagicHollowSkipLayerTip, false, view =>
+                UIManager.GetInstance().F_ShowWin(Define.EM_WinType.WinMagicHollowSkipLayerTip, false, view =>
                 {
                     var win = view as WinMagicHollowSkipLayerTip;
                     if(win != null)

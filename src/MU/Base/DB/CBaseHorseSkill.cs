@@ -140,5 +140,15 @@ namespace MU.Base.DB
 		public void F_UpdateAllAtt()
 		{
 		}
+		/// <summary>The skill id of this row's config (the group id).</summary>
+		public int q_skill_id
+		{
+			get { return cfg.q_skill_id; }
+		}
+		/// <summary>The config's learn cost, "itemId_count".</summary>
+		public string q_item
+		{
+			get { return cfg.q_item; }
+		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using MU.Data.Config;
 using MU.Manager;
+using MU.Tool;
 using MU.Define;
 using MU.Scence.Battle.EntityView;
 using MU.Scence.Battle;

@@ -35,6 +35,14 @@ namespace MU.Data.Config {
 			get { return _round_effect_time; }
 			set { _round_effect_time = value; }
 		}
+		/// <summary>
+		/// Flight speed of the skill's projectile, in thousandths (2000 flies at 2.0).
+		/// </summary>
+		private int _q_fly_speed;
+		public int q_fly_speed {
+			get { return _q_fly_speed; }
+			set { _q_fly_speed = value; }
+		}
 
 		/// <summary>
 		/// Reads the columns in table order; string columns keep only their string-table index.
@@ -45,6 +53,7 @@ namespace MU.Data.Config {
 			_effect_type = readInt();
 			idx_round_effect_id = ReadStringIdx();
 			_round_effect_time = readInt();
+			_q_fly_speed = readInt();
 			return true;
 		}
 	}

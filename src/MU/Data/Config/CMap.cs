@@ -71,6 +71,19 @@ namespace MU.Data.Config {
 			get { return _q_mapresid == null ? GetString(idx_q_mapresid) : _q_mapresid; }
 			set { _q_mapresid = value; }
 		}
+		private int _q_vip;
+		/// <summary>The VIP level a player needs to enter this map.</summary>
+		public int q_vip {
+			get { return _q_vip; }
+			set { _q_vip = value; }
+		}
+		private int idx_q_cost_gold;
+		private string _q_cost_gold;
+		/// <summary>Entry cost, "a_b": the two parts fill the map's entry prompt.</summary>
+		public string q_cost_gold {
+			get { return _q_cost_gold == null ? GetString(idx_q_cost_gold) : _q_cost_gold; }
+			set { _q_cost_gold = value; }
+		}
 
 		/// <summary>
 		/// Reads the columns in table order; string columns keep only their string-table index.
@@ -88,6 +101,8 @@ namespace MU.Data.Config {
 			_q_map_width = readInt();
 			_q_map_zones = readInt();
 			idx_q_mapresid = ReadStringIdx();
+			_q_vip = readInt();
+			idx_q_cost_gold = ReadStringIdx();
 			return true;
 		}
 	}

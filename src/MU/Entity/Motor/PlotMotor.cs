@@ -143,8 +143,8 @@ namespace MU.Entity.Motor
             if (pDistance > 0)
             {
                 m_TraceTarget = true;
-                Vector2 selfGridPos =EntityPos.EntityPos.F_World2Grid(transform.localPosition);
-                Vector2 targetGridPos =EntityPos.EntityPos.F_World2Grid(pTargetPos);
+                Vector2 selfGridPos =EntityPos.F_World2Grid(transform.localPosition);
+                Vector2 targetGridPos =EntityPos.F_World2Grid(pTargetPos);
                 if (Vector2.Distance(selfGridPos, targetGridPos) < pDistance)
                 {
                     if (null != OnTraceReach)
@@ -257,8 +257,8 @@ namespace MU.Entity.Motor
         private Vector3 GetTargetPosition(float pAngle)
         {
             //以直角三角形来算向量的长度
-            float z = Mathf.Sin((90 - pAngle) / 180 * Mathf.PI) * EntityPos.EntityPos.V_GRID_HALF_LEN * 2;
-            float x = Mathf.Cos((90 - pAngle) / 180 * Mathf.PI) * EntityPos.EntityPos.V_GRID_HALF_LEN * 2;
+            float z = Mathf.Sin((90 - pAngle) / 180 * Mathf.PI) * EntityPos.V_GRID_HALF_LEN * 2;
+            float x = Mathf.Cos((90 - pAngle) / 180 * Mathf.PI) * EntityPos.V_GRID_HALF_LEN * 2;
             return m_UserView.V_EntityPos.V_World + new Vector3(x, 0, z);
         }
         /// <summary>
@@ -313,7 +313,7 @@ namespace MU.Entity.Motor
                         //计算出只有当前的目标格子位置
                         Vector3 TargetPosition = GetTargetPosition(angle);
                         Vector2 CurrGrid = GetCurrGrid();
-                        if (false == EntityPos.EntityPos.F_IsMapBlock(TargetPosition))
+                        if (false == EntityPos.F_IsMapBlock(TargetPosition))
                         {
                             //只要一半目标位置不是障碍物，那么直接控制单位移动
                             m_MoveSpeed = (TargetPosition - transform.position).normalized * V_Speed;
@@ -382,10 +382,10 @@ namespace MU.Entity.Motor
                             //然后移动到该位置，此时如果该位置为障碍物那么无法移动到该斜坡上
                             //所以现在是加入了3格长度，让差距大一点。
                             CurrGrid += moveGrid * Const_Slide;
-                            TargetPosition = EntityPos.EntityPos.F_Grid2World(CurrGrid);
+                            TargetPosition = EntityPos.F_Grid2World(CurrGrid);
                             // If the slide cell is blocked too, the previous speed and step are
                             // left untouched.
-                            if (EntityPos.EntityPos.F_IsMapBlock(TargetPosition))
+                            if (EntityPos.F_IsMapBlock(TargetPosition))
                             {
                                 return;
                             }
@@ -407,7 +407,7 @@ namespace MU.Entity.Motor
             Vector3 vec3 = transform.position + m_MoveSpeed * Time.deltaTime;
             // The next position is checked before moving, so the player halts in place at a
             // blocked cell instead of entering it.
-            if (!EntityPos.EntityPos.F_IsMapBlock(vec3))
+            if (!EntityPos.F_IsMapBlock(vec3))
             {
                 transform.position += m_MoveSpeed * Time.deltaTime;
                 CollisionMotor.F_UpdateHeight(transform);

@@ -9,6 +9,7 @@ using MU.UI;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
 using MU.Scence.Plot;
+using JoystickMoving = MU.UI.JoystickMoving;
 using MU.Manager;
 using MU.Task;
 using MU.Common;

@@ -34,7 +34,7 @@ namespace MU.Scence.GameResDownLoad
                 string downLoadUrl = GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_WebSerUrl + "vc80/test80.zip";
                 string localPath = MU.Tool.PathHelper.GetInstance().F_PathCombineRes("test80.zip");
                 string localDir = MU.Tool.PathHelper.GetInstance().V_PathRes;
-                long fileContentLength = Core.Net.Http.HttpManager.GetFileContentLength(downLoadUrl);
+                long fileContentLength = HttpManager.GetFileContentLength(downLoadUrl);
                 resloader = new ResLoadHelper(downLoadUrl, localPath, localDir, fileContentLength, false);
                 resloader.F_BeginAnsy(null, loadOk => {
                     Debuger.Log("loadFinish");

@@ -389,7 +389,7 @@ namespace MU.UI.Bag
 
             if (isOpen)
             {
-                UIManager.GetInstance().F_ShowWin(EM_WinType.WinSoulEquip, panel =>
+                UIManager.GetInstance().F_ShowWin(EM_WinType.WinSoulEquip, false, panel =>
                 {
                     // With the as-cast, the tab is left unchanged if the panel is not a
                     // WinSoulEquip.
@@ -498,7 +498,7 @@ namespace MU.UI.Bag
 
                 // The first tab whose icon tip is set wins, in this order: build, info, join,
                 // fight, alliance. With none set, the window keeps its own default tab.
-                UIManager.GetInstance().F_ShowWin(EM_WinType.Guild, view =>
+                UIManager.GetInstance().F_ShowWin(EM_WinType.Guild, false, view =>
                 {
                     // A direct cast, so a view of another type throws InvalidCastException.
                     WinGuildView guild = (WinGuildView)view;
@@ -567,7 +567,7 @@ namespace MU.UI.Bag
 
             if (isOpen)
             {
-                UIManager.GetInstance().F_ShowWin(EM_WinType.WinMail,
+                UIManager.GetInstance().F_ShowWin(EM_WinType.WinMail, false,
                     view =>
                     {
                         //默认选择系统邮件标签

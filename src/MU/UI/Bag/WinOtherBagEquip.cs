@@ -47,7 +47,7 @@ namespace MU.UI.Bag
         [SerializeField]
         private UIButton m_btnGuild = null;
 
-        CameraData m_cameraData = null;
+        CameraData m_cameraData;
 
         bool m_bObjLoad = false;
         MU.Scence.Battle.EntityView.PlayerView m_player;

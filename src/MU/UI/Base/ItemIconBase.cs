@@ -229,6 +229,29 @@ namespace MU.UI.Base
             F_SetNumTxt(pNum > 1 ? pNum.ToString() : string.Empty);
         }
 
+        /// <summary>
+        /// A cost slot: "owned/needed", the owned count green when enough is in the bag, red
+        /// otherwise.
+        /// </summary>
+        public void F_SetNumCompareBag(long pNeed)
+        {
+            int own = MU.Bag.BagMgr.GetInstance().V_BagModel.F_GetItemCount(m_ModelId);
+            F_SetNumTxt(string.Format("{0}{1}[-]/{2}", own >= pNeed ? "[1eff00]" : "[ff0000]", own, pNeed));
+        }
+
+        /// <summary>
+        /// Shows a bag-item icon by its sprite name in place of the item's own icon.
+        /// </summary>
+        protected void SetIcon(string pIconName)
+        {
+            if (m_Icon == null || string.IsNullOrEmpty(pIconName))
+            {
+                return;
+            }
+            string iconPath = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.BagItemIcon, pIconName);
+            AtlasHelper.GetInstance().F_ChangeImageAtlas(m_Icon, iconPath, true, pIconName);
+        }
+
         public void F_SetNumTxt(string pText)
         {
             if (m_NumLabel != null)
@@ -253,7 +276,10 @@ namespace MU.UI.Base
             SetMark(m_down, pShow);
         }
 
-        public void F_RefreshEquip(bool pShow)
+        /// <summary>
+        /// Worn mark; called without an argument (the refine icon of a worn item) it shows.
+        /// </summary>
+        public void F_RefreshEquip(bool pShow = true)
         {
             SetMark(m_EquipMark, pShow);
         }

@@ -78,7 +78,7 @@ namespace MU.UI.Boss
                 parent.transform.FindChild("target").GetComponent<UILabel>().text = info.q_des;
                 if (mIcon)
                 {
-                    mIcon.F_SetNum(info.q_reward);
+                    mIcon.F_SetNumTxt(info.q_reward);
                 }
             }
             UISlider mSlider = parent.GetComponentInChildren<UISlider>(true);

@@ -39,6 +39,29 @@ namespace MU.UI.Compound
         }
 
         /// <summary>
+        /// Whether a pack item may go into an ingredient slot of the active page: not when the
+        /// page already holds it in another slot (one item can't be used twice).
+        /// </summary>
+        public bool F_CanPutCastItem(long id)
+        {
+            PanelYonghengCompound yongheng = m_SubWin as PanelYonghengCompound;
+            return yongheng == null || id <= 0 || !yongheng.F_HasEquip(id);
+        }
+
+        /// <summary>
+        /// An ingredient slot was filled with pack item id (0: emptied); the active page
+        /// recomputes what depends on its slots (the success chance).
+        /// </summary>
+        public void OnPutCastItem(long id)
+        {
+            PanelYonghengCompound yongheng = m_SubWin as PanelYonghengCompound;
+            if (yongheng != null)
+            {
+                yongheng.OnPutCastItem(id);
+            }
+        }
+
+        /// <summary>
         /// The active page shows the bag after the compound (materials used, result added).
         /// </summary>
         public void F_OnCompoundResult(bool pSuccess)

@@ -56,7 +56,7 @@ namespace MU.UI.Guild
 		/// </summary>
 		public void F_Refresh()
 		{
-			GuildPacket v_GuildPacket = GuildMgr.GetInstance().v_model.V_GuildPacket;
+			MU.Base.Guild.GuildPacket v_GuildPacket = GuildMgr.GetInstance().v_model.V_GuildPacket;
 			if (v_GuildPacket != null)
 			{
 				float num = 0f;

@@ -106,7 +106,7 @@ namespace MU.UI.Guild
 		/// bNext picks the "next level" layout over the current one. Unknown types and a null Tec
 		/// give an empty string.
 		/// </summary>
-		public static string F_GetGuildStudyLastAdd(GuildStudyType StudyType,CBannerTec Tec,bool bStudy,bool bNext)
+		public static string F_GetGuildStudyLastAdd(GuildStudyType StudyType,CBannerTec Tec,bool bStudy,bool bNext = false)
 		{
 			if(Tec!=null)
 			{

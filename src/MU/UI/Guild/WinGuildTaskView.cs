@@ -59,7 +59,7 @@ namespace MU.UI.Guild
 
             // Binds this window to the task model, so the BindModel calls below listen to that
             // model's notifications.
-            this.Init(model: TaskMgr.GetInstance().v_model);
+            this.Init(TaskMgr.GetInstance().v_model);
             BindModel(EM_TaskModel.ResGuildTaskChangeMessage, ResDailyTaskChange);
             BindModel(EM_TaskModel.ResGuildClearCdMessage, ResDailyClearCd);
             BindModel(EM_TaskModel.RandomGuildReward, ResRandomGuildReward);
@@ -173,7 +173,7 @@ namespace MU.UI.Guild
                     delegate(EM_AlertType type, object[] args)
                     {
 
-                    }, is_tili: false);
+                    }, false);
             }
         }
 
@@ -259,7 +259,7 @@ namespace MU.UI.Guild
                     delegate(EM_AlertType type, object[] args)
                     {
 
-                    }, is_tili: false);
+                    }, false);
                 }
             }
         }

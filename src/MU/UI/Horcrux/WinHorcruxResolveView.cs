@@ -212,7 +212,7 @@ namespace MU.UI.Horcrux {
 				}
 				else
 				{
-					item.F_SetData();
+					item.F_SetData(null);
 				}
 			}
 		}

@@ -266,7 +266,7 @@ namespace MU.UI.Horcrux
                         if (nowDate != null && !string.IsNullOrEmpty(nowDate.q_attr))
                         {
                             //当前属性
-                            m_conItem.F_Refresh(nowDate.q_item);
+                            m_conItem.F_Refresh(int.Parse(nowDate.q_item.Split('_')[0]));
                             
                             if (!string.IsNullOrEmpty(nowDate.q_coin))
                             {

@@ -18,7 +18,7 @@ namespace MU.UI.Horse
         private List<string> m_lastList = new List<string>();
         private List<HorseExpItem> m_TextList = new List<HorseExpItem>();
 
-        public void F_InitTipsInfo(object[] pPar)
+        public void F_InitTipsInfo(params object[] pPar)
         {
             if (pPar != null && pPar.Length > 0)
             {

@@ -110,24 +110,30 @@ namespace MU.UI
         /// <summary>
         /// 隐藏除 pKeep 外的所有锚点
         /// </summary>
-        public void F_HideAllAnchor(EM_MainUIAnchorType pKeep)
+        /// <summary>
+        /// Hides every anchor but the ones listed (callers pass one or an array).
+        /// </summary>
+        public void F_HideAllAnchor(params EM_MainUIAnchorType[] pKeep)
         {
             foreach (EM_MainUIAnchorType type in System.Enum.GetValues(typeof(EM_MainUIAnchorType)))
             {
                 GameObject anchor = GetAnchor(type);
                 if (anchor != null)
                 {
-                    anchor.SetActive(type == pKeep);
+                    anchor.SetActive(pKeep != null && System.Array.IndexOf(pKeep, type) >= 0);
                 }
             }
         }
 
-        public void F_ShowAllAnchor()
+        /// <summary>
+        /// Shows every anchor but the ones listed (none when called with no list or null).
+        /// </summary>
+        public void F_ShowAllAnchor(params EM_MainUIAnchorType[] pExcept)
         {
             foreach (EM_MainUIAnchorType type in System.Enum.GetValues(typeof(EM_MainUIAnchorType)))
             {
                 GameObject anchor = GetAnchor(type);
-                if (anchor != null)
+                if (anchor != null && (pExcept == null || System.Array.IndexOf(pExcept, type) < 0))
                 {
                     anchor.SetActive(true);
                 }

@@ -1,4 +1,5 @@
 using MU.Data.Config;
+using MU.Manager;
 using MU.Define;
 using MU.Entity;
 using MU.Scence.Battle;

@@ -12,9 +12,6 @@ using MU.Data.Net;
 using MU.Manager;
 using System.Collections.Generic;
 using Scence = MU.Scence.Battle;
-using NetEntity = MU.Data.Net.Entity;
-using PbCommon = Google.ProtocolBuffers.Collections;
-using TreeNode = MU.Common.Tree.TreeNode;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
 using UnityEngine;
@@ -127,19 +124,19 @@ using UnityEngine;
                 // A config value of 0 means no item for that slot, so nothing is equipped there.
                 if (m_NextChangeShow.q_weapon != 0)
                 {
-                    player.F_AddEquip(EM_EquWearType.MainHand, m_NextChangeShow.q_weapon);
+                    player.F_AddEquip(EM_EquWearType.MainHand, m_NextChangeShow.q_weapon, 0);
                 }
                 if (m_NextChangeShow.q_deputy_weapon != 0)
                 {
-                    player.F_AddEquip(EM_EquWearType.SecondHand, m_NextChangeShow.q_deputy_weapon);
+                    player.F_AddEquip(EM_EquWearType.SecondHand, m_NextChangeShow.q_deputy_weapon, 0);
                 }
                 if (m_NextChangeShow.q_equip != 0)
                 {
-                    player.F_AddEquip(EM_EquWearType.Armor, m_NextChangeShow.q_equip);
+                    player.F_AddEquip(EM_EquWearType.Armor, m_NextChangeShow.q_equip, 0);
                 }
                 if (m_NextChangeShow.q_wing != 0)
                 {
-                    player.F_AddEquip(EM_EquWearType.Wing, m_NextChangeShow.q_wing);
+                    player.F_AddEquip(EM_EquWearType.Wing, m_NextChangeShow.q_wing, 0);
                 }
                 
                 // Each effect id is turned into its gem level, and the view shows the glow through

@@ -117,7 +117,7 @@ namespace MU.UI.Promotion
         private void Start()
         {
 			// Init must run before the handlers are bound and the first refresh reads the model.
-			BasePromotionModel model = PromotionMgr.GetInstance().V_model;
+			PromotionJobModel model = PromotionMgr.GetInstance().V_model;
 			Init(model);
 
 			// 龙魂增加

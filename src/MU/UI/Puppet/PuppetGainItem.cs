@@ -1,4 +1,3 @@
-#if PRJ_GameCS
 using MU;
 using MU.Scence.Battle;
 using MU.Bag;
@@ -205,7 +204,7 @@ namespace MU.UI.Puppet
                     List<PuppetGainPropInfo> rewards = PuppetMgr.GetInstance().V_Model.F_GetPropItemListByStr(m_ItemList.q_type + "_" + bSenior, propStr);
                     for (int i = 0; i < rewards.Count && index < m_ShowItems.Count; i++)
                     {
-                        if (Common.UtilJob.IsFitJob(rewards[i].V_Job.ToString(), m_User.V_Job))
+                        if (MU.Common.UtilJob.IsFitJob(rewards[i].V_Job.ToString(), m_User.V_Job))
                             SetPropItem(rewards[i].V_ModelId, rewards[i].V_Num, ref index);
                     }
                 }
@@ -464,12 +463,12 @@ namespace MU.UI.Puppet
 
         private void SetCurrencyNum(UILabel label, long lNum)
         {
-            label.text = Common.Util.getShowStringByNumTryWithoutPoint(lNum);
+            label.text = MU.Common.Util.getShowStringByNumTryWithoutPoint(lNum);
         }
 
         private void SetCurrencyNumNotPoint(UILabel label, long lNum)
         {
-            label.text = Common.Util.F_CostToString(lNum);
+            label.text = MU.Common.Util.F_CostToString(lNum);
         }
 
         private void SetPropNum(UILabel label, int iNum)
@@ -714,4 +713,3 @@ namespace MU.UI.Puppet
         }
     }
 }
-#endif

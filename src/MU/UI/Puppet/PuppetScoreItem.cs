@@ -1,4 +1,3 @@
-#if PRJ_GameCS
 using MU;
 using MU.Scence.Battle;
 using MU.Bag;
@@ -34,4 +33,3 @@ namespace MU.UI.Puppet
         }
     }
 }
-#endif

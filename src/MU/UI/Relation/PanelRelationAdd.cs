@@ -120,7 +120,7 @@ namespace MU.UI.Relation
 			this.m_RightItemList.Clear();
 			if (this.m_RecommendFriendInfoList.Count == 0)
 			{
-				UTable.GetInstance().F_ShowSystemMsgTips(169029u);
+				UTable.GetInstance().F_ShowSystemMsgTips(169029);
 			}
 			for (int i = 0; i < this.m_RecommendFriendInfoList.Count; i++)
 			{
@@ -288,7 +288,7 @@ namespace MU.UI.Relation
 			// request is sent, so the later empty check is never reached.
 			if (text.Length <= 1)
 			{
-				UTable.GetInstance().F_ShowSystemMsgTips(169030u);
+				UTable.GetInstance().F_ShowSystemMsgTips(169030);
 			}
 			else if (!string.IsNullOrEmpty(text))
 			{
@@ -296,7 +296,7 @@ namespace MU.UI.Relation
 			}
 			else
 			{
-				UTable.GetInstance().F_ShowSystemMsgTips(169013u);
+				UTable.GetInstance().F_ShowSystemMsgTips(169013);
 			}
 		}
 

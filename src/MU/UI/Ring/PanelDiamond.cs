@@ -377,9 +377,9 @@ namespace MU.UI.Ring
 
         private void refreshModelArea()
         {
-            foreach (var model in m_models)
+            foreach (var modelWrap in m_models)
             {
-                model.SetActive(false);
+                modelWrap.SetActive(false);
             }
             if (m_curState == enState.unlock)
             {
@@ -395,7 +395,7 @@ namespace MU.UI.Ring
             // A load is already in flight. Its callback calls refreshModelArea again when done.
             if (simpleModel.State == SimpleModelWrap.enState.loading)
                 return;
-            if (simpleModel.State == SimpleModelWrap.enState.none)
+            if (simpleModel.State == SimpleModelWrap.enState.unload)
             {
                 simpleModel.Load(modelName, (model2) =>
                 {

@@ -278,7 +278,7 @@ namespace MU.UI.Ring
 
                 m_DragonStageChinese.gameObject.SetActive(true);
                 string curLabel = string.Empty;
-                if (VersionManager.V_CurVersion == VersionManager.Version.CN)
+                if (VersionManager.V_CurVersion == VersionType.chs)
                 {
                     //中文情况
                     char[] tempArr = Util.ChangeNumToChinesNum(m_DragonTypeItemList[currentSelectDragon - 1].V_CurStep).ToCharArray();
@@ -590,7 +590,7 @@ namespace MU.UI.Ring
                 CreateAttrItem();
             }
 
-            if (VersionManager.V_CurVersion == VersionManager.Version.CN)
+            if (VersionManager.V_CurVersion == VersionType.chs)
             {
                 if (!isMaxAttr)    //不是满阶
                 {

@@ -4,6 +4,7 @@ using MU.Scence.Battle.Model;
 using Core.Timer;
 using MU.Ring;
 using MU.UI.Base;
+using MU.Data.Config;
 
 namespace MU.UI.Ring
 {

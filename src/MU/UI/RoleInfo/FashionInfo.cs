@@ -11,7 +11,6 @@ using Core.Panel;
 using MU.Scence.Battle.EntityView;
 using Core.Timer;
 using MU.UI.RoleInfo;
-using FSM = MU.Scence.FSM;
 using MU.Entity;
 using MU.Bag;
 
@@ -198,7 +197,7 @@ namespace MU.UI.RoleInfo
                 var model = FashionMgr.GetInstance().Model;
                 if (model.GotoDate != null)
                 {
-                    if (model.GotoDate.GotoType == EM_FashionGotoType.LvUp)
+                    if (model.GotoDate.GotoType == EM_FashionGoto.GotoResolve)
                     {
                         OnResolve();
                     }

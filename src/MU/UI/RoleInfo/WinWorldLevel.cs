@@ -68,7 +68,7 @@ namespace MU.UI.RoleInfo
 
             // The bonus value comes from global config entry 235; its integer is put in place of
             // the "[#s1]" marker in the text.
-            m_LevelDis.text = Client.RoleInfoText.m_DengjiDaDaoJiaCheng.Replace("[#s1]", "" + Global.q_int_value);
+            m_LevelDis.text = RoleInfoText.m_DengjiDaDaoJiaCheng.Replace("[#s1]", "" + Global.q_int_value);
             m_CurLevel.text = "" + entity.m_iWorldLevel;
             // The stored exp is divided by 100 with integer division before the "%" is added, so
             // 12345 shows as "123%" and anything under 100 shows as "0%".

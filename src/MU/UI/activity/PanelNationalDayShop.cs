@@ -14,6 +14,7 @@ using MU.Common;
 using static Core.MVC.Notifier;
 using MU.Bag;
 using MU.Task;
+using MU.Tool;
 namespace MU.UI.activity
 {
     /// <summary>

@@ -141,6 +141,7 @@ namespace MU.UI.eudemon
                 EudemonEquipItemView equip = obj.GetComponent<EudemonEquipItemView>();
                 if (null != equip)
                 {
+                    equip.F_SetParent(GetComponentInParent<WinEudemonSwallow>());
                     equip.F_Refresh(item);
                     m_EquipItemDict.Add(item.V_ID, equip);
                 }

@@ -4,7 +4,7 @@ using MU.Common;
 using MU.Define;
 using MU.Scence.Battle;
 using UnityEngine;
-using Log = MU.Common.Debuger;
+using Log = global::Debuger;
 
 namespace MU.UI.kaifu
 {

@@ -7,7 +7,7 @@ using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using UnityEngine;
-using Log = MU.Common.Debuger;
+using Log = global::Debuger;
 
 namespace MU.UI.kaifu
 {

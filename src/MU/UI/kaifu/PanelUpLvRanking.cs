@@ -8,7 +8,7 @@ using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using UnityEngine;
-using Log = MU.Common.Debuger;
+using Log = global::Debuger;
 
 namespace MU.UI.kaifu
 {

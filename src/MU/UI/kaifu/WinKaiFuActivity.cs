@@ -3,7 +3,7 @@ using MU.Common;
 using MU.Define;
 using MU.UI.Common;
 using UnityEngine;
-using Log = MU.Common.Debuger;
+using Log = global::Debuger;
 
 namespace MU.UI.kaifu
 {

@@ -132,7 +132,7 @@ namespace MU.UI.EquipMake
                         Transform armorObj = m_PlayerView.F_GetWeaponObj(Define.EM_EquWearType.Armor);
                         if (null != armorObj)
                         {
-                            Common.UtilFight.F_ChangeSuit(armorObj.gameObject, suitEff.q_blink_id == 1, suitEff.q_blink_id02 == 1, suitEff.q_blink_ratio);
+                            MU.Common.UtilFight.F_ChangeSuit(armorObj.gameObject, suitEff.q_blink_id == 1, suitEff.q_blink_id02 == 1, suitEff.q_blink_ratio);
                             m_HasInitSuitEff = true;
                         }
                     }

@@ -179,7 +179,7 @@ namespace MU.UI.Horse
             OnRidingStateChange();
 
             F_SetHorseLayer(pHorse.q_layer, pHorse.q_level);
-            this.m_HorseAttibuteView.F_Refresh(m_horseInfo);
+            this.m_HorseAttibuteView.F_Refresh(m_horseInfo, false);
             SetScoreLabel();
             ShowHorseObj(pHorse);
         }

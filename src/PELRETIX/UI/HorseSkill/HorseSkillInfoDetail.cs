@@ -6,7 +6,6 @@ using MU.Scence.Battle;
 using MU.Skill;
 using MU.Tool;
 using UnityEngine;
-using CButtonExt = MU.UI.Base.CButtonExt;
 
 namespace MU.UI.HorseSkill
 {

@@ -68,7 +68,7 @@ namespace MU.Scence.Battle.EntityView
             {
                 CGlobal pGItem = MU.Manager.DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(687);
                 string arg = pGItem.q_string_value;
-                EntityFightView pView = MU.UI.Battle.BattleMgr.GetInstance().V_AllViewMgr.F_GetEntityFightInBattleView(m_FightEntity.V_ID);
+                EntityFightView pView = MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr.F_GetEntityFightInBattleView(m_FightEntity.V_ID);
                 if (pView != null)
                 {
                     int job = (int)pView.F_GetEntityFightModel().F_GetProperty(EM_Property.JOB);
@@ -183,7 +183,7 @@ namespace MU.Scence.Battle.EntityView
             {
                 CGlobal pGItem = MU.Manager.DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(687);
                 string arg = pGItem.q_string_value;
-                EntityFightView pView = MU.UI.Battle.BattleMgr.GetInstance().V_AllViewMgr.F_GetEntityFightInBattleView(m_FightEntity.V_ID);
+                EntityFightView pView = MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr.F_GetEntityFightInBattleView(m_FightEntity.V_ID);
                 if (pView != null)
                 {
                     int job = (int)pView.F_GetEntityFightModel().F_GetProperty(EM_Property.JOB);
@@ -257,7 +257,7 @@ namespace MU.Scence.Battle.EntityView
             }
             if (null == m_OwnerView)
             {
-                m_OwnerView = MU.UI.Battle.BattleMgr.GetInstance().V_AllViewMgr.F_GetEntityFightInBattleView(m_OwerID) as PlayerView;
+                m_OwnerView = MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr.F_GetEntityFightInBattleView(m_OwerID) as PlayerView;
                 if (m_OwnerView != null)
                 {
                     // On the first frame the owner is found, the companion is placed at a random

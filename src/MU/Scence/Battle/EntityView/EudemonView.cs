@@ -65,6 +65,60 @@ namespace MU.Scence.Battle.EntityView
 			}
 		}
 
+		/// <summary>
+		/// The user's eudemon got exp (the model tells its bound views).
+		/// </summary>
+		public void F_OnEudemonExpChange(int pExp)
+		{
+			CUserEudemon eudemon = F_GetUserEudemonInfo();
+			if (eudemon != null)
+			{
+				eudemon.V_Exp = pExp;
+			}
+		}
+
+		public void F_RefreshEudemonAttrs(List<CEudemonAttr> pAttrs)
+		{
+			CUserEudemon eudemon = F_GetUserEudemonInfo();
+			if (eudemon != null)
+			{
+				eudemon.F_RefreshProps(pAttrs);
+			}
+		}
+
+		/// <summary>
+		/// The whole skill set (skill model id -> level).
+		/// </summary>
+		public void F_RefreshEudemonAllSkills(Dictionary<int, int> pSkills)
+		{
+			CUserEudemon eudemon = F_GetUserEudemonInfo();
+			if (eudemon != null)
+			{
+				eudemon.F_RefreshAllSkills(pSkills);
+			}
+		}
+
+		public void F_RefreshEudemonSkillLv(int pSkillModelId, int pLv)
+		{
+			CUserEudemon eudemon = F_GetUserEudemonInfo();
+			if (eudemon != null)
+			{
+				eudemon.F_RefreshEudemonSkillLv(pSkillModelId, pLv);
+			}
+		}
+
+		/// <summary>
+		/// The attribute items that may each be used once, with their use state.
+		/// </summary>
+		public void F_EudemonAttrItemsUseOnce(List<CEudemonAttrUseItem> pItems)
+		{
+			CUserEudemon eudemon = F_GetUserEudemonInfo();
+			if (eudemon != null)
+			{
+				eudemon.F_RefreAllhUseOnceItems(pItems);
+			}
+		}
+
 		protected override void Update()
 		{
 			base.Update();

@@ -20,7 +20,8 @@ namespace MU.Scence.Battle.EntityView
 			}
 			GameObject go = new GameObject(id + "-Guard");
 			go.transform.parent = transform;
-			view = go.AddComponent<GuardView>();
+			// The user's own guard also takes up the drop items the server gives it.
+			view = pOwner.F_IsUser() ? go.AddComponent<PickGuardView>() : go.AddComponent<GuardView>();
 			V_DicGuardView[id] = view;
 			view.F_InitGuardView(pOwner);
 			return view;

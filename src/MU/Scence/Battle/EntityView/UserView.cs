@@ -443,6 +443,15 @@ namespace MU.Scence.Battle.EntityView
 		}
 
 		/// <summary>
+		/// Cross-server alliance: the head bar is drawn again so the name takes the colour of the
+		/// side the user is on now (CrossServerModel.V_IsAllianceDefend).
+		/// </summary>
+		public void F_CrossServerAlliaceChangeNameColor()
+		{
+			F_ShowHeadUI(true);
+		}
+
+		/// <summary>
 		/// Loads the titans-war kill effect ahead so the first kill shows it at once.
 		/// </summary>
 		public void F_PreloadTitansWarKillEff()

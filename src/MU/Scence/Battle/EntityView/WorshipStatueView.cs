@@ -206,7 +206,7 @@ namespace MU.Scence.Battle.EntityView
 					m_RankEffObj.transform.localEulerAngles = Vector3.zero;
 					NGUITools.SetActiveChildren(m_RankEffObj, true);
 				}
-			});
+			}, true);
 		}
 
 		/// <summary>
@@ -249,7 +249,7 @@ namespace MU.Scence.Battle.EntityView
 							m_WorshipEffObj.transform.localEulerAngles = Vector3.zero;
 							NGUITools.SetActiveChildren(m_WorshipEffObj, true);
 						}
-					});
+					}, true);
 				}
 			}
 			else if (m_WorshipEffObj != null)

@@ -58,6 +58,7 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(122203, typeof(ResActivityLoginServerPanelMessage), OnLoginServerPanel);
 			pool.F_Register(122204, typeof(ResActivityLoginCallBackPanelMessage), OnCallBackPanel);
 			pool.F_Register(138200, typeof(ResPlayerLevelActivityPanelMessage), OnPlayerLevelActivity);
+			pool.F_Register(125105, typeof(ResGradeRewardInfoMessage), OnGradeRewardInfo);
 			pool.F_Register(138201, typeof(ResPVPScoreActivityPanelMessage), OnPVPScoreActivity);
 			pool.F_Register(138202, typeof(ResRedpackActivityPanelMessage), OnRedpackActivity);
 			pool.F_Register(138204, typeof(ResPVPScoreRankActivityPanelMessage), OnPVPScoreRank);
@@ -227,6 +228,50 @@ namespace MU.Scence.Battle.Logic
 		private void OnTotalConsume(Message msg) { Model.F_SetGloryCostInfo((ResActivityLoginTotalConsumePanelMessage)msg); }
 		private void OnLoginServerPanel(Message msg) { Model.F_SetReturnPrivilegeInfo((ResActivityLoginServerPanelMessage)msg); }
 		private void OnCallBackPanel(Message msg) { Model.F_SetRecallInfo((ResActivityLoginCallBackPanelMessage)msg); }
+
+		/// <summary>Level gifts: state and count left per grade; an open level-reward window redraws.</summary>
+		private void OnGradeRewardInfo(Message msg)
+		{
+			ResGradeRewardInfoMessage m = (ResGradeRewardInfoMessage)msg;
+			for (int i = 0; i < m.list.Count; i++)
+			{
+				CLvGiftData data = Model.F_GetLvGiftItem(m.list[i].grade);
+				data.V_State = (EM_ActivityLvGiftState)m.list[i].status;
+				data.V_Count = m.list[i].avaliableCount;
+			}
+			Model.Refresh(EM_ActivityEvent.LvGiftInfo);
+			MU.UI.WinLevelReward win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinLevelReward) as MU.UI.WinLevelReward;
+			if (win != null)
+			{
+				win.F_RefreshLvGiftWin();
+			}
+		}
+
+		/// <summary>Spring festival: open (claim) the box qid of the activity.</summary>
+		public void F_ReqSpringFestivalRedbag(int activityId, int qid)
+		{
+			ReqSpringFestivalRedbagMessage msg = new ReqSpringFestivalRedbagMessage();
+			msg.activityId = activityId;
+			msg.qid = qid;
+			Send(msg);
+		}
+
+		/// <summary>Spring festival: upgrade the box qid of the activity.</summary>
+		public void F_ReqSpringFestivalUpgrade(int activityId, int qid)
+		{
+			ReqSpringFestivalUpgradeMessage msg = new ReqSpringFestivalUpgradeMessage();
+			msg.activityId = activityId;
+			msg.qid = qid;
+			Send(msg);
+		}
+
+		/// <summary>Level gifts: claim the gift of a grade.</summary>
+		public void F_ReqGetLvGift(int grade)
+		{
+			ReqGradeRewardMessage msg = new ReqGradeRewardMessage();
+			msg.grade = grade;
+			Send(msg);
+		}
 
 		private void OnPlayerLevelActivity(Message msg)
 		{
@@ -550,10 +595,28 @@ namespace MU.Scence.Battle.Logic
 			Send(new ReqActivityTreasureNextFloorMessage());
 		}
 
+		/// <summary>Carnival: claim one reward of the current floor (rewardId, its slot index).</summary>
+		public void F_ReqCarnivalReward(int rewardId, int index)
+		{
+			ReqActivityTreasureRewardMessage msg = new ReqActivityTreasureRewardMessage();
+			msg.rewardId = rewardId;
+			msg.index = index;
+			Send(msg);
+		}
+
 		/// <summary>Flash sale = the RMB shop panel (its reply 700092 is ShopNetLogic's).</summary>
 		public void F_ReqFlashSaleInfo()
 		{
 			Send(new ReqRmbShopPanelMessage());
+		}
+
+		/// <summary>Flash sale: buy num pieces of the goods id.</summary>
+		public void F_ReqBuyFlashSale(int id, int num)
+		{
+			ReqMSBuyGoodsMessage msg = new ReqMSBuyGoodsMessage();
+			msg.id = id;
+			msg.num = num;
+			Send(msg);
 		}
 
 		public void F_ReqPreviewFlashSale() { NoMessage("flash sale preview"); }

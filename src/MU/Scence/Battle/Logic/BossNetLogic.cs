@@ -167,6 +167,8 @@ namespace MU.Scence.Battle.Logic
 				V_KillLogs.Add(info);
 			}
 			RefreshBossInfos();
+			MU.UI.Boss.BossInfoTip tip = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.BossInfoTip) as MU.UI.Boss.BossInfoTip;
+			if (tip != null) tip.F_RefreshLogs();
 		}
 
 		private void OnBossHomePanel(Message msg)

@@ -11,9 +11,9 @@ namespace MU.Scence.Battle.Logic
 	public class DungeonNetLogic
 	{
 		/// <summary>
-		/// Asks to enter a dungeon; pType is the way in (0 = normal).
+		/// Asks to enter a dungeon; pType is the way in (0 = normal, the way when the caller gives none).
 		/// </summary>
-		public void F_ReqEnterDungeon(int pDungeonId, byte pType)
+		public void F_ReqEnterDungeon(int pDungeonId, byte pType = 0)
 		{
 			ReqEnterDungeonMessage msg = new ReqEnterDungeonMessage();
 			msg.dungeonId = pDungeonId;
@@ -66,6 +66,22 @@ namespace MU.Scence.Battle.Logic
 		public void F_ReqExitOblivion()
 		{
 			SocketManager.GetInstance().F_SendMsg(new ReqOblivionExitMessage());
+		}
+
+		/// <summary>
+		/// Oblivion (lost world): more time, paid with the item or gold (the tips windows check the cost first).
+		/// </summary>
+		public void F_ReqAddTime()
+		{
+			SocketManager.GetInstance().F_SendMsg(new ReqOblivionUseItemMessage());
+		}
+
+		/// <summary>
+		/// The magic hollow (wonder island) panel; the reply is ResWonderIslandPanelMessage.
+		/// </summary>
+		public void F_ReqMagicHollowPanelInfo()
+		{
+			SocketManager.GetInstance().F_SendMsg(new ReqWonderIslandPanelMessage());
 		}
 
 		/// <summary>

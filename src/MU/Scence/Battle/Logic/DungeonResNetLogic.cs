@@ -39,6 +39,42 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(700193, typeof(ResAthenaDamageRankInfoMessage), m_Instance.OnAthenaDamageRank);
 			pool.F_Register(700195, typeof(ResAthenaMonsterInfoMessage), m_Instance.OnAthenaMonsterInfo);
 			pool.F_Register(700196, typeof(ResCommonTowerDefenseReady2CreateMonsterMessage), m_Instance.OnTowerDefenseCreateMonster);
+			pool.F_Register(701201, typeof(ResEndlessChallengePanelMessage), m_Instance.OnEndlessChallengePanel);
+			pool.F_Register(700039, typeof(ResEliteSuccessMessage), m_Instance.OnEliteSuccess);
+		}
+
+		/// <summary>
+		/// Elite challenge floor won: the result window (opened if needed) shows the drops.
+		/// </summary>
+		private void OnEliteSuccess(Message msg)
+		{
+			ResEliteSuccessMessage info = (ResEliteSuccessMessage)msg;
+			WinEliteDungeonDone win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinEliteDungeonDone) as WinEliteDungeonDone;
+			if (win != null)
+			{
+				win.F_Refresh(info);
+				return;
+			}
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinEliteDungeonDone, false, delegate (BaseWindow view)
+			{
+				WinEliteDungeonDone done = view as WinEliteDungeonDone;
+				if (done != null)
+				{
+					done.F_Refresh(info);
+				}
+			});
+		}
+
+		/// <summary>
+		/// Endless challenge (sky city) panel: kept by the challenge window for its tab.
+		/// </summary>
+		private void OnEndlessChallengePanel(Message msg)
+		{
+			MU.UI.Boss.WinChallenge win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinChallenge) as MU.UI.Boss.WinChallenge;
+			if (win != null)
+			{
+				win.refresh((ResEndlessChallengePanelMessage)msg);
+			}
 		}
 
 		private static MainUIView MainUI

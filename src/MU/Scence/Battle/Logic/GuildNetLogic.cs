@@ -1429,7 +1429,7 @@ namespace MU.Scence.Battle.Logic
             if (Info != null)
             {
                 ResRadPacketDataChangeMessage msg = (ResRadPacketDataChangeMessage)Info;
-                Guild.GuildMgr.GetInstance().v_model.V_GuildPacket.F_PacketChange((int)msg.operationType, msg.info);
+                Guild.GuildMgr.GetInstance().v_model.V_GuildPacket.F_PacketChange(msg.operationType, msg.info);
                 Guild.GuildMgr.GetInstance().v_model.F_RefeshPoint();
                 Guild.GuildMgr.GetInstance().v_model.V_GuildPacket.F_RefPontTips();
 

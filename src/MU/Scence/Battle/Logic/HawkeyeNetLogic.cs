@@ -2,7 +2,6 @@ using MU.Define;
 using MU.Data.Net;
 using MU.UI;
 using Core.Net.Sockets;
-using Message = Message;
 using Core.Panel;
 
 namespace MU.Scence.Battle.Logic

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Core.Net.Sockets;
-using Message = Message;
 using MU.Data.Net;
 using MU.Scence.Battle.Model;
 using MU.Property;

@@ -48,7 +48,7 @@ namespace MU.Scence.Battle.Logic
             sendMsg.type = (byte)pType;
             SocketManager.GetInstance().F_SendMsg(sendMsg);
 
-            MU.Manager.VersionManager.AddImportantEvent(MU.Define.ImportantEvent.Pray);
+            VersionManager.AddImportantEvent(ImportantEvent.Pray);
         }
 
         /// <summary>

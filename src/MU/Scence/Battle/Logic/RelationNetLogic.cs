@@ -205,9 +205,9 @@ namespace MU.Scence.Battle.Logic
         /// <summary>
         /// This lets callers raise a model event without touching RelationMgr directly.
         /// </summary>
-        public void F_RefreshEvent(EM_RelationModelMsg Msg)
+        public void F_RefreshEvent(EM_RelationModelMsg Msg, params object[] e)
         { 
-            RelationMgr.GetInstance().v_model.F_RefreshEvent(Msg);
+            RelationMgr.GetInstance().v_model.F_RefreshEvent(Msg, e);
         }
 	}
 }

@@ -200,6 +200,11 @@ namespace MU.Scence.Battle.Model
 			Refresh(EM_ActivityEvent.ActivityLogin, msg.typeId);
 		}
 
+		public ActivityLoginInfo F_GetActivityLoginInfoByType(ActivityLoginType type)
+		{
+			return F_GetActivityLoginInfoByType((int)type);
+		}
+
 		public ActivityLoginInfo F_GetActivityLoginInfoByType(int type)
 		{
 			ActivityLoginInfo info;

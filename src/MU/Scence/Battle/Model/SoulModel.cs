@@ -9,7 +9,7 @@ namespace MU.Scence.Battle.Model
     /// Holds star-soul progress (the last lit soul, the next soul to light and the current soul
     /// value) and notifies views on every update.
     /// </summary>
-    public class SoulModel : MU.Core.MVC.Model
+    public class SoulModel : Core.MVC.Model
     {
         public Dictionary<EM_Property, int> V_AddAttribute = new Dictionary<EM_Property, int>();
 

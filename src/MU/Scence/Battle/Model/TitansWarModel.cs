@@ -398,8 +398,8 @@ namespace MU.Scence.Battle.Model
                 string model_id = v_MonsterConfig.q_sculpt_resid;
                 string path = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.Monster, model_id);
                 Core.Asset.AssetManager.GetInstance().F_GetAsset(path, LoadViewFinsh,
-                    isCache: true, isAsyn: true,
-                    ignorePhyScale: false, ignoreViewCull: false, isClone: false);
+                    Async: true,
+                    IsInstantiate: false);
             }
             void LoadViewFinsh(UnityEngine.Object pObj)
             {
@@ -464,8 +464,8 @@ namespace MU.Scence.Battle.Model
                         {
                             m_ForceCb(this);
                         }
-                    }, isCache: true, isAsyn: true,
-                        ignorePhyScale: false, ignoreViewCull: false, isClone: false);
+                    }, Async: true,
+                        IsInstantiate: false);
                 }
             }
 
@@ -535,8 +535,8 @@ namespace MU.Scence.Battle.Model
                             effGo.transform.localEulerAngles = UnityEngine.Vector3.zero;
                             effGo.transform.localScale = UnityEngine.Vector3.one;
                         }
-                    }, isCache: true, isAsyn: true,
-                        ignorePhyScale: false, ignoreViewCull: false, isClone: false);
+                    }, Async: true,
+                        IsInstantiate: false);
                 }
             }
 

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using Core.Panel;
+using MU.Define;
+using UnityEngine;
+
+namespace MU.UI.SystemTip
+{
+    /// <summary>
+    /// The drop-down of a main-UI group button (ring activity, rewards, facebook…): the alert holds
+    /// one button group a main-UI button, each group object named after its EM_FunctionType. It
+    /// shows the group of the button that opened it (parameters: the button's world position, its
+    /// EM_FunctionType), placed under that button; a click outside (the mask) closes it.
+    /// </summary>
+    public class AlertMainUIBtnList : BaseAlert
+    {
+        [SerializeField]
+        private List<GameObject> m_Groups = new List<GameObject>();
+        [SerializeField]
+        private Transform m_Content;
+        [SerializeField]
+        private UIButton m_MaskBtn;
+
+        private EM_FunctionType m_Function;
+
+        public override EM_AlertType F_GetAlertType()
+        {
+            return EM_AlertType.AlertMainUIBtnList;
+        }
+
+        protected override void Start()
+        {
+            base.Start();
+            if (m_MaskBtn != null)
+            {
+                EventDelegate.Add(m_MaskBtn.onClick, OnClickCloseBtn);
+            }
+        }
+
+        public EM_FunctionType V_Function
+        {
+            get { return m_Function; }
+        }
+
+        public override void F_OpenAlertPar(object[] pPar, Action<EM_AlertType, object[]> pCloseCallBackFun)
+        {
+            m_CloseCallBack = pCloseCallBackFun;
+            Vector3 pos = (Vector3)pPar[0];
+            m_Function = (EM_FunctionType)pPar[1];
+            string groupName = m_Function.ToString();
+            for (int i = 0; i < m_Groups.Count; i++)
+            {
+                if (m_Groups[i] != null)
+                {
+                    m_Groups[i].SetActive(m_Groups[i].name == groupName);
+                }
+            }
+            Transform content = m_Content != null ? m_Content : transform;
+            content.position = pos;
+        }
+    }
+}
