@@ -32,5 +32,7 @@ namespace MU.Define
         // or data fixes their codes, so they follow in order.
         SpringFesMerryGoRound,
         SpringFesRedPack,
+        // The guild activity ActivityMgr closes for players without a guild: the Guild type (9).
+        GUILD_ACTIVITY = Guild,
     }
 }

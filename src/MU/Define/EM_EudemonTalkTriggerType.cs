@@ -11,5 +11,6 @@ namespace MU.Define
         ClickTrigger = 4,
         GuajiTimeTrigger = 5,
         SkillTrigger = 6,
+        TaskNpcTrigger = 7,
     }
 }

@@ -30,5 +30,10 @@ namespace MU.Define
     /// 阵营
     /// </summary>
     Camp,
+    /// <summary>
+    /// No pk mode chosen: the peaceful state (UserMotor gives it the peaceful target order; Peace
+    /// has no branch of its own there).
+    /// </summary>
+    None = Peace,
   }
 }

@@ -195,6 +195,17 @@ namespace MU.Define
     /// <summary>
     /// The last member has no trailing comma, so a comma must be added before appending another.
     /// </summary>
-    MAXSHIELD       = 10075  // 护盾上限
+    MAXSHIELD       = 10075,  // 护盾上限
+    /// <summary>
+    /// Other names the code uses for server attribute codes above: DEF/BELMEZA beside HP in the
+    /// soul-awakening attributes (read into defence and attack); the wing-refine stats add-injure
+    /// ratio (refineAddInjure), damage reduce ratio and vampire (attack restore) ratio.
+    /// Declared after the original names, which ToString (Property_ keys) keeps returning.
+    /// </summary>
+    DEF = DEFENSE,
+    BELMEZA = ATTACK,
+    MEL_ATTACK = ADD_INJURE,
+    MEL_DAMAGE_REDUCE = REDUCE_INJURE,
+    ATTACK_RECOVER_HP = ATTACK_RESTORE
   }
 }

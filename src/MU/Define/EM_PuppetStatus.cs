@@ -8,6 +8,10 @@ namespace MU.Define
     None = 0,
     NoEstablish = 1,//未建立关系
     Adopter = 2,//魔偶主人
-    Enstrustor = 3//委托人
+    Enstrustor = 3,//委托人
+    // PuppetModel's names: a delegator whose puppet nobody adopted yet (the Enstrustor state), and
+    // a player who both delegates and adopts.
+    Entrustor = Enstrustor,
+    Both = 4
   }
 }

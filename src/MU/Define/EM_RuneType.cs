@@ -16,6 +16,10 @@ namespace MU.Define
     /// <summary>
     /// 双重属性秘卷
     /// </summary>
-    DoubleAttrs
+    DoubleAttrs,
+    /// <summary>
+    /// Rune kind WinRuneList never offers for embedding (no value fixed by data; in order)
+    /// </summary>
+    ATTR
   }
 }

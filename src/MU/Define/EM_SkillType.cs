@@ -20,6 +20,10 @@ namespace MU.Define
 		StealHp,
 		CloneAvatar,
 		TimeBroken,
-		SheepSurgery
+		SheepSurgery,
+		// Trigger kinds (CSkillModel.q_trigger_type, the type of a study request): active skills
+		// are 0 in the skill data (as SkillTriggerType.SkillActive), passive ones 1.
+		ActiveSkill = 0,
+		Pasitive = 1
 	}
 }

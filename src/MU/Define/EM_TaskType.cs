@@ -36,6 +36,11 @@ namespace MU.Define
 		CollectDragonChip,
 		KillMonsterRecommend,
 		MapKillMonster,
-		None
+		None,
+		/// <summary>
+		/// q_task_type of the last (dragon-chip lighting) quest of a fifth-promotion stage; no
+		/// data fixes it, so it follows in order (31).
+		/// </summary>
+		SOUL_AWAKENING
 	}
 }

@@ -50,6 +50,10 @@ namespace MU.Define
 		/// <summary>
 		/// Last member, value 35; add new members after it so existing values stay the same.
 		/// </summary>
-		QixiShakeRewardTip
+		QixiShakeRewardTip,
+		/// <summary>
+		/// Items got, one icon per IconGetInfo of the List passed (prefab Tips/ItemGetTips).
+		/// </summary>
+		ItemGetTips
 	}
 }

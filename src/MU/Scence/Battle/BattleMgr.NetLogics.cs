@@ -29,6 +29,18 @@ namespace MU.Scence.Battle
 		/// </summary>
 		private GemStoneNetLogic m_GemStoneNetLogic;
 
+		/// <summary>The offline-hook logic (its report V_OffLineGetInfo, the death-exp seek request).</summary>
+		public OffLineNetLogic V_OffLineNetLogic
+		{
+			get { return m_OffLineNetLogic; }
+		}
+
+		/// <summary>The gem logic (inlay, removal and upgrade requests).</summary>
+		public GemStoneNetLogic V_GemStoneNetLogic
+		{
+			get { return m_GemStoneNetLogic; }
+		}
+
 		partial void InitNetLogics()
 		{
 			V_HorseNetLogic.F_InitEvent();
