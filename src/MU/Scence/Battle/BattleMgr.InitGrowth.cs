@@ -22,6 +22,7 @@ namespace MU.Scence.Battle
 			PuppetMgr.GetInstance();
 			FashionMgr.GetInstance();
 			RingSkillOpenMgr.GetInstance();
+			SoulGatherMgr.F_GetInstance();
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Core.Panel;
 using MU.Data.Config;
+using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;

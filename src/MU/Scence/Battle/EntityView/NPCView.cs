@@ -7,8 +7,29 @@ using MU.Scence.Battle;
 
 namespace MU.Scence.Battle.EntityView
 {
-    public class NPCView : EntityFightView
+    public class NpcView : EntityFightView
     {
+        public MU.Entity.Npc m_NpcModel
+        {
+            get { return m_Entity as MU.Entity.Npc; }
+        }
+
+        /// <summary>
+        /// The npc's config id (the npc table's q_id); 0 before the npc is set.
+        /// </summary>
+        public int F_GetModelId()
+        {
+            MU.Entity.Npc npc = m_NpcModel;
+            return npc != null && npc.V_NpcConfigInfo != null ? npc.V_NpcConfigInfo.q_id : 0;
+        }
+
+        /// <summary>
+        /// Npcs have no hp and never die.
+        /// </summary>
+        public override bool F_IsDead()
+        {
+            return false;
+        }
 
         /// <summary>
         /// Unlike MonsterView, the NPC builds both its avatar and its head display here.

@@ -7,6 +7,7 @@ using Core.Panel;
 using MU.Bag;
 using MU.Define;
 using MU.Scence.Battle;
+using MU.Scence.Battle.Model;
 using MU.UI;
 using MU.UI.MagnaBag;
 using UnityEngine;
