@@ -1,3 +1,4 @@
+#if PRJ_GameCS
 using MU;
 using MU.Scence.Battle;
 using MU.Bag;
@@ -713,3 +714,4 @@ namespace MU.UI.Puppet
         }
     }
 }
+#endif

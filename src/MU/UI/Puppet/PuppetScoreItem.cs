@@ -1,3 +1,4 @@
+#if PRJ_GameCS
 using MU;
 using MU.Scence.Battle;
 using MU.Bag;
@@ -33,3 +34,4 @@ namespace MU.UI.Puppet
         }
     }
 }
+#endif
