@@ -28,7 +28,8 @@ namespace MU
 
         /// <summary>
         /// Downloads pUrl into pSavePath, continuing a partial file already there. pProgress goes
-        /// 0..100 against pSize (or the reported length when pSize is 0). Blocks until done.
+        /// 0..100 against pSize (or the reported length when pSize is 0). Blocks until done; a
+        /// finished download answers Uncomplessing (the callers' next step), a failed one HttpError.
         /// </summary>
         public static EM_ResloadStateType DownLoadFile(string pUrl, string pSavePath, ref int pProgress, long pSize, int pTimeOutSec, bool pIsLate)
         {
@@ -45,7 +46,7 @@ namespace MU
                     if (pSize > 0 && start >= pSize)
                     {
                         pProgress = 100;
-                        return EM_ResloadStateType.Done;
+                        return EM_ResloadStateType.Uncomplessing;
                     }
                     fs.Seek(start, SeekOrigin.Begin);
                     HttpRequestMessage req = new HttpRequestMessage(HttpMethod.Get, pUrl);
@@ -95,7 +96,7 @@ namespace MU
                     }
                 }
                 pProgress = 100;
-                return EM_ResloadStateType.Done;
+                return EM_ResloadStateType.Uncomplessing;
             }
             catch (Exception e)
             {

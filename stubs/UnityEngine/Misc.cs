@@ -449,14 +449,20 @@ namespace UnityEngine
 	}
 
 	// ---- the Android bridge: no Java here; calls do nothing and return defaults ----
-	// (a string answer is the empty string, as the plugin's unset values read, not null)
+	// (a string answer is the empty string, as the plugin's unset values read, not null; the one
+	// answer this machine has is its network: a local-area link reads as the plugin's "WIFI")
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		public void Call(string methodName, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) { return Default<T>(); }
 		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) { return Default<T>(); }
+		public T CallStatic<T>(string methodName, params object[] args)
+		{
+			if (methodName == "GetCurrentNetType" && typeof(T) == typeof(string))
+				return (T)(object)(Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork ? "WIFI" : "_4G");
+			return Default<T>();
+		}
 		static T Default<T>() { return typeof(T) == typeof(string) ? (T)(object)string.Empty : default(T); }
 		public T Get<T>(string fieldName) { return default(T); }
 		public void Set<T>(string fieldName, T val) { }

@@ -20,6 +20,9 @@ namespace Game.Tests
 		[Fact]
 		public void MyPlayerInfo_IsDecodedAndHandledIntoUserModel()
 		{
+			// GameEnter puts the view manager under the UI root before any player data comes.
+			if (BattleMgr.GetInstance().V_AllViewMgr == null)
+				BattleMgr.GetInstance().V_AllViewMgr = new GameObject("AllViewMgr").AddComponent<AllViewMgr>();
 			BattleMgr.GetInstance().F_InitScenceMgr();
 			ResMyPlayerInfoMessage sent = new ResMyPlayerInfoMessage();
 			sent.personId = 4242;

@@ -52,9 +52,9 @@ public class PresentationTests : IDisposable
 	private void LoadConfig()
 	{
 		Table("q_map",
-			"q_id:int\tq_is_compatible:int\tq_map_height:int\tq_map_min_level:int\tq_map_name:str\tq_map_pk:int\tq_map_plot:int\tq_map_prefabs:str\tq_map_ride:int\tq_map_width:int\tq_map_zones:int\tq_mapresid:str",
-			"1\t0\t256\t1\tLorencia\t0\t0\t\t1\t256\t0\tmap_1",
-			"7\t0\t256\t1\tDevias\t0\t9001\t\t1\t256\t0\tmap_7");
+			"q_id:int\tq_is_compatible:int\tq_map_height:int\tq_map_min_level:int\tq_map_name:str\tq_map_pk:int\tq_map_plot:int\tq_map_prefabs:str\tq_map_ride:int\tq_map_width:int\tq_map_zones:int\tq_mapresid:str\tq_vip:int\tq_cost_gold:str",
+			"1\t0\t256\t1\tLorencia\t0\t0\t\t1\t256\t0\tmap_1\t0\t",
+			"7\t0\t256\t1\tDevias\t0\t9001\t\t1\t256\t0\tmap_7\t0\t");
 		Table("q_director", DIRECTOR_HEADER,
 			Step(2, 9001, 2, 3, 0),
 			Step(1, 9001, 1, 0, 0),
@@ -245,6 +245,11 @@ public class PresentationTests : IDisposable
 	[Fact]
 	public void TheRatingPromptComesOnTheTwentiethEquipmentAndNeverAfterRating()
 	{
+		// Role settings are kept per player: the rating state needs a logged-in player id.
+		ResMyPlayerInfoMessage me = new ResMyPlayerInfoMessage();
+		me.personId = 4242;
+		me.name = "hero";
+		MU.Scence.Battle.BattleMgr.GetInstance().V_UserModel.F_InitMyPlayerInfo(me);
 		AppEvaluateModel model = new AppEvaluateModel();
 		SystemSettingMgrReset();
 		for (int i = 1; i < 20; i++)

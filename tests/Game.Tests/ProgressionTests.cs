@@ -1,10 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Core.Net.Sockets;
 using MU.Base.Sign;
 using MU.Base.Task;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
+using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using MU.Task;
@@ -16,10 +19,40 @@ namespace Game.Tests
 	/// Progression (jobs 21, 28-30, 41-42): server messages decoded and handled by the project's
 	/// own NetLogics into the task, VIP and achievement models, then the rules the windows rest on
 	/// (daily task states, function open/ban/filter, sign-in day states, task break hints).
-	/// Pending until BattleMgr, TaskMgr, the config DBs and UIManager are in the build.
 	/// </summary>
 	public class ProgressionTests
 	{
+		private const string TASK_MAIN_HEADER = "q_taskid:int\tq_type:int\tq_param:str\tq_chapter_changejob:int\tq_name:str\tq_finsh_type:int\tq_task_type:int\tq_condition:str\tq_recommend:str\tq_job:str\tq_plot_desc:str\tq_task_desc:str\tq_start_chat:str\tq_task_desc2:str\tq_task_depic:str\tq_accept_npc:int\tq_endnpc:int\tq_end_need_goods:str\tq_end_need_killmonster:str\tq_transfer_destination:str\tq_end_need_achieve:str\tq_end_resume_goods:str\tq_next_task:str\tq_accept_needmingrade:int\tq_task_level:int\tq_valid_condition:str\tq_valid_param:str\tq_rewards_achieve:str\tq_rewards_exp:long\tq_rewards_coin:int\tq_rewards_bindYuanBao:int\tq_contribute:int\tq_banner_money:int\tq_rewards_goods:str\tq_collection_target:int\tq_end_need_qianghua:str\tq_transfer:str\tq_other_msg:str\tq_double_rewards:int\tq_end_need_wear:str\tq_bool_Pathfinding:int\tq_accept_Pathfinding:int\tq_finish_Pathfinding:int\tq_fight_view:int\tq_word:str\tq_recomandMonster:str\tq_guide:str\tq_guide_taskfinish:str\tq_openui:str\tq_finish_openui:int\tq_break_guide:str\tq_collection:str\tq_dissatisfaction_level:str\tq_need_event:str";
+
+		/// <summary>Every test starts from the handlers the start registers once the config is loaded.</summary>
+		public ProgressionTests()
+		{
+			BattleMgr.GetInstance().F_InitScenceMgr();
+		}
+
+		/// <summary>The main task table with task 10001 (accepted from level 0), loaded into DBMgr's task holder.</summary>
+		private static void LoadTaskTable()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "progressiontests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			try
+			{
+				File.WriteAllLines(Path.Combine(dir, "q_task_main.txt"), new[] { TASK_MAIN_HEADER,
+					"10001\t0\t\t0\tFirst steps" + new string('\t', 49) });
+				string file = Path.Combine(dir, "cfg.bytes");
+				ConfigPacker.Pack(dir, file);
+				bool loaded = false;
+				CfgManager.GetInstance().loadCfg(file, () => loaded = true);
+				Assert.True(loaded);
+				DBMgr.GetInstance().V_TaskConfigDB.F_UnLoadNoUseConfigInfo();
+				DBMgr.GetInstance().V_TaskConfigDB.F_InitConfigInfo();
+			}
+			finally
+			{
+				Directory.Delete(dir, true);
+			}
+		}
+
 		/// <summary>Encodes a message the way the server sends it and hands it to its registered handler.</summary>
 		private static void Deliver(Message msg)
 		{
@@ -32,6 +65,7 @@ namespace Game.Tests
 		[Fact]
 		public void TaskListFromServerFillsTheTaskModel()
 		{
+			LoadTaskTable();
 			TaskModel model = TaskMgr.GetInstance().v_model;
 			ResTaskListMessage msg = new ResTaskListMessage();
 			msg.dailyTaskAcceptedCount = 5;

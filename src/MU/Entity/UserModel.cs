@@ -17,6 +17,8 @@ namespace MU.Entity
 		public void F_InitMyPlayerInfo(ResMyPlayerInfoMessage pMsg)
 		{
 			V_ID = pMsg.personId;
+			// The player's own settings file is read once the player id is known.
+			MU.Manager.DBMgr.GetInstance().V_SettingConfigDB.F_InitRoleSettingInfos();
 			V_Name = pMsg.name;
 			V_Direction = pMsg.dir;
 			F_SetPropertyAndNotify(EM_Property.JOB, pMsg.job);

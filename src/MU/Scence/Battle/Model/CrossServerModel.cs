@@ -246,6 +246,7 @@ namespace MU.Scence.Battle.Model
             for (int i = pStart; i < pEnd; i++)
             {
                 LadderRankInfo pInfo = pinfoList[i - pStart];
+                pRankList[i] = pInfo;
             }
             // When nothing is cached and nothing arrived, 20 blank rows are added so the view
             // still gets one full page.
