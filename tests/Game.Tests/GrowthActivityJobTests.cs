@@ -21,7 +21,7 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class GrowthActivityJobTests
 	{
-		private static void Deliver(Message sent)
+		internal static void Deliver(Message sent)
 		{
 			BattleMgr.GetInstance().F_InitScenceMgr();
 			Message got = MessagePool.GetInstance().F_GetMessage(sent.getId());
@@ -31,13 +31,13 @@ namespace Game.Tests
 			MessagePool.GetInstance().F_SendHandler(sent.getId(), got);
 		}
 
-		private const string ITEM_HEADER = "q_id:int\tq_name:str\tq_type:int\tq_level:int\tq_add_type:int\tq_bind:int\tq_buff:str\tq_describe:str\tq_drop_model:str\tq_drop_music:int\tq_effective_time:int\tq_effict_type:str\tq_effict_value:str\tq_equip_effect:str\tq_equip_resource:str\tq_equip_steplv:int\tq_equipshow_value:str\tq_is_precious:str\tq_item_icon:str\tq_item_limit:str\tq_job_limit:str\tq_kind:int\tq_max:int\tq_max_promote:str\tq_max_strength:int\tq_quality_lv:int\tq_remarkable_score:str\tq_score:int\tq_sell_price:int\tq_set_uniquelevel:int\tq_stars_score:str\tq_strength_type:int\tq_third_type:int\tq_value:str";
+		internal const string ITEM_HEADER = "q_id:int\tq_name:str\tq_type:int\tq_level:int\tq_add_type:int\tq_bind:int\tq_buff:str\tq_describe:str\tq_drop_model:str\tq_drop_music:int\tq_effective_time:int\tq_effict_type:str\tq_effict_value:str\tq_equip_effect:str\tq_equip_resource:str\tq_equip_steplv:int\tq_equipshow_value:str\tq_is_precious:str\tq_item_icon:str\tq_item_limit:str\tq_job_limit:str\tq_kind:int\tq_max:int\tq_max_promote:str\tq_max_strength:int\tq_quality_lv:int\tq_remarkable_score:str\tq_score:int\tq_sell_price:int\tq_set_uniquelevel:int\tq_stars_score:str\tq_strength_type:int\tq_third_type:int\tq_value:str";
 
 		/// <summary>
 		/// Packs small config tables (name, header line, rows) and loads them through CfgManager as
 		/// the start-up does; the caller then initialises the holders it needs.
 		/// </summary>
-		private static void LoadTables(params string[][] tables)
+		internal static void LoadTables(params string[][] tables)
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "jt2-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(dir, "tables"));
@@ -60,7 +60,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>A q_item row: the id, a name and the named columns' values, the rest empty.</summary>
-		private static string ItemRow(int id, string name, params (string column, object value)[] cells)
+		internal static string ItemRow(int id, string name, params (string column, object value)[] cells)
 		{
 			string[] columns = ITEM_HEADER.Split('\t');
 			string[] row = new string[columns.Length];
@@ -83,7 +83,7 @@ namespace Game.Tests
 		/// The scene GameEnter builds: the entity views (AllViewMgr) and the UI root (CWinList on
 		/// AllUIViewRoot) UIManager opens windows under.
 		/// </summary>
-		private static void Scene()
+		internal static void Scene()
 		{
 			UnityEngine.GameObject root = UnityEngine.GameObject.Find("GameEnter") ?? new UnityEngine.GameObject("GameEnter");
 			UnityEngine.Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
@@ -105,7 +105,7 @@ namespace Game.Tests
 		/// Runs a request with SocketManager connected to a loopback listener (the server's side) and
 		/// returns the first frame with the given id, read back into its message class.
 		/// </summary>
-		private static T Sent<T>(int id, Action request) where T : Message, new()
+		internal static T Sent<T>(int id, Action request) where T : Message, new()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
@@ -144,7 +144,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The player's own info (103107), as after entering the game.</summary>
-		private static void EnterAs(long playerId)
+		internal static void EnterAs(long playerId)
 		{
 			Scene();
 			Deliver(new ResMyPlayerInfoMessage { personId = playerId, name = "hero", level = 120 });

@@ -245,7 +245,10 @@ public class PresentationTests : IDisposable
 	[Fact]
 	public void TheRatingPromptComesOnTheTwentiethEquipmentAndNeverAfterRating()
 	{
-		// Role settings are kept per player: the rating state needs a logged-in player id.
+		// Role settings are kept per player: the rating state needs a logged-in player id, who
+		// enters with GameEnter's view manager in place.
+		if (MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr == null)
+			MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr = new GameObject("AllViewMgr").AddComponent<MU.Scence.Battle.AllViewMgr>();
 		ResMyPlayerInfoMessage me = new ResMyPlayerInfoMessage();
 		me.personId = 4242;
 		me.name = "hero";

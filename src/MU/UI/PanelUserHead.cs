@@ -7,8 +7,8 @@ using UnityEngine;
 namespace MU.UI
 {
     /// <summary>
-    /// The user's head on the main UI: portrait by job, name, level and VIP level, kept up to date
-    /// from the user model's level and VIP events. The VIP badge can be hidden while the activity
+    /// The user's head on the main UI: portrait by job, name, level, HP ("hp/max") and VIP level,
+    /// kept up to date from the user model's level, HP and VIP events. The VIP badge can be hidden while the activity
     /// icons are spread out, or kept hidden by m_IsForceHideVipObj.
     /// </summary>
     public class PanelUserHead : View
@@ -19,6 +19,8 @@ namespace MU.UI
         private UILabel m_NameLabel;
         [SerializeField]
         private UILabel m_LevelLabel;
+        [SerializeField]
+        private UILabel m_HpLabel;
         [SerializeField]
         private GameObject m_VipObj;
         [SerializeField]
@@ -35,6 +37,8 @@ namespace MU.UI
             Init(BattleMgr.GetInstance().V_UserModel);
             BindModel(EM_Property.LEVEL, OnUserChange);
             BindModel(EM_Property.VIPLevel, OnUserChange);
+            BindModel(EM_Property.HP, OnUserChange);
+            BindModel(EM_Property.MAXHP, OnUserChange);
             OnUserChange();
         }
 
@@ -44,6 +48,7 @@ namespace MU.UI
             m_HeadSprite.spriteName = string.Format("head_{0}", (int)user.F_GetRealJob());
             m_NameLabel.text = user.V_Name;
             m_LevelLabel.text = user.V_Level.ToString();
+            m_HpLabel.text = user.F_GetProperty(EM_Property.HP) + "/" + user.F_GetProperty(EM_Property.MAXHP);
             m_VipLabel.text = user.F_GetProperty(EM_Property.VIPLevel).ToString();
         }
 

@@ -11,7 +11,7 @@ namespace MU.UI
 {
     /// <summary>
     /// 加载界面 (EM_WinType.LoadingView, Loading/WinLoading): opened by SceneMgr.F_EnterOtherFightMap.
-    /// F_StartToLoad loads the scene SceneMgr wants (V_WantScenceName), shows the progress, then
+    /// F_StartToLoad closes the other open windows, loads the scene SceneMgr wants (V_WantScenceName), shows the progress, then
     /// reports the loaded map to the server (LoadingNetLogic.F_LoadingMapSuccess), opens the main
     /// UI and closes itself.
     /// </summary>
@@ -51,6 +51,8 @@ namespace MU.UI
                 return;
             }
             m_IsLoading = true;
+            // The loading screen replaces what was open (the role window, the download window).
+            UIManager.GetInstance().F_CloseOpenWin(EM_WinType.LoadingView, EM_WinType.MainUIView);
             F_SetProgress(0);
             if (m_TxtTips != null)
             {

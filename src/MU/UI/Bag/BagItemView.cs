@@ -9,7 +9,7 @@ using UnityEngine;
 namespace MU.UI.Bag
 {
     /// <summary>
-    /// The item shown in one bag cell (PageListObj): the item's icon, and for equipment the
+    /// The item shown in one bag cell (PageListObj): the item's icon, name and count, and for equipment the
     /// player's job can wear an up or down arrow comparing its score with what is worn in that
     /// slot (for rings, the weaker of the two; an empty slot counts as an upgrade).
     /// </summary>
@@ -33,6 +33,7 @@ namespace MU.UI.Bag
             m_GridPos = pGridPos;
             m_Item = pItem;
             base.F_Refresh(pItem);
+            F_SetNum(pItem == null ? 0 : pItem.V_Num);
             F_FreshFightScore();
         }
 

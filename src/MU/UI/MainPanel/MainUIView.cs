@@ -46,6 +46,8 @@ namespace MU.UI
         private GameObject m_TitansWarPanel;
         [SerializeField]
         private GameObject m_CrossServer;
+        [SerializeField]
+        private UIButton m_BtnBag;
 
         private int m_MordorBossModleId;
 
@@ -63,6 +65,7 @@ namespace MU.UI
         {
             base.Start();
             EventDelegate.Add(m_BtnDownRes.onClick, F_ShowDownResTip);
+            EventDelegate.Add(m_BtnBag.onClick, F_ShowBag);
             F_UpdateDownTip();
         }
 
@@ -196,6 +199,14 @@ namespace MU.UI
                     btn.gameObject.SetActive(true);
                 }
             }
+        }
+
+        /// <summary>
+        /// 背包按钮: opens the bag window (EM_WinType.WinBag).
+        /// </summary>
+        public void F_ShowBag()
+        {
+            UIManager.GetInstance().F_ShowWin(EM_WinType.WinBag);
         }
 
         public bool F_IsJostickExpand()

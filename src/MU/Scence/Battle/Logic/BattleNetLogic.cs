@@ -30,6 +30,7 @@ namespace MU.Scence.Battle.Logic
 			MessagePool.GetInstance().F_Register(103118, typeof(ResChangePKStateMessage), F_ResChangePkState);//pk模式
 			MessagePool.GetInstance().F_Register(103119, typeof(ResPlayerAttributeChangeMessage), F_ResAttributeChange);//属性变化
 			MessagePool.GetInstance().F_Register(114108, typeof(ResMonsterDieMessage), F_ResMonsterDie);//怪物死亡
+			MessagePool.GetInstance().F_Register(114109, typeof(ResMonsterReviveMessage), F_ResMonsterRevive);//怪物复活
 			InitWorldLevelEvent();
 		}
 
@@ -49,6 +50,11 @@ namespace MU.Scence.Battle.Logic
 				BattleMgr.GetInstance().V_UserModel.V_GridPosition = EntityPos.F_Pixel2Grid(msg.pos.x, msg.pos.y);
 			}
 			BattleMgr.GetInstance().V_UserModel.Refresh(EM_PlayerEvent.MapLineChange, new object[] { msg.line });
+			// The user now stands on the map: its view is made (or placed) there.
+			if (BattleMgr.GetInstance().V_AllViewMgr != null)
+			{
+				BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			}
 		}
 
 		/// <summary>
@@ -117,6 +123,34 @@ namespace MU.Scence.Battle.Logic
 				monster.F_SetPropertyAndNotify(EM_Property.HP, 0);
 				BattleMgr.GetInstance().V_EntityModel.V_NearMonster.Remove(msg.monsterId);
 				BattleMgr.GetInstance().V_EntityModel.Refresh(EM_BattleEventType.DeadMonster, new object[] { msg.monsterId });
+			}
+		}
+
+		/// <summary>
+		/// A monster (re)appears in view with its whole state: it joins the entities in view and
+		/// gets its view at its cell (x, y in pixels).
+		/// </summary>
+		private void F_ResMonsterRevive(Message pInfo)
+		{
+			MonsterInfo info = (pInfo as ResMonsterReviveMessage).monster;
+			if (info == null || BattleMgr.GetInstance().V_EntityModel.V_NearMonster.ContainsKey(info.monsterId))
+			{
+				return;
+			}
+			Monster monster = new Monster();
+			monster.V_Type = EM_EntityType.Monster;
+			monster.V_ID = info.monsterId;
+			monster.V_MonsterConfig = DBMgr.GetInstance().V_MapConfigDB.F_GetMapMonsterInfo(info.monsterModelId, (EM_MonsterType)info.monsterType);
+			monster.V_Direction = info.dir;
+			monster.V_GridPosition = EntityPos.F_Pixel2Grid(info.x, info.y);
+			monster.F_SetPropertyAndNotify(EM_Property.LEVEL, info.level);
+			monster.F_SetPropertyAndNotify(EM_Property.MAXHP, info.maxHp);
+			monster.F_SetPropertyAndNotify(EM_Property.HP, info.hp);
+			BattleMgr.GetInstance().V_EntityModel.F_AddNearMonster(monster);
+			AllViewMgr all = BattleMgr.GetInstance().V_AllViewMgr;
+			if (all != null && all.V_MonsterListView != null && BattleMgr.GetInstance().V_EntityModel.V_NearMonster.ContainsKey(monster.V_ID))
+			{
+				all.V_MonsterListView.F_AddMonsterView(monster);
 			}
 		}
 

@@ -1,0 +1,364 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Core.Net.Sockets;
+using Core.Timer;
+using MU.Data.Net;
+using MU.Define;
+using MU.Entity;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.Scence.Battle.EntityView;
+using MU.Skill;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The battle jobs of issue 9 through the game's own classes: entering the map from the login
+	/// reply, a path move, a skill on a monster in view, a learned skill, the auto-fight settings
+	/// and the offline-hook report.
+	/// </summary>
+	[Collection("socket")]
+	public class BattleJobTests
+	{
+		private const int MAP = 100001;
+		private const long ME = 9001;
+
+		private static void Deliver(Message sent)
+		{
+			BattleMgr.GetInstance().F_InitScenceMgr();
+			Message got = MessagePool.GetInstance().F_GetMessage(sent.getId());
+			Assert.NotNull(got);
+			Assert.Equal(sent.GetType(), got.GetType());
+			Assert.True(got.read(sent.write()));
+			MessagePool.GetInstance().F_SendHandler(sent.getId(), got);
+		}
+
+		/// <summary>Loads small config tables (name, header, rows) through CfgManager.</summary>
+		private static void LoadTables(params string[][] tables)
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "jt4-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(dir, "tables"));
+			try
+			{
+				foreach (string[] t in tables)
+				{
+					File.WriteAllLines(Path.Combine(dir, "tables", t[0] + ".txt"), t[1..]);
+				}
+				string file = Path.Combine(dir, "cfg.bytes");
+				ConfigPacker.Pack(Path.Combine(dir, "tables"), file);
+				bool loaded = false;
+				CfgManager.GetInstance().loadCfg(file, () => loaded = true);
+				Assert.True(loaded);
+			}
+			finally
+			{
+				Directory.Delete(dir, true);
+			}
+		}
+
+		private const string MAP_HEADER = "q_id:int\tq_is_compatible:int\tq_map_height:int\tq_map_min_level:int\tq_map_name:str\tq_map_pk:int\tq_map_plot:int\tq_map_prefabs:str\tq_map_ride:int\tq_map_width:int\tq_map_zones:int\tq_mapresid:str\tq_vip:int\tq_cost_gold:str";
+		private const string MONSTER_HEADER = "q_id:int\tq_name:str\tq_monster_dropdesc:str\tq_isminimap:int\tq_monster_type:int\tq_evasive_style:int\tq_ai_level:int\tq_ai_condition:str\tq_gethit_type:int\tq_sculpt_resid:str\tq_sculpt_zoom:int\tq_head_resid:str\tq_tosay_timeinterval:int\tq_say_condition:str\tq_grade:int\tq_maxhp:long\tq_boss_blood:int\tq_maxmp:int\tq_maxsp:int\tq_attack:int\tq_element_defence_ice:int\tq_element_defence_bolt:int\tq_element_defence_bane:int\tq_ignore_damage:int\tq_equip_attack:int\tq_defense:int\tq_equip_defense:int\tq_crt:int\tq_dodge:int\tq_attack_speed:int\tq_speed:int\tq_luck:int\tq_variation:int\tq_eyeshot:int\tq_patrol:int\tq_patrol_time:int\tq_patrol_pro:int\tq_pursuit:int\tq_default_skill:str\tq_special_skill:int\tq_fixed_hurt:int\tq_fiexd_value:int\tq_carry_exp:long\tq_ranknum:int\tq_extra_ranknum:int\tq_isexclude:int\tq_intensify_prob:str\tq_addition_prob:str\tq_refreshtime:int\tq_revive_time:int\tq_script_id:int\tq_hit:int\tq_weight:int\tq_attack_sound:str\tq_sound:str\tq_die_sound:str\tq_fixed_add:int\tq_money_isexclude:int\tq_drop_isexclude:int\tq_hour:int\tq_max_num:int\tq_group_id:int\tq_isleader:int\tq_shield_exp:int\tq_back_distance:int\tq_back_time:int\tq_birth_sound:int\tq_birth_skill:int\tq_idle_time:int\tq_death_sound:int\tq_buff_resist:str\tq_personal_dropprob_control:int\tq_is_condition:int\tq_monster_area:int\tq_special_effect:int\tq_special_value:str\tq_purge_resistance:int\tq_speak:int\tq_hp_warning:int\tq_drop_limit:int\tq_tx_proportion:int\tq_boss_tired:int\tq_goback:int\tq_rage:int\tq_damage_ranking:str\tq_activities:int\tq_camp:int\tq_belmeza_1:int\tq_belmeza_2:int\tq_belmeza_3:int\tq_def_1:int\tq_def_2:int\tq_def_3:int\tq_special:int\tq_honorPoint:int";
+		private const string SKILL_HEADER = "q_skillID_q_grade:str\tq_skillID:int\tq_study_needgrade:int\tq_skill_change:int\tq_skillName:str\tq_desc:str\tq_tips:str\tq_pointtype:int\tq_skill_user:int\tq_trigger_type:int\tq_range_limit:int\tq_target:int\tq_area_shape:int\tq_area_target:int\tq_area_length:int\tq_area_width:int\tq_sector_start:int\tq_sector_radius:int\tq_circular_radius:int\tq_target_max:int\tq_shortcut:int\tq_default_enable:int\tq_cd:int\tq_public_cd:int\tq_public_cd_level:int\tq_trigger_figth_hurt:int\tq_need_mp:int\tq_skill_attack:int\tq_attack_addition:int\tq_passive_buff:str\tq_attack_id:str\tq_keyframe:int\tq_keyframe_start:int\tq_keyframe_end:int\tq_delay_time:int\tq_use_effect:str\tq_use_effect_target:int\tq_use_effect_hit:int\tq_use_effect_start_time:int\tq_use_effect_time:int\tq_connect_effect:str\tq_connect_effect_start_time:int\tq_connect_effect_time:int\tq_trajectory_effect:str\tq_trajectory_speed:str\tq_trajectory_effect_dir:str\tq_trajectory_effect_time:str\tq_fly_Penetrate:int\tq_range_length:str\tq_hit_effect:str\tq_hit_effect_is_world:int\tq_hit_effect_target:int\tq_hit_effect_start_time:int\tq_hit_effect_time:int\tq_ground_effect:str\tq_ground_effect_start_time:int\tq_ground_effect_time:int\tq_hit_ground_effect:str\tq_hit_ground_effect_num:int\tq_hit_ground_effect_start_time:int\tq_hit_ground_effect_time:int\tq_skill_shape:int\tq_num_act:int\tq_blood_num:str\tq_blood_num_time:str\tq_use_sound:str\tq_use_voice:str\tq_hit_sound:str\tq_skill_type:int\tq_skill_key:str\tq_is_combo:int\tq_hurttype:int\tq_job_client:str\tq_ui_visible:int\tq_first_group:str\tq_second_group:str\tq_whirlwind_dead:int\tq_hit_shadow:int\tq_shake_iskill:str\tq_shake_common:str\tq_shake_timer:str\tq_auto_brief_skill_type:int\tq_icon_round:str\tq_is_warning:str\tq_index:int\tq_purification:int\tq_source:str\tq_cd_effect:int\tq_sszw:int\tq_limit:str\tq_death_effect:str\tq_cut:int\tq_anger:int\tq_related_skill:str";
+
+		/// <summary>A row of a table in pHeader's column order: the named cells set, the rest empty.</summary>
+		private static string Row(string pHeader, params (string column, object value)[] pCells)
+		{
+			string[] columns = pHeader.Split('\t');
+			string[] row = new string[columns.Length];
+			for (int c = 0; c < columns.Length; c++)
+			{
+				string col = columns[c].Substring(0, columns[c].IndexOf(':'));
+				row[c] = "";
+				foreach ((string column, object value) cell in pCells)
+				{
+					if (cell.column == col)
+					{
+						row[c] = cell.value.ToString();
+					}
+				}
+			}
+			return string.Join("\t", row);
+		}
+
+		/// <summary>
+		/// Map 100001 (1600 x 1600 pixels), monster 3001, the skill 1001 at levels 1 and 2, and
+		/// global 505 (the user's motor reads it when made).
+		/// </summary>
+		private static void BattleTables()
+		{
+			LoadTables(
+				new[] { "q_map", MAP_HEADER, Row(MAP_HEADER, ("q_id", MAP), ("q_map_name", "Plains"), ("q_mapresid", "map_plains"),
+					("q_map_width", 1600), ("q_map_height", 1600), ("q_map_pk", 1), ("q_map_ride", 1)) },
+				new[] { "q_monster", MONSTER_HEADER, Row(MONSTER_HEADER, ("q_id", 3001), ("q_name", "Wolf"), ("q_monster_type", 1), ("q_sculpt_resid", "wolf")) },
+				new[] { "q_skill_model", SKILL_HEADER,
+					Row(SKILL_HEADER, ("q_skillID_q_grade", "1001_1"), ("q_skillID", 1001), ("q_skillName", "Slash"), ("q_attack_id", "attack1"), ("q_skill_type", 1)),
+					Row(SKILL_HEADER, ("q_skillID_q_grade", "1001_2"), ("q_skillID", 1001), ("q_skillName", "Slash"), ("q_attack_id", "attack1"), ("q_skill_type", 1)) },
+				new[] { "q_global", "q_id:int\tq_int_value:int\tq_string_value:str", "375\t50\t", "505\t10\t", "893\t100\t" },
+				new[] { "q_crossworld_global", "q_id:int\tq_int_value:int\tq_string_value:str", "90\t0\t" });
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
+		}
+
+		/// <summary>
+		/// The scene GameEnter builds (kept across map loads): the entity views and the UI root.
+		/// Timers left by earlier tests (the relink their closed connections queued) are dropped.
+		/// </summary>
+		private static void Scene()
+		{
+			TimerHeap.F_Clear();
+			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
+			UnityEngine.Object.DontDestroyOnLoad(root);
+			Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
+			GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new GameObject("AllUIViewRoot");
+			uiRoot.transform.parent = root.transform;
+			Core.Panel.CWinList winList = uiRoot.GetComponent<Core.Panel.CWinList>() ?? uiRoot.AddComponent<Core.Panel.CWinList>();
+			if (Core.Panel.CWinList.m_WinPathDic.Count == 0)
+			{
+				winList.F_InitWinInfo();
+			}
+			Core.Panel.UIManager.GetInstance().F_SetWinList(winList);
+			if (BattleMgr.GetInstance().V_AllViewMgr == null)
+			{
+				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
+			}
+		}
+
+		/// <summary>Frames of the game loop as GameEnter runs it, each 100 ms later on the timer heap.</summary>
+		private static void Frames(int pCount)
+		{
+			for (int i = 0; i < pCount; i++)
+			{
+				TimerHeap.F_AddTime(100);
+				TimerHeap.Tick();
+				EnterFrameManager.GetInstance().F_Update();
+				EngineLoop.RunFrame();
+			}
+		}
+
+		/// <summary>
+		/// Runs a request with SocketManager connected to a loopback listener (the server's side) and
+		/// returns the first frame with the given id, read back into its message class.
+		/// </summary>
+		private static T Sent<T>(int id, Action request, bool pLogin = false) where T : Message, new()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			try
+			{
+				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, pLogin, true);
+				using (TcpClient server = listener.AcceptTcpClient())
+				{
+					DateTime end = DateTime.Now.AddSeconds(5);
+					while (!SocketManager.GetInstance().F_IsSocketConnect())
+					{
+						Assert.True(DateTime.Now < end, "timed out");
+						EnterFrameManager.GetInstance().F_Update();
+						Thread.Sleep(5);
+					}
+					request();
+					NetworkStream stream = server.GetStream();
+					stream.ReadTimeout = 5000;
+					int got;
+					byte[] body;
+					List<int> seen = new List<int>();
+					do
+					{
+						bool read;
+						try
+						{
+							read = ByteSocket.F_ReadFrame(stream, out got, out body);
+						}
+						catch (IOException)
+						{
+							read = false;
+							got = 0;
+							body = null;
+						}
+						Assert.True(read, "no " + id + " after " + string.Join(",", seen));
+						seen.Add(got);
+					}
+					while (got != id);
+					T msg = new T();
+					Assert.True(msg.read(body));
+					return msg;
+				}
+			}
+			finally
+			{
+				SocketManager.GetInstance().F_CloseSocketCon(false);
+				listener.Stop();
+			}
+		}
+
+		private static PlayerAttributeItem Attr(EM_Property pType, int pValue)
+		{
+			return new PlayerAttributeItem { type = (int)pType, value = pValue };
+		}
+
+		/// <summary>The user's own info and the map entered at pixel (pX, pY).</summary>
+		private static void EnterMapAt(int pX, int pY)
+		{
+			Scene();
+			ResMyPlayerInfoMessage info = new ResMyPlayerInfoMessage { personId = ME, name = "knight", level = 45 };
+			info.attributes.Add(Attr(EM_Property.MAXHP, 1000));
+			info.attributes.Add(Attr(EM_Property.HP, 800));
+			Deliver(info);
+			Deliver(new ResEnterMapMessage { line = 2, pos = new Position { x = pX, y = pY } });
+		}
+
+		// 7. Enter the map: the role chosen on the login connection, the login reply loads the map,
+		// the load is reported (100204), and the user's name, level and HP reach the user model the
+		// main UI reads.
+		[Fact]
+		public void LoginReplyLoadsTheMapAndTheUserStandsOnIt()
+		{
+			Scene();
+			BattleTables();
+			ReqLoadFinishMessage load = Sent<ReqLoadFinishMessage>(100204, () =>
+			{
+				MU.Scence.GameSelCharacter.SelCharacterMgr.GetInstance().V_SelNetLogic.F_SelectChooseCharacter(ME);
+				Deliver(new ResLoginSuccessMessage { mapId = MAP, serverId = 1 });
+				Frames(20);
+			}, true);
+			Assert.Equal((byte)EM_LoadMapType.Normal, load.type);
+			Assert.Equal(MAP, SceneMgr.GetInstance().V_CurrentMapId);
+			Assert.Equal(MAP, BattleMgr.GetInstance().V_AllViewMgr.V_LoadedMapId);
+
+			EnterMapAt(5 * EntityPos.V_GRID_PIXEL_LEN, 7 * EntityPos.V_GRID_PIXEL_LEN);
+			Deliver(new ResHpChangeMessage { personId = ME, currentHp = 650 });
+
+			User user = BattleMgr.GetInstance().V_UserModel;
+			Assert.Equal("knight", user.V_Name);
+			Assert.Equal(45, user.V_Level);
+			Assert.Equal(650L, user.F_GetProperty(EM_Property.HP));
+			Assert.Equal(1000L, user.F_GetProperty(EM_Property.MAXHP));
+			Assert.Equal(new Vector2(5, 7), user.V_GridPosition);
+			UserView view = BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
+			Assert.NotNull(view);
+			Assert.Equal(ME, view.F_GetId());
+			Assert.Equal(new Vector2(5, 7), view.V_EntityPos.V_Grid);
+		}
+
+		// 8. Move: a path target is walked over the map's grid and the path goes to the server.
+		[Fact]
+		public void PathTargetSendsTheGridPathToTheServer()
+		{
+			Scene();
+			BattleTables();
+			BattleMgr.GetInstance().V_AllViewMgr.F_PreLoadMap(MAP);
+			Frames(2);
+			EnterMapAt(2 * EntityPos.V_GRID_PIXEL_LEN, 2 * EntityPos.V_GRID_PIXEL_LEN);
+			Frames(1);
+			UserView view = BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
+			// A wall across column 5 but for row 0: the path has to go round it.
+			for (int y = 1; y < 10; y++)
+			{
+				BattleMgr.GetInstance().V_AllViewMgr.F_SetCellWalkable(new Vector2(5, y), false);
+			}
+
+			ReqRunningMessage run = Sent<ReqRunningMessage>(101201, () =>
+			{
+				view.F_AddPathTarget(EntityPos.F_Grid2World(new Vector2(8, 2)));
+				Frames(3);
+			});
+			Assert.Equal(2 * EntityPos.V_GRID_PIXEL_LEN, run.position.x);
+			List<Vector2> cells = UtilPathFind.F_UnZipGridPath(new Vector2(2, 2), run.positions);
+			Assert.Equal(new Vector2(8, 2), cells[cells.Count - 1]);
+			Assert.Contains(new Vector2(5, 0), cells);
+			Assert.DoesNotContain(cells, c => c.x == 5 && c.y > 0);
+		}
+
+		// 8. Fight: a monster comes into view, a skill is used on it, the attack goes out and the
+		// server's HP result reaches the monster.
+		[Fact]
+		public void SkillOnAMonsterInViewSendsTheAttackAndTheResultSetsItsHp()
+		{
+			Scene();
+			BattleTables();
+			EnterMapAt(4 * EntityPos.V_GRID_PIXEL_LEN, 4 * EntityPos.V_GRID_PIXEL_LEN);
+			MonsterInfo wolf = new MonsterInfo { monsterId = 555, monsterModelId = 3001, level = 10, hp = 300, maxHp = 300,
+				x = 6 * EntityPos.V_GRID_PIXEL_LEN, y = 4 * EntityPos.V_GRID_PIXEL_LEN };
+			Deliver(new ResMonsterReviveMessage { monster = wolf });
+			MonsterView target = BattleMgr.GetInstance().V_AllViewMgr.V_MonsterListView.F_GetMonsterById(555);
+			Assert.NotNull(target);
+			Deliver(new SkillInfosMessage());
+			Deliver(new SkillAddMessage { skill = new SkillInfo { skillId = 1, skillModelId = 1001, skillLevel = 1 } });
+			UserView user = BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
+			user.F_EntitySelected(target);
+
+			ReqAttackMonsterMessage attack = Sent<ReqAttackMonsterMessage>(102201, () =>
+				Assert.True(SkillMgr.GetInstance().F_UserUseSkill(SkillMgr.GetInstance().V_SkillModel.F_GetSkillItem(1001).V_SkillModelCfg)));
+			Assert.Equal(1001, attack.fightType);
+			Assert.Equal(555L, attack.fightTarget);
+			Assert.Equal(6 * EntityPos.V_GRID_PIXEL_LEN, attack.x);
+
+			Deliver(new ResHpChangeMessage { personId = 555, currentHp = 120 });
+			Monster model = BattleMgr.GetInstance().V_EntityModel.V_NearMonster[555];
+			Assert.Equal(120L, model.F_GetProperty(EM_Property.HP));
+			Assert.Same(model, target.F_GetEntityModel());
+		}
+
+		// 8. Skills: the study request goes out and the server's added skill is kept, flagged new.
+		[Fact]
+		public void StudiedSkillIsSentAndTheAddedSkillIsKeptAsNew()
+		{
+			BattleTables();
+			SkillModel model = SkillMgr.GetInstance().V_SkillModel;
+			Deliver(new SkillInfosMessage());
+			ReqStudySkillMessage req = Sent<ReqStudySkillMessage>(107202, () =>
+				SkillMgr.GetInstance().V_SkillLogic.F_ReqStudySkill((int)EM_SkillType.ActiveSkill, 1001, 0));
+			Assert.Equal(1001, req.skillModelId);
+
+			Deliver(new SkillAddMessage { skill = new SkillInfo { skillId = 7, skillModelId = 1001, skillLevel = 2 } });
+			Assert.Equal(2, model.F_GetSkillItem(1001).V_Level);
+			Assert.Equal("Slash", model.F_GetSkillItem(1001).V_SkillModelCfg.q_skillName);
+			Assert.Contains(1001, model.V_NewSkills);
+		}
+
+		// 9. Auto-fight: a settings change goes to the server (131201) and the server's settings
+		// (131101) come back into the model.
+		[Fact]
+		public void AutoFightTypeChangeIsSentAndTheServersSettingsAreKept()
+		{
+			BattleTables();
+			EnterMapAt(320, 320);
+			AutoFightView auto = BattleMgr.GetInstance().V_AllViewMgr.V_UserView.V_AutoFightView;
+			ReqPlugSetInfoMessage req = Sent<ReqPlugSetInfoMessage>(131201, () => auto.F_UpdateAutoFightType(AUTOFIGHT_TYPE.TYPE_POINT));
+			Assert.Equal((byte)AUTOFIGHT_TYPE.TYPE_POINT, req.plugsetinfo.type);
+
+			ResPlugSetInfoMessage res = new ResPlugSetInfoMessage();
+			res.plugsetinfo = new PlugSetInfo { type = (byte)AUTOFIGHT_TYPE.TYPE_RANGE, hpper = 40, mpper = 30 };
+			Deliver(res);
+			Assert.Equal(AUTOFIGHT_TYPE.TYPE_RANGE, AutoFightMgr.GetInstance().V_Model.V_FightType);
+			Assert.Equal(40, AutoFightMgr.GetInstance().V_Model.V_HPScale);
+		}
+
+		// 9. Offline hook: the offline report is kept and opens its window once the map is loaded.
+		[Fact]
+		public void OfflineReportOpensItsWindowAfterTheMapLoads()
+		{
+			Scene();
+			ResOfflineLurceMessage msg = new ResOfflineLurceMessage { usableTime = 3600, activeTime = 1800, exp = 123456, startlevel = 40, endLevel = 42 };
+			Deliver(msg);
+			Assert.Equal(5400, BattleMgr.GetInstance().V_OffLineNetLogic.V_OffLineGetInfo.V_LeftOffLineTime);
+
+			EventMgr.GetInstance().RaiseEvent(EM_EventType.MapAllLoadingFinish.ToString(), new object[] { MAP });
+			Frames(15);
+			MU.UI.WinOffLineCount win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.OffLineInfo) as MU.UI.WinOffLineCount;
+			Assert.NotNull(win);
+			Assert.Equal("123456", win.transform.Find("m_ExpLabel").GetComponent<UILabel>().text);
+			Assert.Equal("40 → 42", win.transform.Find("m_LevelLabel").GetComponent<UILabel>().text);
+			Core.Panel.UIManager.GetInstance().F_CloseWin(EM_WinType.OffLineInfo);
+			Frames(2);
+		}
+	}
+}
