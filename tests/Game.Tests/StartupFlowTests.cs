@@ -15,6 +15,7 @@ using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.GameLogin;
+using MU.UI.SelRole;
 using UnityEngine;
 using Xunit;
 
@@ -76,8 +77,87 @@ namespace Game.Tests
 			return pDone();
 		}
 
+		/// <summary>The body of the frame with that message id the game server received, or null.</summary>
+		static byte[] Received(List<KeyValuePair<int, byte[]>> pFrames, int pId)
+		{
+			lock (pFrames)
+			{
+				foreach (KeyValuePair<int, byte[]> f in pFrames)
+				{
+					if (f.Key == pId) return f.Value;
+				}
+			}
+			return null;
+		}
+
 		[Fact]
 		public void FirstSceneStartsToLoginWindowThenLoginListsRolesAndSelectSendsReqSelectCharacter()
+		{
+			RunToRoleWindow((roleWin, frames) =>
+			{
+				// Choosing the listed role and starting sends ReqSelectCharacter with its id (after the window's short cooldown).
+				Assert.True(RunUntil(() =>
+				{
+					UICamera.Notify(roleWin.Find("ChooseRole_Panel/StartGameBtn").gameObject, "OnClick", null);
+					return Received(frames, 100202) != null;
+				}, 10));
+				ReqSelectCharacterMessage select = new ReqSelectCharacterMessage();
+				select.read(Received(frames, 100202));
+				Assert.Equal(10001L, select.playerId);
+			});
+		}
+
+		[Fact]
+		public void RoleWindowCreateAlertsOnEmptyOrTooLongNameAndSendsReqCreateCharacterForValidOne()
+		{
+			RunToRoleWindow((roleWin, frames) =>
+			{
+				// The empty second slot opens create mode on the first class; the player types into the name input,
+				// whose label is the window's name label (as wired in the window's prefab).
+				WinSelRoleView view = roleWin.GetComponent<WinSelRoleView>();
+				view.F_Choose2();
+				UIInput input = roleWin.Find("m_Input").GetComponent<UIInput>();
+				input.label = roleWin.Find("InputTxt").GetComponent<UILabel>();
+				int sent;
+				lock (frames) sent = frames.Count;
+
+				// Config 796 bounds the name to 2..12 (a CJK character counts 2): each bad name shows the alert.
+				foreach (string bad in new[] { "", "Abcdefghijklm", "勇者勇者勇者勇" })
+				{
+					input.value = bad;
+					view.F_OnCreateRoleStartGame();
+					BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemOneAlert);
+					Assert.NotNull(alert);
+					Assert.Equal(Localization.Get("selectCharacter_loginCharacterFailed_error1"), alert.transform.Find("m_txt_desc").GetComponent<UILabel>().text);
+					UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemOneAlert);
+					EngineLoop.RunFrame();
+				}
+
+				// A valid name (4 + 4 = 8) sends ReqCreateCharacter with it and the class's job, and is the first
+				// frame since create mode opened: the bad names sent nothing.
+				input.value = "勇者Hero";
+				Assert.True(RunUntil(() =>
+				{
+					view.F_OnCreateRoleStartGame();
+					lock (frames) return frames.Count > sent;
+				}, 10));
+				ReqCreateCharacterMessage create = new ReqCreateCharacterMessage();
+				lock (frames)
+				{
+					Assert.Equal(100203, frames[sent].Key);
+					create.read(frames[sent].Value);
+				}
+				Assert.Equal("勇者Hero", create.name);
+				Assert.Equal((byte)((int)RoleType.RoleType_SM + 1), create.job);
+			});
+		}
+
+		/// <summary>
+		/// Builds the first scene as host/ does, logs in as "tester" against a loopback CDN and game server that
+		/// lists one role, then runs pAtRoleWindow on the open role window with the frames (id, body) the server
+		/// receives. Logs out and cleans up afterwards.
+		/// </summary>
+		static void RunToRoleWindow(Action<Transform, List<KeyValuePair<int, byte[]>>> pAtRoleWindow)
 		{
 			TcpListener game = new TcpListener(IPAddress.Loopback, 0);
 			game.Start();
@@ -101,9 +181,7 @@ namespace Game.Tests
 			string url = "http://127.0.0.1:" + ((IPEndPoint)http.LocalEndpoint).Port + "/";
 
 			// The game server's side: answer the login with one role; keep what the client sends.
-			List<int> received = new List<int>();
-			ReqLoginMessage login = null;
-			ReqSelectCharacterMessage select = null;
+			List<KeyValuePair<int, byte[]>> frames = new List<KeyValuePair<int, byte[]>>();
 			TcpClient client = null;
 			new Thread(() =>
 			{
@@ -115,23 +193,15 @@ namespace Game.Tests
 					byte[] body;
 					while (ByteSocket.F_ReadFrame(s, out id, out body))
 					{
-						lock (received) received.Add(id);
+						lock (frames) frames.Add(new KeyValuePair<int, byte[]>(id, body));
 						if (id == 100201)
 						{
-							login = new ReqLoginMessage();
-							login.read(body);
 							ResCharacterInfosMessage roles = new ResCharacterInfosMessage { characters = new List<CharacterInfo>(), level = 12, zone = "1", uid = "10001" };
 							CharacterInfo hero = new CharacterInfo { playerId = 10001, name = "s1.Hero", level = 12, job = 101, equips = new List<EquipInfo>() };
 							for (int i = 0; i < 12; i++) hero.equips.Add(new EquipInfo());
 							roles.characters.Add(hero);
 							byte[] frame = ByteSocket.F_EncodeFrame(roles);
 							s.Write(frame, 0, frame.Length);
-						}
-						else if (id == 100202)
-						{
-							ReqSelectCharacterMessage m = new ReqSelectCharacterMessage();
-							m.read(body);
-							select = m;
 						}
 					}
 				}
@@ -179,19 +249,14 @@ namespace Game.Tests
 				loginWin.Find("m_InputUser").GetComponent<UIInput>().value = "tester";
 				UICamera.Notify(loginWin.Find("m_BtnLogin").gameObject, "OnClick", null);
 				Assert.True(RunUntil(() => UIManager.GetInstance().F_GetWindowByType(EM_WinType.SelRoleView) != null, 20));
+				ReqLoginMessage login = new ReqLoginMessage();
+				login.read(Received(frames, 100201));
 				Assert.Equal("tester", login.name);
 				Assert.Equal(1, login.serverId);
-				lock (received) Assert.Equal(new[] { 1, 100201 }, received.GetRange(0, 2).ToArray());
+				lock (frames) Assert.Equal(new[] { 1, 100201 }, new[] { frames[0].Key, frames[1].Key });
 				Transform roleWin = UIManager.GetInstance().F_GetWindowByType(EM_WinType.SelRoleView).transform;
 				Assert.True(RunUntil(() => roleWin.Find("m_SelRoleList/Role1/v_RoleName").GetComponent<UILabel>().text == "Hero", 5));
-
-				// Choosing the listed role and starting sends ReqSelectCharacter with its id (after the window's short cooldown).
-				Assert.True(RunUntil(() =>
-				{
-					UICamera.Notify(roleWin.Find("ChooseRole_Panel/StartGameBtn").gameObject, "OnClick", null);
-					return select != null;
-				}, 10));
-				Assert.Equal(10001L, select.playerId);
+				pAtRoleWindow(roleWin, frames);
 			}
 			finally
 			{
