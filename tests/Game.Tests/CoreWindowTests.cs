@@ -1,6 +1,4 @@
-// Pending: CWinList, UIManager, BaseWindow and BaseAlert are not in the build yet (they stand on
-// PathHelper, DBMgr, AssetManager and BattleMgr, which are still excluded). Rename to .cs once
-// `grep -E "Core/Panel/(CWinList|UIManager|BaseWindow|BaseAlert)" /work/notes/excluded.txt` is empty.
+// Windows and alerts through UIManager and CWinList, as the program opens them.
 // Prefabs used (Assets/prefabs.txt): UI/Window/MagnaBag/WinMagnaBag, UI/Window/Alert/SystemTwoAlert.
 using System.Collections.Generic;
 using Core.Panel;
@@ -50,6 +48,7 @@ namespace Game.Tests
 		public void WindowOpenedThroughUIManagerIsBoundToItsModelAndRefreshed()
 		{
 			CWinList winList = MakeUIRoot();
+			BagMgr.GetInstance().V_MagnaBagModel.F_Release();
 			BaseWindow opened = null;
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMagnaBag, false, win => opened = win, false);
 			RunFrames(3);
@@ -61,8 +60,26 @@ namespace Game.Tests
 			Assert.Same(model, opened.V_BindModel);
 			Assert.True(model.HasEventHandler(model.GetModelName() + EM_MagnaBagEventType.BagChange));
 
-			// TODO when MagnaBagModel can be filled from a message: Refresh(BagChange) with items
-			// and assert the window's grid shows them. Closed through UIManager, it stops listening.
+			// The server's magna bag list refreshes the model; the open window lays out its page.
+			Assert.Null(opened.transform.Find("m_Grid").Find("item0"));
+			TradeSocialJobTests trade = new TradeSocialJobTests();
+			try
+			{
+				trade.LoadConfig();
+				MU.Data.Net.ResOmnipotentBackpackMessage list = new MU.Data.Net.ResOmnipotentBackpackMessage();
+				list.itemInfos.Add(TradeSocialJobTests.Item(701, TradeSocialJobTests.SWORD, 0, 1));
+				list.itemInfos.Add(TradeSocialJobTests.Item(702, TradeSocialJobTests.POTION, 0, 3));
+				TradeSocialJobTests.Deliver(list);
+			}
+			finally
+			{
+				trade.Dispose();
+			}
+			Transform grid = opened.transform.Find("m_Grid");
+			Assert.NotNull(grid.Find("item0"));
+			Assert.NotNull(grid.Find("item1"));
+
+			// Closed through UIManager, it stops listening.
 			UIManager.GetInstance().F_CloseWin(EM_WinType.WinMagnaBag);
 			RunFrames(2);
 			Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMagnaBag));

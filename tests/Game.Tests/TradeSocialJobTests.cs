@@ -31,8 +31,8 @@ namespace Game.Tests
 	/// </summary>
 	public class TradeSocialJobTests : IDisposable
 	{
-		private const int SWORD = 93001;   // equipment, strengthens up to 10
-		private const int POTION = 93002;  // stacks of 20
+		internal const int SWORD = 93001;   // equipment, strengthens up to 10
+		internal const int POTION = 93002;  // stacks of 20
 
 		private readonly string m_Dir;
 
@@ -50,7 +50,7 @@ namespace Game.Tests
 
 		#region joins
 		/// <summary>Encodes a message the way the server sends it and hands it to its registered handler.</summary>
-		private static void Deliver(Message msg)
+		internal static void Deliver(Message msg)
 		{
 			Message decoded = MessagePool.GetInstance().F_GetMessage(msg.getId());
 			Assert.NotNull(decoded);
@@ -101,7 +101,7 @@ namespace Game.Tests
 		/// Packs the item table (the shipped q_item header, rows SWORD and POTION) plus pTables
 		/// ("name", "header", rows...) and loads them as the start-up does, then the holders the jobs read.
 		/// </summary>
-		private void LoadConfig(params string[][] pTables)
+		internal void LoadConfig(params string[][] pTables)
 		{
 			string tables = Path.Combine(m_Dir, "tables");
 			Directory.CreateDirectory(tables);
@@ -154,7 +154,7 @@ namespace Game.Tests
 			return Path.Combine(dir, "Assets", "Config");
 		}
 
-		private static ItemInfo Item(long pId, int pModel, int pGrid, long pNum)
+		internal static ItemInfo Item(long pId, int pModel, int pGrid, long pNum)
 		{
 			return new ItemInfo { itemId = pId, itemModelId = pModel, gridId = pGrid, num = pNum };
 		}
