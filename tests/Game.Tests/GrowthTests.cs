@@ -11,8 +11,6 @@ namespace Game.Tests
 	/// <summary>
 	/// Character growth (jobs 31-40): server messages decoded and handled by the project's own
 	/// NetLogics into their models, then the rules the growth windows rest on.
-	/// Pending until BattleMgr, UIManager/CWinList, DBMgr, SkillMgr, UtilJob and UtilItem are in
-	/// the build (the growth files are excluded with them).
 	/// </summary>
 	public class GrowthTests
 	{

@@ -13,7 +13,6 @@ namespace Game.Tests
 	/// <summary>
 	/// Social (jobs 16-20): guild and chat messages decoded and handled by GuildNetLogic /
 	/// ChatNetLogic into GuildModel / ChatModel, then the rules the windows rest on.
-	/// Pending until BattleMgr, UIManager, UserModel and FunctionOpenModel are in the build.
 	/// </summary>
 	public class SocialTests
 	{
