@@ -28,7 +28,6 @@ public static class Localization
 		set { localizationHasBeenSet = value != null; mDictionary = value ?? new Dictionary<string, string>(); }
 	}
 
-	public static string[] knownLanguages { get { EnsureLoaded(); return mLanguages; } }
 
 	public static string language
 	{

@@ -17,9 +17,7 @@ public static class NGUIText
 	public static float pixelDensity = 1f;
 	public static int finalSize = 0;
 	public static int rectWidth = 1000000;
-	public static int rectHeight = 1000000;
 	public static int regionWidth = 1000000;
-	public static int regionHeight = 1000000;
 	public static int maxLines = 0;
 	public static float spacingX = 0f;
 	public static float spacingY = 0f;

@@ -14,7 +14,6 @@ public abstract class UIBasicSprite : UIWidget
 	[SerializeField] protected bool mInvert = false;
 	[SerializeField] protected Flip mFlip = Flip.Nothing;
 
-	public AdvancedType centerType = AdvancedType.Sliced;
 
 	/// <summary>Called with the material when the sprite is drawn (kept; nothing is drawn here).</summary>
 	public UIDrawCall.OnRenderCallback mOnRender;

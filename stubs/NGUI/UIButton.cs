@@ -63,7 +63,6 @@ public class UIButton : UIButtonColor
 {
 	public static UIButton current;
 
-	public bool dragHighlight = false;
 	public string hoverSprite;
 	public string pressedSprite;
 	public string disabledSprite;

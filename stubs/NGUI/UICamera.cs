@@ -22,17 +22,11 @@ public class UICamera : MonoBehaviour
 		public Vector2 lastPos;
 		public Vector2 delta;
 		public Vector2 totalDelta;
-		public Camera pressedCam;
 		public GameObject last;
 		public GameObject current;
 		public GameObject pressed;
 		public GameObject dragged;
-		public float pressTime = 0f;
-		public float clickTime = 0f;
 		public ClickNotification clickNotification = ClickNotification.Always;
-		public bool touchBegan = true;
-		public bool pressStarted = false;
-		public bool dragStarted = false;
 		public bool isOverUI;
 	}
 
@@ -48,15 +42,11 @@ public class UICamera : MonoBehaviour
 	public static VoidDelegate onDragEnd;
 
 	public static MouseOrTouch currentTouch;
-	public static int currentTouchID = -100;
 	public static UICamera current;
-	public static Camera currentCamera;
-	public static ControlScheme currentScheme = ControlScheme.Touch;
 	public static GameObject hoveredObject;
 	public static GameObject genericEventHandler;
 	public static Vector2 lastTouchPosition = Vector2.zero;
 	public static Vector3 lastWorldPosition = Vector3.zero;
-	public static RaycastHit lastHit;
 	public static bool isDragging = false;
 
 	static GameObject mSelected;
@@ -64,20 +54,11 @@ public class UICamera : MonoBehaviour
 	static int mNotifying = 0;
 
 	public EventType eventType = EventType.UI_3D;
-	public LayerMask eventReceiverMask = -1;
-	public bool useMouse = true;
-	public bool useTouch = true;
-	public bool allowMultiTouch = true;
-	public bool useKeyboard = true;
-	public bool useController = true;
-	public float mouseClickThreshold = 10f;
-	public float touchClickThreshold = 40f;
 
 	public Camera cachedCamera { get { return GetComponent<Camera>(); } }
 
 	/// <summary>The first enabled UI camera.</summary>
 	public static UICamera first { get { foreach (UICamera c in list) if (c != null && c.enabled) return c; return null; } }
-	public static UICamera eventHandler { get { return first; } }
 	public static Camera mainCamera { get { UICamera c = first; return c != null ? c.cachedCamera : null; } }
 
 	public static bool isOverUI { get { return currentTouch != null ? currentTouch.isOverUI : hoveredObject != null; } }

@@ -7,7 +7,6 @@ public class UICenterOnChild : MonoBehaviour
 	public delegate void OnCenterCallback(GameObject centeredObject);
 
 	public float springStrength = 8f;
-	public float nextPageThreshold = 0f;
 	public SpringPanel.OnFinished onFinished;
 	public OnCenterCallback onCenter;
 

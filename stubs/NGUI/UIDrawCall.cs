@@ -8,8 +8,6 @@ public class UIDrawCall : MonoBehaviour
 
 	public int renderQueue = 3000;
 	public int sortingOrder = 0;
-	public Material baseMaterial;
-	public Material dynamicMaterial;
 	public Texture mainTexture;
 	public UIPanel manager;
 	public OnRenderCallback onRender;

@@ -16,7 +16,6 @@ public class UIGrid : UIWidgetContainer
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public bool animateSmoothly = false;
 	public bool hideInactive = false;
 	public bool keepWithinPanel = false;
 	public OnReposition onReposition;
@@ -68,7 +67,6 @@ public class UIGrid : UIWidgetContainer
 		return index >= 0 && index < children.Count ? children[index] : null;
 	}
 
-	public int GetIndex(Transform trans) { return GetChildList().IndexOf(trans); }
 
 	public void AddChild(Transform trans) { AddChild(trans, true); }
 

@@ -16,15 +16,9 @@ public class UIInput : MonoBehaviour
 
 	public UILabel label;
 	public InputType inputType = InputType.Standard;
-	public OnReturnKey onReturnKey = OnReturnKey.Default;
-	public KeyboardType keyboardType = KeyboardType.Default;
-	public bool hideInput = false;
 	public Validation validation = Validation.None;
 	public int characterLimit = 0;
 	public string savedAs;
-	public Color activeTextColor = Color.white;
-	public Color caretColor = new Color(1f, 1f, 1f, 0.8f);
-	public Color selectionColor = new Color(1f, 223f / 255f, 141f / 255f, 0.5f);
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	public OnValidate onValidate;
@@ -124,7 +118,6 @@ public class UIInput : MonoBehaviour
 		finally { current = null; }
 	}
 
-	public void RemoveFocus() { isSelected = false; }
 
 	public void UpdateLabel()
 	{

@@ -19,9 +19,6 @@ public class UIPanel : UIRect
 	[SerializeField] Vector2 mClipOffset = Vector2.zero;
 
 	public RenderQueue renderQueue = RenderQueue.Automatic;
-	public int startingRenderQueue = 3000;
-	public bool widgetsAreStatic = false;
-	public bool cullWhileDragging = true;
 	public OnClippingMoved onClipMove;
 
 	public override float alpha
@@ -54,7 +51,6 @@ public class UIPanel : UIRect
 	}
 
 	public bool hasClipping { get { return mClipping == UIDrawCall.Clipping.SoftClip || mClipping == UIDrawCall.Clipping.TextureMask; } }
-	public bool hasCumulativeClipping { get { return hasClipping; } }
 
 	public Vector4 baseClipRegion
 	{
@@ -188,7 +184,6 @@ public class UIPanel : UIRect
 			if (w.panel == this) w.MarkAsChanged();
 	}
 
-	public void RebuildAllDrawCalls() { Refresh(); }
 
 	public static UIPanel Find(Transform trans) { return trans != null ? trans.GetComponentInParent<UIPanel>() : null; }
 

@@ -92,7 +92,6 @@ public class UIPlayAnimation : MonoBehaviour
 	public Trigger trigger = Trigger.OnClick;
 	public Direction playDirection = Direction.Forward;
 	public bool resetOnPlay = false;
-	public bool clearSelection = false;
 	public EnableCondition ifDisabledOnPlay = EnableCondition.DoNothing;
 	public DisableCondition disableWhenFinished = DisableCondition.DoNotDisable;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
@@ -236,7 +235,6 @@ public class UISpriteAnimation : MonoBehaviour
 	[System.NonSerialized] protected bool mActive = true;
 	[System.NonSerialized] protected List<string> mSpriteNames = new List<string>();
 
-	public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
 
 	public string namePrefix
 	{

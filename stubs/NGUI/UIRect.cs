@@ -49,7 +49,6 @@ public abstract class UIRect : MonoBehaviour
 	public bool isAnchoredHorizontally { get { return leftAnchor.target != null || rightAnchor.target != null; } }
 	public bool isAnchoredVertically { get { return bottomAnchor.target != null || topAnchor.target != null; } }
 	public bool isAnchored { get { return isAnchoredHorizontally || isAnchoredVertically; } }
-	public bool isFullyAnchored { get { return leftAnchor.target != null && rightAnchor.target != null && topAnchor.target != null && bottomAnchor.target != null; } }
 
 	/// <summary>The nearest UIRect above this one in the hierarchy (null at the top).</summary>
 	public UIRect parent

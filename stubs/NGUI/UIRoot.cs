@@ -10,14 +10,9 @@ public class UIRoot : MonoBehaviour
 	public static readonly List<UIRoot> list = new List<UIRoot>();
 
 	public Scaling scalingStyle = Scaling.Flexible;
-	public int manualWidth = 1280;
 	public int manualHeight = 720;
 	public int minimumHeight = 320;
 	public int maximumHeight = 1536;
-	public bool fitWidth = false;
-	public bool fitHeight = true;
-	public bool adjustByDPI = false;
-	public bool shrinkPortraitUI = false;
 
 	/// <summary>The screen height in UI units.</summary>
 	public int activeHeight

@@ -13,14 +13,9 @@ public class UIScrollView : MonoBehaviour
 	public Movement movement = Movement.Horizontal;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
 	public bool restrictWithinPanel = true;
-	public bool disableDragIfFits = false;
-	public bool smoothDragStart = true;
-	public bool iOSDragEmulation = true;
 	public float scrollWheelFactor = 0.25f;
-	public float momentumAmount = 35f;
 	public UIProgressBar horizontalScrollBar;
 	public UIProgressBar verticalScrollBar;
-	public ShowCondition showScrollBars = ShowCondition.OnlyIfNeeded;
 	public Vector2 customMovement = new Vector2(1f, 0f);
 	public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
 	public OnDragNotification onDragStarted;
@@ -48,8 +43,6 @@ public class UIScrollView : MonoBehaviour
 		get { return movement == Movement.Vertical || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.y != 0f); }
 	}
 
-	public virtual bool shouldMoveHorizontally { get { return canMoveHorizontally && bounds.size.x > ViewRect().z - ViewRect().x; } }
-	public virtual bool shouldMoveVertically { get { return canMoveVertically && bounds.size.y > ViewRect().w - ViewRect().y; } }
 
 	/// <summary>The visible window (minX, minY, maxX, maxY) in the scroll view's space.</summary>
 	protected Vector4 ViewRect()
@@ -175,7 +168,6 @@ public class UIScrollView : MonoBehaviour
 
 	public void OnScrollBar() { UpdatePosition(); }
 
-	public void InvalidateBounds() { }
 
 	/// <summary>A drag of the content by a local offset, as a finger does.</summary>
 	public void Drag(Vector2 delta)

@@ -19,9 +19,6 @@ public class UIWidget : UIRect
 	[SerializeField] protected int mDepth = 0;
 
 	public bool autoResizeBoxCollider = false;
-	public bool hideIfOffScreen = false;
-	public AspectRatioSource keepAspectRatio = AspectRatioSource.Free;
-	public float aspectRatio = 1f;
 	public OnDimensionsChanged onChange;
 	public UIDrawCall.OnRenderCallback onRender;
 	[System.NonSerialized] public UIDrawCall drawCall;
@@ -103,7 +100,6 @@ public class UIWidget : UIRect
 
 	public bool isVisible { get { return enabled && gameObject.activeInHierarchy && finalAlpha > 0.001f; } }
 
-	public bool hasBoxCollider { get { return GetComponent<BoxCollider>() != null; } }
 
 	public virtual Vector4 drawingDimensions
 	{

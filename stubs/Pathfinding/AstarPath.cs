@@ -9,7 +9,6 @@ public class AstarPath : MonoBehaviour
 
 	public AstarData data = new AstarData();
 
-	public AstarData astarData { get { return data; } }
 
 	public NavGraph[] graphs { get { return data.graphs; } }
 

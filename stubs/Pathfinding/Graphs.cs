@@ -11,7 +11,6 @@ namespace Pathfinding
 	{
 		public bool Walkable = true;
 		public uint Penalty = 0;
-		public uint Tag = 0;
 		public int NodeIndex;
 		public Vector3 position;
 		public NavGraph Graph;

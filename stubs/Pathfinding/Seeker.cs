@@ -128,9 +128,7 @@ public class Seeker : MonoBehaviour
 	[System.NonSerialized] Path mPending;
 	[System.NonSerialized] Path mLastCompleted;
 
-	public Path GetCurrentPath() { return mPending ?? mLastCompleted; }
 
-	public bool IsDone() { return mPending == null; }
 
 	public Path StartPath(Vector3 start, Vector3 end) { return StartPath(start, end, null); }
 

@@ -36,26 +36,18 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 	public static class Input
 	{
 		public static Vector3 mousePosition { get; set; }
 		public static bool GetKey(KeyCode key) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetKey(string name) { return false; }
 		public static bool GetKeyDown(string name) { return false; }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
 		public static float GetAxis(string axisName) { return 0f; }
 		public static Touch[] touches { get { return new Touch[0]; } }
-		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index)); }
-		public static bool multiTouchEnabled { get; set; }
-		public static bool anyKeyDown { get { return false; } }
-		public static string inputString { get { return ""; } }
 	}
 
 	// ---- physics: nothing is hit ----
@@ -86,13 +78,11 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -1) { hitInfo = default(RaycastHit); return false; }
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = -1) { return new RaycastHit[0]; }
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = -1) { return new RaycastHit[0]; }
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1) { return new Collider[0]; }
 		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
 	}
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
@@ -119,7 +109,6 @@ namespace UnityEngine
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; } = true;
 		public Vector3 velocity { get; set; }
-		public float mass { get; set; } = 1f;
 	}
 	public struct LayerMask
 	{
@@ -134,7 +123,6 @@ namespace UnityEngine
 			if (i >= 0 && name != "") return i;
 			return -1;
 		}
-		public static string LayerToName(int layer) { return layer >= 0 && layer < s_Names.Length ? s_Names[layer] : ""; }
 		public static int GetMask(params string[] layerNames)
 		{
 			int m = 0;
@@ -148,7 +136,6 @@ namespace UnityEngine
 	public class AnimationClip : Motion
 	{
 		public float length { get; set; }
-		public float frameRate { get; set; } = 30f;
 		public WrapMode wrapMode { get; set; }
 		public bool legacy { get; set; }
 	}
@@ -159,24 +146,17 @@ namespace UnityEngine
 	{
 		internal int m_Hash; internal float m_Time, m_Length;
 		public bool IsName(string name) { return Animator.StringToHash(name) == m_Hash; }
-		public int shortNameHash { get { return m_Hash; } }
-		public int fullPathHash { get { return m_Hash; } }
-		public int nameHash { get { return m_Hash; } }
 		public float normalizedTime { get { return m_Time; } }
 		public float length { get { return m_Length; } }
 		public bool loop { get { return false; } }
-		public bool IsTag(string tag) { return false; }
 	}
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
 		int m_State;
 		float m_StateTime;
-		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public float speed { get; set; } = 1f;
 		public bool applyRootMotion { get; set; }
-		public AnimatorCullingMode cullingMode { get; set; }
-		public bool isInitialized { get { return true; } }
 		public static int StringToHash(string name)
 		{
 			unchecked { int h = (int)2166136261; foreach (char c in name ?? "") h = (h ^ c) * 16777619; return h; }
@@ -186,20 +166,16 @@ namespace UnityEngine
 		public float GetFloat(string name) { return m_Params.TryGetValue(StringToHash(name), out var v) && v is float f ? f : 0f; }
 		public void SetInteger(string name, int v) { m_Params[StringToHash(name)] = v; }
 		public void SetInteger(int id, int v) { m_Params[id] = v; }
-		public int GetInteger(string name) { return m_Params.TryGetValue(StringToHash(name), out var v) && v is int i ? i : 0; }
 		public void SetBool(string name, bool v) { m_Params[StringToHash(name)] = v; }
 		public void SetBool(int id, bool v) { m_Params[id] = v; }
 		public bool GetBool(string name) { return m_Params.TryGetValue(StringToHash(name), out var v) && v is bool b && b; }
 		public bool GetBool(int id) { return m_Params.TryGetValue(id, out var v) && v is bool b && b; }
-		public void SetTrigger(string name) { m_Params[StringToHash(name)] = true; }
-		public void ResetTrigger(string name) { m_Params.Remove(StringToHash(name)); }
 		public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { Play(StringToHash(stateName), layer, normalizedTime); }
 		public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { m_State = stateNameHash; m_StateTime = float.IsNegativeInfinity(normalizedTime) ? 0 : normalizedTime; }
 		public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = 0f) { Play(stateName, layer, normalizedTime); }
 		public void CrossFade(int stateNameHash, float transitionDuration, int layer = -1, float normalizedTime = 0f) { Play(stateNameHash, layer, normalizedTime); }
 		public void Update(float deltaTime) { m_StateTime += deltaTime * speed; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_Hash = m_State, m_Time = m_StateTime }; }
-		public void Rebind() { m_StateTime = 0; }
 	}
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 	public sealed class AnimationState
@@ -219,18 +195,14 @@ namespace UnityEngine
 		readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
 		string m_Playing;
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
 		public bool isPlaying { get { return m_Playing != null; } }
 		public AnimationState this[string name] { get { return m_States.TryGetValue(name, out var s) ? s : null; } }
-		public void AddClip(AnimationClip c, string name) { m_States[name] = new AnimationState { name = name, clip = c, length = c != null ? c.length : 0 }; }
-		public int GetClipCount() { return m_States.Count; }
 		public AnimationClip GetClip(string name) { return m_States.TryGetValue(name, out var s) ? s.clip : null; }
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 		public bool Play(string animation, PlayMode mode) { if (!m_States.ContainsKey(animation)) return false; m_Playing = animation; return true; }
 		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) { Play(animation, mode); }
-		public bool IsPlaying(string name) { return m_Playing == name; }
 		public void Stop() { m_Playing = null; }
 		public void Stop(string name) { if (m_Playing == name) m_Playing = null; }
 		public void Sample() { }
@@ -250,8 +222,6 @@ namespace UnityEngine
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; Array.Sort(this.keys, (a, b) => a.time.CompareTo(b.time)); }
 		public int length { get { return keys.Length; } }
 		public Keyframe this[int i] { get { return keys[i]; } }
-		public WrapMode preWrapMode { get; set; }
-		public WrapMode postWrapMode { get; set; }
 		public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
 		public int AddKey(Keyframe k)
 		{
@@ -291,7 +261,6 @@ namespace UnityEngine
 	{
 		public GradientColorKey[] colorKeys = { new GradientColorKey(Color.white, 0), new GradientColorKey(Color.white, 1) };
 		public GradientAlphaKey[] alphaKeys = { new GradientAlphaKey(1, 0), new GradientAlphaKey(1, 1) };
-		public void SetKeys(GradientColorKey[] c, GradientAlphaKey[] a) { colorKeys = c; alphaKeys = a; }
 		// Linear blend between the keys around t.
 		public Color Evaluate(float t)
 		{
@@ -326,8 +295,6 @@ namespace UnityEngine
 		public int frequency { get; set; } = 44100;
 		public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
 		public AudioClipLoadType loadType { get; set; }
-		public bool LoadAudioData() { return true; }
-		public bool UnloadAudioData() { return true; }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) { return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = frequency > 0 ? (float)lengthSamples / frequency : 0 }; }
 		public bool GetData(float[] data, int offsetSamples) { return true; }
 		public bool SetData(float[] data, int offsetSamples) { return true; }
@@ -340,19 +307,14 @@ namespace UnityEngine
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
 		public float time { get; set; }
-		public float spatialBlend { get; set; }
 		public int priority { get; set; } = 128;
 		// Without a sound device a clip ends at once unless it loops.
 		public bool isPlaying { get { return m_Playing && isActiveAndEnabled && loop; } }
 		public void Play() { m_Playing = clip != null; }
 		public void Play(ulong delay) { Play(); }
-		public void PlayOneShot(AudioClip c, float volumeScale = 1f) { }
 		public void Stop() { m_Playing = false; }
 		public void Pause() { m_Playing = false; }
-		public void UnPause() { m_Playing = clip != null; }
-		public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume = 1f) { }
 	}
 	public sealed class AudioListener : Behaviour
 	{
@@ -364,7 +326,6 @@ namespace UnityEngine
 		public static string[] devices { get { return new string[0]; } }
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) { return null; }
 		public static void End(string deviceName) { }
-		public static bool IsRecording(string deviceName) { return false; }
 		public static int GetPosition(string deviceName) { return 0; }
 	}
 
@@ -373,11 +334,9 @@ namespace UnityEngine
 	{
 		bool m_Playing;
 		public bool isPlaying { get { return m_Playing; } }
-		public bool isStopped { get { return !m_Playing; } }
 		public bool loop { get; set; }
 		public float duration { get; set; } = 5f;
 		public float playbackSpeed { get; set; } = 1f;
-		public float startDelay { get; set; }
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { m_Playing = true; if (withChildren) foreach (var p in GetComponentsInChildren<ParticleSystem>()) p.m_Playing = true; }
 		public void Stop() { Stop(true); }
@@ -391,7 +350,6 @@ namespace UnityEngine
 	public struct WebCamDevice
 	{
 		public string name { get; set; }
-		public bool isFrontFacing { get; set; }
 	}
 	public sealed class WebCamTexture : Texture
 	{
@@ -405,8 +363,6 @@ namespace UnityEngine
 		public string deviceName { get; set; }
 		public bool isPlaying { get { return m_Playing; } }
 		public int videoRotationAngle { get { return 0; } }
-		public bool videoVerticallyMirrored { get { return false; } }
-		public bool didUpdateThisFrame { get { return false; } }
 		public void Play() { m_Playing = true; }
 		public void Pause() { m_Playing = false; }
 		public void Stop() { m_Playing = false; }
@@ -421,7 +377,6 @@ namespace UnityEngine
 		public static bool PlayFullScreenMovie(string path, Color bgColor) { return PlayFullScreenMovie(path, bgColor, FullScreenMovieControlMode.Full, FullScreenMovieScalingMode.AspectFit); }
 		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { return PlayFullScreenMovie(path, bgColor, controlMode, FullScreenMovieScalingMode.AspectFit); }
 		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) { Debug.Log("Handheld.PlayFullScreenMovie: " + path); return true; }
-		public static void Vibrate() { }
 	}
 
 	// ---- editor drawing, immediate GUI, profiler ----
@@ -431,8 +386,6 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 from, Vector3 to) { }
 		public static void DrawSphere(Vector3 center, float radius) { }
 		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawCube(Vector3 center, Vector3 size) { }
-		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 	}
 	public sealed class GUILayoutOption { }
 	public static class GUILayout
@@ -445,7 +398,6 @@ namespace UnityEngine
 	public static class Profiler
 	{
 		public static long GetMonoUsedSize() { return GC.GetTotalMemory(false); }
-		public static uint GetMonoUsedSizeLong() { return (uint)GC.GetTotalMemory(false); }
 	}
 
 	// ---- the Android bridge: no Java here; calls do nothing and return defaults ----

@@ -22,9 +22,7 @@ namespace UnityEngine
 		internal int m_Width, m_Height;
 		public virtual int width { get { return m_Width; } set { m_Width = value; } }
 		public virtual int height { get { return m_Height; } set { m_Height = value; } }
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
 		public TextureWrapMode wrapMode { get; set; }
-		public int anisoLevel { get; set; } = 1;
 		public Vector2 texelSize { get { return new Vector2(m_Width > 0 ? 1f / m_Width : 0, m_Height > 0 ? 1f / m_Height : 0); } }
 	}
 
@@ -125,7 +123,6 @@ namespace UnityEngine
 		public static void ReleaseTemporary(RenderTexture temp) { temp?.Release(); }
 		public bool Create() { m_Created = true; return true; }
 		public void Release() { m_Created = false; }
-		public bool IsCreated() { return m_Created; }
 		public void DiscardContents() { }
 	}
 
@@ -141,7 +138,6 @@ namespace UnityEngine
 			return s;
 		}
 		public bool isSupported { get { return true; } }
-		public int maximumLOD { get; set; } = -1;
 		public int renderQueue { get; set; } = 2000;
 		public static int PropertyToID(string name)
 		{
@@ -164,7 +160,6 @@ namespace UnityEngine
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
-		public string[] shaderKeywords { get { return new List<string>(m_Keywords).ToArray(); } set { m_Keywords = new HashSet<string>(value ?? new string[0]); } }
 		T Get<T>(string n, T def) { return m_Props.TryGetValue(n, out var v) && v is T t ? t : def; }
 		static string N(int id) { return id >= 0 && id < Shader.s_Names.Count ? Shader.s_Names[id] : "#" + id; }
 		// A blank shader: every property asked about exists.
@@ -190,12 +185,6 @@ namespace UnityEngine
 		public Vector2 GetTextureOffset(string name) { return Get(name + "_ST.offset", Vector2.zero); }
 		public void SetTextureScale(string name, Vector2 v) { m_Props[name + "_ST.scale"] = v; }
 		public Vector2 GetTextureScale(string name) { return Get(name + "_ST.scale", Vector2.one); }
-		public void SetMatrix(string name, Matrix4x4 v) { m_Props[name] = v; }
-		public void EnableKeyword(string k) { m_Keywords.Add(k); }
-		public void DisableKeyword(string k) { m_Keywords.Remove(k); }
-		public bool IsKeywordEnabled(string k) { return m_Keywords.Contains(k); }
-		public bool SetPass(int pass) { return true; }
-		public int passCount { get { return 1; } }
 		public void CopyPropertiesFromMaterial(Material m) { m_Props = new Dictionary<string, object>(m.m_Props); m_Keywords = new HashSet<string>(m.m_Keywords); m_RenderQueue = m.m_RenderQueue; }
 		internal override Object CloneAsset() { var c = (Material)base.CloneAsset(); c.m_Props = new Dictionary<string, object>(m_Props); c.m_Keywords = new HashSet<string>(m_Keywords); return c; }
 	}
@@ -221,9 +210,6 @@ namespace UnityEngine
 		}
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public int sortingLayerID { get; set; }
-		public int lightmapIndex { get; set; } = -1;
 		public Vector4 lightmapScaleOffset { get; set; }
 		public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
 		public bool receiveShadows { get; set; } = true;
@@ -236,7 +222,6 @@ namespace UnityEngine
 		public Transform[] bones { get; set; } = new Transform[0];
 		public Transform rootBone { get; set; }
 		public Mesh sharedMesh { get; set; }
-		public bool updateWhenOffscreen { get; set; }
 	}
 
 	public class LineRenderer : Renderer
@@ -247,12 +232,8 @@ namespace UnityEngine
 		public float endWidth { get; set; } = 1f;
 		public Color startColor { get; set; } = Color.white;
 		public Color endColor { get; set; } = Color.white;
-		public bool useWorldSpace { get; set; } = true;
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
 		public Vector3 GetPosition(int index) { return m_Positions[index]; }
-		public void SetVertexCount(int count) { positionCount = count; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
 	}
 
 	public class Font : Object
@@ -274,7 +255,6 @@ namespace UnityEngine
 		public Color[] colors { get; set; } = new Color[0];
 		public Color32[] colors32 { get; set; } = new Color32[0];
 		public int[] triangles { get; set; } = new int[0];
-		public int vertexCount { get { return vertices.Length; } }
 		public Bounds bounds { get; set; }
 		public void RecalculateBounds()
 		{
@@ -283,9 +263,7 @@ namespace UnityEngine
 			foreach (var v in vertices) b.Encapsulate(v);
 			bounds = b;
 		}
-		public void RecalculateNormals() { normals = new Vector3[vertices.Length]; }
 		public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
-		public void MarkDynamic() { }
 	}
 	public sealed class MeshFilter : Component
 	{
@@ -318,7 +296,6 @@ namespace UnityEngine
 		}
 		public static Camera current { get { return main; } }
 		public static Camera[] allCameras { get { return s_All.FindAll(c => !c.m_Destroyed && c.m_GameObject != null && c.isActiveAndEnabled).ToArray(); } }
-		public static int allCamerasCount { get { return allCameras.Length; } }
 
 		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
@@ -327,18 +304,12 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5f;
 		public float depth { get; set; }
 		public int cullingMask { get; set; } = -1;
-		public int eventMask { get; set; } = -1;
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
 		public RenderTexture targetTexture { get; set; }
-		public DepthTextureMode depthTextureMode { get; set; }
-		public bool useOcclusionCulling { get; set; } = true;
-		public bool allowHDR { get; set; }
-		public bool allowMSAA { get; set; } = true;
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
 		float m_Aspect = -1;
 		public float aspect { get { return m_Aspect > 0 ? m_Aspect : pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f; } set { m_Aspect = value; } }
-		public void ResetAspect() { m_Aspect = -1; }
 		float TargetW { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
 		float TargetH { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
 		public Rect pixelRect
@@ -435,11 +406,8 @@ namespace UnityEngine
 	{
 		public static int width { get; private set; } = 1280;
 		public static int height { get; private set; } = 720;
-		public static float dpi { get { return 96f; } }
 		public static bool fullScreen { get; set; }
-		public static int sleepTimeout { get; set; }
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-		public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 		public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) { SetResolution(w, h, full); }
 	}
@@ -456,19 +424,11 @@ namespace UnityEngine
 					return BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(id))).Replace("-", "").ToLowerInvariant();
 			}
 		}
-		public static string deviceModel { get { return "PC"; } }
 		public static string deviceName { get { return Environment.MachineName; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
-		public static int graphicsMemorySize { get { return 1024; } }
-		public static int processorCount { get { return Environment.ProcessorCount; } }
 	}
 	public static class QualitySettings
 	{
 		public static int antiAliasing { get; set; }
-		public static int vSyncCount { get; set; }
-		public static int GetQualityLevel() { return s_Level; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { s_Level = index; }
 		static int s_Level = 2;
 	}
 }
