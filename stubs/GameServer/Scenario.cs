@@ -4,7 +4,8 @@
 //
 // {
 //   "onConnect": [ REPLY, ... ],
-//   "replies": { "100201": [ REPLY, ... ], "100206": [ ... ] }
+//   "replies": { "100201": [ REPLY, ... ], "100206": [ ... ] },
+//   "include": [ "login.json" ]   (scenarios beside this one whose replies it takes, its own first)
 // }
 // REPLY = { "id": 100101, "class": "ResXxxMessage" (only for an id two classes declare),
 //           "fields": { "name": value, ... }, "delayMs": 0 }
@@ -37,16 +38,28 @@ namespace GameServer
 
 		public static Scenario F_Load(string pPath)
 		{
-			return F_Parse(File.ReadAllText(pPath));
+			return F_Parse(File.ReadAllText(pPath), Path.GetDirectoryName(Path.GetFullPath(pPath)));
 		}
 
-		public static Scenario F_Parse(string pJson)
+		public static Scenario F_Parse(string pJson, string pDir = null)
 		{
 			JsonData root = JsonMapper.ToObject(pJson);
 			Scenario s = new Scenario();
+			if (F_Has(root, "include"))
+			{
+				for (int i = 0; i < root["include"].Count; i++)
+				{
+					Scenario inc = F_Load(Path.Combine(pDir ?? ".", (string)root["include"][i]));
+					s.OnConnect.AddRange(inc.OnConnect);
+					foreach (KeyValuePair<int, List<ScenarioReply>> kv in inc.Replies)
+					{
+						s.Replies[kv.Key] = kv.Value;
+					}
+				}
+			}
 			if (F_Has(root, "onConnect"))
 			{
-				s.OnConnect = F_ReadList(root["onConnect"]);
+				s.OnConnect.AddRange(F_ReadList(root["onConnect"]));
 			}
 			if (F_Has(root, "replies"))
 			{
