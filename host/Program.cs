@@ -1,8 +1,9 @@
 // Does what the Unity player does for the game (PLAN §3): builds the first scene (the "GameEnter"
 // root with its UI root "AllUIViewRoot" and HotGameStart), runs the frame loop, and delivers the
 // user's touches, read from standard input one a line between frames:
-//   click PATH        a touch on that object (NGUI: UICamera.Notify(go, "OnClick", null))
+//   click PATH        a tap on that object as NGUI delivers it: OnPress(true), OnPress(false), OnClick
 //   type PATH TEXT    sets the UIInput's text and submits it
+//   press PATH / release PATH   a touch held down on that object, then lifted (OnPress true / false)
 //   screen            prints the active UI tree: object paths, each UILabel's text and UISprite's sprite
 //   wait SECONDS      lets the game run that long before the next line
 //   quit
@@ -66,7 +67,15 @@ public static class Program
 		{
 			case "click":
 				if (go == null) { Console.WriteLine("no object " + (parts.Length > 1 ? parts[1] : "")); return; }
+				UICamera.Notify(go, "OnPress", true);
+				UICamera.Notify(go, "OnPress", false);
 				UICamera.Notify(go, "OnClick", null);
+				break;
+			case "press":
+			case "release":
+				// A held touch (a voice button records while pressed): press, later release.
+				if (go == null) { Console.WriteLine("no object " + (parts.Length > 1 ? parts[1] : "")); return; }
+				UICamera.Notify(go, "OnPress", parts[0] == "press");
 				break;
 			case "type":
 				UIInput input = go == null ? null : go.GetComponent<UIInput>();
@@ -89,7 +98,7 @@ public static class Program
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("commands: click PATH | type PATH TEXT | screen | wait SECONDS | quit");
+				Console.WriteLine("commands: click PATH | press PATH | release PATH | type PATH TEXT | screen | wait SECONDS | quit");
 				break;
 		}
 	}

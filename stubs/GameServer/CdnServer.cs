@@ -1,6 +1,7 @@
 // Stands in for the game server and the resource CDN: the CDN half. Serves the files of one folder
 // over HTTP on 127.0.0.1 (GET and HEAD; the query string, e.g. "?guid=...", is ignored), plus
-// files made when requested (the config file packed from the text tables).
+// files made when requested (the config file packed from the text tables). "translate?q=TEXT" answers
+// TEXT unchanged (TranslateMgr's service); voice recognition is the files under voice/ (no text recognised).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,6 +53,28 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>
+		/// Stands in for the translation service (TranslateMgr, Google's answer format): the text
+		/// comes back unchanged.
+		/// </summary>
+		private static byte[] F_Translate(string pText)
+		{
+			LitJson.JsonWriter w = new LitJson.JsonWriter();
+			w.WriteObjectStart();
+			w.WritePropertyName("data");
+			w.WriteObjectStart();
+			w.WritePropertyName("translations");
+			w.WriteArrayStart();
+			w.WriteObjectStart();
+			w.WritePropertyName("translatedText");
+			w.Write(pText ?? string.Empty);
+			w.WriteObjectEnd();
+			w.WriteArrayEnd();
+			w.WriteObjectEnd();
+			w.WriteObjectEnd();
+			return System.Text.Encoding.UTF8.GetBytes(w.ToString());
+		}
+
 		private void F_Serve(HttpListenerContext pCtx)
 		{
 			HttpListenerResponse res = pCtx.Response;
@@ -69,6 +92,10 @@ namespace GameServer
 				else if (inside && File.Exists(path))
 				{
 					data = File.ReadAllBytes(path);
+				}
+				else if (rel == "translate")
+				{
+					data = F_Translate(pCtx.Request.QueryString["q"]);
 				}
 				else
 				{

@@ -136,6 +136,8 @@ public class UIButton : UIButtonColor
 	{
 		if (current != null || !isEnabled) return;
 		current = this;
+		// The project's NGUI sounds a button click: the game's SoundView plays the sound its sprite names.
+		if (!string.IsNullOrEmpty(normalSprite)) MU.Manager.EventMgr.GetInstance().RaiseEvent(MU.Define.EM_EventType.PlayUISound.ToString(), normalSprite);
 		try { EventDelegate.Execute(onClick); }
 		finally { current = null; }
 	}

@@ -1,10 +1,17 @@
+using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Core.Net.Sockets;
 using MU.Data.Net;
 using MU.Define;
+using MU.Manager;
 using MU.Scence.Battle;
 using MU.UI.FindTreasure;
+using Scence.Battle;
 using Xunit;
+using static Game.Tests.GrowthActivityJobTests;
 
 namespace Game.Tests
 {
@@ -12,6 +19,7 @@ namespace Game.Tests
 	/// Activities and PvP: server replies decoded from their wire bytes and handled by the project's own net
 	/// logics into their models, then the rules the windows rest on.
 	/// </summary>
+	[Collection("socket")]
 	public class ActivityTests
 	{
 		/// <summary>Encodes msg as the server would, decodes it through MessagePool's registered type and runs the handler.</summary>
@@ -119,6 +127,197 @@ namespace Game.Tests
 			finally
 			{
 				DungeonMgr.GetInstance().V_Model.V_CurDungeonType = EM_DungeonType.None;
+			}
+		}
+	
+		private static void RunFramesUntil(Func<bool> done)
+		{
+			DateTime end = DateTime.Now.AddSeconds(5);
+			while (!done())
+			{
+				Assert.True(DateTime.Now < end, "timed out");
+				EnterFrameManager.GetInstance().F_Update();
+				Thread.Sleep(5);
+			}
+		}
+
+		/// <summary>The next frame with the given id that the client wrote, read back into its message class.</summary>
+		private static T Read<T>(NetworkStream stream, int id) where T : Message, new()
+		{
+			stream.ReadTimeout = 5000;
+			int got;
+			byte[] body;
+			do
+			{
+				Assert.True(ByteSocket.F_ReadFrame(stream, out got, out body));
+			}
+			while (got != id);
+			T msg = new T();
+			Assert.True(msg.read(body));
+			return msg;
+		}
+
+		// 44. Cross server: the server's "cross server ready" opens the second (light) connection at the address it
+		// names, which logs in with the key it gave; the listed requests then go over that connection.
+		[Fact]
+		public void CrossServerReadyOpensTheLightConnectionThatLogsInAndCarriesTheListedRequests()
+		{
+			CrossServerMgr mgr = CrossServerMgr.GetInstance();
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			LightSocket light = LightSocket.F_GetInstance();
+			try
+			{
+				ResLoginReadyMessage ready = new ResLoginReadyMessage { ip = "127.0.0.1", port = ((IPEndPoint)listener.LocalEndpoint).Port, serverId = 2, password = "key-7", serverName = "Cross-1" };
+				ready.commands.Add(117001);
+				Deliver(ready);
+				using (TcpClient server = listener.AcceptTcpClient())
+				{
+					RunFramesUntil(() => light.V_CrossServerState);
+					Assert.Equal("key-7", Read<ReqCrossWorldLoginMessage>(server.GetStream(), 800013).password);
+					Assert.Equal("Cross-1", mgr.V_Model.V_CrossServerName);
+
+					mgr.V_NetLogic.F_ReqCrossGuildWarPanelMessage();
+					Assert.NotNull(Read<ReqCrossGuildWarPanelMessage>(server.GetStream(), 117001));
+				}
+			}
+			finally
+			{
+				light.F_Close(false, false);
+				SocketManager.GetInstance().F_RefreshRirect(null);
+				listener.Stop();
+			}
+		}
+
+		// 44. Cross guild war: each phase reply of the war panel reaches PanelCrossServerAliance's model event.
+		[Fact]
+		public void CrossGuildWarPanelRepliesRaiseTheirPhaseEvents()
+		{
+			MU.Scence.Battle.Model.CrossServerModel model = CrossServerMgr.GetInstance().V_Model;
+			List<object[]> ready = new List<object[]>();
+			List<object[]> guilds = new List<object[]>();
+			Core.MVC.Notifier.StandardDelegate onReady = args => ready.Add(args);
+			Core.MVC.Notifier.StandardDelegate onGuilds = args => guilds.Add(args);
+			model.AddEventHandlerEx(EM_CrossServerAllianceEventType.UpdateReadyInfo, onReady);
+			model.AddEventHandlerEx(EM_CrossServerAllianceEventType.UpdateLvShowInfo, onGuilds);
+			try
+			{
+				Deliver(new ResCrossGuildWarRoutinePanelMessage { beginTime = 3600000, hasReward = 1 });
+				Deliver(new ResCrossGuildWarGuildPanelMessage { myGuildOrder = 2 });
+				Assert.Equal(3600000L, ready[0][0]);
+				Assert.Equal(true, ready[0][1]);
+				Assert.Equal(2, ((ResCrossGuildWarGuildPanelMessage)guilds[0][0]).myGuildOrder);
+			}
+			finally
+			{
+				model.RemoveEventHandleEx(EM_CrossServerAllianceEventType.UpdateReadyInfo, onReady);
+				model.RemoveEventHandleEx(EM_CrossServerAllianceEventType.UpdateLvShowInfo, onGuilds);
+			}
+		}
+
+		// 23. World boss: a loot log is written from its system message template with the player and the boss.
+		[Fact]
+		public void BossLootLogIsWrittenFromItsSystemMessage()
+		{
+			LoadTables(new[] { "q_systemmessage", "q_id:int\tq_system_message:str\tq_min_level:int\tq_max_level:int\tq_screentype:int\tq_site:str",
+				"9001\t[#p1] defeated [#s1]\t0\t999\t0\t" });
+			MonsterBossMgr mgr = MonsterBossMgr.GetInstance();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			BossDropLog log = new BossDropLog { noticType = 9001, top = 1 };
+			log.player.Add(new PlayerInfoParam { playerId = 7, playerName = "Ares" });
+			log.values.Add("the Golden Dragon");
+			ResBossDropLogMessage msg = new ResBossDropLogMessage();
+			msg.logs.Add(log);
+			Deliver(msg);
+			CBossDropInfo info = mgr.V_DropListLogs[0];
+			Assert.Equal("Ares defeated the Golden Dragon", info.V_Log);
+			Assert.True(info.V_IsTop);
+		}
+
+		// 27. Find treasure: the draw buttons send one draw (type 0) and ten draws (type 1).
+		[Fact]
+		public void FindTreasureButtonsSendTheDrawType()
+		{
+			Assert.Equal(PanelFindTreasure.TYPE_ONE, Sent<ReqFindTreasureMessage>(528202, () => FindTreasureMgr.GetInstance().v_net.SendReqFindTreasureMessage(PanelFindTreasure.TYPE_ONE)).type);
+			Assert.Equal(PanelFindTreasure.TYPE_TEN, Sent<ReqFindTreasureMessage>(528202, () => FindTreasureMgr.GetInstance().v_net.SendReqFindTreasureMessage(PanelFindTreasure.TYPE_TEN)).type);
+		}
+
+		// 26. Qixi shaking tree: the panel reply opens the tree until its close time; a shake's reply lowers the
+		// shakes left and hands back the award.
+		[Fact]
+		public void QixiShakingPanelOpensTheTreeAndAShakeLowersTheShakesLeft()
+		{
+			Scence.Battle.Model.QixiActivityModel model = QixiActivityMgr.F_GetInstance().V_Model;
+			List<object[]> awards = new List<object[]>();
+			Core.MVC.Notifier.StandardDelegate onAward = args => awards.Add(args);
+			model.AddEventHandlerEx(EM_QixiActivityEvent.ShakeTreeRewardBack, onAward);
+			int serverTime = BattleMgr.V_ServerTime;
+			try
+			{
+				BattleMgr.V_ServerTime = 1000;
+				Deliver(new ResQixiShakingPanelMessage { shakeCloseTime = 5000, leftTimes = 3, maxTimes = 5, worldRange = "1" });
+				Assert.True(model.F_CheckIsInTreeActivity());
+				Deliver(new ResQixiShakeTreeMessage { awardId = 12, leftTimes = 2 });
+				Assert.Equal(2, model.V_ShakeLeftTimes);
+				Assert.Equal(12, awards[0][0]);
+				BattleMgr.V_ServerTime = 5000;
+				Assert.False(model.F_CheckIsInTreeActivity());
+			}
+			finally
+			{
+				BattleMgr.V_ServerTime = serverTime;
+				model.RemoveEventHandleEx(EM_QixiActivityEvent.ShakeTreeRewardBack, onAward);
+			}
+		}
+	
+		// 43. Titans war: the server's "matching" reply opens the match window in its searching state.
+		[Fact]
+		public void TitansMatchReplyOpensTheMatchWindowSearching()
+		{
+			Scene();
+			TitansWarMgr.GetInstance();
+			Deliver(new ResMobaMatchResultMessage { teamId = 0 });
+			for (int i = 0; i < 12; i++)
+			{
+				EnterFrameManager.GetInstance().F_Update();
+				UnityEngine.EngineLoop.RunFrame();
+			}
+			Core.Panel.BaseWindow win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinTitansWarMatch);
+			Assert.IsType<MU.UI.TitansWar.WinTitansWarMatch>(win);
+			Assert.True(win.transform.Find("m_GoMatching").gameObject.activeSelf);
+			Assert.False(win.transform.Find("m_GoMatchSuccess").gameObject.activeSelf);
+			Assert.Equal("00:00", win.transform.Find("m_LblMatchTime").GetComponent<UILabel>().text);
+			Core.Panel.UIManager.GetInstance().F_CloseWin(EM_WinType.WinTitansWarMatch);
+			UnityEngine.EngineLoop.RunFrame();
+		}
+	
+		// 25. Activities on the main UI: an opened activity's shortcut tip names it, and its button joins it (the
+		// arena's asks the server for the arena panel).
+		[Fact]
+		public void ActivityTipNamesTheActivityAndItsButtonJoinsIt()
+		{
+			LoadTables(new[] { "q_activities", "q_id:int\tq_event_id:int\tq_name:str\tq_need_level:int\tq_items:str\tq_items_show:str\tq_ways:str\tq_interserver:int\tq_open_tips:int\tq_icon:str\tq_active:int",
+				"10006\t10006\tHall of Images\t10\t\t\t\t0\t124\tarena\t1" });
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			EnterAs(9301);
+			MU.UI.MainUIShortCutTips tip = null;
+			Action<MU.UI.MainUIShortCutTips> shown = t => tip = t;
+			Core.Panel.UIManager.GetInstance().F_ShowTips(EM_TipsType.MainUIShortCutTips, new object[] { shown }, false, true);
+			Frames(10);
+			Assert.NotNull(tip);
+			tip.F_RefreshActivityOpen(DBMgr.GetInstance().V_ActivityOpenConfigDB.F_GetActivityOpenInfo(10006));
+			Assert.Equal("Hall of Images", tip.transform.Find("m_LblTitle").GetComponent<UILabel>().text);
+			Assert.NotNull(Sent<ReqFightImagePanelMessage>(700009, () => UICamera.Notify(tip.transform.Find("m_BtnShotCutFunction").gameObject, "OnClick", null)));
+			Frames(2);
+		}
+
+		private static void Frames(int n)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				EnterFrameManager.GetInstance().F_Update();
+				UnityEngine.EngineLoop.RunFrame();
+				Thread.Sleep(5);
 			}
 		}
 	}

@@ -10,5 +10,15 @@ static class TestData
 	{
 		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid().ToString("N"));
 		System.Environment.SetEnvironmentVariable("GAME_DATA", dir);
+		// The repo's Assets, also when the build output is outside the repo (dotnet test --artifacts-path).
+		if (System.Environment.GetEnvironmentVariable("GAME_ASSETS") == null)
+		{
+			System.Environment.SetEnvironmentVariable("GAME_ASSETS", System.IO.Path.GetFullPath(System.IO.Path.Combine(SourceFolder(), "..", "..", "Assets")));
+		}
+	}
+
+	static string SourceFolder([System.Runtime.CompilerServices.CallerFilePath] string pFile = "")
+	{
+		return System.IO.Path.GetDirectoryName(pFile);
 	}
 }

@@ -12,7 +12,9 @@ using MU.Entity;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
+using MU.CoolDown;
 using MU.Skill;
+using MU.UI.Skillbook;
 using UnityEngine;
 using Xunit;
 
@@ -87,8 +89,9 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Map 100001 (1600 x 1600 pixels), monster 3001, the skill 1001 at levels 1 and 2, and
-		/// global 505 (the user's motor reads it when made).
+		/// Map 100001 (1600 x 1600 pixels), monster 3001, the skill 1001 at levels 1 and 2 (reach 3
+		/// cells), the skill 1002 (reach 1 cell, 60 s cool-down), and global 505 (the user's motor
+		/// reads it when made).
 		/// </summary>
 		private static void BattleTables()
 		{
@@ -97,8 +100,9 @@ namespace Game.Tests
 					("q_map_width", 1600), ("q_map_height", 1600), ("q_map_pk", 1), ("q_map_ride", 1)) },
 				new[] { "q_monster", MONSTER_HEADER, Row(MONSTER_HEADER, ("q_id", 3001), ("q_name", "Wolf"), ("q_monster_type", 1), ("q_sculpt_resid", "wolf")) },
 				new[] { "q_skill_model", SKILL_HEADER,
-					Row(SKILL_HEADER, ("q_skillID_q_grade", "1001_1"), ("q_skillID", 1001), ("q_skillName", "Slash"), ("q_attack_id", "attack1"), ("q_skill_type", 1)),
-					Row(SKILL_HEADER, ("q_skillID_q_grade", "1001_2"), ("q_skillID", 1001), ("q_skillName", "Slash"), ("q_attack_id", "attack1"), ("q_skill_type", 1)) },
+					Row(SKILL_HEADER, ("q_skillID_q_grade", "1001_1"), ("q_skillID", 1001), ("q_skillName", "Slash"), ("q_attack_id", "attack1"), ("q_skill_type", 1), ("q_range_limit", 3), ("q_shortcut", 1)),
+					Row(SKILL_HEADER, ("q_skillID_q_grade", "1001_2"), ("q_skillID", 1001), ("q_skillName", "Slash"), ("q_attack_id", "attack1"), ("q_skill_type", 1), ("q_range_limit", 3), ("q_shortcut", 1)),
+					Row(SKILL_HEADER, ("q_skillID_q_grade", "1002_1"), ("q_skillID", 1002), ("q_skillName", "Cyclone"), ("q_attack_id", "attack2"), ("q_skill_type", 1), ("q_range_limit", 1), ("q_cd", 60000), ("q_shortcut", 1)) },
 				new[] { "q_global", "q_id:int\tq_int_value:int\tq_string_value:str", "375\t50\t", "505\t10\t", "893\t100\t" },
 				new[] { "q_crossworld_global", "q_id:int\tq_int_value:int\tq_string_value:str", "90\t0\t" });
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
@@ -359,6 +363,161 @@ namespace Game.Tests
 			Assert.Equal("40 → 42", win.transform.Find("m_LevelLabel").GetComponent<UILabel>().text);
 			Core.Panel.UIManager.GetInstance().F_CloseWin(EM_WinType.OffLineInfo);
 			Frames(2);
+		}
+
+		/// <summary>A monster of model 3001 (300 HP) coming into view at grid (pX, pY).</summary>
+		private static MonsterView MonsterAt(long pId, int pX, int pY)
+		{
+			Deliver(new ResMonsterReviveMessage { monster = new MonsterInfo { monsterId = pId, monsterModelId = 3001, level = 10, hp = 300, maxHp = 300,
+				x = pX * EntityPos.V_GRID_PIXEL_LEN, y = pY * EntityPos.V_GRID_PIXEL_LEN } });
+			return BattleMgr.GetInstance().V_AllViewMgr.V_MonsterListView.F_GetMonsterById(pId);
+		}
+
+		/// <summary>The map left (no entity in view, no cool-down running) and entered again at grid (pX, pY).</summary>
+		private static UserView FreshMapAt(int pX, int pY)
+		{
+			Scene();
+			BattleTables();
+			BattleMgr.GetInstance().F_ChangeMapCleanRes(true);
+			CoolDownMgr.GetInstance().Clear();
+			BattleMgr.GetInstance().V_AllViewMgr.F_PreLoadMap(MAP);
+			Frames(2);
+			EnterMapAt(pX * EntityPos.V_GRID_PIXEL_LEN, pY * EntityPos.V_GRID_PIXEL_LEN);
+			Frames(1);
+			return BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
+		}
+
+		/// <summary>The map is left: no entity in view and no cool-down for the tests after.</summary>
+		private static void LeaveMap()
+		{
+			BattleMgr.GetInstance().F_ChangeMapCleanRes(true);
+			CoolDownMgr.GetInstance().Clear();
+			Frames(1);
+		}
+
+		/// <summary>A skill button of the main UI's skill bar, with its widgets.</summary>
+		private static GodBtnView SkillButton()
+		{
+			GameObject go = new GameObject("m_NormalSkill");
+			GodBtnView btn = go.AddComponent<GodBtnView>();
+			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			typeof(GodBtnView).GetField("m_Icon", flags).SetValue(btn, new GameObject("m_Icon").AddComponent<UISprite>());
+			typeof(GodBtnView).GetField("m_CoolDownMark", flags).SetValue(btn, new GameObject("m_CoolDownMark").AddComponent<UISprite>());
+			typeof(GodBtnView).GetField("m_CoolDownTimeLab", flags).SetValue(btn, new GameObject("m_CoolDownTimeLab").AddComponent<UILabel>());
+			typeof(GodBtnView).GetField("m_SkillBtn", flags).SetValue(btn, go.AddComponent<UIButton>());
+			return btn;
+		}
+
+		// 8. Move and fight from the skill button: with no target, a tap on the skill button picks
+		// the nearest monster in view; out of the skill's reach the user walks up to it (the path
+		// goes to the server) and the attack goes out on arrival.
+		[Fact]
+		public void SkillButtonWalksToTheNearestMonsterAndAttacksOnArrival()
+		{
+			UserView user = FreshMapAt(2, 2);
+			MonsterView far = MonsterAt(560, 20, 2);
+			MonsterView near = MonsterAt(561, 8, 2);
+			Deliver(new SkillInfosMessage { defaultSkill = 1002, skills = { new SkillInfo { skillId = 3, skillModelId = 1002, skillLevel = 1 } } });
+			GodBtnView btn = SkillButton();
+			btn.F_Refresh(SkillMgr.GetInstance().V_SkillModel.V_DefaultSkill, EM_SkillBtnType.NormalSkill);
+
+			ReqAttackMonsterMessage attack = Sent<ReqAttackMonsterMessage>(102201, () =>
+			{
+				UICamera.Notify(btn.gameObject, "OnPress", true);
+				UICamera.Notify(btn.gameObject, "OnPress", false);
+				Assert.Same(near, user.V_SelectView);
+				Assert.True(user.V_RunToUseSkill);
+				DateTime end = DateTime.Now.AddSeconds(15);
+				while (user.V_RunToUseSkill && DateTime.Now < end)
+				{
+					Frames(1);
+					Thread.Sleep(10);
+				}
+			});
+			Assert.Equal(561L, attack.fightTarget);
+			Assert.Equal(1002, attack.fightType);
+			Assert.True(Vector2.Distance(user.V_EntityPos.V_Grid, near.V_EntityPos.V_Grid) <= 1f);
+			Assert.NotSame(far, user.V_SelectView);
+			UnityEngine.Object.Destroy(btn.gameObject);
+			LeaveMap();
+		}
+
+		// 8. Cool-down: a skill cooling down is not used again, and nothing more goes out.
+		[Fact]
+		public void SkillCoolingDownIsNotUsedAgain()
+		{
+			UserView user = FreshMapAt(4, 4);
+			MonsterView wolf = MonsterAt(562, 5, 4);
+			Deliver(new SkillInfosMessage { defaultSkill = 1002, skills = { new SkillInfo { skillId = 3, skillModelId = 1002, skillLevel = 1 } } });
+			MU.Data.Config.CSkillModel cyclone = SkillMgr.GetInstance().V_SkillModel.F_GetSkillItem(1002).V_SkillModelCfg;
+			user.F_EntitySelected(wolf);
+			Sent<ReqAttackMonsterMessage>(102201, () =>
+			{
+				Assert.True(SkillMgr.GetInstance().F_UserUseSkill(cyclone));
+				Assert.True(CoolDownMgr.GetInstance().F_IsUseSkillInCD(cyclone));
+				Assert.False(SkillMgr.GetInstance().F_UserUseSkill(cyclone));
+			});
+			LeaveMap();
+		}
+
+		// 8. Attack results (102xxx): the damage comes off the target's HP, a miss leaves it, a
+		// kill (in the user's result or another's fight broadcast) drops it to 0.
+		[Fact]
+		public void AttackResultsTakeTheDamageOffTheTargetsHp()
+		{
+			FreshMapAt(4, 4);
+			MonsterAt(570, 6, 4);
+			MonsterAt(571, 6, 5);
+			MonsterAt(572, 6, 6);
+			MonsterAt(573, 6, 7);
+			ResAttackResultByOneselfMessage mine = new ResAttackResultByOneselfMessage { skillModelId = 1001 };
+			mine.states.Add(new AttackInfo { targetId = 570, damage = 180 });
+			mine.states.Add(new AttackInfo { targetId = 571, damage = 180, fightResult = (byte)EM_SkillFightResult.Miss });
+			mine.states.Add(new AttackInfo { targetId = 572, damage = 10, die = 1 });
+			mine.states.Add(new AttackInfo { targetId = 573, damage = 500 });
+			Deliver(mine);
+			Dictionary<long, Monster> near = BattleMgr.GetInstance().V_EntityModel.V_NearMonster;
+			Assert.Equal(120L, near[570].F_GetProperty(EM_Property.HP));
+			Assert.Equal(300L, near[571].F_GetProperty(EM_Property.HP));
+			Assert.Equal(0L, near[572].F_GetProperty(EM_Property.HP));
+			Assert.Equal(0L, near[573].F_GetProperty(EM_Property.HP));
+
+			Deliver(new ResAttackResultMessage { state = new AttackResultInfo { targetId = 570, damage = 20 } });
+			Assert.Equal(100L, near[570].F_GetProperty(EM_Property.HP));
+			ResFightBroadcastMessage other = new ResFightBroadcastMessage { personId = 777, skillModelId = 1001 };
+			other.targets.Add(new FightBroadInfo { targetId = 571, die = 1 });
+			Deliver(other);
+			Assert.Equal(0L, near[571].F_GetProperty(EM_Property.HP));
+			LeaveMap();
+		}
+
+		// 8. Skill book: a skill chosen in the skill book and placed on a grid of the skill bar
+		// goes to the server (108201); the server's ShortCutAdd puts it on that grid.
+		[Fact]
+		public void SkillBookPutsTheChosenSkillOnTheSkillBar()
+		{
+			BattleTables();
+			Deliver(new SkillInfosMessage { defaultSkill = 1001, skills = {
+				new SkillInfo { skillId = 1, skillModelId = 1001, skillLevel = 1 },
+				new SkillInfo { skillId = 3, skillModelId = 1002, skillLevel = 1 } } });
+			GameObject go = new GameObject("PanelSkillChange");
+			go.SetActive(false);
+			PanelSkillChange panel = go.AddComponent<PanelSkillChange>();
+			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			typeof(PanelSkillChange).GetField("m_TipSpr", flags).SetValue(panel, new GameObject("m_TipSpr").AddComponent<UISprite>());
+
+			AddShortCutMessage req = Sent<AddShortCutMessage>(108201, () =>
+			{
+				panel.F_SetSelectSkillId(1002);
+				panel.F_SetSelectItem(3);
+			});
+			Assert.Equal(3, req.shortcutGrid);
+			Assert.Equal(1002, req.shortcutSourceModel);
+			Assert.Equal(3L, req.shortcutSource);
+
+			Deliver(new ShortCutAddMessage { shortcut = new ShortCutInfo { shortcutType = SkillModel.V_SHORTCUT_TYPE_SKILL, shortcutGrid = 3, shortcutSourceModel = 1002 } });
+			Assert.Equal(1002, SkillMgr.GetInstance().V_SkillModel.F_GetShortCutSkill(3));
+			UnityEngine.Object.Destroy(go);
 		}
 	}
 }

@@ -1,14 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Core.MVC;
 using Core.Net.Sockets;
+using Core.Panel;
 using MU.Bag;
 using MU.Data.Net;
 using MU.Define;
+using MU.Entity;
 using MU.Manager;
 using MU.Property;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
+using MU.UI;
+using MU.UI.Tip;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -109,5 +118,441 @@ namespace Game.Tests
 			Assert.True(model.F_ChechGoldEnough(100));
 			Assert.False(model.F_ChechGoldEnough(101));
 		}
+
+		#region host jobs (scenarios/items.json): the shipped item table, windows and requests
+		private const string SHOP_HEADER = "q_id:int\tq_shop_type:int\tq_model_id:int\tq_shop_name:str\tq_npc:int\tq_sell:int\tq_item_name:str\tq_strengthen:int\tq_extra_attribute:int\tq_append:str\tq_max_damage_hit:int\tq_buy_bind:int\tq_money_type:int\tq_coin:int\tq_gold:int\tq_bindgold:int\tq_rmb:int\tq_souldiamond:int\tq_contribution:int\tq_show_coin:int\tq_show_gold:int\tq_show_bindgold:int\tq_rmb_show:int\tq_integral:int\tq_hot:int\tq_sale_rate:int\tq_show_min_level:int\tq_show_max_level:int\tq_index:int\tq_time_control:str\tq_service_area:str\tq_all_shop_limit:int\tq_shop_limit:int\tq_world_level:str\tq_vip_num:str\tq_chest_switch:int\tq_first_charge:int";
+
+		/// <summary>The shipped item table (Apple 1, Mana Potion 2, Short Sword 3) as the start-up loads it.</summary>
+		private static void LoadShippedItems(params string[] pShopRows)
+		{
+			string shipped = Path.Combine(Application.dataPath, "Config", "q_item.txt");
+			Assert.True(File.Exists(shipped), shipped);
+			string tables = Path.Combine(Path.GetTempPath(), "itemstests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(tables);
+			try
+			{
+				File.Copy(shipped, Path.Combine(tables, "q_item.txt"));
+				List<string> shop = new List<string> { SHOP_HEADER };
+				shop.AddRange(pShopRows);
+				File.WriteAllLines(Path.Combine(tables, "q_shop.txt"), shop);
+				string file = Path.Combine(tables, "cfg.bytes");
+				ConfigPacker.Pack(tables, file);
+				bool loaded = false;
+				CfgManager.GetInstance().loadCfg(file, () => loaded = true);
+				Assert.True(loaded);
+				DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+				DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			}
+			finally
+			{
+				Directory.Delete(tables, true);
+			}
+			BattleMgr.GetInstance().F_InitScenceMgr();
+		}
+
+		/// <summary>The UI root GameEnter builds: CWinList on AllUIViewRoot, UIManager pointed at it.</summary>
+		private static void MakeUIRoot()
+		{
+			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
+			Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
+			GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new GameObject("AllUIViewRoot");
+			uiRoot.transform.parent = root.transform;
+			CWinList winList = uiRoot.GetComponent<CWinList>() ?? uiRoot.AddComponent<CWinList>();
+			if (CWinList.m_WinPathDic.Count == 0)
+			{
+				winList.F_InitWinInfo();
+			}
+			UIManager.GetInstance().F_SetWinList(winList);
+			if (BattleMgr.GetInstance().V_AllViewMgr == null)
+			{
+				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
+			}
+		}
+
+		private static void RunFrames(int n)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				EnterFrameManager.GetInstance().F_Update();
+				EngineLoop.RunFrame();
+			}
+		}
+
+		private static T OpenWin<T>(EM_WinType pType) where T : BaseWindow
+		{
+			UIManager.GetInstance().F_ShowWin(pType);
+			T win = null;
+			for (int i = 0; i < 30 && win == null; i++)
+			{
+				RunFrames(1);
+				win = UIManager.GetInstance().F_GetWindowByType(pType) as T;
+			}
+			Assert.NotNull(win);
+			return win;
+		}
+
+		/// <summary>A touch on a window's child, as the host delivers it.</summary>
+		private static void Click(Component pWin, string pChild)
+		{
+			Transform t = pWin.transform.Find(pChild);
+			Assert.NotNull(t);
+			Assert.True(t.gameObject.activeSelf, pChild + " is hidden");
+			UICamera.Notify(t.gameObject, "OnClick", null);
+		}
+
+		/// <summary>Runs pSend with SocketManager connected to a loopback server and returns the first T it wrote.</summary>
+		private static T Sent<T>(Action pSend) where T : Message, new()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			try
+			{
+				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, true);
+				using (TcpClient server = listener.AcceptTcpClient())
+				{
+					DateTime end = DateTime.Now.AddSeconds(5);
+					while (!SocketManager.GetInstance().F_IsSocketConnect())
+					{
+						Assert.True(DateTime.Now < end, "timed out");
+						EnterFrameManager.GetInstance().F_Update();
+						Thread.Sleep(5);
+					}
+					pSend();
+					NetworkStream stream = server.GetStream();
+					stream.ReadTimeout = 5000;
+					T got = new T();
+					int id;
+					byte[] body;
+					do
+					{
+						Assert.True(ByteSocket.F_ReadFrame(stream, out id, out body));
+					}
+					while (id != got.getId());
+					Assert.True(got.read(body));
+					return got;
+				}
+			}
+			finally
+			{
+				SocketManager.GetInstance().F_CloseSocketCon(false);
+				listener.Stop();
+			}
+		}
+
+		private static void ShippedBag(params ItemInfo[] pItems)
+		{
+			ResItemInfosMessage msg = new ResItemInfosMessage();
+			msg.cellNum = 25;
+			msg.items.AddRange(pItems);
+			Deliver(msg);
+		}
+
+		// Bag: a bag item's tip offers use (one piece: ReqUseItem 104203 at once) and sell (ReqSellItem 105202).
+		[Fact]
+		public void BagItemTipUsesAndSellsTheItem()
+		{
+			LoadShippedItems();
+			MakeUIRoot();
+			ShippedBag(Item(31, 1, 1, 1), Item(32, 2, 2, 3));
+			BagModel model = BagMgr.GetInstance().V_BagModel;
+			try
+			{
+				UtilTip.F_ShowTip(model.F_GetPackItem(31L), EM_ItemTipType.ItemOnlyShow);
+				WinTipItem tip = OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip);
+				Assert.False(tip.transform.Find("m_BtnWear").gameObject.activeSelf);
+				ReqUseItemMessage use = Sent<ReqUseItemMessage>(() => Click(tip, "m_BtnUse"));
+				Assert.Equal(31, use.itemId);
+				Assert.Equal(1, use.num);
+				RunFrames(2);
+
+				UtilTip.F_ShowTip(model.F_GetPackItem(32L), EM_ItemTipType.ItemOnlyShow);
+				tip = OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip);
+				ReqSellItemMessage sell = Sent<ReqSellItemMessage>(() => Click(tip, "m_BtnSell"));
+				Assert.Equal(32, sell.itemId);
+			}
+			finally
+			{
+				UtilTip.F_CloseAllTip();
+				RunFrames(2);
+			}
+		}
+
+		// Bag: wearing (106101) moves the sword to the player's main hand; taking it off (106102) empties the slot.
+		[Fact]
+		public void WearAndTakeOffFromServerFollowInTheWornEquipment()
+		{
+			LoadShippedItems();
+			ShippedBag(Item(33, 3, 3, 1));
+			UserModel user = BattleMgr.GetInstance().V_UserModel;
+			List<object> changed = new List<object>();
+			Notifier.StandardDelegate onChange = args => changed.Add(args.Length > 0 ? args[0] : null);
+			user.AddEventHandlerEx(EM_PlayerEvent.EquInfoChange, onChange);
+			try
+			{
+				WearEquipItemMessage wear = new WearEquipItemMessage();
+				wear.equip = new EquipInfo { itemId = 33, itemModelId = 3 };
+				wear.posite = (int)EM_EquWearType.MainHand;
+				Deliver(wear);
+				Assert.Equal(33, user.GetAllEquips()[EM_EquWearType.MainHand].V_ID);
+				Assert.Equal("Short Sword", user.F_GetEquipItemByID(33).V_Cfg.q_name);
+
+				// Taking off another id leaves the slot as it is.
+				Deliver(new UnwearEquipItemMessage { itemId = 99, gridId = 3, pos = (byte)EM_EquWearType.MainHand });
+				Assert.True(user.GetAllEquips().ContainsKey(EM_EquWearType.MainHand));
+				Deliver(new UnwearEquipItemMessage { itemId = 33, gridId = 3, pos = (byte)EM_EquWearType.MainHand });
+				Assert.False(user.GetAllEquips().ContainsKey(EM_EquWearType.MainHand));
+				Assert.Contains((object)(int)EM_EquWearType.MainHand, changed);
+			}
+			finally
+			{
+				user.RemoveEventHandleEx(EM_PlayerEvent.EquInfoChange, onChange);
+			}
+		}
+
+		// Bag: the wear and take-off buttons send WearEquip 106201 (the item's part) and UnwearEquip 106202.
+		[Fact]
+		public void EquipTipWearsAndWornTipTakesOff()
+		{
+			LoadShippedItems();
+			MakeUIRoot();
+			ShippedBag(Item(34, 3, 3, 1));
+			try
+			{
+				UtilTip.F_ShowTip(BagMgr.GetInstance().V_BagModel.F_GetPackItem(34L), EM_ItemTipType.EquipShow);
+				WinTipItem tip = OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip);
+				Assert.False(tip.transform.Find("m_BtnUse").gameObject.activeSelf);
+				WearEquipMessage wear = Sent<WearEquipMessage>(() => Click(tip, "m_BtnWear"));
+				Assert.Equal(34, wear.itemId);
+				Assert.Equal((byte)EM_EquWearType.MainHand, wear.pos);
+				RunFrames(2);
+
+				CEquipItem worn = new CEquipItem(new EquipInfo { itemId = 34, itemModelId = 3 });
+				UtilTip.F_ShowTip(worn, EM_ItemTipType.FromBagEquip, true, true);
+				tip = OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip);
+				Assert.False(tip.transform.Find("m_BtnSell").gameObject.activeSelf);
+				UnwearEquipMessage off = Sent<UnwearEquipMessage>(() => Click(tip, "m_BtnTakeOff"));
+				Assert.Equal(34, off.itemId);
+			}
+			finally
+			{
+				UtilTip.F_CloseAllTip();
+				RunFrames(2);
+			}
+		}
+
+		// Warehouse: a store item's tip (TakeOut, its cell) takes it out (ReqStoreToBag with the store cell).
+		[Fact]
+		public void StoreItemTipTakesTheItemOut()
+		{
+			LoadShippedItems();
+			MakeUIRoot();
+			Deliver(new ResStoreItemInfosMessage { cellnum = 20, items = new List<ItemInfo> { Item(38, 2, 7, 3) } });
+			CItemBase stored = BagMgr.GetInstance().V_StoreModel.V_StoreItems[7];
+			try
+			{
+				UtilTip.F_ShowTip(stored, EM_ItemTipType.TakeOut, 7);
+				WinTipItem tip = OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip);
+				Assert.False(tip.transform.Find("m_BtnSell").gameObject.activeSelf);
+				ReqStoreToBagMessage take = Sent<ReqStoreToBagMessage>(() => Click(tip, "m_BtnTakeOut"));
+				Assert.Equal(7, take.storeCellId);
+			}
+			finally
+			{
+				UtilTip.F_CloseAllTip();
+				RunFrames(2);
+			}
+		}
+
+		// Bag: a split must leave at least one piece, so a split of the whole stack sends nothing.
+		[Fact]
+		public void SplitOfTheWholeStackIsNotSent()
+		{
+			LoadShippedItems();
+			ShippedBag(Item(35, 2, 2, 3));
+			ReqSplitGoodsMessage split = Sent<ReqSplitGoodsMessage>(() =>
+			{
+				BagMgr.GetInstance().V_BagpackNetLogic.F_RequestSplitItem(35, 3);
+				BagMgr.GetInstance().V_BagpackNetLogic.F_RequestSplitItem(35, 0);
+				BagMgr.GetInstance().V_BagpackNetLogic.F_RequestSplitItem(35, 2);
+			});
+			Assert.Equal(2, split.num);
+		}
+
+		// Bag: an opened cell (104110) raises the cell count only when the server reports success.
+		[Fact]
+		public void OpenCellResultCountsOnlyOnSuccess()
+		{
+			LoadShippedItems();
+			ShippedBag();
+			BagModel model = BagMgr.GetInstance().V_BagModel;
+			Deliver(new ResOpenCellResultMessage { cellId = 27, isSuccess = 0 });
+			Assert.Equal(25, model.F_GetCellNum());
+			Deliver(new ResOpenCellResultMessage { cellId = 27, isSuccess = 1 });
+			Assert.Equal(27, model.F_GetCellNum());
+		}
+
+		// Bag: cell views get the cell first, for an added, changed and removed item.
+		[Fact]
+		public void BagCellEventsNameTheCell()
+		{
+			LoadShippedItems();
+			ShippedBag(Item(36, 1, 1, 5));
+			BagModel model = BagMgr.GetInstance().V_BagModel;
+			List<object> cells = new List<object>();
+			Notifier.StandardDelegate onCell = args => cells.Add(args[0]);
+			model.AddEventHandlerEx(EM_BagEventType.AddBagItem2, onCell);
+			model.AddEventHandlerEx(EM_BagEventType.ChangeBagItem2, onCell);
+			model.AddEventHandlerEx(EM_BagEventType.RemoveBagItem2, onCell);
+			try
+			{
+				Deliver(new ResItemAddMessage { item = Item(37, 2, 4, 1) });
+				Deliver(new ResItemChangeMessage { item = Item(36, 1, 1, 3) });
+				Deliver(new ResItemRemoveMessage { itemId = 37 });
+			}
+			finally
+			{
+				model.RemoveEventHandleEx(EM_BagEventType.AddBagItem2, onCell);
+				model.RemoveEventHandleEx(EM_BagEventType.ChangeBagItem2, onCell);
+				model.RemoveEventHandleEx(EM_BagEventType.RemoveBagItem2, onCell);
+			}
+			Assert.Equal(new object[] { 4, 1, 4 }, cells.ToArray());
+			Assert.Equal(3, model.F_GetPackItem(36L).V_Num);
+		}
+
+		// Mall: a type-2 shop list (105105) opens WinMall; a gold price above the player's gold is refused
+		// (nothing sent, the buy-gold alert instead), one the gold covers is bought (ReqBuyItem 105201).
+		[Fact]
+		public void MallBuyAboveTheGoldIsRefused()
+		{
+			LoadShippedItems("9401\t2\t94\tMall\t0\t1\t\t\t\t\t\t\t2\t0\t100");
+			MakeUIRoot();
+			ShippedBag();
+			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, 150);
+			ResShopItemListMessage list = new ResShopItemListMessage();
+			list.shopModelId = 94;
+			list.shopItemList.Add(new ShopItemInfo { sellId = 9401, modelId = 1, moneyType = "2", gold = 100 });
+			Deliver(list);
+			WinMall mall = null;
+			for (int i = 0; i < 30 && mall == null; i++)
+			{
+				RunFrames(1);
+				mall = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMall) as WinMall;
+			}
+			try
+			{
+				Assert.NotNull(mall);
+				Assert.Equal(94, mall.V_ShopModelId);
+				ReqBuyItemMessage buy = Sent<ReqBuyItemMessage>(() =>
+				{
+					mall.F_AddNum();
+					mall.F_OnClickBuy();    // 2 x 100 gold > 150: refused
+					mall.F_SubNum();
+					mall.F_OnClickBuy();    // 1 x 100 gold: sent
+				});
+				Assert.Equal(1, buy.num);
+				Assert.Equal(2, buy.costType);
+				Assert.Equal(100, buy.gold);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMall);
+				RunFrames(2);
+			}
+		}
+
+		// Auction: a listing's detail (740007, someone else's) opens the buy tip; its buy button is refused
+		// above the gold (the buy-gold alert instead) and otherwise buys one piece (ReqMarketingBuy 740201).
+		[Fact]
+		public void AuctionBuyTipChecksTheGoldAndBuys()
+		{
+			LoadShippedItems();
+			MakeUIRoot();
+			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, 100);
+			try
+			{
+				ReqMarketingBuyMessage buy = Sent<ReqMarketingBuyMessage>(() =>
+				{
+					Deliver(new ResMarketingQueryDetailMessage { param = 0, detail = Listing(8801, 120) });
+					WinTipItem tip = OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip);
+					Assert.Equal(EM_ItemTipType.AuctionBuy, tip.V_TipType);
+					Assert.False(tip.transform.Find("m_BtnUse").gameObject.activeSelf);
+					Click(tip, "m_BtnBuy");     // 120 gold > 100: refused
+					RunFrames(2);
+					Deliver(new ResMarketingQueryDetailMessage { param = 0, detail = Listing(8802, 60) });
+					Click(OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip), "m_BtnBuy");
+				});
+				Assert.Equal(8802, buy.goodsid);
+				Assert.Equal(1, buy.num);
+				Assert.Equal(8802, AuctionMgr.GetInstance().V_Model.V_BugItemId);
+			}
+			finally
+			{
+				UtilTip.F_CloseAllTip();
+				RunFrames(2);
+			}
+		}
+
+		/// <summary>A listing of four Mana Potions by another player.</summary>
+		private static MarketingCellInfoBean Listing(long pId, int pPrice)
+		{
+			return new MarketingCellInfoBean { itemId = pId, roleId = 424242, playerName = "seller", unitprice = pPrice / 4, price = pPrice, itemdata = Item(pId, 2, 0, 4) };
+		}
+
+		// Flash sale: the panel asks for the goods list (ReqMSGoodsList 741001) and the answer (741101) fills its rows.
+		[Fact]
+		public void FlashSaleListRequestAndAnswerFillThePanel()
+		{
+			LoadShippedItems();
+			MakeUIRoot();
+			ReqMSGoodsListMessage req = Sent<ReqMSGoodsListMessage>(() => ActivityMgr.GetInstance().V_NetLogic.F_ReqFlashSaleInfo());
+			Assert.Equal(741001, req.getId());
+
+			MU.UI.activity.WinFlashSale win = OpenWin<MU.UI.activity.WinFlashSale>(EM_WinType.WinFlashSale);
+			try
+			{
+				MU.UI.activity.PanelFlashSale panel = win.GetComponentInChildren<MU.UI.activity.PanelFlashSale>();
+				win.F_SetFlashSalePanel(panel);
+				ResMSGoodsListMessage list = new ResMSGoodsListMessage();
+				list.leftSeconds = 60;
+				list.goods.Add(new GoodsItemInfo { id = 7, goods = "1,0,0,0,2", price = 100, realPrice = 50, buyLimit = 3, pos = 1 });
+				Deliver(list);
+				MU.UI.activity.FlashSaleItem row = panel.transform.Find("m_Grid").GetComponentInChildren<MU.UI.activity.FlashSaleItem>();
+				Assert.NotNull(row);
+				Assert.Equal("Apple", row.transform.Find("m_NameLabel").GetComponent<UILabel>().text);
+				Assert.Equal("50", row.transform.Find("m_RealPriceLabel").GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinFlashSale);
+				RunFrames(2);
+			}
+		}
+
+		// Compound: the server's compound result (103894) reaches the open compound window; only success plays the sound.
+		[Fact]
+		public void CompoundResultReachesTheCompoundWindow()
+		{
+			LoadShippedItems();
+			MakeUIRoot();
+			CompoundMgr.GetInstance();
+			OpenWin<MU.UI.Compound.WinCompound>(EM_WinType.WinCompound);
+			List<object> sounds = new List<object>();
+			Notifier.StandardDelegate onSound = args => sounds.Add(args[0]);
+			EventMgr.GetInstance().AddEventHandler(EM_EventType.PlaySound.ToString(), onSound);
+			try
+			{
+				Deliver(new ResComposeItemToClientMessage { result = 0 });
+				Assert.Empty(sounds);
+				Deliver(new ResComposeItemToClientMessage { result = 1 });
+				Assert.Equal(new object[] { EM_EventSoundType.CommomComplete }, sounds.ToArray());
+			}
+			finally
+			{
+				EventMgr.GetInstance().RemoveEventHandler(EM_EventType.PlaySound.ToString(), onSound);
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinCompound);
+				RunFrames(2);
+			}
+		}
+		#endregion
 	}
 }

@@ -273,4 +273,364 @@ public class PresentationTests : IDisposable
 		MU.Scence.Battle.SystemSettingMgr.GetInstance().F_SetBoolSettingVal(EM_RoleSettingType.AppIsEvaluate, false);
 		MU.Scence.Battle.SystemSettingMgr.GetInstance().F_SetIntSettingVal(EM_RoleSettingType.AppNextNoticeTime, 0);
 	}
+
+	// Job 45: the server's reminder settings (ResSystemSet 700050) fill the settings model the reminder tab
+	// shows; switching a reminder off in its row sends ReqSaveSystemSet 720220 "id;0" and keeps it off.
+	[Fact]
+	public void ReminderSettingsFromTheServerFillTheModelAndASwitchOffIsSentBack()
+	{
+		LoadVipRowZero();
+		int now = MU.Scence.Battle.BattleMgr.V_ServerTime;
+		Game.Tests.GrowthActivityJobTests.Deliver(ReminderSettings(now + 3600, 1, 0));
+
+		MU.Scence.Battle.Model.SystemSettingModel model = MU.Scence.Battle.SystemSettingMgr.GetInstance().V_Model;
+		Assert.True(model.V_IsRemindOpen);
+		Assert.False(model.V_TimeLost);
+		Assert.True(model.F_GetRemindState(301));
+		Assert.False(model.F_GetRemindState(302));
+		Assert.True(model.F_GetRemindState(401));
+		Assert.Equal("22:00;07:30", model.V_ShunDisturb);
+
+		GameObject go = new GameObject("RemindItem");
+		try
+		{
+			RemindItem row = go.AddComponent<RemindItem>();
+			typeof(RemindItem).GetField("m_Id", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(row, 301);
+			ReqSaveSystemSetMessage sent = Game.Tests.GrowthActivityJobTests.Sent<ReqSaveSystemSetMessage>(720220, () => row.F_OpenChange(false));
+			Assert.Equal(2, sent.type);
+			Assert.Equal("301;0", sent.systemSet);
+			Assert.False(model.F_GetRemindState(301));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(go);
+		}
+	}
+
+	// Reminders whose paid time has run out read as off, whatever their switches say.
+	[Fact]
+	public void LapsedRemindersReadOff()
+	{
+		int now = MU.Scence.Battle.BattleMgr.V_ServerTime;
+		Game.Tests.GrowthActivityJobTests.Deliver(ReminderSettings(now, 1, 1));
+		MU.Scence.Battle.Model.SystemSettingModel model = MU.Scence.Battle.SystemSettingMgr.GetInstance().V_Model;
+		Assert.True(model.V_TimeLost);
+		Assert.False(model.F_GetRemindState(301));
+
+		Game.Tests.GrowthActivityJobTests.Deliver(ReminderSettings(now + 60, 0, 1));
+		Assert.True(model.V_TimeLost);
+		Assert.False(model.F_GetRemindState(302));
+	}
+
+	private static ResSystemSetMessage ReminderSettings(int overdue, int open, byte guildWar)
+	{
+		ResSystemSetMessage res = new ResSystemSetMessage { privateSet = open, overdueTime = overdue, shunDisturb = "22:00;07:30" };
+		res.activity.Add(new Setting { type = 301, value = 1 });
+		res.activity.Add(new Setting { type = 302, value = guildWar });
+		res.boss.Add(new Setting { type = 401, value = 1 });
+		return res;
+	}
+
+	// The VIP row the reminder switch reads (level 0, no free reminders), as Assets/Config ships it.
+	private static void LoadVipRowZero([System.Runtime.CompilerServices.CallerFilePath] string pHere = "")
+	{
+		string[] lines = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(pHere), "..", "..", "Assets", "Config", "q_vip.txt"));
+		string[] table = new string[lines.Length + 1];
+		table[0] = "q_vip";
+		Array.Copy(lines, 0, table, 1, lines.Length);
+		Game.Tests.GrowthActivityJobTests.LoadTables(table);
+		DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+		DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+	}
+
+	// The server-kept values (ResChangeSetting 511219) replace the local ones as a whole.
+	[Fact]
+	public void ServerKeptSettingsReplaceTheLocalOnes()
+	{
+		Game.Tests.GrowthActivityJobTests.Deliver(new ResChangeSettingMessage { setting = "NewSkill=7\nSVIPTip=True\nbroken" });
+		Assert.Equal("7", DBMgr.GetInstance().V_SettingConfigDB.F_GetServerSaveInfo(EM_ServerSaveType.NewSkill));
+		Assert.Equal("True", DBMgr.GetInstance().V_SettingConfigDB.F_GetServerSaveInfo(EM_ServerSaveType.SVIPTip));
+
+		Game.Tests.GrowthActivityJobTests.Deliver(new ResChangeSettingMessage { setting = "SVIPTip=False" });
+		Assert.Equal(string.Empty, DBMgr.GetInstance().V_SettingConfigDB.F_GetServerSaveInfo(EM_ServerSaveType.NewSkill));
+		Assert.Equal("False", DBMgr.GetInstance().V_SettingConfigDB.F_GetServerSaveInfo(EM_ServerSaveType.SVIPTip));
+	}
+
+	// Job 50: phone verification goes out as ReqImproveData 103214 with the number; ResImproveData 103215
+	// says verified (3, with the number) and later claimed (2, the number kept).
+	[Fact]
+	public void PhoneVerificationIsSentAsImproveDataAndItsResultReachesTheUser()
+	{
+		ReqImproveDataMessage sent = Game.Tests.GrowthActivityJobTests.Sent<ReqImproveDataMessage>(103214,
+			() => MU.Scence.Battle.SystemSettingMgr.GetInstance().V_NetLogic.F_ReqMobileAttestation("13800138000"));
+		Assert.Equal("13800138000", sent.phone);
+
+		var user = MU.Scence.Battle.BattleMgr.GetInstance().V_UserModel;
+		List<object[]> told = new List<object[]>();
+		Core.MVC.Notifier.StandardDelegate onResult = args => told.Add(args);
+		user.AddEventHandlerEx(EM_PlayerEvent.AttestationResultChange, onResult);
+		try
+		{
+			Game.Tests.GrowthActivityJobTests.Deliver(new ResImproveDataMessage { result = 3, phone = "13800138000" });
+			Assert.Equal(3, user.V_AttestationResult);
+			Assert.Equal("13800138000", user.V_AttestationPhone);
+
+			Game.Tests.GrowthActivityJobTests.Deliver(new ResImproveDataMessage { result = 2, phone = "" });
+			Assert.Equal(2, user.V_AttestationResult);
+			Assert.Equal("13800138000", user.V_AttestationPhone);
+		}
+		finally
+		{
+			user.RemoveEventHandleEx(EM_PlayerEvent.AttestationResultChange, onResult);
+		}
+		Assert.Equal(2, told.Count);
+	}
+
+	// Tools: ConfigManager.ReadCSV drops blank lines and control bytes before a line and turns an escaped
+	// "\n" into a line break; the last line needs no line end.
+	[Fact]
+	public void ReadCsvKeepsTextLinesAndTurnsEscapedBreaksIntoNewlines()
+	{
+		byte[] bytes = System.Text.Encoding.UTF8.GetBytes("id,text\r\n\r\n1,line\\ntwo\n\t2,zwei");
+		BetterList<string> lines = ConfigManager.ReadCSV(bytes);
+		Assert.Equal(3, lines.size);
+		Assert.Equal("id,text", lines[0]);
+		Assert.Equal("1,line\ntwo", lines[1]);
+		Assert.Equal("2,zwei", lines[2]);
+		Assert.Equal(0, ConfigManager.ReadCSV(null).size);
+	}
+
+	// Tools: the GUID upgrade table written by SaveUpgradeGUID reads back keyed by the new or the old GUID;
+	// of two rows with one key the first is kept.
+	[Fact]
+	public void UpgradeGuidTableRoundTripsKeyedByNewOrOldGuid()
+	{
+		string file = Path.Combine(m_Dir, "VersionTool", "Csv", "UpgradeGUID.csv");
+		Dictionary<int, UpgradeGUID> table = new Dictionary<int, UpgradeGUID>();
+		table[10] = new UpgradeGUID { m_iNewGUID = 10, m_iOldGUID = 1, m_bAutoAdd = true };
+		table[11] = new UpgradeGUID { m_iNewGUID = 11, m_iOldGUID = 1, m_bAutoAdd = false };
+		ConfigManager.SaveUpgradeGUID(table, file);
+
+		Dictionary<int, UpgradeGUID> byNew = new Dictionary<int, UpgradeGUID>();
+		ConfigManager.ReadUpgradeGUID(byNew, file, true);
+		Assert.Equal(new[] { 10, 11 }, new List<int>(byNew.Keys).ToArray());
+		Assert.True(byNew[10].m_bAutoAdd);
+		Assert.False(byNew[11].m_bAutoAdd);
+
+		Dictionary<int, UpgradeGUID> byOld = new Dictionary<int, UpgradeGUID>();
+		ConfigManager.ReadUpgradeGUID(byOld, file, false);
+		Assert.Single(byOld);
+		Assert.Equal(10, byOld[1].m_iNewGUID);
+	}
+
+	// Tools (MapEdit): monster points snap to the 0.5 grid and export as CSV rows in id order under the
+	// column header, with the editor's map id.
+	[Fact]
+	public void MonsterPointsExportAsCsvRowsInIdOrderOnTheGrid()
+	{
+		GameObject editor = new GameObject("MonsterRefresh");
+		GameObject template = new GameObject("MonsterPoint");
+		try
+		{
+			template.AddComponent<MU.MapEdit.MonsterRefreshPoint>();
+			MU.MapEdit.MonsterRefresh refresh = editor.AddComponent<MU.MapEdit.MonsterRefresh>();
+			typeof(MU.MapEdit.MonsterRefresh).GetField("mPointPrefab", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(refresh, template);
+			refresh.mapID = 100001;
+			refresh.AddMonsterPoint(new Vector3(1.2f, 3f, 2.7f));
+			refresh.AddMonsterPoint(new Vector3(-0.8f, 0f, 10f));
+			string file = Path.Combine(m_Dir, "MapEdit", "q_monster_coord.csv");
+			refresh.SaveToCSV(file);
+
+			List<string[]> rows = MU.MapEdit.CSVHelper.Instance().ReadCSV(file);
+			Assert.Equal(3, rows.Count);
+			Assert.Equal(new[] { "q_id", "q_mapid", "q_monster_num", "q_monster_model", "q_x", "q_z", "q_radius", "q_patrol_time", "q_patrol_pro", "q_whether_display", "q_relive", "q_attack" }, rows[0]);
+			int first = int.Parse(rows[1][0]);
+			Assert.Equal(first + 1, int.Parse(rows[2][0]));
+			Assert.Equal("100001", rows[1][1]);
+			Assert.Equal(new[] { "2", "5" }, new[] { rows[1][4], rows[1][5] });
+			Assert.Equal(new[] { "-2", "20" }, new[] { rows[2][4], rows[2][5] });
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(editor);
+			UnityEngine.Object.DestroyImmediate(template);
+		}
+	}
+
+	// Tools (MapEdit): block points export one "id|map|radius|x|z|type" line each; a removed point is gone.
+	[Fact]
+	public void BlockPointsExportOneLineEachAndARemovedPointIsGone()
+	{
+		GameObject editor = new GameObject("MapBlockRefresh");
+		GameObject safe = new GameObject("SafeBlock");
+		GameObject neutral = new GameObject("NeutralBlock");
+		try
+		{
+			MU.MapEdit.MapBlockRefresh refresh = editor.AddComponent<MU.MapEdit.MapBlockRefresh>();
+			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			typeof(MU.MapEdit.MapBlockRefresh).GetField("safeBlockPrefab", flags).SetValue(refresh, safe);
+			typeof(MU.MapEdit.MapBlockRefresh).GetField("neutralityBlockPrefab", flags).SetValue(refresh, neutral);
+			refresh.AddSafeBlock(new Vector3(1.3f, 0f, 0.2f));
+			refresh.AddNeutralityBlock(new Vector3(2f, 0f, 2.4f));
+			refresh.AddSafeBlock(new Vector3(5f, 0f, 5f));
+			string file = Path.Combine(m_Dir, "MapEdit", "block.txt");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			refresh.Save(file);
+			string[] lines = File.ReadAllLines(file);
+			Assert.Equal(3, lines.Length);
+			string[] a = lines[0].Split('|');
+			string[] b = lines[1].Split('|');
+			Assert.Equal(new[] { "3", "0", "1" }, new[] { a[3], a[4], a[5] });
+			Assert.Equal(new[] { "4", "5", "2" }, new[] { b[3], b[4], b[5] });
+
+			refresh.RemovePoint(int.Parse(a[0]));
+			refresh.Save(file);
+			lines = File.ReadAllLines(file);
+			Assert.Equal(2, lines.Length);
+			Assert.Equal(b[0], lines[0].Split('|')[0]);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(editor);
+			UnityEngine.Object.DestroyImmediate(safe);
+			UnityEngine.Object.DestroyImmediate(neutral);
+		}
+	}
+
+	// Job 48: the QR code QcodeTool draws (ZXing.Net, black modules on white) reads back as the text it
+	// was made from; the same text and size give the same texture again.
+	[Fact]
+	public void QrCodeTextureDecodesBackToItsText()
+	{
+		const string url = "https://share.example/invite?role=10001&server=1";
+		Texture2D tex = QcodeTool.F_CreateQRCodeTexture(url, 200, 200);
+		byte[] gray = new byte[200 * 200];
+		for (int y = 0; y < 200; y++)
+		{
+			for (int x = 0; x < 200; x++)
+			{
+				gray[y * 200 + x] = tex.GetPixel(x, y).r > 0.5f ? (byte)255 : (byte)0;
+			}
+		}
+		ZXing.BinaryBitmap bitmap = new ZXing.BinaryBitmap(new ZXing.Common.HybridBinarizer(new ZXing.RGBLuminanceSource(gray, 200, 200, ZXing.RGBLuminanceSource.BitmapFormat.Gray8)));
+		ZXing.Result read = new ZXing.QrCode.QRCodeReader().decode(bitmap);
+		Assert.NotNull(read);
+		Assert.Equal(url, read.Text);
+		Assert.Same(tex, QcodeTool.F_CreateQRCodeTexture(url, 200, 200));
+		Assert.NotSame(tex, QcodeTool.F_CreateQRCodeTexture(url, 100, 100));
+	}
+
+	// Job 48: WeChat share: the SDK's callback "0" (shared) asks the server for the share reward
+	// (ReqShareAr 720601) through the receiver the native side calls by method name.
+	[Fact]
+	public void ASuccessfulWeChatShareAsksForTheShareReward()
+	{
+		GameObject go = new GameObject("PhoneMsgReceiver");
+		try
+		{
+			go.AddComponent<MU.Tool.PhoneMsgReceiver>();
+			ReqShareArMessage sent = Game.Tests.GrowthActivityJobTests.Sent<ReqShareArMessage>(720601, () => go.SendMessage("OnReceiveShareToWXCallBack", "0"));
+			Assert.Equal(720601, sent.getId());
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(go);
+		}
+	}
+
+	// Camera effects: ChangeFOV on the camera narrows the field of view of a screen wider than 16:9 by the
+	// excess width over its scale (2560x1080: 640 / 150), from the camera's starting view every frame;
+	// a 16:9 screen keeps it.
+	[Fact]
+	public void ChangeFovNarrowsAWideScreenToTheSixteenByNineView()
+	{
+		GameObject go = new GameObject("PlotCamera");
+		int width = Screen.width;
+		int height = Screen.height;
+		try
+		{
+			Camera cam = go.AddComponent<Camera>();
+			cam.fieldOfView = 60f;
+			go.AddComponent<ChangeFOV>();
+			EngineLoop.RunFrame();
+			Assert.Equal(60f, cam.fieldOfView, 3);
+
+			Screen.SetResolution(2560, 1080, true);
+			EngineLoop.RunFrame();
+			EngineLoop.RunFrame();
+			Assert.Equal(60f - 640f / 150f, cam.fieldOfView, 2);
+		}
+		finally
+		{
+			Screen.SetResolution(width, height, false);
+			UnityEngine.Object.DestroyImmediate(go);
+		}
+	}
+
+	// Job 49: a GM command with a "{0}" takes the GM window's input text, and the input is emptied after it
+	// is sent as GmCommand 200201.
+	[Fact]
+	public void AGmCommandWithAPlaceholderTakesTheInputText()
+	{
+		Game.Tests.GrowthActivityJobTests.LoadTables(new[] { "q_gm_function", "q_id:int\tq_button_function:str\tq_button_name:str\tq_page_id:int",
+			"1\t&additem {0}\tAdd item\t2" });
+		GameObject go = new GameObject("m_CommonUseWin");
+		try
+		{
+			GMCommonUseSubWin page = go.AddComponent<GMCommonUseSubWin>();
+			UIInput input = new GameObject("m_Input").AddComponent<UIInput>();
+			input.transform.parent = go.transform;
+			typeof(GMCommonUseSubWin).GetField("m_Input", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(page, input);
+			input.value = "1001 5";
+			GmCommandMessage sent = Game.Tests.GrowthActivityJobTests.Sent<GmCommandMessage>(200201, () => page.OnClickGmBtn(1));
+			Assert.Equal("&additem 1001 5", sent.command);
+			Assert.Equal(string.Empty, input.value);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(go);
+		}
+	}
+
+	// 46. Sound: a click on a button plays the UI sound its sprite names (q_uisound) under the sound root.
+	[Fact]
+	public void ButtonClickPlaysTheUiSoundOfItsSprite()
+	{
+		Game.Tests.GrowthActivityJobTests.LoadTables(new[] { "q_sound", "q_id:int\tq_path:str\tq_loop:int\tq_volume_acquiescent:int\tq_time:int\tq_replace_level:int\tq_limit:int\tq_thineffect:int\tq_volume:int",
+				"602\tui/click\t0\t100\t0\t0\t0\t0\t0" },
+			new[] { "q_uisound", "q_id:int\tq_spriteid:str\tq_soundid:int", "1\tbtn_common\t602" },
+			new[] { "q_systemsetting", "q_id:int\tq_name:str\tq_kind:int\tq_value:int\tq_on:int\tq_hot:int\tq_circle:str\tq_time:str",
+				(int)EM_RoleSettingType.SoundOpen + "\tSound\t1\t0\t1" });
+		DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
+		DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+		DBMgr.GetInstance().V_SoundConfigDB.F_UnLoadNoUseConfigInfo();
+		DBMgr.GetInstance().V_SoundConfigDB.F_InitConfigInfo();
+		GameObject root = new GameObject("SoundTestRoot");
+		GameObject button = new GameObject("m_Btn");
+		try
+		{
+			Core.Sound.SoundManager.GetInstance().F_CreatSoundList(root.transform);
+			button.AddComponent<UISprite>().spriteName = "btn_common";
+			button.AddComponent<UIButton>().tweenTarget = button;
+			EngineLoop.RunFrame();
+			UICamera.Notify(button, "OnClick", null);
+			for (int i = 0; i < 12; i++)
+			{
+				EnterFrameManager.GetInstance().F_Update();
+				EngineLoop.RunFrame();
+			}
+			Core.Sound.SoundSource playing = null;
+			foreach (Core.Sound.SoundSource source in root.GetComponentsInChildren<Core.Sound.SoundSource>())
+			{
+				if (source.V_Clip != null) playing = source;
+			}
+			Assert.NotNull(playing);
+			Assert.Equal("click", playing.V_Clip.name);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(root);
+			UnityEngine.Object.DestroyImmediate(button);
+		}
+	}
 }

@@ -9,16 +9,30 @@ using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
+using MU.Scence.Battle.Logic;
 using MU.Scence.Battle.Model;
 using MU.Task;
 using Xunit;
+using Core.Panel;
+using Core.Timer;
+using MU.Sign;
+using MU.UI;
+using MU.UI.Rank;
+using MU.UI.Sign;
+using MU.UI.Soul;
+using UnityEngine;
 
 namespace Game.Tests
 {
 	/// <summary>
 	/// Progression (jobs 21, 28-30, 41-42): server messages decoded and handled by the project's
-	/// own NetLogics into the task, VIP and achievement models, then the rules the windows rest on
-	/// (daily task states, function open/ban/filter, sign-in day states, task break hints).
+	/// own NetLogics into the task, VIP and achievement models; the user's actions sending the
+	/// requests the server expects (deliver, quick finish, sign, claim, rank query); the rank,
+	/// function-open and charge windows as UIManager opens them; then the rules the windows rest
+	/// on (task order, daily task states, function open/ban/filter, sign-in day states, task break
+	/// hints). Prefabs used (Assets/prefabs.txt): UI/Window/Rank/WinRank, UI/Window/newopen/
+	/// WinFunctionOpen, UI/Window/activity/WinChargeActivity; tables: Assets/Config/q_global,
+	/// q_task_daily, q_npc.
 	/// </summary>
 	public class ProgressionTests
 	{
@@ -105,6 +119,12 @@ namespace Game.Tests
 			Assert.True(model.F_IsVipOverdue());
 			Assert.Equal(3600, model.F_GetVipRemainTime());
 			Assert.Equal(3, BattleMgr.GetInstance().V_UserModel.V_VIPLevel);
+
+			// Back to no VIP (the shipped q_vip has the VIP0 row only), for the tests that follow.
+			ResVIPInfoMessage none = new ResVIPInfoMessage();
+			none.vipinfo = new VipInfo();
+			Deliver(none);
+			Assert.Equal(0, BattleMgr.GetInstance().V_UserModel.V_VIPLevel);
 		}
 
 		[Fact]
@@ -266,6 +286,234 @@ namespace Game.Tests
 			reward.achievementId = 501;
 			Deliver(reward);
 			Assert.Equal(before, mgr.V_NetLogic.V_UnClaimedNum);
+		}
+			private static void RunFrames(int n)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				// What GameEnter's Update drives: the asset loads and the frame listeners.
+				EnterFrameManager.GetInstance().F_Update();
+				EngineLoop.RunFrame();
+			}
+		}
+
+		// Tasks: the player accepts the main task (ReqTaskAccept 120203); the server's change puts it
+		// in the tracker's model; delivering sends ReqTaskFinish 120202 once and the finish removes it.
+		[Fact]
+		public void AcceptedAndDeliveredMainTaskGoesThroughTheServer()
+		{
+			LoadTaskTable();
+			TaskModel model = TaskMgr.GetInstance().v_model;
+			ResTaskListMessage list = new ResTaskListMessage();
+			list.mainTask.Add(new MainTaskInfo { modelId = 10001 });
+			Deliver(list);
+			MainTaskModel task = model.F_GetMainTypeTask(10001);
+			Assert.NotNull(task);
+
+			ReqTaskFinishMessage deliver = GrowthActivityJobTests.Sent<ReqTaskFinishMessage>(120202, () => TaskMgr.GetInstance().v_net.F_DeliverTask(task));
+			Assert.Equal(10001, deliver.taskId);
+			Assert.Equal((byte)EM_TaskPayType.MainTask, deliver.type);
+			// A second hand-in before the server's answer is not sent.
+			Assert.True(task.V_bDeliver);
+
+			Deliver(new ResTaskFinishMessage { modelId = 10001, type = (byte)EM_TaskPayType.MainTask });
+			Assert.False(model.F_HasTask(10001));
+
+			ReqQuickFinishMessage quick = GrowthActivityJobTests.Sent<ReqQuickFinishMessage>(120206, () => TaskMgr.GetInstance().v_net.F_ReqQuickFinishMessage(0, 20001));
+			Assert.Equal(20001, quick.taskId);
+		}
+
+		// Ranks: the rank window asks for the first page of its first type (ReqRanksQuery 720301)
+		// and lists the server's answer (ResRanksQuery 700101) with the player's own place.
+		[Fact]
+		public void RankWindowAsksForItsTypeAndListsTheServersRanking()
+		{
+			GrowthActivityJobTests.Scene();
+			BaseWindow opened = null;
+			ReqRanksQueryMessage req = GrowthActivityJobTests.Sent<ReqRanksQueryMessage>(720301, () =>
+			{
+				UIManager.GetInstance().F_ShowWin(EM_WinType.WinRank, false, w => opened = w, false);
+				RunFrames(3);
+			});
+			try
+			{
+				Assert.Equal((int)EM_RankType.EM_FightScore, req.type);
+				Assert.Equal(0, req.start);
+				Assert.Equal(20, req.end);
+
+				ResRanksQueryMessage res = new ResRanksQueryMessage { type = req.type, start = 0, end = 20, count = 2, selfRank = 2 };
+				res.ranks.Add(new RankInfo { name = "s1.Ares", job = 101, value = 98000, playerId = 7 });
+				res.ranks.Add(new RankInfo { name = "s1.Hero", job = 101, value = 85000, playerId = 8 });
+				Deliver(res);
+				RunFrames(2);
+
+				List<MyRankInfo> rows = ActivityMgr.GetInstance().V_Model.V_RankInfo[req.type];
+				Assert.Equal(2, rows.Count);
+				Assert.Equal(2, rows[1].V_Rank);
+				SingleRankItem[] shown = opened.GetComponentsInChildren<SingleRankItem>();
+				Assert.Contains(shown, r => r.GetComponentsInChildren<UILabel>().Length > 0 && System.Array.Exists(r.GetComponentsInChildren<UILabel>(), l => l.text == "Ares"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinRank);
+				RunFrames(2);
+			}
+		}
+
+		private const string ACTIVE_HEADER = "q_id:int\tq_function:int\tq_name:str\tq_function_list:str\tq_icon:str\tq_type:int\tq_key:str\tq_visible:int\tq_is_show:int\tq_area:str\tq_delaytime:int";
+
+		// Function open: the server opens personal boss (ResOpenFunction 700110); q_active shows
+		// the WinFunctionOpen popup with its icon; when the icon has flown to its button the guide
+		// of that function is shown.
+		[Fact]
+		public void OpenedFunctionShowsItsPopupAndThenItsGuide()
+		{
+			List<string> global = new List<string> { "q_global" };
+			global.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_global.txt")));
+			GrowthActivityJobTests.LoadTables(global.ToArray(), new[] { "q_active", ACTIVE_HEADER,
+				(int)EM_QFunction.PerBOSS + "0\t" + (int)EM_QFunction.PerBOSS + "\tPersonal boss\t" + (int)EM_FunctionType.Btn_Boss + "\ticon_boss\t0\t\t0\t1\tm_BtnBoss\t0" });
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			// No map row: the function opens at once (a map with zones would keep it for later).
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10001);
+			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			GameObject main = new GameObject("FunctionOpenMain");
+			main.AddComponent<FunctioOpenMainView>();
+			FunctionOpenModel model = FunctionOpenMgr.GetInstance().V_Model;
+			model.F_RemoveOpenFunction(EM_QFunction.PerBOSS, false);
+			Assert.False(model.F_IsFunctionOpen(EM_FunctionType.Btn_Boss));
+			try
+			{
+				RunFrames(1);
+				Deliver(new ResOpenFunctionMessage { functionId = (int)EM_QFunction.PerBOSS });
+				Assert.True(model.F_IsFunctionOpen(EM_FunctionType.Btn_Boss));
+				TimerHeap.Tick();
+				RunFrames(3);
+
+				WinFunctionOpen win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFunctionOpen) as WinFunctionOpen;
+				Assert.NotNull(win);
+				Assert.Equal("icon_boss", win.transform.Find("m_Icon").GetComponent<UISprite>().spriteName);
+
+				UICamera.Notify(win.gameObject, "OnClick", null);
+				win.OnMoveFinish();
+				Assert.True(GuideMgr.GetInstance().F_IsGuideShowed(EM_GuideType.PersonalBoss));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinFunctionOpen);
+				UnityEngine.Object.Destroy(main);
+				RunFrames(2);
+			}
+		}
+
+		// Sign-in: touching today's day sends ReqSign 735001; the server's sign info (735008)
+		// becomes the sign model, with the make-up signs left.
+		[Fact]
+		public void SigningTodayAsksTheServerAndItsAnswerIsTheSignState()
+		{
+			SignDayModel today = new SignDayModel();
+			today.F_Init(Signed(0), Day(102, "0_0", "1_20"), 1, false);
+			Assert.True(today.v_bCanSign);
+			GameObject go = new GameObject("SignItem");
+			try
+			{
+				SignItem item = go.AddComponent<SignItem>();
+				item.F_Init(today);
+				GrowthActivityJobTests.Sent<ReqSignMessage>(735001, () => item.F_OnClick());
+			}
+			finally
+			{
+				UnityEngine.Object.Destroy(go);
+			}
+
+			SignInfo info = Signed(0, 0);
+			info.fillSignNum = 2;
+			info.signedToday = 1;
+			Deliver(new ResSignInfoMessage { signInfo = info });
+			Assert.Equal(2, SignMgr.GetInstance().v_model.V_FillSignNum);
+		}
+
+		// Achievements: claiming sends ReqAchievementReward 720503 with the achievement's id.
+		[Fact]
+		public void ClaimingAnAchievementAsksTheServerForItsReward()
+		{
+			ReqAchievementRewardMessage req = GrowthActivityJobTests.Sent<ReqAchievementRewardMessage>(720503,
+				() => AchievementMgr.GetInstance().V_NetLogic.F_ReqAchievementReward(501));
+			Assert.Equal(501, req.achievementId);
+		}
+			// Charge: a pack's touch hands the purchase to the store SDK through PhoneHelper; nothing
+		// is granted on the client, the gold only comes from the server after a real payment.
+		[Fact]
+		public void ChargingAPackCallsTheSdkAndGrantsNothing()
+		{
+			GrowthActivityJobTests.EnterAs(10001);
+			MU.Scence.GameLogin.SelectServerMgr.GetInstance().V_SelectServerMode.V_CurServerItem = new MU.Scence.GameLogin.Model.ServerItem { serverId = 1, name = "s1" };
+			MU.Entity.User user = BattleMgr.GetInstance().V_UserModel;
+			long gold = user.F_GetProperty(EM_Property.GOLD);
+			int firstCharge = ActivityMgr.GetInstance().V_Model.V_FirstChargeState;
+			BaseWindow opened = null;
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinChargeActivity, false, w => opened = w, false);
+			RunFrames(2);
+			try
+			{
+				MU.UI.activity.PanelCharge panel = opened.GetComponentInChildren<MU.UI.activity.PanelCharge>();
+				GameObject go = new GameObject("ChargeItem");
+				go.transform.parent = panel.transform;
+				MU.UI.activity.ChargeItem pack = go.AddComponent<MU.UI.activity.ChargeItem>();
+				pack.F_MsgIn(new CFirstCharge { q_id = 3, q_diamonds = 60, q_display = 1, q_pay = "0.99", q_product_ID = "gold60", q_product_name = "60" }, 0);
+				pack.F_OnClick();
+				RunFrames(2);
+
+				Assert.Equal(gold, user.F_GetProperty(EM_Property.GOLD));
+				Assert.Equal(firstCharge, ActivityMgr.GetInstance().V_Model.V_FirstChargeState);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinChargeActivity);
+				RunFrames(2);
+			}
+		}
+			/// <summary>The shipped daily task rows and the fallback NPC a daily task without its own NPC gets.</summary>
+		private static void LoadDailyTables()
+		{
+			List<string> daily = new List<string> { "q_task_daily" };
+			daily.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_task_daily.txt")));
+			List<string> npc = new List<string> { "q_npc" };
+			npc.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_npc.txt")));
+			GrowthActivityJobTests.LoadTables(daily.ToArray(), npc.ToArray());
+			DBMgr.GetInstance().V_TaskConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TaskConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
+		}
+
+		// Daily and guild tasks with their rings: the tracker lists tasks by order, a task the
+		// server sends new goes on top and the next task of the ring keeps the daily row's place.
+		[Fact]
+		public void DailyAndGuildTasksGoOnTopAndTheRingsNextTaskKeepsItsPlace()
+		{
+			LoadDailyTables();
+			TaskModel model = TaskMgr.GetInstance().v_model;
+			ResTaskListMessage list = new ResTaskListMessage { ring = 2, currIndexInRing = 4, dailyTaskAcceptedCount = 4, bannerRing = 1 };
+			list.mainTask.Add(new MainTaskInfo { modelId = 10001 });
+			list.dailyTask.Add(new DailyTaskInfo { type = TaskNetLogic.GuildType, taskModelId = 40001 });
+			list.dailyTask.Add(new DailyTaskInfo { type = TaskNetLogic.DailyType, taskModelId = 30001, progress = 3 });
+			Deliver(list);
+
+			DailyTaskModel daily = model.V_DailyTaskModel;
+			Assert.True(daily.V_bInit);
+			Assert.Equal("Hunt the wolves", daily.F_GetLeadDaylyTaskDes());
+			Assert.True(model.V_GuildTaskModel.V_bInit);
+			Assert.True(daily.V_iOrder > model.V_GuildTaskModel.V_iOrder);
+			int order = daily.V_iOrder;
+
+			ResDailyTaskChangeMessage next = new ResDailyTaskChangeMessage { type = TaskNetLogic.DailyType, ring = 2, currIndexInRing = 5, dailyTaskAcceptedCount = 5 };
+			next.info = new DailyTaskInfo { type = TaskNetLogic.DailyType, taskModelId = 30002 };
+			Deliver(next);
+			Assert.Equal(30002, model.V_DailyTaskModel.V_ModelId);
+			Assert.Equal(order, model.V_DailyTaskModel.V_iOrder);
+			Assert.Equal(5, model.V_DailyTaskModel.V_DailyTaskAcceptCount);
 		}
 	}
 }

@@ -1,11 +1,19 @@
+using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Core.Net.Sockets;
+using Core.Sound;
+using MU.Relation;
 using MU.Data.Net;
 using MU.Define;
 using MU.Guild;
+using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using MU.UI.Chat;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -16,6 +24,58 @@ namespace Game.Tests
 	/// </summary>
 	public class SocialTests
 	{
+		public SocialTests()
+		{
+			BattleMgr.GetInstance().F_InitScenceMgr();
+		}
+
+		/// <summary>The sound root GameEnter makes at start-up; the chat voice (microphone) lives under it.</summary>
+		private static ChatVoice Voice()
+		{
+			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
+			SoundManager.GetInstance().F_CreatSoundList(root.transform);
+			return ChatVoice.GetInstance();
+		}
+
+		/// <summary>Runs pSend with SocketManager connected to a loopback server and returns the T it wrote.</summary>
+		private static T Sent<T>(Action pSend) where T : Message, new()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			try
+			{
+				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, true);
+				using (TcpClient server = listener.AcceptTcpClient())
+				{
+					DateTime end = DateTime.Now.AddSeconds(5);
+					while (!SocketManager.GetInstance().F_IsSocketConnect())
+					{
+						Assert.True(DateTime.Now < end, "timed out");
+						EnterFrameManager.GetInstance().F_Update();
+						Thread.Sleep(5);
+					}
+					pSend();
+					NetworkStream stream = server.GetStream();
+					stream.ReadTimeout = 5000;
+					T got = new T();
+					int id;
+					byte[] body;
+					do
+					{
+						Assert.True(ByteSocket.F_ReadFrame(stream, out id, out body));
+					}
+					while (id != got.getId());
+					Assert.True(got.read(body));
+					return got;
+				}
+			}
+			finally
+			{
+				SocketManager.GetInstance().F_CloseSocketCon(false);
+				listener.Stop();
+			}
+		}
+
 		private static void Deliver(Message msg)
 		{
 			byte[] bytes = msg.write();
@@ -83,6 +143,208 @@ namespace Game.Tests
 			ChatManager chat = ChatManager.GetInstance();
 			Assert.False(chat.V_ChatNetLogic.F_ReqChat(EM_ChatType.WORLD, 0, "   "));
 			Assert.False(chat.V_ChatNetLogic.F_ReqChat(EM_ChatType.WORLD, 0, null));
+		}
+
+		// Job 16: the new-mail push (124110) asks the server for the mail list again (124151).
+		[Fact]
+		public void NewMailPushAsksForTheMailList()
+		{
+			Assert.NotNull(Sent<ReqMailQueryListToServerMessage>(() => Deliver(new ResMailGetNewMailToClientMessage { nCount = 2 })));
+		}
+
+		// Job 17: a guild-channel line goes out as ChatRequest (111201) on its channel; the server's echo is kept there.
+		[Fact]
+		public void GuildLineGoesOutOnItsChannelAndItsEchoIsKept()
+		{
+			ChatManager chat = ChatManager.GetInstance();
+			ChatRequestMessage req = Sent<ChatRequestMessage>(() => Assert.True(chat.V_ChatNetLogic.F_ReqChat(EM_ChatType.GROUP, 0, "for the guild")));
+			Assert.Equal((int)EM_ChatType.GROUP, req.chattype);
+			Assert.Equal("for the guild", req.condition);
+
+			Deliver(new ChatResponseMessage { chattype = req.chattype, chater = 10001, chatername = "s1.Hero", condition = req.condition, serverName = "s1" });
+			List<ChatInfo> lines = chat.V_ChatModel.F_GetChatList(EM_ChatType.GROUP);
+			Assert.Equal("for the guild", lines[lines.Count - 1].V_condition);
+			Assert.True(lines[lines.Count - 1].V_ShowMainUI);
+		}
+
+		// Job 17: a voice line (111105) is kept with its voice id; its data (111106) is stored on it and played.
+		[Fact]
+		public void VoiceLineFromServerIsKeptAndItsDataPlays()
+		{
+			ChatModel model = ChatManager.GetInstance().V_ChatModel;
+			Voice();
+			Deliver(new ResVChatMessage { vid = 4401, chattype = (int)EM_ChatType.WORLD, chater = 7002, chatername = "Ann", duration = 2 });
+			List<ChatInfo> lines = model.F_GetChatList(EM_ChatType.WORLD);
+			ChatInfo line = lines[lines.Count - 1];
+			Assert.Equal(4401, line.V_VoiceMsgId);
+			Assert.Equal(2, line.V_VoiceMsgTime);
+
+			Deliver(new ResVChatPlayMessage { vid = 4401, voicetype = 0, data = new List<byte> { 0, 0, 0, 0 } });
+			ChatVoiceData data = model.F_GetVoiceData(4401, null);
+			Assert.Equal(4, data.m_DataLen);
+			Assert.True(line.V_VoicePlay);
+		}
+
+		// Job 17: a recording (the stand-in microphone gives silence) goes out as ReqVChat (111205) on its channel.
+		[Fact]
+		public void ARecordedLineIsSentAsSilenceOfItsLength()
+		{
+			ChatVoice voice = Voice();
+			ReqVChatMessage req = Sent<ReqVChatMessage>(() =>
+			{
+				Assert.True(voice.F_StartRecord(null, EM_ChatType.GROUP, 0));
+				Thread.Sleep(1100);
+				voice.F_StopRecord();
+			});
+			Assert.Equal((int)EM_ChatType.GROUP, req.chattype);
+			Assert.True(req.duration >= 1);
+			Assert.NotEmpty(req.data);
+			Assert.All(req.data, b => Assert.Equal(0, b));
+		}
+
+		// Job 18: a created team (118201 -> 118101) has the user as captain; leaving (an empty 118101) ends it.
+		[Fact]
+		public void CreatedTeamHasTheUserAsCaptainUntilItIsLeft()
+		{
+			long me = BattleMgr.GetInstance().V_UserModel.V_ID;
+			TeamModel model = TeamMgr.GetInstance().V_Model;
+			Assert.NotNull(Sent<ReqTeamCreateMessage>(() => TeamMgr.GetInstance().V_NetLogic.F_ReqCreateTeam(0)));
+			ResTeamClientRefreshMessage made = new ResTeamClientRefreshMessage { teamid = 501 };
+			made.memberinfo.Add(new TeamMemberInfo { memberid = me, membername = "me", isonline = 1 });
+			Deliver(made);
+			Assert.True(model.F_HaveTeam());
+			Assert.True(model.F_IsCaptain());
+
+			ReqToleaveGameMessage leave = Sent<ReqToleaveGameMessage>(() => TeamMgr.GetInstance().V_NetLogic.F_ReqToleaveTeam(me, 1));
+			Assert.Equal(me, leave.playerid);
+			Assert.Equal(1, leave.type);
+			Deliver(new ResTeamClientRefreshMessage { teamid = 0 });
+			Assert.False(model.F_HaveTeam());
+		}
+
+		// Job 18: the quick-team list (700049) is kept for the team window; applying to one sends its id (118202).
+		[Fact]
+		public void QuickTeamListIsKeptAndApplyingSendsTheTeam()
+		{
+			ResGetQuickTeamListMessage list = new ResGetQuickTeamListMessage();
+			list.quickTeams.Add(new QuickTeam { id = 601, name = "s1.Ann", level = 30, teamSize = 2 });
+			Deliver(list);
+			QuickTeam kept = Assert.Single(TeamMgr.GetInstance().V_NetLogic.V_QuickTeamList.quickTeams);
+			Assert.Equal("s1.Ann", kept.name);
+
+			ReqTeamApplyMessage apply = Sent<ReqTeamApplyMessage>(() => TeamMgr.GetInstance().V_NetLogic.F_ReqApplyJoinTeam(kept.id));
+			Assert.Equal(601, apply.teamid);
+		}
+
+		// Job 19: creating a guild sends its name (730102); the joined guild (730347) makes the user its chief.
+		[Fact]
+		public void CreatedGuildIsJoinedWithTheUserAsChief()
+		{
+			long me = BattleMgr.GetInstance().V_UserModel.V_ID;
+			ReqCreateGuildMessage req = Sent<ReqCreateGuildMessage>(() => GuildMgr.GetInstance().v_net.F_ReqCreateGuildMessage("Wolves"));
+			Assert.Equal("Wolves", req.guildName);
+
+			ResJoinedGuildMessage joined = new ResJoinedGuildMessage();
+			joined.guildInfo = new GuildInfo { guildId = 88, guildName = req.guildName, presidentId = me, presidentName = "me", memberCount = 1, maxMember = 30 };
+			joined.memberList.Add(new MemberInfo { playerId = me, playerName = "me", guildPowerLevel = (byte)EM_GuildPowerLevel.Chief });
+			Deliver(joined);
+
+			GuildModel model = GuildMgr.GetInstance().v_model;
+			Assert.Equal(88, model.V_GuildId);
+			Assert.Equal("Wolves", model.V_UserGuildInfo.guildName);
+			Assert.Equal((int)EM_GuildPowerLevel.Chief, (int)model.V_UserInfo.V_Info.guildPowerLevel);
+		}
+
+		// Job 19: donating a bag item sends its id (ReqDonateItem 730128); the item the server adds to the guild store (730363) is kept with its donor.
+		[Fact]
+		public void DonatedItemIsSentAndLandsInTheGuildStore()
+		{
+			TradeSocialJobTests items = new TradeSocialJobTests();
+			try
+			{
+				items.LoadConfig();
+				ReqDonateItemMessage req = Sent<ReqDonateItemMessage>(() => GuildMgr.GetInstance().v_net.F_ReqDonateItemMessage(6101));
+				Assert.Equal(6101, req.itemId);
+
+				Deliver(new ResGSItemAddMessage { info = new StoreItemInfo { item = TradeSocialJobTests.Item(6101, TradeSocialJobTests.SWORD, 0, 1), donator = "me", point = 10 } });
+				MU.Base.Guild.StoreInfo kept = GuildMgr.GetInstance().v_model.V_GuildStore.v_StoreItemList.Find(i => i.v_Id == 6101);
+				Assert.NotNull(kept);
+				Assert.Equal("me", kept.v_DonateName);
+				Assert.Equal(10, kept.v_NeedScore);
+			}
+			finally
+			{
+				items.Dispose();
+			}
+		}
+
+		// Job 20: the relation lists (739101) bring the enemies; a removed friend (739107) leaves the friend list.
+		[Fact]
+		public void EnemiesComeWithTheRelationListsAndARemovedFriendLeaves()
+		{
+			RelationModel model = RelationMgr.GetInstance().v_model;
+			ResRelationDataMessage data = new ResRelationDataMessage { updateTime = 2 };
+			data.enermy.Add(new RelationInfo { type = 2, playerId = 7009, playerName = "Brute", serverName = "" });
+			data.friend.Add(new RelationInfo { type = 1, playerId = 7010, playerName = "pal", serverName = "" });
+			Deliver(data);
+			Assert.Contains(model.V_EnermyList, r => r.playerId == 7009);
+			Assert.True(model.F_HasFriend(7010));
+
+			ReqRemoveRelationMessage req = Sent<ReqRemoveRelationMessage>(() => RelationMgr.GetInstance().v_net.F_ReqRemoveRelationMessage(7010, 1));
+			Assert.Equal(7010, req.targetPlayerId);
+			Deliver(new ResRelationRemovedMessage { type = req.type, playerId = req.targetPlayerId });
+			Assert.False(model.F_HasFriend(7010));
+			Assert.Contains(model.V_EnermyList, r => r.playerId == 7009);
+		}
+
+		// Rules: guild power levels count from the chief (1); only the chief and the deputy (<= 2)
+		// handle join applications, so only they get the application mark.
+		[Fact]
+		public void OnlyChiefAndDeputySeeJoinApplications()
+		{
+			long me = BattleMgr.GetInstance().V_UserModel.V_ID;
+			GuildModel model = GuildMgr.GetInstance().v_model;
+			FunctionOpenModel open = FunctionOpenMgr.GetInstance().V_Model;
+			model.V_GuildId = 77;
+			model.V_ApplyList = new ResApproveApplyMessage();
+			model.V_ApplyList.applyList.Add(new ApplyInfo());
+			bool[] marks = new bool[5];
+			for (int level = (int)EM_GuildPowerLevel.Chief; level <= (int)EM_GuildPowerLevel.General; level++)
+			{
+				List<MemberInfo> list = new List<MemberInfo>();
+				list.Add(new MemberInfo { playerId = me, playerName = "me", guildPowerLevel = (byte)level });
+				model.F_InitMemberList(list);
+				model.F_RefeshPoint();
+				marks[level] = open.F_GetIconTipState(EM_FunctionType.Guild_Info);
+			}
+			Assert.Equal(1, (int)EM_GuildPowerLevel.Chief);
+			Assert.True(marks[(int)EM_GuildPowerLevel.Chief]);
+			Assert.True(marks[(int)EM_GuildPowerLevel.DeputyChief]);
+			Assert.False(marks[(int)EM_GuildPowerLevel.Elite]);
+			Assert.False(marks[(int)EM_GuildPowerLevel.General]);
+		}
+
+		// Rules: a channel the settings hide is kept but not shown in the main UI; a line over the limit is cut.
+		[Fact]
+		public void ChannelFilterAndLengthLimit()
+		{
+			ChatModel model = ChatManager.GetInstance().V_ChatModel;
+			model.v_ShowWorld = false;
+			try
+			{
+				Deliver(new ChatResponseMessage { chattype = (int)EM_ChatType.WORLD, chater = 7002, chatername = "Ann", condition = "hidden" });
+				List<ChatInfo> lines = model.F_GetChatList(EM_ChatType.WORLD);
+				Assert.Equal("hidden", lines[lines.Count - 1].V_condition);
+				Assert.False(lines[lines.Count - 1].V_ShowMainUI);
+			}
+			finally
+			{
+				model.v_ShowWorld = true;
+			}
+
+			string longLine = new string('x', ChatConstant.MAX_CHAR_LENGTH + 15);
+			ChatRequestMessage req = Sent<ChatRequestMessage>(() => ChatManager.GetInstance().V_ChatNetLogic.F_ReqChat(EM_ChatType.WORLD, 0, longLine));
+			Assert.Equal(ChatConstant.MAX_CHAR_LENGTH, req.condition.Length);
 		}
 	}
 }

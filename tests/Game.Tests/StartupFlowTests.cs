@@ -157,6 +157,11 @@ namespace Game.Tests
 		/// lists one role, then runs pAtRoleWindow on the open role window with the frames (id, body) the server
 		/// receives. Logs out and cleans up afterwards.
 		/// </summary>
+		static void FreshTables()
+		{
+			typeof(DBMgr).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		}
+
 		static void RunToRoleWindow(Action<Transform, List<KeyValuePair<int, byte[]>>> pAtRoleWindow)
 		{
 			TcpListener game = new TcpListener(IPAddress.Loopback, 0);
@@ -217,6 +222,8 @@ namespace Game.Tests
 					if (old.transform.parent == null && old.name == "GameEnter") UnityEngine.Object.DestroyImmediate(old);
 				}
 				CWinList.m_WinPathDic.Clear();
+				// The start loads every table once, as in a fresh process: earlier tests' tables are dropped.
+				FreshTables();
 
 				// What host/ does: the GameEnter root with its UI root and HotGameStart (and the logo it shows).
 				root = new GameObject("GameEnter");
@@ -267,6 +274,7 @@ namespace Game.Tests
 				http.Stop();
 				LoginMgr.GetInstance().V_NetLogic.V_CloseSocketHandle = false;
 				Core.Timer.TimerHeap.F_Clear();
+				FreshTables();
 				UIManager.GetInstance().F_CloseOpenWin();
 				EngineLoop.RunFrame();
 				if (root != null) UnityEngine.Object.DestroyImmediate(root);

@@ -1,11 +1,13 @@
 namespace MU.Define
 {
     /// <summary>
-    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// A member's guildPowerLevel as the server sends it; a smaller number ranks higher. The chief
+    /// is 1: GuildBaseView's default sort buckets members by guildPowerLevel - 1, and only levels
+    /// 1 and 2 (chief, deputy) may handle join requests (GuildBaseView.F_ApplyList).
     /// </summary>
     public enum EM_GuildPowerLevel
     {
-        Chief,
+        Chief = 1,
         DeputyChief,
         Elite,
         General,

@@ -222,6 +222,8 @@ namespace MU.Entity
 		/// </summary>
 		public void F_SetMaxShield(int pMaxShield, bool pIsUpgrade)
 		{
+			// ShieldNetLogic and WinShieldUpgrade read the maximum back as MAXSHIELD.
+			F_SetProperty(EM_Property.MAXSHIELD, pMaxShield);
 			F_SetPropertyAndNotify(EM_Property.MAXSD, pMaxShield);
 			if (pIsUpgrade)
 			{

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Core.Net.Sockets;
 using Core.Panel;
+using MU.CoolDown;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
@@ -115,8 +116,23 @@ namespace MU.Skill
 		}
 
 		/// <summary>
-		/// The user uses pSkill on its selected target: false when the user cannot (dead, no view,
-		/// no target). pIsAuto marks a use that auto-fight or a trigger made.
+		/// Grid cells a skill reaches from the user (q_range_limit; 1 when the table gives none).
+		/// </summary>
+		public static float F_GetSkillRange(CSkillModel pSkill)
+		{
+			if (pSkill == null || pSkill.q_range_limit <= 0)
+			{
+				return 1f;
+			}
+			return pSkill.q_range_limit;
+		}
+
+		/// <summary>
+		/// The user uses pSkill on its selected target (with none selected, the nearest living
+		/// monster in view becomes the target): false when the user cannot (dead, no view, no
+		/// target, the skill cooling down). A target out of the skill's range makes the user walk
+		/// up to it first, and the skill is used on arrival. pIsAuto marks a use that auto-fight
+		/// or a trigger made.
 		/// </summary>
 		public bool F_UserUseSkill(CSkillModel pSkill, bool pIsAuto = false)
 		{
@@ -126,12 +142,49 @@ namespace MU.Skill
 			{
 				return false;
 			}
+			if (CoolDownMgr.GetInstance().F_IsUseSkillInCD(pSkill))
+			{
+				return false;
+			}
 			EntityFightView target = user.V_SelectView as EntityFightView;
+			if ((target == null || target.F_IsDead()) && all.V_MonsterListView != null)
+			{
+				target = all.V_MonsterListView.F_GetNearestLiveMonster(user.V_EntityPos.V_Grid);
+				if (target != null)
+				{
+					user.F_EntitySelected(target);
+				}
+			}
 			if (target == null || target.F_IsDead())
 			{
 				return false;
 			}
-			user.F_StopMove();
+			float range = F_GetSkillRange(pSkill);
+			if (Vector2.Distance(target.V_EntityPos.V_Grid, user.V_EntityPos.V_Grid) > range)
+			{
+				if (user.V_RunToUseSkill && user.V_WantNextUseSkill == pSkill && user.F_IsMoving())
+				{
+					// Already walking up to use it.
+					return false;
+				}
+				user.V_WantNextUseSkill = pSkill;
+				user.V_RunToUseSkill = true;
+				user.F_Move(target.V_EntityPos.V_World, (int)range, delegate
+				{
+					if (user.V_RunToUseSkill && user.V_WantNextUseSkill == pSkill)
+					{
+						F_UserUseSkill(pSkill, pIsAuto);
+					}
+				});
+				return false;
+			}
+			user.V_RunToUseSkill = false;
+			user.V_WantNextUseSkill = null;
+			if (user.F_IsMoving())
+			{
+				user.F_StopMove();
+			}
+			CoolDownMgr.GetInstance().F_UseSkillToCoolDown(pSkill);
 			Vector3 dir = target.transform.position - user.transform.position;
 			if (dir != Vector3.zero)
 			{

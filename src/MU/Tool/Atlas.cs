@@ -189,6 +189,7 @@ namespace MU.Tool
 
             // Registering the same name again replaces the stored atlas.
             m_commonAtlas[name] = atlas;
+            UnityEngine.Object.DontDestroyOnLoad(atlas.gameObject);
 
             //需要一个空的图片在图集中，用来占位
             GameObject atlasForSelectObj = new GameObject(name);
@@ -227,6 +228,7 @@ namespace MU.Tool
             // The same rules as for common atlases apply: the last atlas registered under a name,
             // or holding a sprite name, wins.
             m_skillAtlas[name] = atlas;
+            UnityEngine.Object.DontDestroyOnLoad(atlas.gameObject);
 
             GameObject atlasForSelectObj = new GameObject(name);
             UISprite sprite = atlasForSelectObj.AddComponent<UISprite>();

@@ -37,6 +37,11 @@ namespace Core.Net.Sockets
 			{
 				SelCharacterMgr.GetInstance().V_SelNetLogic.F_ReqReLoginAttack();
 			}
+			else
+			{
+				// The first connect to a cross server (CrossServerNetLogic's ResLoginReady) logs in with its key.
+				MU.Scence.Battle.CrossServerMgr.GetInstance().V_NetLogic.F_ReqCrossWorldLogin();
+			}
 		}
 	}
 }

@@ -52,9 +52,11 @@ namespace MU.Data.Config {
 			get { return _q_item == null ? GetString(idx_q_item) : _q_item; }
 			set { _q_item = value; }
 		}
-		private int _q_need_level;
-		public int q_need_level {
-			get { return _q_need_level; }
+		private int idx_q_need_level;
+		private string _q_need_level;
+		/// <summary>"layer_level" the skill opens at, e.g. "2_5" (CHorseSkillConfigDB and CBaseHorseSkill split it).</summary>
+		public string q_need_level {
+			get { return _q_need_level == null ? GetString(idx_q_need_level) : _q_need_level; }
 			set { _q_need_level = value; }
 		}
 		private int idx_q_skill_des;
@@ -81,7 +83,7 @@ namespace MU.Data.Config {
 			idx_q_desc = ReadStringIdx();
 			idx_q_icon_id = ReadStringIdx();
 			idx_q_item = ReadStringIdx();
-			_q_need_level = readInt();
+			idx_q_need_level = ReadStringIdx();
 			idx_q_skill_des = ReadStringIdx();
 			_q_skill_id = readInt();
 			return true;

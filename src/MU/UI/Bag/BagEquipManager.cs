@@ -68,8 +68,23 @@ namespace MU.UI.Bag
             }
         }
 
+        /// <summary>
+        /// Shows the worn equipment now and again whenever the player's equipment changes.
+        /// </summary>
+        void Start()
+        {
+            F_ShowRole();
+            BattleMgr.GetInstance().V_UserModel.AddEventHandlerEx(EM_PlayerEvent.EquInfoChange, OnEquipChange);
+        }
+
+        void OnEquipChange(params object[] pArgs)
+        {
+            F_ShowRole();
+        }
+
         void OnDestroy()
         {
+            BattleMgr.GetInstance().V_UserModel.RemoveEventHandleEx(EM_PlayerEvent.EquInfoChange, OnEquipChange);
             V_UserView = null;
         }
     }

@@ -11,6 +11,8 @@ namespace MU.UI.Chat
     /// current channel (ChatModel) and the input box. Send (button or the input's submit) goes
     /// through ChatNetLogic.F_ReqChat, which refuses an empty line; the input is cleared only when a
     /// line went out. The server's echo arrives as ChatResponse and shows through ReceiveChatInfo.
+    /// The voice button records while held (ChatVoice) and sends the line on release; a click on a
+    /// voice line plays it (its data is asked for the first time).
     /// </summary>
     public class ChatPanel : View
     {
@@ -32,6 +34,8 @@ namespace MU.UI.Chat
         private UIButton m_TeamBtn;
         [SerializeField]
         private UIButton m_PrivateBtn;
+        [SerializeField]
+        private UIEventTrigger m_VoiceBtn;
 
         private List<GameObject> m_LineObjs = new List<GameObject>();
 
@@ -43,6 +47,7 @@ namespace MU.UI.Chat
             Init(V_Model);
             BindModel(EM_ChatEventType.ReceiveChatInfo, OnReceiveChatInfo);
             BindModel(EM_ChatEventType.ChangeChatType, OnChangeChatType);
+            BindModel(EM_ChatEventType.ReceivePlayVoice, OnChangeChatType);
             AddClick(m_SendBtn, F_OnClickSend);
             AddClick(m_WorldBtn, delegate { F_SetChannel(EM_ChatType.WORLD); });
             AddClick(m_GuildBtn, delegate { F_SetChannel(EM_ChatType.GROUP); });
@@ -52,11 +57,27 @@ namespace MU.UI.Chat
             {
                 EventDelegate.Add(m_Input.onSubmit, F_OnClickSend);
             }
+            if (m_VoiceBtn != null)
+            {
+                EventDelegate.Add(m_VoiceBtn.onPress, F_OnPressVoice);
+                EventDelegate.Add(m_VoiceBtn.onRelease, F_OnReleaseVoice);
+            }
             if (m_LineTemplate != null)
             {
                 m_LineTemplate.gameObject.SetActive(false);
             }
             F_Refresh();
+        }
+
+        public void F_OnPressVoice()
+        {
+            EM_ChatType type = V_Model.m_ChatUIType;
+            ChatVoice.GetInstance().F_StartRecord(null, type, type == EM_ChatType.ROLE ? V_Model.m_ChatPrivateId : 0);
+        }
+
+        public void F_OnReleaseVoice()
+        {
+            ChatVoice.GetInstance().F_StopRecord();
         }
 
         private static void AddClick(UIButton pBtn, EventDelegate.Callback pCall)
@@ -130,7 +151,19 @@ namespace MU.UI.Chat
                 GameObject go = NGUITools.AddChild(parent, m_LineTemplate.gameObject);
                 go.name = "line" + i;
                 go.SetActive(true);
-                go.GetComponent<UILabel>().text = "[" + lines[i].V_chattype + "] " + V_Model.F_GetChatPlayerName(lines[i]) + ": " + lines[i].V_condition;
+                ChatInfo info = lines[i];
+                string text = info.V_condition;
+                if (info.V_VoiceMsgId > 0)
+                {
+                    // A line whose voice has been fetched and played is marked "(played)".
+                    text = "(" + info.V_VoiceMsgTime + "s" + (info.V_VoicePlay ? ", played" : string.Empty) + ") "
+                        + (string.IsNullOrEmpty(text) ? Localization.Get("chat_YuYinText") : text);
+                    UIEventListener.Get(go).onClick = delegate (GameObject g)
+                    {
+                        V_Model.F_GetVoiceData(info.V_VoiceMsgId, info).F_PlayVoice();
+                    };
+                }
+                go.GetComponent<UILabel>().text = "[" + info.V_chattype + "] " + V_Model.F_GetChatPlayerName(info) + ": " + text;
                 m_LineObjs.Add(go);
             }
             if (m_Grid != null)

@@ -106,11 +106,12 @@ namespace MU.UI.Chat
 
         /// <summary>
         /// 16-bit little-endian PCM of the recorded part; without a recorded clip (no microphone)
-        /// the line is silence of the recorded length.
+        /// the line is silence of the recorded length. ReqVChat carries the bytes behind a short
+        /// count, so the line is cut to what that count can hold.
         /// </summary>
         public static byte[] F_GetRecordData(AudioClip clip, float seconds)
         {
-            int count = (int)(seconds * VoiceMgr_RATE);
+            int count = Mathf.Min((int)(seconds * VoiceMgr_RATE), short.MaxValue / 2);
             float[] samples = new float[count];
             if (clip != null)
             {

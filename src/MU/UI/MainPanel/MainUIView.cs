@@ -209,6 +209,41 @@ namespace MU.UI
             UIManager.GetInstance().F_ShowWin(EM_WinType.WinBag);
         }
 
+        /// <summary>
+        /// 聊天按钮: opens the chat window (EM_WinType.WinChat).
+        /// </summary>
+        public void F_ShowChat()
+        {
+            UIManager.GetInstance().F_ShowWin(EM_WinType.WinChat);
+        }
+
+        /// <summary>
+        /// 组队按钮: opens the team window (EM_WinType.WinTeam).
+        /// </summary>
+        public void F_ShowTeam()
+        {
+            UIManager.GetInstance().F_ShowWin(EM_WinType.WinTeam);
+        }
+
+        /// <summary>
+        /// 战盟按钮: opens the guild window (EM_WinType.Guild).
+        /// </summary>
+        public void F_ShowGuild()
+        {
+            UIManager.GetInstance().F_ShowWin(EM_WinType.Guild);
+        }
+
+        /// <summary>
+        /// GM按钮: opens the GM window (EM_WinType.WinGM) for an account the server gave a GM level (GmLevel 200101).
+        /// </summary>
+        public void F_ShowGM()
+        {
+            if (MU.Scence.GameLogin.LoginMgr.GetInstance().V_AccoutInfo.V_GMLevel > 0)
+            {
+                UIManager.GetInstance().F_ShowWin(EM_WinType.WinGM);
+            }
+        }
+
         public bool F_IsJostickExpand()
         {
             return m_JoystickExpand != null && m_JoystickExpand.activeSelf;

@@ -11,7 +11,7 @@ namespace MU.UI
 {
     /// <summary>
     /// 组队 window (EM_WinType.WinTeam). Two tabs: my team (the members of TeamModel, captain
-    /// first, with create / leave / nearby-players buttons) and the pre-team tab with the quick-team
+    /// first, with create / leave / nearby-players buttons; shown on opening) and the pre-team tab with the quick-team
     /// list from the server (a click on a team applies to join it). It follows TeamModel's
     /// RefreshMemberList event; TeamNetLogic refreshes the quick-team list when the server's list
     /// arrives.
@@ -48,6 +48,8 @@ namespace MU.UI
         private UIButton m_NearBtn;
         [SerializeField]
         private UIButton m_QuickTeamBtn;
+        [SerializeField]
+        private UIButton m_MyTeamBtn;
 
         private List<GameObject> m_MemberObjs = new List<GameObject>();
         private List<GameObject> m_QuickTeamObjs = new List<GameObject>();
@@ -71,6 +73,7 @@ namespace MU.UI
             AddClick(m_LeaveBtn, F_OnClickLeave);
             AddClick(m_NearBtn, F_OnClickNear);
             AddClick(m_QuickTeamBtn, ShowPreTeam);
+            AddClick(m_MyTeamBtn, delegate { F_ShowMyTeamTab(true); });
             if (m_MemberTemplate != null)
             {
                 m_MemberTemplate.gameObject.SetActive(false);
@@ -79,6 +82,7 @@ namespace MU.UI
             {
                 m_QuickTeamTemplate.gameObject.SetActive(false);
             }
+            F_ShowMyTeamTab(true);
         }
 
         private static void AddClick(UIButton pBtn, EventDelegate.Callback pCall)

@@ -27,6 +27,27 @@ namespace MU.UI.Tip
 		/// <summary>Background whose height grows with the parts.</summary>
 		[SerializeField]
 		private UIWidget m_Bg;
+		/// <summary>Action buttons: a bag item is used or worn, split or sold; a worn one taken off; a
+		/// store item taken out (TakeOut, its cell after the type); a bag item listed on the market (PutAway).</summary>
+		[SerializeField]
+		private UIButton m_BtnUse;
+		[SerializeField]
+		private UIButton m_BtnWear;
+		[SerializeField]
+		private UIButton m_BtnSplit;
+		[SerializeField]
+		private UIButton m_BtnSell;
+		[SerializeField]
+		private UIButton m_BtnTakeOff;
+		[SerializeField]
+		private UIButton m_BtnTakeOut;
+		[SerializeField]
+		private UIButton m_BtnPutAway;
+		/// <summary>AuctionBuy (the listing's total price after the type): buys the listing.</summary>
+		[SerializeField]
+		private UIButton m_BtnBuy;
+		private int m_StoreGrid;
+		private int m_AuctionPrice;
 
 		private CItemBase m_Item;
 		private EM_ItemTipType m_TipType = EM_ItemTipType.None;
@@ -133,6 +154,119 @@ namespace MU.UI.Tip
 				m_Tail.F_Refresh(pItem, redJob, m_TipType, shopInfo, goodsInfo, haiShopInfo);
 			}
 			Layout();
+			// FromBagEquip, true: the user's own worn equipment (another player's passes false).
+			m_AuctionPrice = m_TipType == EM_ItemTipType.AuctionBuy && args.Length > 1 && args[1] is int ? (int)args[1] : 0;
+			RefreshButtons(m_TipType == EM_ItemTipType.FromBagEquip && args.Length > 1 && args[1] is bool && (bool)args[1],
+				m_TipType == EM_ItemTipType.TakeOut && args.Length > 1 && args[1] is int ? (int)args[1] : 0);
+		}
+
+		/// <summary>Shows the buttons that fit where the item is: the bag's own item (only the shown
+		/// and compare tips), the user's worn equipment, a store cell, or the market listing.</summary>
+		private void RefreshButtons(bool pOwnWorn, int pStoreGrid)
+		{
+			m_StoreGrid = pStoreGrid;
+			bool inBag = (m_TipType == EM_ItemTipType.EquipShow || m_TipType == EM_ItemTipType.ItemOnlyShow)
+				&& MU.Bag.BagMgr.GetInstance().V_BagModel.F_GetPackItem(m_Item.V_ID) == m_Item;
+			ShowButton(m_BtnUse, inBag && !m_Item.V_IsEquip, OnClickUse);
+			ShowButton(m_BtnWear, inBag && m_Item.V_IsEquip, OnClickWear);
+			ShowButton(m_BtnSplit, inBag && m_Item.V_Num > 1, OnClickSplit);
+			ShowButton(m_BtnSell, inBag, OnClickSell);
+			ShowButton(m_BtnTakeOff, pOwnWorn, OnClickTakeOff);
+			ShowButton(m_BtnTakeOut, m_TipType == EM_ItemTipType.TakeOut && pStoreGrid > 0, OnClickTakeOut);
+			ShowButton(m_BtnPutAway, m_TipType == EM_ItemTipType.PutAway, OnClickPutAway);
+			ShowButton(m_BtnBuy, m_TipType == EM_ItemTipType.AuctionBuy, OnClickAuctionBuy);
+		}
+
+		private static void ShowButton(UIButton pBtn, bool pShow, EventDelegate.Callback pClick)
+		{
+			if (pBtn == null)
+			{
+				return;
+			}
+			pBtn.gameObject.SetActive(pShow);
+			EventDelegate.Set(pBtn.onClick, pClick);
+		}
+
+		/// <summary>One piece is used at once; a stack opens the batch-use window.</summary>
+		private void OnClickUse()
+		{
+			CItemBase item = m_Item;
+			OnClickCloseBtn();
+			if (item.V_Num > 1)
+			{
+				UIManager.GetInstance().F_ShowWin(EM_WinType.WinUseBatches, true, view => ((MU.UI.Bag.WinUseBatches)view).F_Init(item.V_ID, item));
+				return;
+			}
+			MU.Bag.BagMgr.GetInstance().V_BagpackNetLogic.F_RequestUseBatches(item.V_ID, 1);
+		}
+
+		private void OnClickWear()
+		{
+			CItemBase item = m_Item;
+			OnClickCloseBtn();
+			MU.Scence.Battle.BattleMgr.GetInstance().V_NetLogic.F_ReqWearEquip(item.V_ID, item.V_Cfg.q_kind);
+		}
+
+		private void OnClickSplit()
+		{
+			CItemBase item = m_Item;
+			OnClickCloseBtn();
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinSplitItem, true, view => ((MU.UI.Bag.WinSplitItem)view).F_Init(item.V_ID, item));
+		}
+
+		private void OnClickSell()
+		{
+			CItemBase item = m_Item;
+			OnClickCloseBtn();
+			MU.Scence.Battle.BattleMgr.GetInstance().V_ShopNetLogic.F_ReqSellItem(item.V_ID);
+		}
+
+		private void OnClickTakeOff()
+		{
+			CItemBase item = m_Item;
+			OnClickCloseBtn();
+			MU.Bag.BagMgr.GetInstance().V_BagpackNetLogic.F_ReqUnwearEquip(item.V_ID);
+		}
+
+		private void OnClickTakeOut()
+		{
+			int grid = m_StoreGrid;
+			OnClickCloseBtn();
+			MU.Bag.BagMgr.GetInstance().V_StoreNetLogic.F_ReqTakeOutFromStore(grid);
+		}
+
+		/// <summary>As the talisman tip buys a listing: not enough gold opens the buy-gold panel; a
+		/// listing with a password asks for it on the keyboard; one piece is bought.</summary>
+		private void OnClickAuctionBuy()
+		{
+			long id = m_Item.V_ID;
+			OnClickCloseBtn();
+			if (!MU.Bag.BagMgr.GetInstance().V_BagModel.F_ChechGoldEnough(m_AuctionPrice))
+			{
+				UIManager.GetInstance().F_ShowBuyGoldPanel((type, d) => { });
+				return;
+			}
+			if (MU.Scence.Battle.AuctionMgr.GetInstance().V_Model.F_IsItemHavePassword(id))
+			{
+				UIManager.GetInstance().F_ShowAlert(EM_AlertType.KeyBordTips, null, view =>
+				{
+					((KeyBoard)view).F_Init(str => MU.Scence.Battle.AuctionMgr.GetInstance().V_NetLogic.F_ReqMarketingBuyMessage(id, 1, str),
+						EM_KeyBoardType.Password, Localization.Get("design_market_password_9"));
+				});
+				return;
+			}
+			MU.Scence.Battle.AuctionMgr.GetInstance().V_NetLogic.F_ReqMarketingBuyMessage(id, 1, string.Empty);
+		}
+
+		/// <summary>As the talisman tip does: the listing window opens with the item and the tip closes.</summary>
+		private void OnClickPutAway()
+		{
+			CItemBase item = m_Item;
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinAuctionPutaway, true, view =>
+			{
+				OnClickCloseBtn();
+				((MU.UI.Auction.AuctionPutaway)view).F_Init(item);
+			});
 		}
 
 		/// <summary>Moves the body below the head's growth and the tail below both, and grows the background.</summary>

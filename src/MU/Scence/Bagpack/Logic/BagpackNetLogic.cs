@@ -149,8 +149,8 @@ namespace MU.Scence.Bagpack.Logic
         {
             WearEquipItemMessage msg = pInfo as WearEquipItemMessage;
             CEquipItem equip = new CEquipItem(msg.equip);
-            Dictionary<EM_EquWearType, CEquipItem> equips = BattleMgr.GetInstance().V_UserModel.GetAllEquips();
-            equips[(EM_EquWearType)msg.posite] = equip;
+            // The player's slot changes and its views (EM_PlayerEvent.EquInfoChange) refresh.
+            BattleMgr.GetInstance().V_UserModel.F_ChangeWeapon(msg.posite, true, equip);
             BagMgr.GetInstance().V_BagModel.F_EquipChanged(equip);
             RaiseItemChanged();
         }
@@ -163,7 +163,7 @@ namespace MU.Scence.Bagpack.Logic
             EM_EquWearType pos = (EM_EquWearType)msg.pos;
             if (equips.TryGetValue(pos, out equip) && equip.V_ID == msg.itemId)
             {
-                equips.Remove(pos);
+                BattleMgr.GetInstance().V_UserModel.F_ChangeWeapon(msg.pos, false);
             }
             BagMgr.GetInstance().V_BagModel.F_EquipChanged(equip);
             RaiseItemChanged();
@@ -205,6 +205,16 @@ namespace MU.Scence.Bagpack.Logic
             ReqSplitGoodsMessage req = new ReqSplitGoodsMessage();
             req.itemId = itemId;
             req.num = num;
+            SocketManager.GetInstance().F_SendMsg(req);
+        }
+
+        /// <summary>
+        /// 脱下装备: the server answers with 106102 and puts the item back into the bag (104102).
+        /// </summary>
+        public void F_ReqUnwearEquip(long itemId)
+        {
+            UnwearEquipMessage req = new UnwearEquipMessage();
+            req.itemId = itemId;
             SocketManager.GetInstance().F_SendMsg(req);
         }
 

@@ -13,6 +13,18 @@ namespace MU.Scence.Battle.EntityView
 	/// </summary>
 	public class EudemonView : EntityFightView
 	{
+		/// <summary>
+		/// Grid distance from the owner past which the eudemon walks after it (to a free cell within
+		/// this distance of the owner).
+		/// </summary>
+		private const int FOLLOW_DIS = 3;
+
+		/// <summary>
+		/// Grid distance past which the eudemon is put beside its owner at once (a map change, a
+		/// jump) instead of walking.
+		/// </summary>
+		private const int MAX_DIS = 30;
+
 		protected PlayerView m_OwnerView;
 
 		/// <summary>
@@ -119,9 +131,37 @@ namespace MU.Scence.Battle.EntityView
 			}
 		}
 
+		/// <summary>
+		/// Keeps the eudemon by its owner, as the guard pet does: farther than MAX_DIS grids it is
+		/// put beside the owner; farther than FOLLOW_DIS it walks, a little faster than the owner,
+		/// to a free cell near the owner; otherwise it stays where it is.
+		/// </summary>
+		private void FollowOwner()
+		{
+			if (m_OwnerView == null || m_Entity == null)
+			{
+				return;
+			}
+			int distance = V_EntityPos.F_GridDistance(m_OwnerView.V_EntityPos);
+			if (distance > MAX_DIS)
+			{
+				F_StopMove();
+				V_EntityPos.V_Grid = m_OwnerView.V_EntityPos.V_Grid + new Vector2(1, 1);
+			}
+			else if (distance > FOLLOW_DIS && !F_IsMoving())
+			{
+				F_Move(m_OwnerView.V_EntityPos.F_GetRandomPositonCanMove(FOLLOW_DIS));
+				if (m_Motor != null && m_OwnerView.F_GetPlayerModel() != null)
+				{
+					m_Motor.V_Speed = m_OwnerView.F_GetPlayerModel().V_Speed + 0.65f;
+				}
+			}
+		}
+
 		protected override void Update()
 		{
 			base.Update();
+			FollowOwner();
 			EudemonHeadUI head = m_HeadUI as EudemonHeadUI;
 			if (head != null && !head.V_IsTalking && m_Talks.Count > 0)
 			{

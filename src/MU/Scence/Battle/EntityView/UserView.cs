@@ -8,6 +8,8 @@ using MU.Entity;
 using MU.Entity.Motor;
 using MU.Manager;
 using MU.Property;
+using MU.UI;
+using Core.Panel;
 using UnityEngine;
 
 namespace MU.Scence.Battle.EntityView
@@ -382,6 +384,13 @@ namespace MU.Scence.Battle.EntityView
 			if (fight != null)
 			{
 				fight.F_Selected();
+			}
+			// The main UI shows the target monster's head (hidden for any other target).
+			MainUIView main = UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MainUIView;
+			if (main != null)
+			{
+				MonsterView monster = pView as MonsterView;
+				main.F_InitMonsterHead(monster != null ? monster.F_GetMonsterModel() : null);
 			}
 			if (pView != null && pRunTo && pView != this)
 			{

@@ -75,9 +75,8 @@ namespace MU.Scence.Battle.Logic
 			{
 				V_UnClaimedNum++;
 			}
-			AchieveTipsInfo tip = new AchieveTipsInfo();
-			tip.v_Achieve = data;
-			UIManager.GetInstance().F_ShowTips(EM_TipsType.SystemAchieveTips, new object[] { null, tip }, false, true);
+			// SystemAchieveTips reads the second parameter as the achievement itself.
+			UIManager.GetInstance().F_ShowTips(EM_TipsType.SystemAchieveTips, new object[] { null, data }, false, true);
 		}
 
 		private void ResAchievementHasReward(Message pMsg)

@@ -69,13 +69,62 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(139551, typeof(ResSendComment), OnSendComment);
 			pool.F_Register(139554, typeof(ResWorshipStatusChange), OnWorshipStatusChange);
 			pool.F_Register(139556, typeof(ResAllWorshipComments), OnAllWorshipComments);
+			pool.F_Register(741101, typeof(ResMSGoodsListMessage), OnFlashSaleList);
+			pool.F_Register(741102, typeof(ResMSRefreshStockMessage), OnFlashSaleStock);
+			pool.F_Register(741103, typeof(ResMSBuyGoodsMessage), OnFlashSaleBuy);
 		}
 
 		#region handlers
+		/// <summary>Flash sale list: the preview goes to WinNextFlashSalePreview, the current sale to WinFlashSale.</summary>
+		private void OnFlashSaleList(Message msg)
+		{
+			ResMSGoodsListMessage m = (ResMSGoodsListMessage)msg;
+			if (m.preview)
+			{
+				MU.UI.activity.WinNextFlashSalePreview preview = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinNextFlashSalePreview) as MU.UI.activity.WinNextFlashSalePreview;
+				if (preview != null)
+				{
+					preview.F_RefreshList(m);
+				}
+				return;
+			}
+			MU.UI.activity.WinFlashSale win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFlashSale) as MU.UI.activity.WinFlashSale;
+			if (win != null)
+			{
+				win.F_OnFlashSaleInfo(m);
+			}
+		}
+
+		private void OnFlashSaleStock(Message msg)
+		{
+			ResMSRefreshStockMessage m = (ResMSRefreshStockMessage)msg;
+			MU.UI.activity.WinFlashSale win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFlashSale) as MU.UI.activity.WinFlashSale;
+			if (win != null)
+			{
+				win.F_OnRefreshNum(m.idList, m.stockList);
+			}
+		}
+
+		private void OnFlashSaleBuy(Message msg)
+		{
+			ResMSBuyGoodsMessage m = (ResMSBuyGoodsMessage)msg;
+			MU.UI.activity.WinFlashSale win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFlashSale) as MU.UI.activity.WinFlashSale;
+			if (win != null)
+			{
+				win.F_OnFlashSaleBuyResult(m.id, m.num);
+			}
+		}
+
 		private void OnActivityOpen(Message msg)
 		{
 			ResActivityOpenMessage m = (ResActivityOpenMessage)msg;
 			Model.F_SetActivityOpen(m.activityId, m.isOpen);
+			// The main UI's shortcut tip of the activity (its button joins it) shows while it is open.
+			MU.UI.MainUIView mainUI = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MU.UI.MainUIView;
+			if (mainUI != null && mainUI.V_PanelMainUITip != null)
+			{
+				mainUI.V_PanelMainUITip.F_ShowActivityTip(m.activityId, m.isOpen);
+			}
 		}
 
 		private void OnActivityAwardPanel(Message msg)
@@ -604,10 +653,10 @@ namespace MU.Scence.Battle.Logic
 			Send(msg);
 		}
 
-		/// <summary>Flash sale = the RMB shop panel (its reply 700092 is ShopNetLogic's).</summary>
+		/// <summary>Flash sale: the goods list (741001); its reply ResMSGoodsList 741101 fills WinFlashSale.</summary>
 		public void F_ReqFlashSaleInfo()
 		{
-			Send(new ReqRmbShopPanelMessage());
+			Send(new ReqMSGoodsListMessage());
 		}
 
 		/// <summary>Flash sale: buy num pieces of the goods id.</summary>
@@ -619,8 +668,8 @@ namespace MU.Scence.Battle.Logic
 			Send(msg);
 		}
 
-		public void F_ReqPreviewFlashSale() { NoMessage("flash sale preview"); }
-		public void F_ReqRefreshFlashSale() { NoMessage("flash sale refresh"); }
+		public void F_ReqPreviewFlashSale() { Send(new ReqPreviewMSGoodsListMessage()); }
+		public void F_ReqRefreshFlashSale() { Send(new ReqMSRefreshStockMessage()); }
 		public void F_ReqCollectFuMessage() { NoMessage("collect-fu panel"); }
 		public void F_ReqOpenCard(int no, int price) { NoMessage("collect-fu open card " + no); }
 		public void F_ReqChooseReward(int rewardId, int pos) { NoMessage("choose reward " + rewardId); }

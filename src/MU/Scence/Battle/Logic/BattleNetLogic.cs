@@ -32,6 +32,7 @@ namespace MU.Scence.Battle.Logic
 			MessagePool.GetInstance().F_Register(114108, typeof(ResMonsterDieMessage), F_ResMonsterDie);//怪物死亡
 			MessagePool.GetInstance().F_Register(114109, typeof(ResMonsterReviveMessage), F_ResMonsterRevive);//怪物复活
 			InitWorldLevelEvent();
+			InitFightEvent();
 		}
 
 		#region 接收
@@ -141,6 +142,7 @@ namespace MU.Scence.Battle.Logic
 			monster.V_Type = EM_EntityType.Monster;
 			monster.V_ID = info.monsterId;
 			monster.V_MonsterConfig = DBMgr.GetInstance().V_MapConfigDB.F_GetMapMonsterInfo(info.monsterModelId, (EM_MonsterType)info.monsterType);
+			monster.V_Name = monster.V_MonsterConfig != null ? monster.V_MonsterConfig.q_name : string.Empty;
 			monster.V_Direction = info.dir;
 			monster.V_GridPosition = EntityPos.F_Pixel2Grid(info.x, info.y);
 			monster.F_SetPropertyAndNotify(EM_Property.LEVEL, info.level);
@@ -155,6 +157,7 @@ namespace MU.Scence.Battle.Logic
 		}
 
 		partial void InitWorldLevelEvent();
+		partial void InitFightEvent();
 		#endregion
 
 		#region 发送

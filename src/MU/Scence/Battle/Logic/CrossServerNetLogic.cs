@@ -45,6 +45,11 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(117210, typeof(ResGuildWarPanelInfo), OnGuildWarPanelInfo);
 			pool.F_Register(117211, typeof(ResGuildWarRankInfo), OnGuildWarRankInfo);
 			pool.F_Register(115206, typeof(ResInvadePanelMessage), OnInvadePanel);
+			pool.F_Register(810015, typeof(ResLoginReadyMessage), OnLoginReady);
+			pool.F_Register(117200, typeof(ResCrossGuildWarRoutinePanelMessage), OnCrossGuildWarRoutinePanel);
+			pool.F_Register(117201, typeof(ResCrossGuildWarGuildPanelMessage), OnCrossGuildWarGuildPanel);
+			pool.F_Register(117202, typeof(ResCrossGuildWarDeclarePanelMessage), OnCrossGuildWarDeclarePanel);
+			pool.F_Register(117203, typeof(ResCrossGuildWarMatchedPanelMessage), OnCrossGuildWarMatchedPanel);
 		}
 
 		#region handlers
@@ -84,6 +89,12 @@ namespace MU.Scence.Battle.Logic
 		private void OnLoadPanel(Message msg)
 		{
 			Model.V_loadPanelInfo = (ResLoadPanelMessage)msg;
+			// The ladder window asked for it when it opened (WinCrossServer.Awake).
+			MU.UI.Boss.WinCrossServer win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinCrossServer) as MU.UI.Boss.WinCrossServer;
+			if (win != null)
+			{
+				win.RefreshLoadPanelMessage(Model.V_loadPanelInfo);
+			}
 		}
 
 		private void OnLadderPointReward(Message msg)
@@ -131,6 +142,32 @@ namespace MU.Scence.Battle.Logic
 			Model.Refresh(EM_CrossServerAllianceEventType.UpdateGuildWarRankInfo, V_GuildWarRankInfo);
 		}
 
+		/// <summary>
+		/// The cross guild war panel (ReqCrossGuildWarPanel) answers with the phase it is in: the wait for the war
+		/// (time to its start, whether rewards can be handed out), the guilds of the alliance, the declarations,
+		/// the matched fights. PanelCrossServerAliance shows the phase of the last one.
+		/// </summary>
+		private void OnCrossGuildWarRoutinePanel(Message msg)
+		{
+			ResCrossGuildWarRoutinePanelMessage m = (ResCrossGuildWarRoutinePanelMessage)msg;
+			Model.Refresh(EM_CrossServerAllianceEventType.UpdateReadyInfo, m.beginTime, m.hasReward != 0);
+		}
+
+		private void OnCrossGuildWarGuildPanel(Message msg)
+		{
+			Model.Refresh(EM_CrossServerAllianceEventType.UpdateLvShowInfo, msg);
+		}
+
+		private void OnCrossGuildWarDeclarePanel(Message msg)
+		{
+			Model.Refresh(EM_CrossServerAllianceEventType.UpdateOpenFightInfo, msg);
+		}
+
+		private void OnCrossGuildWarMatchedPanel(Message msg)
+		{
+			Model.Refresh(EM_CrossServerAllianceEventType.UpdateFightInfo, msg);
+		}
+
 		private void OnInvadePanel(Message msg)
 		{
 			Model.F_RefreshInvadePanelInfo(((ResInvadePanelMessage)msg).panelInfo);
@@ -138,6 +175,36 @@ namespace MU.Scence.Battle.Logic
 		#endregion
 
 		#region cross login
+		/// <summary>The key of the cross (light) connection, sent with its login (ReqCrossWorldLogin).</summary>
+		private string m_CrossPassword = string.Empty;
+
+		/// <summary>
+		/// The cross server is ready: the ids in commands go over the second (light) connection while it is up,
+		/// and that connection is opened to ip:port; once up it logs in with the password (F_ReqCrossWorldLogin).
+		/// </summary>
+		private void OnLoginReady(Message msg)
+		{
+			ResLoginReadyMessage m = (ResLoginReadyMessage)msg;
+			m_CrossPassword = m.password ?? string.Empty;
+			Model.V_CrossServerName = m.serverName;
+			SocketManager.GetInstance().F_RefreshRirect(m.commands);
+			LightSocket.F_GetInstance().F_Connect(m.ip, m.port, true);
+		}
+
+		/// <summary>The login of the light connection (the main one stays logged in on the home server).</summary>
+		public void F_ReqCrossWorldLogin()
+		{
+			ReqCrossWorldLoginMessage msg = new ReqCrossWorldLoginMessage();
+			UserModel user = BattleMgr.GetInstance().V_UserModel;
+			if (user != null)
+			{
+				msg.userId = user.F_GetProperty(EM_Property.ACCOUNTID);
+				msg.playerId = user.V_ID;
+			}
+			msg.password = m_CrossPassword;
+			LightSocket.F_GetInstance().F_Send(msg, false);
+		}
+
 		/// <summary>True while a ladder result (WinCrossServerDone) is on screen.</summary>
 		public bool F_GetShow()
 		{

@@ -46,6 +46,10 @@ namespace MU.Scence.Battle.Logic
 
 		private void AddTask(MainTaskModel pTask)
 		{
+			// The tracker lists tasks by V_iOrder, highest first: a changed task keeps its place,
+			// a new one goes on top.
+			MainTaskModel old = V_Model.F_GetMainTypeTask(pTask.V_ModelId);
+			pTask.V_iOrder = old != null && old.V_iOrder >= 0 ? old.V_iOrder : V_Model.F_AddOrder();
 			switch (V_Model.F_GetTaskPayType(pTask.V_ModelId))
 			{
 				case EM_TaskPayType.MainTask:
@@ -76,6 +80,8 @@ namespace MU.Scence.Battle.Logic
 
 		private void SetDaily(DailyTaskModel pModel, bool pOver)
 		{
+			DailyTaskModel old = pModel.V_bGuildTask ? V_Model.V_GuildTaskModel : V_Model.V_DailyTaskModel;
+			pModel.V_iOrder = old != null && old.V_iOrder >= 0 ? old.V_iOrder : V_Model.F_AddOrder();
 			if (pModel.V_bGuildTask)
 			{
 				V_Model.F_SetGuildTaskInfo(pModel, pOver);

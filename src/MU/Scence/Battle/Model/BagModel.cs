@@ -69,7 +69,7 @@ namespace MU.Scence.Battle.Model
         {
             m_PackItems[gridId] = item;
             Refresh(EM_BagEventType.AddBagItem, gridId);
-            Refresh(EM_BagEventType.AddBagItem2, item);
+            Refresh(EM_BagEventType.AddBagItem2, gridId, item);
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace MU.Scence.Battle.Model
             }
             m_PackItems[gridId] = item;
             Refresh(EM_BagEventType.ChangeBagItem, gridId);
-            Refresh(EM_BagEventType.ChangeBagItem2, item);
+            Refresh(EM_BagEventType.ChangeBagItem2, gridId, item);
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace MU.Scence.Battle.Model
                 m_PackItems.Remove(grid);
             }
             Refresh(EM_BagEventType.RemoveBagItem, grid);
-            Refresh(EM_BagEventType.RemoveBagItem2, item);
+            Refresh(EM_BagEventType.RemoveBagItem2, grid, item);
         }
 
         public void F_OpenCellResult(int cellNum)
@@ -489,7 +489,11 @@ namespace MU.Scence.Battle.Model
         public void F_EquipChanged(CEquipItem equip)
         {
             Refresh(EM_BagEventType.EquInfoChange, equip);
-            Refresh(EM_BagEventType.EquipScoreRefresh);
+            // The cells compare their equipment with what is worn now (the handlers take the cell).
+            foreach (int grid in new List<int>(m_PackItems.Keys))
+            {
+                Refresh(EM_BagEventType.EquipScoreRefresh, grid);
+            }
         }
 
         #region 继承

@@ -549,7 +549,7 @@ namespace MU.Scence.Battle.Model
         public void F_RefeshPoint()
         {
             bool officer = V_UserInfo != null && V_UserInfo.V_Info != null
-                && V_UserInfo.V_Info.guildPowerLevel <= (int)EM_GuildPowerLevel.Elite;
+                && V_UserInfo.V_Info.guildPowerLevel <= (int)EM_GuildPowerLevel.DeputyChief;
             bool inGuild = V_GuildId > 0;
 
             bool apply = inGuild && officer && V_ApplyList != null && V_ApplyList.applyList.Count > 0;

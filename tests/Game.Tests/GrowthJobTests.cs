@@ -1,0 +1,344 @@
+using System.Collections.Generic;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Property;
+using MU.Scence.Battle;
+using MU.UI;
+using MU.UI.JobChange;
+using MU.UI.RoleInfo;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GrowthActivityJobTests;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Growth jobs 38-40 as the player does them (issue 13, second half): the window a button opens,
+	/// the request its main action sends (read back from the socket as the server gets it), the
+	/// server's answer through the registered handler, and what the window then shows; a refusal
+	/// shows its message and sends nothing.
+	/// </summary>
+	[Collection("socket")]
+	public class GrowthRoleJobTests
+	{
+		private static void RunFrames(int n)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				EnterFrameManager.GetInstance().F_Update();
+				EngineLoop.RunFrame();
+			}
+		}
+
+		private static T Open<T>(EM_WinType type) where T : BaseWindow
+		{
+			UIManager.GetInstance().F_ShowWin(type);
+			RunFrames(12);
+			T win = UIManager.GetInstance().F_GetWindowByType(type) as T;
+			Assert.NotNull(win);
+			return win;
+		}
+
+		private static void Close(EM_WinType type)
+		{
+			UIManager.GetInstance().F_CloseWin(type);
+			RunFrames(2);
+		}
+
+		private static string Text(Component win, string path)
+		{
+			return win.transform.Find(path).GetComponent<UILabel>().text;
+		}
+
+		private static void Click(Component win, string path)
+		{
+			UICamera.Notify(win.transform.Find(path).gameObject, "OnClick", null);
+		}
+
+		/// <summary>The q_vip table with only the no-VIP row (level 0, every value 0), its header as CVip reads it.</summary>
+		private static string[] VipRow0()
+		{
+			string header = System.IO.File.ReadAllLines(System.IO.Path.Combine(Application.dataPath, "Config", "q_vip.txt"))[0];
+			string[] cols = header.Split('\t');
+			string[] row = new string[cols.Length];
+			for (int i = 0; i < cols.Length; i++)
+			{
+				row[i] = cols[i].EndsWith(":str") ? "" : "0";
+			}
+			return new[] { "q_vip", header, string.Join("\t", row) };
+		}
+
+		private const string SYSMSG = "q_systemmessage";
+		private const string SYSMSG_HEADER = "q_id:int\tq_system_message:str\tq_min_level:int\tq_max_level:int\tq_screentype:int\tq_site:str";
+
+		// 40. Pray: the pray window shows the server's pray info; the free gold pray sends the pray
+		// and the answer's new info (one pray fewer, a cooldown) replaces what the window shows.
+		[Fact]
+		public void FreeGoldPraySendsThePrayAndTheAnswerCountsItDown()
+		{
+			LoadTables(VipRow0());
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			EnterAs(9301);
+			WinPray win = Open<WinPray>(EM_WinType.WinPray);
+			ResPrayInfoMessage info = new ResPrayInfoMessage();
+			info.prayInfo = new PrayInfo { prayGold = 5000, prayGoldCost = 20, prayGoldRemainTimes = 3, prayExp = 8000, prayExpCost = 30, prayExpRemainTimes = 5, prayGoldCd = 0 };
+			Deliver(info);
+			Assert.Equal("5000", Text(win, "m_CanGetMoneyOneTimeTxt"));
+			Assert.StartsWith("[fffffe]3/", Text(win, "m_PrayMoneyRestTimeTxt"));
+
+			ReqPrayMessage sent = Sent<ReqPrayMessage>(528331, () => Click(win, "m_PrayMoneyBtn"));
+			Assert.Equal((byte)EM_PrayType.PrayMoney, sent.type);
+
+			info.prayInfo.prayGoldRemainTimes = 2;
+			info.prayInfo.prayGoldCd = 600;
+			Deliver(info);
+			Assert.StartsWith("[fffffe]2/", Text(win, "m_PrayMoneyRestTimeTxt"));
+			Assert.Equal(Localization.Get("Pray_Gold"), Text(win, "m_money_btntxt"));
+			Close(EM_WinType.WinPray);
+		}
+
+		// 38. Shield: a level-up answer on the open role window shows the new level and what the
+		// maximum gained over the one the shield info set (read back under MAXSHIELD).
+		[Fact]
+		public void ShieldLevelUpShowsTheMaximumGained()
+		{
+			EnterAs(9302);
+			Deliver(new ResShieldInfoMessage { maxShield = 1200, level = 2, stage = 1, exp = 250 });
+			WinRoleInfo win = Open<WinRoleInfo>(EM_WinType.WinRole);
+			Assert.Equal("2", Text(win, "PanelShield/m_LvLabel"));
+
+			Deliver(new ResShieldUpgradeMessage { maxShield = 1500, level = 3, exp = 50 });
+			Assert.Equal("3", Text(win, "PanelShield/m_LvLabel"));
+			Assert.Equal("1500", Text(win, "PanelShield/m_MaxShieldLabel"));
+			Assert.Equal("+300", Text(win, "PanelShield/m_UpLvAddLabel"));
+			Close(EM_WinType.WinRole);
+		}
+
+		private const string TITLE_HEADER = "q_titleid:int\tq_icon:str\tq_attribute_show:str\tq_light_show:str\tq_effective_time:str\tq_type:int\tq_type_index:int\tq_get_type:int\tq_get_value:int\tq_get_job:int\tq_show_job:str\tq_describe:str\tq_get_describe:str\tq_titlename:str\tq_broadcast:int\tq_wordtype:int\tq_upchange:str\tq_dowmchange:str\tq_upword:str\tq_dowbword:str";
+
+		// 39. Title: the title window lists a kind's titles, owned ones first; wearing the selected
+		// owned title sends it and the answer marks it worn.
+		[Fact]
+		public void WearingAnOwnedTitleSendsItAndTheAnswerMarksItWorn()
+		{
+			LoadTables(new[] { "q_title", TITLE_HEADER,
+				"101\t\t1_120\t\t\t1\t1\t0\t0\t0\t\tFirst to level 100\tReach level 100\tPioneer\t0\t0\t\t\t\t",
+				"102\t\t1_300\t\t\t1\t2\t0\t0\t0\t\tArena season winner\tWin the arena\tChampion\t0\t0\t\t\t\t" });
+			DBMgr.GetInstance().V_TitleConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitleConfigDB.F_InitConfigInfo();
+			EnterAs(9303);
+			WinRoleTitle win = Open<WinRoleTitle>(EM_WinType.WinRoleTitle);
+			ResTitleInfoMessage titles = new ResTitleInfoMessage();
+			titles.infos.Add(new TitleInfo { id = 102, forever = 1 });
+			Deliver(titles);
+			Assert.Equal(new[] { 102, 101 }, win.V_ShowTitleIds);
+			Transform owned = win.transform.Find("m_TitleGrid").GetChild(0);
+			Assert.Equal("Champion", owned.GetComponent<UILabel>().text);
+			UICamera.Notify(owned.gameObject, "OnClick", null);
+			Assert.Equal(102, win.V_CurTitleId);
+
+			ReqUseTitleMessage sent = Sent<ReqUseTitleMessage>(529208, () => Click(win, "m_UseBtn"));
+			Assert.Equal(102, sent.titleId);
+			Deliver(new ResUseTitleMessage { titleId = 102 });
+			Assert.Equal(102, BattleMgr.GetInstance().V_UserModel.F_TopTitleId());
+			Assert.True(owned.Find("UseMark").gameObject.activeSelf);
+			Assert.False(win.transform.Find("m_UseBtn").GetComponent<UIButton>().isEnabled);
+			Close(EM_WinType.WinRoleTitle);
+		}
+
+		private const string ROLE_CONVERT_HEADER = "q_id:int\tq_itemid:int\tq_role:str\tq_map:str\tq_level:str\tq_bag:int\tq_task:str\tq_back_item:str\tq_back_item2:str\tq_level_client:str\tq_convert_id_directly:int";
+
+		// 40. Job change: the change card's window lists the card's jobs with another than the
+		// player's chosen; confirming sends the job with the card; a refused change closes the window
+		// and shows the refusal (system message 191004).
+		[Fact]
+		public void JobChangeCardSendsTheChosenJobAndARefusalShowsItsMessage()
+		{
+			LoadTables(new[] { "q_item", ITEM_HEADER, ItemRow(6001, "Change Card") },
+				new[] { "q_role_convert", ROLE_CONVERT_HEADER, "1\t6001\t101;201;301\t\t\t0\t\t\t\t\t0" },
+				new[] { SYSMSG, SYSMSG_HEADER, "191004\tThe class change was refused\t0\t999\t0\t" });
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_JobConvertDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_JobConvertDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 9304, name = "hero", level = 120, job = 101 });
+			CPackItem card = new CPackItem(new ItemInfo { itemId = 77001, itemModelId = 6001, num = 1 });
+
+			JobChangeMgr.GetInstance().F_ShowJobChangeWin(card);
+			RunFrames(12);
+			WinJobChangeMain win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinJobChange) as WinJobChangeMain;
+			Assert.NotNull(win);
+			Assert.Equal(new[] { 101, 201, 301 }, win.V_Jobs);
+			Assert.Equal(201, win.V_SelJob);
+
+			ReqAlterProfessionByItemMessage sent = Sent<ReqAlterProfessionByItemMessage>(103227, () => Click(win, "m_ConfirmBtn"));
+			Assert.Equal(201, sent.targetJob);
+			Assert.Equal(77001L, sent.itemId);
+
+			Deliver(new ResAlterProfessionByItemMessage { result = 0 });
+			RunFrames(12);
+			Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinJobChange));
+			BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemOneAlert);
+			Assert.NotNull(alert);
+			Assert.Equal("The class change was refused", Text(alert, "m_txt_desc"));
+			UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemOneAlert);
+			RunFrames(2);
+		}
+		private const string BOOKS_HEADER = "q_id:int\tq_name:str\tq_describe_type:int\tq_type:int\tq_attr_type:int\tq_attr:str\tq_map_name:str\tq_map_id:int\tq_get_type:int\tq_get_value:int\tq_resourse:str\tq_points:int";
+
+		// 38. Monster book: the album the server opens shows the equip slots; one-key equip sends the
+		// best card of each kind, the answer fills the card's slot; a slot with no fitting card
+		// refuses (no second window).
+		[Fact]
+		public void OneKeyEquipSendsTheBestCardAndTheAnswerFillsItsSlot()
+		{
+			LoadTables(new[] { "q_books_base", BOOKS_HEADER,
+				"5\tTroll card\t0\t1\t1\t1_500\t\t0\t0\t0\t\t10",
+				"8\tOgre card\t0\t1\t1\t1_200\t\t0\t0\t0\t\t10",
+				"7\tGolem card\t0\t2\t2\t2_60\t\t0\t0\t0\t\t20" });
+			DBMgr.GetInstance().V_BookConfigDB.F_InitConfigInfo();
+			EnterAs(9305);
+			ResGetMonsterBooksMessage books = new ResGetMonsterBooksMessage { level = 1 };
+			books.monsterBookId.AddRange(new[] { 8, 5, 7 });
+			books.equipMonsterBookId.AddRange(new[] { 0, 0, 0, 0 });
+			Deliver(books);
+			Deliver(new ResOpenMonsterBookPanelMessage());
+			RunFrames(12);
+			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMonsterBook);
+			Assert.NotNull(win);
+			Transform slots = win.transform.Find("MonsterEquipPanel/m_grid");
+			Assert.Equal(4, slots.childCount);
+
+			ReqEquipMonsterBookMessage sent = Sent<ReqEquipMonsterBookMessage>(525207, () => Click(win, "MonsterEquipPanel/m_btnOneKey"));
+			Assert.Equal(5, sent.monsterBookId);
+			Deliver(new ResEquipMonsterBookMessage { monsterBookId = 5 });
+			RunFrames(2);
+			Assert.Equal(new[] { 5, 0, 0, 0 }, BattleMgr.GetInstance().V_UserModel.V_EquipMonsterBookIdList);
+			List<string> shown = new List<string>();
+			foreach (MU.UI.MonsterBook.BookEquipSubItem slot in win.GetComponentsInChildren<MU.UI.MonsterBook.BookEquipSubItem>())
+			{
+				shown.Add(slot.transform.Find("m_lblProperty").GetComponent<UILabel>().text);
+			}
+			Assert.Contains(shown, t => t.EndsWith("+500"));
+
+			// The boss slot (the fourth) has no boss card to offer.
+			Transform boss = null;
+			foreach (MU.UI.MonsterBook.BookEquipSubItem slot in win.GetComponentsInChildren<MU.UI.MonsterBook.BookEquipSubItem>())
+			{
+				boss = slot.name == "3" ? slot.transform : boss;
+			}
+			UICamera.Notify(boss.Find("m_btn").gameObject, "OnClick", null);
+			RunFrames(12);
+			Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMonsterBookEquipSecond));
+			Close(EM_WinType.WinMonsterBook);
+		}
+
+		// 38. Horcrux: the panel reply sets the coins and relics; resolving adds the coins gained; an
+		// upgrade answer replaces that relic's record.
+		[Fact]
+		public void HorcruxPanelCoinsAndRelicsFollowResolveAndUpgrade()
+		{
+			Scene();
+			ResHorcruxPanelMessage panel = new ResHorcruxPanelMessage();
+			panel.coins.AddRange(new long[] { 100, 50, 10, 0 });
+			panel.records.Add(new HorcruxBean { id = 1, level = 2 });
+			Deliver(panel);
+			ResHorcruxResolveMessage resolve = new ResHorcruxResolveMessage();
+			resolve.gainCoins.AddRange(new[] { 5, 0, 1 });
+			Deliver(resolve);
+			Deliver(new ResHorcruxUpgradeMessage { horcrux = new HorcruxBean { id = 1, level = 3 } });
+			Deliver(new ResHorcruxActivateMessage { horcrux = new HorcruxBean { id = 2, level = 1 } });
+
+			MU.Scence.Battle.Model.HorcruxModel model = HorcruxMgr.F_GetInstance().V_model;
+			Assert.Equal(105, model.V_lowIcionNum);
+			Assert.Equal(50, model.V_midIcionNum);
+			Assert.Equal(11, model.V_highIcionNum);
+			Assert.Equal(3, model.F_GetHorcruxRecord(1).level);
+			Assert.Equal(1, model.F_GetHorcruxRecord(2).level);
+		}
+		private const string PUPPET_REWARD_HEADER = "q_id:int\tq_type:int\tq_value:str\tq_evaluate:int\tq_level_min:int\tq_level_max:int\tq_name:str\tq_desc:str\tq_rexp:int\tq_money:int\tq_remoney:int\tq_sp:int\tq_rune_num:int\tq_reward:str\tq_reward_client:str\tq_getreward:str\tq_is_senior_reward:int\tq_price:int\tq_rexp_senior:int\tq_money_senior:int\tq_remoney_senior:int\tq_sp_senior:int\tq_rune_num_senior:int\tq_reward_senior:str\tq_reward_client_senior:str\tq_explain:str\tq_score:int\tq_systemmessage:int";
+
+		// 40. Puppet gain: the gains the server reports are listed by name and amount; taking one
+		// with a full bag is refused (system message 162003), with room it sends the gain's index
+		// (the paid senior choice ticked off) and the answer's list replaces the shown one.
+		[Fact]
+		public void TakingAPuppetGainSendsItsIndexUnlessTheBagIsFull()
+		{
+			LoadTables(new[] { "q_puppet_reward", PUPPET_REWARD_HEADER,
+				"1\t3\t\t0\t1\t999\tOffline hunting\t\t100\t500\t100\t0\t0\t\t\t\t1\t20\t0\t0\t0\t0\t0\t\t\tHunted while away\t0\t0",
+				"2\t3\t\t0\t1\t999\tEscort run\t\t100\t300\t100\t0\t0\t\t\t\t1\t20\t0\t0\t0\t0\t0\t\t\tEscorted while away\t0\t0" },
+				new[] { SYSMSG, SYSMSG_HEADER, "162003\tThe bag is full\t0\t999\t0\t" });
+			DBMgr.GetInstance().V_PuppetConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_PuppetConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			EnterAs(9306);
+			Deliver(new ResItemInfosMessage { cellNum = 0 });
+			ResPuppetEntrustRewardMessage gains = new ResPuppetEntrustRewardMessage { isOpenPanel = 1 };
+			gains.pofits.Add(new PuppetProfit { id = 1, exp = 5000, money = 800 });
+			gains.pofits.Add(new PuppetProfit { id = 2, money = 300 });
+			Deliver(gains);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinPuppetGain);
+			Assert.Equal("Offline hunting", Text(win, "m_Grid/0/m_TaskName"));
+			Assert.Equal("Escort run", Text(win, "m_Grid/1/m_TaskName"));
+			Assert.Contains(win.transform.Find("m_Grid/0").GetComponentsInChildren<UILabel>(), l => l.name == "Num" && l.text.Contains("800"));
+
+			// The senior reward (paid) is ticked at first; the player takes the plain one.
+			Assert.True(win.transform.Find("m_Grid/0/m_SelectSenior").gameObject.activeSelf);
+			Click(win, "m_Grid/0/m_SelectSeniorRoot");
+			Assert.False(win.transform.Find("m_Grid/0/m_SelectSenior").gameObject.activeSelf);
+			Click(win, "m_Grid/0/m_SeniorReceiveBtn");
+			RunFrames(12);
+			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "The bag is full");
+
+			Deliver(new ResItemInfosMessage { cellNum = 25 });
+			ReqGetEntrustPuppetRewardMessage sent = Sent<ReqGetEntrustPuppetRewardMessage>(122306, () => Click(win, "m_Grid/0/m_SeniorReceiveBtn"));
+			Assert.Equal(0, sent.rewardIndex);
+			Assert.Equal(0, sent.isSenior);
+			ResPuppetEntrustRewardMessage left = new ResPuppetEntrustRewardMessage();
+			left.pofits.Add(new PuppetProfit { id = 2, money = 300 });
+			Deliver(left);
+			Assert.Equal("Escort run", Text(win, "m_Grid/0/m_TaskName"));
+			Assert.False(win.transform.Find("m_Grid/1").gameObject.activeSelf);
+			Close(EM_WinType.WinPuppetGain);
+		}
+		// 38. Eragon: the dust a decomposition gives replaces the dragon info's exp; the shown dragon
+		// is the user's only when the answer names the user; a red-point push lights the level-up dot.
+		[Fact]
+		public void DragonDustAndTheShownDragonFollowTheAnswers()
+		{
+			EnterAs(9307);
+			ResGetGragonInfoMessage info = new ResGetGragonInfoMessage { level = 2, dragonExp = 30, dragonGradeExp = 10, showDragonId = 1 };
+			info.list.Add(new PlayerDragonInfo { dragonId = 1, grade = 1 });
+			Deliver(info);
+			Deliver(new ResDivMessage { dragonGradeExp = 70, dragonExp = 130 });
+			Assert.Equal(70, EragonMgr.GetInstance().V_Model.V_Info.dragonGradeExp);
+			Assert.Equal(130, EragonMgr.GetInstance().V_Model.V_Info.dragonExp);
+
+			Deliver(new ResDragonShowMessage { playerId = 9307, dragonId = 4 });
+			Deliver(new ResDragonShowMessage { playerId = 5555, dragonId = 2 });
+			Assert.Equal(4, BattleMgr.GetInstance().V_UserModel.V_DragonId);
+
+			FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(EM_FunctionType.Dot_EragonUpLv, false);
+			Deliver(new ResDradgonRedPointMessage());
+			Assert.True(FunctionOpenMgr.GetInstance().V_Model.F_GetIconTipState(EM_FunctionType.Dot_EragonUpLv));
+		}
+		// 40. Promotion: with the fifth promotion open, the main UI's promotion button shows for a
+		// job below the fifth level (job 104 is level 4) and hides once the job has taken it (105).
+		[Fact]
+		public void PromotionButtonHidesOnceTheFifthPromotionIsTaken()
+		{
+			// No function table: every function counts as open.
+			LoadTables(new[] { "q_global", "q_id:int\tq_int_value:int\tq_string_value:str" });
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 9308, name = "hero", level = 120, job = 104 });
+			Assert.True(PromotionMgr.GetInstance().V_model.F_IsShowPromotionMainuiBtn());
+			Deliver(new ResMyPlayerInfoMessage { personId = 9308, name = "hero", level = 120, job = 105 });
+			Assert.False(PromotionMgr.GetInstance().V_model.F_IsShowPromotionMainuiBtn());
+		}
+	}
+}
