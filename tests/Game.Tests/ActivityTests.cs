@@ -311,6 +311,78 @@ namespace Game.Tests
 			Frames(2);
 		}
 
+		// 25. Opening-server events: the power-ranking tab asks for the panel of its activity (found by its feature in
+		// q_active_event) and the server's reply is kept per activity, which the tab's rank and power labels read.
+		[Fact]
+		public void KaiFuPowerRankingAsksForItsActivityAndKeepsTheReply()
+		{
+			LoadTables(new[] { "q_active_event", "q_id:int\tq_value:int\tq_name:str\tq_type:int\tq_type_addition:str\tq_refresh:int\tq_desc:str\tq_group:int\tq_dungeon_id:int\tq_activity_id:int\tq_index:int\tq_score_type:int\tq_score:int\tq_totle_score:int\tq_function_id:int\tq_level:int\tq_max_level:int\tq_pre_txt:str\tq_open_time:str\tq_end_time:str\tq_icon:str\tq_reward_show:str\tq_open_ui:str\tq_close_ui:int\tq_recommand:int\tq_new_active:int\tq_red_id:int\tq_new_open:str\tq_new_end:str\tq_can_help:int\tq_help_score:int\tq_task_id:int\tq_trailer_des:str\tq_activity_id_server:int\tq_activity_id_client:str\tq_interserver:int",
+				"9101\t0\tPower Ranking\t0\t\t0\t\t0\t0\t20003\t1\t0\t0\t0\t" + (int)EM_FunctionType.KaiFu_Fightpower });
+			MU.Scence.Battle.Model.ActivityModel model = ActivityMgr.GetInstance().V_Model;
+			int id = model.F_GetActivityIdByFunctionType(EM_FunctionType.KaiFu_Fightpower);
+			Assert.Equal(20003, id);
+			ReqActivityReceiveAwardMessage req = Sent<ReqActivityReceiveAwardMessage>(700014, () => ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(id, 16));
+			Assert.Equal(20003, req.activityId);
+			Assert.Equal(16, req.type);
+			List<object[]> changes = new List<object[]>();
+			Core.MVC.Notifier.StandardDelegate onChange = args => changes.Add(args);
+			model.AddEventHandlerEx(EM_ActivityEvent.KaiFuInfoChange, onChange);
+			try
+			{
+				Deliver(new ResActivityAwardPanelMessage { activityId = 20003, myRank = 3, guildName = "", myRankValue = 52000, startTimestamp = 100, endTimestamp = 2000000000 });
+				Assert.Equal(3, model.F_GetKaiFuInfo(20003).myRank);
+				Assert.Equal(52000, model.F_GetKaiFuInfo(20003).myRankValue);
+				Assert.Null(model.F_GetKaiFuInfo(20004));
+				Assert.Equal(20003, changes[0][0]);
+			}
+			finally
+			{
+				model.RemoveEventHandleEx(EM_ActivityEvent.KaiFuInfoChange, onChange);
+			}
+		}
+
+		// The kaifu pages' reward bands: "min-max" or "min&max" before the first '|'; a single number is no band.
+		[Fact]
+		public void KaiFuRewardBandsReadAsMinAndMax()
+		{
+			Assert.Equal(new UnityEngine.Vector2(3, 10), MU.UI.kaifu.WinKaiFuActivity.ParseLvRank("3-10|1_2"));
+			Assert.Equal(new UnityEngine.Vector2(5, 8), MU.UI.kaifu.WinKaiFuActivity.ParseLvRank("5&8|1_2"));
+			Assert.Equal(UnityEngine.Vector2.zero, MU.UI.kaifu.WinKaiFuActivity.ParseLvRank("50000|1_1"));
+			Assert.Equal(UnityEngine.Vector2.zero, MU.UI.kaifu.WinKaiFuActivity.ParseLvRank(""));
+		}
+
+		// 25. Limited-time offers: the server's offer panel fills the open window (offer rows, the first one
+		// selected with its price and rewards, the time left); buying is the platform's payment only.
+		[Fact]
+		public void LimitTimeOfferPanelFillsTheWindowAndSelectsTheFirstOffer()
+		{
+			LoadTables(new[] { "q_item", ITEM_HEADER, ItemRow(1, "Apple") });
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			EnterAs(9302);
+			Core.Panel.BaseWindow opened = null;
+			Core.Panel.UIManager.GetInstance().F_ShowWin(EM_WinType.WinLimitTimeActivity, false, w => opened = w, false);
+			Frames(10);
+			MU.UI.activity.WinLimitTimeActivity win = Assert.IsType<MU.UI.activity.WinLimitTimeActivity>(opened);
+			try
+			{
+				ResRmbShopPanelMessage msg = new ResRmbShopPanelMessage { duration = 7200 };
+				msg.limitIds.Add(30101);
+				msg.limitLefts.Add(0);
+				msg.items.Add(new RmbShopItemInfo { q_sell = 1, q_pay = "6", q_first_charge = 30101, q_name = "Starter Pack", q_reward_exhibition = "1_5_1_0", q_product_ID = "pack.starter", q_diamonds = 60 });
+				msg.items.Add(new RmbShopItemInfo { q_sell = 2, q_pay = "30", q_first_charge = 30102, q_name = "Hero Pack", q_reward_exhibition = "1_20_1_0", q_product_ID = "pack.hero", q_diamonds = 300 });
+				Deliver(msg);
+				Assert.Equal(2, win.transform.Find("m_LeftGrid").childCount);
+				Assert.Equal("Starter Pack", win.transform.Find("m_TitleLab").GetComponent<UILabel>().text);
+				Assert.Equal("6", win.transform.Find("m_RMBLab").GetComponent<UILabel>().text);
+				Assert.False(string.IsNullOrEmpty(win.transform.Find("m_RemainTimeLab").GetComponent<UILabel>().text));
+			}
+			finally
+			{
+				Core.Panel.UIManager.GetInstance().F_CloseWin(EM_WinType.WinLimitTimeActivity);
+				Frames(2);
+			}
+		}
+
 		private static void Frames(int n)
 		{
 			for (int i = 0; i < n; i++)

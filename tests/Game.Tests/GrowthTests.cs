@@ -61,6 +61,27 @@ namespace Game.Tests
 			Assert.Null(model.F_GetHorcruxRecord(99));
 		}
 
+		// 34. Soul equipment: the server's pages (700301) reach SoulEquipModel through the registered
+		// handler, keyed by their place in the list; an unload (700302) of a kind not worn still tells
+		// the panel.
+		[Fact]
+		public void SoulEquipPagesFromServerFillModel()
+		{
+			SoulEquipMgr.GetInstance();
+			ResGetSoulEquipDataMessage msg = new ResGetSoulEquipDataMessage();
+			msg.labelsInfo.Add(new SoulEquipLabelInfo { labelIndex = 0 });
+			msg.labelsInfo.Add(new SoulEquipLabelInfo { labelIndex = 1 });
+			Deliver(msg);
+
+			SoulEquipModel model = SoulEquipMgr.GetInstance().V_Model;
+			Assert.Equal(1, model.V_AddAttribute[1].V_Index);
+			Assert.Equal(0, model.V_AddAttribute[0].V_TotalStar);
+			Assert.Empty(model.V_AddAttribute[0].V_EuipDict);
+
+			Deliver(new ResUnloadSoulEquipMessage { label = 1, kind = 3 });
+			Assert.Equal(MU.Define.EM_JobSystemType.None, model.V_AddAttribute[1].V_SelectJobSystem);
+		}
+
 		[Fact]
 		public void InvadeRingIsActiveOnlyAboveLevelZero()
 		{

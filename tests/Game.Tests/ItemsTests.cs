@@ -132,6 +132,7 @@ namespace Game.Tests
 			try
 			{
 				File.Copy(shipped, Path.Combine(tables, "q_item.txt"));
+				File.Copy(Path.Combine(Application.dataPath, "Config", "q_item_strength.txt"), Path.Combine(tables, "q_item_strength.txt"));
 				List<string> shop = new List<string> { SHOP_HEADER };
 				shop.AddRange(pShopRows);
 				File.WriteAllLines(Path.Combine(tables, "q_shop.txt"), shop);
@@ -550,6 +551,67 @@ namespace Game.Tests
 			{
 				EventMgr.GetInstance().RemoveEventHandler(EM_EventType.PlaySound.ToString(), onSound);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinCompound);
+				RunFrames(2);
+			}
+		}
+
+		// Equipment making: a tap on the strengthen button sends ReqStrengItem (130201, one try), holding it
+		// sends the tries that fill the bar at once; the answer (130101) raises the worn sword's level on the panel.
+		[Fact]
+		public void StrengthenTapSendsOneTryAndTheAnswerRaisesTheLevel()
+		{
+			LoadShippedItems();
+			MakeUIRoot();
+			ShippedBag(Item(1, 1, 1, 5));
+			Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 35, itemModelId = 3 }, posite = (int)EM_EquWearType.MainHand });
+			MU.UI.EquipMake.WinEquipMake win = OpenWin<MU.UI.EquipMake.WinEquipMake>(EM_WinType.WinEquipMake);
+			try
+			{
+				MU.UI.EquipMake.PanelEquipStrength panel = null;
+				for (int i = 0; i < 30 && (panel == null || Time.time < 0.5f); i++)
+				{
+					Thread.Sleep(30);
+					RunFrames(1);
+					panel = win.GetComponentInChildren<MU.UI.EquipMake.PanelEquipStrength>();
+				}
+				Assert.NotNull(panel);
+				Assert.Equal("0", panel.transform.Find("m_CurLvLabel").GetComponent<UILabel>().text);
+				GameObject btn = panel.transform.Find("m_StrengthBtn").gameObject;
+				ReqStrengItemToServerMessage req = Sent<ReqStrengItemToServerMessage>(() =>
+				{
+					UICamera.Notify(btn, "OnPress", true);
+					UICamera.Notify(btn, "OnPress", false);
+				});
+				Assert.Equal(35, req.itemid);
+				Assert.Equal(1, req.num);
+
+				// Held down (a frame later), the tries are counted (one Apple each) until they fill the bar
+				// (30 at 10 a try) and go out together in one request.
+				Thread.Sleep(50);
+				RunFrames(1);
+				ReqStrengItemToServerMessage held = Sent<ReqStrengItemToServerMessage>(() =>
+				{
+					UICamera.Notify(btn, "OnPress", true);
+					for (int i = 0; i < 60; i++)
+					{
+						Thread.Sleep(20);
+						RunFrames(1);
+						// GameEnter's Update drives the timers.
+						Core.Timer.TimerHeap.Tick();
+					}
+				});
+				UICamera.Notify(btn, "OnPress", false);
+				Assert.Equal(35, held.itemid);
+				Assert.Equal(3, held.num);
+
+				Deliver(new ResStrengItemToClientMessage { equipInfo = new EquipInfo { itemId = 35, itemModelId = 3, itemLevel = 1 } });
+				Assert.Equal(1, BattleMgr.GetInstance().V_UserModel.F_GetEquipItemByID(35).V_StrengLv);
+				Assert.Equal("1", panel.transform.Find("m_CurLvLabel").GetComponent<UILabel>().text);
+				Assert.Equal("2", panel.transform.Find("m_NextLvLabel").GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
 				RunFrames(2);
 			}
 		}

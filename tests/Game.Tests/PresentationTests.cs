@@ -633,4 +633,124 @@ public class PresentationTests : IDisposable
 			UnityEngine.Object.DestroyImmediate(button);
 		}
 	}
+
+	// Effects: a skill's use effect goes under the caster's view and its hit effect under the target's
+	// (its hit point, or the view itself), each after its start time, and each is removed when its time
+	// (milliseconds, as the skill config gives it) is over.
+	[Fact]
+	public void SkillEffectsAttachToTheirEntitiesAndEndAfterTheirTime()
+	{
+		Core.Timer.TimerHeap.F_Clear();
+		GameObject caster = new GameObject("caster");
+		GameObject target = new GameObject("target");
+		try
+		{
+			MU.Scence.Battle.EntityView.MonsterView casterView = caster.AddComponent<MU.Scence.Battle.EntityView.MonsterView>();
+			MU.Scence.Battle.EntityView.MonsterView targetView = target.AddComponent<MU.Scence.Battle.EntityView.MonsterView>();
+			CSkillModel skill = new CSkillModel { q_use_effect = "tx_slash_use", q_use_effect_start_time = 0, q_use_effect_time = 1000,
+				q_hit_effect = "tx_slash_hit", q_hit_effect_start_time = 200, q_hit_effect_time = 1000 };
+			new MU.UI.entityEff.EntityEffMgr().F_InitSkillHitEffInfo(skill, casterView, targetView, false, false, false);
+
+			EffectFrames(100);
+			Assert.NotNull(EffectUnder(caster, "tx_slash_use"));
+			Assert.Null(EffectUnder(target, "tx_slash_hit"));
+			EffectFrames(150);
+			Assert.NotNull(EffectUnder(target, "tx_slash_hit"));
+			Assert.Null(EffectUnder(caster, "tx_slash_hit"));
+			EffectFrames(1500);
+			Assert.Null(EffectUnder(caster, "tx_slash_use"));
+			Assert.Null(EffectUnder(target, "tx_slash_hit"));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(caster);
+			UnityEngine.Object.DestroyImmediate(target);
+		}
+	}
+
+	// pMs of game time: the timer heap and the frame loop (whose clock is real time) side by side.
+	private static void EffectFrames(int pMs)
+	{
+		for (int t = 0; t < pMs; t += 20)
+		{
+			Core.Timer.TimerHeap.F_AddTime(20);
+			Core.Timer.TimerHeap.Tick();
+			EnterFrameManager.GetInstance().F_Update();
+			Thread.Sleep(20);
+			EngineLoop.RunFrame();
+		}
+	}
+
+	private static Transform EffectUnder(GameObject pView, string pName)
+	{
+		foreach (Transform t in pView.GetComponentsInChildren<Transform>())
+		{
+			if (t != pView.transform && t.name.StartsWith(pName)) return t;
+		}
+		return null;
+	}
+
+	// Camera effects: the plot's shake cue on the camera bobs it up and down by its margin while the cue
+	// plays (three waves over the cue: a quarter wave in, it is at the top) and puts it back at the end.
+	[Fact]
+	public void PlotShakeMovesTheCameraAndPutsItBack()
+	{
+		GameObject go = new GameObject("plot");
+		try
+		{
+			PlotRoot root = go.AddComponent<PlotRoot>();
+			GameObject cam = new GameObject("PlotCamera");
+			cam.AddComponent<Camera>();
+			cam.transform.parent = go.transform;
+			cam.transform.localPosition = new Vector3(1f, 5f, -3f);
+			PlotShake shake = cam.AddComponent<PlotShake>();
+			shake.v_StartTime = 0f;
+			shake.v_EndTime = 1.5f;
+			root.F_Init(false);
+			root.F_Play();
+
+			root.F_Tick(0.125f);
+			Assert.Equal(5.3f, cam.transform.localPosition.y, 3);
+			root.F_Tick(0.25f);
+			Assert.Equal(4.7f, cam.transform.localPosition.y, 3);
+			root.F_Tick(1.5f);
+			Assert.Equal(new Vector3(1f, 5f, -3f), cam.transform.localPosition);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(go);
+		}
+	}
+
+	// Camera effects: a shake only cuts into one still playing when its level (the name's last digit) is
+	// higher; once the playing one is over any shake starts.
+	[Fact]
+	public void AShakeInterruptsAPlayingOneOnlyWithAHigherLevel()
+	{
+		GameObject go = new GameObject("ShakeCamera");
+		try
+		{
+			Animator anim = go.AddComponent<Animator>();
+			anim.SetBool("shake1", true);
+			anim.SetBool("shake2", true);
+			anim.SetBool("shake3", true);
+			CameraShake shake = go.AddComponent<CameraShake>();
+			shake.F_SetAnimator(anim);
+
+			shake.F_StartShake("shake2");
+			Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("shake2"));
+			shake.F_StartShake("shake1");
+			Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("shake2"));
+			shake.F_StartShake("shake3");
+			Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("shake3"));
+
+			anim.Update(1f);
+			shake.F_StartShake("shake1");
+			Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("shake1"));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(go);
+		}
+	}
 }

@@ -120,7 +120,7 @@ namespace Game.Tests
 			Assert.Equal(3600, model.F_GetVipRemainTime());
 			Assert.Equal(3, BattleMgr.GetInstance().V_UserModel.V_VIPLevel);
 
-			// Back to no VIP (the shipped q_vip has the VIP0 row only), for the tests that follow.
+			// Back to no VIP, for the tests that follow.
 			ResVIPInfoMessage none = new ResVIPInfoMessage();
 			none.vipinfo = new VipInfo();
 			Deliver(none);
@@ -389,7 +389,8 @@ namespace Game.Tests
 				Deliver(new ResOpenFunctionMessage { functionId = (int)EM_QFunction.PerBOSS });
 				Assert.True(model.F_IsFunctionOpen(EM_FunctionType.Btn_Boss));
 				TimerHeap.Tick();
-				RunFrames(3);
+				// The window's prefab loads over a few frames (fewer when an earlier test loaded it).
+				for (int i = 0; i < 30 && UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFunctionOpen) == null; i++) RunFrames(1);
 
 				WinFunctionOpen win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFunctionOpen) as WinFunctionOpen;
 				Assert.NotNull(win);
@@ -442,6 +443,103 @@ namespace Game.Tests
 				() => AchievementMgr.GetInstance().V_NetLogic.F_ReqAchievementReward(501));
 			Assert.Equal(501, req.achievementId);
 		}
+		// Achievements from the window: its query's answer (ResAchievementInfo 720507) marks a reached
+		// achievement claimable in the achievement-point list; the row's claim button sends
+		// ReqAchievementReward 720503 with its id, and the server's answer marks it claimed.
+		[Fact]
+		public void AchievementWindowRowClaimsItsRewardFromTheServer()
+		{
+			List<string> achieve = new List<string> { "q_achieve" };
+			achieve.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_achieve.txt")));
+			GrowthActivityJobTests.LoadTables(achieve.ToArray());
+			DBMgr.GetInstance().V_AchieveConfigDB.F_InitConfigInfo();
+			ResAchievementInfoMessage info = new ResAchievementInfoMessage { total = 10 };
+			info.infos.Add(new AchievementInfo { achievenmentId = 501, num = 1, complete = 1 });
+			info.infos.Add(new AchievementInfo { achievenmentId = 502, num = 40 });
+			Deliver(info);
+			BaseWindow opened = null;
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinAchievements, false, w => opened = w, false);
+			// The tab opens once the window's slide-in (0.66 s, real time) has finished.
+			for (int i = 0; i < 100 && opened.GetComponent<TopWindowEffect>() != null; i++)
+			{
+				RunFrames(1);
+				System.Threading.Thread.Sleep(20);
+			}
+			try
+			{
+				RunFrames(2);
+				MU.UI.Achievement.AchieveItemView row = System.Array.Find(opened.GetComponentsInChildren<MU.UI.Achievement.AchieveItemView>(),
+					r => r.F_GetAchieveId() == 501);
+				Assert.NotNull(row);
+				Transform canGet = row.transform.Find("m_CanGetMark");
+				Assert.True(canGet.gameObject.activeSelf);
+
+				ReqAchievementRewardMessage req = GrowthActivityJobTests.Sent<ReqAchievementRewardMessage>(720503,
+					() => UICamera.Notify(canGet.gameObject, "OnClick", null));
+				Assert.Equal(501, req.achievementId);
+
+				Deliver(new ResAchievementRewardMessage { achievementId = 501 });
+				RunFrames(1);
+				Assert.True(row.transform.Find("m_HasGetMark").gameObject.activeSelf);
+				Assert.False(canGet.gameObject.activeSelf);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinAchievements);
+				RunFrames(2);
+			}
+		}
+
+		// VIP: the charge window's VIP tab shows the VIP level, its exp and the level list from the
+		// server's VIP info and the shipped q_vip rows.
+		[Fact]
+		public void VipTabOfTheChargeWindowShowsTheServersVipLevel()
+		{
+			List<string> vip = new List<string> { "q_vip" };
+			vip.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_vip.txt")));
+			GrowthActivityJobTests.LoadTables(vip.ToArray(), new[] { "q_global", "q_id:int\tq_int_value:int\tq_string_value:str", "893\t100\t", "0\t50\t", "1\t10\t" });
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			BattleMgr.V_ServerTime = 1000;
+			ResVIPInfoMessage msg = new ResVIPInfoMessage();
+			msg.vipinfo = new VipInfo { level = 3, realLevel = 3, open = true, remain = 1000 + 7200, exp = 120 };
+			Deliver(msg);
+			BaseWindow opened = null;
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinChargeActivity, false, w => opened = w, false);
+			RunFrames(2);
+			try
+			{
+				// The tabs answer once the window's slide-in (0.66 s, real time) has finished.
+				for (int i = 0; i < 100 && opened.GetComponent<TopWindowEffect>() != null; i++)
+				{
+					RunFrames(1);
+					System.Threading.Thread.Sleep(20);
+				}
+				MyUIToggle tab = System.Array.Find(opened.GetComponentsInChildren<MyUIToggle>(true), t => t.transform.parent.name == "Vip");
+				tab.value = true;
+				RunFrames(2);
+
+				PanelVipList list = opened.GetComponentInChildren<PanelVipList>();
+				Assert.NotNull(list);
+				Assert.Equal("3", list.transform.Find("m_VipLevelLab").GetComponent<UILabel>().text);
+				Assert.Equal("120/500", list.transform.Find("ExpLabel").GetComponent<UILabel>().text);
+				// The level the player has is the one selected in the list.
+				Assert.Equal("3", list.transform.Find("m_VipLevel").GetComponent<UILabel>().text);
+				// The remaining-time countdown takes its first tick while the tab is open (the panel
+				// never removes its timer; the next tick is a minute away).
+				TimerHeap.Tick();
+				Assert.Equal("design_vip_desc12", list.transform.Find("m_VipRemainTime").GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinChargeActivity);
+				RunFrames(2);
+				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+			}
+		}
+
 			// Charge: a pack's touch hands the purchase to the store SDK through PhoneHelper; nothing
 		// is granted on the client, the gold only comes from the server after a real payment.
 		[Fact]

@@ -278,6 +278,136 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>Loads the shipped tables pTables (Assets/Config) through the config packer.</summary>
+		private static void LoadShipped(params string[] pTables)
+		{
+			string tables = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "socialtests-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(tables);
+			try
+			{
+				foreach (string table in pTables)
+				{
+					System.IO.File.Copy(System.IO.Path.Combine(Application.dataPath, "Config", table + ".txt"), System.IO.Path.Combine(tables, table + ".txt"));
+				}
+				string file = System.IO.Path.Combine(tables, "cfg.bytes");
+				ConfigPacker.Pack(tables, file);
+				bool loaded = false;
+				CfgManager.GetInstance().loadCfg(file, () => loaded = true);
+				Assert.True(loaded);
+				DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+				DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			}
+			finally
+			{
+				System.IO.Directory.Delete(tables, true);
+			}
+		}
+
+		/// <summary>Shows pItem's tip (the UI root as GameEnter makes it), returns the child pButton after checking it is shown.</summary>
+		private static GameObject TipButton(MU.Property.CItemBase pItem, string pButton, params object[] pArgs)
+		{
+			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
+			Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
+			GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new GameObject("AllUIViewRoot");
+			uiRoot.transform.parent = root.transform;
+			Core.Panel.CWinList winList = uiRoot.GetComponent<Core.Panel.CWinList>() ?? uiRoot.AddComponent<Core.Panel.CWinList>();
+			if (Core.Panel.CWinList.m_WinPathDic.Count == 0)
+			{
+				winList.F_InitWinInfo();
+			}
+			Core.Panel.UIManager.GetInstance().F_SetWinList(winList);
+			if (BattleMgr.GetInstance().V_AllViewMgr == null)
+			{
+				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
+			}
+			MU.UI.UtilTip.F_ShowTip(pItem, pArgs);
+			MU.UI.Tip.WinTipItem tip = null;
+			for (int i = 0; i < 30 && tip == null; i++)
+			{
+				RunFrame();
+				tip = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinEquipItemTip) as MU.UI.Tip.WinTipItem;
+			}
+			Assert.NotNull(tip);
+			Assert.False(tip.transform.Find("m_BtnSell").gameObject.activeSelf);
+			GameObject button = tip.transform.Find(pButton).gameObject;
+			Assert.True(button.activeSelf, pButton + " is hidden");
+			return button;
+		}
+
+		private static void CloseTips()
+		{
+			MU.UI.UtilTip.F_CloseAllTip();
+			RunFrame();
+			RunFrame();
+		}
+
+		// Job 19, from the host: a donatable equipment (the shipped guard helm, model 4) in the donate
+		// window opens its tip, whose donate button sends ReqDonateItem 730128 with the item's id.
+		[Fact]
+		public void DonateTipOfABagEquipmentSendsItsId()
+		{
+			LoadShipped("q_item");
+			ResItemInfosMessage bag = new ResItemInfosMessage();
+			bag.cellNum = 25;
+			bag.items.Add(new ItemInfo { itemId = 41, itemModelId = 4, gridId = 1, num = 1 });
+			Deliver(bag);
+			try
+			{
+				GameObject donate = TipButton(MU.Bag.BagMgr.GetInstance().V_BagModel.F_GetPackItem(41L), "m_BtnDonate", EM_ItemTipType.Donate, 40);
+				ReqDonateItemMessage req = Sent<ReqDonateItemMessage>(() => UICamera.Notify(donate, "OnClick", null));
+				Assert.Equal(41, req.itemId);
+			}
+			finally
+			{
+				CloseTips();
+			}
+		}
+
+		// Job 19, the guild shop from the host: the shop list of shop 305 (guild type 6 in the shipped
+		// q_shop) lands in GuildModel's shop; a goods entry's tip buys one piece for its contribution
+		// (ReqBuyItem 105201, money type 5).
+		[Fact]
+		public void GuildShopListIsKeptAndItsTipBuysWithContribution()
+		{
+			LoadShipped("q_item", "q_shop");
+			ResItemInfosMessage bag = new ResItemInfosMessage();
+			bag.cellNum = 25;
+			Deliver(bag);
+			GuildModel model = GuildMgr.GetInstance().v_model;
+			List<MemberInfo> members = new List<MemberInfo>();
+			members.Add(new MemberInfo { playerId = BattleMgr.GetInstance().V_UserModel.V_ID, playerName = "me", guildPowerLevel = 4 });
+			model.F_InitMemberList(members);
+			Deliver(new ResGuildContributionChangeMessage { playerId = BattleMgr.GetInstance().V_UserModel.V_ID, currentContribution = 100 });
+
+			ResShopItemListMessage list = new ResShopItemListMessage();
+			list.shopModelId = 305;
+			list.shopItemList.Add(new ShopItemInfo { sellId = 30501, modelId = 2, index = 1, moneyType = "5", contribution = 20, limit_count = 5, buy_count = 1, append = "", lostTime = "" });
+			Deliver(list);
+			Assert.Single(model.V_GuildShop.v_ShopList);
+			ShopItemInfo entry = model.V_GuildShop.v_ShopList[0].v_ShopInfo;
+			Assert.Equal(30501, entry.sellId);
+			Assert.Equal(1, entry.buy_count);
+			try
+			{
+				GameObject buy = TipButton(new MU.Property.CPackItem(entry.modelId), "m_BtnShopBuy", EM_ItemTipType.Shop, entry);
+				ReqBuyItemMessage req = Sent<ReqBuyItemMessage>(() => UICamera.Notify(buy, "OnClick", null));
+				Assert.Equal(30501, req.sellId);
+				Assert.Equal(1, req.num);
+				Assert.Equal(5, req.costType);
+				Assert.Equal(20, req.contribute);
+			}
+			finally
+			{
+				CloseTips();
+			}
+		}
+
+		private static void RunFrame()
+		{
+			EnterFrameManager.GetInstance().F_Update();
+			EngineLoop.RunFrame();
+		}
+
 		// Job 20: the relation lists (739101) bring the enemies; a removed friend (739107) leaves the friend list.
 		[Fact]
 		public void EnemiesComeWithTheRelationListsAndARemovedFriendLeaves()

@@ -117,6 +117,13 @@ namespace MU.UI.Common
         protected virtual void Start()
         {
             InitTabs();
+            // Windows that do not hook F_WinAnimIsEnd themselves (WinKaiFuActivity, WinActivity, ...) still
+            // open their first tab when their open effect finishes; a window's own hook is the same delegate.
+            BaseWindow win = GetComponentInParent<BaseWindow>();
+            if (win != null)
+            {
+                EventDelegate.Add(win.V_OnEffectFinish, F_WinAnimIsEnd);
+            }
         }
 
         private void InitTabs()

@@ -46,6 +46,13 @@ namespace MU.UI.Tip
 		/// <summary>AuctionBuy (the listing's total price after the type): buys the listing.</summary>
 		[SerializeField]
 		private UIButton m_BtnBuy;
+		/// <summary>Donate (a bag equipment in the guild's donate window): gives it to the guild store.</summary>
+		[SerializeField]
+		private UIButton m_BtnDonate;
+		/// <summary>Shop with a shop entry (ShopItemInfo, e.g. the guild shop's goods): buys one piece.</summary>
+		[SerializeField]
+		private UIButton m_BtnShopBuy;
+		private ShopItemInfo m_ShopInfo;
 		private int m_StoreGrid;
 		private int m_AuctionPrice;
 
@@ -154,6 +161,7 @@ namespace MU.UI.Tip
 				m_Tail.F_Refresh(pItem, redJob, m_TipType, shopInfo, goodsInfo, haiShopInfo);
 			}
 			Layout();
+			m_ShopInfo = shopInfo;
 			// FromBagEquip, true: the user's own worn equipment (another player's passes false).
 			m_AuctionPrice = m_TipType == EM_ItemTipType.AuctionBuy && args.Length > 1 && args[1] is int ? (int)args[1] : 0;
 			RefreshButtons(m_TipType == EM_ItemTipType.FromBagEquip && args.Length > 1 && args[1] is bool && (bool)args[1],
@@ -175,6 +183,8 @@ namespace MU.UI.Tip
 			ShowButton(m_BtnTakeOut, m_TipType == EM_ItemTipType.TakeOut && pStoreGrid > 0, OnClickTakeOut);
 			ShowButton(m_BtnPutAway, m_TipType == EM_ItemTipType.PutAway, OnClickPutAway);
 			ShowButton(m_BtnBuy, m_TipType == EM_ItemTipType.AuctionBuy, OnClickAuctionBuy);
+			ShowButton(m_BtnDonate, m_TipType == EM_ItemTipType.Donate, OnClickDonate);
+			ShowButton(m_BtnShopBuy, m_TipType == EM_ItemTipType.Shop && m_ShopInfo != null, OnClickShopBuy);
 		}
 
 		private static void ShowButton(UIButton pBtn, bool pShow, EventDelegate.Callback pClick)
@@ -256,6 +266,21 @@ namespace MU.UI.Tip
 				return;
 			}
 			MU.Scence.Battle.AuctionMgr.GetInstance().V_NetLogic.F_ReqMarketingBuyMessage(id, 1, string.Empty);
+		}
+
+		private void OnClickDonate()
+		{
+			long id = m_Item.V_ID;
+			OnClickCloseBtn();
+			MU.Guild.GuildMgr.GetInstance().v_net.F_ReqDonateItemMessage(id);
+		}
+
+		/// <summary>The shop's own checks (bag room, the entry's money) run before the request goes out.</summary>
+		private void OnClickShopBuy()
+		{
+			ShopItemInfo info = m_ShopInfo;
+			OnClickCloseBtn();
+			MU.Scence.Battle.BattleMgr.GetInstance().V_ShopNetLogic.F_ReqBuyItem(info, 1);
 		}
 
 		/// <summary>As the talisman tip does: the listing window opens with the item and the tip closes.</summary>
