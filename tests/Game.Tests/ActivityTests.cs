@@ -303,8 +303,10 @@ namespace Game.Tests
 			MU.UI.MainUIShortCutTips tip = null;
 			Action<MU.UI.MainUIShortCutTips> shown = t => tip = t;
 			Core.Panel.UIManager.GetInstance().F_ShowTips(EM_TipsType.MainUIShortCutTips, new object[] { shown }, false, true);
-			Frames(10);
+			// The tip's prefab loads over a few frames; a frame after it is made, its Start hooks its buttons.
+			for (int i = 0; i < 30 && tip == null; i++) Frames(1);
 			Assert.NotNull(tip);
+			Frames(1);
 			tip.F_RefreshActivityOpen(DBMgr.GetInstance().V_ActivityOpenConfigDB.F_GetActivityOpenInfo(10006));
 			Assert.Equal("Hall of Images", tip.transform.Find("m_LblTitle").GetComponent<UILabel>().text);
 			Assert.NotNull(Sent<ReqFightImagePanelMessage>(700009, () => UICamera.Notify(tip.transform.Find("m_BtnShotCutFunction").gameObject, "OnClick", null)));
