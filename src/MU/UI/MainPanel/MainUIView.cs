@@ -226,14 +226,6 @@ namespace MU.UI
         }
 
         /// <summary>
-        /// 战盟按钮: opens the guild window (EM_WinType.Guild).
-        /// </summary>
-        public void F_ShowGuild()
-        {
-            UIManager.GetInstance().F_ShowWin(EM_WinType.Guild);
-        }
-
-        /// <summary>
         /// GM按钮: opens the GM window (EM_WinType.WinGM) for an account the server gave a GM level (GmLevel 200101).
         /// </summary>
         public void F_ShowGM()
