@@ -307,6 +307,13 @@ namespace Game.Tests
 			for (int i = 0; i < 30 && tip == null; i++) Frames(1);
 			Assert.NotNull(tip);
 			Frames(1);
+			// A main view that an earlier window left hidden or faded hides the tip (it shows only over the main UI).
+			Core.Panel.BaseWindow main = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView);
+			if (main != null)
+			{
+				main.gameObject.SetActive(true);
+				main.GetComponent<UIPanel>().alpha = 1f;
+			}
 			tip.F_RefreshActivityOpen(DBMgr.GetInstance().V_ActivityOpenConfigDB.F_GetActivityOpenInfo(10006));
 			Assert.Equal("Hall of Images", tip.transform.Find("m_LblTitle").GetComponent<UILabel>().text);
 			Assert.NotNull(Sent<ReqFightImagePanelMessage>(700009, () => UICamera.Notify(tip.transform.Find("m_BtnShotCutFunction").gameObject, "OnClick", null)));

@@ -238,6 +238,9 @@ namespace Game.Tests
 				thread = Thread.CurrentThread.ManagedThreadId;
 			};
 			EventMgr.GetInstance().AddEventHandler("SocketError" /* EM_EventType.SocketError (internal) */, onError);
+			// Closed on purpose, as a role change does: the login logic then starts no relink, which would
+			// otherwise keep reconnecting under later tests.
+			MU.Scence.GameLogin.LoginMgr.GetInstance().V_NetLogic.V_CloseSocketHandle = true;
 			try
 			{
 				Connect();
@@ -251,6 +254,10 @@ namespace Game.Tests
 			finally
 			{
 				EventMgr.GetInstance().RemoveEventHandler("SocketError" /* EM_EventType.SocketError (internal) */, onError);
+				// The login logic reads the flag 50 ms after the error.
+				Core.Timer.TimerHeap.F_AddTime(100);
+				Core.Timer.TimerHeap.Tick();
+				MU.Scence.GameLogin.LoginMgr.GetInstance().V_NetLogic.V_CloseSocketHandle = false;
 			}
 		}
 
