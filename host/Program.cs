@@ -2,6 +2,7 @@
 // root with its UI root "AllUIViewRoot" and HotGameStart), runs the frame loop, and delivers the
 // user's touches, read from standard input one a line between frames:
 //   click PATH        a tap on that object as NGUI delivers it: OnPress(true), OnPress(false), OnClick
+//                     (in a PATH, "name#N" is the N-th active child of that name: rows of a list)
 //   type PATH TEXT    sets the UIInput's text and submits it
 //   press PATH / release PATH   a touch held down on that object, then lifted (OnPress true / false)
 //   screen            prints the active UI tree: object paths, each UILabel's text and UISprite's sprite
@@ -62,7 +63,7 @@ public static class Program
 		{
 			return;
 		}
-		GameObject go = parts.Length > 1 ? GameObject.Find(parts[1]) : null;
+		GameObject go = parts.Length > 1 ? Find(parts[1]) : null;
 		switch (parts[0])
 		{
 			case "click":
@@ -101,6 +102,28 @@ public static class Program
 				Console.WriteLine("commands: click PATH | press PATH | release PATH | type PATH TEXT | screen | wait SECONDS | quit");
 				break;
 		}
+	}
+
+	// A path names each object from the root; "name#N" is the N-th (from 1) active child of that name,
+	// for rows of a list that all carry the same name.
+	static GameObject Find(string path)
+	{
+		if (path.IndexOf('#') < 0) return GameObject.Find(path);
+		string[] names = path.Split('/');
+		GameObject cur = GameObject.Find(names[0]);
+		for (int i = 1; i < names.Length && cur != null; i++)
+		{
+			string[] nameAt = names[i].Split('#');
+			int want = nameAt.Length > 1 ? int.Parse(nameAt[1]) : 1;
+			GameObject next = null;
+			for (int c = 0; c < cur.transform.childCount && next == null; c++)
+			{
+				Transform child = cur.transform.GetChild(c);
+				if (child.name == nameAt[0] && child.gameObject.activeInHierarchy && --want == 0) next = child.gameObject;
+			}
+			cur = next;
+		}
+		return cur;
 	}
 
 	static void Print(Transform t, string path, StringBuilder sb)

@@ -33,6 +33,8 @@ namespace Game.Tests
 		public void ArtifactUnlockFromServerOpensThatKindsSlot()
 		{
 			NewArtifactModel model = NewArtifactMgr.GetInstance().V_Model;
+			// The server's full info (empty here) replaces what an earlier test left in the model.
+			Deliver(new ResFetishInfoMessage());
 			ResFetishUnlockMessage msg = new ResFetishUnlockMessage();
 			msg.kind = 4;
 			msg.unlock = 1;
@@ -51,6 +53,8 @@ namespace Game.Tests
 		public void ArtifactRemovedByServerLeavesBagAndLosesNewMark()
 		{
 			NewArtifactModel model = NewArtifactMgr.GetInstance().V_Model;
+			// The server's full info (empty here) replaces what an earlier test left in the model.
+			Deliver(new ResFetishInfoMessage());
 			model.F_AddNewBagArtifact(new List<CEquipItem> { new CEquipItem(9001L), new CEquipItem(9002L) }, true);
 			Assert.True(model.F_IsNew(9001L));
 			Assert.True(model.V_HasRedTip);

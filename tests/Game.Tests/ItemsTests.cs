@@ -26,7 +26,7 @@ namespace Game.Tests
 	/// Items and trade (jobs 10-15): server messages decoded and handled by the project's own
 	/// NetLogics into BagModel / StoreModel, then the rules the windows rest on.
 	/// </summary>
-	public class ItemsTests
+	public partial class ItemsTests
 	{
 		private const string ITEM_HEADER = "q_id:int\tq_name:str\tq_type:int\tq_level:int\tq_add_type:int\tq_bind:int\tq_buff:str\tq_describe:str\tq_drop_model:str\tq_drop_music:int\tq_effective_time:int\tq_effict_type:str\tq_effict_value:str\tq_equip_effect:str\tq_equip_resource:str\tq_equip_steplv:int\tq_equipshow_value:str\tq_is_precious:str\tq_item_icon:str\tq_item_limit:str\tq_job_limit:str\tq_kind:int\tq_max:int\tq_max_promote:str\tq_max_strength:int\tq_quality_lv:int\tq_remarkable_score:str\tq_score:int\tq_sell_price:int\tq_set_uniquelevel:int\tq_stars_score:str\tq_strength_type:int\tq_third_type:int\tq_value:str";
 
@@ -499,7 +499,7 @@ namespace Game.Tests
 			return new MarketingCellInfoBean { itemId = pId, roleId = 424242, playerName = "seller", unitprice = pPrice / 4, price = pPrice, itemdata = Item(pId, 2, 0, 4) };
 		}
 
-		// Flash sale: the panel asks for the goods list (ReqMSGoodsList 741001) and the answer (741101) fills its rows.
+		// Flash sale: the window's tab opens the sale page, which asks for the goods list (ReqMSGoodsList 741001); the answer (741101) fills its rows.
 		[Fact]
 		public void FlashSaleListRequestAndAnswerFillThePanel()
 		{
@@ -511,15 +511,23 @@ namespace Game.Tests
 			MU.UI.activity.WinFlashSale win = OpenWin<MU.UI.activity.WinFlashSale>(EM_WinType.WinFlashSale);
 			try
 			{
-				MU.UI.activity.PanelFlashSale panel = win.GetComponentInChildren<MU.UI.activity.PanelFlashSale>();
-				win.F_SetFlashSalePanel(panel);
+				// The window's tab grid opens the sale page once the window's slide-in ends; the page then
+				// finds its window and registers with it.
+				MU.UI.activity.PanelFlashSale panel = null;
+				for (int i = 0; i < 100 && panel == null; i++)
+				{
+					Thread.Sleep(30);
+					RunFrames(1);
+					panel = win.GetComponentInChildren<MU.UI.activity.PanelFlashSale>();
+				}
+				Assert.NotNull(panel);
 				ResMSGoodsListMessage list = new ResMSGoodsListMessage();
 				list.leftSeconds = 60;
 				list.goods.Add(new GoodsItemInfo { id = 7, goods = "1,0,0,0,2", price = 100, realPrice = 50, buyLimit = 3, pos = 1 });
 				Deliver(list);
 				MU.UI.activity.FlashSaleItem row = panel.transform.Find("m_Grid").GetComponentInChildren<MU.UI.activity.FlashSaleItem>();
 				Assert.NotNull(row);
-				Assert.Equal("Apple", row.transform.Find("m_NameLabel").GetComponent<UILabel>().text);
+				Assert.Equal("[fffffe]Apple[-]", row.transform.Find("m_NameLabel").GetComponent<UILabel>().text);
 				Assert.Equal("50", row.transform.Find("m_RealPriceLabel").GetComponent<UILabel>().text);
 			}
 			finally
@@ -608,6 +616,8 @@ namespace Game.Tests
 				Assert.Equal(1, BattleMgr.GetInstance().V_UserModel.F_GetEquipItemByID(35).V_StrengLv);
 				Assert.Equal("1", panel.transform.Find("m_CurLvLabel").GetComponent<UILabel>().text);
 				Assert.Equal("2", panel.transform.Find("m_NextLvLabel").GetComponent<UILabel>().text);
+				// The row's name carries the level inside its quality colour tag.
+				Assert.Equal("[fffffe]Short Sword+1[-]", panel.GetComponentInChildren<EquipMakeItemView>().transform.Find("m_NameLabel").GetComponent<UILabel>().text);
 			}
 			finally
 			{

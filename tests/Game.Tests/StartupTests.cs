@@ -83,6 +83,8 @@ public class StartupTests
 		}
 		finally
 		{
+			// Closed on purpose, so the reset of this connection starts no relink under later tests.
+			Core.Net.Sockets.SocketManager.GetInstance().F_CloseSocketCon(false);
 			listener.Stop();
 		}
 	}

@@ -60,6 +60,7 @@ namespace MU.Scence.Battle
 			V_PlotMonsterListView = CreateChild<PlotMonsterListView>("PlotMonsterListView");
 			V_ChestListView = CreateChild<ChestListView>("ChestListView");
 			V_WorshipStatueListView = CreateChild<WorshipStatueListView>("WorshipStatueListView");
+			V_SceneCameraMgr = CreateChild<SceneCameraMgr>("SceneCamera");
 			if (V_HeadTextRoot == null)
 			{
 				V_HeadTextRoot = new GameObject("HeadTextRoot").transform;

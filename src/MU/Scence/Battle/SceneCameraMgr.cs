@@ -29,6 +29,18 @@ namespace MU.Scence.Battle
 		private float m_SmoothElapsed;
 		private Action m_SmoothEnd;
 
+		/// <summary>
+		/// The camera is this object's own unless another one was handed on.
+		/// </summary>
+		private void Awake()
+		{
+			if (V_CameraObj == null)
+			{
+				V_CameraObj = gameObject;
+				M_MainCamera = gameObject.GetComponent<Camera>() ?? gameObject.AddComponent<Camera>();
+			}
+		}
+
 		public GameObject V_ActiveCameraObj
 		{
 			get { return V_CameraObj; }

@@ -49,21 +49,21 @@ namespace MU.Scence.Battle
 		}
 
 		/// <summary>
-		/// Goes to a boss of the boss home: to its map first when the user is elsewhere, then
-		/// walks to its spot.
+		/// Goes to a boss of the boss home: on its map the user walks to its spot; from elsewhere
+		/// the server is asked to let the user into the boss home map (ReqEnterBossHome).
 		/// </summary>
 		public void BossHomeJump(int pMapId, Vector3 pPos)
 		{
 			AllViewMgr all = BattleMgr.GetInstance().V_AllViewMgr;
 			UserView user = all != null ? all.V_UserView : null;
-			if (user != null)
+			if (user != null && pMapId == SceneMgr.GetInstance().V_CurrentMapId)
 			{
 				user.F_JumpMapMove(pMapId, pPos, 3, null);
+				return;
 			}
-			else
-			{
-				F_ReqTransToMap(pMapId, pPos);
-			}
+			ReqEnterBossHomeMessage msg = new ReqEnterBossHomeMessage();
+			msg.mapId = pMapId;
+			SocketManager.GetInstance().F_SendMsg(msg);
 		}
 	}
 }

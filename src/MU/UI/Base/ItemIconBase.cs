@@ -327,11 +327,12 @@ namespace MU.UI.Base
         }
 
         /// <summary>
-        /// The item's name from the item table; empty for an empty slot.
+        /// The item's name from the item table in its quality's colour tag ("[1eff00]Name[-]", as the
+        /// strengthen rows insert "+lv" before the closing tag); empty for an empty slot.
         /// </summary>
         public string F_GetName()
         {
-            return m_Cfg != null ? m_Cfg.q_name : string.Empty;
+            return m_Cfg != null ? string.Format(Util.GetColorStr(m_BaseItem != null ? m_BaseItem.V_Quality : m_Cfg.q_quality_lv), m_Cfg.q_name) : string.Empty;
         }
 
         #endregion

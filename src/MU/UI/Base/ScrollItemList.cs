@@ -36,6 +36,8 @@ namespace MU.UI.Base
         private PageChange m_PageChange;
         private bool m_bInit = false;
         private bool m_bUpdating = false;
+        /// <summary>Entries were added or reset since the last update.</summary>
+        private bool m_bPendingUpdate = false;
 
         public int SplitNum
         {
@@ -175,6 +177,7 @@ namespace MU.UI.Base
             item.V_bVisible = true;
             go.name = EntryName(index);
             m_ItemList.Add(item);
+            m_bPendingUpdate = true;
             if (pUpdate)
             {
                 F_UpdateItemList();
@@ -200,6 +203,7 @@ namespace MU.UI.Base
             {
                 m_ItemList[pIndex].V_bReset = true;
                 m_ItemList[pIndex].V_bVisible = pShow;
+                m_bPendingUpdate = true;
             }
         }
 
@@ -262,6 +266,7 @@ namespace MU.UI.Base
         public void F_UpdateItemList()
         {
             F_Init();
+            m_bPendingUpdate = false;
             if (m_Grid != null)
             {
                 m_Grid.Reposition();
@@ -284,6 +289,17 @@ namespace MU.UI.Base
                 m_ItemList[i].V_bVisible = i < pShowCount;
             }
             F_UpdateItemList();
+        }
+
+        /// <summary>
+        /// The entries added or reset (F_AddItem, F_ResetItem) without an update of their own are loaded here.
+        /// </summary>
+        private void LateUpdate()
+        {
+            if (m_bPendingUpdate)
+            {
+                F_UpdateItemList();
+            }
         }
 
         private void RefreshVisible()

@@ -123,6 +123,12 @@ namespace MU.UI.Common
             if (win != null)
             {
                 EventDelegate.Add(win.V_OnEffectFinish, F_WinAnimIsEnd);
+                // A window without an open effect has finished opening at its own Start, which may
+                // come before this one.
+                if (win.V_IsEffectFinish)
+                {
+                    F_WinAnimIsEnd();
+                }
             }
         }
 

@@ -272,8 +272,8 @@ namespace MU.UI.Ring
                 }
 
                 m_AttrTitle.text = Localization.Get("design_eragon_desc10");
-                this.m_UpgradeBtn.GetComponentInChildren<UILabel>().text = Localization.Get("UpgradeBtn_Static_Dragon2");
-                m_UpgradeDisBtn.GetComponentInChildren<UILabel>().text = Localization.Get("UpgradeBtn_Static_Dragon2");
+                this.m_UpgradeBtn.GetComponentInChildren<UILabel>(true).text = Localization.Get("UpgradeBtn_Static_Dragon2");
+                m_UpgradeDisBtn.GetComponentInChildren<UILabel>(true).text = Localization.Get("UpgradeBtn_Static_Dragon2");
 
 
                 m_DragonStageChinese.gameObject.SetActive(true);
@@ -363,8 +363,8 @@ namespace MU.UI.Ring
                     string format = m_DragonInfo.dragonGradeExp >= cfg.q_dragon_core ? "[FFFFFEFF]{0}[-]" : "[FF0000FF]{0}[-]";
                     m_DragonExp.text = string.Format(format, m_DragonInfo.dragonGradeExp) + "/" + cfg.q_dragon_core;
                 }
-                this.m_UpgradeBtn.GetComponentInChildren<UILabel>().text = Localization.Get("UpgradeBtn_Static_Dragon1");
-                m_UpgradeDisBtn.GetComponentInChildren<UILabel>().text = Localization.Get("UpgradeBtn_Static_Dragon1");
+                this.m_UpgradeBtn.GetComponentInChildren<UILabel>(true).text = Localization.Get("UpgradeBtn_Static_Dragon1");
+                m_UpgradeDisBtn.GetComponentInChildren<UILabel>(true).text = Localization.Get("UpgradeBtn_Static_Dragon1");
 
                 m_DragonStageChinese.gameObject.SetActive(false);
             }

@@ -31,6 +31,7 @@ namespace MU.Scence.Bagpack.Logic
             MessagePool.GetInstance().F_Register(104104, typeof(ResItemRemoveMessage), ResItemRemove);
             MessagePool.GetInstance().F_Register(104105, typeof(ResMoneyChangeMessage), ResMoneyChange);
             MessagePool.GetInstance().F_Register(104106, typeof(ResGoldChangeMessage), ResGoldChange);
+            MessagePool.GetInstance().F_Register(104107, typeof(ResUseItemSuccessMessage), ResUseItemSuccess);
             MessagePool.GetInstance().F_Register(104110, typeof(ResOpenCellResultMessage), ResOpenCellResult);
             MessagePool.GetInstance().F_Register(104111, typeof(ResBindGoldChangeMessage), ResBindGoldChange);
             MessagePool.GetInstance().F_Register(104120, typeof(ResAttributeDrugPanelMessage), ResAttrItemUseInfo);
@@ -115,6 +116,31 @@ namespace MU.Scence.Bagpack.Logic
         {
             ResGoldChangeMessage msg = pInfo as ResGoldChangeMessage;
             BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, msg.gold);
+        }
+
+        /// <summary>
+        /// 使用物品成功 (itemId: the used item's model). A class-change card (its q_role_convert row)
+        /// opens the change window on the card's map (the first id of q_map; none: any map): at once
+        /// when the user is there, else JobChangeMgr opens it once that map has loaded.
+        /// </summary>
+        private void ResUseItemSuccess(Message pInfo)
+        {
+            ResUseItemSuccessMessage msg = pInfo as ResUseItemSuccessMessage;
+            MU.Data.Config.CRoleConvert convert = DBMgr.GetInstance().V_JobConvertDB.F_GetRoleCovertByItem(msg.itemId);
+            CItemBase item = BagMgr.GetInstance().V_BagModel.F_GetPackItemByModelId(msg.itemId);
+            if (convert == null || item == null)
+            {
+                return;
+            }
+            string[] map = (convert.q_map ?? string.Empty).Split(';', ',', '|', '_');
+            int mapId;
+            if (!int.TryParse(map[0], out mapId) || mapId == SceneMgr.GetInstance().V_CurrentMapId)
+            {
+                JobChangeMgr.GetInstance().F_ShowJobChangeWin(item);
+                return;
+            }
+            JobChangeMgr.GetInstance().V_OpenWinItemID = item.V_ID;
+            JobChangeMgr.GetInstance().V_TargetMapId = mapId;
         }
 
         private void ResBindGoldChange(Message pInfo)

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using Core.MVC;
+using MU.Data.Config;
 using MU.Define;
 using MU.Entity;
+using MU.Manager;
 using UnityEngine;
 
 namespace MU.Scence.Battle.EntityView
@@ -18,6 +20,34 @@ namespace MU.Scence.Battle.EntityView
 			base.Start();
 			Init(BattleMgr.GetInstance().V_EntityModel);
 			BindModel(EM_BattleEventType.DelNpc, OnDelNpc);
+			EventMgr.GetInstance().AddEventHandler(EM_EventType.MapAllLoadingFinish.ToString(), OnMapLoaded);
+		}
+
+		protected override void OnDestroy()
+		{
+			EventMgr.GetInstance().RemoveEventHandler(EM_EventType.MapAllLoadingFinish.ToString(), OnMapLoaded);
+			base.OnDestroy();
+		}
+
+		/// <summary>
+		/// The npcs of a map stand in the npc table (q_map, cell q_x/q_y; CNpcConfigDB.F_GetNpcInMap):
+		/// they come into view with the map, the npc's config id as its entity id.
+		/// </summary>
+		private void OnMapLoaded(params object[] pArgs)
+		{
+			List<CNpc> npcs = DBMgr.GetInstance().V_NpcConfigDB.F_GetNpcInMap(SceneMgr.GetInstance().V_CurrentMapId);
+			for (int i = 0; i < npcs.Count; i++)
+			{
+				Npc npc = new Npc();
+				npc.V_Type = EM_EntityType.Npc;
+				npc.V_ID = npcs[i].q_id;
+				npc.V_NpcConfigInfo = npcs[i];
+				npc.V_GridPosition = new Vector2(npcs[i].q_x, npcs[i].q_y);
+				if (BattleMgr.GetInstance().V_EntityModel.F_OnNpcEnterWorld(npc))
+				{
+					F_AddNpcView(npc);
+				}
+			}
 		}
 
 		public NpcView F_AddNpcView(Npc pNpc)
@@ -28,6 +58,9 @@ namespace MU.Scence.Battle.EntityView
 				return view;
 			}
 			GameObject go = new GameObject(pNpc.V_ID + "-NPC");
+			// Tagged and layered as the scene click picks entities (UserMotor.GetEntityIdx), as statues are.
+			go.tag = TagDefine.V_TagDefine[EM_Tag.Tag_Npc];
+			go.layer = LayerMask.NameToLayer("Entity");
 			go.transform.parent = transform;
 			view = go.AddComponent<NpcView>();
 			V_DicNpcView[pNpc.V_ID] = view;

@@ -127,6 +127,13 @@ namespace MU.Scence.Battle.EntityView
 		public void F_Move(Vector3 pTargetPos, int pDistance, Action pCallBack)
 		{
 			V_ReachAction = null;
+			// Already within pDistance the motor moves not at all (its reach comes before the
+			// callback is kept): the callback runs at once.
+			if (pDistance > 0 && pCallBack != null && Vector2.Distance(V_EntityPos.V_Grid, EntityPos.F_World2Grid(pTargetPos)) < pDistance)
+			{
+				pCallBack();
+				return;
+			}
 			F_Move(pTargetPos, pDistance);
 			V_ReachAction = pCallBack;
 		}
@@ -394,7 +401,36 @@ namespace MU.Scence.Battle.EntityView
 			}
 			if (pView != null && pRunTo && pView != this)
 			{
-				F_Move(pView.V_EntityPos.V_World, 2, null);
+				// Walking up to an npc ends in talking to it; within the 3 cells the callers walk up to
+				// (a task's or ring's run to its npc) the talk starts at once.
+				NpcView npc = pView as NpcView;
+				if (npc != null && Vector2.Distance(V_EntityPos.V_Grid, npc.V_EntityPos.V_Grid) < 3)
+				{
+					F_TalkToNpc(npc);
+					return;
+				}
+				F_Move(pView.V_EntityPos.V_World, 2, npc == null ? (Action)null : delegate { F_TalkToNpc(npc); });
+			}
+		}
+
+		/// <summary>
+		/// Talking to an npc the user stands at: its tasks first (the task dialog, TaskDeliver), else
+		/// its function — a shop npc asks for its shop's goods (q_shop), which open WinNpcShop.
+		/// </summary>
+		public void F_TalkToNpc(NpcView pNpc)
+		{
+			CNpc cfg = pNpc != null && pNpc.m_NpcModel != null ? pNpc.m_NpcModel.V_NpcConfigInfo : null;
+			if (cfg == null || m_SelectView != pNpc)
+			{
+				return;
+			}
+			if (MU.Task.TaskMgr.GetInstance().v_net.F_TalkTaskNpc(cfg))
+			{
+				return;
+			}
+			if (cfg.q_function == ((int)EM_NpcFunction.Shop).ToString() && cfg.q_shop > 0)
+			{
+				BattleMgr.GetInstance().V_ShopNetLogic.F_ReqShopList(cfg.q_shop);
 			}
 		}
 

@@ -184,9 +184,17 @@ namespace MU.Scence.Battle.Logic
 			V_BossHomeBaseId = bean == null ? 0 : bean.baseId;
 		}
 
+		/// <summary>
+		/// A followed boss of the boss home is up: the main UI's boss-home shortcut tip offers to go to it.
+		/// </summary>
 		private void OnBossHomeFocus(Message msg)
 		{
 			V_BossHomeFocusId = ((ResBossHomeFocusMessage)msg).modelId;
+			MU.UI.MainUIView mainUI = UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MU.UI.MainUIView;
+			if (mainUI != null && mainUI.V_PanelMainUITip != null)
+			{
+				mainUI.V_PanelMainUITip.F_ShowHomeBoss(V_BossHomeFocusId);
+			}
 		}
 		#endregion
 

@@ -4,13 +4,15 @@ using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
 using MU.UI;
+using MU.Scence.Battle.Model;
 
 namespace MU.Scence.Battle.Logic
 {
 	/// <summary>
 	/// The dungeon replies whose handling the project's files show, routed to them: the dungeon model (lost tower,
 	/// twilight temple, magic hollow), the user's cached dungeon/athena state plus the events the sacred-city
-	/// panels listen to, the main UI's dungeon detail panel and the temple result window.
+	/// panels listen to, the main UI's dungeon detail panel, the player's dungeon records, the temple result window
+	/// and the dungeon (floor) result window (WinMagicHollowDone: success 700063, failure 700065).
 	/// (DungeonNetLogic, which sends the dungeon requests, registers no replies.) Registered once by F_Init, called from
 	/// the activities managers' start (BattleMgr.InitActivitiesMgrs).
 	/// </summary>
@@ -41,6 +43,9 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(700196, typeof(ResCommonTowerDefenseReady2CreateMonsterMessage), m_Instance.OnTowerDefenseCreateMonster);
 			pool.F_Register(701201, typeof(ResEndlessChallengePanelMessage), m_Instance.OnEndlessChallengePanel);
 			pool.F_Register(700039, typeof(ResEliteSuccessMessage), m_Instance.OnEliteSuccess);
+			pool.F_Register(700028, typeof(ResLoadPlayerDungoenMessage), m_Instance.OnLoadPlayerDungeon);
+			pool.F_Register(700063, typeof(ResDungeonSuccessMessage), m_Instance.OnDungeonSuccess);
+			pool.F_Register(700065, typeof(ResDungeonFailedMessage), m_Instance.OnDungeonFailed);
 		}
 
 		/// <summary>
@@ -61,6 +66,66 @@ namespace MU.Scence.Battle.Logic
 				if (done != null)
 				{
 					done.F_Refresh(info);
+				}
+			});
+		}
+
+		/// <summary>
+		/// The player's dungeon records (attempts left, best exp, cleared), kept by dungeon group as the dungeon
+		/// windows read them (F_GetDungeonRecordByGroupId).
+		/// </summary>
+		private void OnLoadPlayerDungeon(Message msg)
+		{
+			ResLoadPlayerDungoenMessage info = (ResLoadPlayerDungoenMessage)msg;
+			DungeonModel model = DungeonMgr.GetInstance().V_Model;
+			model.V_DungeonRecord.Clear();
+			for (int i = 0; i < info.beans.Count; i++)
+			{
+				model.V_DungeonRecord[info.beans[i].q_group] = info.beans[i];
+			}
+		}
+
+		/// <summary>
+		/// A dungeon (floor) won: the result window (opened if needed) shows the time, rating and rewards.
+		/// </summary>
+		private void OnDungeonSuccess(Message msg)
+		{
+			ResDungeonSuccessMessage info = (ResDungeonSuccessMessage)msg;
+			WinMagicHollowDone win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMagicHollowDone) as WinMagicHollowDone;
+			if (win != null)
+			{
+				win.F_ShowSuccess(info);
+				return;
+			}
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMagicHollowDone, true, delegate (BaseWindow view)
+			{
+				WinMagicHollowDone done = view as WinMagicHollowDone;
+				if (done != null)
+				{
+					done.F_ShowSuccess(info);
+				}
+			});
+		}
+
+		/// <summary>
+		/// A dungeon lost: the model announces it and the result window (opened if needed) shows the failure.
+		/// </summary>
+		private void OnDungeonFailed(Message msg)
+		{
+			int dungeonId = ((ResDungeonFailedMessage)msg).dungeonId;
+			DungeonMgr.GetInstance().V_Model.F_DungeonFail();
+			WinMagicHollowDone win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMagicHollowDone) as WinMagicHollowDone;
+			if (win != null)
+			{
+				win.F_ShowFail(dungeonId);
+				return;
+			}
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMagicHollowDone, true, delegate (BaseWindow view)
+			{
+				WinMagicHollowDone done = view as WinMagicHollowDone;
+				if (done != null)
+				{
+					done.F_ShowFail(dungeonId);
 				}
 			});
 		}

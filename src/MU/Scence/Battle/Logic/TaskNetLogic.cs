@@ -512,6 +512,55 @@ namespace MU.Scence.Battle.Logic
 			return true;
 		}
 
+		/// <summary>
+		/// The user talks to an npc: the task the current run holds there, else the npc's first task
+		/// (F_GetNpcTask, then its daily and guild task), becomes the current task and the task
+		/// dialog (TaskDeliver) opens on it. False when the npc has no task for the user.
+		/// </summary>
+		public bool F_TalkTaskNpc(CNpc pNpc)
+		{
+			TargetTask cur = V_Model.V_CurTask;
+			bool held = false;
+			if (cur.m_TaskLogicType == TaskLogicType.Deliver)
+			{
+				switch (cur.m_TaskPayType)
+				{
+					case EM_TaskPayType.DailyTask:
+						held = cur.m_DailyTaskModel != null && cur.m_DailyTaskModel.V_NpcId == pNpc.q_id;
+						break;
+					case EM_TaskPayType.GuildTask:
+						held = cur.m_GuildTaskModel != null && cur.m_GuildTaskModel.V_NpcId == pNpc.q_id;
+						break;
+					default:
+						held = cur.m_MainTaskModel != null && cur.m_MainTaskModel.V_CurNpcId == pNpc.q_id;
+						break;
+				}
+			}
+			if (!held)
+			{
+				List<MainTaskModel> tasks = V_Model.F_GetNpcTask(pNpc.q_id);
+				DailyTaskModel daily = V_Model.F_GetNpcDailyTask(pNpc);
+				DailyTaskModel guild = V_Model.F_GetNpcGuildTask(pNpc);
+				if (tasks.Count > 0)
+				{
+					held = F_RunTask(V_Model.F_GetTaskPayType(tasks[0].V_ModelId), tasks[0].V_ModelId, false);
+				}
+				else if (daily != null)
+				{
+					held = F_RunTask(EM_TaskPayType.DailyTask, daily.V_ModelId, false);
+				}
+				else if (guild != null)
+				{
+					held = F_RunTask(EM_TaskPayType.GuildTask, guild.V_ModelId, false);
+				}
+			}
+			if (held)
+			{
+				UIManager.GetInstance().F_ShowWin(EM_WinType.TaskDeliver);
+			}
+			return held;
+		}
+
 		private void GoToNpc(int pNpcId)
 		{
 			CNpc npc = DBMgr.GetInstance().V_NpcConfigDB.F_GetNpc(pNpcId);

@@ -484,11 +484,12 @@ namespace MU.Scence.Battle.Model
         #endregion
 
         /// <summary>
-        /// Worn equipment changed (106101/106102): the equipment page and the scores refresh.
+        /// Worn equipment changed (106101/106102): the equipment page and the scores refresh. The
+        /// event names the slot (an EM_EquWearType as int), as the refine panel reads it.
         /// </summary>
         public void F_EquipChanged(CEquipItem equip)
         {
-            Refresh(EM_BagEventType.EquInfoChange, equip);
+            Refresh(EM_BagEventType.EquInfoChange, equip != null ? (int)equip.V_EquipType : 0);
             // The cells compare their equipment with what is worn now (the handlers take the cell).
             foreach (int grid in new List<int>(m_PackItems.Keys))
             {

@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Core.MVC;
+using Core.Panel;
+using MU.Data.Config;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.UI;
+using Xunit;
+using static Game.Tests.GrowthActivityJobTests;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Dungeons (issue 14, job 22): the player's dungeon records, a dungeon window's entry request and the
+	/// server's result shown in the floor result window, through the project's own handlers and windows.
+	/// </summary>
+	[Collection("socket")]
+	public class DungeonTests
+	{
+		private const string DUNGEON_HEADER = "q_dungeonid:int\tq_name:str\tq_type:int\tq_group:int\tq_map_id:int\tq_level_min:int\tq_level_max:int\tq_addit_condition:str\tq_alive_time:int\tq_complete:str\tq_complete_describe:str\tq_complete_target:str\tq_desc:str\tq_encourage:int\tq_encourage_num:str\tq_evaluate:str\tq_evaluate_desc:str\tq_finish_countdown:int\tq_manual_num:int\tq_need_item:str\tq_open_time:str\tq_raid_condition:str\tq_raid_level:int\tq_reward_show:str\tq_start_countdown:int\tq_team_type:int\tq_vip:int";
+		private const string EVENT_HEADER = "q_id:int\tq_value:int\tq_name:str\tq_type:int\tq_type_addition:str\tq_refresh:int\tq_desc:str\tq_group:int\tq_dungeon_id:int\tq_activity_id:int\tq_index:int\tq_score_type:int\tq_score:int\tq_totle_score:int\tq_function_id:int\tq_level:int\tq_max_level:int\tq_pre_txt:str\tq_open_time:str\tq_end_time:str\tq_icon:str\tq_reward_show:str\tq_open_ui:str\tq_close_ui:int\tq_recommand:int\tq_new_active:int\tq_red_id:int\tq_new_open:str\tq_new_end:str\tq_can_help:int\tq_help_score:int\tq_task_id:int\tq_trailer_des:str\tq_activity_id_server:int\tq_activity_id_client:str\tq_interserver:int";
+
+		/// <summary>The gate of Mordor (dungeon 8001 of group 8001, 2 attempts) and its activity event 10012.</summary>
+		private static CActiveEvent MordorTables()
+		{
+			LoadTables(
+				new[] { "q_dungeon_base", DUNGEON_HEADER, "8001\tGate of Mordor\t1\t8001\t0\t10\t999\t\t600000\t\t\t\tThree rounds.\t0\t\t60_1;120_2;300_3\t\t10000\t2\t\t0\t\t0\t\t0\t0\t0" },
+				new[] { "q_active_event", EVENT_HEADER, "10012\t0\tMordor\t2\t\t0\tThe gate\t8001\t8001\t10012\t0\t0\t0\t0\t0\t10\t0\t\t-1\t-1" });
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			return DBMgr.GetInstance().V_ActivityConfigDB.F_GetActivityEventInfo(10012);
+		}
+
+		private static void Records(params RecordBean[] beans)
+		{
+			ResLoadPlayerDungoenMessage msg = new ResLoadPlayerDungoenMessage { fristRecord = "" };
+			msg.beans.AddRange(beans);
+			Deliver(msg);
+		}
+
+		private static void Frames(int n)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				EnterFrameManager.GetInstance().F_Update();
+				UnityEngine.EngineLoop.RunFrame();
+				Thread.Sleep(5);
+			}
+		}
+
+		private static T Open<T>(EM_WinType type) where T : BaseWindow
+		{
+			BaseWindow opened = null;
+			UIManager.GetInstance().F_ShowWin(type, false, w => opened = w, false);
+			for (int i = 0; i < 30 && opened == null; i++) Frames(1);
+			Frames(2);
+			return Assert.IsType<T>(opened);
+		}
+
+		private static WinMagicHollowDone WaitForResultWindow()
+		{
+			BaseWindow win = null;
+			for (int i = 0; i < 30 && win == null; i++)
+			{
+				Frames(1);
+				win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMagicHollowDone);
+			}
+			return Assert.IsType<WinMagicHollowDone>(win);
+		}
+
+		private static UILabel Label(UnityEngine.Component win, string field)
+		{
+			return (UILabel)win.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(win);
+		}
+
+		// 22. Dungeons: the Mordor window shows the attempts of the player's record, its single entry asks the
+		// server for the dungeon (720211), and the server's success opens the result window with the time and exp.
+		[Fact]
+		public void MordorEntryAsksForTheDungeonAndTheSuccessOpensTheResultWindow()
+		{
+			CActiveEvent cfg = MordorTables();
+			EnterAs(9401);
+			Records(new RecordBean { q_group = 8001, count = 2 });
+			Deliver(new ResActivityOpenMessage { activityId = 10012, isOpen = true });
+			WinMordor win = Open<WinMordor>(EM_WinType.WinMordor);
+			try
+			{
+				win.F_Refresh(cfg.q_dungeon_id, cfg);
+				Assert.Equal("2", Label(win, "m_NumLabel").text);
+				ReqEnterDungeonMessage req = Sent<ReqEnterDungeonMessage>(720211, win.OnClickEnterSingle);
+				Assert.Equal(8001, req.dungeonId);
+				Assert.Equal(0, req.type);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMordor);
+				Frames(2);
+			}
+			Deliver(new ResDungeonSuccessMessage { dungeonId = 8001, rank = 1, time = 95, exp = 45000 });
+			WinMagicHollowDone done = WaitForResultWindow();
+			try
+			{
+				Assert.Equal(MU.Common.Util.F_Time2TimeString(95), Label(done, "m_PassTimeLabel").text);
+				Assert.Equal(MU.Common.Util.F_Num2String(45000), Label(done, "m_ExpLabel").text);
+				Assert.True(done.transform.Find("m_SuccessObj").gameObject.activeSelf);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMagicHollowDone);
+				Frames(2);
+			}
+		}
+
+		// A lost dungeon: the model announces the failure and the result window shows the failure side.
+		[Fact]
+		public void DungeonFailureIsAnnouncedAndShownAsFailed()
+		{
+			MordorTables();
+			EnterAs(9402);
+			List<object[]> fails = new List<object[]>();
+			Notifier.StandardDelegate onFail = args => fails.Add(args);
+			DungeonModelEvents().AddEventHandlerEx(EM_DungeonEventType.DungeonFail, onFail);
+			try
+			{
+				Deliver(new ResDungeonFailedMessage { dungeonId = 8001 });
+				WinMagicHollowDone done = WaitForResultWindow();
+				try
+				{
+					Assert.Single(fails);
+					Assert.True(done.transform.Find("m_FailObj").gameObject.activeSelf);
+					Assert.False(done.transform.Find("m_SuccessObj").gameObject.activeSelf);
+				}
+				finally
+				{
+					UIManager.GetInstance().F_CloseWin(EM_WinType.WinMagicHollowDone);
+					Frames(2);
+				}
+			}
+			finally
+			{
+				DungeonModelEvents().RemoveEventHandleEx(EM_DungeonEventType.DungeonFail, onFail);
+			}
+		}
+
+		private static MU.Scence.Battle.Model.DungeonModel DungeonModelEvents()
+		{
+			return DungeonMgr.GetInstance().V_Model;
+		}
+
+		// Dungeon counts: records are kept by dungeon group, a new list replaces the old one, and a dungeon window
+		// shows no attempts left as a red 0.
+		[Fact]
+		public void DungeonRecordsAreKeptByGroupAndNoAttemptLeftShowsRed()
+		{
+			CActiveEvent cfg = MordorTables();
+			EnterAs(9403);
+			Records(new RecordBean { q_group = 7000, count = 1 }, new RecordBean { q_group = 8001, count = 2 });
+			Assert.Equal(1, DungeonMgr.GetInstance().V_Model.F_GetDungeonRecordByGroupId(7000).count);
+			Records(new RecordBean { q_group = 8001, count = 0 });
+			Assert.Null(DungeonMgr.GetInstance().V_Model.F_GetDungeonRecordByGroupId(7000));
+			Assert.Equal(0, DungeonMgr.GetInstance().V_Model.F_GetDungeonRecordByGroupId(8001).count);
+			WinMordor win = Open<WinMordor>(EM_WinType.WinMordor);
+			try
+			{
+				win.F_Refresh(cfg.q_dungeon_id, cfg);
+				Assert.Equal("[ff0000]0[-]", Label(win, "m_NumLabel").text);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMordor);
+				Frames(2);
+			}
+		}
+	}
+}
