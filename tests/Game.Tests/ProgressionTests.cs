@@ -595,8 +595,8 @@ namespace Game.Tests
 			TaskModel model = TaskMgr.GetInstance().v_model;
 			ResTaskListMessage list = new ResTaskListMessage { ring = 2, currIndexInRing = 4, dailyTaskAcceptedCount = 4, bannerRing = 1 };
 			list.mainTask.Add(new MainTaskInfo { modelId = 10001 });
-			list.dailyTask.Add(new DailyTaskInfo { type = TaskNetLogic.GuildType, taskModelId = 40001 });
-			list.dailyTask.Add(new DailyTaskInfo { type = TaskNetLogic.DailyType, taskModelId = 30001, progress = 3 });
+			list.dailyTask.Add(new DailyTaskInfo { type = TaskNetLogic.GuildType, taskModelId = 60001 });
+			list.dailyTask.Add(new DailyTaskInfo { type = TaskNetLogic.DailyType, taskModelId = 50001, progress = 3 });
 			Deliver(list);
 
 			DailyTaskModel daily = model.V_DailyTaskModel;
@@ -607,9 +607,9 @@ namespace Game.Tests
 			int order = daily.V_iOrder;
 
 			ResDailyTaskChangeMessage next = new ResDailyTaskChangeMessage { type = TaskNetLogic.DailyType, ring = 2, currIndexInRing = 5, dailyTaskAcceptedCount = 5 };
-			next.info = new DailyTaskInfo { type = TaskNetLogic.DailyType, taskModelId = 30002 };
+			next.info = new DailyTaskInfo { type = TaskNetLogic.DailyType, taskModelId = 50002 };
 			Deliver(next);
-			Assert.Equal(30002, model.V_DailyTaskModel.V_ModelId);
+			Assert.Equal(50002, model.V_DailyTaskModel.V_ModelId);
 			Assert.Equal(order, model.V_DailyTaskModel.V_iOrder);
 			Assert.Equal(5, model.V_DailyTaskModel.V_DailyTaskAcceptCount);
 		}

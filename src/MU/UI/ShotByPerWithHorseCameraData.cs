@@ -6,12 +6,13 @@ namespace MU.UI
 	/// One shot camera of ShotByPerWithHorse: its slot index, the camera object (rendering into a
 	/// texture), and where the shown model (a horse with its rider) stands and faces before it.
 	/// </summary>
-	public class ShotByPerWithHorseCameraData
+	public struct ShotByPerWithHorseCameraData
 	{
-		/// <summary>The slot index ShotByPerWithHorse gave (-1: no camera).</summary>
-		public int index = -1;
+		/// <summary>The slot index ShotByPerWithHorse gave (a value, like Core.MVC.CameraData: callers read
+		/// cameraObject/index of a field never assigned and set -1 themselves for "no camera").</summary>
+		public int index;
 		public GameObject cameraObject;
 		public Vector3 actorPos;
-		public Quaternion actorAng = Quaternion.identity;
+		public Quaternion actorAng;
 	}
 }

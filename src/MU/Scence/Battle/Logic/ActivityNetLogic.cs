@@ -219,6 +219,9 @@ namespace MU.Scence.Battle.Logic
 		private void OnWorldLevel(Message msg)
 		{
 			ResWorldLevelMessage m = (ResWorldLevelMessage)msg;
+			// The one handler of 700202: the role's world level (WinWorldLevel) and the activities' copy.
+			BattleMgr.GetInstance().V_UserModel.m_iWorldLevelExp = m.addPercent;
+			BattleMgr.GetInstance().V_UserModel.m_iWorldLevel = m.worldLevel;
 			Model.V_forevereWorldLevel = m.worldLevel;
 			Model.V_MagicianRankWorldLevel = m.worldLevel;
 			Model.Refresh(EM_ActivityEvent.ForevereLevelInfo, m.worldLevel);

@@ -10,18 +10,7 @@ namespace MU.Scence.Battle.Logic
 	/// </summary>
 	public partial class BattleNetLogic
 	{
-		partial void InitWorldLevelEvent()
-		{
-			MessagePool.GetInstance().F_Register(700202, typeof(ResWorldLevelMessage), F_ResWorldLevel);//世界等级
-		}
-
-		private void F_ResWorldLevel(Message pInfo)
-		{
-			ResWorldLevelMessage msg = pInfo as ResWorldLevelMessage;
-			BattleMgr.GetInstance().V_UserModel.m_iWorldLevelExp = msg.addPercent;
-			BattleMgr.GetInstance().V_UserModel.m_iWorldLevel = msg.worldLevel;
-		}
-
+		// The reply (700202) is ActivityNetLogic's: one handler fills the role's and the activities' world level.
 		public void F_ReqWorldLevel()
 		{
 			SocketManager.GetInstance().F_SendMsg(new ReqWorldLevelMessage());
