@@ -29,11 +29,10 @@ namespace MU.UI.Promotion
 
 		protected override void Start()
 		{
-			// Hooked before the base Start, which finishes a window without open effect at once.
+			// The tab grid opens its first tab once this window has finished opening (TabPanelGrid.Start).
 			if (m_TabBtnList != null)
 			{
 				m_TabBtnList.TabListFormWinType = F_GetWinType();
-				EventDelegate.Add(V_OnEffectFinish, m_TabBtnList.F_WinAnimIsEnd);
 			}
 			base.Start();
 		}

@@ -1,3 +1,4 @@
+using System;
 using Core.Net.Sockets;
 using Core.Panel;
 using MU.Data.Net;
@@ -54,18 +55,27 @@ namespace MU.Scence.Battle.Logic
 		private void OnEliteSuccess(Message msg)
 		{
 			ResEliteSuccessMessage info = (ResEliteSuccessMessage)msg;
-			WinEliteDungeonDone win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinEliteDungeonDone) as WinEliteDungeonDone;
+			ShowInWin<WinEliteDungeonDone>(EM_WinType.WinEliteDungeonDone, false, done => done.F_Refresh(info));
+		}
+
+		/// <summary>
+		/// Hands a result to its window: the open one, or the one opened for it (F_ShowWin calls back only
+		/// for a window it opens).
+		/// </summary>
+		private static void ShowInWin<T>(EM_WinType pType, bool pFullScreen, Action<T> pShow) where T : BaseWindow
+		{
+			T win = UIManager.GetInstance().F_GetWindowByType(pType) as T;
 			if (win != null)
 			{
-				win.F_Refresh(info);
+				pShow(win);
 				return;
 			}
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinEliteDungeonDone, false, delegate (BaseWindow view)
+			UIManager.GetInstance().F_ShowWin(pType, pFullScreen, delegate (BaseWindow view)
 			{
-				WinEliteDungeonDone done = view as WinEliteDungeonDone;
+				T done = view as T;
 				if (done != null)
 				{
-					done.F_Refresh(info);
+					pShow(done);
 				}
 			});
 		}
@@ -91,20 +101,7 @@ namespace MU.Scence.Battle.Logic
 		private void OnDungeonSuccess(Message msg)
 		{
 			ResDungeonSuccessMessage info = (ResDungeonSuccessMessage)msg;
-			WinMagicHollowDone win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMagicHollowDone) as WinMagicHollowDone;
-			if (win != null)
-			{
-				win.F_ShowSuccess(info);
-				return;
-			}
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMagicHollowDone, true, delegate (BaseWindow view)
-			{
-				WinMagicHollowDone done = view as WinMagicHollowDone;
-				if (done != null)
-				{
-					done.F_ShowSuccess(info);
-				}
-			});
+			ShowInWin<WinMagicHollowDone>(EM_WinType.WinMagicHollowDone, true, done => done.F_ShowSuccess(info));
 		}
 
 		/// <summary>
@@ -114,20 +111,7 @@ namespace MU.Scence.Battle.Logic
 		{
 			int dungeonId = ((ResDungeonFailedMessage)msg).dungeonId;
 			DungeonMgr.GetInstance().V_Model.F_DungeonFail();
-			WinMagicHollowDone win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMagicHollowDone) as WinMagicHollowDone;
-			if (win != null)
-			{
-				win.F_ShowFail(dungeonId);
-				return;
-			}
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMagicHollowDone, true, delegate (BaseWindow view)
-			{
-				WinMagicHollowDone done = view as WinMagicHollowDone;
-				if (done != null)
-				{
-					done.F_ShowFail(dungeonId);
-				}
-			});
+			ShowInWin<WinMagicHollowDone>(EM_WinType.WinMagicHollowDone, true, done => done.F_ShowFail(dungeonId));
 		}
 
 		/// <summary>
@@ -163,20 +147,7 @@ namespace MU.Scence.Battle.Logic
 		private void OnTempleWin(Message msg)
 		{
 			ResTempleWinMessage info = (ResTempleWinMessage)msg;
-			WinTwillightTempleDone win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinTwillightTempleDone) as WinTwillightTempleDone;
-			if (win != null)
-			{
-				win.F_Refresh(info);
-				return;
-			}
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinTwillightTempleDone, true, (view) =>
-			{
-				WinTwillightTempleDone done = view as WinTwillightTempleDone;
-				if (done != null)
-				{
-					done.F_Refresh(info);
-				}
-			});
+			ShowInWin<WinTwillightTempleDone>(EM_WinType.WinTwillightTempleDone, true, done => done.F_Refresh(info));
 		}
 
 		private void OnWonderIslandPanel(Message msg)
