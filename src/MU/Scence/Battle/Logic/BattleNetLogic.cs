@@ -31,7 +31,6 @@ namespace MU.Scence.Battle.Logic
 			MessagePool.GetInstance().F_Register(103119, typeof(ResPlayerAttributeChangeMessage), F_ResAttributeChange);//属性变化
 			MessagePool.GetInstance().F_Register(114108, typeof(ResMonsterDieMessage), F_ResMonsterDie);//怪物死亡
 			MessagePool.GetInstance().F_Register(114109, typeof(ResMonsterReviveMessage), F_ResMonsterRevive);//怪物复活
-			InitWorldLevelEvent();
 			InitFightEvent();
 		}
 
@@ -156,7 +155,6 @@ namespace MU.Scence.Battle.Logic
 			}
 		}
 
-		partial void InitWorldLevelEvent();
 		partial void InitFightEvent();
 		#endregion
 
