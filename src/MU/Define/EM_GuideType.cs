@@ -1,11 +1,13 @@
 namespace MU.Define
 {
     /// <summary>
-    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// Members as the code names them. Three values are fixed by their callers: the tower button's guide
+    /// is 23 (PanelActivityIcon adds 23 to it, OnClickTowerBtn hides Tower), the settings panel's is 38
+    /// (WinSystemSet steps on from guide 38 by hiding OpenSettingPanelGuide) and the ring activity
+    /// row's 54 (RingActivityItem adds 54, its claim hides RingActivity_Panel); the rest run in order.
     /// </summary>
     public enum EM_GuideType
     {
-        OpenSettingPanelGuide,
         AutoBuyMedicSettingGuide,
         GuideOffline60,
         GuideOffline57,
@@ -18,7 +20,6 @@ namespace MU.Define
         FirstCompTask,
         FirstLeadDailyTask,
         AcceptGuideGuildTask,
-        Tower,
         GuildBattleGuide,
         PersonalBoss,
         Eudemon_Get,
@@ -30,6 +31,7 @@ namespace MU.Define
         MapTaskMonsterChange,
         FirstRunDailyTask,
         Rune_RuneBtn,
+        Tower = 23,
         Rune_Embed,
         Rune_Swallow,
         Rune_Upgrade,
@@ -39,10 +41,11 @@ namespace MU.Define
         Rune_OneKeySwallow,
         RoleAddPoint,
         BossFatigue,
-        RingActivity_Panel,
         Ring2ChallengeFindNpcGuide,
         FirstGame,
         CloseAddPoint,
         RingActivity_MainUI,
+        OpenSettingPanelGuide = 38,
+        RingActivity_Panel = 54,
     }
 }

@@ -11,8 +11,8 @@ namespace MU.Scence.Battle
 	/// <summary>
 	/// Owner of the guide model and GuideNetLogic (120119 / 120217). A UI guide (EM_GuideType) is
 	/// shown by raising ShowUIGuide with its id, which the UIGuideView on the guided button picks
-	/// up; hiding it because the player clicked makes it obsolete: saved in the role settings and
-	/// sent to the server, so it never shows again. Gesture guides run their steps through the
+	/// up; hiding it as finished (the player followed it) makes it obsolete: saved in the role
+	/// settings and sent to the server, so it never shows again. Gesture guides run their steps through the
 	/// model's guiding queue.
 	/// </summary>
 	public class GuideMgr
@@ -86,9 +86,11 @@ namespace MU.Scence.Battle
 		}
 
 		/// <summary>
-		/// Takes the pointer away; pFinish (the player followed it) makes the guide obsolete.
+		/// Takes the pointer away; pFinish (the player followed it) makes the guide obsolete. A plain
+		/// hide keeps it, so it can show again (TaskLeadItem hides its guides whenever a row's marker
+		/// goes; the callers that finish a guide say so).
 		/// </summary>
-		public void F_HideUIGuide(EM_GuideType pType, bool pFinish = true)
+		public void F_HideUIGuide(EM_GuideType pType, bool pFinish = false)
 		{
 			EventMgr.GetInstance().RaiseEvent(EM_EventType.HideUIGuide.ToString(), (int)pType);
 			if (pFinish)

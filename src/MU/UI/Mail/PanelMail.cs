@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using Core.Panel;
 using MU.Base.DB;
+using MU.Data.Net;
 using MU.Define;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
+using MU.UI.Base;
 using UnityEngine;
 
 namespace MU.UI.Mail
@@ -11,8 +13,8 @@ namespace MU.UI.Mail
 	/// <summary>
 	/// 邮件 page of the mail window (WinMailView tab 13, the one MailBtn opens): the mail list of
 	/// MailModel, one line a mail (title, sender, unread and attachment marks). A click on a line
-	/// reads that mail (ReqMailQueryDetail); the read mail's text shows below, with the take
-	/// button (its attachment, ReqMailGetItem) and the delete button (ReqMailDeleteMail). The
+	/// reads that mail (ReqMailQueryDetail); the read mail's text and attachment items show below,
+	/// with the take button (its attachment, ReqMailGetItem) and the delete button (ReqMailDeleteMail). The
 	/// server's answers come back through MailNetLogic into MailModel, whose events refresh it.
 	/// </summary>
 	public class PanelMail : BaseTabPanel
@@ -29,8 +31,11 @@ namespace MU.UI.Mail
 		private UIButton m_BtnTake;
 		[SerializeField]
 		private UIButton m_BtnDelete;
+		[SerializeField]
+		private ItemIconBase m_ItemTemplate;
 
 		private List<GameObject> m_MailObjs = new List<GameObject>();
+		private List<GameObject> m_ItemObjs = new List<GameObject>();
 		private long m_SelMailId;
 
 		private MailModel V_Model
@@ -55,6 +60,10 @@ namespace MU.UI.Mail
 			if (m_MailTemplate != null)
 			{
 				m_MailTemplate.gameObject.SetActive(false);
+			}
+			if (m_ItemTemplate != null)
+			{
+				m_ItemTemplate.gameObject.SetActive(false);
 			}
 			F_Refresh();
 			MailMgr.GetInstance().V_NetLogic.F_RecvMailAttachment();
@@ -144,6 +153,22 @@ namespace MU.UI.Mail
 			if (m_TxtNotice != null)
 			{
 				m_TxtNotice.text = shown ? detail.V_Notice : string.Empty;
+			}
+			for (int i = 0; i < m_ItemObjs.Count; i++)
+			{
+				Destroy(m_ItemObjs[i]);
+			}
+			m_ItemObjs.Clear();
+			if (shown && m_ItemTemplate != null)
+			{
+				foreach (ItemInfo item in detail.V_ItemDict.Keys)
+				{
+					GameObject go = NGUITools.AddChild(m_ItemTemplate.transform.parent.gameObject, m_ItemTemplate.gameObject);
+					go.name = "item" + m_ItemObjs.Count;
+					go.SetActive(true);
+					go.GetComponent<ItemIconBase>().F_Refresh(item);
+					m_ItemObjs.Add(go);
+				}
 			}
 			CBaseMail sel;
 			bool hasSel = V_Model.V_MailDict.TryGetValue(m_SelMailId, out sel);

@@ -527,9 +527,16 @@ namespace MU.Scence.Battle.Model
 			return DBMgr.GetInstance().V_ActivityConfigDB.F_GetAvailableCarnivalTasksInfo(worldLevel, rewardLevel);
 		}
 
+		/// <summary>The points of the top reward tier (the player's own are the panel's totalPoint).</summary>
 		public int F_GetNationalRewardTotalPoint()
 		{
-			return V_NationalHaiPointInfo == null ? 0 : V_NationalHaiPointInfo.totalPoint;
+			ParseNationalItemsShow();
+			int total = 0;
+			for (int i = 0; i < m_NationalRewardCfgs.Count; i++)
+			{
+				total = Math.Max(total, m_NationalRewardCfgs[i].needPoint);
+			}
+			return total;
 		}
 
 		/// <summary>

@@ -22,9 +22,10 @@ namespace MU.Scence.Battle.Model
         public long V_GuildId;
 
         /// <summary>
-        /// 成员列表 (the views sort it in place)
+        /// 成员列表 (the views sort it in place); null until it is fetched (GuildBaseView asks for
+        /// it then), or given with the joined guild
         /// </summary>
-        public List<GuildMember> V_MemberList = new List<GuildMember>();
+        public List<GuildMember> V_MemberList;
         /// <summary>
         /// 自己的成员信息 (null while not in a guild or before the member list came)
         /// </summary>
@@ -165,11 +166,12 @@ namespace MU.Scence.Battle.Model
         }
 
         /// <summary>
-        /// A member already in the list (same player id) is replaced.
+        /// A member already in the list (same player id) is replaced; before the list has been
+        /// fetched nothing is kept (the fetched list holds the member).
         /// </summary>
         public void F_AddMember(MemberInfo info)
         {
-            if (info == null)
+            if (info == null || V_MemberList == null)
             {
                 return;
             }
@@ -193,7 +195,7 @@ namespace MU.Scence.Battle.Model
 
         public void F_DelMember(long playerId)
         {
-            for (int i = 0; i < V_MemberList.Count; i++)
+            for (int i = 0; V_MemberList != null && i < V_MemberList.Count; i++)
             {
                 if (V_MemberList[i].V_Info != null && V_MemberList[i].V_Info.playerId == playerId)
                 {
@@ -226,7 +228,7 @@ namespace MU.Scence.Battle.Model
         {
             V_UserGuildInfo = null;
             V_UserInfo = null;
-            V_MemberList = new List<GuildMember>();
+            V_MemberList = null;
             V_ApplyList = null;
             V_UserContribution = 0;
             V_AutoAgreeApply = false;
