@@ -15,7 +15,6 @@ using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.GameLogin;
-using MU.UI.SelRole;
 using UnityEngine;
 using Xunit;
 
@@ -91,11 +90,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void FirstSceneStartsToLoginWindowThenLoginListsRolesAndSelectSendsReqSelectCharacter()
+		public void FirstSceneStartsToLoginWindowThenLoginListsRolesAndTheClickedRoleIsSelected()
 		{
 			RunToRoleWindow((roleWin, frames) =>
 			{
-				// Choosing the listed role and starting sends ReqSelectCharacter with its id (after the window's short cooldown).
+				// A touch on the second role's slot chooses it; starting sends ReqSelectCharacter with its id (after
+				// the window's short cooldown).
+				UICamera.Notify(roleWin.Find("m_SelRoleList/Role2/v_Collider").gameObject, "OnClick", null);
+				Assert.True(roleWin.Find("m_SelRoleList/Role2/v_RoleDespHighLight").gameObject.activeSelf);
+				Assert.False(roleWin.Find("m_SelRoleList/Role1/v_RoleDespHighLight").gameObject.activeSelf);
 				Assert.True(RunUntil(() =>
 				{
 					UICamera.Notify(roleWin.Find("ChooseRole_Panel/StartGameBtn").gameObject, "OnClick", null);
@@ -103,7 +106,7 @@ namespace Game.Tests
 				}, 10));
 				ReqSelectCharacterMessage select = new ReqSelectCharacterMessage();
 				select.read(Received(frames, 100202));
-				Assert.Equal(10001L, select.playerId);
+				Assert.Equal(10003L, select.playerId);
 			});
 		}
 
@@ -112,20 +115,26 @@ namespace Game.Tests
 		{
 			RunToRoleWindow((roleWin, frames) =>
 			{
-				// The empty second slot opens create mode on the first class; the player types into the name input,
-				// whose label is the window's name label (as wired in the window's prefab).
-				WinSelRoleView view = roleWin.GetComponent<WinSelRoleView>();
-				view.F_Choose2();
-				UIInput input = roleWin.Find("m_Input").GetComponent<UIInput>();
-				input.label = roleWin.Find("InputTxt").GetComponent<UILabel>();
+				// The empty third slot opens create mode on the first class; the player types into the name input,
+				// whose label is the window's name label (InputTxt), and confirms with the create button.
+				UICamera.Notify(roleWin.Find("m_SelRoleList/Role3/v_Collider").gameObject, "OnClick", null);
+				Assert.True(roleWin.Find("CreateRole_Panel").gameObject.activeSelf);
+				Transform nameRow = roleWin.Find("CreateRole_Panel/m_UsernameGO");
+				UIInput input = nameRow.Find("InputTxt/m_Input").GetComponent<UIInput>();
+				GameObject confirm = roleWin.Find("CreateRole_Panel/m_CreateBtnObj/m_CreateConfirmButton").gameObject;
 				int sent;
 				lock (frames) sent = frames.Count;
+
+				// The random-name button fills the input from q_namecfg.
+				input.value = "";
+				UICamera.Notify(nameRow.Find("RandomNameBtn").gameObject, "OnClick", null);
+				Assert.NotEqual(string.Empty, nameRow.Find("InputTxt").GetComponent<UILabel>().text);
 
 				// Config 796 bounds the name to 2..12 (a CJK character counts 2): each bad name shows the alert.
 				foreach (string bad in new[] { "", "Abcdefghijklm", "勇者勇者勇者勇" })
 				{
 					input.value = bad;
-					view.F_OnCreateRoleStartGame();
+					UICamera.Notify(confirm, "OnClick", null);
 					BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemOneAlert);
 					Assert.NotNull(alert);
 					Assert.Equal(Localization.Get("selectCharacter_loginCharacterFailed_error1"), alert.transform.Find("m_txt_desc").GetComponent<UILabel>().text);
@@ -138,7 +147,7 @@ namespace Game.Tests
 				input.value = "勇者Hero";
 				Assert.True(RunUntil(() =>
 				{
-					view.F_OnCreateRoleStartGame();
+					UICamera.Notify(confirm, "OnClick", null);
 					lock (frames) return frames.Count > sent;
 				}, 10));
 				ReqCreateCharacterMessage create = new ReqCreateCharacterMessage();
@@ -154,7 +163,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// Builds the first scene as host/ does, logs in as "tester" against a loopback CDN and game server that
-		/// lists one role, then runs pAtRoleWindow on the open role window with the frames (id, body) the server
+		/// lists two roles, then runs pAtRoleWindow on the open role window with the frames (id, body) the server
 		/// receives. Logs out and cleans up afterwards.
 		/// </summary>
 		static void FreshTables()
@@ -185,7 +194,7 @@ namespace Game.Tests
 			TcpListener http = ServeHttp(cdn);
 			string url = "http://127.0.0.1:" + ((IPEndPoint)http.LocalEndpoint).Port + "/";
 
-			// The game server's side: answer the login with one role; keep what the client sends.
+			// The game server's side: answer the login with two roles; keep what the client sends.
 			List<KeyValuePair<int, byte[]>> frames = new List<KeyValuePair<int, byte[]>>();
 			TcpClient client = null;
 			new Thread(() =>
@@ -203,8 +212,11 @@ namespace Game.Tests
 						{
 							ResCharacterInfosMessage roles = new ResCharacterInfosMessage { characters = new List<CharacterInfo>(), level = 12, zone = "1", uid = "10001" };
 							CharacterInfo hero = new CharacterInfo { playerId = 10001, name = "s1.Hero", level = 12, job = 101, equips = new List<EquipInfo>() };
+							CharacterInfo mira = new CharacterInfo { playerId = 10003, name = "s1.Mira", level = 8, job = 201, equips = new List<EquipInfo>() };
 							for (int i = 0; i < 12; i++) hero.equips.Add(new EquipInfo());
+							for (int i = 0; i < 12; i++) mira.equips.Add(new EquipInfo());
 							roles.characters.Add(hero);
+							roles.characters.Add(mira);
 							byte[] frame = ByteSocket.F_EncodeFrame(roles);
 							s.Write(frame, 0, frame.Length);
 						}

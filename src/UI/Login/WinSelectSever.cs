@@ -81,10 +81,15 @@ namespace UI.Login
         }
 
         /// <summary>
-        /// 显示某组的服务器
+        /// 显示某组的服务器 (from F_RefreshGroups, or a tab's toggle turning on)
         /// </summary>
         public void F_OnSelectGroup(string pGroup)
         {
+            // A tab's toggle (SelectServerTogView.F_OnSelect on its onChange) also reports turning off.
+            if (UIToggle.current != null && !UIToggle.current.value)
+            {
+                return;
+            }
             SelectServerModel model = SelectServerMgr.GetInstance().V_SelectServerMode;
             model.V_CurSelGrop = pGroup;
             List<ServerItem> items;
