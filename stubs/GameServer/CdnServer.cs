@@ -1,6 +1,7 @@
 // Stands in for the game server and the resource CDN: the CDN half. Serves the files of one folder
 // over HTTP on 127.0.0.1 (GET and HEAD; the query string, e.g. "?guid=...", is ignored), plus
-// files made when requested (the config file packed from the text tables). "translate?q=TEXT" answers
+// files made when requested (the config file packed from the text tables) and files a scenario publishes
+// during the run (a new version list). "translate?q=TEXT" answers
 // TEXT unchanged (TranslateMgr's service); voice recognition is the files under voice/ (no text recognised).
 using System;
 using System.Collections.Generic;
@@ -15,11 +16,19 @@ namespace GameServer
 		private readonly string m_Root;
 		private readonly HttpListener m_Listener = new HttpListener();
 		private readonly Dictionary<string, Func<byte[]>> m_Packed = new Dictionary<string, Func<byte[]>>();
+		// Files a scenario published during the run (a new version list), served before the folder's.
+		private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, byte[]> s_Published = new System.Collections.Concurrent.ConcurrentDictionary<string, byte[]>();
 
 		public CdnServer(string pRoot, int pPort)
 		{
 			this.m_Root = Path.GetFullPath(pRoot);
 			this.m_Listener.Prefixes.Add("http://127.0.0.1:" + pPort + "/");
+		}
+
+		/// <summary>From now on pName (a path under the root) is served with pText.</summary>
+		public static void F_Publish(string pName, string pText)
+		{
+			s_Published[pName.TrimStart('/')] = System.Text.Encoding.UTF8.GetBytes(pText);
 		}
 
 		/// <summary>Serves pName (a path under the root) with what pMake returns at each request.</summary>
@@ -85,7 +94,12 @@ namespace GameServer
 				bool inside = path.StartsWith(this.m_Root + Path.DirectorySeparatorChar, StringComparison.Ordinal);
 				Func<byte[]> make;
 				byte[] data;
-				if (this.m_Packed.TryGetValue(rel, out make))
+				byte[] published;
+				if (s_Published.TryGetValue(rel, out published))
+				{
+					data = published;
+				}
+				else if (this.m_Packed.TryGetValue(rel, out make))
 				{
 					data = make();
 				}

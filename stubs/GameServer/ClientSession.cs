@@ -117,6 +117,15 @@ namespace GameServer
 					this.F_Close();
 					return;
 				}
+				if (reply.Cdn != null)
+				{
+					foreach (string name in reply.Cdn.Keys)
+					{
+						CdnServer.F_Publish(name, (string)reply.Cdn[name]);
+						this.F_Log("cdn now serves " + name + ": " + (string)reply.Cdn[name]);
+					}
+					continue;
+				}
 				Message msg = Scenario.F_Build(reply, pRequest);
 				if (msg == null)
 				{

@@ -10,6 +10,7 @@
 // REPLY = { "id": 100101, "class": "ResXxxMessage" (only for an id two classes declare),
 //           "fields": { "name": value, ... }, "delayMs": 0 }
 //       | { "close": true, "delayMs": 0 }            (the server closes the connection)
+//       | { "cdn": { "NAME": "TEXT" }, "delayMs": 0 }  (the CDN serves TEXT as NAME from then on: files published during the run)
 // A field value is a JSON number, string, bool, object (a nested bean: its fields) or array (a
 // list or array). A string value "$now" is the Unix time in seconds, "$nowMs" in milliseconds,
 // "$ticks" DateTime.Now.Ticks, and "$req.NAME" the value of field NAME of the request answered.
@@ -29,6 +30,7 @@ namespace GameServer
 		public JsonData Fields;
 		public int DelayMs;
 		public bool Close;
+		public JsonData Cdn;
 	}
 
 	public class Scenario
@@ -90,7 +92,8 @@ namespace GameServer
 				r.ClassName = F_Has(e, "class") ? (string)e["class"] : null;
 				r.Fields = F_Has(e, "fields") ? e["fields"] : null;
 				r.DelayMs = F_Has(e, "delayMs") ? (int)F_ToLong(e["delayMs"]) : 0;
-				if (!r.Close && MessageTypes.F_Find(r.Id, r.ClassName, "Res") == null)
+				r.Cdn = F_Has(e, "cdn") ? e["cdn"] : null;
+				if (!r.Close && r.Cdn == null && MessageTypes.F_Find(r.Id, r.ClassName, "Res") == null)
 				{
 					// Not (yet) in the Game build: it is left out when it is due, with a line in the log.
 					Console.Error.WriteLine("warning: scenario names message " + r.Id + " " + r.ClassName + ", which the Game build does not declare");

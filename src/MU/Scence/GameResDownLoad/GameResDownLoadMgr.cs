@@ -896,6 +896,7 @@ namespace MU.Scence.GameResDownLoad
                 return;
             }
             m_IsStop = isStop;
+            HttpManager.V_StopLateDown = isStop;
             if (isStop)
             {
                 V_DownLoadModel.ClearLoader();

@@ -452,6 +452,14 @@ namespace MU.Scence.GameLogin.Logic
             Debuger.Log(new object[] { "发送GM指令：" + pCommand });
         }
 
+        private void F_ResVersionUpdate(Message pInfo)
+        {
+            if (pInfo is ResVersionUpdateMessage msg)
+            {
+                OnlineHotUpdateMgr.GetInstance().F_RecvNeedHotUpdate(msg.updateInfo);
+            }
+        }
+
         private void F_GMLevel(Message pInfo)
         {
             GmLevelMessage msg = (GmLevelMessage) pInfo;
@@ -681,6 +689,7 @@ namespace MU.Scence.GameLogin.Logic
             MessagePool.GetInstance().F_Register(900001, typeof(ResManagerPostLogMessage), new MessagePool.NetMessageCallback(this.F_ResManagerPostLog));
             MessagePool.GetInstance().F_Register(100105, typeof(ResIOS319PlatformMessage), new MessagePool.NetMessageCallback(this.F_ResIOS319PlatformMessage));
             MessagePool.GetInstance().F_Register(200204, typeof(ResAdultStatusMessage), new MessagePool.NetMessageCallback(this.ResAdultStatusMessage));
+            MessagePool.GetInstance().F_Register(103229, typeof(ResVersionUpdateMessage), new MessagePool.NetMessageCallback(this.F_ResVersionUpdate));
         }
 
         private void F_ResManagerPostLog(Message pInfo)

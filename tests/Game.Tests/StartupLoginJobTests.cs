@@ -1,0 +1,313 @@
+// Start-up and login jobs as the program joins them: the server list's group tabs, the server's
+// version-update notice (103229) checked against the CDN, and the late download's tip starting and
+// stopping the download. The CDN is a loopback listener in the test.
+// Prefabs used (Assets/prefabs.txt): UI/Window/Login/WinSelectServer, UI/Window/Alert/HotUpdate,
+// UI/Window/Tip/WinDownResTip.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Core.Panel;
+using MU;
+using MU.Data.Config;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.Scence.GameLogin;
+using MU.Scence.GameLogin.Model;
+using MU.Scence.GameResDownLoad;
+using MU.Scence.GameResDownLoad.Model;
+using MU.Tool;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	[Collection("Engine")]
+	public class StartupLoginJobTests
+	{
+		private const long LATE_SIZE = 4L * 1024 * 1024;
+
+		private static string Repo(string pPath)
+		{
+			DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory);
+			while (d != null && !File.Exists(Path.Combine(d.FullName, "Game.csproj")))
+			{
+				d = d.Parent;
+			}
+			return Path.Combine(d.FullName, pPath);
+		}
+
+		/// <summary>The UI root GameEnter builds: CWinList on AllUIViewRoot, UIManager pointed at it.</summary>
+		private static void MakeUIRoot()
+		{
+			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
+			Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
+			GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new GameObject("AllUIViewRoot");
+			uiRoot.transform.parent = root.transform;
+			CWinList winList = uiRoot.GetComponent<CWinList>() ?? uiRoot.AddComponent<CWinList>();
+			if (CWinList.m_WinPathDic.Count == 0)
+			{
+				winList.F_InitWinInfo();
+			}
+			UIManager.GetInstance().F_SetWinList(winList);
+			if (BattleMgr.GetInstance().V_AllViewMgr == null)
+			{
+				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
+			}
+		}
+
+		private static bool RunUntil(Func<bool> pDone, int pSeconds)
+		{
+			DateTime end = DateTime.UtcNow.AddSeconds(pSeconds);
+			while (!pDone() && DateTime.UtcNow < end)
+			{
+				EngineLoop.RunFrame();
+				Thread.Sleep(10);
+			}
+			return pDone();
+		}
+
+		private static void Click(Transform pWin, string pPath)
+		{
+			UICamera.Notify(pWin.Find(pPath).gameObject, "OnClick", null);
+		}
+
+		/// <summary>
+		/// A loopback CDN: path -> bytes (404 otherwise), each served path noted in pServed. "late.zip" is
+		/// LATE_SIZE bytes sent slowly, in 16 KB pieces, until the client hangs up.
+		/// </summary>
+		private static TcpListener ServeCdn(Dictionary<string, byte[]> pFiles, List<string> pServed)
+		{
+			TcpListener http = new TcpListener(IPAddress.Loopback, 0);
+			http.Start();
+			new Thread(() =>
+			{
+				try
+				{
+					while (true)
+					{
+						TcpClient c = http.AcceptTcpClient();
+						new Thread(() =>
+						{
+							try
+							{
+								using (c)
+								using (NetworkStream s = c.GetStream())
+								{
+									StreamReader r = new StreamReader(s, Encoding.ASCII);
+									string path = (r.ReadLine() ?? "GET / x").Split(' ')[1].Split('?')[0].TrimStart('/');
+									while (!string.IsNullOrEmpty(r.ReadLine())) { }
+									lock (pServed) pServed.Add(path);
+									byte[] body;
+									bool slow = path == "late.zip";
+									bool found;
+									lock (pFiles) found = pFiles.TryGetValue(path, out body) || slow;
+									long length = slow ? LATE_SIZE : (body ?? new byte[0]).Length;
+									byte[] head = Encoding.ASCII.GetBytes((found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Length: " + (found ? length : 0) + "\r\nConnection: close\r\n\r\n");
+									s.Write(head, 0, head.Length);
+									if (!slow)
+									{
+										if (found) s.Write(body, 0, body.Length);
+										return;
+									}
+									byte[] piece = new byte[16 * 1024];
+									for (long sent = 0; sent < length; sent += piece.Length)
+									{
+										s.Write(piece, 0, piece.Length);
+										Thread.Sleep(20);
+									}
+								}
+							}
+							catch (Exception) { }   // the client hung up
+						}) { IsBackground = true }.Start();
+					}
+				}
+				catch (Exception) { }   // the listener was stopped
+			}) { IsBackground = true }.Start();
+			return http;
+		}
+
+		private static bool Served(List<string> pServed, string pPath)
+		{
+			lock (pServed) return pServed.Contains(pPath);
+		}
+
+		[Fact]
+		public void ServerListTabListsItsGroupAndPickingAServerMakesItCurrent()
+		{
+			MakeUIRoot();
+			SelectServerModel model = SelectServerMgr.GetInstance().V_SelectServerMode;
+			SelectServerMgr.GetInstance().F_ParseServerList(File.ReadAllText(Repo("Assets/Cdn/serverlist.json")));
+			ServerItem s1 = model.V_ServerList.F_GetServerItemById(1);
+			model.F_SetCurServerItem(s1);
+			model.V_CurSelGrop = null;
+			try
+			{
+				BaseWindow win = null;
+				UIManager.GetInstance().F_ShowWin(EM_WinType.WinSelectSever, false, w => win = w, false);
+				Assert.True(RunUntil(() => win != null && win.transform.Find("m_ServerGrid/server0") != null, 5));
+				for (int i = 0; i < 3; i++) EngineLoop.RunFrame();
+				Transform t = win.transform;
+
+				// It opens on the first tab, the logged-in servers; the tabs starting up switch nothing.
+				Assert.Equal("s1 Local", t.Find("m_ServerGrid/server0/m_ServerName").GetComponent<UILabel>().text);
+				Assert.True(t.Find("m_ServerGrid/server1") == null || !t.Find("m_ServerGrid/server1").gameObject.activeSelf);
+
+				// The "1-10" tab's toggle lists its servers, the one in maintenance among them.
+				Transform groupTab = null;
+				foreach (Transform tog in t.Find("m_TogGrid"))
+				{
+					if (tog.gameObject.activeSelf && tog.Find("m_TxtGroupActive").GetComponent<UILabel>().text == "1-10") groupTab = tog;
+				}
+				Click(groupTab, "m_TogBtn");
+				Assert.Equal("1-10", model.V_CurSelGrop);
+				Assert.True(t.Find("m_ServerGrid/server1").gameObject.activeSelf);
+				Assert.Equal("s2 Maintenance", t.Find("m_ServerGrid/server1/m_ServerName").GetComponent<UILabel>().text);
+
+				// Picking it makes it the current server (which the login then refuses) and closes the list.
+				Click(t, "m_ServerGrid/server1");
+				Assert.Equal(2, model.V_CurServerItem.serverId);
+				Assert.False(model.F_CheckSelectedServer());
+				Assert.True(RunUntil(() => UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSelectSever) == null, 5));
+			}
+			finally
+			{
+				model.F_SetCurServerItem(s1);
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinSelectSever);
+				EngineLoop.RunFrame();
+			}
+		}
+
+		[Fact]
+		public void VersionNoticeOffersTheUpdateOnlyWhenTheCdnHasANewerVersion()
+		{
+			MakeUIRoot();
+			// As GameEnter starts: the edition (chs) picks the config entry of the version lists; the login net
+			// logic registers the start-up messages, the version-update notice among them.
+			VersionManager.Init();
+			LoginMgr.GetInstance();
+			string run = Guid.NewGuid().ToString("N");
+			Dictionary<string, byte[]> files = new Dictionary<string, byte[]>
+			{
+				{ "ver_new.txt", Encoding.UTF8.GetBytes("ver_a" + run + ".xml") },
+				{ "ver_a" + run + ".xml", Encoding.UTF8.GetBytes(File.ReadAllText(Repo("Assets/Cdn/ver_1.xml")).Replace("ab.xml", "ab_" + run + ".xml")) },
+				{ "ver_b" + run + ".xml", File.ReadAllBytes(Repo("Assets/Cdn/ver_2.xml")) },
+				{ "ab_" + run + ".xml", File.ReadAllBytes(Repo("Assets/Cdn/ab.xml")) },
+				{ "ab.xml", File.ReadAllBytes(Repo("Assets/Cdn/ab.xml")) },
+			};
+			List<string> served = new List<string>();
+			TcpListener http = ServeCdn(files, served);
+			CSettingConfigDB settings = DBMgr.GetInstance().V_SettingConfigDB;
+			string url = settings.F_GetSettingValue(EM_SettingConstant.ResDownLoadURL);
+			string cfgVer = settings.F_GetSettingValue(EM_SettingConstant.ConfigVer);
+			settings.F_SaveSettingToLocal(EM_SettingConstant.ResDownLoadURL, "http://127.0.0.1:" + ((IPEndPoint)http.LocalEndpoint).Port + "/");
+			settings.F_SaveSettingToLocal(EM_SettingConstant.ConfigVer, "1");
+			ResVersionUpdateMessage notice = new ResVersionUpdateMessage { updateInfo = "New dungeons", type = 1 };
+			try
+			{
+				// The CDN still lists config version 1, the one the client has: once the check has read the lists
+				// (the art list last), nothing is offered.
+				GrowthActivityJobTests.Deliver(notice);
+				Assert.True(RunUntil(() => Served(served, "ab_" + run + ".xml"), 10));
+				DateTime settle = DateTime.UtcNow.AddMilliseconds(300);
+				RunUntil(() => DateTime.UtcNow > settle, 1);
+				OnlineHotUpdateMgr.GetInstance().OpenHotUpdateDetail();
+				Assert.Null(UIManager.GetInstance().F_GetAlertByType(EM_AlertType.HotUpdate));
+
+				// A newer version list on the CDN: the next notice's check offers it, and the update icon's
+				// click opens the alert with its size and the notice's text.
+				lock (files) files["ver_new.txt"] = Encoding.UTF8.GetBytes("ver_b" + run + ".xml");
+				GrowthActivityJobTests.Deliver(notice);
+				Assert.True(RunUntil(() =>
+				{
+					OnlineHotUpdateMgr.GetInstance().OpenHotUpdateDetail();
+					return UIManager.GetInstance().F_GetAlertByType(EM_AlertType.HotUpdate) != null;
+				}, 10));
+				BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.HotUpdate);
+				Assert.Equal(string.Format(Localization.Get("design_update_title_2"), "1.00KB", "New dungeons"), alert.transform.Find("m_ContentLabel").GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				OnlineHotUpdateMgr.GetInstance().F_ClearUpdateIcon();
+				UIManager.GetInstance().F_CloseAllAlert();
+				settings.F_SaveSettingToLocal(EM_SettingConstant.ResDownLoadURL, url);
+				settings.F_SaveSettingToLocal(EM_SettingConstant.ConfigVer, cfgVer);
+				http.Stop();
+				EngineLoop.RunFrame();
+			}
+		}
+
+		[Fact]
+		public void LateDownloadTipStartsTheDownloadAndItsStopButtonStopsIt()
+		{
+			MakeUIRoot();
+			GameResDownLoadMgr mgr = GameResDownLoadMgr.GetInstance();
+			GameResDownLoadModel model = mgr.V_DownLoadModel;
+			CSettingConfigDB settings = DBMgr.GetInstance().V_SettingConfigDB;
+			EM_SettingConstant[] keys = { EM_SettingConstant.BuildType, EM_SettingConstant.ResDownLoadURL, EM_SettingConstant.ArtVer80 };
+			string[] kept = Array.ConvertAll(keys, k => settings.F_GetSettingValue(k));
+			WebXmlConfig web = model.V_WebXmlConfig;
+			List<string> served = new List<string>();
+			TcpListener http = ServeCdn(new Dictionary<string, byte[]>(), served);
+			string saved = PathHelper.GetInstance().F_PathCombineRes("late.zip");
+			File.Delete(saved);
+			Func<long> savedSize = () => File.Exists(saved) ? new FileInfo(saved).Length : 0L;
+
+			// An asset-bundle build (the only kind with late resources) that has not taken them yet; the
+			// server's late list holds one package.
+			settings.F_SaveSettingToLocal(EM_SettingConstant.BuildType, ((int)EM_BuildType.DldjmAssetBuild).ToString());
+			settings.F_SaveSettingToLocal(EM_SettingConstant.ResDownLoadURL, "http://127.0.0.1:" + ((IPEndPoint)http.LocalEndpoint).Port + "/");
+			settings.F_SaveSettingToLocal(EM_SettingConstant.ArtVer80, "0");
+			model.V_WebXmlConfig = new WebXmlConfig(File.ReadAllText(Repo("Assets/Cdn/ver_1.xml")));
+			model.V_Ab80XmlConfig = new AbXmlConfig("<abinfo><abitem ver=\"1\" path=\"late.zip|" + LATE_SIZE + "\" size=\"" + LATE_SIZE + "\"/></abinfo>");
+			model.ClearLoader();
+			try
+			{
+				BaseWindow tip = null;
+				UIManager.GetInstance().F_ShowWin(EM_WinType.DownResTip, false, w => tip = w, false);
+				Assert.True(RunUntil(() => tip != null, 5));
+				EngineLoop.RunFrame();
+				Assert.Equal(string.Format(Localization.Get("design_down_desc7"), "4.00MB"), tip.transform.Find("m_TotalSizeLab").GetComponent<UILabel>().text);
+
+				// On Wi-Fi the tip's continue button starts the download of the package.
+				Click(tip.transform, "ContinueBtn");
+				Assert.IsType<ArtLoader>(model.V_CurLoader);
+				Assert.True(RunUntil(() => savedSize() > 0, 10));
+
+				// The stop button (on the tip the main UI's button opens again) ends it: the loader goes and the
+				// file stops growing short of its size.
+				UIManager.GetInstance().F_ShowWin(EM_WinType.DownResTip, false, w => tip = w, false);
+				EngineLoop.RunFrame();
+				Click(tip.transform, "StopBtn");
+				Assert.Null(model.V_CurLoader);
+				Thread.Sleep(300);
+				long stopped = savedSize();
+				Thread.Sleep(500);
+				Assert.Equal(stopped, savedSize());
+				Assert.True(stopped < LATE_SIZE);
+			}
+			finally
+			{
+				model.ClearLoader();
+				for (int i = 0; i < keys.Length; i++)
+				{
+					settings.F_SaveSettingToLocal(keys[i], kept[i]);
+				}
+				model.V_WebXmlConfig = web;
+				model.V_Ab80XmlConfig = null;
+				mgr.m_IsStop = false;
+				HttpManager.V_StopLateDown = false;
+				UIManager.GetInstance().F_CloseWin(EM_WinType.DownResTip);
+				http.Stop();
+				EngineLoop.RunFrame();
+				Thread.Sleep(100);
+				File.Delete(saved);
+			}
+		}
+	}
+}
