@@ -59,11 +59,12 @@ namespace MU.Entity
 		}
 
 		/// <summary>
-		/// An item goes to the slot its config names; a second ring takes the free ring slot.
+		/// An item goes to the slot its config names; a second ring takes the free ring slot. An
+		/// empty slot of the list (model id 0, as Player.F_AddEquip reads it) is no equipment.
 		/// </summary>
 		private void AddWornEquip(CEquipItem pItem)
 		{
-			if (pItem.V_Cfg == null)
+			if (pItem.V_ModelID == 0)
 			{
 				return;
 			}
