@@ -149,12 +149,12 @@ namespace MU.Data.Net{
             writeInt(devoured);
             writeInt(strengNum);
             writeInt(culture);
-            writeInt(consumption);
-            writeInt(consumptionRequired);
-            writeInt(consumptionEndTime);
             writeInt(newSuitEpicId);
             writeInt(newSuitLegenId);
             writeString(newRefineInfo);
+            writeInt(consumption);
+            writeInt(consumptionRequired);
+            writeInt(consumptionEndTime);
             writeInt(soulId);
             writeShort(zhulingSp.Count);
             for(int i=0;i<zhulingSp.Count;i++){

@@ -14,7 +14,8 @@ namespace MU.UI.functionOpen
 	/// <summary>
 	/// Upgrades a gem inlaid in an equipment: shows the equipment, the gem at the chosen position
 	/// and its level (q_level of the q_gem row the gem item's q_value names); the upgrade button
-	/// asks the server (700100). The reply (FreshResult) re-reads the gem from the equipment and
+	/// asks the server (720205), the unload button takes the gem out (720203) and closes the
+	/// window. The upgrade reply (700100, FreshResult) re-reads the gem from the equipment and
 	/// plays the success effect when it is the gem shown here.
 	/// </summary>
 	public class WinGemStoneUpdate : BaseWindow
@@ -29,6 +30,8 @@ namespace MU.UI.functionOpen
 		private UILabel m_GemLevelLabel;
 		[SerializeField]
 		private UIButton m_UpdateBtn;
+		[SerializeField]
+		private UIButton m_UnloadBtn;
 		[SerializeField]
 		private GameObject m_SuccessEff;
 
@@ -62,6 +65,10 @@ namespace MU.UI.functionOpen
 			if (m_UpdateBtn != null)
 			{
 				EventDelegate.Add(m_UpdateBtn.onClick, F_OnClickUpdate);
+			}
+			if (m_UnloadBtn != null)
+			{
+				EventDelegate.Add(m_UnloadBtn.onClick, F_OnClickUnload);
 			}
 			if (m_SuccessEff != null)
 			{
@@ -99,6 +106,16 @@ namespace MU.UI.functionOpen
 				return;
 			}
 			BattleMgr.GetInstance().V_GemStoneNetLogic.ReqGemUpLevelMessage(m_EquipId, m_Position);
+		}
+
+		public void F_OnClickUnload()
+		{
+			if (F_GetGem() == null)
+			{
+				return;
+			}
+			BattleMgr.GetInstance().V_GemStoneNetLogic.F_ReqUnloadEquipGemMessage(m_EquipId, (byte)m_Position);
+			OnClickCloseBtn();
 		}
 
 		public CEquipItem F_GetEquip()
@@ -153,6 +170,10 @@ namespace MU.UI.functionOpen
 			if (m_UpdateBtn != null)
 			{
 				m_UpdateBtn.isEnabled = gem != null;
+			}
+			if (m_UnloadBtn != null)
+			{
+				m_UnloadBtn.isEnabled = gem != null;
 			}
 		}
 	}
