@@ -5,6 +5,10 @@
 //                     (in a PATH, "name#N" is the N-th active child of that name: rows of a list)
 //   type PATH TEXT    sets the UIInput's text and submits it
 //   press PATH / release PATH   a touch held down on that object, then lifted (OnPress true / false)
+//   tap PATH          a tap on the screen where the main camera shows that world object (an NPC, a
+//                     monster, the ground): the widget under that point, else the world (UICamera.onClick)
+//   drag PATH DX DY   a touch put down on that widget (the joystick) and moved DX, DY screen pixels,
+//                     held until "release PATH"
 //   screen            prints the active UI tree: object paths, each UILabel's text and UISprite's sprite
 //   wait SECONDS      lets the game run that long before the next line
 //   quit
@@ -26,6 +30,12 @@ public static class Program
 		GameObject uiRoot = new GameObject("AllUIViewRoot");
 		uiRoot.transform.parent = root.transform;
 		uiRoot.AddComponent<UIRoot>();
+		// The UI camera under the UI root (NGUI's UICamera: touches on widgets; the joystick casts through it).
+		GameObject uiCamera = new GameObject("Camera");
+		uiCamera.transform.parent = uiRoot.transform;
+		Camera cam = uiCamera.AddComponent<Camera>();
+		cam.orthographic = true; cam.orthographicSize = 1; cam.nearClipPlane = -10; cam.farClipPlane = 10;
+		uiCamera.AddComponent<UICamera>();
 		GameObject logo = new GameObject("Logo");
 		logo.transform.parent = uiRoot.transform;
 		// The scene's HotGameStart refers to the logo object under the UI root.
@@ -78,6 +88,20 @@ public static class Program
 				if (go == null) { Console.WriteLine("no object " + (parts.Length > 1 ? parts[1] : "")); return; }
 				UICamera.Notify(go, "OnPress", parts[0] == "press");
 				break;
+			case "tap":
+				if (go == null || Camera.main == null) { Console.WriteLine("no object or no main camera " + (parts.Length > 1 ? parts[1] : "")); return; }
+				UICamera.Tap(Camera.main.WorldToScreenPoint(go.transform.position));
+				break;
+			case "drag":
+				string[] d = parts.Length > 2 ? parts[2].Split(' ') : new string[0];
+				if (go == null || d.Length < 2) { Console.WriteLine("drag PATH DX DY"); return; }
+				Vector3 at = UICamera.mainCamera.WorldToScreenPoint(go.transform.position);
+				Vector2 delta = new Vector2(float.Parse(d[0]), float.Parse(d[1]));
+				Input.mousePosition = at;
+				UICamera.Notify(go, "OnPress", true);
+				Input.mousePosition = at + (Vector3)delta;
+				UICamera.Notify(go, "OnDrag", delta);
+				break;
 			case "type":
 				UIInput input = go == null ? null : go.GetComponent<UIInput>();
 				if (input == null) { Console.WriteLine("no input " + (parts.Length > 1 ? parts[1] : "")); return; }
@@ -99,7 +123,7 @@ public static class Program
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("commands: click PATH | press PATH | release PATH | type PATH TEXT | screen | wait SECONDS | quit");
+				Console.WriteLine("commands: click PATH | press PATH | release PATH | tap PATH | drag PATH DX DY | type PATH TEXT | screen | wait SECONDS | quit");
 				break;
 		}
 	}

@@ -29,9 +29,11 @@ public class GameEnter : MonoBehaviour
 		winList.F_InitWinInfo();
 		UIManager.GetInstance().F_SetWinList(winList);
 
-		// CWinList.F_ShowWin reads BattleMgr.V_AllViewMgr before opening any window.
+		// CWinList.F_ShowWin reads BattleMgr.V_AllViewMgr before opening any window. The battle views
+		// stand in the world (map units, as the motors and the scene's taps read them), outside the
+		// UI root's scaling.
 		GameObject allView = new GameObject("AllViewMgr");
-		allView.transform.parent = uiRoot;
+		allView.transform.parent = transform;
 		BattleMgr.GetInstance().V_AllViewMgr = allView.AddComponent<AllViewMgr>();
 
 		SoundManager.GetInstance().F_CreatSoundList(transform);

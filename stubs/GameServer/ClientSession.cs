@@ -40,7 +40,9 @@ namespace GameServer
 				while (!this.m_Closed && ByteSocket.F_ReadFrame(this.m_Stream, out id, out body))
 				{
 					Message request = null;
-					Type t = MessageTypes.F_Find(id, null, "Req");
+					string name;
+					this.m_Scenario.RequestClasses.TryGetValue(id, out name);
+					Type t = MessageTypes.F_Find(id, name, "Req");
 					if (t == null)
 					{
 						this.F_Log("recv " + id + " (no message class, " + body.Length + " bytes)");

@@ -6,6 +6,7 @@
 //   "onConnect": [ REPLY, ... ],
 //   "replies": { "100201": [ REPLY, ... ], "100206": [ ... ] },
 //   "include": [ "login.json" ]   (scenarios beside this one whose replies it takes, its own first)
+//   "requestClasses": { "101210": "ReqJoystickMessage" }   (a request id two classes declare: the one the client sends)
 // }
 // REPLY = { "id": 100101, "class": "ResXxxMessage" (only for an id two classes declare),
 //           "fields": { "name": value, ... }, "delayMs": 0 }
@@ -35,6 +36,7 @@ namespace GameServer
 	{
 		public List<ScenarioReply> OnConnect = new List<ScenarioReply>();
 		public Dictionary<int, List<ScenarioReply>> Replies = new Dictionary<int, List<ScenarioReply>>();
+		public Dictionary<int, string> RequestClasses = new Dictionary<int, string>();
 
 		public static Scenario F_Load(string pPath)
 		{
@@ -60,6 +62,13 @@ namespace GameServer
 			if (F_Has(root, "onConnect"))
 			{
 				s.OnConnect.AddRange(F_ReadList(root["onConnect"]));
+			}
+			if (F_Has(root, "requestClasses"))
+			{
+				foreach (string key in root["requestClasses"].Keys)
+				{
+					s.RequestClasses[int.Parse(key)] = (string)root["requestClasses"][key];
+				}
 			}
 			if (F_Has(root, "replies"))
 			{

@@ -1,6 +1,7 @@
 // Stand-in for the NGUI plug-in: UICamera, the event system of the UI. A touch reaches an object as NGUI sends it:
 // Notify calls the named method (OnClick, OnPress, ...) on every behaviour of the object by name (SendMessage),
-// and on the genericEventHandler. Raycast finds the top widget with a collider under a screen point.
+// and on the genericEventHandler. Raycast finds the top widget with a collider under a screen point; Tap is a touch
+// at a screen point (a widget's, or the world's through the static onClick).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -94,6 +95,23 @@ public class UICamera : MonoBehaviour
 				genericEventHandler.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
 		}
 		finally { mNotifying--; }
+	}
+
+	/// <summary>A finger put down and lifted at a screen point, as NGUI's touch processing delivers it: meanwhile it is
+	/// currentTouch (over the UI when a widget with a collider is under it); that widget gets OnPress and OnClick, and the
+	/// static onClick is raised with it, or with null for a tap that hit no widget (a tap in the world).</summary>
+	public static void Tap(Vector2 pos)
+	{
+		GameObject go = Raycast(pos) ? hoveredObject : null;
+		currentTouch = new MouseOrTouch { pos = pos, lastPos = pos, current = go, pressed = go, isOverUI = go != null };
+		try
+		{
+			Notify(go, "OnPress", true);
+			Notify(go, "OnPress", false);
+			if (onClick != null) onClick(go);
+			Notify(go, "OnClick", null);
+		}
+		finally { currentTouch = null; }
 	}
 
 	/// <summary>Project addition: the object the last touch or Raycast landed on.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: attributes, input (nothing pressed), physics (no hits), animation, audio, video, webcam, Gizmos, GUI and the Android bridge (does nothing).
+// Stand-in for the Unity engine: attributes, input (nothing pressed), physics (rays against box, sphere and capsule colliders), animation, audio, video, webcam, Gizmos, GUI and the Android bridge (does nothing).
 using System;
 using System.Collections.Generic;
 
@@ -50,7 +50,7 @@ namespace UnityEngine
 		public static Touch[] touches { get { return new Touch[0]; } }
 	}
 
-	// ---- physics: nothing is hit ----
+	// ---- physics ----
 	public struct Ray
 	{
 		Vector3 m_Origin, m_Direction;
@@ -69,33 +69,107 @@ namespace UnityEngine
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
+	// A ray hits the enabled colliders of active objects whose layer is in the mask, nearest first; a collider
+	// the ray starts inside is not hit (as in Unity).
 	public static class Physics
 	{
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask = -1) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -1) { hitInfo = default(RaycastHit); return false; }
-		public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = -1) { return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -1) { hitInfo = default(RaycastHit); return false; }
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = -1) { return new RaycastHit[0]; }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = -1) { return new RaycastHit[0]; }
+		public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(new Ray(origin, direction)); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask = -1) { return Raycast(new Ray(origin, direction), maxDistance, layerMask); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -1) { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask); }
+		public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = -1) { RaycastHit h; return Raycast(ray, out h, maxDistance, layerMask); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -1)
+		{
+			var all = RaycastAll(ray, maxDistance, layerMask);
+			hitInfo = all.Length > 0 ? all[0] : default(RaycastHit);
+			return all.Length > 0;
+		}
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = -1) { return RaycastAll(new Ray(origin, direction), maxDistance, layerMask); }
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = -1)
+		{
+			var hits = new List<RaycastHit>();
+			foreach (var go in Engine.AllGameObjects())
+			{
+				if (!go.activeInHierarchy || (layerMask & (1 << (go.layer & 31))) == 0) continue;
+				foreach (var c in go.m_Components)
+				{
+					RaycastHit h;
+					if (c is Collider col && !c.m_Destroyed && col.Raycast(ray, out h, maxDistance)) hits.Add(h);
+				}
+			}
+			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+			return hits.ToArray();
+		}
 		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+
+		// The nearest entry of a ray into a sphere (false when the ray starts inside or misses).
+		internal static bool HitSphere(Ray ray, Vector3 c, float r, out float t)
+		{
+			Vector3 oc = ray.origin - c;
+			float b = Vector3.Dot(oc, ray.direction), q = Vector3.Dot(oc, oc) - r * r, disc = b * b - q;
+			t = -b - Mathf.Sqrt(Mathf.Max(disc, 0));
+			return q > 0 && disc >= 0 && t >= 0;
+		}
 	}
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
+		public Bounds bounds { get { return WorldBounds(); } }
+		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			hitInfo = default(RaycastHit);
+			float t; Vector3 n;
+			if (!enabled || !Hit(ray, out t, out n) || t > maxDistance) return false;
+			hitInfo = new RaycastHit { point = ray.GetPoint(t), normal = n, distance = t, collider = this };
+			return true;
+		}
+		internal virtual bool Hit(Ray ray, out float t, out Vector3 normal) { t = 0; normal = Vector3.zero; return false; }
+		internal virtual Bounds WorldBounds() { return new Bounds(transform.position, Vector3.zero); }
 	}
 	public class BoxCollider : Collider
 	{
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
+		// The slab test in the box's own space, where the ray keeps its parameter (its world distance).
+		internal override bool Hit(Ray ray, out float t, out Vector3 normal)
+		{
+			Vector3 o = transform.InverseTransformPoint(ray.origin), d = transform.InverseTransformVector(ray.direction);
+			Vector3 min = center - size * 0.5f, max = center + size * 0.5f;
+			float near = float.NegativeInfinity, far = float.PositiveInfinity; int axis = 0; float sign = 0;
+			t = 0; normal = Vector3.zero;
+			for (int i = 0; i < 3; i++)
+			{
+				if (Mathf.Abs(d[i]) < 1e-12f) { if (o[i] < min[i] || o[i] > max[i]) return false; continue; }
+				float t1 = (min[i] - o[i]) / d[i], t2 = (max[i] - o[i]) / d[i];
+				if (t1 > t2) { float x = t1; t1 = t2; t2 = x; }
+				if (t1 > near) { near = t1; axis = i; sign = d[i] > 0 ? -1 : 1; }
+				far = Mathf.Min(far, t2);
+			}
+			if (near < 0 || near > far) return false;
+			Vector3 ln = Vector3.zero; ln[axis] = sign;
+			t = near; normal = transform.TransformDirection(ln).normalized;
+			return true;
+		}
+		internal override Bounds WorldBounds()
+		{
+			var b = new Bounds(transform.TransformPoint(center), Vector3.zero);
+			for (int i = 0; i < 8; i++) b.Encapsulate(transform.TransformPoint(center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1))));
+			return b;
+		}
 	}
 	public class SphereCollider : Collider
 	{
 		public Vector3 center { get; set; }
 		public float radius { get; set; } = 0.5f;
+		float WorldRadius { get { var s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))); } }
+		internal override bool Hit(Ray ray, out float t, out Vector3 normal)
+		{
+			Vector3 c = transform.TransformPoint(center);
+			bool hit = Physics.HitSphere(ray, c, WorldRadius, out t);
+			normal = (ray.GetPoint(t) - c).normalized;
+			return hit;
+		}
+		internal override Bounds WorldBounds() { return new Bounds(transform.TransformPoint(center), Vector3.one * WorldRadius * 2); }
 	}
 	public class CapsuleCollider : Collider
 	{
@@ -103,6 +177,44 @@ namespace UnityEngine
 		public float radius { get; set; } = 0.5f;
 		public float height { get; set; } = 2f;
 		public int direction { get; set; } = 1;
+		// The segment between the centres of its two end spheres, and their radius, in world space.
+		void Segment(out Vector3 a, out Vector3 b, out float r)
+		{
+			var s = transform.lossyScale; Vector3 axis = Vector3.zero; axis[direction] = 1;
+			r = radius * Mathf.Max(Mathf.Abs(s[(direction + 1) % 3]), Mathf.Abs(s[(direction + 2) % 3]));
+			float half = Mathf.Max(0, height * Mathf.Abs(s[direction]) * 0.5f - r);
+			Vector3 c = transform.TransformPoint(center), dir = transform.TransformDirection(axis).normalized;
+			a = c - dir * half; b = c + dir * half;
+		}
+		internal override bool Hit(Ray ray, out float t, out Vector3 normal)
+		{
+			Vector3 a, b; float r; Segment(out a, out b, out r);
+			Vector3 ab = b - a, ao = ray.origin - a, d = ray.direction;
+			float ab2 = Vector3.Dot(ab, ab), abd = Vector3.Dot(ab, d), abo = Vector3.Dot(ab, ao);
+			t = float.PositiveInfinity;
+			// The side of the cylinder between the ends, then the two end spheres.
+			float qa = ab2 - abd * abd, qb = ab2 * Vector3.Dot(ao, d) - abo * abd, qc = ab2 * Vector3.Dot(ao, ao) - abo * abo - r * r * ab2;
+			float disc = qb * qb - qa * qc;
+			if (ab2 > 0 && qa > 1e-12f && disc >= 0 && qc > 0)
+			{
+				float tc = (-qb - Mathf.Sqrt(disc)) / qa, along = abo + tc * abd;
+				if (tc >= 0 && along >= 0 && along <= ab2) t = tc;
+			}
+			float ts;
+			if (Physics.HitSphere(ray, a, r, out ts) && ts < t && Vector3.Dot(ray.GetPoint(ts) - a, ab) <= 0) t = ts;
+			if (Physics.HitSphere(ray, b, r, out ts) && ts < t && Vector3.Dot(ray.GetPoint(ts) - b, ab) >= 0) t = ts;
+			normal = Vector3.zero;
+			if (float.IsPositiveInfinity(t)) { t = 0; return false; }
+			Vector3 p = ray.GetPoint(t), onAxis = a + ab * (ab2 > 0 ? Mathf.Clamp01(Vector3.Dot(p - a, ab) / ab2) : 0);
+			normal = (p - onAxis).normalized;
+			return true;
+		}
+		internal override Bounds WorldBounds()
+		{
+			Vector3 a, b; float r; Segment(out a, out b, out r);
+			var box = new Bounds(a, Vector3.one * r * 2); box.Encapsulate(new Bounds(b, Vector3.one * r * 2));
+			return box;
+		}
 	}
 	public class Rigidbody : Component
 	{
@@ -116,7 +228,9 @@ namespace UnityEngine
 		public int value { get { return m_Mask; } set { m_Mask = value; } }
 		public static implicit operator int(LayerMask m) { return m.m_Mask; }
 		public static implicit operator LayerMask(int i) { return new LayerMask { m_Mask = i }; }
-		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+		// The built-in layers, then the project's own from 8 up (the names its code asks for).
+		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
+			"Ground", "Player", "Entity", "Environment", "Build", "Plot", "PlotUI", "3DUI", "HeadUI", "Safe", "Neutrality" };
 		public static int NameToLayer(string name)
 		{
 			int i = Array.IndexOf(s_Names, name);

@@ -14,7 +14,7 @@ using UnityEngine.SceneManagement;
 namespace MU.Scence.Battle
 {
 	/// <summary>
-	/// Holds the battle scene's views under the UI root (the joystick, the scene camera, the
+	/// Holds the battle scene's views (the joystick, the scene camera, the
 	/// user's view and one list view per kind of entity) and loads the map scenes together with
 	/// their pathfinding grid; kept by BattleMgr as V_AllViewMgr.
 	/// </summary>

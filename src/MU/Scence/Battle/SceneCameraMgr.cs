@@ -30,7 +30,8 @@ namespace MU.Scence.Battle
 		private Action m_SmoothEnd;
 
 		/// <summary>
-		/// The camera is this object's own unless another one was handed on.
+		/// The camera is this object's own unless another one was handed on; it is the scene's main
+		/// camera (Camera.main, through which a tap in the world is cast).
 		/// </summary>
 		private void Awake()
 		{
@@ -38,6 +39,7 @@ namespace MU.Scence.Battle
 			{
 				V_CameraObj = gameObject;
 				M_MainCamera = gameObject.GetComponent<Camera>() ?? gameObject.AddComponent<Camera>();
+				gameObject.tag = "MainCamera";
 			}
 		}
 
@@ -169,6 +171,7 @@ namespace MU.Scence.Battle
 			if (follow != null)
 			{
 				V_CameraObj.transform.position = follow.position + V_Offset;
+				V_CameraObj.transform.LookAt(follow);
 			}
 		}
 	}

@@ -48,6 +48,8 @@ namespace MU.UI
         private GameObject m_CrossServer;
         [SerializeField]
         private UIButton m_BtnBag;
+        [SerializeField]
+        private Joystick m_Joystick;
 
         private int m_MordorBossModleId;
 
@@ -66,6 +68,8 @@ namespace MU.UI
             base.Start();
             EventDelegate.Add(m_BtnDownRes.onClick, F_ShowDownResTip);
             EventDelegate.Add(m_BtnBag.onClick, F_ShowBag);
+            // The battle views reset the joystick when the map changes or a full-screen window opens.
+            MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr.V_Joystick = m_Joystick;
             F_UpdateDownTip();
         }
 

@@ -53,6 +53,9 @@ namespace MU.Scence.Battle.EntityView
 				return view;
 			}
 			GameObject go = new GameObject(pMonster.V_ID + "-Monster");
+			// Tagged and layered as the scene click picks entities (UserMotor.GetEntityIdx), as npcs are.
+			go.tag = TagDefine.V_TagDefine[EM_Tag.Tag_Monster];
+			go.layer = LayerMask.NameToLayer("Entity");
 			go.transform.parent = transform;
 			view = go.AddComponent<MonsterView>();
 			V_DicMonsterView[pMonster.V_ID] = view;
