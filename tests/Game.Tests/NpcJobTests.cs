@@ -21,7 +21,7 @@ namespace Game.Tests
 	/// Talking to an NPC (issues 12 and 10): the map's NPCs come into view from the npc table when the
 	/// map has loaded; selecting one the user stands at talks to it — a task NPC opens the task dialog
 	/// (WinDeliverView, whose accept and hand-in buttons send ReqTaskAccept 120203 / ReqTaskFinish
-	/// 120202), a shop NPC asks for its shop's goods (ReqShopList 105206) and the NPC shop refuses a
+	/// 120202), a shop NPC's dialog asks for its shop's goods (ReqShopList 105206) and the NPC shop refuses a
 	/// buy the gold doesn't cover. Prefabs: UI/Window/mission/WinTaskDeliver, UI/Window/shop/WinNpcShop.
 	/// </summary>
 	public class NpcJobTests
@@ -31,7 +31,7 @@ namespace Game.Tests
 		const int BRANCH = 20001;
 
 		/// <summary>A row of a shipped table's header (read from Assets/Config) with the named columns set.</summary>
-		static string Row(string pTable, params (string column, object value)[] pCells)
+		internal static string Row(string pTable, params (string column, object value)[] pCells)
 		{
 			string header = Header(pTable);
 			string[] columns = header.Split('\t');
@@ -51,7 +51,7 @@ namespace Game.Tests
 			return string.Join("\t", row);
 		}
 
-		static string Header(string pTable)
+		internal static string Header(string pTable)
 		{
 			foreach (string line in File.ReadAllLines(Path.Combine(Application.dataPath, "Config", pTable + ".txt")))
 			{
@@ -113,7 +113,7 @@ namespace Game.Tests
 			return user;
 		}
 
-		static T WaitWin<T>(EM_WinType pType) where T : BaseWindow
+		internal static T WaitWin<T>(EM_WinType pType) where T : BaseWindow
 		{
 			T win = null;
 			for (int i = 0; i < 60 && win == null; i++)
@@ -137,8 +137,8 @@ namespace Game.Tests
 		}
 
 		// Clicking an NPC: the map's NPCs stand in view from the npc table (tagged as the scene click
-		// picks them); the user selecting a shop NPC it stands at talks to it: the NPC's shop goods are
-		// asked for (ReqShopList 105206 with the NPC's q_shop).
+		// picks them); the user selecting a shop NPC it stands at talks to it: its dialog (NpcChat)
+		// opens, whose shop button asks for the NPC's shop goods (ReqShopList 105206 with its q_shop).
 		[Fact]
 		public void SelectingAShopNpcAsksForItsGoods()
 		{
@@ -150,7 +150,11 @@ namespace Game.Tests
 				Assert.Equal(TagDefine.V_TagDefine[EM_Tag.Tag_Npc], shop.gameObject.tag);
 				Assert.NotNull(BattleMgr.GetInstance().V_EntityModel.F_GetNpcInfo(SHOP_NPC));
 
-				ReqShopListMessage req = GrowthActivityJobTests.Sent<ReqShopListMessage>(105206, () => user.F_EntitySelected(shop, true));
+				ReqShopListMessage req = GrowthActivityJobTests.Sent<ReqShopListMessage>(105206, () =>
+				{
+					user.F_EntitySelected(shop, true);
+					WaitWin<WinNpcChat>(EM_WinType.NpcChat).F_OnClickFunction();
+				});
 				Assert.Equal(101, req.shopModelId);
 				Assert.Same(shop, user.V_SelectView);
 			}

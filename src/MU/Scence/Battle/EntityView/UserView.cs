@@ -414,8 +414,9 @@ namespace MU.Scence.Battle.EntityView
 		}
 
 		/// <summary>
-		/// Talking to an npc the user stands at: its tasks first (the task dialog, TaskDeliver), else
-		/// its function — a shop npc asks for its shop's goods (q_shop), which open WinNpcShop.
+		/// Talking to an npc the user stands at: a shop npc (with its q_shop) or a warehouse npc opens its
+		/// dialog (WinNpcChat), whose buttons lead to its tasks and to its shop or store; any other npc
+		/// talks about its tasks (the task dialog, TaskDeliver).
 		/// </summary>
 		public void F_TalkToNpc(NpcView pNpc)
 		{
@@ -424,14 +425,12 @@ namespace MU.Scence.Battle.EntityView
 			{
 				return;
 			}
-			if (MU.Task.TaskMgr.GetInstance().v_net.F_TalkTaskNpc(cfg))
+			if ((cfg.q_function == ((int)EM_NpcFunction.Shop).ToString() && cfg.q_shop > 0) || cfg.q_function == ((int)EM_NpcFunction.Warehouse).ToString())
 			{
+				UIManager.GetInstance().F_ShowWin(EM_WinType.NpcChat, false, view => ((WinNpcChat)view).F_Init(pNpc));
 				return;
 			}
-			if (cfg.q_function == ((int)EM_NpcFunction.Shop).ToString() && cfg.q_shop > 0)
-			{
-				BattleMgr.GetInstance().V_ShopNetLogic.F_ReqShopList(cfg.q_shop);
-			}
+			MU.Task.TaskMgr.GetInstance().v_net.F_TalkTaskNpc(cfg);
 		}
 
 		public EntityView V_SelectView
