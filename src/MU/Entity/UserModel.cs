@@ -32,6 +32,11 @@ namespace MU.Entity
 			F_SetPropertyAndNotify(EM_Property.MAXSD, pMsg.maxShield);
 			F_SetPropertyAndNotify(EM_Property.VIPLevel, pMsg.vipid);
 			F_SetPropertyAndNotify(EM_Property.JOBLEVEL, pMsg.jobLevel);
+			F_SetPropertyAndNotify(EM_Property.MONEY, pMsg.money);
+			F_SetPropertyAndNotify(EM_Property.GOLD, pMsg.gold);
+			F_SetPropertyAndNotify(EM_Property.BINDGOLD, pMsg.bindgold);
+			F_SetPropertyAndNotify(EM_Property.TOPTITLEID, pMsg.toptitleid);
+			F_SetPropertyAndNotify(EM_Property.SHOWTITLEID, pMsg.usedtitleid);
 			F_SetBaseProperty(pMsg.attibute_one);
 			V_PkState = (EM_PkState)pMsg.pkState;
 			F_ChangeNameColorFromPkValue(pMsg.pkValue);

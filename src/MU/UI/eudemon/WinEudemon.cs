@@ -12,8 +12,8 @@ namespace MU.UI.eudemon
 	/// shows the local player's pet, read from its EudemonView's CUserEudemon: name, step and
 	/// star, level, exp and star exp, and the six EM_EudemonProp attributes. Opening asks the
 	/// server for the pet info; EudemonNetLogic calls F_RefreshAll when it arrives and
-	/// F_OnLvChange when the level changes. The buttons send the level-up request and open the
-	/// swallow and decompose windows.
+	/// F_OnLvChange on a level-up, and the window follows the pet's level and exp changes. The
+	/// buttons send the level-up request and open the swallow and decompose windows.
 	/// </summary>
 	public class WinEudemon : BaseWindow
 	{
@@ -57,7 +57,19 @@ namespace MU.UI.eudemon
 				EventDelegate.Add(m_DecomposeBtn.onClick, () => UIManager.GetInstance().F_ShowWin(EM_WinType.WinEudemonDecompose, false, null, true, false, false));
 			if (m_LvUpEffect != null)
 				m_LvUpEffect.SetActive(false);
+			CUserEudemon eudemon = F_GetUserEudemon();
+			if (eudemon != null)
+			{
+				Init(eudemon);
+				BindModel(EM_EudemonEvent.LvChange, OnEudemonChange);
+				BindModel(EM_EudemonEvent.EudemoExpChange, OnEudemonChange);
+			}
 			BattleMgr.GetInstance().V_EudemonNetLogic.F_ReqLookEudemonInfo();
+			F_RefreshAll();
+		}
+
+		void OnEudemonChange(params object[] args)
+		{
 			F_RefreshAll();
 		}
 
