@@ -1,7 +1,8 @@
 namespace MU.Define
 {
     /// <summary>
-    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// Members as the code names them. TotemModel fixes Totem (item type 74, totem equipment); the
+    /// others run in order.
     /// </summary>
     public enum EM_ItemType
     {
@@ -9,8 +10,8 @@ namespace MU.Define
         Artifact,
         ResetDaySpiritMax,
         ShieldExp,
-        Totem,
-        MagicBook,
+        Totem = 74,
+        MagicBook = 5,
         HorseSkill,
         DiamondConsumeGift,
         TotemProps,

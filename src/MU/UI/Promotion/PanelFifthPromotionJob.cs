@@ -543,7 +543,7 @@ namespace MU.UI.Promotion
 			else
 			{
 				// 寻找要点亮的下一个格子（不一定是最高激活格子的下一个）
-				m_selectedChip = PromotionMgr.GetInstance().V_model.F_GetNextSoulGrid();
+				m_selectedChip = PromotionMgr.GetInstance().V_model.F_GetNextSoulGrid(false);
 				int frontChipCnt = DBMgr.GetInstance().V_SoulAwakeningDB.F_GetSoulGridCount();
 				// Grid ids are numbered across all advancements. Subtracting the earlier grids and
 				// 1 gives a 0-based id within the fifth advancement, and the modulo maps it to a
