@@ -1,0 +1,388 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Property;
+using MU.Scence.Battle;
+using MU.Scence.Battle.Model;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GrowthActivityJobTests;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Character growth (issue 25) as the player meets it: the eudemon window on opening, the
+	/// player's gold from the player info, talisman strengthening with the shipped table, a mount
+	/// skill at its top level, totem activation and strengthening, the fifth promotion's wing
+	/// scales, the ring window's god-weapon tab and the boss window's star soul page.
+	/// </summary>
+	[Collection("socket")]
+	public class GrowthCharacterTests : IDisposable
+	{
+		/// <summary>The tables these tests load are dropped afterwards (their rows read text from this config's string table).</summary>
+		public void Dispose()
+		{
+			DBMgr.GetInstance().V_TalismanDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TotemConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
+		}
+
+		private const string GLOBAL_HEADER = "q_id:int\tq_int_value:int\tq_string_value:str";
+
+		private static void RunFrames(int n)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				EnterFrameManager.GetInstance().F_Update();
+				EngineLoop.RunFrame();
+			}
+		}
+
+		private static T Open<T>(EM_WinType type) where T : BaseWindow
+		{
+			UIManager.GetInstance().F_CloseWin(type);
+			RunFrames(2);
+			UIManager.GetInstance().F_ShowWin(type);
+			for (int i = 0; i < 60; i++)
+			{
+				T win = UIManager.GetInstance().F_GetWindowByType(type) as T;
+				if (win != null)
+				{
+					RunFrames(4);
+					return win;
+				}
+				RunFrames(1);
+			}
+			Assert.Fail("window " + type + " did not open");
+			return null;
+		}
+
+		private static void Close(EM_WinType type)
+		{
+			UIManager.GetInstance().F_CloseWin(type);
+			RunFrames(2);
+		}
+
+		private static void Click(Component win, string path)
+		{
+			Transform t = win.transform.Find(path);
+			Assert.NotNull(t);
+			UICamera.Notify(t.gameObject, "OnClick", null);
+		}
+
+		private static string Text(Component win, string path)
+		{
+			return win.transform.Find(path).GetComponent<UILabel>().text;
+		}
+
+		/// <summary>A table as shipped in Assets/Config (its name, header and rows).</summary>
+		private static string[] Shipped(string table)
+		{
+			List<string> lines = new List<string> { table };
+			lines.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", table + ".txt")));
+			return lines.ToArray();
+		}
+
+		// 1. The eudemon window, open before the eudemon's level and exp arrive, shows them when
+		// they come (600026, 600030).
+		[Fact]
+		public void EudemonWindowShowsTheServersLevelAndExp()
+		{
+			LoadTables(new[] { "q_global", GLOBAL_HEADER, "893\t100\t", "505\t6\t" },
+				new[] { "q_magicbook_quality", "q_id:int\tq_name:str\tq_level:int\tq_break_attributes:int\tq_condition:str\tq_exp:int\tq_model_unlock:int\tq_name_resource:str\tq_new:int\tq_resmodel:str\tq_resmodel_ui:int\tq_skill:str\tq_star:int\tq_steplv:int",
+					"1\tSprite\t1\t0\t\t0\t0\t\t0\teudemon_01\t0\t\t1\t1" });
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_EudemonCofigDB.F_InitConfigInfo();
+			EnterAs(7251);
+			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.MAGICBOOK_QUALITY, 0);
+			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			try
+			{
+				Deliver(new ResChangeMagicbookShowMessage { playerId = 7251, type = 1 });
+				MU.UI.eudemon.WinEudemon win = Open<MU.UI.eudemon.WinEudemon>(EM_WinType.WinEudemon);
+
+				Deliver(new ResExpMessage { exp = 120 });
+				Deliver(new ResMagicbookLevelMessage { level = 5 });
+
+				Assert.Equal("Lv.5", Text(win, "m_LvLabel"));
+				Assert.Equal("120", Text(win, "m_ExpLabel"));
+				Close(EM_WinType.WinEudemon);
+			}
+			finally
+			{
+				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
+			}
+		}
+
+		// 2. The player info (103107) brings the money, gold, bound gold and titles; its gold is what
+		// the pray window's cost check counts.
+		[Fact]
+		public void PlayerInfoBringsGoldThatCountsInThePrayCheck()
+		{
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 7252, name = "hero", level = 12, money = 500, gold = 100, bindgold = 7, toptitleid = 3, usedtitleid = 2 });
+
+			var user = BattleMgr.GetInstance().V_UserModel;
+			Assert.Equal(500, user.F_GetProperty(EM_Property.MONEY));
+			Assert.Equal(7, user.F_GetProperty(EM_Property.BINDGOLD));
+			Assert.Equal(3, user.F_TopTitleId());
+			Assert.Equal(2, user.F_ShowTitleId());
+			Assert.True(MU.Bag.BagMgr.GetInstance().V_BagModel.F_ChechGoldEnough(30));
+			Assert.False(MU.Bag.BagMgr.GetInstance().V_BagModel.F_ChechGoldEnough(101));
+		}
+
+		// 3. Talisman strengthen with the shipped table: the slot's level-up (139575) runs the bar to
+		// the next level, and the labels go from 3 -> 4 to 4 -> 5.
+		[Fact]
+		public void TalismanStrengthenAdvancesTheLevelLabels()
+		{
+			LoadTables(Shipped("q_talisman_strength"), Shipped("q_talisman"), Shipped("q_item"));
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TalismanDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TalismanDB.F_InitConfigInfo();
+			EnterAs(7253);
+			ResTalismanInfo info = new ResTalismanInfo { dust = 250 };
+			info.talismanStorage.Add(new TalismanHole { available = true, level = 3, type = 0, talisman = new Talisman { id = 11, itemId = 4001 } });
+			Deliver(info);
+			MU.UI.TalismanUI.WinTalismanStrength win = Open<MU.UI.TalismanUI.WinTalismanStrength>(EM_WinType.WinTalismanStrength);
+			Assert.Equal("3", Text(win, "m_CurLvandNextLv/now"));
+			Assert.Equal("0/100", Text(win, "m_ExpLbl"));
+
+			Deliver(new ResTalismanUpdate { hole = new TalismanHole { available = true, level = 4, type = 0, talisman = new Talisman { id = 11, itemId = 4001 } } });
+			for (int i = 0; i < 150 && Text(win, "m_CurLvandNextLv/now") != "4"; i++)
+			{
+				RunFrames(1);
+				System.Threading.Thread.Sleep(10);
+			}
+
+			Assert.Equal("4", Text(win, "m_CurLvandNextLv/now"));
+			Assert.Equal("5", Text(win, "m_CurLvandNextLv/next"));
+			Close(EM_WinType.WinTalismanStrength);
+		}
+
+		// 4. A mount skill learned up to its top level (126113): the book hides the cost area, and
+		// choosing the skill reads no cost of a next level that does not exist.
+		[Fact]
+		public void MountSkillReachesItsTopLevelWithoutANextCost()
+		{
+			LoadTables(new[] { "q_horse", "horse_id:str\tq_name:str\tq_level:int\thorse_item_id:int\tq_attack:int\tq_condition:str\tq_defense:int\tq_fighting_capacity:int\tq_horse_exp:int\tq_horse_stand:int\tq_layer:int\tq_maxHp:int\tq_model_unlock:int\tq_skill:str\tq_speed:int\tq_up_item_id:int",
+"zq_1\tSwift Steed\t1\t0\t10\t\t5\t100\t50\t0\t1\t200\t0\t\t5\t2",
+					"zq_1\tSwift Steed\t2\t0\t10\t\t5\t100\t50\t0\t1\t200\t0\t\t5\t2",
+					"zq_1\tSwift Steed\t3\t0\t10\t\t5\t100\t50\t0\t1\t200\t0\t\t5\t2",
+					"zq_1\tSwift Steed\t4\t0\t10\t\t5\t100\t50\t0\t1\t200\t0\t\t5\t2",
+					"zq_1\tSwift Steed\t5\t0\t10\t\t5\t100\t50\t0\t1\t200\t0\t\t5\t2" },
+				Shipped("q_horse_skill"),
+				new[] { "q_global", GLOBAL_HEADER, "893\t100\t", "886\t0\t1" },
+				new[] { "q_item", ITEM_HEADER, ItemRow(3003, "Mount Skill Book") });
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HorseSkillConfigDB.F_InitConfigInfo();
+			EnterAs(7254);
+			MU.Skill.SkillMgr.GetInstance().V_SkillModel.ClearHorseSkillDataCache();
+			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = 7254, displayLayer = 1 };
+			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 5 });
+			Deliver(horse);
+			ResHorseSkillMessage skills = new ResHorseSkillMessage();
+			skills.infos.Add(new HorseSkillInfo { id = 1, level = 2 });
+			Deliver(skills);
+			MU.UI.HorseSkill.WinHorseSkill win = Open<MU.UI.HorseSkill.WinHorseSkill>(EM_WinType.WinHorseSkill);
+			Assert.True(win.transform.Find("m_ButtomObj").gameObject.activeSelf);
+
+			Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 1, level = 3 } });
+			RunFrames(2);
+
+			MU.Base.DB.CBaseHorseSkill gallop = MU.Skill.SkillMgr.GetInstance().V_SkillModel.F_GetHorseSkillByGroupId(1);
+			Assert.Equal(gallop.V_MaxLv, gallop.V_Lv);
+			// Choosing the skill again (as its item's click does) reads no next level's cost.
+			win.F_OnSkillItemClick(gallop);
+			Assert.False(win.transform.Find("m_ButtomObj").gameObject.activeSelf);
+			Close(EM_WinType.WinHorseSkill);
+			MU.Skill.SkillMgr.GetInstance().V_SkillModel.ClearHorseSkillDataCache();
+		}
+
+		/// <summary>
+		/// The shipped totem tables and items; the player (level 12, one active totem allowed) has
+		/// Frost (totem 2) asleep with its five equipments worn and a Totem Essence in the totem pack.
+		/// </summary>
+		private static TotemModel FrostTotemFullyWorn(long playerId)
+		{
+			LoadTables(Shipped("q_item"), Shipped("q_totem"), Shipped("q_totem_skill"), Shipped("q_totem_equip"), Shipped("q_totem_strength"),
+				new[] { "q_global", GLOBAL_HEADER, "893\t100\t", "831\t0\t1_1;30_2", "835\t0\t20;21" });
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TotemConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TotemConfigDB.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = playerId, name = "hero", level = 12 });
+			ResTotemMessage totems = new ResTotemMessage();
+			totems.labels.Add(new TotemLabelInfo { totemId = 1, status = 0 });
+			TotemLabelInfo frost = new TotemLabelInfo { totemId = 2, status = 0 };
+			for (int i = 0; i < 5; i++)
+			{
+				frost.infos.Add(new TotemEquipInfo { id = 601 + i, modelId = 6001 + i });
+			}
+			totems.labels.Add(frost);
+			totems.backpack.Add(new TotemEquipInfo { id = 701, modelId = 6101 });
+			Deliver(totems);
+			return TotemMgr.GetInstance().V_Model;
+		}
+
+		// 5. Totem: a totem with its five equipments worn can be activated (528301, status 1); once
+		// active its equipment is strengthened with the picked essence (528302) and the answer
+		// (528314) raises the equipment's level.
+		[Fact]
+		public void FullyWornTotemIsActivatedAndItsEquipmentStrengthened()
+		{
+			TotemModel model = FrostTotemFullyWorn(7255);
+			Assert.Equal(EM_TotemStatus.CanActive, model.F_GetTotemStatus(2));
+			model.V_TotemID = 2;
+
+			ReqTotemActionMessage action = Sent<ReqTotemActionMessage>(528301, () => model.F_ActiveTotem(1));
+			Assert.Equal(2, action.totemId);
+			Assert.Equal(1, action.status);
+			Deliver(new ResTotemActionMessage { totemId = 2, status = 1 });
+			Assert.Equal(EM_TotemStatus.Actived, model.F_GetTotemStatus(2));
+			List<CEquipItem> strengthable = model.F_GetCanStrengthEquipList();
+			Assert.Equal(5, strengthable.Count);
+			Assert.Equal(601L, strengthable[0].V_ID);
+
+			ReqTotemStrengthenMessage strengthen = Sent<ReqTotemStrengthenMessage>(528302, () => model.F_StrengthEquip(601, new List<long> { 701 }, false));
+			Assert.Equal(2, strengthen.totemId);
+			Assert.Equal(0, strengthen.position);
+			Assert.Equal(new List<long> { 701 }, strengthen.equipIds);
+			Deliver(new ResTotemStrengthenMessage { totemId = 2, info = new TotemEquipInfo { id = 601, modelId = 6001, strengthenLev = 1 } });
+
+			Assert.Equal(1, model.F_GetCanStrengthEquipList()[0].V_StrengLv);
+			Assert.Equal(60, model.GetTotemStrengthInfo(model.F_GetCanStrengthEquipList()[0]).q_full_proficiency);
+		}
+
+		// 5. Totem pack: an item of type 74 is totem equipment (kept as equipment), any other item a
+		// material; strengthening lists the materials first, then equipment of any quality.
+		[Fact]
+		public void TotemPackKeepsEquipmentApartFromMaterials()
+		{
+			TotemModel model = FrostTotemFullyWorn(7256);
+			Deliver(new ResTotemAddMessage { info = new TotemEquipInfo { id = 702, modelId = 6003 } });
+
+			List<CItemBase> materials = model.GetTotemItemsByCond(0, 0, 1);
+			Assert.Equal(new[] { 701L, 702L }, materials.ConvertAll(m => m.V_ID).ToArray());
+			Assert.IsNotType<CEquipItem>(materials[0]);
+			Assert.IsType<CEquipItem>(materials[1]);
+			Assert.Equal(EM_ItemType.Totem, materials[1].V_ItemType);
+			Assert.Equal(2, ((CEquipItem)materials[1]).V_TotemPos);
+		}
+
+		private const string TASK_MAIN = "q_task_main";
+
+		/// <summary>The shipped q_task_main header with one row: the fifth promotion's stage-1 task of lighting the wing scales.</summary>
+		private static string[] FifthPromotionTask()
+		{
+			string[] shipped = File.ReadAllLines(Path.Combine(Application.dataPath, "Config", TASK_MAIN + ".txt"));
+			return new[] { TASK_MAIN, shipped[0], Array.Find(shipped, l => l.StartsWith("30001\t")) };
+		}
+
+		// 6. Fifth promotion: with the stage's lighting task, the light button sends the first wing
+		// scale of the stage (103218); the answer (103219) lights it and the panel shows its bonus.
+		[Fact]
+		public void FifthPromotionLightsTheNextWingScale()
+		{
+			LoadTables(Shipped("q_soul_awakening"), FifthPromotionTask(), new[] { "q_item", ITEM_HEADER, ItemRow(3003, "Mount Skill Book") },
+				new[] { "q_global", GLOBAL_HEADER, "893\t100\t", "63\t0\t0" });
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SoulAwakeningDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TaskConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TaskConfigDB.F_InitConfigInfo();
+			EnterAs(7257);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 900301, itemModelId = 3003, num = 3, gridId = 1 });
+			Deliver(bag);
+			Deliver(new ResMainTaskChangeMessage { task = new MainTaskInfo { modelId = 30001 } });
+			try
+			{
+				MU.UI.Promotion.WinPromotionJob win = Open<MU.UI.Promotion.WinPromotionJob>(EM_WinType.WinPromotionJob);
+				Assert.True(win.transform.Find("PanelFifthPromotionJob/m_LightUpBtn").gameObject.activeSelf);
+
+				ReqOpenSoulGridMessage sent = Sent<ReqOpenSoulGridMessage>(103218, () => Click(win, "PanelFifthPromotionJob/m_LightUpBtn"));
+				Assert.Equal(1, sent.soulGridId);
+				ResOpenSoulGridsMessage lit = new ResOpenSoulGridsMessage();
+				lit.ids.Add(1);
+				Deliver(lit);
+
+				Assert.Equal("20", Text(win, "PanelFifthPromotionJob/m_curAttackLab"));
+				Assert.Equal(2, PromotionMgr.GetInstance().V_model.F_GetNextSoulGrid(false));
+				Close(EM_WinType.WinPromotionJob);
+			}
+			finally
+			{
+				PromotionMgr.GetInstance().V_model.F_RefreshSoulGrid(new List<int>());
+				MU.Task.TaskMgr.GetInstance().v_model.F_FinshTransTask(30001);
+			}
+		}
+			// 7. Ring window: its god-weapon tab shows PanelDiamond with the server's weapons (700321):
+		// the weapon it opens on (type 2, sealed) with its exp toward the seal's release.
+		[Fact]
+		public void GodWeaponTabShowsTheServersSealedWeapon()
+		{
+			LoadTables(Shipped("q_diamond_quality"), Shipped("q_item"));
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_DiamondConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_BattleExpConfigDB.F_InitConfigInfo();
+			EnterAs(7258);
+			ResTreasureDiamondMessage weapons = new ResTreasureDiamondMessage();
+			foreach (int exp in new[] { 0, 0, 40, 0 })
+			{
+				weapons.rings.Add(new TreasureDiamondInfo { exp = exp });
+			}
+			Deliver(weapons);
+			MU.UI.Ring.WinRingView win = Open<MU.UI.Ring.WinRingView>(EM_WinType.WinRing);
+
+			Click(win, "m_TabBtnList/m_AllTabBtn/Diamond/TabBtn");
+			RunFrames(4);
+
+			const string PANEL = "m_TabBtnList/m_AllTabBtn/Diamond/TabPanelObj/";
+			Assert.True(win.transform.Find(PANEL.TrimEnd('/')).gameObject.activeSelf);
+			Assert.Equal("40/100", Text(win, PANEL + "m_progress"));
+			Assert.Equal("40%", Text(win, PANEL + "m_unlockProgLabel"));
+			Close(EM_WinType.WinRing);
+		}
+
+		// 8. Boss window: its star soul page, opened as EM_WinMonsterBossPage.SoulStar (its tab's
+		// data, 13), shows the server's souls (720404); lighting sends the next soul (720402).
+		[Fact]
+		public void BossWindowsStarSoulPageShowsAndLightsTheNextSoul()
+		{
+			LoadTables(Shipped("q_soul"));
+			EnterAs(7259);
+			MU.UI.Boss.WinMonsterBoss win = Open<MU.UI.Boss.WinMonsterBoss>(EM_WinType.WinMonsterBoss);
+			const string PAGE = "m_TabBtnList/m_AllTabBtn/SoulStar/";
+			win.F_ShowIndexTab((int)EM_WinMonsterBossPage.SoulStar);
+			for (int i = 0; i < 150 && !win.transform.Find(PAGE + "TabPanelObj").gameObject.activeSelf; i++)
+			{
+				RunFrames(1);
+				System.Threading.Thread.Sleep(10);
+			}
+			RunFrames(2);
+			ResSoulInfoMessage souls = new ResSoulInfoMessage { soul = 30 };
+			souls.soulIds.AddRange(new[] { 1, 2 });
+			souls.attrbutes.AddRange(new[] { 20, 10, 100 });
+			Deliver(souls);
+
+			Assert.Equal("30", Text(win, PAGE + "TabPanelObj/m_totalSoulLabel"));
+			Assert.Equal("20", Text(win, PAGE + "TabPanelObj/m_costLabel"));
+			ReqSoulLightMessage sent = Sent<ReqSoulLightMessage>(720402, () => Click(win, PAGE + "TabPanelObj/m_uplevelBtn"));
+			Assert.Equal(3, sent.soulId);
+			Close(EM_WinType.WinMonsterBoss);
+		}
+	}
+}
