@@ -1,13 +1,13 @@
 namespace MU.Define
 {
     /// <summary>
-    /// Members as the code names them. TotemModel fixes Totem (item type 74, totem equipment); the
-    /// others run in order.
+    /// Members as the code names them. AuctionMyBagItem fixes Artifact (item type 71, shown with its
+    /// artifact stage) and TotemModel fixes Totem (item type 74, totem equipment); the others run in order.
     /// </summary>
     public enum EM_ItemType
     {
         ItemType_Shield_ExpItem,
-        Artifact,
+        Artifact = 71,
         ResetDaySpiritMax,
         ShieldExp,
         Totem = 74,
