@@ -1,6 +1,6 @@
 // Stand-in for the NGUI plug-in: UIProgressBar, UISlider and UIScrollBar. The value (0..1, in steps when
 // numberOfSteps > 1) is shown by the foreground widget (its fill amount if it is a filled sprite, else its
-// size); a change runs onChange with current set.
+// size); a change, and the start, run onChange with current set.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -106,7 +106,17 @@ public class UIProgressBar : UIWidgetContainer
 		}
 	}
 
-	protected virtual void Start() { ForceUpdate(); }
+	// As in NGUI, onChange runs once at start, so its listeners show the starting value.
+	protected virtual void Start()
+	{
+		if (current == null)
+		{
+			current = this;
+			try { EventDelegate.Execute(onChange); }
+			finally { current = null; }
+		}
+		ForceUpdate();
+	}
 }
 
 public class UISlider : UIProgressBar

@@ -6,7 +6,8 @@ namespace Core.MVC
 {
     /// <summary>
     /// Base of every UI view. Init(model) chooses the model that the following BindModel calls
-    /// bind to; each binding is remembered, so UnBindModel finds its model even after Init
+    /// bind to; a BindModel made before the first Init waits and binds to the model Init chooses
+    /// (MainUIBtns binds its buttons first). Each binding is remembered, so UnBindModel finds its model even after Init
     /// chose another one, and whatever is still bound is unbound when the view is destroyed or
     /// reset for the pool.
     /// </summary>
@@ -46,6 +47,20 @@ namespace Core.MVC
         public virtual void Init(Model pModel)
         {
             _bindModel = pModel;
+            if (pModel == null)
+            {
+                return;
+            }
+            for (int i = 0; i < m_Bindings.Count; i++)
+            {
+                Binding b = m_Bindings[i];
+                if (b.m_Model == null)
+                {
+                    b.m_Model = pModel;
+                    b.m_Event = pModel.GetModelName() + b.m_Event;
+                    pModel.AddEventHandler(b.m_Event, b.m_Handler);
+                }
+            }
         }
 
         // The typed form some views call (Init<ActivityModel>(...)): same as Init(model).
@@ -56,12 +71,7 @@ namespace Core.MVC
 
         public void BindModel(Enum pEvent, Notifier.StandardDelegate pHandler)
         {
-            if (_bindModel == null)
-            {
-                Debuger.LogError(GetType().Name + " BindModel before Init: " + pEvent);
-                return;
-            }
-            string evt = _bindModel.GetModelName() + pEvent;
+            string evt = _bindModel == null ? pEvent.ToString() : _bindModel.GetModelName() + pEvent;
             for (int i = 0; i < m_Bindings.Count; i++)
             {
                 Binding b = m_Bindings[i];
@@ -70,7 +80,10 @@ namespace Core.MVC
                     return;
                 }
             }
-            _bindModel.AddEventHandler(evt, pHandler);
+            if (_bindModel != null)
+            {
+                _bindModel.AddEventHandler(evt, pHandler);
+            }
             m_Bindings.Add(new Binding { m_Model = _bindModel, m_Event = evt, m_Handler = pHandler });
         }
 
@@ -80,9 +93,12 @@ namespace Core.MVC
             for (int i = m_Bindings.Count - 1; i >= 0; i--)
             {
                 Binding b = m_Bindings[i];
-                if (b.m_Handler == pHandler && b.m_Event == b.m_Model.GetModelName() + evtName)
+                if (b.m_Handler == pHandler && b.m_Event == (b.m_Model == null ? evtName : b.m_Model.GetModelName() + evtName))
                 {
-                    b.m_Model.RemoveEventHandler(b.m_Event, b.m_Handler);
+                    if (b.m_Model != null)
+                    {
+                        b.m_Model.RemoveEventHandler(b.m_Event, b.m_Handler);
+                    }
                     m_Bindings.RemoveAt(i);
                 }
             }
@@ -95,7 +111,10 @@ namespace Core.MVC
         {
             for (int i = 0; i < m_Bindings.Count; i++)
             {
-                m_Bindings[i].m_Model.RemoveEventHandler(m_Bindings[i].m_Event, m_Bindings[i].m_Handler);
+                if (m_Bindings[i].m_Model != null)
+                {
+                    m_Bindings[i].m_Model.RemoveEventHandler(m_Bindings[i].m_Event, m_Bindings[i].m_Handler);
+                }
             }
             m_Bindings.Clear();
         }

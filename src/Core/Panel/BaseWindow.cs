@@ -128,11 +128,18 @@ namespace Core.Panel
         }
 
         /// <summary>
-        /// Called by CWinList after the window left its list. A pooled window is not destroyed,
-        /// so it stops listening to its models here.
+        /// Closes the window. Called by CWinList after the window left its list; a window that
+        /// calls it itself (WinMagnaBag once empty, WinEquipPurifyTip.F_Ok) is still listed, so it
+        /// is closed through UIManager, whose CWinList calls this again to clean up. A pooled
+        /// window is not destroyed, so it stops listening to its models here.
         /// </summary>
         public virtual void F_OnCloseToDo()
         {
+            if (UIManager.GetInstance().F_GetWindowByType(F_GetWinType()) == this)
+            {
+                UIManager.GetInstance().F_CloseWin(F_GetWinType());
+                return;
+            }
             CancelInvoke();
             if (UsePool)
             {
