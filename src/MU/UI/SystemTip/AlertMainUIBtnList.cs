@@ -58,5 +58,58 @@ namespace MU.UI.SystemTip
             Transform content = m_Content != null ? m_Content : transform;
             content.position = pos;
         }
+
+        // The groups' buttons (the prefab's clicks). Ring activity: the ring-find button, whose red dot
+        // RingActivityMainUIView keeps from the four ring-activity steps, the tabs of WinRingActivity.
+        public void F_OnClickRingFind()
+        {
+            OpenWin(EM_WinType.WinRingActivity);
+        }
+
+        // Rewards: the 38xx gifts of EM_QFunction (level reward, collect, seven days, gift exchange).
+        public void F_OnClickLevelReward()
+        {
+            OpenWin(EM_WinType.WinLevelReward);
+        }
+
+        public void F_OnClickCollectReward()
+        {
+            OpenWin(EM_WinType.WinColectReward);
+        }
+
+        public void F_OnClickSevenDays()
+        {
+            OpenWin(EM_WinType.WinSevenDaysReward);
+        }
+
+        public void F_OnClickGiftExchange()
+        {
+            OpenWin(EM_WinType.WinGiftExchange);
+        }
+
+        // Facebook: PhoneHelper's Facebook calls (EM_QFunction FaceBookInvite, LikeUs).
+        public void F_OnClickFaceBookInvite()
+        {
+            OnClickCloseBtn();
+            MU.Tool.PhoneHelper.GetInstance().F_FaceBookFriendInvite();
+        }
+
+        public void F_OnClickOpenFaceBook()
+        {
+            OnClickCloseBtn();
+            MU.Tool.PhoneHelper.GetInstance().F_OpenFaceBook();
+        }
+
+        public void F_OnClickLikeUs()
+        {
+            OnClickCloseBtn();
+            MU.Tool.PhoneHelper.GetInstance().F_FacebookLikeUs();
+        }
+
+        private void OpenWin(EM_WinType pType)
+        {
+            OnClickCloseBtn();
+            UIManager.GetInstance().F_ShowWin(pType);
+        }
     }
 }
