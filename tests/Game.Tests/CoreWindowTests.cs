@@ -48,7 +48,8 @@ namespace Game.Tests
 		public void WindowOpenedThroughUIManagerIsBoundToItsModelAndRefreshed()
 		{
 			CWinList winList = MakeUIRoot();
-			BagMgr.GetInstance().V_MagnaBagModel.F_Release();
+			// An empty magna bag closes its window (WinMagnaBag.OnBagChange): it opens with one item.
+			FillMagnaBag(1);
 			BaseWindow opened = null;
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMagnaBag, false, win => opened = win, false);
 			RunFrames(3);
@@ -61,23 +62,10 @@ namespace Game.Tests
 			Assert.True(model.HasEventHandler(model.GetModelName() + EM_MagnaBagEventType.BagChange));
 
 			// The server's magna bag list refreshes the model; the open window lays out its page.
-			Assert.Null(opened.transform.Find("m_Grid").Find("item0"));
-			TradeSocialJobTests trade = new TradeSocialJobTests();
-			try
-			{
-				trade.LoadConfig();
-				MU.Data.Net.ResOmnipotentBackpackMessage list = new MU.Data.Net.ResOmnipotentBackpackMessage();
-				list.itemInfos.Add(TradeSocialJobTests.Item(701, TradeSocialJobTests.SWORD, 0, 1));
-				list.itemInfos.Add(TradeSocialJobTests.Item(702, TradeSocialJobTests.POTION, 0, 3));
-				TradeSocialJobTests.Deliver(list);
-			}
-			finally
-			{
-				trade.Dispose();
-			}
 			Transform grid = opened.transform.Find("m_Grid");
-			Assert.NotNull(grid.Find("item0"));
-			Assert.NotNull(grid.Find("item1"));
+			Assert.Equal(0, grid.GetChild(grid.childCount - 14).GetComponentInChildren<MagnaItemView>(true).V_ModelId);
+			FillMagnaBag(2);
+			Assert.Equal(TradeSocialJobTests.POTION, grid.GetChild(grid.childCount - 14).GetComponentInChildren<MagnaItemView>(true).V_ModelId);
 
 			// Closed through UIManager, it stops listening.
 			UIManager.GetInstance().F_CloseWin(EM_WinType.WinMagnaBag);
@@ -86,10 +74,30 @@ namespace Game.Tests
 			Assert.False(model.HasEventHandler(model.GetModelName() + EM_MagnaBagEventType.BagChange));
 		}
 
+		/// <summary>The server's magna bag list with the first pCount of a sword and three potions.</summary>
+		private static void FillMagnaBag(int pCount)
+		{
+			TradeSocialJobTests trade = new TradeSocialJobTests();
+			try
+			{
+				trade.LoadConfig();
+				MU.Data.Net.ResOmnipotentBackpackMessage list = new MU.Data.Net.ResOmnipotentBackpackMessage();
+				list.itemInfos.Add(TradeSocialJobTests.Item(701, TradeSocialJobTests.SWORD, 0, 1));
+				list.itemInfos.Add(TradeSocialJobTests.Item(702, TradeSocialJobTests.POTION, 0, 3));
+				list.itemInfos.RemoveRange(pCount, list.itemInfos.Count - pCount);
+				TradeSocialJobTests.Deliver(list);
+			}
+			finally
+			{
+				trade.Dispose();
+			}
+		}
+
 		[Fact]
 		public void SecondOpenOfAnOpenWindowIsRefused()
 		{
 			MakeUIRoot();
+			FillMagnaBag(1);
 			List<BaseWindow> opened = new List<BaseWindow>();
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMagnaBag, false, win => opened.Add(win), false);
 			RunFrames(2);
