@@ -181,6 +181,9 @@ namespace Game.Tests
 		public void MainUIBtnsBindingMadeBeforeInitHidesAClosedFunctionsButton()
 		{
 			Enter();
+			// A main UI another test left open is made again, so its bar starts now.
+			UIManager.GetInstance().F_CloseWin(EM_WinType.MainUIView);
+			Frames(1);
 			BaseWindow main = null;
 			UIManager.GetInstance().F_ShowWin(EM_WinType.MainUIView, false, w => main = w, false);
 			Frames(3);

@@ -10,7 +10,8 @@ namespace MU.UI.SystemTip
     /// The drop-down of a main-UI group button (ring activity, rewards, facebook…): the alert holds
     /// one button group a main-UI button, each group object named after its EM_FunctionType. It
     /// shows the group of the button that opened it (parameters: the button's world position, its
-    /// EM_FunctionType), placed under that button; a click outside (the mask) closes it.
+    /// EM_FunctionType), placed under that button; a click outside (the mask) closes it. A group's
+    /// buttons close it and open what the code ties to them (below).
     /// </summary>
     public class AlertMainUIBtnList : BaseAlert
     {
