@@ -13,7 +13,8 @@ namespace MU.Scence.Battle.Logic
 	/// The dungeon replies whose handling the project's files show, routed to them: the dungeon model (lost tower,
 	/// twilight temple, magic hollow), the user's cached dungeon/athena state plus the events the sacred-city
 	/// panels listen to, the main UI's dungeon detail panel, the player's dungeon records, the temple result window
-	/// and the dungeon (floor) result window (WinMagicHollowDone: success 700063, failure 700065).
+	/// and the dungeon (floor) result window (WinMagicHollowDone: success 700063, failure 700065); the raid result
+	/// (700197, WinMopUpResult) and the grades and first clears the raid conditions read (700198).
 	/// (DungeonNetLogic, which sends the dungeon requests, registers no replies.) Registered once by F_Init, called from
 	/// the activities managers' start (BattleMgr.InitActivitiesMgrs).
 	/// </summary>
@@ -47,6 +48,8 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(700028, typeof(ResLoadPlayerDungoenMessage), m_Instance.OnLoadPlayerDungeon);
 			pool.F_Register(700063, typeof(ResDungeonSuccessMessage), m_Instance.OnDungeonSuccess);
 			pool.F_Register(700065, typeof(ResDungeonFailedMessage), m_Instance.OnDungeonFailed);
+			pool.F_Register(700197, typeof(ResDungeonRaidMessage), m_Instance.OnDungeonRaid);
+			pool.F_Register(700198, typeof(ResDungeonAppraiseMessage), m_Instance.OnDungeonAppraise);
 		}
 
 		/// <summary>
@@ -102,6 +105,27 @@ namespace MU.Scence.Battle.Logic
 		{
 			ResDungeonSuccessMessage info = (ResDungeonSuccessMessage)msg;
 			ShowInWin<WinMagicHollowDone>(EM_WinType.WinMagicHollowDone, true, done => done.F_ShowSuccess(info));
+		}
+
+		/// <summary>
+		/// A raid done: its result window (opened if needed) shows the exp, soul and items.
+		/// </summary>
+		private void OnDungeonRaid(Message msg)
+		{
+			ResDungeonRaidMessage info = (ResDungeonRaidMessage)msg;
+			ShowInWin<WinMopUpResult>(EM_WinType.WinMopUpResult, false, done => done.F_Refresh(info));
+		}
+
+		/// <summary>
+		/// The grades reached in dungeons and this week's first clears, which the raid conditions check
+		/// (RaidCallBack.OnRaidButtonClick).
+		/// </summary>
+		private void OnDungeonAppraise(Message msg)
+		{
+			ResDungeonAppraiseMessage info = (ResDungeonAppraiseMessage)msg;
+			DungeonModel model = DungeonMgr.GetInstance().V_Model;
+			model.V_DungeonAppraiseList = info.appraiseInfo;
+			model.V_FirstCompletes = info.firstCompletes;
 		}
 
 		/// <summary>

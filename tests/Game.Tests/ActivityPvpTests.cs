@@ -1,0 +1,162 @@
+using System;
+using System.Threading;
+using Core.Panel;
+using MU.Data.Config;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.UI;
+using Xunit;
+using static Game.Tests.GrowthActivityJobTests;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Activities and PvP, round 2 (issue 26): mop-up, the daily hub, collect-fu, the arena result, the
+	/// treasure warehouse and score shop, boss details, find your sister and truth or dare, through the
+	/// project's own handlers and windows.
+	/// </summary>
+	[Collection("socket")]
+	public class ActivityPvpTests
+	{
+		private const string DUNGEON_HEADER = "q_dungeonid:int\tq_name:str\tq_type:int\tq_group:int\tq_map_id:int\tq_level_min:int\tq_level_max:int\tq_addit_condition:str\tq_alive_time:int\tq_complete:str\tq_complete_describe:str\tq_complete_target:str\tq_desc:str\tq_encourage:int\tq_encourage_num:str\tq_evaluate:str\tq_evaluate_desc:str\tq_finish_countdown:int\tq_manual_num:int\tq_need_item:str\tq_open_time:str\tq_raid_condition:str\tq_raid_level:int\tq_reward_show:str\tq_start_countdown:int\tq_team_type:int\tq_vip:int";
+		private const string MESSAGE_HEADER = "q_id:int\tq_system_message:str\tq_min_level:int\tq_max_level:int\tq_screentype:int\tq_site:str";
+
+		private static void Frames(int n)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				EnterFrameManager.GetInstance().F_Update();
+				UnityEngine.EngineLoop.RunFrame();
+				Thread.Sleep(5);
+			}
+		}
+
+		private static T Open<T>(EM_WinType type) where T : BaseWindow
+		{
+			BaseWindow opened = null;
+			UIManager.GetInstance().F_ShowWin(type, false, w => opened = w, false);
+			for (int i = 0; i < 30 && opened == null; i++) Frames(1);
+			Frames(2);
+			return Assert.IsType<T>(opened);
+		}
+
+		private static T WaitFor<T>(EM_WinType type) where T : BaseWindow
+		{
+			BaseWindow win = null;
+			for (int i = 0; i < 30 && win == null; i++)
+			{
+				Frames(1);
+				win = UIManager.GetInstance().F_GetWindowByType(type);
+			}
+			Frames(2);
+			return Assert.IsType<T>(win);
+		}
+
+		private static void Close(params EM_WinType[] types)
+		{
+			foreach (EM_WinType t in types)
+			{
+				UIManager.GetInstance().F_CloseWin(t);
+			}
+			Frames(2);
+		}
+
+		private static object Field(object owner, string name)
+		{
+			for (Type t = owner.GetType(); t != null; t = t.BaseType)
+			{
+				System.Reflection.FieldInfo f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
+				if (f != null) return f.GetValue(owner);
+			}
+			throw new ArgumentException(name);
+		}
+
+		private static void Click(object owner, string button)
+		{
+			UnityEngine.Component c = (UnityEngine.Component)Field(owner, button);
+			UICamera.Notify(c.gameObject, "OnClick", null);
+		}
+
+		/// <summary>Whether a label under the UI root (a system tip line, a window) shows the text.</summary>
+		private static bool Shown(string text)
+		{
+			for (int i = 0; i < 20; i++)
+			{
+				Frames(1);
+				foreach (UILabel l in UnityEngine.GameObject.Find("GameEnter").GetComponentsInChildren<UILabel>(true))
+				{
+					if (l.text != null && l.text.Contains(text)) return true;
+				}
+			}
+			return false;
+		}
+
+		private static void Records(params RecordBean[] beans)
+		{
+			ResLoadPlayerDungoenMessage msg = new ResLoadPlayerDungoenMessage { fristRecord = "" };
+			msg.beans.AddRange(beans);
+			Deliver(msg);
+		}
+
+		/// <summary>The hero-spirit vault 9101 (raid from level 10, needing grade 1 there) and the raid refusals.</summary>
+		private static void VaultTables()
+		{
+			LoadTables(
+				new[] { "q_dungeon_base", DUNGEON_HEADER, "9101\tHero Spirit Vault\t16\t9101\t0\t10\t999\t\t600000\t\t\t\tSpirits guard relics.\t0\t\t\t\t10000\t3\t\t\t1_9101\t10\t\t0\t0\t0" },
+				new[] { "q_systemmessage", MESSAGE_HEADER, "117075\tA raid needs grade [#s1] in [#s3] first\t0\t999\t0\t" });
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+		}
+
+		// Mop-up: with the grade the raid condition asks for (700198), the hero-spirit window's raid button opens
+		// the raid window, whose OK asks for the raid (700257); the server's raid result (700197) opens the result
+		// window with the exp and the items.
+		[Fact]
+		public void RaidFromTheHeroSpiritWindowSendsTheRaidAndTheResultWindowShowsIt()
+		{
+			VaultTables();
+			EnterAs(9601);
+			Records(new RecordBean { q_group = 9101, count = 2, isComplete = true });
+			ResDungeonAppraiseMessage grades = new ResDungeonAppraiseMessage();
+			grades.appraiseInfo.Add(new RaidAppraiseBean { dungeonId = 9101, appraise = 1 });
+			grades.firstCompletes.Add(9101);
+			Deliver(grades);
+			Assert.Equal(new[] { 9101 }, DungeonMgr.GetInstance().V_Model.V_FirstCompletes);
+			WinEudemonDungeon win = Open<WinEudemonDungeon>(EM_WinType.WinEudemonDungeon);
+			try
+			{
+				Click(win, "m_BtnMopUpDungeon");
+				WinMopUp mopUp = WaitFor<WinMopUp>(EM_WinType.WinMopUp);
+				ReqDungeonRaidMessage req = Sent<ReqDungeonRaidMessage>(700257, () => Click(mopUp, "m_OkBtn"));
+				Assert.Equal(9101, req.dungeonId);
+				ResDungeonRaidMessage result = new ResDungeonRaidMessage { exp = 36000, soul = 120 };
+				result.itemsModelId.Add(1);
+				result.itemsNum.Add(5);
+				Deliver(result);
+				WinMopUpResult done = WaitFor<WinMopUpResult>(EM_WinType.WinMopUpResult);
+				Assert.Equal(MU.Common.Util.F_Num2String(36000), ((UILabel)Field(done, "m_ExpLabel")).text);
+				Assert.Equal(1, ((UIGrid)Field(done, "m_Grid")).transform.childCount);
+			}
+			finally
+			{
+				Close(EM_WinType.WinMopUpResult, EM_WinType.WinMopUp, EM_WinType.WinEudemonDungeon);
+			}
+		}
+
+		// The raid's grade condition: with no grade in the list the server sent, the raid window stays shut and the
+		// refusal names the grade and the dungeon.
+		[Fact]
+		public void RaidWithoutTheGradeItsConditionNeedsIsRefusedWithItsText()
+		{
+			VaultTables();
+			EnterAs(9602);
+			Records(new RecordBean { q_group = 9101, count = 2, isComplete = true });
+			Deliver(new ResDungeonAppraiseMessage());
+			RaidCallBack.OnRaidButtonClick(EM_WinType.WinMopUp, 9101);
+			Assert.True(Shown("A raid needs grade S in Hero Spirit Vault first"));
+			Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMopUp));
+		}
+	}
+}
