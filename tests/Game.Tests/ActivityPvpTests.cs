@@ -7,6 +7,7 @@ using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.UI;
+using MU.UI.activity;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
 
@@ -108,6 +109,88 @@ namespace Game.Tests
 				new[] { "q_systemmessage", MESSAGE_HEADER, "117075\tA raid needs grade [#s1] in [#s3] first\t0\t999\t0\t" });
 			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+		}
+
+		private const string EVENT_HEADER = "q_id:int\tq_value:int\tq_name:str\tq_type:int\tq_type_addition:str\tq_refresh:int\tq_desc:str\tq_group:int\tq_dungeon_id:int\tq_activity_id:int\tq_index:int\tq_score_type:int\tq_score:int\tq_totle_score:int\tq_function_id:int\tq_level:int\tq_max_level:int\tq_pre_txt:str\tq_open_time:str\tq_end_time:str\tq_icon:str\tq_reward_show:str\tq_open_ui:str\tq_close_ui:int\tq_recommand:int\tq_new_active:int\tq_red_id:int\tq_new_open:str\tq_new_end:str\tq_can_help:int\tq_help_score:int\tq_task_id:int\tq_trailer_des:str\tq_activity_id_server:int\tq_activity_id_client:str\tq_interserver:int";
+		private const string REWARD_HEADER = "q_id:int\tq_rewardname:str\tq_value_min:int\tq_icon:str\tq_quality:int\tq_effcet:int\tq_box_icon:str\tq_item:str\tq_desc:str";
+
+		/// <summary>The daily hub's chests (20 and 60 points) and one holiday event (201, up to 20 points).</summary>
+		private static void HubTables()
+		{
+			LoadTables(
+				new[] { "q_active_reward", REWARD_HEADER, "1\tBronze\t20\t\t1\t0\t\t\t", "2\tSilver\t60\t\t1\t0\t\t\t" },
+				new[] { "q_active_event", EVENT_HEADER, "201\t0\tOrc Hunt\t2\t\t0\tSlay orcs\t0\t0\t0\t1\t0\t5\t20" });
+		}
+
+		private static ActivityGiftSubWin GiftStrip(WinActivity win)
+		{
+			return (ActivityGiftSubWin)Field(win, "m_GiftSubWin");
+		}
+
+		private static bool MarkShown(ActivityGiftSubWin strip, int row, string mark)
+		{
+			return strip.transform.Find("m_Grid/" + row + "/" + mark).gameObject.activeSelf;
+		}
+
+		// Daily hub: opening WinActivity asks for the day's activity info (731001); the server's answer (732101)
+		// shows its activity points in the points strip, the claimed chest as claimed and the event's progress.
+		[Fact]
+		public void DailyHubAsksForTheActivityInfoAndShowsTheServersPoints()
+		{
+			HubTables();
+			EnterAs(9611);
+			WinActivity win = null;
+			Assert.NotNull(Sent<ReqBriskInfoMessage>(731001, () => win = Open<WinActivity>(EM_WinType.WinActivity)));
+			try
+			{
+				ResBriskInfoMessage info = new ResBriskInfoMessage { score = 45 };
+				info.brisks.Add(new BriskInfo { id = 201, progress = 3, totality = 5, score = 15, isOpen = true });
+				info.rewards.Add(1);
+				Deliver(info);
+				Frames(2);
+				ActivityGiftSubWin strip = GiftStrip(win);
+				Assert.Equal("45", ((UILabel)Field(strip, "m_CurActiveValLabel")).text);
+				Assert.True(MarkShown(strip, 0, "m_HasGetMark"));
+				Assert.False(MarkShown(strip, 1, "m_CanGetMark"));
+				MU.Scence.Battle.Model.CActivityData data = ActivityMgr.GetInstance().V_Model.F_GetActivityData(201);
+				Assert.Equal(3, data.V_Progress);
+				Assert.Equal(20, data.V_totalActiveVal);
+			}
+			finally
+			{
+				Close(EM_WinType.WinActivity);
+			}
+		}
+
+		// A chest becomes claimable when the points reach its threshold exactly (one event's update, 732102, carries
+		// the new points), and only a claimable chest's click asks for it (731002).
+		[Fact]
+		public void AChestIsClaimableFromItsThresholdAndOnlyThenAskedFor()
+		{
+			HubTables();
+			EnterAs(9612);
+			Deliver(new ResBriskInfoMessage { score = 10 });
+			WinActivity win = Open<WinActivity>(EM_WinType.WinActivity);
+			try
+			{
+				ActivityGiftSubWin strip = GiftStrip(win);
+				Assert.False(MarkShown(strip, 0, "m_CanGetMark"));
+				Deliver(new ResBriskInfoOneMessage { brisk = new BriskInfo { id = 201, progress = 4, totality = 5, score = 20, isOpen = true }, score = 20 });
+				Frames(2);
+				Assert.Equal("20", ((UILabel)Field(strip, "m_CurActiveValLabel")).text);
+				Assert.True(MarkShown(strip, 0, "m_CanGetMark"));
+				Assert.False(MarkShown(strip, 1, "m_CanGetMark"));
+				ReqBriskRewardMessage req = Sent<ReqBriskRewardMessage>(731002, () =>
+				{
+					UICamera.Notify(strip.transform.Find("m_Grid/1").gameObject, "OnClick", null);
+					UICamera.Notify(strip.transform.Find("m_Grid/0").gameObject, "OnClick", null);
+				});
+				Assert.Equal(1, req.rewardId);
+			}
+			finally
+			{
+				Close(EM_WinType.WinActivity);
+			}
 		}
 
 		// Mop-up: with the grade the raid condition asks for (700198), the hero-spirit window's raid button opens

@@ -10,8 +10,8 @@ namespace MU.UI.activity
 	/// <summary>
 	/// Gift strip of the events window: one ActivityGiftItem per activity-value reward
 	/// (CActiveReward), the player's current activity value, and a claimed reward's countdown.
-	/// The items are built from the config on first show; a claim (F_OnRewardChange) refreshes
-	/// every item's state and plays the claimed item's click effect.
+	/// The items are built from the config on first show; the server's points (ActivityValChange) and a
+	/// claim (F_OnRewardChange) refresh every item's state, a claim also plays the claimed item's click effect.
 	/// </summary>
 	public class ActivityGiftSubWin : ActivitySubWinBase
 	{
@@ -29,12 +29,20 @@ namespace MU.UI.activity
 
 		void OnEnable()
 		{
+			ActivityMgr.GetInstance().V_Model.AddEventHandlerEx(MU.Define.EM_ActivityEvent.ActivityValChange, OnActivityValChange);
 			F_RefreshAll();
 		}
 
 		void OnDisable()
 		{
+			ActivityMgr.GetInstance().V_Model.RemoveEventHandleEx(MU.Define.EM_ActivityEvent.ActivityValChange, OnActivityValChange);
 			CancelInvoke("UpdateLeaveTime");
+		}
+
+		/// <summary>The server's activity points or claimed rewards changed (the daily hub's brisk info).</summary>
+		void OnActivityValChange(params object[] args)
+		{
+			F_RefreshAll();
 		}
 
 		/// <summary>

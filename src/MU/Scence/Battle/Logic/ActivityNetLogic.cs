@@ -39,6 +39,9 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(700202, typeof(ResWorldLevelMessage), OnWorldLevel);
 			pool.F_Register(700224, typeof(ResActivityTreasureMessage), OnActivityTreasure);
 			pool.F_Register(731003, typeof(ResBriskRewardMessage), OnBriskReward);
+			pool.F_Register(731006, typeof(ResBriskActivityMessage), OnBriskActivity);
+			pool.F_Register(732101, typeof(ResBriskInfoMessage), OnBriskInfo);
+			pool.F_Register(732102, typeof(ResBriskInfoOneMessage), OnBriskInfoOne);
 			pool.F_Register(736109, typeof(ResCollectWordMessage), OnCollectWord);
 			pool.F_Register(736110, typeof(ResCollectWordExchangeMessage), OnCollectWordExchange);
 			pool.F_Register(738001, typeof(ResSevenRewardMessage), OnSevenReward);
@@ -239,6 +242,25 @@ namespace MU.Scence.Battle.Logic
 			Model.Refresh(EM_ActivityEvent.AddReward, id);
 		}
 
+		private void OnBriskInfo(Message msg)
+		{
+			ResBriskInfoMessage m = (ResBriskInfoMessage)msg;
+			Model.F_SetBriskInfo(m.score, m.brisks, m.rewards);
+		}
+
+		private void OnBriskInfoOne(Message msg)
+		{
+			ResBriskInfoOneMessage m = (ResBriskInfoOneMessage)msg;
+			Model.F_SetBriskInfoOne(m.brisk, m.score);
+		}
+
+		/// <summary>The player's "always show this event" choice (the event id, chosen or not).</summary>
+		private void OnBriskActivity(Message msg)
+		{
+			ResBriskActivityMessage m = (ResBriskActivityMessage)msg;
+			Model.Refresh(EM_ActivityEvent.BriskStateChange, m.briskId, m.status);
+		}
+
 		private void OnCollectWord(Message msg)
 		{
 			ResCollectWordMessage m = (ResCollectWordMessage)msg;
@@ -416,10 +438,10 @@ namespace MU.Scence.Battle.Logic
 			F_ReqActivityReceiveAward(activityId, type);
 		}
 
-		/// <summary>The daily hub's refresh when WinActivity opens.</summary>
+		/// <summary>The daily hub's refresh when WinActivity opens (ReqBriskInfo 731001; the reply is ResBriskInfo 732101).</summary>
 		public void F_ReqActivityInfo()
 		{
-			NoMessage("daily activity info");
+			Send(new ReqBriskInfoMessage());
 		}
 
 		public void F_ReqActivityReceiveAward(int activityId, byte type)

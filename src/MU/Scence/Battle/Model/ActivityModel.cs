@@ -88,6 +88,7 @@ namespace MU.Scence.Battle.Model
 
 		public bool V_IsShowTip;
 		public bool V_HasOpenedPanel;
+		/// <summary>The player's activity points of the day (the daily hub's brisk score).</summary>
 		public int V_CurActiveVal;
 		public string V_IosDownUrl = string.Empty;
 		public List<OperateActivityInfo> V_SpecialActivityList;
@@ -422,6 +423,46 @@ namespace MU.Scence.Battle.Model
 			InvestVipExaltedInfo info;
 			V_VIPInvests.TryGetValue(day, out info);
 			return info;
+		}
+		#endregion
+
+		#region daily hub (brisk)
+		/// <summary>
+		/// The daily hub's state (ResBriskInfo 732101): the activity points, each event's progress and the
+		/// activity rewards already claimed. The event lists redraw on ActivityInfo, the points and rewards on
+		/// ActivityValChange.
+		/// </summary>
+		public void F_SetBriskInfo(int score, List<BriskInfo> brisks, List<int> rewards)
+		{
+			V_CurActiveVal = score;
+			foreach (BriskInfo b in brisks) SetBrisk(b);
+			V_Rewards = new List<int>(rewards);
+			Refresh(EM_ActivityEvent.ActivityInfo);
+			Refresh(EM_ActivityEvent.ActivityValChange);
+		}
+
+		/// <summary>One event's progress changed (ResBriskInfoOne 732102), with the day's points.</summary>
+		public void F_SetBriskInfoOne(BriskInfo brisk, int score)
+		{
+			V_CurActiveVal = score;
+			SetBrisk(brisk);
+			Refresh(EM_ActivityEvent.ActivityInfo);
+			Refresh(EM_ActivityEvent.ActivityValChange);
+		}
+
+		/// <summary>An event's data (keyed by its q_active_event id); the points it can give are its q_totle_score.</summary>
+		private void SetBrisk(BriskInfo b)
+		{
+			CActivityData data = F_GetActivityData(b.id);
+			data.V_Progress = b.progress;
+			data.V_TotalCnt = b.totality;
+			data.V_ActiveVal = b.score;
+			data.V_IsFinish = b.isComplete;
+			data.V_IsOpen = b.isOpen;
+			data.SetDot(b.isDot);
+			data.SetCoolTime(b.coolTime);
+			CActiveEvent cfg = DBMgr.GetInstance().V_ActivityConfigDB.F_GetActivityEventInfo(b.id);
+			data.V_totalActiveVal = cfg != null ? cfg.q_totle_score : 0;
 		}
 		#endregion
 
