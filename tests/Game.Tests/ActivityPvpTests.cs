@@ -159,6 +159,7 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinActivity);
+				Deliver(new ResBriskInfoMessage());
 			}
 		}
 
@@ -190,6 +191,74 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinActivity);
+				Deliver(new ResBriskInfoMessage());
+			}
+		}
+
+		/// <summary>The project's shipped tables of these names (Assets/Config), loaded as the start-up does.</summary>
+		private static void AssetTables(params string[] pNames)
+		{
+			System.Collections.Generic.List<string[]> tables = new System.Collections.Generic.List<string[]>();
+			foreach (string name in pNames)
+			{
+				System.Collections.Generic.List<string> table = new System.Collections.Generic.List<string> { name };
+				table.AddRange(System.IO.File.ReadAllLines(System.IO.Path.Combine(UnityEngine.Application.dataPath, "Config", name + ".txt")));
+				tables.Add(table.ToArray());
+			}
+			LoadTables(tables.ToArray());
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+		}
+
+		private static ResFlopDataMessage FlopData()
+		{
+			ResFlopDataMessage msg = new ResFlopDataMessage { activeTimeString = "2020-01-01 00:00:00|2030-12-31 23:59:59", count = 0, cost = 20 };
+			msg.fu_awardsInfo.Add(new AwardsInfo { rewards = "1_2_1" });
+			msg.fu_awardsInfo.Add(new AwardsInfo { rewards = "2_2_1" });
+			for (int i = 1; i <= 3; i++)
+			{
+				msg.flopInfos.Add(new MU.Data.Net.CardInfo { index = i, awardsInfo = new AwardsInfo { rewards = "" } });
+			}
+			return msg;
+		}
+
+		// Collect-fu: the flop panel (129201, asked for by the main UI's button) shows its price and cards; a
+		// face-down card's click flops it at that price (129002), and the answer (129202) opens the card with its
+		// award and the next price.
+		[Fact]
+		public void CollectFuFlopsACardAtItsPriceAndTheAnswerOpensIt()
+		{
+			AssetTables("q_global", "q_activities", "q_item");
+			EnterAs(9621);
+			Deliver(new ResItemInfosMessage { cellNum = 25 });
+			Deliver(new ResGoldChangeMessage { gold = 500 });
+			Deliver(FlopData());
+			WinCollectFu win = Open<WinCollectFu>(EM_WinType.WinCollectFu);
+			try
+			{
+				Deliver(FlopData());
+				Frames(2);
+				PanelCollectFu panel = win.GetComponentInChildren<PanelCollectFu>();
+				Assert.Equal("20", ((UILabel)Field(panel, "m_Price")).text);
+				ActivityMgr.GetInstance().V_Model.F_SetWinCollectFuAlertShow(false);
+				UnityEngine.Transform cards = ((UnityEngine.GameObject)Field(panel, "m_CardGrid")).transform;
+				Assert.Equal(3, cards.childCount);
+				ReqDoFlopMessage req = Sent<ReqDoFlopMessage>(129002, () => UICamera.Notify(cards.GetChild(1).gameObject, "OnClick", null));
+				Assert.Equal(2, req.index);
+				Assert.Equal(20, req.cost);
+				Deliver(new ResDoFlopMessage { successIndex = 2, cost = 30, cardInfo = new MU.Data.Net.CardInfo { index = 2, state = 2, awardsInfo = new AwardsInfo { rewards = "1_5_1" } } });
+				Frames(2);
+				Assert.Equal("30", ((UILabel)Field(panel, "m_Price")).text);
+				Assert.Equal(2, ActivityMgr.GetInstance().V_Model.F_GetCollectFuInfo().Card[1].State);
+				Assert.Equal("5", cards.GetChild(1).Find("m_Item/m_NumLabel").GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				Close(EM_WinType.WinCollectFu);
+				ActivityMgr.GetInstance().V_Model.F_SetCollectFuInfo(null);
+				Deliver(new ResItemInfosMessage());
 			}
 		}
 
@@ -225,6 +294,8 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinMopUpResult, EM_WinType.WinMopUp, EM_WinType.WinEudemonDungeon);
+				Deliver(new ResDungeonAppraiseMessage());
+				Records();
 			}
 		}
 
@@ -240,6 +311,7 @@ namespace Game.Tests
 			RaidCallBack.OnRaidButtonClick(EM_WinType.WinMopUp, 9101);
 			Assert.True(Shown("A raid needs grade S in Hero Spirit Vault first"));
 			Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMopUp));
+			Records();
 		}
 	}
 }

@@ -113,10 +113,10 @@ namespace MU.Common
 			pLabel.height = Mathf.Max(1, pLineCount) * (pLabel.fontSize + pSpacing);
 		}
 
-		/// <summary>Seconds left until an end time (seconds since 1970), never below 0.</summary>
+		/// <summary>Seconds left until an end time (seconds since 1970), never below 0 and at most int.MaxValue (a far close time).</summary>
 		public static int F_RemainSec(long pEndTime)
 		{
-			return (int)Math.Max(0, pEndTime - Scence.Battle.BattleMgr.V_ServerTime);
+			return (int)Math.Min(int.MaxValue, Math.Max(0, pEndTime - Scence.Battle.BattleMgr.V_ServerTime));
 		}
 
 		/// <summary>The time left until a close time (seconds since 1970), as RoudTiemTextForSecs.</summary>

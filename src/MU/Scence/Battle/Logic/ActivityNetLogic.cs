@@ -3,6 +3,7 @@ namespace MU.Scence.Battle.Logic
 	using System.Collections.Generic;
 	using Core.Net.Sockets;
 	using MU.Data.Net;
+	using MU.Common;
 	using MU.Define;
 	using MU.Scence.Battle.Model;
 
@@ -38,6 +39,8 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(700141, typeof(ResActivityNationalShopMessage), OnNationalShop);
 			pool.F_Register(700202, typeof(ResWorldLevelMessage), OnWorldLevel);
 			pool.F_Register(700224, typeof(ResActivityTreasureMessage), OnActivityTreasure);
+			pool.F_Register(129201, typeof(ResFlopDataMessage), OnFlopData);
+			pool.F_Register(129202, typeof(ResDoFlopMessage), OnDoFlop);
 			pool.F_Register(731003, typeof(ResBriskRewardMessage), OnBriskReward);
 			pool.F_Register(731006, typeof(ResBriskActivityMessage), OnBriskActivity);
 			pool.F_Register(732101, typeof(ResBriskInfoMessage), OnBriskInfo);
@@ -259,6 +262,58 @@ namespace MU.Scence.Battle.Logic
 		{
 			ResBriskActivityMessage m = (ResBriskActivityMessage)msg;
 			Model.Refresh(EM_ActivityEvent.BriskStateChange, m.briskId, m.status);
+		}
+
+		/// <summary>
+		/// Collect-fu (the card flop): the activity time ("start|end"), the price of a flop, the fu collected, the
+		/// fu rewards and the cards; the seconds left run to the end of the activity time.
+		/// </summary>
+		private void OnFlopData(Message msg)
+		{
+			ResFlopDataMessage m = (ResFlopDataMessage)msg;
+			CollectFuInfo info = new CollectFuInfo();
+			info.ActivityTime = m.activeTimeString;
+			info.Price = m.cost;
+			info.FuNum = m.count;
+			info.AwardList = new List<string>();
+			foreach (AwardsInfo a in m.fu_awardsInfo) info.AwardList.Add(a.rewards);
+			info.Card = new List<MU.Scence.Battle.Model.CardInfo>();
+			foreach (MU.Data.Net.CardInfo c in m.flopInfos) info.Card.Add(ToCard(c));
+			info.LeftSeconds = Util.F_ConvertDateTimeInt(System.Convert.ToDateTime(m.activeTimeString.Split('|')[1])) - BattleMgr.V_ServerTime;
+			Model.F_SetCollectFuInfo(info);
+		}
+
+		/// <summary>A card flopped: the card turns (a fu or its award), a fu adds to those collected, the next flop's price.</summary>
+		private void OnDoFlop(Message msg)
+		{
+			ResDoFlopMessage m = (ResDoFlopMessage)msg;
+			CollectFuInfo info = Model.F_GetCollectFuInfo();
+			if (info == null)
+			{
+				return;
+			}
+			info.Price = m.cost;
+			for (int i = 0; i < info.Card.Count; i++)
+			{
+				if (info.Card[i].Id == m.cardInfo.index)
+				{
+					info.Card[i] = ToCard(m.cardInfo);
+				}
+			}
+			if (m.cardInfo.fuZi > 0)
+			{
+				info.FuNum++;
+			}
+			Model.F_SetCollectFuInfo(info);
+		}
+
+		private static MU.Scence.Battle.Model.CardInfo ToCard(MU.Data.Net.CardInfo c)
+		{
+			MU.Scence.Battle.Model.CardInfo card = new MU.Scence.Battle.Model.CardInfo();
+			card.Id = c.index;
+			card.State = (byte)c.state;
+			card.Award = c.awardsInfo != null ? c.awardsInfo.rewards : null;
+			return card;
 		}
 
 		private void OnCollectWord(Message msg)
@@ -695,9 +750,20 @@ namespace MU.Scence.Battle.Logic
 
 		public void F_ReqPreviewFlashSale() { Send(new ReqPreviewMSGoodsListMessage()); }
 		public void F_ReqRefreshFlashSale() { Send(new ReqMSRefreshStockMessage()); }
-		public void F_ReqCollectFuMessage() { NoMessage("collect-fu panel"); }
-		public void F_ReqOpenCard(int no, int price) { NoMessage("collect-fu open card " + no); }
-		public void F_ReqChooseReward(int rewardId, int pos) { NoMessage("choose reward " + rewardId); }
+		/// <summary>Collect-fu: the flop panel (ReqFlopData 129001; the reply is ResFlopData 129201).</summary>
+		public void F_ReqCollectFuMessage() { Send(new ReqFlopDataMessage()); }
+
+		/// <summary>Collect-fu: flop card no at the price shown (ReqDoFlop 129002; the reply is ResDoFlop 129202).</summary>
+		public void F_ReqOpenCard(int no, int price)
+		{
+			ReqDoFlopMessage msg = new ReqDoFlopMessage();
+			msg.index = no;
+			msg.cost = price;
+			Send(msg);
+		}
+
+		/// <summary>Carnival: claim the chosen one (pos 1 or 2) of a reward's two awards, as a floor reward of that slot.</summary>
+		public void F_ReqChooseReward(int rewardId, int pos) { F_ReqCarnivalReward(rewardId, pos); }
 		public void F_GetEragonActivityGift(int index) { NoMessage("red-pack gift " + index); }
 		#endregion
 	}

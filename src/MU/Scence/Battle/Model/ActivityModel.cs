@@ -494,6 +494,7 @@ namespace MU.Scence.Battle.Model
 			{
 				info.isPlay = m_CollectFuInfo.isPlay;
 				info.isShow = m_CollectFuInfo.isShow;
+				info.isCanOpen = m_CollectFuInfo.isCanOpen;
 				info.AnimeTag = m_CollectFuInfo.AnimeTag;
 			}
 			m_CollectFuInfo = info;
