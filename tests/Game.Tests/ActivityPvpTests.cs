@@ -209,6 +209,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
 		}
 
@@ -259,6 +260,230 @@ namespace Game.Tests
 				Close(EM_WinType.WinCollectFu);
 				ActivityMgr.GetInstance().V_Model.F_SetCollectFuInfo(null);
 				Deliver(new ResItemInfosMessage());
+			}
+		}
+
+		// Arena result: the fight's result (700008) opens WinArenaDone with the exp, the score and the bonus of the
+		// win streak (global 417: 3 wins give 5%).
+		[Fact]
+		public void ArenaResultOpensTheResultWindowWithTheStreakBonus()
+		{
+			AssetTables("q_global", "q_dungeon_base");
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			EnterAs(9631);
+			Deliver(new ResFightImageResultMessage { success = true, continuous = 3, exp = 800, extraExp = 200, score = 25, extraScore = 5 });
+			WinArenaDone done = WaitFor<WinArenaDone>(EM_WinType.WinArenaDone);
+			try
+			{
+				Assert.True(((UnityEngine.GameObject)Field(done, "m_goSuccess")).activeSelf);
+				Assert.False(((UnityEngine.GameObject)Field(done, "m_goFail")).activeSelf);
+				Assert.Equal(string.Format(Localization.Get("design_Arena_SeriesWinTitle"), 3, 5), ((UILabel)Field(done, "m_LblAwardDetail")).text);
+				Assert.Contains("(+200)", ((UILabel)Field(done, "m_LblExp")).text);
+			}
+			finally
+			{
+				Close(EM_WinType.WinArenaDone);
+			}
+		}
+
+		// With no attempts left the arena's enter button takes no touch (its collider off) and is greyed.
+		[Fact]
+		public void ArenaWithoutAttemptsLeftTurnsItsEnterButtonOff()
+		{
+			AssetTables("q_global", "q_dungeon_base", "q_active_event");
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			EnterAs(9632);
+			WinArena win = Open<WinArena>(EM_WinType.WinArena);
+			try
+			{
+				win.F_Refresh(new ResFightImagePanelMessage { leftTimes = 0, open = true, openToday = true });
+				UIButton enter = (UIButton)Field(win, "m_BtnEnter");
+				Assert.False(enter.GetComponent<UnityEngine.Collider>().enabled);
+				Assert.Equal("tongyong_0001", enter.GetComponentInChildren<UISprite>(true).spriteName);
+			}
+			finally
+			{
+				Close(EM_WinType.WinArena);
+			}
+		}
+
+		// Kaifu: once the power ranking has ended, only the player's rank band shows its reward as claimable; its mark
+		// claims it (700014 with the rank reward type) and the server's claimed state (700015) shows it claimed.
+		[Fact]
+		public void KaiFuRewardOfTheEndedRankingIsClaimedFromItsMark()
+		{
+			AssetTables("q_global", "q_activities", "q_active_event", "q_item");
+			EnterAs(9633);
+			ResActivityAwardPanelMessage ended = new ResActivityAwardPanelMessage { activityId = 20003, myRank = 3, myRankValue = 52000, endTimestamp = 0, rankAward = 1, guildName = "" };
+			Deliver(ended);
+			MU.UI.kaifu.WinKaiFuActivity win = Open<MU.UI.kaifu.WinKaiFuActivity>(EM_WinType.WinKaiFuActivity);
+			try
+			{
+				MU.UI.kaifu.PanelKaiFuFightpower panel = null;
+				for (int i = 0; i < 200 && panel == null; i++)
+				{
+					Frames(1);
+					panel = win.GetComponentInChildren<MU.UI.kaifu.PanelKaiFuFightpower>();
+				}
+				Frames(2);
+				UnityEngine.Transform rows = ((UIGrid)Field(panel, "m_Grid")).transform;
+				Assert.Equal(3, rows.childCount);
+				UnityEngine.Transform band = rows.GetChild(1);
+				Assert.True(band.Find("m_CanGetMark").gameObject.activeSelf);
+				Assert.False(band.Find("m_HasGetMark").gameObject.activeSelf);
+				Assert.True(rows.GetChild(0).Find("m_NotReachMark").gameObject.activeSelf);
+				Assert.False(rows.GetChild(0).Find("m_CanGetMark").gameObject.activeSelf);
+				ReqActivityReceiveAwardMessage req = Sent<ReqActivityReceiveAwardMessage>(700014, () => UICamera.Notify(band.Find("m_CanGetMark").gameObject, "OnClick", null));
+				Assert.Equal(20003, req.activityId);
+				Assert.Equal((byte)EM_KaiFuRewardType.Rank, req.type);
+				Deliver(new ResActivityAwardPanelMessage { activityId = 20003, myRank = 3, myRankValue = 52000, endTimestamp = 0, rankAward = 2, guildName = "" });
+				Frames(2);
+				Assert.True(band.Find("m_HasGetMark").gameObject.activeSelf);
+				Assert.False(band.Find("m_CanGetMark").gameObject.activeSelf);
+			}
+			finally
+			{
+				Close(EM_WinType.WinKaiFuActivity);
+			}
+		}
+
+		// Limited-time offers: picking an offer in the list shows it; buying one with none left is refused with
+		// q_systemmessage 110009 (and nothing goes to the payment).
+		[Fact]
+		public void ASoldOutOfferPickedFromTheListIsRefusedWithItsText()
+		{
+			AssetTables("q_global", "q_systemmessage", "q_item");
+			EnterAs(9634);
+			WinLimitTimeActivity win = Open<WinLimitTimeActivity>(EM_WinType.WinLimitTimeActivity);
+			try
+			{
+				ResRmbShopPanelMessage panel = new ResRmbShopPanelMessage { duration = 7200 };
+				panel.limitIds.Add(30102);
+				panel.limitLefts.Add(0);
+				panel.items.Add(new RmbShopItemInfo { q_sell = 1, q_pay = "6", q_first_charge = 30101, q_name = "Starter Pack", q_reward_exhibition = "1_5_1_0", q_product_ID = "" });
+				panel.items.Add(new RmbShopItemInfo { q_sell = 2, q_pay = "30", q_first_charge = 30102, q_name = "Hero Pack", q_reward_exhibition = "1_20_1_0", q_product_ID = "" });
+				win.F_RefreshRemainTime(panel);
+				Frames(1);
+				UICamera.Notify(((UIGrid)Field(win, "m_LeftGrid")).transform.GetChild(1).gameObject, "OnClick", null);
+				Assert.Equal("Hero Pack", ((UILabel)Field(win, "m_TitleLab")).text);
+				win.OnClickBuy();
+				Assert.True(Shown("This offer is sold out"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinLimitTimeActivity);
+			}
+		}
+
+		// Truth or dare: a question (737101) fills the four answers from q_truthwords; picking one sends it
+		// (737001, operation 0), and the answer (737104) marks the right one.
+		[Fact]
+		public void TruthOrDareQuestionShowsItsAnswersAndThePickedOneIsSent()
+		{
+			AssetTables("q_global", "q_systemmessage", "q_truthwords");
+			DBMgr.GetInstance().V_SincereWordsConfigDB.F_InitConfigInfo();
+			EnterAs(9635);
+			Deliver(new MU.Data.Net.ResTruthAdventurePanelMessage { total = 10, score = 35, countdown = 20 });
+			WinSincereWords win = WaitFor<WinSincereWords>(EM_WinType.WinSincereWords);
+			try
+			{
+				Deliver(new MU.Data.Net.ResTruthAdventureStartMessage { total = 10, index = 1, countdown = 15, question = 1 });
+				UnityEngine.Transform second = win.transform.Find("m_Answers/A2");
+				Assert.Equal("The horse", second.Find("m_LblAnswer").GetComponent<UILabel>().text);
+				Assert.Equal("What would you save first from a burning castle?", ((UILabel)Field(win, "m_LblQuestion")).text);
+				ReqTruthAdventureOperationMessage req = Sent<ReqTruthAdventureOperationMessage>(737001, () => UICamera.Notify(second.Find("m_BtnAnswerSelect").gameObject, "OnClick", null));
+				Assert.Equal(0, req.type);
+				Assert.Equal(2, req.param2);
+				Deliver(new MU.Data.Net.ResTruthAdventureAnswerMessage { answer = 2, chosen = 2 });
+				Assert.True(second.Find("m_RightSign").gameObject.activeSelf);
+				Assert.False(win.transform.Find("m_Answers/A1/m_RightSign").gameObject.activeSelf);
+			}
+			finally
+			{
+				Close(EM_WinType.WinSincereWords);
+			}
+		}
+
+		// Find your sister: a stage (736101) shows the bank's targets from q_hawkeye_*; the ready page's touch starts
+		// the search (736007), which lays out the bank's items; touching one asks about it (736002), and the next state
+		// shows the target found.
+		[Fact]
+		public void FindYourSisterSearchLaysOutTheBankAndATouchedItemIsAskedAbout()
+		{
+			AssetTables("q_global", "q_hawkeye_answer", "q_hawkeye_source", "q_hawkeye_bank");
+			DBMgr.GetInstance().V_HawkeyeConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HawkeyeConfigDB.F_InitConfigInfo();
+			EnterAs(9636);
+			ResFindYourSisterMainUIMessage stage = new ResFindYourSisterMainUIMessage { bank = 1, currStage = 1, total = 3, countDown = 3, endCountdown = 60 };
+			stage.condition.Add(1);
+			stage.progress.Add(0);
+			Deliver(stage);
+			WinHawkeye win = WaitFor<WinHawkeye>(EM_WinType.WinHawkeye);
+			try
+			{
+				Assert.True(Shown("Golden Sister"));
+				Assert.NotNull(Sent<ReqFindYourSisterStartMessage>(736007, () => UICamera.Notify(win.transform.Find("m_PanelReady/m_Trigger").gameObject, "OnClick", null)));
+				Assert.Equal(3, win.V_IconCount);
+				PanelIconHawkeye gold = null;
+				foreach (PanelIconHawkeye icon in win.GetComponentsInChildren<PanelIconHawkeye>())
+				{
+					if (((UISprite)Field(icon, "m_SpIcon")).spriteName == "sister_gold") gold = icon;
+				}
+				ReqFindYourSisterClickMessage req = Sent<ReqFindYourSisterClickMessage>(736002, () => UICamera.Notify(gold.gameObject, "OnClick", null));
+				Assert.Equal(1, req.targetId);
+				ResFindYourSisterMainUIMessage found = new ResFindYourSisterMainUIMessage { bank = 1, currStage = 1, total = 3, endCountdown = 55 };
+				found.condition.Add(1);
+				found.progress.Add(1);
+				Deliver(found);
+				Assert.Equal("Golden Sister 1", ((UILabel)Field(win, "m_LblProgress")).text);
+			}
+			finally
+			{
+				Close(EM_WinType.WinHawkeye);
+			}
+		}
+
+		// Boss home without VIP: the boss-home tip's button does not ask to enter; WinHomeBossAlert says the boss
+		// home is for VIP players only.
+		[Fact]
+		public void BossHomeWithoutVipIsRefusedWithTheVipAlert()
+		{
+			AssetTables("q_global", "q_map", "q_monster", "q_monster_boss");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			EnterAs(9637);
+			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			MU.Manager.SceneMgr.GetInstance().F_SetCurrentMapId(100001);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 0, realLevel = 0 } });
+			UnityEngine.GameObject holder = new UnityEngine.GameObject("PanelMainUITip");
+			holder.SetActive(false);
+			holder.AddComponent<PanelMainUITip>().F_ShowHomeBoss(2002);
+			MainUIShortCutTips tip = null;
+			try
+			{
+				for (int i = 0; i < 30 && tip == null; i++)
+				{
+					Frames(1);
+					foreach (MainUIShortCutTips t in UnityEngine.Object.FindObjectsOfType(typeof(MainUIShortCutTips)))
+					{
+						if (t.gameObject.activeInHierarchy && t.transform.Find("m_BtnBossHome").gameObject.activeSelf) tip = t;
+					}
+				}
+				Frames(1);
+				UICamera.Notify(tip.transform.Find("m_BtnBossHome").gameObject, "OnClick", null);
+				WinHomeBossAlert alert = WaitFor<WinHomeBossAlert>(EM_WinType.WinHomeBossAlert);
+				Assert.Equal(Localization.Get("design_bosshome_vip1"), ((UILabel)Field(alert, "m_DescLabel")).text);
+				Assert.False(((UIButton)Field(alert, "m_OkBtn")).gameObject.activeSelf);
+			}
+			finally
+			{
+				Close(EM_WinType.WinHomeBossAlert);
+				if (tip != null) UnityEngine.Object.Destroy(tip.gameObject);
+				UnityEngine.Object.Destroy(holder);
+				MU.Manager.SceneMgr.GetInstance().F_ClearCurrentMapInfo();
+				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
+				Frames(1);
 			}
 		}
 
