@@ -487,6 +487,61 @@ namespace Game.Tests
 			}
 		}
 
+		// Find treasure: the draw page's warehouse entry asks for the storage (528203) and opens the warehouse, which
+		// shows the server's stored items (528211).
+		[Fact]
+		public void TreasureWarehouseEntryAsksForTheStorageAndShowsTheStoredItems()
+		{
+			AssetTables("q_global", "q_item");
+			EnterAs(9641);
+			MU.UI.FindTreasure.PanelFindTreasure page = new UnityEngine.GameObject("PanelFindTreasure").AddComponent<MU.UI.FindTreasure.PanelFindTreasure>();
+			try
+			{
+				Assert.NotNull(Sent<ReqStorageInfoMessage>(528203, page.OnClickWarehouse));
+				ResStorageInfoMessage storage = new ResStorageInfoMessage();
+				storage.grids.Add(new FindTreasureGrid { idx = 0, itemInfo = new ItemInfo { itemId = 910001, itemModelId = 1, num = 2 } });
+				Deliver(storage);
+				MU.UI.FindTreasure.WinTreasureWarehouse win = WaitFor<MU.UI.FindTreasure.WinTreasureWarehouse>(EM_WinType.WinTreasureWarehouse);
+				Frames(2);
+				Assert.True(Shown("Apple"));
+				Assert.Single(MU.UI.FindTreasure.FindTreasureMgr.GetInstance().v_model.V_WarehouseItemList);
+			}
+			finally
+			{
+				Close(EM_WinType.WinTreasureWarehouse);
+				UnityEngine.Object.Destroy(page.gameObject);
+				Deliver(new ResStorageInfoMessage());
+			}
+		}
+
+		// Score shop: goods cost their q_fraction score; with too little score the exchange is refused with its text;
+		// with enough it asks for the goods (528205), and the answer's score (528213) is shown.
+		[Fact]
+		public void ScoreShopExchangesOnlyWhatTheScoreCovers()
+		{
+			AssetTables("q_global", "q_item", "q_fraction");
+			DBMgr.GetInstance().V_CLotteryShowConfigDb.F_InitConfigInfo();
+			EnterAs(9642);
+			Deliver(new ResScoreMessage { score = 120 });
+			MU.UI.FindTreasure.WinScoreShop win = Open<MU.UI.FindTreasure.WinScoreShop>(EM_WinType.WinScoreShop);
+			try
+			{
+				UnityEngine.Transform goods = ((UIGrid)Field(win, "m_grid")).transform;
+				Assert.Equal("120", ((UILabel)Field(win, "m_scoreLabel")).text);
+				UICamera.Notify(goods.Find("2/m_btnChange").gameObject, "OnClick", null);
+				Assert.True(Shown(Localization.Get("monsterbook_score")));
+				ReqExchangeMessage req = Sent<ReqExchangeMessage>(528205, () => UICamera.Notify(goods.Find("1/m_btnChange").gameObject, "OnClick", null));
+				Assert.Equal(1, req.itemId);
+				Deliver(new ResExchangeMessage { score = 70, itemModelId = 2 });
+				Assert.Equal("70", ((UILabel)Field(win, "m_scoreLabel")).text);
+			}
+			finally
+			{
+				Close(EM_WinType.WinScoreShop);
+				Deliver(new ResScoreMessage());
+			}
+		}
+
 		// Mop-up: with the grade the raid condition asks for (700198), the hero-spirit window's raid button opens
 		// the raid window, whose OK asks for the raid (700257); the server's raid result (700197) opens the result
 		// window with the exp and the items.

@@ -17,6 +17,8 @@ namespace MU.UI.FindTreasure
 	/// (global config 1401 / 1402, "itemId_count") with the key items held, and the server's
 	/// log. The draw buttons send ReqFindTreasure; the result (model event FindTreasureResult)
 	/// opens the result window with the drawn items, which can draw again through this panel.
+	/// Two entries lead on: the warehouse (the drawn items kept for the player, WinTreasureWarehouse,
+	/// after asking for the storage) and the score shop (the hunt score exchanged, WinScoreShop).
 	/// </summary>
 	public class PanelFindTreasure : BaseTabPanel
 	{
@@ -170,6 +172,17 @@ namespace MU.UI.FindTreasure
 		{
 			m_bTen = true;
 			FindTreasureMgr.GetInstance().v_net.SendReqFindTreasureMessage(TYPE_TEN);
+		}
+
+		public void OnClickWarehouse()
+		{
+			FindTreasureMgr.GetInstance().v_net.SendReqStorageInfoMessage();
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinTreasureWarehouse);
+		}
+
+		public void OnClickScoreShop()
+		{
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinScoreShop);
 		}
 	}
 }
