@@ -30,6 +30,8 @@ namespace Game.Tests
 			{
 				EnterFrameManager.GetInstance().F_Update();
 				UnityEngine.EngineLoop.RunFrame();
+				// GameEnter's Update drives the timers.
+				Core.Timer.TimerHeap.Tick();
 				Thread.Sleep(5);
 			}
 		}
@@ -539,6 +541,77 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.WinScoreShop);
 				Deliver(new ResScoreMessage());
+			}
+		}
+
+		// Boss details: the boss list picks by default the boss whose dungeon (q_monster_boss q_dungeon_id) has the
+		// highest entry level the player has reached, and shows its name, HP and drops; touching another head centres
+		// it in the list, which selects that boss.
+		[Fact]
+		public void BossListSelectsByDungeonLevelAndATouchedHeadShowsItsDetails()
+		{
+			AssetTables("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_item");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			EnterAs(9643);
+			MU.UI.Boss.WinMonsterBoss win = Open<MU.UI.Boss.WinMonsterBoss>(EM_WinType.WinMonsterBoss);
+			try
+			{
+				MU.UI.Boss.PanelPrivateBoss panel = null;
+				for (int i = 0; i < 200 && panel == null; i++)
+				{
+					Frames(1);
+					panel = win.GetComponentInChildren<MU.UI.Boss.PanelPrivateBoss>();
+				}
+				Frames(5);
+				UILabel name = (UILabel)Field(panel, "m_NameLabel");
+				Assert.StartsWith("Red Dragon", name.text);
+				Assert.Equal("300000", ((UILabel)Field(panel, "m_HPLabel")).text);
+				UnityEngine.Transform heads = ((UIGrid)Field(panel, "m_Grid")).transform;
+				Assert.True(heads.Find("2002/m_Selected").gameObject.activeSelf);
+				UICamera.Notify(heads.Find("2001").gameObject, "OnClick", null);
+				Frames(2);
+				Assert.StartsWith("Golden Dragon", name.text);
+				Assert.Equal("500000", ((UILabel)Field(panel, "m_HPLabel")).text);
+				Assert.False(heads.Find("2002/m_Selected").gameObject.activeSelf);
+			}
+			finally
+			{
+				Close(EM_WinType.WinMonsterBoss);
+			}
+		}
+
+		// Qixi tree: a close time far ahead (beyond int seconds from now) still counts down its days; once the close
+		// time has passed, a shake is refused with q_systemmessage 277008.
+		[Fact]
+		public void QixiTreeCountsDownAFarCloseTimeAndRefusesAShakeOnceClosed()
+		{
+			AssetTables("q_global", "q_systemmessage", "q_item");
+			EnterAs(9644);
+			int serverTime = BattleMgr.V_ServerTime;
+			BattleMgr.V_ServerTime = 1700000000;
+			Deliver(new ResQixiShakingPanelMessage { shakeCloseTime = 4102444800, leftTimes = 3, maxTimes = 5, worldRange = "1" });
+			WinQixiActivity win = Open<WinQixiActivity>(EM_WinType.WinQixiActivity);
+			try
+			{
+				PanelShakeTree tree = null;
+				for (int i = 0; i < 200 && tree == null; i++)
+				{
+					Frames(1);
+					tree = win.GetComponentInChildren<PanelShakeTree>();
+				}
+				Frames(2);
+				Assert.StartsWith((2402444800L / 86400).ToString(), ((UILabel)Field(tree, "m_RemainTimeTxt")).text);
+				Deliver(new ResQixiShakingPanelMessage { shakeCloseTime = 1000000000, leftTimes = 3, maxTimes = 5, worldRange = "1" });
+				UICamera.Notify(tree.transform.Find("m_BtnShaking").gameObject, "OnClick", null);
+				Assert.True(Shown("The shaking tree is not open now"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinQixiActivity);
+				BattleMgr.V_ServerTime = serverTime;
 			}
 		}
 

@@ -122,7 +122,7 @@ namespace MU.Common
 		/// <summary>The time left until a close time (seconds since 1970), as RoudTiemTextForSecs.</summary>
 		public static string F_CaculateRemainTime(long pCloseTime)
 		{
-			return RoudTiemTextForSecs(F_RemainSec(pCloseTime));
+			return RoudTiemTextForSecs(Math.Max(0, pCloseTime - Scence.Battle.BattleMgr.V_ServerTime));
 		}
 
 		/// <summary>
