@@ -103,7 +103,7 @@ namespace Game.Tests
 				Deliver(msg);
 				UnityEngine.EngineLoop.RunFrame();
 
-				Assert.Equal("design_crossServer_siege_title2", tab.Find("m_TitleL").GetComponent<UILabel>().text);
+				Assert.Equal(Localization.Get("design_crossServer_siege_title2"), tab.Find("m_TitleL").GetComponent<UILabel>().text);
 				UnityEngine.Transform grid = tab.Find("m_panelTwo/m_LvShowScrollItemList/m_Grid");
 				Assert.Equal("Lions", grid.Find("00000/m_ItemObj(Clone)/m_AllianceNameL").GetComponent<UILabel>().text);
 				Assert.Equal("Dragons", grid.Find("00001/m_ItemObj(Clone)/m_AllianceNameL").GetComponent<UILabel>().text);
