@@ -553,6 +553,8 @@ namespace Game.Tests
 			AssetTables("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_item");
 			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			// The boss pages are kept from an earlier opening of the window until they are unloaded.
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
 			EnterAs(9643);
