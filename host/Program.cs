@@ -26,6 +26,8 @@ public static class Program
 		GameObject uiRoot = new GameObject("AllUIViewRoot");
 		uiRoot.transform.parent = root.transform;
 		uiRoot.AddComponent<UIRoot>();
+		// The UI root's camera (the UI camera UIManager finds under it).
+		new GameObject("UICamera").AddComponent<Camera>().transform.parent = uiRoot.transform;
 		GameObject logo = new GameObject("Logo");
 		logo.transform.parent = uiRoot.transform;
 		// The scene's HotGameStart refers to the logo object under the UI root.

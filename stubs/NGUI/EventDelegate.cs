@@ -55,6 +55,14 @@ public class EventDelegate
 				mCachedCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, m);
 				return mCachedCallback;
 			}
+			// A method taking a flag gets the state of the toggle whose onChange runs (the editor binds the toggle's value to it).
+			MethodInfo withFlag = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { typeof(bool) }, null);
+			if (withFlag != null)
+			{
+				MonoBehaviour target = mTarget;
+				mCachedCallback = delegate { withFlag.Invoke(target, new object[] { UIToggle.current != null && UIToggle.current.value }); };
+				return mCachedCallback;
+			}
 		}
 		return null;
 	}

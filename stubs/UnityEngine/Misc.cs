@@ -311,7 +311,8 @@ namespace UnityEngine
 		public int priority { get; set; } = 128;
 		// Without a sound device a clip ends at once unless it loops.
 		public bool isPlaying { get { return m_Playing && isActiveAndEnabled && loop; } }
-		public void Play() { m_Playing = clip != null; }
+		// What would be heard is logged: the clip a source starts.
+		public void Play() { m_Playing = clip != null; if (m_Playing) Debug.Log("AudioSource " + gameObject.name + " plays " + clip.name); }
 		public void Play(ulong delay) { Play(); }
 		public void Stop() { m_Playing = false; }
 		public void Pause() { m_Playing = false; }
@@ -408,7 +409,8 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { }
 		public void Call(string methodName, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) { return Default<T>(); }
-		public void CallStatic(string methodName, params object[] args) { }
+		// A call into the plugin (an SDK call) is logged, as nothing else shows it.
+		public void CallStatic(string methodName, params object[] args) { Debug.Log("Android plugin call: " + methodName + "(" + string.Join(", ", args) + ")"); }
 		public T CallStatic<T>(string methodName, params object[] args)
 		{
 			if (methodName == "GetCurrentNetType" && typeof(T) == typeof(string))

@@ -601,7 +601,7 @@ namespace Game.Tests
 
 			DailyTaskModel daily = model.V_DailyTaskModel;
 			Assert.True(daily.V_bInit);
-			Assert.Equal("Hunt the wolves", daily.F_GetLeadDaylyTaskDes());
+			Assert.Equal("Hunt the wolves(3/10)", daily.F_GetLeadDaylyTaskDes());
 			Assert.True(model.V_GuildTaskModel.V_bInit);
 			Assert.True(daily.V_iOrder > model.V_GuildTaskModel.V_iOrder);
 			int order = daily.V_iOrder;

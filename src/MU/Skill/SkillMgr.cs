@@ -130,9 +130,9 @@ namespace MU.Skill
 		/// <summary>
 		/// The user uses pSkill on its selected target (with none selected, the nearest living
 		/// monster in view becomes the target): false when the user cannot (dead, no view, no
-		/// target, the skill cooling down). A target out of the skill's range makes the user walk
-		/// up to it first, and the skill is used on arrival. pIsAuto marks a use that auto-fight
-		/// or a trigger made.
+		/// target, the skill cooling down, an attack still playing). A target out of the skill's
+		/// range makes the user walk up to it first, and the skill is used on arrival. pIsAuto
+		/// marks a use that auto-fight or a trigger made.
 		/// </summary>
 		public bool F_UserUseSkill(CSkillModel pSkill, bool pIsAuto = false)
 		{
@@ -142,7 +142,9 @@ namespace MU.Skill
 			{
 				return false;
 			}
-			if (CoolDownMgr.GetInstance().F_IsUseSkillInCD(pSkill))
+			// Paced as the skill data says: not while the skill (or the public cooldown) cools down,
+			// nor while the user's attack is still playing.
+			if (CoolDownMgr.GetInstance().F_IsUseSkillInCD(pSkill) || user.F_GetCurState() == EM_ActionState.Attack)
 			{
 				return false;
 			}

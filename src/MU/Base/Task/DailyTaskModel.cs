@@ -89,7 +89,7 @@ namespace MU.Base.Task
 
 		public EM_DailyTaskType V_TaskType
 		{
-			get { return m_Config == null ? EM_DailyTaskType.None : (EM_DailyTaskType)m_Config.q_type; }
+			get { return m_Config == null ? EM_DailyTaskType.None : (EM_DailyTaskType)m_Config.q_task_type; }
 		}
 
 		/// <summary>

@@ -80,7 +80,7 @@ namespace MU.Scence.Battle
 		/// <summary>
 		/// Loads the scene of map pMapId (its scene bundle first, when there is one) and builds
 		/// the map's pathfinding grid; the MapAllLoadingFinish event tells the listeners once the
-		/// scene is in.
+		/// scene is in, and the background music plays again.
 		/// </summary>
 		public void F_PreLoadMap(int pMapId)
 		{
@@ -100,6 +100,8 @@ namespace MU.Scence.Battle
 					F_CreateMapGrid(map.q_map_width, map.q_map_height);
 				}
 				EventMgr.GetInstance().RaiseEvent(EM_EventType.MapAllLoadingFinish.ToString(), new object[] { pMapId });
+				// The map change stopped every sound (SoundManager); the background music plays on in the new map.
+				Core.Sound.SoundManager.GetInstance().F_PlayBGM(Core.Sound.SoundManager.GetInstance().V_BackSoundId);
 			});
 		}
 

@@ -67,6 +67,11 @@ namespace MU.UI
             EventDelegate.Add(m_BtnDownRes.onClick, F_ShowDownResTip);
             EventDelegate.Add(m_BtnBag.onClick, F_ShowBag);
             F_UpdateDownTip();
+            // Opened while the map's plot plays: hidden until the plot window closes and shows it.
+            if (MU.Scence.Plot.PlotManager.GetInstance().V_InPlot)
+            {
+                F_ShowSelf(false);
+            }
         }
 
         public MainUIQueueTip V_QueueTip

@@ -154,6 +154,7 @@ namespace MU.UI.SelRole
 
             if (SystemSettingMgr.GetInstance().F_GetBoolSettingVal(EM_RoleSettingType.MusicOpen))
             {
+                Core.Sound.SoundManager.GetInstance().F_PlayBGM(m_iBackSound);
             }
 
             CreateRole_Model = SelCharacterMgr.GetInstance().V_SelView.V_CreateRole_Model;

@@ -11,7 +11,8 @@ namespace MU.Scence.Battle.EntityView
 	/// <summary>
 	/// The user's auto-fight: while the user's auto-fight state is on it picks the nearest
 	/// living monster in view, walks up to it and uses the default skill on it. A manual move
-	/// pauses it (state 10) and Back resumes it; the settings it changes go to the server.
+	/// pauses it (state 10) and Back resumes it; the settings it changes go to the server (a
+	/// setting the settings window only shows again, as its toggles refresh, sends nothing).
 	/// </summary>
 	public class AutoFightView : MonoBehaviour
 	{
@@ -50,6 +51,10 @@ namespace MU.Scence.Battle.EntityView
 		public void F_UpdateHPMPScale(byte pHp, byte pMp)
 		{
 			AutoFightModel model = AutoFightMgr.GetInstance().V_Model;
+			if (model.V_HPScale == pHp && model.V_MPScale == pMp)
+			{
+				return;
+			}
 			model.V_HPScale = pHp;
 			model.V_MPScale = pMp;
 			AutoFightMgr.GetInstance().V_NetLogic.F_ReqPlugSetInfoMessage();
@@ -57,18 +62,30 @@ namespace MU.Scence.Battle.EntityView
 
 		public void F_UpdateFunctionConfig(byte pConfig)
 		{
+			if (AutoFightMgr.GetInstance().V_Model.V_FunctionConfig.F_ToByte() == pConfig)
+			{
+				return;
+			}
 			AutoFightMgr.GetInstance().V_Model.V_FunctionConfig.F_ParseByte(pConfig);
 			AutoFightMgr.GetInstance().V_NetLogic.F_ReqPlugSetInfoMessage();
 		}
 
 		public void F_UpdatePickUpConfig(byte pConfig)
 		{
+			if (AutoFightMgr.GetInstance().V_Model.V_PickUpConfig.F_ToByte() == pConfig)
+			{
+				return;
+			}
 			AutoFightMgr.GetInstance().V_Model.V_PickUpConfig.F_ParseByte(pConfig);
 			AutoFightMgr.GetInstance().V_NetLogic.F_ReqPlugSetInfoMessage();
 		}
 
 		public void F_UpdateAutoFightType(AUTOFIGHT_TYPE pType)
 		{
+			if (AutoFightMgr.GetInstance().V_Model.V_FightType == pType)
+			{
+				return;
+			}
 			AutoFightMgr.GetInstance().V_Model.V_FightType = pType;
 			AutoFightMgr.GetInstance().V_NetLogic.F_ReqPlugSetInfoMessage();
 		}

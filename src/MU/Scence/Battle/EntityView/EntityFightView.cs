@@ -4,7 +4,10 @@ using Core.Asset;
 using MU.Data.Config;
 using MU.Define;
 using MU.Entity;
+using MU.Effect;
 using MU.Entity.Motor;
+using MU.Property;
+using MU.Tool;
 using MU.UI.entityEff;
 using MU.UI.HeadUI;
 using UnityEngine;
@@ -27,6 +30,10 @@ namespace MU.Scence.Battle.EntityView
 		protected string m_SelectEffResPath = string.Empty;
 		protected Dictionary<string, Transform> m_AttachPoints = new Dictionary<string, Transform>();
 		protected Renderer[] m_AvatarRenders = new Renderer[0];
+		/// <summary>
+		/// The buff effects shown on the entity, by buff model id.
+		/// </summary>
+		protected Dictionary<int, GameObject> m_BuffEffs = new Dictionary<int, GameObject>();
 
 		/// <summary>
 		/// True while this view is the user's selected target.
@@ -107,6 +114,64 @@ namespace MU.Scence.Battle.EntityView
 			if (m_FightEntity != null)
 			{
 				m_Motor.V_Speed = m_FightEntity.V_Speed;
+			}
+		}
+
+		/// <summary>
+		/// The entity's buffs show on the view.
+		/// </summary>
+		protected override void InitListenEvent()
+		{
+			base.InitListenEvent();
+			BindModel(EM_PlayerEvent.BuffInfoChange, OnBuffInfoChange);
+			OnBuffInfoChange();
+		}
+
+		/// <summary>
+		/// The entity's buffs changed: the last buff of each effect group shows its effect (q_swf at
+		/// the q_buffswf_location attach point) while it lasts; the effect of a buff gone goes.
+		/// </summary>
+		private void OnBuffInfoChange(params object[] pArgs)
+		{
+			List<CBuffItem> show = new List<CBuffItem>();
+			if (m_FightEntity != null)
+			{
+				m_FightEntity.F_GetEffBuffGroupList(show);
+			}
+			show.RemoveAll(b => b.V_BuffInfo == null || string.IsNullOrEmpty(b.V_BuffInfo.q_swf));
+			foreach (int modelId in new List<int>(m_BuffEffs.Keys))
+			{
+				if (!show.Exists(b => b.V_ModelID == modelId))
+				{
+					if (m_BuffEffs[modelId] != null)
+					{
+						Destroy(m_BuffEffs[modelId]);
+					}
+					m_BuffEffs.Remove(modelId);
+				}
+			}
+			for (int i = 0; i < show.Count; i++)
+			{
+				int modelId = show[i].V_ModelID;
+				if (m_BuffEffs.ContainsKey(modelId))
+				{
+					continue;
+				}
+				m_BuffEffs[modelId] = null;
+				CBuff cfg = show[i].V_BuffInfo;
+				Transform point = F_GetAttachTransform((EM_EffectPointType)cfg.q_buffswf_location) ?? transform;
+				string path = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.BuffEffObj, cfg.q_swf);
+				EffectMgr.GetInstance().F_ShowEffectToView(point, path, 0f, IsIgnoreHideBuffEff(), false, delegate (UnityEngine.Object pObj)
+				{
+					if (this != null && m_BuffEffs.ContainsKey(modelId) && m_BuffEffs[modelId] == null)
+					{
+						m_BuffEffs[modelId] = pObj as GameObject;
+					}
+					else
+					{
+						Destroy(pObj);
+					}
+				}, F_GetId(), F_IsUser(), false, cfg.q_buff_shape);
 			}
 		}
 
@@ -256,7 +321,8 @@ namespace MU.Scence.Battle.EntityView
 		}
 
 		/// <summary>
-		/// Dead when in the dead state, or when the entity's hp has been set and is 0.
+		/// Dead when in the dead state, or when the entity's hp has been set (the fight messages set
+		/// it) and is 0.
 		/// </summary>
 		public virtual bool F_IsDead()
 		{
@@ -265,7 +331,7 @@ namespace MU.Scence.Battle.EntityView
 				return true;
 			}
 			EntityFight fight = m_FightEntity;
-			return fight != null && fight.V_DicProperty.ContainsKey(EM_Property.HP) && fight.HP <= 0;
+			return fight != null && fight.V_DicProperty.ContainsKey(EM_Property.HP) && fight.F_GetProperty(EM_Property.HP) <= 0;
 		}
 
 		/// <summary>

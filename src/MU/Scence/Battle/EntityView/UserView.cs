@@ -90,6 +90,21 @@ namespace MU.Scence.Battle.EntityView
 			}
 		}
 
+		/// <summary>
+		/// Auto-fight turned on: its logic starts on the user's view.
+		/// </summary>
+		protected override void InitListenEvent()
+		{
+			base.InitListenEvent();
+			BindModel(EM_PlayerEvent.ChangeAutoFight, delegate (object[] pArgs)
+			{
+				if (F_GetUserModel().V_AutoFightState)
+				{
+					V_AutoFightView.enabled = true;
+				}
+			});
+		}
+
 		protected override BaseMotor CreateMotor()
 		{
 			UserMotor motor = gameObject.AddComponent<UserMotor>();

@@ -6,6 +6,7 @@ using MU.Define;
 using MU.Entity;
 using MU.Manager;
 using MU.Scence.Battle.EntityView;
+using MU.UI.entityEff;
 
 namespace MU.Scence.Battle.Logic
 {
@@ -13,7 +14,8 @@ namespace MU.Scence.Battle.Logic
 	/// The attack messages of the battle map (102xxx): the result of the user's own attack, a
 	/// single attack result, another entity's attack seen in view and a refused attack. A result
 	/// takes its damage off the target's HP (a killed target drops to 0), so the views bound to
-	/// the target's HP show it.
+	/// the target's HP show it. The attack's skill shows its effects (EntityEffMgr): the use effect
+	/// on the attacker, the hit effect on each target.
 	/// </summary>
 	public partial class BattleNetLogic
 	{
@@ -48,12 +50,30 @@ namespace MU.Scence.Battle.Logic
 			target.F_SetPropertyAndNotify(EM_Property.HP, hp);
 		}
 
+		/// <summary>
+		/// The effects of pSkill as an attack shows them: its use effect on the attacker (unless
+		/// pSkipUse), its hit effect on the target's view (none when that view is not in view).
+		/// </summary>
+		public static void F_PlaySkillEff(CSkillModel pSkill, EntityFightView pAttacker, long pTargetId, bool pSkipUse)
+		{
+			AllViewMgr all = BattleMgr.GetInstance().V_AllViewMgr;
+			if (pSkill == null || pAttacker == null || all == null)
+			{
+				return;
+			}
+			EntityFightView target = all.F_GetEntityFightInBattleView(pTargetId);
+			new EntityEffMgr().F_InitSkillHitEffInfo(pSkill, pAttacker, target, pAttacker.F_IsUser(), pSkipUse, target == null);
+		}
+
 		private void F_ResAttackResultByOneself(Message pInfo)
 		{
 			ResAttackResultByOneselfMessage msg = pInfo as ResAttackResultByOneselfMessage;
+			AllViewMgr all = BattleMgr.GetInstance().V_AllViewMgr;
+			CSkillModel skill = DBMgr.GetInstance().V_SkillConfigDB.F_GetSkillInfo(msg.skillModelId);
 			for (int i = 0; i < msg.states.Count; i++)
 			{
 				F_ApplyAttackInfo(msg.states[i]);
+				F_PlaySkillEff(skill, all != null ? all.V_UserView : null, msg.states[i].targetId, i > 0);
 			}
 		}
 
@@ -67,8 +87,8 @@ namespace MU.Scence.Battle.Logic
 		}
 
 		/// <summary>
-		/// Another entity attacks: its view plays the skill's attack facing the fight direction,
-		/// and the targets the attack killed drop to 0 HP.
+		/// Another entity attacks: its view plays the skill's attack facing the fight direction and
+		/// its effects, and the targets the attack killed drop to 0 HP.
 		/// </summary>
 		private void F_ResFightBroadcast(Message pInfo)
 		{
@@ -83,6 +103,10 @@ namespace MU.Scence.Battle.Logic
 			}
 			for (int i = 0; i < msg.targets.Count; i++)
 			{
+				if (attacker != null && !BattleMgr.GetInstance().F_IsUserMineId(msg.personId))
+				{
+					F_PlaySkillEff(DBMgr.GetInstance().V_SkillConfigDB.F_GetSkillInfo(msg.skillModelId), attacker, msg.targets[i].targetId, i > 0);
+				}
 				if (msg.targets[i].die != 0)
 				{
 					EntityFight target = BattleMgr.GetInstance().F_GetMapFightEntityInfoById(msg.targets[i].targetId);

@@ -32,6 +32,7 @@ namespace MU.Scence.Battle.Logic
 			MessagePool.GetInstance().F_Register(114108, typeof(ResMonsterDieMessage), F_ResMonsterDie);//怪物死亡
 			MessagePool.GetInstance().F_Register(114109, typeof(ResMonsterReviveMessage), F_ResMonsterRevive);//怪物复活
 			InitFightEvent();
+			InitBuffEvent();
 		}
 
 		#region 接收
@@ -127,8 +128,8 @@ namespace MU.Scence.Battle.Logic
 		}
 
 		/// <summary>
-		/// A monster (re)appears in view with its whole state: it joins the entities in view and
-		/// gets its view at its cell (x, y in pixels).
+		/// A monster (re)appears in view with its whole state (its buffs too): it joins the entities
+		/// in view and gets its view at its cell (x, y in pixels).
 		/// </summary>
 		private void F_ResMonsterRevive(Message pInfo)
 		{
@@ -147,6 +148,10 @@ namespace MU.Scence.Battle.Logic
 			monster.F_SetPropertyAndNotify(EM_Property.LEVEL, info.level);
 			monster.F_SetPropertyAndNotify(EM_Property.MAXHP, info.maxHp);
 			monster.F_SetPropertyAndNotify(EM_Property.HP, info.hp);
+			for (int i = 0; i < info.buffs.Count; i++)
+			{
+				monster.V_BuffList.Add(F_CreateBuffItem(info.buffs[i]));
+			}
 			BattleMgr.GetInstance().V_EntityModel.F_AddNearMonster(monster);
 			AllViewMgr all = BattleMgr.GetInstance().V_AllViewMgr;
 			if (all != null && all.V_MonsterListView != null && BattleMgr.GetInstance().V_EntityModel.V_NearMonster.ContainsKey(monster.V_ID))
@@ -156,6 +161,7 @@ namespace MU.Scence.Battle.Logic
 		}
 
 		partial void InitFightEvent();
+		partial void InitBuffEvent();
 		#endregion
 
 		#region 发送
