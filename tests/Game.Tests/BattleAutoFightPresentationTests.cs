@@ -307,6 +307,7 @@ namespace Game.Tests
 			Frames(2);
 			Assert.True(BattleMgr.GetInstance().V_UserModel.V_AutoFightState);
 			Assert.NotNull(user.GetComponent<AutoFightView>());
+			TaskMgr.GetInstance().v_model.F_Clear();
 			LeaveMap();
 		}
 
