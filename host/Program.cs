@@ -30,7 +30,7 @@ public static class Program
 		GameObject uiRoot = new GameObject("AllUIViewRoot");
 		uiRoot.transform.parent = root.transform;
 		uiRoot.AddComponent<UIRoot>();
-		// The UI camera under the UI root (NGUI's UICamera: touches on widgets; the joystick casts through it).
+		// The UI camera under the UI root (NGUI's UICamera: touches on widgets; the joystick casts through it; UIManager finds it there).
 		GameObject uiCamera = new GameObject("Camera");
 		uiCamera.transform.parent = uiRoot.transform;
 		Camera cam = uiCamera.AddComponent<Camera>();

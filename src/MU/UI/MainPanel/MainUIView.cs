@@ -71,6 +71,11 @@ namespace MU.UI
             // The battle views reset the joystick when the map changes or a full-screen window opens.
             MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr.V_Joystick = m_Joystick;
             F_UpdateDownTip();
+            // Opened while the map's plot plays: hidden until the plot window closes and shows it.
+            if (MU.Scence.Plot.PlotManager.GetInstance().V_InPlot)
+            {
+                F_ShowSelf(false);
+            }
         }
 
         public MainUIQueueTip V_QueueTip
