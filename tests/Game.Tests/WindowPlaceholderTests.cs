@@ -18,17 +18,14 @@ namespace Game.Tests
 	public class WindowPlaceholderTests
 	{
 		/// <summary>
-		/// Windows whose Start reads what a plain run lacks: a guild membership (the guild windows), config rows
-		/// the shipped tables don't have (q_global 43, 76, 81, 732, 853, 1811, q_system_screen 5001, the puppet
-		/// rewards), a red-packet activity, or invitations (an empty list closes its window); and the guild's
-		/// applications, which list what the guild tests leave behind.
+		/// Windows whose Start reads what a plain run lacks: a guild membership (the guild windows, and the red packet
+		/// window's member count), the server's red-packet activity, or invitations (an empty list closes its
+		/// window); and the guild's applications, which list what the guild tests leave behind.
 		/// </summary>
 		private static readonly EM_WinType[] NEED_STATE =
 		{
-			EM_WinType.GuildApply, EM_WinType.GuildChange, EM_WinType.GuildHall, EM_WinType.GuildTask, EM_WinType.WinGuildStudy,
-			EM_WinType.WinGuildPlayerPacketSend, EM_WinType.WinGuildAllianceApply, EM_WinType.FashionStorage,
-			EM_WinType.WinClearTalent, EM_WinType.WinEragonActivityGift, EM_WinType.WinLostWorldDie,
-			EM_WinType.WinPuppetScoreReward, EM_WinType.WinTempleDie, EM_WinType.WinWorshipStatueInfo,
+			EM_WinType.GuildApply, EM_WinType.GuildChange, EM_WinType.GuildHall, EM_WinType.WinGuildStudy,
+			EM_WinType.WinGuildPlayerPacketSend, EM_WinType.WinGuildAllianceApply, EM_WinType.WinEragonActivityGift,
 		};
 
 		private static void Frames(int n)
@@ -59,17 +56,28 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The player in the map, with the holders of the shipped tables that windows read as they open (q_global;
-		/// the attribute and ring-activity holders, empty).
+		/// The player in the map, with the holders of the shipped tables that windows read as they open (q_global,
+		/// the screen settings, the puppet score tables, items and system messages; the attribute
+		/// and ring-activity holders, empty).
 		/// </summary>
 		private static void Enter()
 		{
 			GrowthActivityJobTests.EnterAs(1901);
-			List<string> global = new List<string> { "q_global" };
-			global.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_global.txt")));
-			GrowthActivityJobTests.LoadTables(global.ToArray());
+			List<string[]> tables = new List<string[]>();
+			foreach (string name in new[] { "q_global", "q_system_screen", "q_score_event", "q_score_reward", "q_item", "q_systemmessage" })
+			{
+				List<string> table = new List<string> { name };
+				table.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", name + ".txt")));
+				tables.Add(table.ToArray());
+			}
+			GrowthActivityJobTests.LoadTables(tables.ToArray());
 			DBMgr db = DBMgr.GetInstance();
 			db.V_CGlobalConfigDB.F_InitConfigInfo();
+			db.V_SystemSettingConfigDb.F_InitConfigInfo();
+			db.V_PuppetConfigDB.F_UnLoadNoUseConfigInfo();
+			db.V_PuppetConfigDB.F_InitConfigInfo();
+			db.V_ItemConfigDB.F_InitConfigInfo();
+			db.V_SystemmessageConfigDB.F_InitConfigInfo();
 			db.V_BattleExpConfigDB.F_UnLoadNoUseConfigInfo();
 			db.V_BattleExpConfigDB.F_InitConfigInfo();
 			db.V_RingActivityConfigDB.F_InitConfigInfo();
