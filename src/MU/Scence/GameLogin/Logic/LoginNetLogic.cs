@@ -454,10 +454,8 @@ namespace MU.Scence.GameLogin.Logic
 
         private void F_ResVersionUpdate(Message pInfo)
         {
-            if (pInfo is ResVersionUpdateMessage msg)
-            {
-                OnlineHotUpdateMgr.GetInstance().F_RecvNeedHotUpdate(msg.updateInfo);
-            }
+            ResVersionUpdateMessage msg = (ResVersionUpdateMessage) pInfo;
+            OnlineHotUpdateMgr.GetInstance().F_RecvNeedHotUpdate(msg.updateInfo);
         }
 
         private void F_GMLevel(Message pInfo)
