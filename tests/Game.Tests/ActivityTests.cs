@@ -297,9 +297,14 @@ namespace Game.Tests
 		public void ActivityTipNamesTheActivityAndItsButtonJoinsIt()
 		{
 			LoadTables(new[] { "q_activities", "q_id:int\tq_event_id:int\tq_name:str\tq_need_level:int\tq_items:str\tq_items_show:str\tq_ways:str\tq_interserver:int\tq_open_tips:int\tq_icon:str\tq_active:int",
-				"10006\t10006\tHall of Images\t10\t\t\t\t0\t124\tarena\t1" });
+				"10006\t10006\tHall of Images\t10\t\t\t\t0\t124\tarena\t1" },
+				new[] { "q_map", NpcJobTests.Header("q_map"), NpcJobTests.Row("q_map", ("q_id", 100001), ("q_map_name", "Lorencia")) });
 			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
 			EnterAs(9301);
+			// The user is in a map without zones, where an activity's tip shows (its Start hides it elsewhere).
+			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
 			MU.UI.MainUIShortCutTips tip = null;
 			Action<MU.UI.MainUIShortCutTips> shown = t => tip = t;
 			Core.Panel.UIManager.GetInstance().F_ShowTips(EM_TipsType.MainUIShortCutTips, new object[] { shown }, false, true);
@@ -317,6 +322,7 @@ namespace Game.Tests
 			tip.F_RefreshActivityOpen(DBMgr.GetInstance().V_ActivityOpenConfigDB.F_GetActivityOpenInfo(10006));
 			Assert.Equal("Hall of Images", tip.transform.Find("m_LblTitle").GetComponent<UILabel>().text);
 			Assert.NotNull(Sent<ReqFightImagePanelMessage>(700009, () => UICamera.Notify(tip.transform.Find("m_BtnShotCutFunction").gameObject, "OnClick", null)));
+			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
 			Frames(2);
 		}
 

@@ -230,7 +230,8 @@ namespace Game.Tests
 			UserView user = EnterMap(2, 2);
 			MonsterView wolf = Wolf(556, 3, 2);
 			GrowthActivityJobTests.Deliver(Hit(556, 10));
-			Frames(2);
+			// The effects load as assets do: up to three loads start on every fifth frame.
+			Frames(10);
 			Assert.True(HasChild(user, "skill_1001_use(Clone)"));
 			Assert.True(HasChild(wolf, "skill_1001_hit(Clone)"));
 			Assert.False(HasChild(user, "skill_1001_hit(Clone)"));
@@ -286,6 +287,8 @@ namespace Game.Tests
 			GrowthActivityJobTests.Deliver(hurt);
 			Assert.Equal(180L, BattleMgr.GetInstance().V_EntityModel.V_NearMonster[558].F_GetProperty(EM_Property.HP));
 			Assert.Equal(0L, me.F_GetProperty(EM_Property.HP));
+			// The user lives again: a dead user walks nowhere in the tests after.
+			me.F_SetPropertyAndNotify(EM_Property.HP, 800);
 			LeaveMap();
 		}
 

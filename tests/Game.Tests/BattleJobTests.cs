@@ -309,6 +309,8 @@ namespace Game.Tests
 			Monster model = BattleMgr.GetInstance().V_EntityModel.V_NearMonster[555];
 			Assert.Equal(120L, model.F_GetProperty(EM_Property.HP));
 			Assert.Same(model, target.F_GetEntityModel());
+			// The user's view goes with the map (still in its attack, it would walk nowhere in the tests after).
+			LeaveMap();
 		}
 
 		// 8. Skills: the study request goes out and the server's added skill is kept, flagged new.

@@ -20,9 +20,8 @@ namespace Game.Tests
 		[Fact]
 		public void MyPlayerInfo_IsDecodedAndHandledIntoUserModel()
 		{
-			// GameEnter puts the view manager under the UI root before any player data comes.
-			if (BattleMgr.GetInstance().V_AllViewMgr == null)
-				BattleMgr.GetInstance().V_AllViewMgr = new GameObject("AllViewMgr").AddComponent<AllViewMgr>();
+			// GameEnter puts the view manager on the first scene's root (kept across map loads) before any player data comes.
+			GrowthActivityJobTests.Scene();
 			BattleMgr.GetInstance().F_InitScenceMgr();
 			ResMyPlayerInfoMessage sent = new ResMyPlayerInfoMessage();
 			sent.personId = 4242;

@@ -164,6 +164,8 @@ namespace Game.Tests
 				UnityEngine.Object.Destroy(holder);
 				MU.Manager.SceneMgr.GetInstance().F_ClearCurrentMapInfo();
 				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
+				// Back to no VIP (and no VIP buff on the user), for the tests that follow.
+				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
 				UnityEngine.EngineLoop.RunFrame();
 			}
 		}

@@ -113,6 +113,8 @@ namespace Game.Tests
 				// The window reopens on the tab shown last: back to the first (strengthen) tab.
 				win.F_ShowIndexTab(0);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
+				// Its part empty again: the tabs select the worn equipment they list first.
+				TakeOff(36, EM_EquWearType.Wing);
 				RunFrames(2);
 			}
 		}
@@ -161,6 +163,8 @@ namespace Game.Tests
 				MU.UI.UtilTip.F_CloseAllTip();
 				win.F_ShowIndexTab(0);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
+				// Its part empty again: the tabs select the worn equipment they list first.
+				TakeOff(40, EM_EquWearType.MainHand);
 				RunFrames(2);
 			}
 		}
@@ -216,6 +220,8 @@ namespace Game.Tests
 				MU.UI.UtilTip.F_CloseAllTip();
 				win.F_ShowIndexTab(0);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
+				// Its part empty again: the tabs select the worn equipment they list first.
+				TakeOff(42, EM_EquWearType.Armor);
 				RunFrames(2);
 			}
 		}
@@ -257,6 +263,8 @@ namespace Game.Tests
 				MU.UI.UtilTip.F_CloseAllTip();
 				win.F_ShowIndexTab(0);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
+				// Its part empty again: the tabs select the worn equipment they list first.
+				TakeOff(44, EM_EquWearType.MainHand);
 				RunFrames(2);
 			}
 		}

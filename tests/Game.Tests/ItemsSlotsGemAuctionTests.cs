@@ -79,10 +79,8 @@ namespace Game.Tests
 		public void EmptyPartsOfThePlayerInfoAreNoEquipment()
 		{
 			LoadShippedTables("q_item");
-			if (BattleMgr.GetInstance().V_AllViewMgr == null)
-			{
-				BattleMgr.GetInstance().V_AllViewMgr = new GameObject("AllViewMgr").AddComponent<AllViewMgr>();
-			}
+			// GameEnter's view manager, on the first scene's root (kept across map loads).
+			GrowthActivityJobTests.Scene();
 			ResMyPlayerInfoMessage info = new ResMyPlayerInfoMessage { personId = 9231, name = "hero", level = 12, job = 101 };
 			info.equips.Add(new EquipInfo { itemId = 61, itemModelId = 3 });
 			info.equips.Add(new EquipInfo());

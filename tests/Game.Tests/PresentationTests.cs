@@ -33,6 +33,8 @@ public class PresentationTests : IDisposable
 	public void Dispose()
 	{
 		PlotManager.GetInstance().F_Skip();
+		// The plot's window, closed with it, goes at the end of a frame (not in the next test's frames).
+		EngineLoop.RunFrame();
 		Directory.Delete(m_Dir, true);
 	}
 
@@ -246,9 +248,8 @@ public class PresentationTests : IDisposable
 	public void TheRatingPromptComesOnTheTwentiethEquipmentAndNeverAfterRating()
 	{
 		// Role settings are kept per player: the rating state needs a logged-in player id, who
-		// enters with GameEnter's view manager in place.
-		if (MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr == null)
-			MU.Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr = new GameObject("AllViewMgr").AddComponent<MU.Scence.Battle.AllViewMgr>();
+		// enters with GameEnter's view manager in place (on the first scene's root, kept across map loads).
+		Game.Tests.GrowthActivityJobTests.Scene();
 		ResMyPlayerInfoMessage me = new ResMyPlayerInfoMessage();
 		me.personId = 4242;
 		me.name = "hero";

@@ -449,6 +449,7 @@ namespace Game.Tests
 		[Fact]
 		public void AchievementWindowRowClaimsItsRewardFromTheServer()
 		{
+			GrowthActivityJobTests.Scene();
 			List<string> achieve = new List<string> { "q_achieve" };
 			achieve.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_achieve.txt")));
 			GrowthActivityJobTests.LoadTables(achieve.ToArray());
@@ -495,6 +496,7 @@ namespace Game.Tests
 		[Fact]
 		public void VipTabOfTheChargeWindowShowsTheServersVipLevel()
 		{
+			GrowthActivityJobTests.Scene();
 			List<string> vip = new List<string> { "q_vip" };
 			vip.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_vip.txt")));
 			GrowthActivityJobTests.LoadTables(vip.ToArray(), new[] { "q_global", "q_id:int\tq_int_value:int\tq_string_value:str", "893\t100\t", "0\t50\t", "1\t10\t" });
@@ -593,6 +595,8 @@ namespace Game.Tests
 		{
 			LoadDailyTables();
 			TaskModel model = TaskMgr.GetInstance().v_model;
+			// No task an earlier list left (its daily row keeps its place).
+			model.F_Clear();
 			ResTaskListMessage list = new ResTaskListMessage { ring = 2, currIndexInRing = 4, dailyTaskAcceptedCount = 4, bannerRing = 1 };
 			list.mainTask.Add(new MainTaskInfo { modelId = 10001 });
 			list.dailyTask.Add(new DailyTaskInfo { type = TaskNetLogic.GuildType, taskModelId = 60001 });

@@ -124,6 +124,10 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseWin(win.Key);
 				Frames(1);
 			}
+			// The AR window goes on a timer after its close (and with it the AR state that ignores taps on the map).
+			Core.Timer.TimerHeap.F_AddTime(100);
+			Core.Timer.TimerHeap.Tick();
+			Frames(1);
 			Assert.True(count > 120);
 			Assert.True(failed.Count == 0, string.Join("\n", failed));
 		}

@@ -70,6 +70,8 @@ namespace Game.Tests
 			db.V_CrossServerConfigDB.F_InitConfigInfo();
 			db.V_MapConfigDB.F_UnLoadNoUseConfigInfo();
 			db.V_MapConfigDB.F_InitConfigInfo();
+			// A user view of its own: one an earlier test left may still be in its attack, which walks nowhere.
+			BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
 			// The map's walking grid, as its load makes it.
 			BattleMgr.GetInstance().V_AllViewMgr.F_CreateMapGrid(3200, 3200);
 			UserView user = BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
