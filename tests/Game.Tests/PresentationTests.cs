@@ -652,10 +652,16 @@ public class PresentationTests : IDisposable
 				q_hit_effect = "tx_slash_hit", q_hit_effect_start_time = 200, q_hit_effect_time = 1000 };
 			new MU.UI.entityEff.EntityEffMgr().F_InitSkillHitEffInfo(skill, casterView, targetView, false, false, false);
 
-			EffectFrames(100);
+			// A few frames with no time added (the heap also counts real time, a few ms here): only the use effect shows.
+			for (int frame = 0; frame < 5; frame++)
+			{
+				Core.Timer.TimerHeap.Tick();
+				EnterFrameManager.GetInstance().F_Update();
+				EngineLoop.RunFrame();
+			}
 			Assert.NotNull(EffectUnder(caster, "tx_slash_use"));
 			Assert.Null(EffectUnder(target, "tx_slash_hit"));
-			EffectFrames(150);
+			EffectFrames(250);
 			Assert.NotNull(EffectUnder(target, "tx_slash_hit"));
 			Assert.Null(EffectUnder(caster, "tx_slash_hit"));
 			EffectFrames(1500);
