@@ -10,6 +10,7 @@ using MU.UI;
 using MU.UI.activity;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {

@@ -12,6 +12,7 @@ using MU.UI.FindTreasure;
 using Scence.Battle;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
-using Core.Net.Sockets;
 using Core.Panel;
 using Core.Timer;
 using MU.CoolDown;
@@ -162,43 +158,7 @@ namespace Game.Tests
 		/// </summary>
 		private static List<int> SentIds(Action pAction, int pWaitMs = 400)
 		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			List<int> ids = new List<int>();
-			try
-			{
-				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, true);
-				using (TcpClient server = listener.AcceptTcpClient())
-				{
-					DateTime end = DateTime.Now.AddSeconds(5);
-					while (!SocketManager.GetInstance().F_IsSocketConnect())
-					{
-						Assert.True(DateTime.Now < end, "timed out");
-						EnterFrameManager.GetInstance().F_Update();
-						Thread.Sleep(5);
-					}
-					pAction();
-					NetworkStream stream = server.GetStream();
-					stream.ReadTimeout = pWaitMs;
-					try
-					{
-						int id;
-						byte[] body;
-						while (ByteSocket.F_ReadFrame(stream, out id, out body))
-						{
-							ids.Add(id);
-						}
-					}
-					catch (IOException)
-					{
-					}
-				}
-			}
-			finally
-			{
-				SocketManager.GetInstance().F_CloseSocketCon(false);
-				listener.Stop();
-			}
+			List<int> ids = Game.Tests.Support.SentAll(pAction, pWaitMs).ConvertAll(kv => kv.Key);
 			ids.RemoveAll(i => i == 100206);
 			return ids;
 		}
@@ -403,7 +363,7 @@ namespace Game.Tests
 			{
 				Transform row = win.transform.Find("PanelPrivateUI/m_Grid").GetChild(0);
 				Assert.Equal("Boss Invasion", row.Find("m_Activity").GetComponent<UILabel>().text);
-				ReqSaveSystemSetMessage sent = GrowthActivityJobTests.Sent<ReqSaveSystemSetMessage>(720220, () =>
+				ReqSaveSystemSetMessage sent = Support.Sent<ReqSaveSystemSetMessage>(720220, () =>
 					UICamera.Notify(row.Find("m_UIToggle").gameObject, "OnClick", null));
 				Assert.Equal("301;0", sent.systemSet);
 				Assert.False(MU.Scence.Battle.SystemSettingMgr.GetInstance().V_Model.F_GetRemindState(301));
@@ -472,7 +432,7 @@ namespace Game.Tests
 			Assert.NotNull(UIManager.GetInstance().F_GetWindowByType(EM_WinType.PlotMainUI));
 			Assert.NotNull(PlotManager.GetInstance().V_CurRoot);
 
-			ReqPlotFinishMessage end = GrowthActivityJobTests.Sent<ReqPlotFinishMessage>(700246, () => PlotManager.GetInstance().F_PlotSkip());
+			ReqPlotFinishMessage end = Support.Sent<ReqPlotFinishMessage>(700246, () => PlotManager.GetInstance().F_PlotSkip());
 			Assert.Equal("9001", end.movieId);
 			Frames(2);
 			Assert.False(PlotManager.GetInstance().V_InPlot);

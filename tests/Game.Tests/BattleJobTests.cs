@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Core.Net.Sockets;
 using Core.Timer;
@@ -17,6 +15,7 @@ using MU.Skill;
 using MU.UI.Skillbook;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -145,61 +144,6 @@ namespace Game.Tests
 				TimerHeap.Tick();
 				EnterFrameManager.GetInstance().F_Update();
 				EngineLoop.RunFrame();
-			}
-		}
-
-		/// <summary>
-		/// Runs a request with SocketManager connected to a loopback listener (the server's side) and
-		/// returns the first frame with the given id, read back into its message class.
-		/// </summary>
-		private static T Sent<T>(int id, Action request, bool pLogin = false) where T : Message, new()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			try
-			{
-				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, pLogin, true);
-				using (TcpClient server = listener.AcceptTcpClient())
-				{
-					DateTime end = DateTime.Now.AddSeconds(5);
-					while (!SocketManager.GetInstance().F_IsSocketConnect())
-					{
-						Assert.True(DateTime.Now < end, "timed out");
-						EnterFrameManager.GetInstance().F_Update();
-						Thread.Sleep(5);
-					}
-					request();
-					NetworkStream stream = server.GetStream();
-					stream.ReadTimeout = 5000;
-					int got;
-					byte[] body;
-					List<int> seen = new List<int>();
-					do
-					{
-						bool read;
-						try
-						{
-							read = ByteSocket.F_ReadFrame(stream, out got, out body);
-						}
-						catch (IOException)
-						{
-							read = false;
-							got = 0;
-							body = null;
-						}
-						Assert.True(read, "no " + id + " after " + string.Join(",", seen));
-						seen.Add(got);
-					}
-					while (got != id);
-					T msg = new T();
-					Assert.True(msg.read(body));
-					return msg;
-				}
-			}
-			finally
-			{
-				SocketManager.GetInstance().F_CloseSocketCon(false);
-				listener.Stop();
 			}
 		}
 

@@ -7,6 +7,7 @@ using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {

@@ -11,6 +11,7 @@ using MU.Scence.Battle;
 using MU.UI;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {

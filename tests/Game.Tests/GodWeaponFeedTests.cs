@@ -9,6 +9,7 @@ using MU.Manager;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -16,15 +17,6 @@ namespace Game.Tests
 	public class GodWeaponFeedTests
 	{
 		private const string PANEL = "m_TabBtnList/m_AllTabBtn/Diamond/TabPanelObj/";
-
-		private static void RunFrames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
 
 		private static string[] Shipped(string table)
 		{
@@ -36,7 +28,7 @@ namespace Game.Tests
 		private static void Click(Component win, string path)
 		{
 			UICamera.Notify(win.transform.Find(path).gameObject, "OnClick", null);
-			RunFrames(2);
+			Frames(2);
 		}
 
 		// The sealed weapon the tab opens on (type 2) is fed the selected slot's Spirit Stone (720430); once the server
@@ -59,10 +51,10 @@ namespace Game.Tests
 			}
 			Deliver(weapons);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinRing);
-			RunFrames(6);
+			Frames(6);
 			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRing);
 			Click(win, "m_TabBtnList/m_AllTabBtn/Diamond/TabBtn");
-			RunFrames(4);
+			Frames(4);
 			Assert.Equal("3", win.transform.Find(PANEL + "m_materialItems/0/num").GetComponent<UILabel>().text);
 
 			ReqTreasureDiamondBaptizeMessage feed = Sent<ReqTreasureDiamondBaptizeMessage>(720430, () =>
@@ -74,12 +66,12 @@ namespace Game.Tests
 			Assert.Equal(7001, feed.itemModelId);
 
 			Deliver(new ResTreasureDiamondBaptizeMessage { type = 2, ringInfo = new TreasureDiamondInfo { exp = 100 } });
-			RunFrames(2);
+			Frames(2);
 			Assert.Equal("100/100", win.transform.Find(PANEL + "m_progress").GetComponent<UILabel>().text);
 			ReqTreasureDiamondRemoveSealMessage release = Sent<ReqTreasureDiamondRemoveSealMessage>(720431, () => Click(win, PANEL + "m_funcBtn"));
 			Assert.Equal(2, release.type);
 			UIManager.GetInstance().F_CloseWin(EM_WinType.WinRing);
-			RunFrames(2);
+			Frames(2);
 		}
 	}
 }

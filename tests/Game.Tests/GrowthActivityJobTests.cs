@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Core.Net.Sockets;
 using MU.Manager;
 using MU.Data.Net;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -98,48 +96,6 @@ namespace Game.Tests
 			if (BattleMgr.GetInstance().V_AllViewMgr == null)
 			{
 				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
-			}
-		}
-
-		/// <summary>
-		/// Runs a request with SocketManager connected to a loopback listener (the server's side) and
-		/// returns the first frame with the given id, read back into its message class.
-		/// </summary>
-		internal static T Sent<T>(int id, Action request) where T : Message, new()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			try
-			{
-				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, true);
-				using (TcpClient server = listener.AcceptTcpClient())
-				{
-					DateTime end = DateTime.Now.AddSeconds(5);
-					while (!SocketManager.GetInstance().F_IsSocketConnect())
-					{
-						Assert.True(DateTime.Now < end, "timed out");
-						EnterFrameManager.GetInstance().F_Update();
-						Thread.Sleep(5);
-					}
-					request();
-					NetworkStream stream = server.GetStream();
-					stream.ReadTimeout = 5000;
-					int got;
-					byte[] body;
-					do
-					{
-						Assert.True(ByteSocket.F_ReadFrame(stream, out got, out body));
-					}
-					while (got != id);
-					T msg = new T();
-					Assert.True(msg.read(body));
-					return msg;
-				}
-			}
-			finally
-			{
-				SocketManager.GetInstance().F_CloseSocketCon(false);
-				listener.Stop();
 			}
 		}
 

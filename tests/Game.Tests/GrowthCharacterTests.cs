@@ -11,6 +11,7 @@ using MU.Scence.Battle.Model;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -35,29 +36,20 @@ namespace Game.Tests
 
 		private const string GLOBAL_HEADER = "q_id:int\tq_int_value:int\tq_string_value:str";
 
-		private static void RunFrames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
-
 		private static T Open<T>(EM_WinType type) where T : BaseWindow
 		{
 			UIManager.GetInstance().F_CloseWin(type);
-			RunFrames(2);
+			Frames(2);
 			UIManager.GetInstance().F_ShowWin(type);
 			for (int i = 0; i < 60; i++)
 			{
 				T win = UIManager.GetInstance().F_GetWindowByType(type) as T;
 				if (win != null)
 				{
-					RunFrames(4);
+					Frames(4);
 					return win;
 				}
-				RunFrames(1);
+				Frames(1);
 			}
 			Assert.Fail("window " + type + " did not open");
 			return null;
@@ -66,19 +58,7 @@ namespace Game.Tests
 		private static void Close(EM_WinType type)
 		{
 			UIManager.GetInstance().F_CloseWin(type);
-			RunFrames(2);
-		}
-
-		private static void Click(Component win, string path)
-		{
-			Transform t = win.transform.Find(path);
-			Assert.NotNull(t);
-			UICamera.Notify(t.gameObject, "OnClick", null);
-		}
-
-		private static string Text(Component win, string path)
-		{
-			return win.transform.Find(path).GetComponent<UILabel>().text;
+			Frames(2);
 		}
 
 		/// <summary>A table as shipped in Assets/Config (its name, header and rows).</summary>
@@ -158,7 +138,7 @@ namespace Game.Tests
 			Deliver(new ResTalismanUpdate { hole = new TalismanHole { available = true, level = 4, type = 0, talisman = new Talisman { id = 11, itemId = 4001 } } });
 			for (int i = 0; i < 150 && Text(win, "m_CurLvandNextLv/now") != "4"; i++)
 			{
-				RunFrames(1);
+				Frames(1);
 				System.Threading.Thread.Sleep(10);
 			}
 
@@ -199,7 +179,7 @@ namespace Game.Tests
 			Assert.True(win.transform.Find("m_ButtomObj").gameObject.activeSelf);
 
 			Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 1, level = 3 } });
-			RunFrames(2);
+			Frames(2);
 
 			MU.Base.DB.CBaseHorseSkill gallop = MU.Skill.SkillMgr.GetInstance().V_SkillModel.F_GetHorseSkillByGroupId(1);
 			Assert.Equal(gallop.V_MaxLv, gallop.V_Lv);
@@ -348,7 +328,7 @@ namespace Game.Tests
 			MU.UI.Ring.WinRingView win = Open<MU.UI.Ring.WinRingView>(EM_WinType.WinRing);
 
 			Click(win, "m_TabBtnList/m_AllTabBtn/Diamond/TabBtn");
-			RunFrames(4);
+			Frames(4);
 
 			const string PANEL = "m_TabBtnList/m_AllTabBtn/Diamond/TabPanelObj/";
 			Assert.True(win.transform.Find(PANEL.TrimEnd('/')).gameObject.activeSelf);
@@ -369,10 +349,10 @@ namespace Game.Tests
 			win.F_ShowIndexTab((int)EM_WinMonsterBossPage.SoulStar);
 			for (int i = 0; i < 150 && !win.transform.Find(PAGE + "TabPanelObj").gameObject.activeSelf; i++)
 			{
-				RunFrames(1);
+				Frames(1);
 				System.Threading.Thread.Sleep(10);
 			}
-			RunFrames(2);
+			Frames(2);
 			ResSoulInfoMessage souls = new ResSoulInfoMessage { soul = 30 };
 			souls.soulIds.AddRange(new[] { 1, 2 });
 			souls.attrbutes.AddRange(new[] { 20, 10, 100 });

@@ -11,6 +11,7 @@ using MU.UI.RoleInfo;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -23,19 +24,10 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class GrowthRoleJobTests
 	{
-		private static void RunFrames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
-
 		private static T Open<T>(EM_WinType type) where T : BaseWindow
 		{
 			UIManager.GetInstance().F_ShowWin(type);
-			RunFrames(12);
+			Frames(12);
 			T win = UIManager.GetInstance().F_GetWindowByType(type) as T;
 			Assert.NotNull(win);
 			return win;
@@ -44,17 +36,7 @@ namespace Game.Tests
 		private static void Close(EM_WinType type)
 		{
 			UIManager.GetInstance().F_CloseWin(type);
-			RunFrames(2);
-		}
-
-		private static string Text(Component win, string path)
-		{
-			return win.transform.Find(path).GetComponent<UILabel>().text;
-		}
-
-		private static void Click(Component win, string path)
-		{
-			UICamera.Notify(win.transform.Find(path).gameObject, "OnClick", null);
+			Frames(2);
 		}
 
 		/// <summary>The q_vip table with only the no-VIP row (level 0, every value 0), its header as CVip reads it.</summary>
@@ -169,7 +151,7 @@ namespace Game.Tests
 			CPackItem card = new CPackItem(new ItemInfo { itemId = 77001, itemModelId = 6001, num = 1 });
 
 			JobChangeMgr.GetInstance().F_ShowJobChangeWin(card);
-			RunFrames(12);
+			Frames(12);
 			WinJobChangeMain win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinJobChange) as WinJobChangeMain;
 			Assert.NotNull(win);
 			Assert.Equal(new[] { 101, 201, 301 }, win.V_Jobs);
@@ -180,13 +162,13 @@ namespace Game.Tests
 			Assert.Equal(77001L, sent.itemId);
 
 			Deliver(new ResAlterProfessionByItemMessage { result = 0 });
-			RunFrames(12);
+			Frames(12);
 			Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinJobChange));
 			BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemOneAlert);
 			Assert.NotNull(alert);
 			Assert.Equal("The class change was refused", Text(alert, "m_txt_desc"));
 			UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemOneAlert);
-			RunFrames(2);
+			Frames(2);
 		}
 		private const string BOOKS_HEADER = "q_id:int\tq_name:str\tq_describe_type:int\tq_type:int\tq_attr_type:int\tq_attr:str\tq_map_name:str\tq_map_id:int\tq_get_type:int\tq_get_value:int\tq_resourse:str\tq_points:int";
 
@@ -207,7 +189,7 @@ namespace Game.Tests
 			books.equipMonsterBookId.AddRange(new[] { 0, 0, 0, 0 });
 			Deliver(books);
 			Deliver(new ResOpenMonsterBookPanelMessage());
-			RunFrames(12);
+			Frames(12);
 			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMonsterBook);
 			Assert.NotNull(win);
 			Transform slots = win.transform.Find("MonsterEquipPanel/m_grid");
@@ -216,7 +198,7 @@ namespace Game.Tests
 			ReqEquipMonsterBookMessage sent = Sent<ReqEquipMonsterBookMessage>(525207, () => Click(win, "MonsterEquipPanel/m_btnOneKey"));
 			Assert.Equal(5, sent.monsterBookId);
 			Deliver(new ResEquipMonsterBookMessage { monsterBookId = 5 });
-			RunFrames(2);
+			Frames(2);
 			Assert.Equal(new[] { 5, 0, 0, 0 }, BattleMgr.GetInstance().V_UserModel.V_EquipMonsterBookIdList);
 			List<string> shown = new List<string>();
 			foreach (MU.UI.MonsterBook.BookEquipSubItem slot in win.GetComponentsInChildren<MU.UI.MonsterBook.BookEquipSubItem>())
@@ -232,7 +214,7 @@ namespace Game.Tests
 				boss = slot.name == "3" ? slot.transform : boss;
 			}
 			UICamera.Notify(boss.Find("m_btn").gameObject, "OnClick", null);
-			RunFrames(12);
+			Frames(12);
 			Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMonsterBookEquipSecond));
 			Close(EM_WinType.WinMonsterBook);
 		}
@@ -291,7 +273,7 @@ namespace Game.Tests
 			Click(win, "m_Grid/0/m_SelectSeniorRoot");
 			Assert.False(win.transform.Find("m_Grid/0/m_SelectSenior").gameObject.activeSelf);
 			Click(win, "m_Grid/0/m_SeniorReceiveBtn");
-			RunFrames(12);
+			Frames(12);
 			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "The bag is full");
 
 			Deliver(new ResItemInfosMessage { cellNum = 25 });

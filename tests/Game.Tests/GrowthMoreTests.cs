@@ -11,6 +11,7 @@ using MU.UI.NewArtifact;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -22,23 +23,14 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class GrowthMoreTests
 	{
-		private static void RunFrames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
-
 		/// <summary>Runs frames until the window of the type is up (at most 60).</summary>
 		private static T WaitWin<T>(EM_WinType type) where T : BaseWindow
 		{
 			for (int i = 0; i < 60 && UIManager.GetInstance().F_GetWindowByType(type) == null; i++)
 			{
-				RunFrames(1);
+				Frames(1);
 			}
-			RunFrames(2);
+			Frames(2);
 			T win = UIManager.GetInstance().F_GetWindowByType(type) as T;
 			Assert.NotNull(win);
 			return win;
@@ -47,17 +39,7 @@ namespace Game.Tests
 		private static void Close(EM_WinType type)
 		{
 			UIManager.GetInstance().F_CloseWin(type);
-			RunFrames(2);
-		}
-
-		private static string Text(Component win, string path)
-		{
-			return win.transform.Find(path).GetComponent<UILabel>().text;
-		}
-
-		private static void Click(Component win, string path)
-		{
-			UICamera.Notify(win.transform.Find(path).gameObject, "OnClick", null);
+			Frames(2);
 		}
 
 		private const string ROLE_CONVERT_HEADER = "q_id:int\tq_itemid:int\tq_role:str\tq_map:str\tq_level:str\tq_bag:int\tq_task:str\tq_back_item:str\tq_back_item2:str\tq_level_client:str\tq_convert_id_directly:int";
@@ -94,7 +76,7 @@ namespace Game.Tests
 			CardTables();
 			SceneMgr.GetInstance().F_SetCurrentMapId(7301);
 			Deliver(new ResUseItemSuccessMessage { itemId = 6101 });
-			RunFrames(12);
+			Frames(12);
 			Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinJobChange));
 			Assert.Equal(88001L, JobChangeMgr.GetInstance().V_OpenWinItemID);
 			Assert.Equal(7302, JobChangeMgr.GetInstance().V_TargetMapId);
@@ -118,7 +100,7 @@ namespace Game.Tests
 			CardTables();
 			SceneMgr.GetInstance().F_SetCurrentMapId(7301);
 			Deliver(new ResUseItemSuccessMessage { itemId = 6103 });
-			RunFrames(12);
+			Frames(12);
 			Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinJobChange));
 			Assert.Equal(0L, JobChangeMgr.GetInstance().V_OpenWinItemID);
 
@@ -192,7 +174,7 @@ namespace Game.Tests
 			Deliver(new ResFetishStrengthenMessage { fetishLocation = sent.fetishLocation, leftNum = 4,
 				fetishInfo = new ItemInfo { itemId = 95101, itemModelId = 5101, num = 1, intensify = 1, knackStrengthen = 10 } });
 			Deliver(new ResFetishRemoveMessage { removeIds = new List<long>(sent.swallowIds) });
-			RunFrames(2);
+			Frames(2);
 			Assert.Equal("+1", Text(win, "M_artifactStrengthView/m_LvLabel"));
 			Assert.Equal("4", Text(win, "M_artifactStrengthView/m_LeftNumLabel"));
 			Assert.Equal("+1", Text(artifactWin, "PanelArtifact/m_artifactList/slot1/m_LvLabel"));

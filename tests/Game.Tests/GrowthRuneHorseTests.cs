@@ -11,6 +11,7 @@ using MU.UI.rune;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -38,15 +39,6 @@ namespace Game.Tests
 
 		private const string RUNE_HEADER = "q_id:int\tq_name:str\tq_quality:int\tq_rune_type:int\tq_level:int\tq_exp_max:int\tq_attr_type:str\tq_attr_value:str\tq_swallow:int\tq_resourse:str\tq_max_level:int\tq_order:int\tq_unlock:int\tq_get_type:str\tq_get_crystals:int";
 
-		private static void RunFrames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
-
 		/// <summary>Waits (a bounded number of frames) for a window of that type to be made, then lets it start.</summary>
 		private static T WaitWin<T>(EM_WinType type) where T : BaseWindow
 		{
@@ -55,10 +47,10 @@ namespace Game.Tests
 				T win = UIManager.GetInstance().F_GetWindowByType(type) as T;
 				if (win != null)
 				{
-					RunFrames(4);
+					Frames(4);
 					return win;
 				}
-				RunFrames(1);
+				Frames(1);
 			}
 			Assert.Fail("window " + type + " did not open");
 			return null;
@@ -67,19 +59,7 @@ namespace Game.Tests
 		private static void Close(EM_WinType type)
 		{
 			UIManager.GetInstance().F_CloseWin(type);
-			RunFrames(2);
-		}
-
-		private static void Click(Component win, string path)
-		{
-			Transform t = win.transform.Find(path);
-			Assert.NotNull(t);
-			UICamera.Notify(t.gameObject, "OnClick", null);
-		}
-
-		private static string Text(Component win, string path)
-		{
-			return win.transform.Find(path).GetComponent<UILabel>().text;
+			Frames(2);
 		}
 
 		/// <summary>Two Fire runes (attack) and an Ice rune (defence), as items and as rune rows.</summary>
@@ -136,7 +116,7 @@ namespace Game.Tests
 
 			Deliver(new ResEmbedRuneChangedMessage { position = 0, id = 502, modelId = 2001 });
 			Deliver(new ResRuneRemovedMessage { runeId = 502 });
-			RunFrames(4);
+			Frames(4);
 			RuneModel model = RuneMgr.GetInstance().V_Model;
 			Assert.Equal(502L, model.F_GetEmbedRuneDateObj(0).V_ID);
 			Assert.False(model.V_PackRuns.ContainsKey(502));
@@ -183,7 +163,7 @@ namespace Game.Tests
 
 			// A change with rune id 0 empties the slot.
 			Deliver(new ResEmbedRuneChangedMessage { position = 1, id = 0 });
-			RunFrames(2);
+			Frames(2);
 			Assert.Null(RuneMgr.GetInstance().V_Model.F_GetEmbedRuneDateObj(1));
 			Assert.Equal(string.Empty, Text(win, SLOTS + "pos1/m_EmbedItemPrefab(Clone)/m_LvLabel"));
 			Close(EM_WinType.WinRune);
@@ -246,7 +226,7 @@ namespace Game.Tests
 			Assert.Equal(1, sent.skillModelId);
 
 			Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 1, level = 2 } });
-			RunFrames(2);
+			Frames(2);
 			Assert.Equal(2, MU.Skill.SkillMgr.GetInstance().V_SkillModel.F_GetHorseSkillByGroupId(1).V_Lv);
 			Assert.Equal("2/3", Text(win, DETAIL + "m_LearnContent/m_lvLabel"));
 			Assert.Equal("Speed +8%", Text(win, DETAIL + "m_LearnContent/m_Desc1Label"));
@@ -315,7 +295,7 @@ namespace Game.Tests
 			// The panel and its scene (a placeholder here) load asynchronously; the panel fills once both are in.
 			for (int i = 0; i < 400 && !Loaded(win); i++)
 			{
-				RunFrames(1);
+				Frames(1);
 				System.Threading.Thread.Sleep(5);
 			}
 			Assert.True(Loaded(win), "the dragon panel did not fill");
@@ -358,7 +338,7 @@ namespace Game.Tests
 			changed.playerDragonInfo.skillId.AddRange(new[] { 9001, 9002 });
 			changed.unLockSkill.Add(9002);
 			Deliver(changed);
-			RunFrames(2);
+			Frames(2);
 			Assert.Equal(2, EragonMgr.GetInstance().V_Model.GetDragonInfo(1).grade);
 			Assert.Equal("[FF0000FF]100[-]/500", Text(panel, "m_DragonExp"));
 			Assert.False(panel.transform.Find("m_UpgradeBtn").gameObject.activeSelf);

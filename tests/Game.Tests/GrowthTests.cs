@@ -166,7 +166,7 @@ namespace Game.Tests
 			{
 				MU.UI.rune.WinRuneList win = go.AddComponent<MU.UI.rune.WinRuneList>();
 				win.F_SetEmbedPos(3);
-				ReqEmbedRuneMessage sent = GrowthActivityJobTests.Sent<ReqEmbedRuneMessage>(731101, () => win.F_OnClickRuneItem(602));
+				ReqEmbedRuneMessage sent = Support.Sent<ReqEmbedRuneMessage>(731101, () => win.F_OnClickRuneItem(602));
 				Assert.Equal(602L, sent.runeId);
 				Assert.Equal(3, sent.position);
 			}
@@ -214,7 +214,7 @@ namespace Game.Tests
 			TotemModel model = TotemMgr.GetInstance().V_Model;
 			model.V_TotemID = 201;
 
-			ReqTotemActionMessage sent = GrowthActivityJobTests.Sent<ReqTotemActionMessage>(528301, () => model.F_ActiveTotem(0));
+			ReqTotemActionMessage sent = Support.Sent<ReqTotemActionMessage>(528301, () => model.F_ActiveTotem(0));
 			Assert.Equal(201, sent.totemId);
 			Assert.Equal(0, sent.status);
 		}

@@ -11,6 +11,7 @@ using MU.Scence.Battle;
 using MU.UI.EquipMake;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -56,14 +57,14 @@ namespace Game.Tests
 			for (int i = 0; i < 60 && !first.gameObject.activeSelf; i++)
 			{
 				Thread.Sleep(30);
-				RunFrames(1);
+				Frames(1);
 			}
 			Assert.True(first.gameObject.activeSelf);
 			Click(pWin, tab + "/TabBtn");
 			T panel = null;
 			for (int i = 0; i < 30 && panel == null; i++)
 			{
-				RunFrames(1);
+				Frames(1);
 				Transform obj = pWin.transform.Find(tab + "/TabPanelObj");
 				panel = obj != null && obj.gameObject.activeInHierarchy ? obj.GetComponent<T>() : null;
 			}
@@ -105,7 +106,7 @@ namespace Game.Tests
 
 				string refusal = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig((int)ESystemMessageType.Normal_RefineWing3).q_system_message;
 				Click(panel, "m_RefineBtn");
-				RunFrames(12);
+				Frames(12);
 				Assert.Contains(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.text == refusal);
 			}
 			finally
@@ -115,7 +116,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
 				// Its part empty again: the tabs select the worn equipment they list first.
 				TakeOff(36, EM_EquWearType.Wing);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -137,7 +138,7 @@ namespace Game.Tests
 				for (int i = 0; i < 30 && Text(panel, "m_SuccessLabel1") != "75.5%"; i++)
 				{
 					Thread.Sleep(10);
-					RunFrames(1);
+					Frames(1);
 				}
 				Assert.Equal("75.5%", Text(panel, "m_SuccessLabel1"));
 				Assert.Equal("+2.5%", Text(panel, "m_AttrVal1"));
@@ -165,7 +166,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
 				// Its part empty again: the tabs select the worn equipment they list first.
 				TakeOff(40, EM_EquWearType.MainHand);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -190,7 +191,7 @@ namespace Game.Tests
 				for (int i = 0; i < 30 && Text(panel, "m_CastItems/Cast1/m_NumLabel") != "5/2"; i++)
 				{
 					Thread.Sleep(10);
-					RunFrames(1);
+					Frames(1);
 				}
 				Assert.Equal("5/2", Text(panel, "m_CastItems/Cast1/m_NumLabel"));
 				Assert.Contains("Knight Mail", Text(panel, "m_NameLabel"));
@@ -207,7 +208,7 @@ namespace Game.Tests
 				for (int i = 0; i < 60 && Text(panel, "m_CastItems/Cast1/m_NumLabel") != "[ff0000]3[-]/4"; i++)
 				{
 					Thread.Sleep(20);
-					RunFrames(1);
+					Frames(1);
 				}
 				Assert.Equal("[ff0000]3[-]/4", Text(panel, "m_CastItems/Cast1/m_NumLabel"));
 
@@ -222,7 +223,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
 				// Its part empty again: the tabs select the worn equipment they list first.
 				TakeOff(42, EM_EquWearType.Armor);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -265,7 +266,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
 				// Its part empty again: the tabs select the worn equipment they list first.
 				TakeOff(44, EM_EquWearType.MainHand);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -297,7 +298,7 @@ namespace Game.Tests
 			{
 				MU.UI.UtilTip.F_CloseAllTip();
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinSplitItem);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 	}

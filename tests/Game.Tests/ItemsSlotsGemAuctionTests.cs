@@ -16,6 +16,7 @@ using MU.UI.functionOpen;
 using MU.UI.Tip;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -67,7 +68,7 @@ namespace Game.Tests
 			for (int i = 0; i < 60 && (pRoot.transform.Find(pChild) == null || !pRoot.transform.Find(pChild).gameObject.activeInHierarchy); i++)
 			{
 				Thread.Sleep(30);
-				RunFrames(1);
+				Frames(1);
 			}
 			Assert.True(pRoot.transform.Find(pChild).gameObject.activeInHierarchy, pChild);
 		}
@@ -115,7 +116,7 @@ namespace Game.Tests
 			const string SLOTS = "PanelBag/BagEquipManager/m_EquipItems/";
 			try
 			{
-				RunFrames(2);
+				Frames(2);
 				Assert.Equal("Knight Mail", Text(bag, SLOTS + "Armor/m_NameLabel"));
 				Click(bag, SLOTS + "Armor");
 				WinTipItem tip = OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip);
@@ -131,7 +132,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinBag);
 				TakeOff(63, EM_EquWearType.MainHand);
 				TakeOff(64, EM_EquWearType.Armor);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -156,10 +157,10 @@ namespace Game.Tests
 					ExtendBagGrid grid = OpenWin<ExtendBagGrid>(EM_WinType.WinExtendBag);
 					Assert.Equal("750", Text(grid, "m_CostLabel"));
 					Click(grid, "m_OkBtn");
-					RunFrames(2);
+					Frames(2);
 					Assert.NotNull(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinExtendBag));
 					UIManager.GetInstance().F_CloseWin(EM_WinType.WinExtendBag);
-					RunFrames(2);
+					Frames(2);
 
 					Click(bag, "m_BagPack/PageList/item26/lock26");
 					grid = OpenWin<ExtendBagGrid>(EM_WinType.WinExtendBag);
@@ -174,7 +175,7 @@ namespace Game.Tests
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinExtendBag);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinBag);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -195,7 +196,7 @@ namespace Game.Tests
 			pWin.F_ShowIndexTab(0);
 			UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
 			TakeOff(pSword, EM_EquWearType.MainHand);
-			RunFrames(2);
+			Frames(2);
 		}
 
 		// Gem inlay: the tab lists the worn sword with its two free sockets and the bag's Rubies; a
@@ -306,7 +307,7 @@ namespace Game.Tests
 				auction.F_ShowIndexTab(0);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinAuction);
 				Deliver(new ResMarketingQuerySelfMessage());
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 	}

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Core.Net.Sockets;
 using Core.Panel;
@@ -14,6 +12,7 @@ using MU.Scence.Battle;
 using MU.UI;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -70,25 +69,16 @@ namespace Game.Tests
 			}
 		}
 
-		private static void RunFrames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
-
 		/// <summary>Opens the window afresh (a window another test left open is closed first).</summary>
 		private static T OpenWin<T>(EM_WinType pType) where T : BaseWindow
 		{
 			UIManager.GetInstance().F_CloseWin(pType);
-			RunFrames(2);
+			Frames(2);
 			UIManager.GetInstance().F_ShowWin(pType);
 			T win = null;
 			for (int i = 0; i < 30 && win == null; i++)
 			{
-				RunFrames(1);
+				Frames(1);
 				win = UIManager.GetInstance().F_GetWindowByType(pType) as T;
 			}
 			Assert.NotNull(win);
@@ -108,52 +98,6 @@ namespace Game.Tests
 			Transform t = pRoot.Find(pChild);
 			Assert.NotNull(t);
 			UICamera.Notify(t.gameObject, "OnClick", null);
-		}
-
-		/// <summary>
-		/// Runs pAct with SocketManager connected to a loopback server and returns the messages it wrote
-		/// (those that arrive within half a second of the last one).
-		/// </summary>
-		private static List<KeyValuePair<int, byte[]>> Sent(Action pAct)
-		{
-			List<KeyValuePair<int, byte[]>> got = new List<KeyValuePair<int, byte[]>>();
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			try
-			{
-				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, true);
-				using (TcpClient server = listener.AcceptTcpClient())
-				{
-					DateTime end = DateTime.Now.AddSeconds(5);
-					while (!SocketManager.GetInstance().F_IsSocketConnect())
-					{
-						Assert.True(DateTime.Now < end, "timed out");
-						EnterFrameManager.GetInstance().F_Update();
-						Thread.Sleep(5);
-					}
-					pAct();
-					NetworkStream stream = server.GetStream();
-					stream.ReadTimeout = 500;
-					try
-					{
-						int id;
-						byte[] body;
-						while (ByteSocket.F_ReadFrame(stream, out id, out body))
-						{
-							got.Add(new KeyValuePair<int, byte[]>(id, body));
-						}
-					}
-					catch (IOException)
-					{
-					}
-				}
-			}
-			finally
-			{
-				SocketManager.GetInstance().F_CloseSocketCon(false);
-				listener.Stop();
-			}
-			return got;
 		}
 
 		private static T Find<T>(List<KeyValuePair<int, byte[]>> pSent) where T : Message, new()
@@ -198,13 +142,13 @@ namespace Game.Tests
 			MakeUIRoot();
 			BagWith500Gold();
 			WinMall win = null;
-			ReqShopListMessage ask = Find<ReqShopListMessage>(Sent(() =>
+			ReqShopListMessage ask = Find<ReqShopListMessage>(SentAll(() =>
 			{
 				win = OpenWin<WinMall>(EM_WinType.WinMall);
 				for (int i = 0; i < 10; i++)
 				{
 					Thread.Sleep(10);
-					RunFrames(1);
+					Frames(1);
 				}
 			}));
 			try
@@ -216,7 +160,7 @@ namespace Game.Tests
 				Assert.StartsWith("Mana Potion  20", win.transform.Find("m_Grid/item0").GetComponent<UILabel>().text);
 				Assert.StartsWith("Short Sword  1000", win.transform.Find("m_Grid/item1").GetComponent<UILabel>().text);
 
-				ReqBuyItemMessage buy = Find<ReqBuyItemMessage>(Sent(() => Click(win.transform, "m_BuyBtn")));
+				ReqBuyItemMessage buy = Find<ReqBuyItemMessage>(SentAll(() => Click(win.transform, "m_BuyBtn")));
 				Assert.NotNull(buy);
 				Assert.Equal(30101, buy.sellId);
 				Assert.Equal(2, buy.modelId);
@@ -226,7 +170,7 @@ namespace Game.Tests
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMall);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -244,17 +188,17 @@ namespace Game.Tests
 				Deliver(MallList((int)EM_ShopModelId.Mall_Normal));
 				Click(win.transform, "m_Grid/item1");
 				Assert.False(BagMgr.GetInstance().V_BagModel.F_ChechGoldEnough(1000));
-				Assert.Null(Find<ReqBuyItemMessage>(Sent(() => Click(win.transform, "m_BuyBtn"))));
+				Assert.Null(Find<ReqBuyItemMessage>(SentAll(() => Click(win.transform, "m_BuyBtn"))));
 
 				BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, 1000);
-				ReqBuyItemMessage buy = Find<ReqBuyItemMessage>(Sent(() => Click(win.transform, "m_BuyBtn")));
+				ReqBuyItemMessage buy = Find<ReqBuyItemMessage>(SentAll(() => Click(win.transform, "m_BuyBtn")));
 				Assert.NotNull(buy);
 				Assert.Equal(30102, buy.sellId);
 			}
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMall);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -266,7 +210,7 @@ namespace Game.Tests
 			MU.UI.Compound.PanelYonghengCompound page = null;
 			for (int i = 0; i < 30 && page == null; i++)
 			{
-				RunFrames(1);
+				Frames(1);
 				page = win.GetComponentInChildren<MU.UI.Compound.PanelYonghengCompound>();
 			}
 			Assert.NotNull(page);
@@ -305,7 +249,7 @@ namespace Game.Tests
 				Assert.Equal("5/3", need.text);
 				Assert.Equal("100%", page.transform.Find("m_SuccessLabel").GetComponent<UILabel>().text);
 
-				ReqComposeEquipToServerMessage req = Find<ReqComposeEquipToServerMessage>(Sent(() => Click(page.transform, "m_BtnCompound")));
+				ReqComposeEquipToServerMessage req = Find<ReqComposeEquipToServerMessage>(SentAll(() => Click(page.transform, "m_BtnCompound")));
 				Assert.NotNull(req);
 				Assert.Equal(1501, req.compose_id);
 
@@ -316,7 +260,7 @@ namespace Game.Tests
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinCompound);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -334,18 +278,18 @@ namespace Game.Tests
 				Assert.NotNull(recipe);
 				UICamera.Notify(recipe.gameObject, "OnPress", true);
 				Assert.Equal("[ff0000]2[-]/3", page.transform.Find("m_PosArray/1/m_NeedItemPrefab(Clone)/m_NumLabel").GetComponent<UILabel>().text);
-				Assert.Null(Find<ReqComposeEquipToServerMessage>(Sent(() => Click(page.transform, "m_BtnCompound"))));
+				Assert.Null(Find<ReqComposeEquipToServerMessage>(SentAll(() => Click(page.transform, "m_BtnCompound"))));
 			}
 			finally
 			{
 				// The short material's tip (the ways to get it) opens instead; it is closed once it is up.
 				for (int i = 0; i < 30 && UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinEquipItemTip) == null; i++)
 				{
-					RunFrames(1);
+					Frames(1);
 				}
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipItemTip);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinCompound);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 	}

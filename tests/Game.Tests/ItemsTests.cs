@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Core.MVC;
 using Core.Net.Sockets;
@@ -19,6 +17,7 @@ using MU.UI;
 using MU.UI.Tip;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -170,22 +169,13 @@ namespace Game.Tests
 			}
 		}
 
-		private static void RunFrames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
-
 		private static T OpenWin<T>(EM_WinType pType) where T : BaseWindow
 		{
 			UIManager.GetInstance().F_ShowWin(pType);
 			T win = null;
 			for (int i = 0; i < 30 && win == null; i++)
 			{
-				RunFrames(1);
+				Frames(1);
 				win = UIManager.GetInstance().F_GetWindowByType(pType) as T;
 			}
 			Assert.NotNull(win);
@@ -199,45 +189,6 @@ namespace Game.Tests
 			Assert.NotNull(t);
 			Assert.True(t.gameObject.activeSelf, pChild + " is hidden");
 			UICamera.Notify(t.gameObject, "OnClick", null);
-		}
-
-		/// <summary>Runs pSend with SocketManager connected to a loopback server and returns the first T it wrote.</summary>
-		private static T Sent<T>(Action pSend) where T : Message, new()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			try
-			{
-				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, true);
-				using (TcpClient server = listener.AcceptTcpClient())
-				{
-					DateTime end = DateTime.Now.AddSeconds(5);
-					while (!SocketManager.GetInstance().F_IsSocketConnect())
-					{
-						Assert.True(DateTime.Now < end, "timed out");
-						EnterFrameManager.GetInstance().F_Update();
-						Thread.Sleep(5);
-					}
-					pSend();
-					NetworkStream stream = server.GetStream();
-					stream.ReadTimeout = 5000;
-					T got = new T();
-					int id;
-					byte[] body;
-					do
-					{
-						Assert.True(ByteSocket.F_ReadFrame(stream, out id, out body));
-					}
-					while (id != got.getId());
-					Assert.True(got.read(body));
-					return got;
-				}
-			}
-			finally
-			{
-				SocketManager.GetInstance().F_CloseSocketCon(false);
-				listener.Stop();
-			}
 		}
 
 		private static void ShippedBag(params ItemInfo[] pItems)
@@ -264,7 +215,7 @@ namespace Game.Tests
 				ReqUseItemMessage use = Sent<ReqUseItemMessage>(() => Click(tip, "m_BtnUse"));
 				Assert.Equal(31, use.itemId);
 				Assert.Equal(1, use.num);
-				RunFrames(2);
+				Frames(2);
 
 				UtilTip.F_ShowTip(model.F_GetPackItem(32L), EM_ItemTipType.ItemOnlyShow);
 				tip = OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip);
@@ -274,7 +225,7 @@ namespace Game.Tests
 			finally
 			{
 				UtilTip.F_CloseAllTip();
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -325,7 +276,7 @@ namespace Game.Tests
 				WearEquipMessage wear = Sent<WearEquipMessage>(() => Click(tip, "m_BtnWear"));
 				Assert.Equal(34, wear.itemId);
 				Assert.Equal((byte)EM_EquWearType.MainHand, wear.pos);
-				RunFrames(2);
+				Frames(2);
 
 				CEquipItem worn = new CEquipItem(new EquipInfo { itemId = 34, itemModelId = 3 });
 				UtilTip.F_ShowTip(worn, EM_ItemTipType.FromBagEquip, true, true);
@@ -337,7 +288,7 @@ namespace Game.Tests
 			finally
 			{
 				UtilTip.F_CloseAllTip();
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -360,7 +311,7 @@ namespace Game.Tests
 			finally
 			{
 				UtilTip.F_CloseAllTip();
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -436,7 +387,7 @@ namespace Game.Tests
 			WinMall mall = null;
 			for (int i = 0; i < 30 && mall == null; i++)
 			{
-				RunFrames(1);
+				Frames(1);
 				mall = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMall) as WinMall;
 			}
 			try
@@ -457,7 +408,7 @@ namespace Game.Tests
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMall);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -478,7 +429,7 @@ namespace Game.Tests
 					Assert.Equal(EM_ItemTipType.AuctionBuy, tip.V_TipType);
 					Assert.False(tip.transform.Find("m_BtnUse").gameObject.activeSelf);
 					Click(tip, "m_BtnBuy");     // 120 gold > 100: refused
-					RunFrames(2);
+					Frames(2);
 					Deliver(new ResMarketingQueryDetailMessage { param = 0, detail = Listing(8802, 60) });
 					Click(OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip), "m_BtnBuy");
 				});
@@ -489,7 +440,7 @@ namespace Game.Tests
 			finally
 			{
 				UtilTip.F_CloseAllTip();
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -517,7 +468,7 @@ namespace Game.Tests
 				for (int i = 0; i < 100 && panel == null; i++)
 				{
 					Thread.Sleep(30);
-					RunFrames(1);
+					Frames(1);
 					panel = win.GetComponentInChildren<MU.UI.activity.PanelFlashSale>();
 				}
 				Assert.NotNull(panel);
@@ -533,7 +484,7 @@ namespace Game.Tests
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinFlashSale);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -559,7 +510,7 @@ namespace Game.Tests
 			{
 				EventMgr.GetInstance().RemoveEventHandler(EM_EventType.PlaySound.ToString(), onSound);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinCompound);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -579,7 +530,7 @@ namespace Game.Tests
 				for (int i = 0; i < 30 && (panel == null || Time.time < 0.5f); i++)
 				{
 					Thread.Sleep(30);
-					RunFrames(1);
+					Frames(1);
 					panel = win.GetComponentInChildren<MU.UI.EquipMake.PanelEquipStrength>();
 				}
 				Assert.NotNull(panel);
@@ -596,14 +547,14 @@ namespace Game.Tests
 				// Held down (a frame later), the tries are counted (one Apple each) until they fill the bar
 				// (30 at 10 a try) and go out together in one request.
 				Thread.Sleep(50);
-				RunFrames(1);
+				Frames(1);
 				ReqStrengItemToServerMessage held = Sent<ReqStrengItemToServerMessage>(() =>
 				{
 					UICamera.Notify(btn, "OnPress", true);
 					for (int i = 0; i < 60; i++)
 					{
 						Thread.Sleep(20);
-						RunFrames(1);
+						Frames(1);
 						// GameEnter's Update drives the timers.
 						Core.Timer.TimerHeap.Tick();
 					}
@@ -622,7 +573,7 @@ namespace Game.Tests
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 		#endregion

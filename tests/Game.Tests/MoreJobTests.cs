@@ -12,6 +12,7 @@ using MU.UI;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -23,18 +24,9 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class MoreJobTests
 	{
-		private static void RunFrames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
-
 		private static T Shown<T>(EM_WinType type) where T : BaseWindow
 		{
-			RunFrames(12);
+			Frames(12);
 			T win = UIManager.GetInstance().F_GetWindowByType(type) as T;
 			Assert.NotNull(win);
 			return win;
@@ -60,7 +52,7 @@ namespace Game.Tests
 			Assert.True(win.transform.Find("m_SuccessGo").gameObject.activeSelf);
 			Assert.False(win.transform.Find("m_FailGo").gameObject.activeSelf);
 			UIManager.GetInstance().F_CloseWin(EM_WinType.WinTwillightTempleDone);
-			RunFrames(2);
+			Frames(2);
 		}
 
 		// 24. Arena: the panel reply opens WinArena with the arena dungeon, attempts, own rank and the top list.
@@ -97,7 +89,7 @@ namespace Game.Tests
 			}
 			Assert.Equal(new[] { "first", "hero" }, rows);
 			UIManager.GetInstance().F_CloseWin(EM_WinType.WinArena);
-			RunFrames(2);
+			Frames(2);
 		}
 
 		// 26. Hawkeye ("find your sister"): the panel reply opens the event window with the runs left.
@@ -117,7 +109,7 @@ namespace Game.Tests
 			Assert.True(win.transform.Find("m_GoNotOpen").gameObject.activeSelf);
 			Assert.False(win.F_CanEnter());
 			UIManager.GetInstance().F_CloseWin(EM_WinType.WinHawkeyeActivity);
-			RunFrames(2);
+			Frames(2);
 		}
 
 		// 37. Eudemon: once the user's eudemon is shown on the map, its level-up and exp replies reach it.
@@ -202,9 +194,9 @@ namespace Game.Tests
 			try
 			{
 				SoundManager.GetInstance().F_CreatSoundList(root.transform);
-				RunFrames(1);
+				Frames(1);
 				EventMgr.GetInstance().RaiseEvent(EM_EventType.PlaySound.ToString(), EM_EventSoundType.LevelUp);
-				RunFrames(12);
+				Frames(12);
 
 				SoundSource playing = null;
 				foreach (SoundSource source in root.GetComponentsInChildren<SoundSource>())

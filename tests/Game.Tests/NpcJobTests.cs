@@ -150,7 +150,7 @@ namespace Game.Tests
 				Assert.Equal(TagDefine.V_TagDefine[EM_Tag.Tag_Npc], shop.gameObject.tag);
 				Assert.NotNull(BattleMgr.GetInstance().V_EntityModel.F_GetNpcInfo(SHOP_NPC));
 
-				ReqShopListMessage req = GrowthActivityJobTests.Sent<ReqShopListMessage>(105206, () =>
+				ReqShopListMessage req = Support.Sent<ReqShopListMessage>(105206, () =>
 				{
 					user.F_EntitySelected(shop, true);
 					WaitWin<WinNpcChat>(EM_WinType.NpcChat).F_OnClickFunction();
@@ -183,7 +183,7 @@ namespace Game.Tests
 				Assert.Contains(dialog.GetComponentsInChildren<UILabel>(), l => l.text == "A Lost Letter");
 				Assert.Contains(dialog.GetComponentsInChildren<UILabel>(), l => l.text == "Elder Rowan");
 
-				ReqTaskAcceptMessage accept = GrowthActivityJobTests.Sent<ReqTaskAcceptMessage>(120203, () => dialog.F_AcceptTask());
+				ReqTaskAcceptMessage accept = Support.Sent<ReqTaskAcceptMessage>(120203, () => dialog.F_AcceptTask());
 				Assert.Equal(BRANCH, accept.taskId);
 				GrowthActivityJobTests.Deliver(new ResMainTaskChangeMessage { task = new MainTaskInfo { modelId = BRANCH } });
 				MainTaskModel task = TaskMgr.GetInstance().v_model.F_GetBranchModelById(BRANCH);
@@ -195,7 +195,7 @@ namespace Game.Tests
 				}
 				user.F_EntitySelected(elder, true);
 				dialog = WaitWin<WinDeliverView>(EM_WinType.TaskDeliver);
-				ReqTaskFinishMessage done = GrowthActivityJobTests.Sent<ReqTaskFinishMessage>(120202, () => dialog.F_CompTask_s());
+				ReqTaskFinishMessage done = Support.Sent<ReqTaskFinishMessage>(120202, () => dialog.F_CompTask_s());
 				Assert.Equal(BRANCH, done.taskId);
 			}
 			finally
@@ -223,7 +223,7 @@ namespace Game.Tests
 				WinNpcShop shop = WaitWin<WinNpcShop>(EM_WinType.WinNpcShop);
 				Assert.Equal(101, shop.V_ShopModelId);
 
-				ReqBuyItemMessage buy = GrowthActivityJobTests.Sent<ReqBuyItemMessage>(105201, () =>
+				ReqBuyItemMessage buy = Support.Sent<ReqBuyItemMessage>(105201, () =>
 				{
 					shop.F_SelectItem(1);
 					shop.F_OnClickBuy();    // 500 gold > 100: refused

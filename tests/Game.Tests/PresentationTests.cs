@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
-using Core.Net.Sockets;
 using MU.AppEvaluate;
 using MU.Data.Config;
 using MU.Data.Net;
@@ -207,41 +204,9 @@ public class PresentationTests : IDisposable
 	[Fact]
 	public void ASettingChangeIsSentAsReqChangeSetting()
 	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		try
-		{
-			SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, true);
-			TcpClient server = listener.AcceptTcpClient();
-			DateTime end = DateTime.Now.AddSeconds(5);
-			while (!SocketManager.GetInstance().F_IsSocketConnect())
-			{
-				Assert.True(DateTime.Now < end, "timed out");
-				EnterFrameManager.GetInstance().F_Update();
-				Thread.Sleep(5);
-			}
-
-			DBMgr.GetInstance().V_SettingConfigDB.F_SetServerSaveInfo(EM_ServerSaveType.NewSkill, "1001");
-
-			NetworkStream stream = server.GetStream();
-			stream.ReadTimeout = 5000;
-			int id;
-			byte[] body;
-			do
-			{
-				Assert.True(ByteSocket.F_ReadFrame(stream, out id, out body));
-			}
-			while (id != 511217);
-			ReqChangeSettingMessage got = new ReqChangeSettingMessage();
-			got.read(body);
-			Assert.Contains("NewSkill=1001", got.setting.Split('\n'));
-			server.Close();
-		}
-		finally
-		{
-			SocketManager.GetInstance().F_CloseSocketCon(false);
-			listener.Stop();
-		}
+		ReqChangeSettingMessage got = Game.Tests.Support.Sent<ReqChangeSettingMessage>(511217,
+			() => DBMgr.GetInstance().V_SettingConfigDB.F_SetServerSaveInfo(EM_ServerSaveType.NewSkill, "1001"));
+		Assert.Contains("NewSkill=1001", got.setting.Split('\n'));
 	}
 
 	[Fact]
@@ -297,7 +262,7 @@ public class PresentationTests : IDisposable
 		{
 			RemindItem row = go.AddComponent<RemindItem>();
 			typeof(RemindItem).GetField("m_Id", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(row, 301);
-			ReqSaveSystemSetMessage sent = Game.Tests.GrowthActivityJobTests.Sent<ReqSaveSystemSetMessage>(720220, () => row.F_OpenChange(false));
+			ReqSaveSystemSetMessage sent = Game.Tests.Support.Sent<ReqSaveSystemSetMessage>(720220, () => row.F_OpenChange(false));
 			Assert.Equal(2, sent.type);
 			Assert.Equal("301;0", sent.systemSet);
 			Assert.False(model.F_GetRemindState(301));
@@ -362,7 +327,7 @@ public class PresentationTests : IDisposable
 	[Fact]
 	public void PhoneVerificationIsSentAsImproveDataAndItsResultReachesTheUser()
 	{
-		ReqImproveDataMessage sent = Game.Tests.GrowthActivityJobTests.Sent<ReqImproveDataMessage>(103214,
+		ReqImproveDataMessage sent = Game.Tests.Support.Sent<ReqImproveDataMessage>(103214,
 			() => MU.Scence.Battle.SystemSettingMgr.GetInstance().V_NetLogic.F_ReqMobileAttestation("13800138000"));
 		Assert.Equal("13800138000", sent.phone);
 
@@ -530,7 +495,7 @@ public class PresentationTests : IDisposable
 		try
 		{
 			go.AddComponent<MU.Tool.PhoneMsgReceiver>();
-			ReqShareArMessage sent = Game.Tests.GrowthActivityJobTests.Sent<ReqShareArMessage>(720601, () => go.SendMessage("OnReceiveShareToWXCallBack", "0"));
+			ReqShareArMessage sent = Game.Tests.Support.Sent<ReqShareArMessage>(720601, () => go.SendMessage("OnReceiveShareToWXCallBack", "0"));
 			Assert.Equal(720601, sent.getId());
 		}
 		finally
@@ -583,7 +548,7 @@ public class PresentationTests : IDisposable
 			input.transform.parent = go.transform;
 			typeof(GMCommonUseSubWin).GetField("m_Input", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(page, input);
 			input.value = "1001 5";
-			GmCommandMessage sent = Game.Tests.GrowthActivityJobTests.Sent<GmCommandMessage>(200201, () => page.OnClickGmBtn(1));
+			GmCommandMessage sent = Game.Tests.Support.Sent<GmCommandMessage>(200201, () => page.OnClickGmBtn(1));
 			Assert.Equal("&additem 1001 5", sent.command);
 			Assert.Equal(string.Empty, input.value);
 		}

@@ -21,6 +21,7 @@ using MU.UI.Rank;
 using MU.UI.Sign;
 using MU.UI.Soul;
 using UnityEngine;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -287,16 +288,6 @@ namespace Game.Tests
 			Deliver(reward);
 			Assert.Equal(before, mgr.V_NetLogic.V_UnClaimedNum);
 		}
-			private static void RunFrames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				// What GameEnter's Update drives: the asset loads and the frame listeners.
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
-
 		// Tasks: the player accepts the main task (ReqTaskAccept 120203); the server's change puts it
 		// in the tracker's model; delivering sends ReqTaskFinish 120202 once and the finish removes it.
 		[Fact]
@@ -310,7 +301,7 @@ namespace Game.Tests
 			MainTaskModel task = model.F_GetMainTypeTask(10001);
 			Assert.NotNull(task);
 
-			ReqTaskFinishMessage deliver = GrowthActivityJobTests.Sent<ReqTaskFinishMessage>(120202, () => TaskMgr.GetInstance().v_net.F_DeliverTask(task));
+			ReqTaskFinishMessage deliver = Support.Sent<ReqTaskFinishMessage>(120202, () => TaskMgr.GetInstance().v_net.F_DeliverTask(task));
 			Assert.Equal(10001, deliver.taskId);
 			Assert.Equal((byte)EM_TaskPayType.MainTask, deliver.type);
 			// A second hand-in before the server's answer is not sent.
@@ -319,7 +310,7 @@ namespace Game.Tests
 			Deliver(new ResTaskFinishMessage { modelId = 10001, type = (byte)EM_TaskPayType.MainTask });
 			Assert.False(model.F_HasTask(10001));
 
-			ReqQuickFinishMessage quick = GrowthActivityJobTests.Sent<ReqQuickFinishMessage>(120206, () => TaskMgr.GetInstance().v_net.F_ReqQuickFinishMessage(0, 20001));
+			ReqQuickFinishMessage quick = Support.Sent<ReqQuickFinishMessage>(120206, () => TaskMgr.GetInstance().v_net.F_ReqQuickFinishMessage(0, 20001));
 			Assert.Equal(20001, quick.taskId);
 		}
 
@@ -330,10 +321,10 @@ namespace Game.Tests
 		{
 			GrowthActivityJobTests.Scene();
 			BaseWindow opened = null;
-			ReqRanksQueryMessage req = GrowthActivityJobTests.Sent<ReqRanksQueryMessage>(720301, () =>
+			ReqRanksQueryMessage req = Support.Sent<ReqRanksQueryMessage>(720301, () =>
 			{
 				UIManager.GetInstance().F_ShowWin(EM_WinType.WinRank, false, w => opened = w, false);
-				RunFrames(3);
+				Frames(3);
 			});
 			try
 			{
@@ -345,7 +336,7 @@ namespace Game.Tests
 				res.ranks.Add(new RankInfo { name = "s1.Ares", job = 101, value = 98000, playerId = 7 });
 				res.ranks.Add(new RankInfo { name = "s1.Hero", job = 101, value = 85000, playerId = 8 });
 				Deliver(res);
-				RunFrames(2);
+				Frames(2);
 
 				List<MyRankInfo> rows = ActivityMgr.GetInstance().V_Model.V_RankInfo[req.type];
 				Assert.Equal(2, rows.Count);
@@ -356,7 +347,7 @@ namespace Game.Tests
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinRank);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -385,12 +376,12 @@ namespace Game.Tests
 			Assert.False(model.F_IsFunctionOpen(EM_FunctionType.Btn_Boss));
 			try
 			{
-				RunFrames(1);
+				Frames(1);
 				Deliver(new ResOpenFunctionMessage { functionId = (int)EM_QFunction.PerBOSS });
 				Assert.True(model.F_IsFunctionOpen(EM_FunctionType.Btn_Boss));
 				TimerHeap.Tick();
 				// The window's prefab loads over a few frames (fewer when an earlier test loaded it).
-				for (int i = 0; i < 30 && UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFunctionOpen) == null; i++) RunFrames(1);
+				for (int i = 0; i < 30 && UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFunctionOpen) == null; i++) Frames(1);
 
 				WinFunctionOpen win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFunctionOpen) as WinFunctionOpen;
 				Assert.NotNull(win);
@@ -404,7 +395,7 @@ namespace Game.Tests
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinFunctionOpen);
 				UnityEngine.Object.Destroy(main);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -421,7 +412,7 @@ namespace Game.Tests
 			{
 				SignItem item = go.AddComponent<SignItem>();
 				item.F_Init(today);
-				GrowthActivityJobTests.Sent<ReqSignMessage>(735001, () => item.F_OnClick());
+				Support.Sent<ReqSignMessage>(735001, () => item.F_OnClick());
 			}
 			finally
 			{
@@ -439,7 +430,7 @@ namespace Game.Tests
 		[Fact]
 		public void ClaimingAnAchievementAsksTheServerForItsReward()
 		{
-			ReqAchievementRewardMessage req = GrowthActivityJobTests.Sent<ReqAchievementRewardMessage>(720503,
+			ReqAchievementRewardMessage req = Support.Sent<ReqAchievementRewardMessage>(720503,
 				() => AchievementMgr.GetInstance().V_NetLogic.F_ReqAchievementReward(501));
 			Assert.Equal(501, req.achievementId);
 		}
@@ -463,31 +454,31 @@ namespace Game.Tests
 			// The tab opens once the window's slide-in (0.66 s, real time) has finished.
 			for (int i = 0; i < 100 && opened.GetComponent<TopWindowEffect>() != null; i++)
 			{
-				RunFrames(1);
+				Frames(1);
 				System.Threading.Thread.Sleep(20);
 			}
 			try
 			{
-				RunFrames(2);
+				Frames(2);
 				MU.UI.Achievement.AchieveItemView row = System.Array.Find(opened.GetComponentsInChildren<MU.UI.Achievement.AchieveItemView>(),
 					r => r.F_GetAchieveId() == 501);
 				Assert.NotNull(row);
 				Transform canGet = row.transform.Find("m_CanGetMark");
 				Assert.True(canGet.gameObject.activeSelf);
 
-				ReqAchievementRewardMessage req = GrowthActivityJobTests.Sent<ReqAchievementRewardMessage>(720503,
+				ReqAchievementRewardMessage req = Support.Sent<ReqAchievementRewardMessage>(720503,
 					() => UICamera.Notify(canGet.gameObject, "OnClick", null));
 				Assert.Equal(501, req.achievementId);
 
 				Deliver(new ResAchievementRewardMessage { achievementId = 501 });
-				RunFrames(1);
+				Frames(1);
 				Assert.True(row.transform.Find("m_HasGetMark").gameObject.activeSelf);
 				Assert.False(canGet.gameObject.activeSelf);
 			}
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinAchievements);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 
@@ -510,18 +501,18 @@ namespace Game.Tests
 			Deliver(msg);
 			BaseWindow opened = null;
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinChargeActivity, false, w => opened = w, false);
-			RunFrames(2);
+			Frames(2);
 			try
 			{
 				// The tabs answer once the window's slide-in (0.66 s, real time) has finished.
 				for (int i = 0; i < 100 && opened.GetComponent<TopWindowEffect>() != null; i++)
 				{
-					RunFrames(1);
+					Frames(1);
 					System.Threading.Thread.Sleep(20);
 				}
 				MyUIToggle tab = System.Array.Find(opened.GetComponentsInChildren<MyUIToggle>(true), t => t.transform.parent.name == "Vip");
 				tab.value = true;
-				RunFrames(2);
+				Frames(2);
 
 				PanelVipList list = opened.GetComponentInChildren<PanelVipList>();
 				Assert.NotNull(list);
@@ -537,7 +528,7 @@ namespace Game.Tests
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinChargeActivity);
-				RunFrames(2);
+				Frames(2);
 				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
 			}
 		}
@@ -554,7 +545,7 @@ namespace Game.Tests
 			int firstCharge = ActivityMgr.GetInstance().V_Model.V_FirstChargeState;
 			BaseWindow opened = null;
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinChargeActivity, false, w => opened = w, false);
-			RunFrames(2);
+			Frames(2);
 			try
 			{
 				MU.UI.activity.PanelCharge panel = opened.GetComponentInChildren<MU.UI.activity.PanelCharge>();
@@ -563,7 +554,7 @@ namespace Game.Tests
 				MU.UI.activity.ChargeItem pack = go.AddComponent<MU.UI.activity.ChargeItem>();
 				pack.F_MsgIn(new CFirstCharge { q_id = 3, q_diamonds = 60, q_display = 1, q_pay = "0.99", q_product_ID = "gold60", q_product_name = "60" }, 0);
 				pack.F_OnClick();
-				RunFrames(2);
+				Frames(2);
 
 				Assert.Equal(gold, user.F_GetProperty(EM_Property.GOLD));
 				Assert.Equal(firstCharge, ActivityMgr.GetInstance().V_Model.V_FirstChargeState);
@@ -571,7 +562,7 @@ namespace Game.Tests
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinChargeActivity);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 			/// <summary>The shipped daily task rows and the fallback NPC a daily task without its own NPC gets.</summary>

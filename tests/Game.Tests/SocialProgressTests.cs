@@ -18,6 +18,7 @@ using MU.UI.Soul;
 using MU.UI.activity;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -32,15 +33,6 @@ namespace Game.Tests
 		private static void Deliver(Message pMsg)
 		{
 			GrowthActivityJobTests.Deliver(pMsg);
-		}
-
-		private static void Frames(int pCount)
-		{
-			for (int i = 0; i < pCount; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
 		}
 
 		/// <summary>Runs frames until the window is open (its prefab loads over a few frames).</summary>
@@ -108,7 +100,7 @@ namespace Game.Tests
 			try
 			{
 				BaseWindow win = null;
-				GrowthActivityJobTests.Sent<ReqGetMemberListMessage>(730103, () =>
+				Support.Sent<ReqGetMemberListMessage>(730103, () =>
 				{
 					UIManager.GetInstance().F_ShowWin(EM_WinType.Guild, false, null);
 					win = Opened(EM_WinType.Guild);
@@ -230,7 +222,7 @@ namespace Game.Tests
 			GuideMgr.GetInstance().F_HideUIGuide(EM_GuideType.FirstTaskMonsterChange);
 			Assert.False(GuideMgr.GetInstance().F_IsGuideObsolete(EM_GuideType.FirstTaskMonsterChange));
 
-			ReqSaveGuidesMessage save = GrowthActivityJobTests.Sent<ReqSaveGuidesMessage>(120217,
+			ReqSaveGuidesMessage save = Support.Sent<ReqSaveGuidesMessage>(120217,
 				() => GuideMgr.GetInstance().F_HideUIGuide(EM_GuideType.FirstTaskMonsterChange, true));
 			Assert.Equal((int)EM_GuideType.FirstTaskMonsterChange, save.guide);
 			Assert.True(GuideMgr.GetInstance().F_IsGuideObsolete(EM_GuideType.FirstTaskMonsterChange));

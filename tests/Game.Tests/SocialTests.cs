@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Core.Net.Sockets;
 using Core.Sound;
@@ -15,6 +13,7 @@ using MU.Scence.Battle.Model;
 using MU.UI.Chat;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -35,45 +34,6 @@ namespace Game.Tests
 			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
 			SoundManager.GetInstance().F_CreatSoundList(root.transform);
 			return ChatVoice.GetInstance();
-		}
-
-		/// <summary>Runs pSend with SocketManager connected to a loopback server and returns the T it wrote.</summary>
-		private static T Sent<T>(Action pSend) where T : Message, new()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			try
-			{
-				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, true);
-				using (TcpClient server = listener.AcceptTcpClient())
-				{
-					DateTime end = DateTime.Now.AddSeconds(5);
-					while (!SocketManager.GetInstance().F_IsSocketConnect())
-					{
-						Assert.True(DateTime.Now < end, "timed out");
-						EnterFrameManager.GetInstance().F_Update();
-						Thread.Sleep(5);
-					}
-					pSend();
-					NetworkStream stream = server.GetStream();
-					stream.ReadTimeout = 5000;
-					T got = new T();
-					int id;
-					byte[] body;
-					do
-					{
-						Assert.True(ByteSocket.F_ReadFrame(stream, out id, out body));
-					}
-					while (id != got.getId());
-					Assert.True(got.read(body));
-					return got;
-				}
-			}
-			finally
-			{
-				SocketManager.GetInstance().F_CloseSocketCon(false);
-				listener.Stop();
-			}
 		}
 
 		private static void Deliver(Message msg)

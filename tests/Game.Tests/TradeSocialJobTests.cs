@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Core.Net.Sockets;
 using Core.Panel;
 using MU.Bag;
@@ -19,6 +16,7 @@ using MU.UI;
 using MU.UI.Chat;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -56,45 +54,6 @@ namespace Game.Tests
 			Assert.NotNull(decoded);
 			Assert.True(decoded.read(msg.write()));
 			MessagePool.GetInstance().F_SendHandler(msg.getId(), decoded);
-		}
-
-		/// <summary>Runs pSend with SocketManager connected to a loopback server and returns the T it wrote.</summary>
-		private static T Sent<T>(Action pSend) where T : Message, new()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			try
-			{
-				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, true);
-				using (TcpClient server = listener.AcceptTcpClient())
-				{
-					DateTime end = DateTime.Now.AddSeconds(5);
-					while (!SocketManager.GetInstance().F_IsSocketConnect())
-					{
-						Assert.True(DateTime.Now < end, "timed out");
-						EnterFrameManager.GetInstance().F_Update();
-						Thread.Sleep(5);
-					}
-					pSend();
-					NetworkStream stream = server.GetStream();
-					stream.ReadTimeout = 5000;
-					T got = new T();
-					int id;
-					byte[] body;
-					do
-					{
-						Assert.True(ByteSocket.F_ReadFrame(stream, out id, out body));
-					}
-					while (id != got.getId());
-					Assert.True(got.read(body));
-					return got;
-				}
-			}
-			finally
-			{
-				SocketManager.GetInstance().F_CloseSocketCon(false);
-				listener.Stop();
-			}
 		}
 
 		/// <summary>
@@ -187,15 +146,6 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>Frames of the game loop: what GameEnter's Update ticks, then the engine's behaviours.</summary>
-		private static void RunFrames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
 		#endregion
 
 		// Job 11: the warehouse list, an item put in (112101) and one taken out (112103).
@@ -293,7 +243,7 @@ namespace Game.Tests
 			WinNpcShop shop = null;
 			for (int i = 0; i < 30 && shop == null; i++)
 			{
-				RunFrames(1);
+				Frames(1);
 				shop = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinNpcShop) as WinNpcShop;
 			}
 			try
@@ -310,7 +260,7 @@ namespace Game.Tests
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinNpcShop);
-				RunFrames(2);
+				Frames(2);
 			}
 		}
 

@@ -12,6 +12,7 @@ using MU.UI;
 using MU.UI.SystemTip;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -27,15 +28,6 @@ namespace Game.Tests
 			EM_WinType.GuildApply, EM_WinType.GuildChange, EM_WinType.GuildHall, EM_WinType.WinGuildStudy,
 			EM_WinType.WinGuildPlayerPacketSend, EM_WinType.WinGuildAllianceApply, EM_WinType.WinEragonActivityGift,
 		};
-
-		private static void Frames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
 
 		/// <summary>Runs pOpen and the frames after it, and gives back what the engine logged as errors.</summary>
 		private static string ErrorsOf(Action pOpen)

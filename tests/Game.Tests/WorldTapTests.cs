@@ -14,6 +14,7 @@ using MU.Task;
 using MU.UI;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -91,15 +92,6 @@ namespace Game.Tests
 			return user;
 		}
 
-		static void Frames(int pCount)
-		{
-			for (int i = 0; i < pCount; i++)
-			{
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-		}
-
 		/// <summary>
 		/// A tap where the main camera shows the object, as the host's "tap" gives it (the scene click
 		/// drops a tap within 0.1 s of the one before).
@@ -144,7 +136,7 @@ namespace Game.Tests
 				WinNpcChat dialog = NpcJobTests.WaitWin<WinNpcChat>(EM_WinType.NpcChat);
 				Assert.Contains(dialog.GetComponentsInChildren<UILabel>(), l => l.text == "Merchant Lia");
 				Assert.Contains(dialog.GetComponentsInChildren<UILabel>(), l => l.text == "Potions, fresh today.");
-				ReqShopListMessage req = GrowthActivityJobTests.Sent<ReqShopListMessage>(105206, () => UICamera.Notify(dialog.transform.Find("m_FunctionBtn").gameObject, "OnClick", null));
+				ReqShopListMessage req = Support.Sent<ReqShopListMessage>(105206, () => UICamera.Notify(dialog.transform.Find("m_FunctionBtn").gameObject, "OnClick", null));
 				Assert.Equal(101, req.shopModelId);
 			}
 			finally
@@ -194,7 +186,7 @@ namespace Game.Tests
 				user.F_EntitySelected(Npc(STORE_NPC).GetComponent<NpcView>(), true);
 				WinNpcChat dialog = NpcJobTests.WaitWin<WinNpcChat>(EM_WinType.NpcChat);
 				WinOpenStoreGrid store = null;
-				Assert.NotNull(GrowthActivityJobTests.Sent<ReqStoreGetItemsMessage>(112200, () =>
+				Assert.NotNull(Support.Sent<ReqStoreGetItemsMessage>(112200, () =>
 				{
 					dialog.F_OnClickFunction();
 					store = NpcJobTests.WaitWin<WinOpenStoreGrid>(EM_WinType.WinOpenStoreGrid);
@@ -204,11 +196,11 @@ namespace Game.Tests
 				Assert.Equal("Short Sword", cell.Find("m_NameLabel").GetComponent<UILabel>().text);
 				Assert.NotNull(store.transform.Find("m_StoreGrid/lock26"));
 
-				ReqBagToStoreMessage put = GrowthActivityJobTests.Sent<ReqBagToStoreMessage>(112206, () => UICamera.Notify(store.transform.Find("m_BagGrid/bag1").gameObject, "OnClick", null));
+				ReqBagToStoreMessage put = Support.Sent<ReqBagToStoreMessage>(112206, () => UICamera.Notify(store.transform.Find("m_BagGrid/bag1").gameObject, "OnClick", null));
 				Assert.Equal(1, put.bagCellId);
 
 				// A double tap on a cell takes its item out.
-				ReqStoreToBagMessage take = GrowthActivityJobTests.Sent<ReqStoreToBagMessage>(112207, () =>
+				ReqStoreToBagMessage take = Support.Sent<ReqStoreToBagMessage>(112207, () =>
 				{
 					UICamera.Notify(cell.gameObject, "OnClick", null);
 					UICamera.Notify(cell.gameObject, "OnClick", null);
@@ -252,7 +244,7 @@ namespace Game.Tests
 			GameObject map = (GameObject)Object.Instantiate(Resources.Load("wholescene/map_100001"));
 			try
 			{
-				ReqRunningMessage run = GrowthActivityJobTests.Sent<ReqRunningMessage>(101201, () =>
+				ReqRunningMessage run = Support.Sent<ReqRunningMessage>(101201, () =>
 				{
 					Tap(map.transform.Find("Ground/Spot").gameObject);
 					Frames(3);
@@ -298,7 +290,7 @@ namespace Game.Tests
 				UICamera.Notify(joystick.gameObject, "OnPress", true);
 				Input.mousePosition = at + new Vector3(0, 60, 0);
 				UICamera.Notify(joystick.gameObject, "OnDrag", new Vector2(0, 60));
-				ReqJoystickMessage step = GrowthActivityJobTests.Sent<ReqJoystickMessage>(101210, () => Frames(2));
+				ReqJoystickMessage step = Support.Sent<ReqJoystickMessage>(101210, () => Frames(2));
 				Assert.Equal(step.startPosition.x, step.targetPosition.x);
 				Assert.True(step.targetPosition.y > step.startPosition.y);
 				UICamera.Notify(joystick.gameObject, "OnPress", false);

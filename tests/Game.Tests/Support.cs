@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Core.Net.Sockets;
+using MU.Manager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// What several test classes share: the frame loop, touches and labels in a window, and the first
+	/// message of a type the client sends.
+	/// </summary>
+	internal static class Support
+	{
+		/// <summary>What GameEnter's Update drives (the asset loads and the frame listeners), then the engine's frame.</summary>
+		internal static void Frames(int n)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				EnterFrameManager.GetInstance().F_Update();
+				EngineLoop.RunFrame();
+			}
+		}
+
+		internal static void Click(Component win, string path)
+		{
+			Transform t = win.transform.Find(path);
+			Assert.NotNull(t);
+			UICamera.Notify(t.gameObject, "OnClick", null);
+		}
+
+		internal static string Text(Component win, string path)
+		{
+			return win.transform.Find(path).GetComponent<UILabel>().text;
+		}
+
+		/// <summary>Runs pAct with SocketManager connected to a loopback server, then pRead on what the server receives.</summary>
+		internal static void Connected(Action pAct, Action<NetworkStream> pRead, bool pLogin = false)
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			try
+			{
+				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, pLogin, true);
+				using (TcpClient server = listener.AcceptTcpClient())
+				{
+					DateTime end = DateTime.Now.AddSeconds(5);
+					while (!SocketManager.GetInstance().F_IsSocketConnect())
+					{
+						Assert.True(DateTime.Now < end, "timed out");
+						EnterFrameManager.GetInstance().F_Update();
+						Thread.Sleep(5);
+					}
+					pAct();
+					pRead(server.GetStream());
+				}
+			}
+			finally
+			{
+				SocketManager.GetInstance().F_CloseSocketCon(false);
+				listener.Stop();
+			}
+		}
+
+		/// <summary>
+		/// Runs request with SocketManager connected to a loopback server (logged in or not) and returns
+		/// the first frame with the given id, read back into its message class.
+		/// </summary>
+		internal static T Sent<T>(int id, Action request, bool pLogin = false) where T : Message, new()
+		{
+			T msg = new T();
+			Connected(request, stream =>
+			{
+				stream.ReadTimeout = 5000;
+				int got;
+				byte[] body;
+				List<int> seen = new List<int>();
+				do
+				{
+					bool read;
+					try
+					{
+						read = ByteSocket.F_ReadFrame(stream, out got, out body);
+					}
+					catch (IOException)
+					{
+						read = false;
+						got = 0;
+						body = null;
+					}
+					Assert.True(read, "no " + id + " after " + string.Join(",", seen));
+					seen.Add(got);
+				}
+				while (got != id);
+				Assert.True(msg.read(body));
+			}, pLogin);
+			return msg;
+		}
+
+		/// <summary>Runs pSend with SocketManager connected to a loopback server and returns the first T it wrote.</summary>
+		internal static T Sent<T>(Action pSend) where T : Message, new()
+		{
+			return Sent<T>(new T().getId(), pSend);
+		}
+
+		/// <summary>The messages pAct wrote: those that arrive within pWaitMs of the last one.</summary>
+		internal static List<KeyValuePair<int, byte[]>> SentAll(Action pAct, int pWaitMs = 500)
+		{
+			List<KeyValuePair<int, byte[]>> got = new List<KeyValuePair<int, byte[]>>();
+			Connected(pAct, stream =>
+			{
+				stream.ReadTimeout = pWaitMs;
+				try
+				{
+					int id;
+					byte[] body;
+					while (ByteSocket.F_ReadFrame(stream, out id, out body))
+					{
+						got.Add(new KeyValuePair<int, byte[]>(id, body));
+					}
+				}
+				catch (IOException)
+				{
+				}
+			});
+			return got;
+		}
+	}
+}
