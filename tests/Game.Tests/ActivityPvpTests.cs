@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using Core.Panel;
-using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;

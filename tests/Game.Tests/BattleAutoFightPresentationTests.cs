@@ -53,7 +53,7 @@ namespace Game.Tests
 		private static void Tables(int pPlot = 0)
 		{
 			string[] daily = Shipped("q_task_daily");
-			GrowthActivityJobTests.LoadTables(
+			Support.LoadTables(
 				new[] { "q_map", MAP_HEADER, MAP + "\t0\t1600\t1\tPlains\t1\t" + pPlot + "\t\t1\t1600\t0\tmap_plains\t0\t" },
 				Shipped("q_monster"),
 				Shipped("q_skill_model"),
@@ -91,7 +91,7 @@ namespace Game.Tests
 		/// <summary>The scene GameEnter builds, kept across map loads.</summary>
 		private static void Scene()
 		{
-			GrowthActivityJobTests.Scene();
+			Support.Scene();
 			UnityEngine.Object.DontDestroyOnLoad(GameObject.Find("GameEnter"));
 		}
 
@@ -346,7 +346,7 @@ namespace Game.Tests
 		public void AReminderRowsToggleSendsItsNewState()
 		{
 			UserView user = EnterMap(2, 2);
-			GrowthActivityJobTests.LoadTables(Shipped("q_systemsetting"), Shipped("q_vip"));
+			Support.LoadTables(Shipped("q_systemsetting"), Shipped("q_vip"));
 			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
@@ -379,7 +379,7 @@ namespace Game.Tests
 		[Fact]
 		public void LoadingTheMapPlaysTheBackgroundMusicAgain()
 		{
-			GrowthActivityJobTests.LoadTables(
+			Support.LoadTables(
 				new[] { "q_sound", "q_id:int\tq_path:str\tq_loop:int\tq_volume_acquiescent:int\tq_time:int\tq_replace_level:int\tq_limit:int\tq_thineffect:int\tq_volume:int",
 					"11017\tmusic/lorencia\t1\t100\t0\t0\t0\t0\t0" },
 				new[] { "q_map", MAP_HEADER, MAP + "\t0\t1600\t1\tPlains\t1\t0\t\t1\t1600\t0\tmap_plains\t0\t" },

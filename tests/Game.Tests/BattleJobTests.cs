@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using Core.Net.Sockets;
 using Core.Timer;
@@ -38,29 +37,6 @@ namespace Game.Tests
 			Assert.Equal(sent.GetType(), got.GetType());
 			Assert.True(got.read(sent.write()));
 			MessagePool.GetInstance().F_SendHandler(sent.getId(), got);
-		}
-
-		/// <summary>Loads small config tables (name, header, rows) through CfgManager.</summary>
-		private static void LoadTables(params string[][] tables)
-		{
-			string dir = Path.Combine(Path.GetTempPath(), "jt4-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(Path.Combine(dir, "tables"));
-			try
-			{
-				foreach (string[] t in tables)
-				{
-					File.WriteAllLines(Path.Combine(dir, "tables", t[0] + ".txt"), t[1..]);
-				}
-				string file = Path.Combine(dir, "cfg.bytes");
-				ConfigPacker.Pack(Path.Combine(dir, "tables"), file);
-				bool loaded = false;
-				CfgManager.GetInstance().loadCfg(file, () => loaded = true);
-				Assert.True(loaded);
-			}
-			finally
-			{
-				Directory.Delete(dir, true);
-			}
 		}
 
 		private const string MAP_HEADER = "q_id:int\tq_is_compatible:int\tq_map_height:int\tq_map_min_level:int\tq_map_name:str\tq_map_pk:int\tq_map_plot:int\tq_map_prefabs:str\tq_map_ride:int\tq_map_width:int\tq_map_zones:int\tq_mapresid:str\tq_vip:int\tq_cost_gold:str";
@@ -118,21 +94,8 @@ namespace Game.Tests
 		private static void Scene()
 		{
 			TimerHeap.F_Clear();
-			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
-			UnityEngine.Object.DontDestroyOnLoad(root);
-			Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
-			GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new GameObject("AllUIViewRoot");
-			uiRoot.transform.parent = root.transform;
-			Core.Panel.CWinList winList = uiRoot.GetComponent<Core.Panel.CWinList>() ?? uiRoot.AddComponent<Core.Panel.CWinList>();
-			if (Core.Panel.CWinList.m_WinPathDic.Count == 0)
-			{
-				winList.F_InitWinInfo();
-			}
-			Core.Panel.UIManager.GetInstance().F_SetWinList(winList);
-			if (BattleMgr.GetInstance().V_AllViewMgr == null)
-			{
-				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
-			}
+			Support.Scene();
+			UnityEngine.Object.DontDestroyOnLoad(GameObject.Find("GameEnter"));
 		}
 
 		/// <summary>Frames of the game loop as GameEnter runs it, each 100 ms later on the timer heap.</summary>

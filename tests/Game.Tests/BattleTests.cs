@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using System.IO;
 using Core.Net.Sockets;
 using MU.Data.Net;
-using MU.Define;
 using MU.Entity;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
@@ -21,7 +19,7 @@ namespace Game.Tests
 		public void MyPlayerInfo_IsDecodedAndHandledIntoUserModel()
 		{
 			// GameEnter puts the view manager on the first scene's root (kept across map loads) before any player data comes.
-			GrowthActivityJobTests.Scene();
+			Support.Scene();
 			BattleMgr.GetInstance().F_InitScenceMgr();
 			ResMyPlayerInfoMessage sent = new ResMyPlayerInfoMessage();
 			sent.personId = 4242;

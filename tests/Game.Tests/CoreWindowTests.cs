@@ -4,38 +4,18 @@ using System.Collections.Generic;
 using Core.Panel;
 using MU.Bag;
 using MU.Define;
-using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using MU.UI;
 using MU.UI.MagnaBag;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
 	[Collection("Engine")]
 	public class CoreWindowTests
 	{
-		/// <summary>The UI root GameEnter builds: CWinList on AllUIViewRoot, UIManager pointed at it.</summary>
-		private static CWinList MakeUIRoot()
-		{
-			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
-			Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
-			GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new GameObject("AllUIViewRoot");
-			uiRoot.transform.parent = root.transform;
-			CWinList winList = uiRoot.GetComponent<CWinList>() ?? uiRoot.AddComponent<CWinList>();
-			if (CWinList.m_WinPathDic.Count == 0)
-			{
-				winList.F_InitWinInfo();
-			}
-			UIManager.GetInstance().F_SetWinList(winList);
-			if (BattleMgr.GetInstance().V_AllViewMgr == null)
-			{
-				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
-			}
-			return winList;
-		}
-
 		private static void RunFrames(int n)
 		{
 			for (int i = 0; i < n; i++)
@@ -47,7 +27,7 @@ namespace Game.Tests
 		[Fact]
 		public void WindowOpenedThroughUIManagerIsBoundToItsModelAndRefreshed()
 		{
-			CWinList winList = MakeUIRoot();
+			CWinList winList = Scene();
 			// An empty magna bag closes its window (WinMagnaBag.OnBagChange): it opens with one item.
 			FillMagnaBag(1);
 			BaseWindow opened = null;
@@ -96,7 +76,7 @@ namespace Game.Tests
 		[Fact]
 		public void SecondOpenOfAnOpenWindowIsRefused()
 		{
-			MakeUIRoot();
+			Scene();
 			FillMagnaBag(1);
 			List<BaseWindow> opened = new List<BaseWindow>();
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMagnaBag, false, win => opened.Add(win), false);
@@ -114,7 +94,7 @@ namespace Game.Tests
 		[Fact]
 		public void AlertButtonRunsTheCloseCallbackWithItsAnswer()
 		{
-			MakeUIRoot();
+			Scene();
 			BaseAlert shown = null;
 			List<object[]> answers = new List<object[]>();
 			UIManager.GetInstance().F_ShowAlert(EM_AlertType.SystemTwoAlert, null, alert => shown = alert,

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using Core.Net.Sockets;
 using MU.Manager;
 using MU.Data.Net;
@@ -31,32 +29,6 @@ namespace Game.Tests
 
 		internal const string ITEM_HEADER = "q_id:int\tq_name:str\tq_type:int\tq_level:int\tq_add_type:int\tq_bind:int\tq_buff:str\tq_describe:str\tq_drop_model:str\tq_drop_music:int\tq_effective_time:int\tq_effict_type:str\tq_effict_value:str\tq_equip_effect:str\tq_equip_resource:str\tq_equip_steplv:int\tq_equipshow_value:str\tq_is_precious:str\tq_item_icon:str\tq_item_limit:str\tq_job_limit:str\tq_kind:int\tq_max:int\tq_max_promote:str\tq_max_strength:int\tq_quality_lv:int\tq_remarkable_score:str\tq_score:int\tq_sell_price:int\tq_set_uniquelevel:int\tq_stars_score:str\tq_strength_type:int\tq_third_type:int\tq_value:str";
 
-		/// <summary>
-		/// Packs small config tables (name, header line, rows) and loads them through CfgManager as
-		/// the start-up does; the caller then initialises the holders it needs.
-		/// </summary>
-		internal static void LoadTables(params string[][] tables)
-		{
-			string dir = Path.Combine(Path.GetTempPath(), "jt2-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(Path.Combine(dir, "tables"));
-			try
-			{
-				foreach (string[] t in tables)
-				{
-					File.WriteAllLines(Path.Combine(dir, "tables", t[0] + ".txt"), t[1..]);
-				}
-				string file = Path.Combine(dir, "cfg.bytes");
-				ConfigPacker.Pack(Path.Combine(dir, "tables"), file);
-				bool loaded = false;
-				CfgManager.GetInstance().loadCfg(file, () => loaded = true);
-				Assert.True(loaded);
-			}
-			finally
-			{
-				Directory.Delete(dir, true);
-			}
-		}
-
 		/// <summary>A q_item row: the id, a name and the named columns' values, the rest empty.</summary>
 		internal static string ItemRow(int id, string name, params (string column, object value)[] cells)
 		{
@@ -75,28 +47,6 @@ namespace Game.Tests
 				}
 			}
 			return string.Join("\t", row);
-		}
-
-		/// <summary>
-		/// The scene GameEnter builds: the entity views (AllViewMgr) and the UI root (CWinList on
-		/// AllUIViewRoot) UIManager opens windows under.
-		/// </summary>
-		internal static void Scene()
-		{
-			UnityEngine.GameObject root = UnityEngine.GameObject.Find("GameEnter") ?? new UnityEngine.GameObject("GameEnter");
-			UnityEngine.Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
-			UnityEngine.GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new UnityEngine.GameObject("AllUIViewRoot");
-			uiRoot.transform.parent = root.transform;
-			Core.Panel.CWinList winList = uiRoot.GetComponent<Core.Panel.CWinList>() ?? uiRoot.AddComponent<Core.Panel.CWinList>();
-			if (Core.Panel.CWinList.m_WinPathDic.Count == 0)
-			{
-				winList.F_InitWinInfo();
-			}
-			Core.Panel.UIManager.GetInstance().F_SetWinList(winList);
-			if (BattleMgr.GetInstance().V_AllViewMgr == null)
-			{
-				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
-			}
 		}
 
 		/// <summary>The player's own info (103107), as after entering the game.</summary>

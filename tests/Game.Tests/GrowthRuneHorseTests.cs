@@ -1,5 +1,4 @@
 using Core.Panel;
-using MU.Base.Rune;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;

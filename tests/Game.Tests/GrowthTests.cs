@@ -144,7 +144,7 @@ namespace Game.Tests
 		[Fact]
 		public void HorseExpNeededSumsTheRemainingLevels()
 		{
-			GrowthActivityJobTests.LoadTables(new[] { "q_horse", HORSE_HEADER, HorseRow(1, 1, 10), HorseRow(1, 2, 20), HorseRow(1, 3, 30), HorseRow(2, 1, 40) });
+			Support.LoadTables(new[] { "q_horse", HORSE_HEADER, HorseRow(1, 1, 10), HorseRow(1, 2, 20), HorseRow(1, 3, 30), HorseRow(2, 1, 40) });
 			MU.Data.Config.CHouseConfigDB db = new MU.Data.Config.CHouseConfigDB();
 			db.F_InitConfigInfo();
 			Assert.Equal(50, db.F_GetNextStateHorseNeed(1, 2));
@@ -160,7 +160,7 @@ namespace Game.Tests
 		[Fact]
 		public void RuneEmbedSendsTheSlotAndTheReplyFillsIt()
 		{
-			GrowthActivityJobTests.Scene();
+			Support.Scene();
 			UnityEngine.GameObject go = new UnityEngine.GameObject("WinRuneList");
 			try
 			{
@@ -186,7 +186,7 @@ namespace Game.Tests
 		[Fact]
 		public void RuneLotteryResultIsKeptForTheResultWindow()
 		{
-			GrowthActivityJobTests.Scene();
+			Support.Scene();
 			RuneModel model = RuneMgr.GetInstance().V_Model;
 			int told = 0;
 			model.AddEventHandlerEx(MU.Define.EM_RuneEventType.RuneLotteryResult, args => told++);
@@ -205,7 +205,7 @@ namespace Game.Tests
 		public void TotemReleaseSendsTheSelectedTotemWithStatusZero()
 		{
 			// Global 831: totems that can be active from each player level.
-			GrowthActivityJobTests.LoadTables(new[] { "q_global", GLOBAL_HEADER, "893\t100\t", "831\t0\t1_1;30_2" });
+			Support.LoadTables(new[] { "q_global", GLOBAL_HEADER, "893\t100\t", "831\t0\t1_1;30_2" });
 			MU.Manager.DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(7105);
 			ResTotemMessage info = new ResTotemMessage();
@@ -227,7 +227,7 @@ namespace Game.Tests
 		/// </summary>
 		private static void ViewTables()
 		{
-			GrowthActivityJobTests.LoadTables(new[] { "q_global", GLOBAL_HEADER, "893\t100\t", "505\t6\t" },
+			Support.LoadTables(new[] { "q_global", GLOBAL_HEADER, "893\t100\t", "505\t6\t" },
 				new[] { "q_magicbook_quality", "q_id:int\tq_name:str\tq_level:int\tq_break_attributes:int\tq_condition:str\tq_exp:int\tq_model_unlock:int\tq_name_resource:str\tq_new:int\tq_resmodel:str\tq_resmodel_ui:int\tq_skill:str\tq_star:int\tq_steplv:int",
 					"1\tSprite\t1\t0\t\t0\t0\t\t0\teudemon_01\t0\t\t1\t1" },
 				new[] { "q_item", GrowthActivityJobTests.ITEM_HEADER, GrowthActivityJobTests.ItemRow(55, "Guard Wolf"), GrowthActivityJobTests.ItemRow(56, "Guard Hawk") });
@@ -264,7 +264,7 @@ namespace Game.Tests
 		[Fact]
 		public void TalismanSlotIsAtTopLevelWithoutANextLevel()
 		{
-			GrowthActivityJobTests.LoadTables(new[] { "q_talisman_strength", TALISMAN_STRENGTH_HEADER,
+			Support.LoadTables(new[] { "q_talisman_strength", TALISMAN_STRENGTH_HEADER,
 				"1_3\t100\t0\t1_60\t1_4\t12", "1_4\t200\t0\t1_70\t\t14" });
 			MU.Manager.DBMgr.GetInstance().V_TalismanDB.F_InitConfigInfo();
 			TalismanModel model = TalismanMgr.GetInstance().V_Model;
@@ -279,9 +279,9 @@ namespace Game.Tests
 		[Fact]
 		public void ArtifactStrengthReplyReplacesTheBagArtifact()
 		{
-			GrowthActivityJobTests.LoadTables(new[] { "q_item", GrowthActivityJobTests.ITEM_HEADER, GrowthActivityJobTests.ItemRow(5001, "Fetish of Storms", ("q_type", 10)) });
+			Support.LoadTables(new[] { "q_item", GrowthActivityJobTests.ITEM_HEADER, GrowthActivityJobTests.ItemRow(5001, "Fetish of Storms", ("q_type", 10)) });
 			MU.Manager.DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			GrowthActivityJobTests.Scene();
+			Support.Scene();
 			NewArtifactModel model = NewArtifactMgr.GetInstance().V_Model;
 			model.F_AddNewBagArtifact(new List<MU.Property.CEquipItem> { new MU.Property.CEquipItem(9301L) }, false);
 			int told = 0;
@@ -366,7 +366,7 @@ namespace Game.Tests
 		[Fact]
 		public void HorseSkillStudyLearnsThenRaisesTheSkill()
 		{
-			GrowthActivityJobTests.LoadTables(new[] { "q_horse", HORSE_HEADER, HorseRow(1, 1, 10), HorseRow(1, 2, 20), HorseRow(1, 3, 30) },
+			Support.LoadTables(new[] { "q_horse", HORSE_HEADER, HorseRow(1, 1, 10), HorseRow(1, 2, 20), HorseRow(1, 3, 30) },
 				new[] { "q_horse_skill", HORSE_SKILL_HEADER, "8011\tGallop\t1\t1\t0\t\t\t3001_1\t1_2\t\t801", "8012\tGallop\t1\t2\t0\t\t\t3001_2\t1_3\t\t801" });
 			MU.Manager.DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
 			MU.Manager.DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();

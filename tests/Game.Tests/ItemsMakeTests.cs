@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Core.Panel;
@@ -87,7 +86,7 @@ namespace Game.Tests
 		public void WingRefineSendsTheWornWingAndRefusesWithoutTheMaterial()
 		{
 			LoadMakeTables();
-			MakeUIRoot();
+			Scene();
 			ShippedBag(Item(37, 2, 2, 3));
 			Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 36, itemModelId = 5, refineHp = 200 }, posite = (int)EM_EquWearType.Wing });
 			WinEquipMake win = OpenWin<WinEquipMake>(EM_WinType.WinEquipMake);
@@ -128,7 +127,7 @@ namespace Game.Tests
 		public void PurifySendsTheSelectedTrackAndRefusesWithoutTheMaterial()
 		{
 			LoadMakeTables();
-			MakeUIRoot();
+			Scene();
 			ShippedBag(Item(39, 1, 1, 5));
 			Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 40, itemModelId = 3 }, posite = (int)EM_EquWearType.MainHand });
 			WinEquipMake win = OpenWin<WinEquipMake>(EM_WinType.WinEquipMake);
@@ -179,7 +178,7 @@ namespace Game.Tests
 		public void SuitForgeSendsTheMailAndRefusesWithoutTheMaterial()
 		{
 			LoadMakeTables();
-			MakeUIRoot();
+			Scene();
 			ShippedBag(Item(41, 1, 1, 5));
 			EquipInfo mail = new EquipInfo { itemId = 42, itemModelId = 6 };
 			mail.itemAttributes.Add(new EquipAttribute { attributeType = 1, attributeValue = 10 });
@@ -236,7 +235,7 @@ namespace Game.Tests
 		public void RefineSendsTheSelectedPartAndRefusesWithoutTheMaterial()
 		{
 			LoadMakeTables();
-			MakeUIRoot();
+			Scene();
 			ShippedBag(Item(43, 1, 1, 5));
 			Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 44, itemModelId = 3 }, posite = (int)EM_EquWearType.MainHand });
 			Deliver(new ResNewRefineInfo { usedFreeTime = 0, refineOpen = "1_0" });
@@ -277,7 +276,7 @@ namespace Game.Tests
 		public void SplitWindowSendsTheCountItsSliderShows()
 		{
 			LoadShippedItems();
-			MakeUIRoot();
+			Scene();
 			ShippedBag(Item(38, 2, 2, 3));
 			try
 			{

@@ -3,7 +3,6 @@ using System.IO;
 using System.Threading;
 using Core.MVC;
 using Core.Panel;
-using MU.Bag;
 using MU.Data.Net;
 using MU.Define;
 using MU.Entity;
@@ -81,7 +80,7 @@ namespace Game.Tests
 		{
 			LoadShippedTables("q_item");
 			// GameEnter's view manager, on the first scene's root (kept across map loads).
-			GrowthActivityJobTests.Scene();
+			Support.Scene();
 			ResMyPlayerInfoMessage info = new ResMyPlayerInfoMessage { personId = 9231, name = "hero", level = 12, job = 101 };
 			info.equips.Add(new EquipInfo { itemId = 61, itemModelId = 3 });
 			info.equips.Add(new EquipInfo());
@@ -108,7 +107,7 @@ namespace Game.Tests
 		public void SecondWornItemIsTakenOffFromItsBagSlot()
 		{
 			LoadShippedTables("q_item");
-			MakeUIRoot();
+			Scene();
 			ShippedBag();
 			Wear(63, 3, EM_EquWearType.MainHand);
 			Wear(64, 6, EM_EquWearType.Armor);
@@ -144,7 +143,7 @@ namespace Game.Tests
 		public void ExtendCostsWhatTheGridTableSaysAndIsRefusedAboveTheGold()
 		{
 			LoadShippedTables("q_item", "q_backpack_grid");
-			MakeUIRoot();
+			Scene();
 			ShippedBag();
 			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, 500);
 			BaseWindow bag = OpenWin<BaseWindow>(EM_WinType.WinBag);
@@ -183,7 +182,7 @@ namespace Game.Tests
 		private static PanelStoneInlay OpenStoneInlay(out WinEquipMake pWin, long pSword, long pGem, int pGems)
 		{
 			LoadShippedTables("q_item", "q_gem", "q_gem_equip");
-			MakeUIRoot();
+			Scene();
 			ShippedBag(Item(pGem, 7, 7, pGems));
 			Wear(pSword, 3, EM_EquWearType.MainHand);
 			pWin = OpenWin<WinEquipMake>(EM_WinType.WinEquipMake);
@@ -273,7 +272,7 @@ namespace Game.Tests
 		public void BagItemIsPutUpForAuction()
 		{
 			LoadShippedTables("q_item");
-			MakeUIRoot();
+			Scene();
 			ItemInfo helm = Item(70, 4, 8, 1);
 			helm.newSuitEpicId = 101;
 			ShippedBag(Item(69, 1, 1, 5), helm);

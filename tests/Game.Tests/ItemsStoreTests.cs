@@ -51,24 +51,6 @@ namespace Game.Tests
 			BattleMgr.GetInstance().F_InitScenceMgr();
 		}
 
-		private static void MakeUIRoot()
-		{
-			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
-			Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
-			GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new GameObject("AllUIViewRoot");
-			uiRoot.transform.parent = root.transform;
-			CWinList winList = uiRoot.GetComponent<CWinList>() ?? uiRoot.AddComponent<CWinList>();
-			if (CWinList.m_WinPathDic.Count == 0)
-			{
-				winList.F_InitWinInfo();
-			}
-			UIManager.GetInstance().F_SetWinList(winList);
-			if (BattleMgr.GetInstance().V_AllViewMgr == null)
-			{
-				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
-			}
-		}
-
 		/// <summary>Opens the window afresh (a window another test left open is closed first).</summary>
 		private static T OpenWin<T>(EM_WinType pType) where T : BaseWindow
 		{
@@ -139,7 +121,7 @@ namespace Game.Tests
 		public void MallAsksForItsListAndBuysTheSelectedRow()
 		{
 			LoadShippedShop();
-			MakeUIRoot();
+			Scene();
 			BagWith500Gold();
 			WinMall win = null;
 			ReqShopListMessage ask = Find<ReqShopListMessage>(SentAll(() =>
@@ -180,7 +162,7 @@ namespace Game.Tests
 		public void MallRefusesARowPricedAboveTheGold()
 		{
 			LoadShippedShop();
-			MakeUIRoot();
+			Scene();
 			BagWith500Gold();
 			WinMall win = OpenWin<WinMall>(EM_WinType.WinMall);
 			try
@@ -233,7 +215,7 @@ namespace Game.Tests
 		public void CompoundRecipeFromTheTableIsAskedForAndTheResultRedrawsTheMaterials()
 		{
 			LoadShippedShop();
-			MakeUIRoot();
+			Scene();
 			BagWithApples(5);
 			MU.UI.Compound.PanelYonghengCompound page = OpenCompoundPage();
 			try
@@ -269,7 +251,7 @@ namespace Game.Tests
 		public void CompoundIsNotAskedForWithoutEnoughMaterials()
 		{
 			LoadShippedShop();
-			MakeUIRoot();
+			Scene();
 			BagWithApples(2);
 			MU.UI.Compound.PanelYonghengCompound page = OpenCompoundPage();
 			try

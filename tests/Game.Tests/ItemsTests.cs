@@ -150,25 +150,6 @@ namespace Game.Tests
 			BattleMgr.GetInstance().F_InitScenceMgr();
 		}
 
-		/// <summary>The UI root GameEnter builds: CWinList on AllUIViewRoot, UIManager pointed at it.</summary>
-		private static void MakeUIRoot()
-		{
-			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
-			Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
-			GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new GameObject("AllUIViewRoot");
-			uiRoot.transform.parent = root.transform;
-			CWinList winList = uiRoot.GetComponent<CWinList>() ?? uiRoot.AddComponent<CWinList>();
-			if (CWinList.m_WinPathDic.Count == 0)
-			{
-				winList.F_InitWinInfo();
-			}
-			UIManager.GetInstance().F_SetWinList(winList);
-			if (BattleMgr.GetInstance().V_AllViewMgr == null)
-			{
-				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
-			}
-		}
-
 		private static T OpenWin<T>(EM_WinType pType) where T : BaseWindow
 		{
 			UIManager.GetInstance().F_ShowWin(pType);
@@ -204,7 +185,7 @@ namespace Game.Tests
 		public void BagItemTipUsesAndSellsTheItem()
 		{
 			LoadShippedItems();
-			MakeUIRoot();
+			Scene();
 			ShippedBag(Item(31, 1, 1, 1), Item(32, 2, 2, 3));
 			BagModel model = BagMgr.GetInstance().V_BagModel;
 			try
@@ -266,7 +247,7 @@ namespace Game.Tests
 		public void EquipTipWearsAndWornTipTakesOff()
 		{
 			LoadShippedItems();
-			MakeUIRoot();
+			Scene();
 			ShippedBag(Item(34, 3, 3, 1));
 			try
 			{
@@ -297,7 +278,7 @@ namespace Game.Tests
 		public void StoreItemTipTakesTheItemOut()
 		{
 			LoadShippedItems();
-			MakeUIRoot();
+			Scene();
 			Deliver(new ResStoreItemInfosMessage { cellnum = 20, items = new List<ItemInfo> { Item(38, 2, 7, 3) } });
 			CItemBase stored = BagMgr.GetInstance().V_StoreModel.V_StoreItems[7];
 			try
@@ -377,7 +358,7 @@ namespace Game.Tests
 		public void MallBuyAboveTheGoldIsRefused()
 		{
 			LoadShippedItems("9401\t2\t94\tMall\t0\t1\t\t\t\t\t\t\t2\t0\t100");
-			MakeUIRoot();
+			Scene();
 			ShippedBag();
 			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, 150);
 			ResShopItemListMessage list = new ResShopItemListMessage();
@@ -418,7 +399,7 @@ namespace Game.Tests
 		public void AuctionBuyTipChecksTheGoldAndBuys()
 		{
 			LoadShippedItems();
-			MakeUIRoot();
+			Scene();
 			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, 100);
 			try
 			{
@@ -455,7 +436,7 @@ namespace Game.Tests
 		public void FlashSaleListRequestAndAnswerFillThePanel()
 		{
 			LoadShippedItems();
-			MakeUIRoot();
+			Scene();
 			ReqMSGoodsListMessage req = Sent<ReqMSGoodsListMessage>(() => ActivityMgr.GetInstance().V_NetLogic.F_ReqFlashSaleInfo());
 			Assert.Equal(741001, req.getId());
 
@@ -493,7 +474,7 @@ namespace Game.Tests
 		public void CompoundResultReachesTheCompoundWindow()
 		{
 			LoadShippedItems();
-			MakeUIRoot();
+			Scene();
 			CompoundMgr.GetInstance();
 			OpenWin<MU.UI.Compound.WinCompound>(EM_WinType.WinCompound);
 			List<object> sounds = new List<object>();
@@ -520,7 +501,7 @@ namespace Game.Tests
 		public void StrengthenTapSendsOneTryAndTheAnswerRaisesTheLevel()
 		{
 			LoadShippedItems();
-			MakeUIRoot();
+			Scene();
 			ShippedBag(Item(1, 1, 1, 5));
 			Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 35, itemModelId = 3 }, posite = (int)EM_EquWearType.MainHand });
 			MU.UI.EquipMake.WinEquipMake win = OpenWin<MU.UI.EquipMake.WinEquipMake>(EM_WinType.WinEquipMake);

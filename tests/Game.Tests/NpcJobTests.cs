@@ -1,13 +1,10 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using Core.Panel;
 using MU.Base.Task;
-using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
-using MU.Property;
 using MU.Scence.Battle;
 using MU.Scence.Battle.EntityView;
 using MU.Task;
@@ -74,7 +71,7 @@ namespace Game.Tests
 			List<string> global = new List<string> { "q_global" };
 			global.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_global.txt")));
 			int map = SceneMgr.GetInstance().V_CurrentMapId;
-			GrowthActivityJobTests.LoadTables(
+			Support.LoadTables(
 				new[] { "q_npc", Header("q_npc"),
 					Row("q_npc", ("q_id", 999999), ("q_name", "Villager")),
 					Row("q_npc", ("q_id", TASK_NPC), ("q_map", map), ("q_x", (int)at.x + 1), ("q_y", (int)at.y), ("q_name", "Elder Rowan"), ("q_function", 1)),

@@ -214,7 +214,7 @@ public class PresentationTests : IDisposable
 	{
 		// Role settings are kept per player: the rating state needs a logged-in player id, who
 		// enters with GameEnter's view manager in place (on the first scene's root, kept across map loads).
-		Game.Tests.GrowthActivityJobTests.Scene();
+		Game.Tests.Support.Scene();
 		ResMyPlayerInfoMessage me = new ResMyPlayerInfoMessage();
 		me.personId = 4242;
 		me.name = "hero";
@@ -304,7 +304,7 @@ public class PresentationTests : IDisposable
 		string[] table = new string[lines.Length + 1];
 		table[0] = "q_vip";
 		Array.Copy(lines, 0, table, 1, lines.Length);
-		Game.Tests.GrowthActivityJobTests.LoadTables(table);
+		Game.Tests.Support.LoadTables(table);
 		DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
 		DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
 	}
@@ -538,7 +538,7 @@ public class PresentationTests : IDisposable
 	[Fact]
 	public void AGmCommandWithAPlaceholderTakesTheInputText()
 	{
-		Game.Tests.GrowthActivityJobTests.LoadTables(new[] { "q_gm_function", "q_id:int\tq_button_function:str\tq_button_name:str\tq_page_id:int",
+		Game.Tests.Support.LoadTables(new[] { "q_gm_function", "q_id:int\tq_button_function:str\tq_button_name:str\tq_page_id:int",
 			"1\t&additem {0}\tAdd item\t2" });
 		GameObject go = new GameObject("m_CommonUseWin");
 		try
@@ -562,7 +562,7 @@ public class PresentationTests : IDisposable
 	[Fact]
 	public void ButtonClickPlaysTheUiSoundOfItsSprite()
 	{
-		Game.Tests.GrowthActivityJobTests.LoadTables(new[] { "q_sound", "q_id:int\tq_path:str\tq_loop:int\tq_volume_acquiescent:int\tq_time:int\tq_replace_level:int\tq_limit:int\tq_thineffect:int\tq_volume:int",
+		Game.Tests.Support.LoadTables(new[] { "q_sound", "q_id:int\tq_path:str\tq_loop:int\tq_volume_acquiescent:int\tq_time:int\tq_replace_level:int\tq_limit:int\tq_thineffect:int\tq_volume:int",
 				"602\tui/click\t0\t100\t0\t0\t0\t0\t0" },
 			new[] { "q_uisound", "q_id:int\tq_spriteid:str\tq_soundid:int", "1\tbtn_common\t602" },
 			new[] { "q_systemsetting", "q_id:int\tq_name:str\tq_kind:int\tq_value:int\tq_on:int\tq_hot:int\tq_circle:str\tq_time:str",

@@ -17,7 +17,6 @@ using Core.Panel;
 using Core.Timer;
 using MU.Sign;
 using MU.UI;
-using MU.UI.Rank;
 using MU.UI.Sign;
 using MU.UI.Soul;
 using UnityEngine;
@@ -319,7 +318,7 @@ namespace Game.Tests
 		[Fact]
 		public void RankWindowAsksForItsTypeAndListsTheServersRanking()
 		{
-			GrowthActivityJobTests.Scene();
+			Support.Scene();
 			BaseWindow opened = null;
 			ReqRanksQueryMessage req = Support.Sent<ReqRanksQueryMessage>(720301, () =>
 			{
@@ -361,7 +360,7 @@ namespace Game.Tests
 		{
 			List<string> global = new List<string> { "q_global" };
 			global.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_global.txt")));
-			GrowthActivityJobTests.LoadTables(global.ToArray(), new[] { "q_active", ACTIVE_HEADER,
+			Support.LoadTables(global.ToArray(), new[] { "q_active", ACTIVE_HEADER,
 				(int)EM_QFunction.PerBOSS + "0\t" + (int)EM_QFunction.PerBOSS + "\tPersonal boss\t" + (int)EM_FunctionType.Btn_Boss + "\ticon_boss\t0\t\t0\t1\tm_BtnBoss\t0" });
 			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
@@ -440,10 +439,10 @@ namespace Game.Tests
 		[Fact]
 		public void AchievementWindowRowClaimsItsRewardFromTheServer()
 		{
-			GrowthActivityJobTests.Scene();
+			Support.Scene();
 			List<string> achieve = new List<string> { "q_achieve" };
 			achieve.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_achieve.txt")));
-			GrowthActivityJobTests.LoadTables(achieve.ToArray());
+			Support.LoadTables(achieve.ToArray());
 			DBMgr.GetInstance().V_AchieveConfigDB.F_InitConfigInfo();
 			ResAchievementInfoMessage info = new ResAchievementInfoMessage { total = 10 };
 			info.infos.Add(new AchievementInfo { achievenmentId = 501, num = 1, complete = 1 });
@@ -487,10 +486,10 @@ namespace Game.Tests
 		[Fact]
 		public void VipTabOfTheChargeWindowShowsTheServersVipLevel()
 		{
-			GrowthActivityJobTests.Scene();
+			Support.Scene();
 			List<string> vip = new List<string> { "q_vip" };
 			vip.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_vip.txt")));
-			GrowthActivityJobTests.LoadTables(vip.ToArray(), new[] { "q_global", "q_id:int\tq_int_value:int\tq_string_value:str", "893\t100\t", "0\t50\t", "1\t10\t" });
+			Support.LoadTables(vip.ToArray(), new[] { "q_global", "q_id:int\tq_int_value:int\tq_string_value:str", "893\t100\t", "0\t50\t", "1\t10\t" });
 			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_UnLoadNoUseConfigInfo();
@@ -572,7 +571,7 @@ namespace Game.Tests
 			daily.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_task_daily.txt")));
 			List<string> npc = new List<string> { "q_npc" };
 			npc.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_npc.txt")));
-			GrowthActivityJobTests.LoadTables(daily.ToArray(), npc.ToArray());
+			Support.LoadTables(daily.ToArray(), npc.ToArray());
 			DBMgr.GetInstance().V_TaskConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_TaskConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();

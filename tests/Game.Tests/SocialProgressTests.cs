@@ -72,7 +72,7 @@ namespace Game.Tests
 		/// <summary>The shipped tables of these names, packed and loaded as the start-up does.</summary>
 		private static void LoadShipped(params string[] pTables)
 		{
-			GrowthActivityJobTests.LoadTables(Array.ConvertAll(pTables, Shipped));
+			Support.LoadTables(Array.ConvertAll(pTables, Shipped));
 		}
 
 		private static string Label(Component pRoot, string pPath)
@@ -159,7 +159,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheFunctionPopupClosesWhenItsIconHasFlownAndTheNextGetsItsOwn()
 		{
-			GrowthActivityJobTests.LoadTables(Shipped("q_global"), Shipped("q_active_gesture"), new[] { "q_active", ACTIVE_HEADER,
+			Support.LoadTables(Shipped("q_global"), Shipped("q_active_gesture"), new[] { "q_active", ACTIVE_HEADER,
 				"3\t" + (int)EM_QFunction.RunTowner + "\tTower\t" + (int)EM_FunctionType.Btn_Tower + "\ticon_tower\t0\t\t0\t1\tm_BtnRune\t0",
 				"2\t" + (int)EM_QFunction.GuildTask + "\tGuild Task\t0\ticon_guildtask\t0\t160\t0\t1\t\t0" });
 			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
@@ -241,7 +241,7 @@ namespace Game.Tests
 		[Fact]
 		public void EachRelationListCountsItsOwnRows()
 		{
-			GrowthActivityJobTests.Scene();
+			Support.Scene();
 			ResRelationDataMessage data = new ResRelationDataMessage { updateTime = 1 };
 			data.friend.Add(Relation(1, 10002, "s1.Ann"));
 			data.enermy.Add(Relation(2, 10009, "s1.Brute"));
@@ -269,7 +269,7 @@ namespace Game.Tests
 		{
 			LoadShipped("q_item");
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			GrowthActivityJobTests.Scene();
+			Support.Scene();
 			ResMailQueryListToClientMessage list = new ResMailQueryListToClientMessage();
 			list.mailSummaryList.Add(new MailSummaryInfo { mailid = 902, szSenderName = "System", szTitle = "Gift", btAccessory = 1 });
 			Deliver(list);

@@ -24,6 +24,7 @@ using MU.Scence.GameResDownLoad.Model;
 using MU.Tool;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -40,25 +41,6 @@ namespace Game.Tests
 				d = d.Parent;
 			}
 			return Path.Combine(d.FullName, pPath);
-		}
-
-		/// <summary>The UI root GameEnter builds: CWinList on AllUIViewRoot, UIManager pointed at it.</summary>
-		private static void MakeUIRoot()
-		{
-			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
-			Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
-			GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new GameObject("AllUIViewRoot");
-			uiRoot.transform.parent = root.transform;
-			CWinList winList = uiRoot.GetComponent<CWinList>() ?? uiRoot.AddComponent<CWinList>();
-			if (CWinList.m_WinPathDic.Count == 0)
-			{
-				winList.F_InitWinInfo();
-			}
-			UIManager.GetInstance().F_SetWinList(winList);
-			if (BattleMgr.GetInstance().V_AllViewMgr == null)
-			{
-				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
-			}
 		}
 
 		private static bool RunUntil(Func<bool> pDone, int pSeconds)
@@ -140,7 +122,7 @@ namespace Game.Tests
 		[Fact]
 		public void ServerListTabListsItsGroupAndPickingAServerMakesItCurrent()
 		{
-			MakeUIRoot();
+			Scene();
 			SelectServerModel model = SelectServerMgr.GetInstance().V_SelectServerMode;
 			SelectServerMgr.GetInstance().F_ParseServerList(File.ReadAllText(Repo("Assets/Cdn/serverlist.json")));
 			ServerItem s1 = model.V_ServerList.F_GetServerItemById(1);
@@ -186,7 +168,7 @@ namespace Game.Tests
 		[Fact]
 		public void VersionNoticeOffersTheUpdateOnlyWhenTheCdnHasANewerVersion()
 		{
-			MakeUIRoot();
+			Scene();
 			// As GameEnter starts: the edition (chs) picks the config entry of the version lists; the login net
 			// logic registers the start-up messages, the version-update notice among them.
 			VersionManager.Init();
@@ -245,7 +227,7 @@ namespace Game.Tests
 		[Fact]
 		public void LateDownloadTipStartsTheDownloadAndItsStopButtonStopsIt()
 		{
-			MakeUIRoot();
+			Scene();
 			GameResDownLoadMgr mgr = GameResDownLoadMgr.GetInstance();
 			GameResDownLoadModel model = mgr.V_DownLoadModel;
 			CSettingConfigDB settings = DBMgr.GetInstance().V_SettingConfigDB;

@@ -6,14 +6,15 @@ using System.Net.Sockets;
 using System.Threading;
 using Core.Net.Sockets;
 using MU.Manager;
+using MU.Scence.Battle;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
 	/// <summary>
-	/// What several test classes share: the frame loop, touches and labels in a window, and the first
-	/// message of a type the client sends.
+	/// What several test classes share: the frame loop, touches and labels in a window, the scene and
+	/// config tables the start-up builds, and the messages the client sends to a loopback server.
 	/// </summary>
 	internal static class Support
 	{
@@ -37,6 +38,55 @@ namespace Game.Tests
 		internal static string Text(Component win, string path)
 		{
 			return win.transform.Find(path).GetComponent<UILabel>().text;
+		}
+
+		/// <summary>
+		/// The scene GameEnter builds: the entity views (AllViewMgr) and the UI root (CWinList on
+		/// AllUIViewRoot) UIManager opens windows under.
+		/// </summary>
+		internal static Core.Panel.CWinList Scene()
+		{
+			UnityEngine.GameObject root = UnityEngine.GameObject.Find("GameEnter") ?? new UnityEngine.GameObject("GameEnter");
+			UnityEngine.Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
+			UnityEngine.GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new UnityEngine.GameObject("AllUIViewRoot");
+			uiRoot.transform.parent = root.transform;
+			Core.Panel.CWinList winList = uiRoot.GetComponent<Core.Panel.CWinList>() ?? uiRoot.AddComponent<Core.Panel.CWinList>();
+			if (Core.Panel.CWinList.m_WinPathDic.Count == 0)
+			{
+				winList.F_InitWinInfo();
+			}
+			Core.Panel.UIManager.GetInstance().F_SetWinList(winList);
+			if (BattleMgr.GetInstance().V_AllViewMgr == null)
+			{
+				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
+			}
+			return winList;
+		}
+
+		/// <summary>
+		/// Packs small config tables (name, header line, rows) and loads them through CfgManager as
+		/// the start-up does; the caller then initialises the holders it needs.
+		/// </summary>
+		internal static void LoadTables(params string[][] tables)
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "jt2-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(dir, "tables"));
+			try
+			{
+				foreach (string[] t in tables)
+				{
+					File.WriteAllLines(Path.Combine(dir, "tables", t[0] + ".txt"), t[1..]);
+				}
+				string file = Path.Combine(dir, "cfg.bytes");
+				ConfigPacker.Pack(Path.Combine(dir, "tables"), file);
+				bool loaded = false;
+				CfgManager.GetInstance().loadCfg(file, () => loaded = true);
+				Assert.True(loaded);
+			}
+			finally
+			{
+				Directory.Delete(dir, true);
+			}
 		}
 
 		/// <summary>Runs pAct with SocketManager connected to a loopback server, then pRead on what the server receives.</summary>

@@ -14,7 +14,6 @@ using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using MU.UI;
 using MU.UI.Chat;
-using UnityEngine;
 using Xunit;
 using static Game.Tests.Support;
 
@@ -127,25 +126,6 @@ namespace Game.Tests
 			Deliver(msg);
 		}
 
-		/// <summary>The UI root GameEnter builds: CWinList on AllUIViewRoot, UIManager pointed at it.</summary>
-		private static void MakeUIRoot()
-		{
-			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
-			Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
-			GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new GameObject("AllUIViewRoot");
-			uiRoot.transform.parent = root.transform;
-			CWinList winList = uiRoot.GetComponent<CWinList>() ?? uiRoot.AddComponent<CWinList>();
-			if (CWinList.m_WinPathDic.Count == 0)
-			{
-				winList.F_InitWinInfo();
-			}
-			UIManager.GetInstance().F_SetWinList(winList);
-			if (BattleMgr.GetInstance().V_AllViewMgr == null)
-			{
-				BattleMgr.GetInstance().V_AllViewMgr = root.GetComponent<AllViewMgr>() ?? root.AddComponent<AllViewMgr>();
-			}
-		}
-
 		#endregion
 
 		// Job 11: the warehouse list, an item put in (112101) and one taken out (112103).
@@ -234,7 +214,7 @@ namespace Game.Tests
 			});
 			BagFromServer(30);
 			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.MONEY, 1000);
-			MakeUIRoot();
+			Scene();
 
 			ResShopItemListMessage list = new ResShopItemListMessage();
 			list.shopModelId = 93;

@@ -62,7 +62,7 @@ namespace Game.Tests
 				table.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", name + ".txt")));
 				tables.Add(table.ToArray());
 			}
-			GrowthActivityJobTests.LoadTables(tables.ToArray());
+			Support.LoadTables(tables.ToArray());
 			DBMgr db = DBMgr.GetInstance();
 			db.V_CGlobalConfigDB.F_InitConfigInfo();
 			db.V_SystemSettingConfigDb.F_InitConfigInfo();

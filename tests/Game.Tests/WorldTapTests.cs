@@ -44,7 +44,7 @@ namespace Game.Tests
 			int map = SceneMgr.GetInstance().V_CurrentMapId;
 			List<string> global = new List<string> { "q_global" };
 			global.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_global.txt")));
-			GrowthActivityJobTests.LoadTables(
+			Support.LoadTables(
 				new[] { "q_npc", NpcJobTests.Header("q_npc"),
 					NpcJobTests.Row("q_npc", ("q_id", 999999), ("q_name", "Villager")),
 					NpcJobTests.Row("q_npc", ("q_id", SHOP_NPC), ("q_map", map), ("q_x", (int)at.x + 2), ("q_y", (int)at.y), ("q_name", "Merchant Lia"),
