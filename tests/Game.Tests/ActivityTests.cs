@@ -23,16 +23,6 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class ActivityTests
 	{
-		/// <summary>Encodes msg as the server would, decodes it through MessagePool's registered type and runs the handler.</summary>
-		private static void Deliver(Message msg)
-		{
-			byte[] bytes = msg.write();
-			Message received = MessagePool.GetInstance().F_GetMessage(msg.getId());
-			Assert.NotNull(received);
-			received.read(bytes);
-			MessagePool.GetInstance().F_SendHandler(msg.getId(), received);
-		}
-
 		[Fact]
 		public void ActivityOpenReplyMarksTheActivityOpenInActivityModel()
 		{

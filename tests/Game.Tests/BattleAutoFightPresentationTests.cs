@@ -99,6 +99,8 @@ namespace Game.Tests
 		private static UserView EnterMap(int pX, int pY, int pPlot = 0)
 		{
 			TimerHeap.F_Clear();
+			// A plot an earlier test's map left pending is not this map's.
+			PlotManager.GetInstance().V_PlotConfig.F_Clear();
 			Scene();
 			Tables(pPlot);
 			BattleMgr.GetInstance().F_ChangeMapCleanRes(true);
@@ -107,9 +109,9 @@ namespace Game.Tests
 			Frames(2);
 			ResMyPlayerInfoMessage info = new ResMyPlayerInfoMessage { personId = ME, name = "knight", level = 45 };
 			info.attributes.Add(new PlayerAttributeItem { type = (int)EM_Property.HP, value = 800 });
-			GrowthActivityJobTests.Deliver(info);
-			GrowthActivityJobTests.Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = pX * EntityPos.V_GRID_PIXEL_LEN, y = pY * EntityPos.V_GRID_PIXEL_LEN } });
-			GrowthActivityJobTests.Deliver(new SkillInfosMessage { defaultSkill = 1001, skills = { new SkillInfo { skillId = 1, skillModelId = 1001, skillLevel = 1 } } });
+			Support.Deliver(info);
+			Support.Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = pX * EntityPos.V_GRID_PIXEL_LEN, y = pY * EntityPos.V_GRID_PIXEL_LEN } });
+			Support.Deliver(new SkillInfosMessage { defaultSkill = 1001, skills = { new SkillInfo { skillId = 1, skillModelId = 1001, skillLevel = 1 } } });
 			Frames(1);
 			return BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
 		}
@@ -129,7 +131,7 @@ namespace Game.Tests
 			MonsterInfo wolf = new MonsterInfo { monsterId = pId, monsterModelId = 3001, level = 10, hp = 300, maxHp = 300,
 				x = pX * EntityPos.V_GRID_PIXEL_LEN, y = pY * EntityPos.V_GRID_PIXEL_LEN };
 			wolf.buffs.AddRange(pBuffs);
-			GrowthActivityJobTests.Deliver(new ResMonsterReviveMessage { monster = wolf });
+			Support.Deliver(new ResMonsterReviveMessage { monster = wolf });
 			return BattleMgr.GetInstance().V_AllViewMgr.V_MonsterListView.F_GetMonsterById(pId);
 		}
 
@@ -170,9 +172,9 @@ namespace Game.Tests
 		{
 			UserView user = EnterMap(2, 2);
 			MonsterView wolf = Wolf(555, 3, 2);
-			GrowthActivityJobTests.Deliver(Hit(555, 180));
+			Support.Deliver(Hit(555, 180));
 			Assert.False(wolf.F_IsDead());
-			GrowthActivityJobTests.Deliver(Hit(555, 180));
+			Support.Deliver(Hit(555, 180));
 			Assert.Equal(0L, wolf.F_GetEntityFightModel().F_GetProperty(EM_Property.HP));
 			Assert.True(wolf.F_IsDead());
 
@@ -189,7 +191,7 @@ namespace Game.Tests
 		{
 			UserView user = EnterMap(2, 2);
 			MonsterView wolf = Wolf(556, 3, 2);
-			GrowthActivityJobTests.Deliver(Hit(556, 10));
+			Support.Deliver(Hit(556, 10));
 			// The effects load as assets do: up to three loads start on every fifth frame.
 			Frames(10);
 			Assert.True(HasChild(user, "skill_1001_use(Clone)"));
@@ -209,12 +211,12 @@ namespace Game.Tests
 			Assert.Single(wolf.F_GetEntityFightModel().V_BuffList);
 			Assert.True(HasChild(wolf, "buff_poison(Clone)"));
 
-			GrowthActivityJobTests.Deliver(new ResAddBuffMessage { personId = ME, buff = new BuffInfo { buffId = 72, modelId = 2002, remain = 10, overlay = 1, value = 5 } });
+			Support.Deliver(new ResAddBuffMessage { personId = ME, buff = new BuffInfo { buffId = 72, modelId = 2002, remain = 10, overlay = 1, value = 5 } });
 			Frames(8);
 			Assert.Equal(5, BattleMgr.GetInstance().V_UserModel.V_BuffList[0].V_Value);
 			Assert.True(HasChild(user, "buff_rage(Clone)"));
 
-			GrowthActivityJobTests.Deliver(new ResRemoveBuffMessage { personId = 557, buffId = 71 });
+			Support.Deliver(new ResRemoveBuffMessage { personId = 557, buffId = 71 });
 			Frames(2);
 			Assert.Empty(wolf.F_GetEntityFightModel().V_BuffList);
 			Assert.False(HasChild(wolf, "buff_poison(Clone)"));
@@ -231,12 +233,12 @@ namespace Game.Tests
 			me.F_AddBuff(new MU.Property.CBuffItem(2001));
 			ResBuffsMessage all = new ResBuffsMessage();
 			all.buff.Add(new BuffInfo { buffId = 81, modelId = 2002, remain = 20, overlay = 2 });
-			GrowthActivityJobTests.Deliver(all);
+			Support.Deliver(all);
 			Assert.Single(me.V_BuffList);
 			Assert.Equal(81L, me.V_BuffList[0].V_ID);
 			Assert.Equal(2, me.V_BuffList[0].V_OverLay);
 
-			GrowthActivityJobTests.Deliver(new ResBuffInfoMessage { buffId = 81, value = 9, remain = 5 });
+			Support.Deliver(new ResBuffInfoMessage { buffId = 81, value = 9, remain = 5 });
 			Assert.Equal(9, me.V_BuffList[0].V_Value);
 			Assert.Equal(5, me.V_BuffList[0].V_RemainTime);
 
@@ -244,7 +246,7 @@ namespace Game.Tests
 			ResChangeHpByBuffMessage hurt = new ResChangeHpByBuffMessage { personId = ME, buffId = 2001 };
 			hurt.infos.Add(new BuffAttackInfo { targetId = 558, damage = 120 });
 			hurt.infos.Add(new BuffAttackInfo { targetId = ME, damage = 5000 });
-			GrowthActivityJobTests.Deliver(hurt);
+			Support.Deliver(hurt);
 			Assert.Equal(180L, BattleMgr.GetInstance().V_EntityModel.V_NearMonster[558].F_GetProperty(EM_Property.HP));
 			Assert.Equal(0L, me.F_GetProperty(EM_Property.HP));
 			// The user lives again: a dead user walks nowhere in the tests after.
@@ -262,7 +264,7 @@ namespace Game.Tests
 			SceneMgr.GetInstance().F_SetCurrentMapId(MAP);
 			ResTaskListMessage list = new ResTaskListMessage { ring = 1, currIndexInRing = 1, dailyTaskAcceptedCount = 1 };
 			list.dailyTask.Add(new DailyTaskInfo { type = MU.Scence.Battle.Logic.TaskNetLogic.DailyType, taskModelId = 50001 });
-			GrowthActivityJobTests.Deliver(list);
+			Support.Deliver(list);
 			Assert.Equal(EM_DailyTaskType.KillMonster, TaskMgr.GetInstance().v_model.V_DailyTaskModel.V_TaskType);
 			Assert.Null(user.GetComponent<AutoFightView>());
 
@@ -291,7 +293,7 @@ namespace Game.Tests
 			Assert.Single(sent.FindAll(i => i == 102201));
 			Assert.Same(BattleMgr.GetInstance().V_AllViewMgr.V_MonsterListView.F_GetMonsterById(559), auto.V_Target);
 
-			GrowthActivityJobTests.Deliver(Hit(559, 300));
+			Support.Deliver(Hit(559, 300));
 			CoolDownMgr.GetInstance().Clear();
 			Frames(12);
 			sent = SentIds(() => auto.F_Step());
@@ -354,7 +356,7 @@ namespace Game.Tests
 			ResSystemSetMessage set = new ResSystemSetMessage { privateSet = 1, overdueTime = BattleMgr.V_ServerTime + 3600, shunDisturb = "22:00;07:30" };
 			set.activity.Add(new Setting { type = 301, value = 1 });
 			set.activity.Add(new Setting { type = 302, value = 0 });
-			GrowthActivityJobTests.Deliver(set);
+			Support.Deliver(set);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinSystemSet);
 			Frames(8);
 			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSystemSet);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Core.Net.Sockets;
 using Core.Timer;
 using MU.Data.Net;
 using MU.Define;
@@ -28,16 +27,6 @@ namespace Game.Tests
 	{
 		private const int MAP = 100001;
 		private const long ME = 9001;
-
-		private static void Deliver(Message sent)
-		{
-			BattleMgr.GetInstance().F_InitScenceMgr();
-			Message got = MessagePool.GetInstance().F_GetMessage(sent.getId());
-			Assert.NotNull(got);
-			Assert.Equal(sent.GetType(), got.GetType());
-			Assert.True(got.read(sent.write()));
-			MessagePool.GetInstance().F_SendHandler(sent.getId(), got);
-		}
 
 		private const string MAP_HEADER = "q_id:int\tq_is_compatible:int\tq_map_height:int\tq_map_min_level:int\tq_map_name:str\tq_map_pk:int\tq_map_plot:int\tq_map_prefabs:str\tq_map_ride:int\tq_map_width:int\tq_map_zones:int\tq_mapresid:str\tq_vip:int\tq_cost_gold:str";
 		private const string MONSTER_HEADER = "q_id:int\tq_name:str\tq_monster_dropdesc:str\tq_isminimap:int\tq_monster_type:int\tq_evasive_style:int\tq_ai_level:int\tq_ai_condition:str\tq_gethit_type:int\tq_sculpt_resid:str\tq_sculpt_zoom:int\tq_head_resid:str\tq_tosay_timeinterval:int\tq_say_condition:str\tq_grade:int\tq_maxhp:long\tq_boss_blood:int\tq_maxmp:int\tq_maxsp:int\tq_attack:int\tq_element_defence_ice:int\tq_element_defence_bolt:int\tq_element_defence_bane:int\tq_ignore_damage:int\tq_equip_attack:int\tq_defense:int\tq_equip_defense:int\tq_crt:int\tq_dodge:int\tq_attack_speed:int\tq_speed:int\tq_luck:int\tq_variation:int\tq_eyeshot:int\tq_patrol:int\tq_patrol_time:int\tq_patrol_pro:int\tq_pursuit:int\tq_default_skill:str\tq_special_skill:int\tq_fixed_hurt:int\tq_fiexd_value:int\tq_carry_exp:long\tq_ranknum:int\tq_extra_ranknum:int\tq_isexclude:int\tq_intensify_prob:str\tq_addition_prob:str\tq_refreshtime:int\tq_revive_time:int\tq_script_id:int\tq_hit:int\tq_weight:int\tq_attack_sound:str\tq_sound:str\tq_die_sound:str\tq_fixed_add:int\tq_money_isexclude:int\tq_drop_isexclude:int\tq_hour:int\tq_max_num:int\tq_group_id:int\tq_isleader:int\tq_shield_exp:int\tq_back_distance:int\tq_back_time:int\tq_birth_sound:int\tq_birth_skill:int\tq_idle_time:int\tq_death_sound:int\tq_buff_resist:str\tq_personal_dropprob_control:int\tq_is_condition:int\tq_monster_area:int\tq_special_effect:int\tq_special_value:str\tq_purge_resistance:int\tq_speak:int\tq_hp_warning:int\tq_drop_limit:int\tq_tx_proportion:int\tq_boss_tired:int\tq_goback:int\tq_rage:int\tq_damage_ranking:str\tq_activities:int\tq_camp:int\tq_belmeza_1:int\tq_belmeza_2:int\tq_belmeza_3:int\tq_def_1:int\tq_def_2:int\tq_def_3:int\tq_special:int\tq_honorPoint:int";
@@ -264,6 +253,8 @@ namespace Game.Tests
 			Deliver(msg);
 			Assert.Equal(5400, BattleMgr.GetInstance().V_OffLineNetLogic.V_OffLineGetInfo.V_LeftOffLineTime);
 
+			// A plot an earlier test's map left pending is not this map's.
+			MU.Scence.Plot.PlotManager.GetInstance().V_PlotConfig.F_Clear();
 			EventMgr.GetInstance().RaiseEvent(EM_EventType.MapAllLoadingFinish.ToString(), new object[] { MAP });
 			Frames(15);
 			MU.UI.WinOffLineCount win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.OffLineInfo) as MU.UI.WinOffLineCount;

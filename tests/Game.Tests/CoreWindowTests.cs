@@ -65,7 +65,7 @@ namespace Game.Tests
 				list.itemInfos.Add(TradeSocialJobTests.Item(701, TradeSocialJobTests.SWORD, 0, 1));
 				list.itemInfos.Add(TradeSocialJobTests.Item(702, TradeSocialJobTests.POTION, 0, 3));
 				list.itemInfos.RemoveRange(pCount, list.itemInfos.Count - pCount);
-				TradeSocialJobTests.Deliver(list);
+				Support.Deliver(list);
 			}
 			finally
 			{

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Core.Net.Sockets;
 using MU.Manager;
 using MU.Data.Net;
 using MU.Scence.Battle;
@@ -17,16 +16,6 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class GrowthActivityJobTests
 	{
-		internal static void Deliver(Message sent)
-		{
-			BattleMgr.GetInstance().F_InitScenceMgr();
-			Message got = MessagePool.GetInstance().F_GetMessage(sent.getId());
-			Assert.NotNull(got);
-			Assert.Equal(sent.GetType(), got.GetType());
-			Assert.True(got.read(sent.write()));
-			MessagePool.GetInstance().F_SendHandler(sent.getId(), got);
-		}
-
 		internal const string ITEM_HEADER = "q_id:int\tq_name:str\tq_type:int\tq_level:int\tq_add_type:int\tq_bind:int\tq_buff:str\tq_describe:str\tq_drop_model:str\tq_drop_music:int\tq_effective_time:int\tq_effict_type:str\tq_effict_value:str\tq_equip_effect:str\tq_equip_resource:str\tq_equip_steplv:int\tq_equipshow_value:str\tq_is_precious:str\tq_item_icon:str\tq_item_limit:str\tq_job_limit:str\tq_kind:int\tq_max:int\tq_max_promote:str\tq_max_strength:int\tq_quality_lv:int\tq_remarkable_score:str\tq_score:int\tq_sell_price:int\tq_set_uniquelevel:int\tq_stars_score:str\tq_strength_type:int\tq_third_type:int\tq_value:str";
 
 		/// <summary>A q_item row: the id, a name and the named columns' values, the rest empty.</summary>

@@ -81,6 +81,8 @@ namespace Game.Tests
 			Assert.Equal(88001L, JobChangeMgr.GetInstance().V_OpenWinItemID);
 			Assert.Equal(7302, JobChangeMgr.GetInstance().V_TargetMapId);
 
+			// A plot an earlier test's map left pending is not this map's.
+			MU.Scence.Plot.PlotManager.GetInstance().V_PlotConfig.F_Clear();
 			SceneMgr.GetInstance().F_SetCurrentMapId(7302);
 			EventMgr.GetInstance().RaiseEvent(EM_EventType.MapAllLoadingFinish.ToString(), new object[] { 7302 });
 			TimerHeap.F_AddTime(600);

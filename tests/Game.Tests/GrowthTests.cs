@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using Core.Net.Sockets;
 using MU.Base.Ring;
 using MU.Data.Net;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -14,14 +14,6 @@ namespace Game.Tests
 	/// </summary>
 	public class GrowthTests
 	{
-		private static void Deliver(Message msg)
-		{
-			byte[] bytes = msg.write();
-			Message decoded = MessagePool.GetInstance().F_GetMessage(msg.getId());
-			decoded.read(bytes);
-			MessagePool.GetInstance().F_SendHandler(msg.getId(), decoded);
-		}
-
 		private static HorcruxBean Relic(int id, int level)
 		{
 			HorcruxBean bean = new HorcruxBean();
@@ -127,11 +119,11 @@ namespace Game.Tests
 			ResHorseInfoMessage info = new ResHorseInfoMessage { playerId = 7101, displayLayer = 1 };
 			info.horseRecords.Add(new HorseInfo { layer = 1, level = 3, curExp = 20 });
 			info.horseRecords.Add(new HorseInfo { layer = 2, level = 1 });
-			GrowthActivityJobTests.Deliver(info);
+			Support.Deliver(info);
 			int told = 0;
 			MU.Manager.EventMgr.GetInstance().AddEventHandler(MU.Define.EM_PlayerEvent.HorseUpgradeResult.ToString(), args => told++);
 
-			GrowthActivityJobTests.Deliver(new ResHorseUpgradeResultMessage { layer = 1, exp = 5, level = 4 });
+			Support.Deliver(new ResHorseUpgradeResultMessage { layer = 1, exp = 5, level = 4 });
 
 			MU.Base.DB.CBaseHorse horse = BattleMgr.GetInstance().V_UserModel.F_GetHorseInfo();
 			Assert.Equal(4, horse.F_GetHorseLevel(1));
@@ -175,10 +167,10 @@ namespace Game.Tests
 				UnityEngine.Object.DestroyImmediate(go);
 			}
 
-			GrowthActivityJobTests.Deliver(new ResEmbedRuneChangedMessage { position = 3, id = 602, modelId = 9102 });
+			Support.Deliver(new ResEmbedRuneChangedMessage { position = 3, id = 602, modelId = 9102 });
 			RuneModel model = RuneMgr.GetInstance().V_Model;
 			Assert.Equal(602L, model.F_GetEmbedRuneDateObj(3).V_ID);
-			GrowthActivityJobTests.Deliver(new ResEmbedRuneChangedMessage { position = 3, id = 0 });
+			Support.Deliver(new ResEmbedRuneChangedMessage { position = 3, id = 0 });
 			Assert.Null(model.F_GetEmbedRuneDateObj(3));
 		}
 
@@ -192,7 +184,7 @@ namespace Game.Tests
 			model.AddEventHandlerEx(MU.Define.EM_RuneEventType.RuneLotteryResult, args => told++);
 			ResRuneLotteryMessage msg = new ResRuneLotteryMessage { lottery = true, runeFragmentNum = 90, crystal = 40 };
 			msg.runeModelIds.Add(9103);
-			GrowthActivityJobTests.Deliver(msg);
+			Support.Deliver(msg);
 
 			Assert.Equal(new[] { 9103 }, model.V_RuneLotteryMsg.runeModelIds);
 			Assert.Equal(40, model.V_RuneLotteryMsg.crystal);
@@ -210,7 +202,7 @@ namespace Game.Tests
 			GrowthActivityJobTests.EnterAs(7105);
 			ResTotemMessage info = new ResTotemMessage();
 			info.labels.Add(new TotemLabelInfo { totemId = 201, status = 1 });
-			GrowthActivityJobTests.Deliver(info);
+			Support.Deliver(info);
 			TotemModel model = TotemMgr.GetInstance().V_Model;
 			model.V_TotemID = 201;
 
@@ -248,10 +240,10 @@ namespace Game.Tests
 			ResTalismanInfo info = new ResTalismanInfo { dust = 250 };
 			info.talismanStorage.Add(new TalismanHole { available = true, level = 3, type = 0, talisman = new Talisman { id = 11, itemId = 4001 } });
 			info.talismanStorage.Add(new TalismanHole { available = true, type = 1, talisman = new Talisman() });
-			GrowthActivityJobTests.Deliver(info);
+			Support.Deliver(info);
 
-			GrowthActivityJobTests.Deliver(new ResTalismanUpdate { hole = new TalismanHole { available = true, level = 4, type = 0, talisman = new Talisman { id = 11, itemId = 4001 } } });
-			GrowthActivityJobTests.Deliver(new ResTalismanDustChange { dust = 50 });
+			Support.Deliver(new ResTalismanUpdate { hole = new TalismanHole { available = true, level = 4, type = 0, talisman = new Talisman { id = 11, itemId = 4001 } } });
+			Support.Deliver(new ResTalismanDustChange { dust = 50 });
 
 			TalismanModel model = TalismanMgr.GetInstance().V_Model;
 			Assert.Equal(4, model.F_GetSlotStrengthLv(0));
@@ -287,7 +279,7 @@ namespace Game.Tests
 			int told = 0;
 			model.AddEventHandlerEx(MU.Define.EM_ArtifactEvent.UpdateArtifactStrengthInfo, args => told++);
 
-			GrowthActivityJobTests.Deliver(new ResFetishStrengthenMessage { fetishLocation = 1, leftNum = 4,
+			Support.Deliver(new ResFetishStrengthenMessage { fetishLocation = 1, leftNum = 4,
 				fetishInfo = new ItemInfo { itemId = 9301, itemModelId = 5001, intensify = 3 } });
 
 			Assert.Equal(4, model.V_strengNum);
@@ -310,7 +302,7 @@ namespace Game.Tests
 			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
 			try
 			{
-				GrowthActivityJobTests.Deliver(new ResChangeMagicbookShowMessage { playerId = 7107, type = 1 });
+				Support.Deliver(new ResChangeMagicbookShowMessage { playerId = 7107, type = 1 });
 				MU.Scence.Battle.EntityView.EudemonView view = BattleMgr.GetInstance().V_AllViewMgr.V_EudemonListView.F_GetEudemonView(7107) as MU.Scence.Battle.EntityView.EudemonView;
 				MU.Scence.Battle.EntityView.UserView user = BattleMgr.GetInstance().V_AllViewMgr.V_UserView;
 				Assert.Same(user, view.V_OwnerView);
@@ -342,14 +334,14 @@ namespace Game.Tests
 				BattleMgr.GetInstance().V_AllViewMgr.V_PlayerListView.F_AddPlayerView(other);
 				MU.Scence.Battle.EntityView.GuardListView guards = BattleMgr.GetInstance().V_AllViewMgr.V_GuardListView;
 
-				GrowthActivityJobTests.Deliver(new ResEquipPetMessage { playerId = 7201, equipPetId = 55 });
+				Support.Deliver(new ResEquipPetMessage { playerId = 7201, equipPetId = 55 });
 				Assert.NotNull(guards.F_GetGuardView(7201));
 				Assert.Equal(55, other.V_GuardModelId);
 
-				GrowthActivityJobTests.Deliver(new ResEquipPetMessage { playerId = 7108, equipPetId = 56 });
+				Support.Deliver(new ResEquipPetMessage { playerId = 7108, equipPetId = 56 });
 				Assert.Null(guards.F_GetGuardView(7108));
 
-				GrowthActivityJobTests.Deliver(new ResEquipPetMessage { playerId = 7201, equipPetId = 0 });
+				Support.Deliver(new ResEquipPetMessage { playerId = 7201, equipPetId = 0 });
 				Assert.Null(guards.F_GetGuardView(7201));
 			}
 			finally
@@ -374,13 +366,13 @@ namespace Game.Tests
 			MU.Manager.DBMgr.GetInstance().V_HorseSkillConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(7109);
 
-			GrowthActivityJobTests.Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 801, level = 1 } });
+			Support.Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 801, level = 1 } });
 			MU.Base.DB.CBaseHorseSkill skill = MU.Skill.SkillMgr.GetInstance().V_SkillModel.F_GetHorseSkillByGroupId(801);
 			Assert.Equal(1, skill.V_Lv);
 			Assert.Equal(1, skill.V_NeedLayer);
 			Assert.Equal(2, skill.V_NeedLevel);
 
-			GrowthActivityJobTests.Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 801, level = 1 } });
+			Support.Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 801, level = 1 } });
 			skill = MU.Skill.SkillMgr.GetInstance().V_SkillModel.F_GetHorseSkillByGroupId(801);
 			Assert.Equal(2, skill.V_Lv);
 			Assert.True(skill.V_IsLearn);

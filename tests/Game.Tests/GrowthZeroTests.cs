@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Core.Net.Sockets;
 using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
@@ -10,6 +9,7 @@ using MU.Scence.Battle.Model;
 using MU.UI.eudemon;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Support;
 
 namespace Game.Tests
 {
@@ -21,14 +21,6 @@ namespace Game.Tests
 	[Collection("Engine")]
 	public class GrowthZeroTests
 	{
-		private static void Deliver(Message msg)
-		{
-			byte[] bytes = msg.write();
-			Message decoded = MessagePool.GetInstance().F_GetMessage(msg.getId());
-			decoded.read(bytes);
-			MessagePool.GetInstance().F_SendHandler(msg.getId(), decoded);
-		}
-
 		[Fact]
 		public void ArtifactUnlockFromServerOpensThatKindsSlot()
 		{

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
-using Core.Net.Sockets;
 using Core.Panel;
 using MU.Bag;
 using MU.Data.Net;
@@ -65,14 +64,6 @@ namespace Game.Tests
 			}
 			Assert.NotNull(win);
 			return win;
-		}
-
-		private static void Deliver(Message msg)
-		{
-			byte[] bytes = msg.write();
-			Message decoded = MessagePool.GetInstance().F_GetMessage(msg.getId());
-			decoded.read(bytes);
-			MessagePool.GetInstance().F_SendHandler(msg.getId(), decoded);
 		}
 
 		private static void Click(Transform pRoot, string pChild)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Core.MVC;
-using Core.Net.Sockets;
 using Core.Panel;
 using MU.Bag;
 using MU.Data.Net;
@@ -51,15 +50,6 @@ namespace Game.Tests
 			{
 				Directory.Delete(dir, true);
 			}
-		}
-
-		/// <summary>Encodes a message the way the server sends it and hands it to its registered handler.</summary>
-		private static void Deliver(Message msg)
-		{
-			byte[] bytes = msg.write();
-			Message decoded = MessagePool.GetInstance().F_GetMessage(msg.getId());
-			decoded.read(bytes);
-			MessagePool.GetInstance().F_SendHandler(msg.getId(), decoded);
 		}
 
 		private static ItemInfo Item(long id, int model, int grid, long num)

@@ -99,6 +99,8 @@ namespace Game.Tests
 			BattleMgr.GetInstance().V_EntityModel.F_ClearModelLeaveMap();
 			BattleMgr.GetInstance().V_AllViewMgr.V_NpcListView.F_Clear();
 			EngineLoop.RunFrame();
+			// A plot an earlier test's map left pending is not this map's.
+			MU.Scence.Plot.PlotManager.GetInstance().V_PlotConfig.F_Clear();
 			EventMgr.GetInstance().RaiseEvent(EM_EventType.MapAllLoadingFinish.ToString());
 			EngineLoop.RunFrame();
 			// The dialog opens only while the main UI (if there is one) shows its left centre.
@@ -171,7 +173,7 @@ namespace Game.Tests
 			UserView user = UserBesideNpcs();
 			try
 			{
-				GrowthActivityJobTests.Deliver(new ResTaskCanAcceptMessage { canAcceptBranchList = { BRANCH } });
+				Support.Deliver(new ResTaskCanAcceptMessage { canAcceptBranchList = { BRANCH } });
 				NpcView elder = BattleMgr.GetInstance().V_AllViewMgr.V_NpcListView.F_GetNpcByModelId(TASK_NPC);
 				Assert.NotNull(elder);
 				user.F_EntitySelected(elder, true);
@@ -182,7 +184,7 @@ namespace Game.Tests
 
 				ReqTaskAcceptMessage accept = Support.Sent<ReqTaskAcceptMessage>(120203, () => dialog.F_AcceptTask());
 				Assert.Equal(BRANCH, accept.taskId);
-				GrowthActivityJobTests.Deliver(new ResMainTaskChangeMessage { task = new MainTaskInfo { modelId = BRANCH } });
+				Support.Deliver(new ResMainTaskChangeMessage { task = new MainTaskInfo { modelId = BRANCH } });
 				MainTaskModel task = TaskMgr.GetInstance().v_model.F_GetBranchModelById(BRANCH);
 				Assert.True(task.V_bAccept);
 
@@ -210,13 +212,13 @@ namespace Game.Tests
 			UserBesideNpcs();
 			try
 			{
-				GrowthActivityJobTests.Deliver(new ResItemInfosMessage { cellNum = 25 });
+				Support.Deliver(new ResItemInfosMessage { cellNum = 25 });
 				BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, 100);
 				BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.MONEY, 100);
 				ResShopItemListMessage list = new ResShopItemListMessage { shopModelId = 101 };
 				list.shopItemList.Add(new ShopItemInfo { sellId = 10101, modelId = 1, moneyType = "1", coin = 20 });
 				list.shopItemList.Add(new ShopItemInfo { sellId = 10102, modelId = 2, moneyType = "2", gold = 500 });
-				GrowthActivityJobTests.Deliver(list);
+				Support.Deliver(list);
 				WinNpcShop shop = WaitWin<WinNpcShop>(EM_WinType.WinNpcShop);
 				Assert.Equal(101, shop.V_ShopModelId);
 

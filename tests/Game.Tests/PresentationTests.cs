@@ -29,7 +29,15 @@ public class PresentationTests : IDisposable
 
 	public void Dispose()
 	{
+		// A plot's window loads over a few frames, and one still loading would open after the skip and
+		// stay, hiding the tips of later tests: it is let in and closed with the plot.
+		for (int i = 0; i < 30 && Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.PlotMainUI) == null; i++)
+		{
+			EnterFrameManager.GetInstance().F_Update();
+			EngineLoop.RunFrame();
+		}
 		PlotManager.GetInstance().F_Skip();
+		Core.Panel.UIManager.GetInstance().F_CloseWin(EM_WinType.PlotMainUI);
 		// The plot's window, closed with it, goes at the end of a frame (not in the next test's frames).
 		EngineLoop.RunFrame();
 		Directory.Delete(m_Dir, true);
@@ -247,7 +255,7 @@ public class PresentationTests : IDisposable
 	{
 		LoadVipRowZero();
 		int now = MU.Scence.Battle.BattleMgr.V_ServerTime;
-		Game.Tests.GrowthActivityJobTests.Deliver(ReminderSettings(now + 3600, 1, 0));
+		Game.Tests.Support.Deliver(ReminderSettings(now + 3600, 1, 0));
 
 		MU.Scence.Battle.Model.SystemSettingModel model = MU.Scence.Battle.SystemSettingMgr.GetInstance().V_Model;
 		Assert.True(model.V_IsRemindOpen);
@@ -278,12 +286,12 @@ public class PresentationTests : IDisposable
 	public void LapsedRemindersReadOff()
 	{
 		int now = MU.Scence.Battle.BattleMgr.V_ServerTime;
-		Game.Tests.GrowthActivityJobTests.Deliver(ReminderSettings(now, 1, 1));
+		Game.Tests.Support.Deliver(ReminderSettings(now, 1, 1));
 		MU.Scence.Battle.Model.SystemSettingModel model = MU.Scence.Battle.SystemSettingMgr.GetInstance().V_Model;
 		Assert.True(model.V_TimeLost);
 		Assert.False(model.F_GetRemindState(301));
 
-		Game.Tests.GrowthActivityJobTests.Deliver(ReminderSettings(now + 60, 0, 1));
+		Game.Tests.Support.Deliver(ReminderSettings(now + 60, 0, 1));
 		Assert.True(model.V_TimeLost);
 		Assert.False(model.F_GetRemindState(302));
 	}
@@ -313,11 +321,11 @@ public class PresentationTests : IDisposable
 	[Fact]
 	public void ServerKeptSettingsReplaceTheLocalOnes()
 	{
-		Game.Tests.GrowthActivityJobTests.Deliver(new ResChangeSettingMessage { setting = "NewSkill=7\nSVIPTip=True\nbroken" });
+		Game.Tests.Support.Deliver(new ResChangeSettingMessage { setting = "NewSkill=7\nSVIPTip=True\nbroken" });
 		Assert.Equal("7", DBMgr.GetInstance().V_SettingConfigDB.F_GetServerSaveInfo(EM_ServerSaveType.NewSkill));
 		Assert.Equal("True", DBMgr.GetInstance().V_SettingConfigDB.F_GetServerSaveInfo(EM_ServerSaveType.SVIPTip));
 
-		Game.Tests.GrowthActivityJobTests.Deliver(new ResChangeSettingMessage { setting = "SVIPTip=False" });
+		Game.Tests.Support.Deliver(new ResChangeSettingMessage { setting = "SVIPTip=False" });
 		Assert.Equal(string.Empty, DBMgr.GetInstance().V_SettingConfigDB.F_GetServerSaveInfo(EM_ServerSaveType.NewSkill));
 		Assert.Equal("False", DBMgr.GetInstance().V_SettingConfigDB.F_GetServerSaveInfo(EM_ServerSaveType.SVIPTip));
 	}
@@ -337,11 +345,11 @@ public class PresentationTests : IDisposable
 		user.AddEventHandlerEx(EM_PlayerEvent.AttestationResultChange, onResult);
 		try
 		{
-			Game.Tests.GrowthActivityJobTests.Deliver(new ResImproveDataMessage { result = 3, phone = "13800138000" });
+			Game.Tests.Support.Deliver(new ResImproveDataMessage { result = 3, phone = "13800138000" });
 			Assert.Equal(3, user.V_AttestationResult);
 			Assert.Equal("13800138000", user.V_AttestationPhone);
 
-			Game.Tests.GrowthActivityJobTests.Deliver(new ResImproveDataMessage { result = 2, phone = "" });
+			Game.Tests.Support.Deliver(new ResImproveDataMessage { result = 2, phone = "" });
 			Assert.Equal(2, user.V_AttestationResult);
 			Assert.Equal("13800138000", user.V_AttestationPhone);
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Core.Net.Sockets;
 using MU.Base.Sign;
 using MU.Base.Task;
 using MU.Data.Config;
@@ -65,15 +64,6 @@ namespace Game.Tests
 			{
 				Directory.Delete(dir, true);
 			}
-		}
-
-		/// <summary>Encodes a message the way the server sends it and hands it to its registered handler.</summary>
-		private static void Deliver(Message msg)
-		{
-			byte[] bytes = msg.write();
-			Message decoded = MessagePool.GetInstance().F_GetMessage(msg.getId());
-			decoded.read(bytes);
-			MessagePool.GetInstance().F_SendHandler(msg.getId(), decoded);
 		}
 
 		[Fact]

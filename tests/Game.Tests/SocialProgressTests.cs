@@ -30,11 +30,6 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class SocialProgressTests
 	{
-		private static void Deliver(Message pMsg)
-		{
-			GrowthActivityJobTests.Deliver(pMsg);
-		}
-
 		/// <summary>Runs frames until the window is open (its prefab loads over a few frames).</summary>
 		private static BaseWindow Opened(EM_WinType pType)
 		{

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Core.Net.Sockets;
 using Core.Sound;
 using MU.Relation;
 using MU.Data.Net;
@@ -34,14 +33,6 @@ namespace Game.Tests
 			GameObject root = GameObject.Find("GameEnter") ?? new GameObject("GameEnter");
 			SoundManager.GetInstance().F_CreatSoundList(root.transform);
 			return ChatVoice.GetInstance();
-		}
-
-		private static void Deliver(Message msg)
-		{
-			byte[] bytes = msg.write();
-			Message decoded = MessagePool.GetInstance().F_GetMessage(msg.getId());
-			decoded.read(bytes);
-			MessagePool.GetInstance().F_SendHandler(msg.getId(), decoded);
 		}
 
 		[Fact]

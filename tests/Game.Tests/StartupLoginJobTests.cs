@@ -194,7 +194,7 @@ namespace Game.Tests
 			{
 				// The CDN still lists config version 1, the one the client has: once the check has read the lists
 				// (the art list last), nothing is offered.
-				GrowthActivityJobTests.Deliver(notice);
+				Support.Deliver(notice);
 				Assert.True(RunUntil(() => Served(served, "ab_" + run + ".xml"), 10));
 				DateTime settle = DateTime.UtcNow.AddMilliseconds(300);
 				RunUntil(() => DateTime.UtcNow > settle, 1);
@@ -204,7 +204,7 @@ namespace Game.Tests
 				// A newer version list on the CDN: the next notice's check offers it, and the update icon's
 				// click opens the alert with its size and the notice's text.
 				lock (files) files["ver_new.txt"] = Encoding.UTF8.GetBytes("ver_b" + run + ".xml");
-				GrowthActivityJobTests.Deliver(notice);
+				Support.Deliver(notice);
 				Assert.True(RunUntil(() =>
 				{
 					OnlineHotUpdateMgr.GetInstance().OpenHotUpdateDetail();

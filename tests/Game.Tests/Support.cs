@@ -40,6 +40,17 @@ namespace Game.Tests
 			return win.transform.Find(path).GetComponent<UILabel>().text;
 		}
 
+		/// <summary>Encodes a message the way the server sends it and hands it to its registered handler.</summary>
+		internal static void Deliver(Message sent)
+		{
+			BattleMgr.GetInstance().F_InitScenceMgr();
+			Message got = MessagePool.GetInstance().F_GetMessage(sent.getId());
+			Assert.NotNull(got);
+			Assert.Equal(sent.GetType(), got.GetType());
+			Assert.True(got.read(sent.write()));
+			MessagePool.GetInstance().F_SendHandler(sent.getId(), got);
+		}
+
 		/// <summary>
 		/// The scene GameEnter builds: the entity views (AllViewMgr) and the UI root (CWinList on
 		/// AllUIViewRoot) UIManager opens windows under.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Core.Net.Sockets;
 using Core.Panel;
 using MU.Bag;
 using MU.Data.Net;
@@ -46,15 +45,6 @@ namespace Game.Tests
 		}
 
 		#region joins
-		/// <summary>Encodes a message the way the server sends it and hands it to its registered handler.</summary>
-		internal static void Deliver(Message msg)
-		{
-			Message decoded = MessagePool.GetInstance().F_GetMessage(msg.getId());
-			Assert.NotNull(decoded);
-			Assert.True(decoded.read(msg.write()));
-			MessagePool.GetInstance().F_SendHandler(msg.getId(), decoded);
-		}
-
 		/// <summary>
 		/// Packs the item table (the shipped q_item header, rows SWORD and POTION) plus pTables
 		/// ("name", "header", rows...) and loads them as the start-up does, then the holders the jobs read.

@@ -79,12 +79,14 @@ namespace Game.Tests
 			BattleMgr.GetInstance().V_EntityModel.F_ClearModelLeaveMap();
 			BattleMgr.GetInstance().V_AllViewMgr.V_NpcListView.F_Clear();
 			EngineLoop.RunFrame();
+			// A plot an earlier test's map left pending is not this map's.
+			MU.Scence.Plot.PlotManager.GetInstance().V_PlotConfig.F_Clear();
 			EventMgr.GetInstance().RaiseEvent(EM_EventType.MapAllLoadingFinish.ToString());
 			if (pTaskAtShop)
 			{
-				GrowthActivityJobTests.Deliver(new ResTaskCanAcceptMessage { canAcceptBranchList = { BRANCH } });
+				Support.Deliver(new ResTaskCanAcceptMessage { canAcceptBranchList = { BRANCH } });
 			}
-			GrowthActivityJobTests.Deliver(new ResMonsterReviveMessage { monster = new MonsterInfo { monsterId = 556, monsterModelId = 3001, level = 10, hp = 300, maxHp = 300,
+			Support.Deliver(new ResMonsterReviveMessage { monster = new MonsterInfo { monsterId = 556, monsterModelId = 3001, level = 10, hp = 300, maxHp = 300,
 				x = ((int)at.x - 3) * EntityPos.V_GRID_PIXEL_LEN, y = (int)at.y * EntityPos.V_GRID_PIXEL_LEN } });
 			BattleMgr.GetInstance().V_AllViewMgr.V_SceneCameraMgr.F_SetScenceCameraActive(true);
 			// The models load over a few frames; the camera looks at the user after a frame.
@@ -182,7 +184,7 @@ namespace Game.Tests
 			UserView user = World();
 			try
 			{
-				GrowthActivityJobTests.Deliver(new ResItemInfosMessage { cellNum = 25, items = { new ItemInfo { itemId = 900001, itemModelId = 1, num = 5, gridId = 1 } } });
+				Support.Deliver(new ResItemInfosMessage { cellNum = 25, items = { new ItemInfo { itemId = 900001, itemModelId = 1, num = 5, gridId = 1 } } });
 				user.F_EntitySelected(Npc(STORE_NPC).GetComponent<NpcView>(), true);
 				WinNpcChat dialog = NpcJobTests.WaitWin<WinNpcChat>(EM_WinType.NpcChat);
 				WinOpenStoreGrid store = null;
@@ -191,7 +193,7 @@ namespace Game.Tests
 					dialog.F_OnClickFunction();
 					store = NpcJobTests.WaitWin<WinOpenStoreGrid>(EM_WinType.WinOpenStoreGrid);
 				}));
-				GrowthActivityJobTests.Deliver(new ResStoreItemInfosMessage { cellnum = 25, items = { new ItemInfo { itemId = 800001, itemModelId = 3, num = 1, gridId = 1 } } });
+				Support.Deliver(new ResStoreItemInfosMessage { cellnum = 25, items = { new ItemInfo { itemId = 800001, itemModelId = 3, num = 1, gridId = 1 } } });
 				Transform cell = store.transform.Find("m_StoreGrid/cell1");
 				Assert.Equal("Short Sword", cell.Find("m_NameLabel").GetComponent<UILabel>().text);
 				Assert.NotNull(store.transform.Find("m_StoreGrid/lock26"));
