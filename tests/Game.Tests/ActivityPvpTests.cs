@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using Core.Panel;
 using MU.Data.Net;
@@ -142,7 +143,7 @@ namespace Game.Tests
 			HubTables();
 			EnterAs(9611);
 			WinActivity win = null;
-			Assert.NotNull(Sent<ReqBriskInfoMessage>(731001, () => win = Open<WinActivity>(EM_WinType.WinActivity)));
+			Assert.Equal(new List<int> { 731001 }, SentIds(() => win = Open<WinActivity>(EM_WinType.WinActivity)));
 			try
 			{
 				ResBriskInfoMessage info = new ResBriskInfoMessage { score = 45 };
@@ -424,7 +425,7 @@ namespace Game.Tests
 			try
 			{
 				Assert.True(Shown("Golden Sister"));
-				Assert.NotNull(Sent<ReqFindYourSisterStartMessage>(736007, () => UICamera.Notify(win.transform.Find("m_PanelReady/m_Trigger").gameObject, "OnClick", null)));
+				Assert.Equal(new List<int> { 736007 }, SentIds(() => UICamera.Notify(win.transform.Find("m_PanelReady/m_Trigger").gameObject, "OnClick", null)));
 				Assert.Equal(3, win.V_IconCount);
 				PanelIconHawkeye gold = null;
 				foreach (PanelIconHawkeye icon in win.GetComponentsInChildren<PanelIconHawkeye>())
@@ -499,7 +500,7 @@ namespace Game.Tests
 			MU.UI.FindTreasure.PanelFindTreasure page = new UnityEngine.GameObject("PanelFindTreasure").AddComponent<MU.UI.FindTreasure.PanelFindTreasure>();
 			try
 			{
-				Assert.NotNull(Sent<ReqStorageInfoMessage>(528203, page.OnClickWarehouse));
+				Assert.Equal(new List<int> { 528203 }, SentIds(page.OnClickWarehouse));
 				ResStorageInfoMessage storage = new ResStorageInfoMessage();
 				storage.grids.Add(new FindTreasureGrid { idx = 0, itemInfo = new ItemInfo { itemId = 910001, itemModelId = 1, num = 2 } });
 				Deliver(storage);

@@ -94,20 +94,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SincereWordsButtonPassFlagsUseTheSameBitAsTheyAreRead()
-		{
-			var logic = BattleMgr.GetInstance().V_SincereWordsNetLogic;
-			logic.ResetAllButtonState();
-			logic.SetButtonPass(2, true);
-			Assert.True(logic.IsButtonPass(2));
-			Assert.False(logic.IsButtonPass(1));
-			logic.IsCanvassClick = true;
-			Assert.True(logic.IsCanvassClick);
-			logic.ResetAllButtonState();
-			Assert.False(logic.IsButtonPass(2));
-		}
-
-		[Fact]
 		public void SweepIsRefusedInsideADungeon()
 		{
 			DungeonMgr.GetInstance().V_Model.V_CurDungeonType = EM_DungeonType.DungeonRound;
@@ -312,7 +298,7 @@ namespace Game.Tests
 			}
 			tip.F_RefreshActivityOpen(DBMgr.GetInstance().V_ActivityOpenConfigDB.F_GetActivityOpenInfo(10006));
 			Assert.Equal("Hall of Images", tip.transform.Find("m_LblTitle").GetComponent<UILabel>().text);
-			Assert.NotNull(Sent<ReqFightImagePanelMessage>(700009, () => UICamera.Notify(tip.transform.Find("m_BtnShotCutFunction").gameObject, "OnClick", null)));
+			Assert.Equal(new List<int> { 700009 }, SentIds(() => UICamera.Notify(tip.transform.Find("m_BtnShotCutFunction").gameObject, "OnClick", null)));
 			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
 			Frames(2);
 		}

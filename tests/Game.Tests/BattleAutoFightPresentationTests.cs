@@ -154,17 +154,6 @@ namespace Game.Tests
 			return false;
 		}
 
-		/// <summary>
-		/// Runs pAction with SocketManager connected to a loopback listener and returns the ids of the
-		/// frames the client sent within pWaitMs.
-		/// </summary>
-		private static List<int> SentIds(Action pAction, int pWaitMs = 400)
-		{
-			List<int> ids = Game.Tests.Support.SentAll(pAction, pWaitMs).ConvertAll(kv => kv.Key);
-			ids.RemoveAll(i => i == 100206);
-			return ids;
-		}
-
 		// A monster dies at 0 HP: the server's results take the wolf's HP down to 0, the wolf then
 		// counts as dead, and a skill finds nothing left to attack.
 		[Fact]
@@ -185,7 +174,7 @@ namespace Game.Tests
 		}
 
 		// Effects: the user's attack result plays the skill's use effect on the user and its hit
-		// effect on the target.
+		// effect on the target; each is removed when its time (q_skill_model, 5000 ms) is over.
 		[Fact]
 		public void TheUsersAttackResultShowsTheSkillsUseAndHitEffects()
 		{
@@ -197,6 +186,22 @@ namespace Game.Tests
 			Assert.True(HasChild(user, "skill_1001_use(Clone)"));
 			Assert.True(HasChild(wolf, "skill_1001_hit(Clone)"));
 			Assert.False(HasChild(user, "skill_1001_hit(Clone)"));
+			// 5 s of game time (the engine's clock, sped up twenty times).
+			Time.timeScale = 20f;
+			try
+			{
+				for (int i = 0; i < 50 && (HasChild(user, "skill_1001_use(Clone)") || HasChild(wolf, "skill_1001_hit(Clone)")); i++)
+				{
+					System.Threading.Thread.Sleep(20);
+					Frames(1);
+				}
+			}
+			finally
+			{
+				Time.timeScale = 1f;
+			}
+			Assert.False(HasChild(user, "skill_1001_use(Clone)"));
+			Assert.False(HasChild(wolf, "skill_1001_hit(Clone)"));
 			LeaveMap();
 		}
 
@@ -284,7 +289,7 @@ namespace Game.Tests
 			UserView user = EnterMap(2, 2);
 			Wolf(559, 3, 2);
 			AutoFightView auto = user.V_AutoFightView;
-			List<int> sent = SentIds(() =>
+			List<int> sent = Support.SentIds(() =>
 			{
 				auto.F_Step();
 				auto.F_Step();
@@ -296,7 +301,7 @@ namespace Game.Tests
 			Support.Deliver(Hit(559, 300));
 			CoolDownMgr.GetInstance().Clear();
 			Frames(12);
-			sent = SentIds(() => auto.F_Step());
+			sent = Support.SentIds(() => auto.F_Step());
 			Assert.DoesNotContain(102201, sent);
 			Assert.Null(auto.V_Target);
 			LeaveMap();
@@ -327,7 +332,7 @@ namespace Game.Tests
 			MU.Scence.Battle.Model.AutoFightModel model = AutoFightMgr.GetInstance().V_Model;
 			model.V_FightType = AUTOFIGHT_TYPE.TYPE_RANGE;
 			AutoFightView auto = user.V_AutoFightView;
-			List<int> sent = SentIds(() =>
+			List<int> sent = Support.SentIds(() =>
 			{
 				auto.F_UpdateAutoFightType(AUTOFIGHT_TYPE.TYPE_RANGE);
 				auto.F_UpdatePickUpConfig(model.V_PickUpConfig.F_ToByte());
@@ -342,8 +347,8 @@ namespace Game.Tests
 			LeaveMap();
 		}
 
-		// A reminder toggle: the settings window lists the server's reminders, and a click on a
-		// row's toggle sends its new state (720220 "id;0").
+		// A reminder toggle: the server's reminder settings (700050) fill the settings model and the
+		// settings window lists them, and a click on a row's toggle sends its new state (720220 "id;0").
 		[Fact]
 		public void AReminderRowsToggleSendsItsNewState()
 		{
@@ -357,6 +362,11 @@ namespace Game.Tests
 			set.activity.Add(new Setting { type = 301, value = 1 });
 			set.activity.Add(new Setting { type = 302, value = 0 });
 			Support.Deliver(set);
+			MU.Scence.Battle.Model.SystemSettingModel model = MU.Scence.Battle.SystemSettingMgr.GetInstance().V_Model;
+			Assert.True(model.V_IsRemindOpen);
+			Assert.False(model.V_TimeLost);
+			Assert.False(model.F_GetRemindState(302));
+			Assert.Equal("22:00;07:30", model.V_ShunDisturb);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinSystemSet);
 			Frames(8);
 			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSystemSet);
@@ -367,8 +377,9 @@ namespace Game.Tests
 				Assert.Equal("Boss Invasion", row.Find("m_Activity").GetComponent<UILabel>().text);
 				ReqSaveSystemSetMessage sent = Support.Sent<ReqSaveSystemSetMessage>(720220, () =>
 					UICamera.Notify(row.Find("m_UIToggle").gameObject, "OnClick", null));
+				Assert.Equal(2, sent.type);
 				Assert.Equal("301;0", sent.systemSet);
-				Assert.False(MU.Scence.Battle.SystemSettingMgr.GetInstance().V_Model.F_GetRemindState(301));
+				Assert.False(model.F_GetRemindState(301));
 			}
 			finally
 			{

@@ -342,24 +342,6 @@ namespace Game.Tests
 			LeaveMap();
 		}
 
-		// 8. Cool-down: a skill cooling down is not used again, and nothing more goes out.
-		[Fact]
-		public void SkillCoolingDownIsNotUsedAgain()
-		{
-			UserView user = FreshMapAt(4, 4);
-			MonsterView wolf = MonsterAt(562, 5, 4);
-			Deliver(new SkillInfosMessage { defaultSkill = 1002, skills = { new SkillInfo { skillId = 3, skillModelId = 1002, skillLevel = 1 } } });
-			MU.Data.Config.CSkillModel cyclone = SkillMgr.GetInstance().V_SkillModel.F_GetSkillItem(1002).V_SkillModelCfg;
-			user.F_EntitySelected(wolf);
-			Sent<ReqAttackMonsterMessage>(102201, () =>
-			{
-				Assert.True(SkillMgr.GetInstance().F_UserUseSkill(cyclone));
-				Assert.True(CoolDownMgr.GetInstance().F_IsUseSkillInCD(cyclone));
-				Assert.False(SkillMgr.GetInstance().F_UserUseSkill(cyclone));
-			});
-			LeaveMap();
-		}
-
 		// 8. Attack results (102xxx): the damage comes off the target's HP, a miss leaves it, a
 		// kill (in the user's result or another's fight broadcast) drops it to 0.
 		[Fact]

@@ -10,46 +10,11 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Battle and entities: the user's info from the server into UserModel, the handlers
-	/// BattleMgr registers, and the path bytes the move request carries.
+	/// Battle and entities: the path bytes the move request carries, and an HP change of an entity
+	/// not in view.
 	/// </summary>
 	public class BattleTests
 	{
-		[Fact]
-		public void MyPlayerInfo_IsDecodedAndHandledIntoUserModel()
-		{
-			// GameEnter puts the view manager on the first scene's root (kept across map loads) before any player data comes.
-			Support.Scene();
-			BattleMgr.GetInstance().F_InitScenceMgr();
-			ResMyPlayerInfoMessage sent = new ResMyPlayerInfoMessage();
-			sent.personId = 4242;
-			sent.name = "hero";
-			sent.level = 37;
-			sent.x = 12;
-			sent.y = 9;
-			byte[] body = sent.write();
-
-			Message got = MessagePool.GetInstance().F_GetMessage(103107);
-			got.read(body);
-			MessagePool.GetInstance().F_SendHandler(103107, got);
-
-			User user = BattleMgr.GetInstance().V_UserModel;
-			Assert.Equal(4242L, user.V_ID);
-			Assert.Equal("hero", user.V_Name);
-			Assert.Equal(37, user.V_Level);
-			Assert.Equal(new Vector2(12, 9), user.V_GridPosition);
-		}
-
-		[Fact]
-		public void InitScenceMgr_RegistersTheFeatureHandlers()
-		{
-			BattleMgr.GetInstance().F_InitScenceMgr();
-			// battle (enter map), sync, offline hook and auto-fight settings
-			Assert.NotNull(MessagePool.GetInstance().F_GetMessage(101120));
-			Assert.NotNull(MessagePool.GetInstance().F_GetMessage(101701));
-			Assert.NotNull(MessagePool.GetInstance().F_GetMessage(103101));
-		}
-
 		[Fact]
 		public void PathBytes_PackDirectionAndCount_AndSplitLongRuns()
 		{

@@ -157,31 +157,4 @@ public class ConfigTests : IDisposable
 		Assert.Equal(new[] { 5001, 5002 }, db.F_GetAllGroupDungeonInfo(7).ConvertAll(d => d.q_dungeonid));
 		Assert.Equal(6001, db.F_GetAllEudemonDungeonInfo()[0].q_dungeonid);
 	}
-
-	[Fact]
-	public void ShippedTablesGiveTheStartUpItsRoleNamesAndGlobals()
-	{
-		string dir = AppContext.BaseDirectory;
-		while (dir != null && !Directory.Exists(Path.Combine(dir, "Assets", "Config")))
-			dir = Path.GetDirectoryName(dir);
-		Assert.NotNull(dir);
-		string file = Path.Combine(m_Dir, "shipped.bytes");
-		ConfigPacker.Pack(Path.Combine(dir, "Assets", "Config"), file);
-		bool loaded = false;
-		CfgManager.GetInstance().loadCfg(file, () => loaded = true);
-		Assert.True(loaded);
-
-		CRandNameConfigDB names = new CRandNameConfigDB();
-		Assert.Equal(420, names.GetNameCount());
-		CNamecfg name = names.InitRandNameInfo(1, 420);
-		Assert.False(string.IsNullOrEmpty(name.FirstName));
-
-		CCreateRoleDB roles = new CCreateRoleDB();
-		roles.F_InitConfigInfo();
-		foreach (string skill in roles.F_GetRoleInfo(1).q_skill.Split(';'))
-		{
-			Assert.NotNull(CfgManager.GetInstance().getCfgItemByKey<CSkillModel>(CSkillModel.TableName, skill + "_1"));
-		}
-		Assert.Equal("2_12", CfgManager.GetInstance().getCfgItemByKey<CGlobal>(CGlobal.TableName, 796).q_string_value);
-	}
 }

@@ -31,8 +31,9 @@ namespace Game.Tests
 			Frames(2);
 		}
 
-		// The sealed weapon the tab opens on (type 2) is fed the selected slot's Spirit Stone (720430); once the server
-		// fills its seal (700320) the same button releases it (720431).
+		// The tab shows the server's weapons (700321): the sealed weapon it opens on (type 2) with its exp toward the
+		// seal's release; it is fed the selected slot's Spirit Stone (720430); once the server fills its seal (700320)
+		// the same button releases it (720431).
 		[Fact]
 		public void GodWeaponIsFedFromItsMaterialSlotAndThenReleased()
 		{
@@ -55,6 +56,9 @@ namespace Game.Tests
 			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRing);
 			Click(win, "m_TabBtnList/m_AllTabBtn/Diamond/TabBtn");
 			Frames(4);
+			Assert.True(win.transform.Find(PANEL.TrimEnd('/')).gameObject.activeSelf);
+			Assert.Equal("40/100", win.transform.Find(PANEL + "m_progress").GetComponent<UILabel>().text);
+			Assert.Equal("40%", win.transform.Find(PANEL + "m_unlockProgLabel").GetComponent<UILabel>().text);
 			Assert.Equal("3", win.transform.Find(PANEL + "m_materialItems/0/num").GetComponent<UILabel>().text);
 
 			ReqTreasureDiamondBaptizeMessage feed = Sent<ReqTreasureDiamondBaptizeMessage>(720430, () =>

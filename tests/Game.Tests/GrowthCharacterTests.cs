@@ -119,7 +119,8 @@ namespace Game.Tests
 		}
 
 		// 3. Talisman strengthen with the shipped table: the slot's level-up (139575) runs the bar to
-		// the next level, and the labels go from 3 -> 4 to 4 -> 5.
+		// the next level, and the labels go from 3 -> 4 to 4 -> 5; the dust left (139578) is what the
+		// cost shows against the next level's 200 (red when short).
 		[Fact]
 		public void TalismanStrengthenAdvancesTheLevelLabels()
 		{
@@ -144,6 +145,9 @@ namespace Game.Tests
 
 			Assert.Equal("4", Text(win, "m_CurLvandNextLv/now"));
 			Assert.Equal("5", Text(win, "m_CurLvandNextLv/next"));
+			Deliver(new ResTalismanDustChange { dust = 50 });
+			Assert.Equal(50L, TalismanMgr.GetInstance().V_Model.V_Dust);
+			Assert.Equal("[ff0005ff]50/200", Text(win, "m_NeedDust"));
 			Close(EM_WinType.WinTalismanStrength);
 		}
 
@@ -308,33 +312,6 @@ namespace Game.Tests
 				PromotionMgr.GetInstance().V_model.F_RefreshSoulGrid(new List<int>());
 				MU.Task.TaskMgr.GetInstance().v_model.F_FinshTransTask(30001);
 			}
-		}
-			// 7. Ring window: its god-weapon tab shows PanelDiamond with the server's weapons (700321):
-		// the weapon it opens on (type 2, sealed) with its exp toward the seal's release.
-		[Fact]
-		public void GodWeaponTabShowsTheServersSealedWeapon()
-		{
-			LoadTables(Shipped("q_diamond_quality"), Shipped("q_item"));
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_DiamondConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_BattleExpConfigDB.F_InitConfigInfo();
-			EnterAs(7258);
-			ResTreasureDiamondMessage weapons = new ResTreasureDiamondMessage();
-			foreach (int exp in new[] { 0, 0, 40, 0 })
-			{
-				weapons.rings.Add(new TreasureDiamondInfo { exp = exp });
-			}
-			Deliver(weapons);
-			MU.UI.Ring.WinRingView win = Open<MU.UI.Ring.WinRingView>(EM_WinType.WinRing);
-
-			Click(win, "m_TabBtnList/m_AllTabBtn/Diamond/TabBtn");
-			Frames(4);
-
-			const string PANEL = "m_TabBtnList/m_AllTabBtn/Diamond/TabPanelObj/";
-			Assert.True(win.transform.Find(PANEL.TrimEnd('/')).gameObject.activeSelf);
-			Assert.Equal("40/100", Text(win, PANEL + "m_progress"));
-			Assert.Equal("40%", Text(win, PANEL + "m_unlockProgLabel"));
-			Close(EM_WinType.WinRing);
 		}
 
 		// 8. Boss window: its star soul page, opened as EM_WinMonsterBossPage.SoulStar (its tab's

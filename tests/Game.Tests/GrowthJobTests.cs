@@ -22,7 +22,7 @@ namespace Game.Tests
 	/// shows its message and sends nothing.
 	/// </summary>
 	[Collection("socket")]
-	public class GrowthRoleJobTests
+	public class GrowthJobTests
 	{
 		private static T Open<T>(EM_WinType type) where T : BaseWindow
 		{
@@ -219,14 +219,14 @@ namespace Game.Tests
 			Close(EM_WinType.WinMonsterBook);
 		}
 
-		// 38. Horcrux: the panel reply sets the coins and relics; resolving adds the coins gained; an
-		// upgrade answer replaces that relic's record.
+		// 38. Horcrux: the panel reply sets the coins (low, middle, high, extra) and relics; resolving adds
+		// the coins gained; an upgrade answer replaces that relic's record, an activation adds one.
 		[Fact]
 		public void HorcruxPanelCoinsAndRelicsFollowResolveAndUpgrade()
 		{
 			Scene();
 			ResHorcruxPanelMessage panel = new ResHorcruxPanelMessage();
-			panel.coins.AddRange(new long[] { 100, 50, 10, 0 });
+			panel.coins.AddRange(new long[] { 100, 50, 10, 7 });
 			panel.records.Add(new HorcruxBean { id = 1, level = 2 });
 			Deliver(panel);
 			ResHorcruxResolveMessage resolve = new ResHorcruxResolveMessage();
@@ -239,6 +239,7 @@ namespace Game.Tests
 			Assert.Equal(105, model.V_lowIcionNum);
 			Assert.Equal(50, model.V_midIcionNum);
 			Assert.Equal(11, model.V_highIcionNum);
+			Assert.Equal(7, model.V_extraCoinNum);
 			Assert.Equal(3, model.F_GetHorcruxRecord(1).level);
 			Assert.Equal(1, model.F_GetHorcruxRecord(2).level);
 		}

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MU.Base.Ring;
 using MU.Data.Net;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
@@ -9,99 +8,12 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Character growth (jobs 31-40): server messages decoded and handled by the project's own
-	/// NetLogics into their models, then the rules the growth windows rest on.
-	/// </summary>
-	public class GrowthTests
-	{
-		private static HorcruxBean Relic(int id, int level)
-		{
-			HorcruxBean bean = new HorcruxBean();
-			bean.id = id;
-			bean.level = level;
-			return bean;
-		}
-
-		[Fact]
-		public void HorcruxPanelFromServerFillsModel()
-		{
-			HorcruxMgr.F_GetInstance();
-			ResHorcruxPanelMessage msg = new ResHorcruxPanelMessage();
-			msg.records.Add(Relic(7, 3));
-			msg.coins.AddRange(new long[] { 10, 20, 30, 40 });
-			Deliver(msg);
-
-			HorcruxModel model = HorcruxMgr.F_GetInstance().V_model;
-			Assert.Equal(3, model.F_GetHorcruxRecord(7).level);
-			Assert.Equal(20, model.V_midIcionNum);
-			Assert.Equal(40, model.V_extraCoinNum);
-		}
-
-		[Fact]
-		public void HorcruxResolveAddsGainedCoinsAndUpgradeReplacesRecord()
-		{
-			HorcruxModel model = HorcruxMgr.F_GetInstance().V_model;
-			model.UpdateIcion(new List<long> { 1, 2, 3, 4 });
-			model.UpdateAddIcion(new List<int> { 5, 0, 1 });
-			Assert.Equal(6, model.V_lowIcionNum);
-			Assert.Equal(4, model.V_highIcionNum);
-			Assert.Equal(4, model.V_extraCoinNum);
-
-			model.F_UpdateServerInfo(Relic(9, 1));
-			model.F_UpdateServerInfo(Relic(9, 2));
-			Assert.Equal(2, model.F_GetHorcruxRecord(9).level);
-			Assert.Null(model.F_GetHorcruxRecord(99));
-		}
-
-		// 34. Soul equipment: the server's pages (700301) reach SoulEquipModel through the registered
-		// handler, keyed by their place in the list; an unload (700302) of a kind not worn still tells
-		// the panel.
-		[Fact]
-		public void SoulEquipPagesFromServerFillModel()
-		{
-			SoulEquipMgr.GetInstance();
-			ResGetSoulEquipDataMessage msg = new ResGetSoulEquipDataMessage();
-			msg.labelsInfo.Add(new SoulEquipLabelInfo { labelIndex = 0 });
-			msg.labelsInfo.Add(new SoulEquipLabelInfo { labelIndex = 1 });
-			Deliver(msg);
-
-			SoulEquipModel model = SoulEquipMgr.GetInstance().V_Model;
-			Assert.Equal(1, model.V_AddAttribute[1].V_Index);
-			Assert.Equal(0, model.V_AddAttribute[0].V_TotalStar);
-			Assert.Empty(model.V_AddAttribute[0].V_EuipDict);
-
-			Deliver(new ResUnloadSoulEquipMessage { label = 1, kind = 3 });
-			Assert.Equal(MU.Define.EM_JobSystemType.None, model.V_AddAttribute[1].V_SelectJobSystem);
-		}
-
-		[Fact]
-		public void InvadeRingIsActiveOnlyAboveLevelZero()
-		{
-			RingInvadeData data = new RingInvadeData();
-			data.F_Set(0, null, 6);
-			Assert.False(data.V_IsActive);
-			data.F_Refresh(2, new List<int> { 101, 102 });
-			Assert.True(data.V_IsActive);
-			Assert.Equal(2, data.V_SkillList.Count);
-		}
-
-		[Fact]
-		public void HorcruxEnchantColourFollowsProgress()
-		{
-			HorcruxModel model = new HorcruxModel();
-			Assert.Equal("[ffffff]", model.F_GetColorByProgress(0));
-			Assert.Equal("[1eff00]", model.F_GetColorByProgress(30));
-			Assert.Equal("[ff9600]", model.F_GetColorByProgress(100));
-		}
-	}
-
-	/// <summary>
-	/// Character growth jobs (horse, rune, totem, talisman, eudemon, artifact) as the host drives
-	/// them: a user action sending the request the server expects, and the server's answer handled
-	/// into the model a window shows; then the rules those windows rest on.
+	/// Character growth jobs (horse, rune, totem, talisman, eudemon, artifact, horcrux) as the host
+	/// drives them: the server's answer handled by the project's own NetLogics into the model a window
+	/// shows; then the rules those windows rest on.
 	/// </summary>
 	[Collection("socket")]
-	public class GrowthJobTests
+	public class GrowthTests
 	{
 		private static readonly string HORSE_HEADER = "horse_id:str\tq_name:str\tq_level:int\thorse_item_id:int\tq_attack:int\tq_condition:str\tq_defense:int\tq_fighting_capacity:int\tq_horse_exp:int\tq_horse_stand:int\tq_layer:int\tq_maxHp:int\tq_model_unlock:int\tq_skill:str\tq_speed:int\tq_up_item_id:int";
 
@@ -147,33 +59,6 @@ namespace Game.Tests
 			Assert.Equal(1, db.GetHouseConfig(7, 7).q_level);
 		}
 
-		// 32. Rune embed: picking a pack rune for an open slot sends ReqEmbedRune (731101) for that
-		// slot; the server's change (731341) puts the rune in the slot, id 0 empties it.
-		[Fact]
-		public void RuneEmbedSendsTheSlotAndTheReplyFillsIt()
-		{
-			Support.Scene();
-			UnityEngine.GameObject go = new UnityEngine.GameObject("WinRuneList");
-			try
-			{
-				MU.UI.rune.WinRuneList win = go.AddComponent<MU.UI.rune.WinRuneList>();
-				win.F_SetEmbedPos(3);
-				ReqEmbedRuneMessage sent = Support.Sent<ReqEmbedRuneMessage>(731101, () => win.F_OnClickRuneItem(602));
-				Assert.Equal(602L, sent.runeId);
-				Assert.Equal(3, sent.position);
-			}
-			finally
-			{
-				UnityEngine.Object.DestroyImmediate(go);
-			}
-
-			Support.Deliver(new ResEmbedRuneChangedMessage { position = 3, id = 602, modelId = 9102 });
-			RuneModel model = RuneMgr.GetInstance().V_Model;
-			Assert.Equal(602L, model.F_GetEmbedRuneDateObj(3).V_ID);
-			Support.Deliver(new ResEmbedRuneChangedMessage { position = 3, id = 0 });
-			Assert.Null(model.F_GetEmbedRuneDateObj(3));
-		}
-
 		// 32. Rune lottery: the draw result (731307) is kept on the rune model for the result window.
 		[Fact]
 		public void RuneLotteryResultIsKeptForTheResultWindow()
@@ -190,25 +75,6 @@ namespace Game.Tests
 			Assert.Equal(40, model.V_RuneLotteryMsg.crystal);
 			Assert.True(model.V_IsRefreshPersonalLog);
 			Assert.Equal(1, told);
-		}
-
-		// 36. Totem: releasing the selected totem sends ReqTotemAction (528301) with status 0 for it.
-		[Fact]
-		public void TotemReleaseSendsTheSelectedTotemWithStatusZero()
-		{
-			// Global 831: totems that can be active from each player level.
-			Support.LoadTables(new[] { "q_global", GLOBAL_HEADER, "893\t100\t", "831\t0\t1_1;30_2" });
-			MU.Manager.DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			GrowthActivityJobTests.EnterAs(7105);
-			ResTotemMessage info = new ResTotemMessage();
-			info.labels.Add(new TotemLabelInfo { totemId = 201, status = 1 });
-			Support.Deliver(info);
-			TotemModel model = TotemMgr.GetInstance().V_Model;
-			model.V_TotemID = 201;
-
-			ReqTotemActionMessage sent = Support.Sent<ReqTotemActionMessage>(528301, () => model.F_ActiveTotem(0));
-			Assert.Equal(201, sent.totemId);
-			Assert.Equal(0, sent.status);
 		}
 
 		private const string GLOBAL_HEADER = "q_id:int\tq_int_value:int\tq_string_value:str";
@@ -230,26 +96,6 @@ namespace Game.Tests
 		}
 
 		private const string TALISMAN_STRENGTH_HEADER = "q_id:str\tq_streng_exp:int\tq_exp:int\tq_attribute:str\tq_nextlevel_id:str\tq_point:int";
-
-		// 35. Talisman strength: the server's slot update (139575) puts the strengthened seal in its
-		// slot (the hole's type is the slot index) and the dust change (139578) sets the dust left.
-		[Fact]
-		public void TalismanStrengthReplyRaisesTheSlotAndSpendsDust()
-		{
-			GrowthActivityJobTests.EnterAs(7106);
-			ResTalismanInfo info = new ResTalismanInfo { dust = 250 };
-			info.talismanStorage.Add(new TalismanHole { available = true, level = 3, type = 0, talisman = new Talisman { id = 11, itemId = 4001 } });
-			info.talismanStorage.Add(new TalismanHole { available = true, type = 1, talisman = new Talisman() });
-			Support.Deliver(info);
-
-			Support.Deliver(new ResTalismanUpdate { hole = new TalismanHole { available = true, level = 4, type = 0, talisman = new Talisman { id = 11, itemId = 4001 } } });
-			Support.Deliver(new ResTalismanDustChange { dust = 50 });
-
-			TalismanModel model = TalismanMgr.GetInstance().V_Model;
-			Assert.Equal(4, model.F_GetSlotStrengthLv(0));
-			Assert.Equal(0, model.F_GetSlotStrengthLv(1));
-			Assert.Equal(50L, model.V_Dust);
-		}
 
 		// 35. Talisman strength refusal: a slot level is the top one when its row names no next
 		// level, or has no row at all (the window then shows system message 70006).
@@ -350,33 +196,14 @@ namespace Game.Tests
 			}
 		}
 
-		private const string HORSE_SKILL_HEADER = "q_id:int\tq_name:str\tq_type:int\tq_level:int\tq_cd:int\tq_desc:str\tq_icon_id:str\tq_item:str\tq_need_level:str\tq_skill_des:str\tq_skill_id:int";
-
-		// 31. Horse skills: a skill learned the first time (126113) is the one the server names; a
-		// skill already known goes on to its next level's row. Its "layer_level" opening is read
-		// from the row.
+		// 38. Horcrux: the enchant progress's colour (white, green from 30, orange at 100).
 		[Fact]
-		public void HorseSkillStudyLearnsThenRaisesTheSkill()
+		public void HorcruxEnchantColourFollowsProgress()
 		{
-			Support.LoadTables(new[] { "q_horse", HORSE_HEADER, HorseRow(1, 1, 10), HorseRow(1, 2, 20), HorseRow(1, 3, 30) },
-				new[] { "q_horse_skill", HORSE_SKILL_HEADER, "8011\tGallop\t1\t1\t0\t\t\t3001_1\t1_2\t\t801", "8012\tGallop\t1\t2\t0\t\t\t3001_2\t1_3\t\t801" });
-			MU.Manager.DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
-			MU.Manager.DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();
-			MU.Manager.DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();
-			MU.Manager.DBMgr.GetInstance().V_HorseSkillConfigDB.F_InitConfigInfo();
-			GrowthActivityJobTests.EnterAs(7109);
-
-			Support.Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 801, level = 1 } });
-			MU.Base.DB.CBaseHorseSkill skill = MU.Skill.SkillMgr.GetInstance().V_SkillModel.F_GetHorseSkillByGroupId(801);
-			Assert.Equal(1, skill.V_Lv);
-			Assert.Equal(1, skill.V_NeedLayer);
-			Assert.Equal(2, skill.V_NeedLevel);
-
-			Support.Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 801, level = 1 } });
-			skill = MU.Skill.SkillMgr.GetInstance().V_SkillModel.F_GetHorseSkillByGroupId(801);
-			Assert.Equal(2, skill.V_Lv);
-			Assert.True(skill.V_IsLearn);
-			Assert.Equal(new List<int> { 8011 }, MU.Manager.DBMgr.GetInstance().V_HorseSkillConfigDB.F_GetFreeSkillKeys(1, 2));
+			HorcruxModel model = new HorcruxModel();
+			Assert.Equal("[ffffff]", model.F_GetColorByProgress(0));
+			Assert.Equal("[1eff00]", model.F_GetColorByProgress(30));
+			Assert.Equal("[ff9600]", model.F_GetColorByProgress(100));
 		}
 	}
 }

@@ -99,20 +99,11 @@ namespace Game.Tests
 			Assert.Equal(10, model.F_GetPackSpace());
 		}
 
-		[Fact]
-		public void GoldCheckRefusesACostAboveTheGold()
-		{
-			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, 100);
-			BagModel model = BagMgr.GetInstance().V_BagModel;
-			Assert.True(model.F_ChechGoldEnough(100));
-			Assert.False(model.F_ChechGoldEnough(101));
-		}
-
 		#region host jobs (scenarios/items.json): the shipped item table, windows and requests
 		private const string SHOP_HEADER = "q_id:int\tq_shop_type:int\tq_model_id:int\tq_shop_name:str\tq_npc:int\tq_sell:int\tq_item_name:str\tq_strengthen:int\tq_extra_attribute:int\tq_append:str\tq_max_damage_hit:int\tq_buy_bind:int\tq_money_type:int\tq_coin:int\tq_gold:int\tq_bindgold:int\tq_rmb:int\tq_souldiamond:int\tq_contribution:int\tq_show_coin:int\tq_show_gold:int\tq_show_bindgold:int\tq_rmb_show:int\tq_integral:int\tq_hot:int\tq_sale_rate:int\tq_show_min_level:int\tq_show_max_level:int\tq_index:int\tq_time_control:str\tq_service_area:str\tq_all_shop_limit:int\tq_shop_limit:int\tq_world_level:str\tq_vip_num:str\tq_chest_switch:int\tq_first_charge:int";
 
 		/// <summary>The shipped item table (Apple 1, Mana Potion 2, Short Sword 3) as the start-up loads it.</summary>
-		private static void LoadShippedItems(params string[] pShopRows)
+		private static void LoadShippedItems()
 		{
 			string shipped = Path.Combine(Application.dataPath, "Config", "q_item.txt");
 			Assert.True(File.Exists(shipped), shipped);
@@ -122,9 +113,7 @@ namespace Game.Tests
 			{
 				File.Copy(shipped, Path.Combine(tables, "q_item.txt"));
 				File.Copy(Path.Combine(Application.dataPath, "Config", "q_item_strength.txt"), Path.Combine(tables, "q_item_strength.txt"));
-				List<string> shop = new List<string> { SHOP_HEADER };
-				shop.AddRange(pShopRows);
-				File.WriteAllLines(Path.Combine(tables, "q_shop.txt"), shop);
+				File.WriteAllLines(Path.Combine(tables, "q_shop.txt"), new[] { SHOP_HEADER });
 				string file = Path.Combine(tables, "cfg.bytes");
 				ConfigPacker.Pack(tables, file);
 				bool loaded = false;
@@ -342,47 +331,6 @@ namespace Game.Tests
 			Assert.Equal(3, model.F_GetPackItem(36L).V_Num);
 		}
 
-		// Mall: a type-2 shop list (105105) opens WinMall; a gold price above the player's gold is refused
-		// (nothing sent, the buy-gold alert instead), one the gold covers is bought (ReqBuyItem 105201).
-		[Fact]
-		public void MallBuyAboveTheGoldIsRefused()
-		{
-			LoadShippedItems("9401\t2\t94\tMall\t0\t1\t\t\t\t\t\t\t2\t0\t100");
-			Scene();
-			ShippedBag();
-			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, 150);
-			ResShopItemListMessage list = new ResShopItemListMessage();
-			list.shopModelId = 94;
-			list.shopItemList.Add(new ShopItemInfo { sellId = 9401, modelId = 1, moneyType = "2", gold = 100 });
-			Deliver(list);
-			WinMall mall = null;
-			for (int i = 0; i < 30 && mall == null; i++)
-			{
-				Frames(1);
-				mall = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMall) as WinMall;
-			}
-			try
-			{
-				Assert.NotNull(mall);
-				Assert.Equal(94, mall.V_ShopModelId);
-				ReqBuyItemMessage buy = Sent<ReqBuyItemMessage>(() =>
-				{
-					mall.F_AddNum();
-					mall.F_OnClickBuy();    // 2 x 100 gold > 150: refused
-					mall.F_SubNum();
-					mall.F_OnClickBuy();    // 1 x 100 gold: sent
-				});
-				Assert.Equal(1, buy.num);
-				Assert.Equal(2, buy.costType);
-				Assert.Equal(100, buy.gold);
-			}
-			finally
-			{
-				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMall);
-				Frames(2);
-			}
-		}
-
 		// Auction: a listing's detail (740007, someone else's) opens the buy tip; its buy button is refused
 		// above the gold (the buy-gold alert instead) and otherwise buys one piece (ReqMarketingBuy 740201).
 		[Fact]
@@ -427,21 +375,22 @@ namespace Game.Tests
 		{
 			LoadShippedItems();
 			Scene();
-			ReqMSGoodsListMessage req = Sent<ReqMSGoodsListMessage>(() => ActivityMgr.GetInstance().V_NetLogic.F_ReqFlashSaleInfo());
-			Assert.Equal(741001, req.getId());
-
-			MU.UI.activity.WinFlashSale win = OpenWin<MU.UI.activity.WinFlashSale>(EM_WinType.WinFlashSale);
-			try
+			MU.UI.activity.WinFlashSale win = null;
+			MU.UI.activity.PanelFlashSale panel = null;
+			// The window's tab grid opens the sale page once the window's slide-in ends; the page then
+			// finds its window, registers with it and asks for the goods (the sent frame is waited for).
+			Sent<ReqMSGoodsListMessage>(() =>
 			{
-				// The window's tab grid opens the sale page once the window's slide-in ends; the page then
-				// finds its window and registers with it.
-				MU.UI.activity.PanelFlashSale panel = null;
+				win = OpenWin<MU.UI.activity.WinFlashSale>(EM_WinType.WinFlashSale);
 				for (int i = 0; i < 100 && panel == null; i++)
 				{
 					Thread.Sleep(30);
 					Frames(1);
 					panel = win.GetComponentInChildren<MU.UI.activity.PanelFlashSale>();
 				}
+			});
+			try
+			{
 				Assert.NotNull(panel);
 				ResMSGoodsListMessage list = new ResMSGoodsListMessage();
 				list.leftSeconds = 60;

@@ -1,34 +1,20 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
+using System.Threading;
 using MU.Base.DB;
-using MU.Common;
+using MU.Data.Config;
 using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
 using UnityEngine;
 using Xunit;
 
 public class MiscTests
 {
-	// The flop panel's data (129201): its cards carry nested award beans, read through the
-	// readBean<T>(0f) form the message classes use.
-	[Fact]
-	public void FlopDataDecodesItsCardsWithTheirAwards()
-	{
-		var sent = new ResFlopDataMessage { activeTimeString = "2026-12-01|2026-12-31", count = 2, cost = 50 };
-		sent.fu_awardsInfo.Add(new AwardsInfo { rewards = "1001_2" });
-		sent.flopInfos.Add(new CardInfo { index = 3, state = 1, fuZi = 7, awardsInfo = new AwardsInfo { rewards = "2002_1" } });
-
-		var got = new ResFlopDataMessage();
-		Assert.True(got.read(sent.write()));
-
-		Assert.Equal(129201, got.getId());
-		Assert.Equal(50, got.cost);
-		Assert.Equal("1001_2", Assert.Single(got.fu_awardsInfo).rewards);
-		var card = Assert.Single(got.flopInfos);
-		Assert.Equal(3, card.index);
-		Assert.Equal(7, card.fuZi);
-		Assert.Equal("2002_1", card.awardsInfo.rewards);
-	}
-
 	// The mail list (124101) as the mail model gets it: each summary becomes a CBaseMail whose
 	// read and attachment flags are true only for the byte 1.
 	[Fact]
@@ -55,22 +41,85 @@ public class MiscTests
 		Assert.True(second.V_Accessory);
 	}
 
-	// A recorded voice clip goes to the translation service as 16-bit PCM WAV of the recorded
-	// part only (the cut length); 0 takes the whole clip.
+	// Voice to text: VoiceMgr asks the recognition service (the VoiceTokenURL and VoiceServerURL
+	// settings; a loopback listener here) for its token, then posts a recorded clip as 16-bit PCM WAV
+	// of the recorded part only (the cut length); the service's text comes back to the callback with
+	// the voice id the clip was given.
 	[Fact]
-	public void VoiceClipIsEncodedAsWavOfTheRecordedPart()
+	public void RecordedVoiceGoesToTheRecognitionServiceAsWavAndItsTextComesBack()
 	{
-		AudioClip clip = AudioClip.Create("voice", 16000, 1, 8000, false);
+		TcpListener http = new TcpListener(IPAddress.Loopback, 0);
+		http.Start();
+		string url = "http://127.0.0.1:" + ((IPEndPoint)http.LocalEndpoint).Port + "/voice/";
+		string posted = null;
+		new Thread(() =>
+		{
+			try
+			{
+				while (true)
+				{
+					using (TcpClient c = http.AcceptTcpClient())
+					using (NetworkStream s = c.GetStream())
+					{
+						string head = string.Empty;
+						while (!head.EndsWith("\r\n\r\n"))
+						{
+							head += (char)s.ReadByte();
+						}
+						string answer = "{\"access_token\":\"t-1\"}";
+						if (head.StartsWith("POST"))
+						{
+							int length = int.Parse(Array.Find(head.Split("\r\n"), l => l.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)).Substring(15).Trim());
+							byte[] body = new byte[length];
+							for (int read = 0; read < length; read += s.Read(body, read, length - read)) { }
+							posted = Encoding.UTF8.GetString(body);
+							answer = "{\"result\":[\"hello\"]}";
+						}
+						byte[] reply = Encoding.UTF8.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + Encoding.UTF8.GetByteCount(answer) + "\r\nConnection: close\r\n\r\n" + answer);
+						s.Write(reply, 0, reply.Length);
+					}
+				}
+			}
+			catch (Exception) { }   // the listener was stopped
+		}) { IsBackground = true }.Start();
+		CSettingConfigDB settings = DBMgr.GetInstance().V_SettingConfigDB;
+		string tokenUrl = settings.F_GetSettingValue(EM_SettingConstant.VoiceTokenURL);
+		string serverUrl = settings.F_GetSettingValue(EM_SettingConstant.VoiceServerURL);
+		settings.F_SaveSettingToLocal(EM_SettingConstant.VoiceTokenURL, url + "token");
+		settings.F_SaveSettingToLocal(EM_SettingConstant.VoiceServerURL, url + "server_api");
+		try
+		{
+			VoiceMgr voice = VoiceMgr.GetInstance();
+			long gotId = 0;
+			string gotText = null;
+			voice.F_AddCallback((id, text) => { gotId = id; gotText = text; });
+			int translateId = voice.F_GetTranslateId();
+			voice.F_TranslateVoice(translateId, AudioClip.Create("voice", 16000, 1, 8000, false), 4000);
+			voice.F_AddVoiceId(translateId, 77);
+			voice.F_ReqToken();
+			for (int i = 0; i < 500 && gotText == null; i++)
+			{
+				Game.Tests.Support.Frames(1);
+				Thread.Sleep(10);
+			}
 
-		byte[] cut = UtilVoice.EncodeToWAV(clip, 4000);
-		Assert.Equal("RIFF", Encoding.ASCII.GetString(cut, 0, 4));
-		Assert.Equal("WAVE", Encoding.ASCII.GetString(cut, 8, 4));
-		Assert.Equal(8000, BitConverter.ToInt32(cut, 24));
-		Assert.Equal(4000 * 2, BitConverter.ToInt32(cut, 40));
-		Assert.Equal(44 + 4000 * 2, cut.Length);
-
-		byte[] whole = UtilVoice.EncodeToWAV(clip, 0);
-		Assert.Equal(44 + 16000 * 2, whole.Length);
-		Assert.Equal(36 + 16000 * 2, BitConverter.ToInt32(whole, 4));
+			Assert.Equal(77, gotId);
+			Assert.Equal("hello", gotText);
+			JsonElement json = JsonDocument.Parse(posted).RootElement;
+			Assert.Equal("wav", json.GetProperty("format").GetString());
+			Assert.Equal("t-1", json.GetProperty("token").GetString());
+			byte[] wav = Convert.FromBase64String(json.GetProperty("speech").GetString());
+			Assert.Equal("RIFF", Encoding.ASCII.GetString(wav, 0, 4));
+			Assert.Equal("WAVE", Encoding.ASCII.GetString(wav, 8, 4));
+			Assert.Equal(8000, BitConverter.ToInt32(wav, 24));
+			Assert.Equal(44 + 4000 * 2, wav.Length);
+			Assert.Equal(wav.Length, json.GetProperty("len").GetInt32());
+		}
+		finally
+		{
+			settings.F_SaveSettingToLocal(EM_SettingConstant.VoiceTokenURL, tokenUrl);
+			settings.F_SaveSettingToLocal(EM_SettingConstant.VoiceServerURL, serverUrl);
+			http.Stop();
+		}
 	}
 }

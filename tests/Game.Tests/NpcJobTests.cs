@@ -135,34 +135,6 @@ namespace Game.Tests
 			EngineLoop.RunFrame();
 		}
 
-		// Clicking an NPC: the map's NPCs stand in view from the npc table (tagged as the scene click
-		// picks them); the user selecting a shop NPC it stands at talks to it: its dialog (NpcChat)
-		// opens, whose shop button asks for the NPC's shop goods (ReqShopList 105206 with its q_shop).
-		[Fact]
-		public void SelectingAShopNpcAsksForItsGoods()
-		{
-			UserView user = UserBesideNpcs();
-			try
-			{
-				NpcView shop = BattleMgr.GetInstance().V_AllViewMgr.V_NpcListView.F_GetNpcByModelId(SHOP_NPC);
-				Assert.NotNull(shop);
-				Assert.Equal(TagDefine.V_TagDefine[EM_Tag.Tag_Npc], shop.gameObject.tag);
-				Assert.NotNull(BattleMgr.GetInstance().V_EntityModel.F_GetNpcInfo(SHOP_NPC));
-
-				ReqShopListMessage req = Support.Sent<ReqShopListMessage>(105206, () =>
-				{
-					user.F_EntitySelected(shop, true);
-					WaitWin<WinNpcChat>(EM_WinType.NpcChat).F_OnClickFunction();
-				});
-				Assert.Equal(101, req.shopModelId);
-				Assert.Same(shop, user.V_SelectView);
-			}
-			finally
-			{
-				Leave();
-			}
-		}
-
 		// Task accept and hand-in through the NPC dialog: talking to the NPC of an offered branch task
 		// (ResTaskCanAccept 120106) makes it the current task and opens the dialog on it; its accept
 		// button sends ReqTaskAccept 120203; once the server's change (120104) has it accepted, the
@@ -230,7 +202,9 @@ namespace Game.Tests
 					shop.F_OnClickBuy();    // 20 coin <= 100: sent
 				});
 				Assert.Equal(10101, buy.sellId);
+				Assert.Equal(1, buy.num);
 				Assert.Equal(1, buy.costType);
+				Assert.Equal(20, buy.coin);
 			}
 			finally
 			{

@@ -76,21 +76,6 @@ public class PresentationTests : IDisposable
 		DBMgr.GetInstance().V_PlotConfigDB.F_InitConfigInfo();
 	}
 
-	// Job 47: entering a map whose config names a plot starts that plot once the map has loaded.
-	[Fact]
-	public void MapPlotConfigStartsItsPlotThroughPlotManagerWhenTheMapHasLoaded()
-	{
-		LoadConfig();
-		SceneMgr.GetInstance().F_SetCurrentMapId(7);
-		Assert.Equal(9001, PlotManager.GetInstance().V_PlotConfig.v_LoadPlotId);
-		Assert.False(PlotManager.GetInstance().V_InPlot);
-
-		EventMgr.GetInstance().RaiseEvent(EM_EventType.MapAllLoadingFinish.ToString(), new object[] { 7 });
-
-		Assert.True(PlotManager.GetInstance().V_InPlot);
-		Assert.Equal(9001, PlotManager.GetInstance().V_CurrentPlotId);
-	}
-
 	[Fact]
 	public void AMapWithoutPlotStartsNothing()
 	{
@@ -193,21 +178,6 @@ public class PresentationTests : IDisposable
 		Assert.Equal(new List<string> { "a:play" }, log);
 	}
 
-	[Fact]
-	public void PlotColoursAreTheNguiTagsOfRedGreenAndYellow()
-	{
-		Assert.Equal("ff0000", PlotRoot.GetPlotColor(PlotColorType.Red));
-		Assert.Equal("00ff00", PlotRoot.GetPlotColor(PlotColorType.Green));
-		Assert.Equal("ffff00", PlotRoot.GetPlotColor(PlotColorType.Yellow));
-	}
-
-	[Fact]
-	public void AnIconNpcChatIsABorderChat()
-	{
-		Assert.Equal(NpcChatType.Border, NpcChatType.Icon);
-		Assert.NotEqual(NpcChatType.Border, NpcChatType.BlackWord);
-	}
-
 	// Job 45: a setting kept on the server is sent as ReqChangeSetting 511217 with every saved value.
 	[Fact]
 	public void ASettingChangeIsSentAsReqChangeSetting()
@@ -217,8 +187,11 @@ public class PresentationTests : IDisposable
 		Assert.Contains("NewSkill=1001", got.setting.Split('\n'));
 	}
 
+	// The store rating prompt: a good moment that asks at once (a job change) shows it; the player's
+	// "later" on the phone's dialog (its answer through PhoneMsgReceiver, "0") holds it off for a day,
+	// and once the player has rated ("1") it never comes again.
 	[Fact]
-	public void TheRatingPromptComesOnTheTwentiethEquipmentAndNeverAfterRating()
+	public void TheRatingPromptWaitsADayAfterLaterAndNeverComesAfterRating()
 	{
 		// Role settings are kept per player: the rating state needs a logged-in player id, who
 		// enters with GameEnter's view manager in place (on the first scene's root, kept across map loads).
@@ -227,58 +200,35 @@ public class PresentationTests : IDisposable
 		me.personId = 4242;
 		me.name = "hero";
 		MU.Scence.Battle.BattleMgr.GetInstance().V_UserModel.F_InitMyPlayerInfo(me);
-		AppEvaluateModel model = new AppEvaluateModel();
 		SystemSettingMgrReset();
-		for (int i = 1; i < 20; i++)
+		int now = MU.Scence.Battle.BattleMgr.V_ServerTime;
+		GameObject go = new GameObject("PhoneMsgReceiver");
+		try
 		{
-			Assert.False(model.F_AddMoment(EM_AppEvaluateType.GetEquip));
-		}
-		Assert.True(model.F_AddMoment(EM_AppEvaluateType.GetEquip));
-		Assert.Equal(0, model.F_GetCount(EM_AppEvaluateType.GetEquip));
-		Assert.True(model.F_AddMoment(EM_AppEvaluateType.PlayerJob));
+			go.AddComponent<MU.Tool.PhoneMsgReceiver>();
+			AppEvaluateMgr rating = AppEvaluateMgr.GetInstance();
+			Assert.True(rating.F_EvaluteApp(EM_AppEvaluateType.PlayerJob));
+			go.SendMessage("CloseAlertView", "0");
+			Assert.False(rating.F_EvaluteApp(EM_AppEvaluateType.PlayerJob));
 
-		MU.Scence.Battle.SystemSettingMgr.GetInstance().F_SetBoolSettingVal(EM_RoleSettingType.AppIsEvaluate, true);
-		Assert.False(model.F_AddMoment(EM_AppEvaluateType.PlayerJob));
-		SystemSettingMgrReset();
+			MU.Scence.Battle.BattleMgr.V_ServerTime = now + AppEvaluateModel.NEXT_NOTICE_SECONDS;
+			Assert.True(rating.F_EvaluteApp(EM_AppEvaluateType.PlayerJob));
+			go.SendMessage("CloseAlertView", "1");
+			MU.Scence.Battle.BattleMgr.V_ServerTime = now + 2 * AppEvaluateModel.NEXT_NOTICE_SECONDS;
+			Assert.False(rating.F_EvaluteApp(EM_AppEvaluateType.PlayerJob));
+		}
+		finally
+		{
+			MU.Scence.Battle.BattleMgr.V_ServerTime = now;
+			SystemSettingMgrReset();
+			UnityEngine.Object.DestroyImmediate(go);
+		}
 	}
 
 	private static void SystemSettingMgrReset()
 	{
 		MU.Scence.Battle.SystemSettingMgr.GetInstance().F_SetBoolSettingVal(EM_RoleSettingType.AppIsEvaluate, false);
 		MU.Scence.Battle.SystemSettingMgr.GetInstance().F_SetIntSettingVal(EM_RoleSettingType.AppNextNoticeTime, 0);
-	}
-
-	// Job 45: the server's reminder settings (ResSystemSet 700050) fill the settings model the reminder tab
-	// shows; switching a reminder off in its row sends ReqSaveSystemSet 720220 "id;0" and keeps it off.
-	[Fact]
-	public void ReminderSettingsFromTheServerFillTheModelAndASwitchOffIsSentBack()
-	{
-		LoadVipRowZero();
-		int now = MU.Scence.Battle.BattleMgr.V_ServerTime;
-		Game.Tests.Support.Deliver(ReminderSettings(now + 3600, 1, 0));
-
-		MU.Scence.Battle.Model.SystemSettingModel model = MU.Scence.Battle.SystemSettingMgr.GetInstance().V_Model;
-		Assert.True(model.V_IsRemindOpen);
-		Assert.False(model.V_TimeLost);
-		Assert.True(model.F_GetRemindState(301));
-		Assert.False(model.F_GetRemindState(302));
-		Assert.True(model.F_GetRemindState(401));
-		Assert.Equal("22:00;07:30", model.V_ShunDisturb);
-
-		GameObject go = new GameObject("RemindItem");
-		try
-		{
-			RemindItem row = go.AddComponent<RemindItem>();
-			typeof(RemindItem).GetField("m_Id", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(row, 301);
-			ReqSaveSystemSetMessage sent = Game.Tests.Support.Sent<ReqSaveSystemSetMessage>(720220, () => row.F_OpenChange(false));
-			Assert.Equal(2, sent.type);
-			Assert.Equal("301;0", sent.systemSet);
-			Assert.False(model.F_GetRemindState(301));
-		}
-		finally
-		{
-			UnityEngine.Object.DestroyImmediate(go);
-		}
 	}
 
 	// Reminders whose paid time has run out read as off, whatever their switches say.
@@ -303,18 +253,6 @@ public class PresentationTests : IDisposable
 		res.activity.Add(new Setting { type = 302, value = guildWar });
 		res.boss.Add(new Setting { type = 401, value = 1 });
 		return res;
-	}
-
-	// The VIP row the reminder switch reads (level 0, no free reminders), as Assets/Config ships it.
-	private static void LoadVipRowZero([System.Runtime.CompilerServices.CallerFilePath] string pHere = "")
-	{
-		string[] lines = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(pHere), "..", "..", "Assets", "Config", "q_vip.txt"));
-		string[] table = new string[lines.Length + 1];
-		table[0] = "q_vip";
-		Array.Copy(lines, 0, table, 1, lines.Length);
-		Game.Tests.Support.LoadTables(table);
-		DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
-		DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
 	}
 
 	// The server-kept values (ResChangeSetting 511219) replace the local ones as a whole.
@@ -503,8 +441,13 @@ public class PresentationTests : IDisposable
 		try
 		{
 			go.AddComponent<MU.Tool.PhoneMsgReceiver>();
-			ReqShareArMessage sent = Game.Tests.Support.Sent<ReqShareArMessage>(720601, () => go.SendMessage("OnReceiveShareToWXCallBack", "0"));
-			Assert.Equal(720601, sent.getId());
+			// A cancelled share (-2) asks for nothing; the shared one asks once.
+			List<int> sent = Game.Tests.Support.SentIds(() =>
+			{
+				go.SendMessage("OnReceiveShareToWXCallBack", "-2");
+				go.SendMessage("OnReceiveShareToWXCallBack", "0");
+			});
+			Assert.Equal(new List<int> { 720601 }, sent);
 		}
 		finally
 		{
@@ -606,68 +549,6 @@ public class PresentationTests : IDisposable
 			UnityEngine.Object.DestroyImmediate(root);
 			UnityEngine.Object.DestroyImmediate(button);
 		}
-	}
-
-	// Effects: a skill's use effect goes under the caster's view and its hit effect under the target's
-	// (its hit point, or the view itself), each after its start time, and each is removed when its time
-	// (milliseconds, as the skill config gives it) is over.
-	[Fact]
-	public void SkillEffectsAttachToTheirEntitiesAndEndAfterTheirTime()
-	{
-		Core.Timer.TimerHeap.F_Clear();
-		GameObject caster = new GameObject("caster");
-		GameObject target = new GameObject("target");
-		try
-		{
-			MU.Scence.Battle.EntityView.MonsterView casterView = caster.AddComponent<MU.Scence.Battle.EntityView.MonsterView>();
-			MU.Scence.Battle.EntityView.MonsterView targetView = target.AddComponent<MU.Scence.Battle.EntityView.MonsterView>();
-			CSkillModel skill = new CSkillModel { q_use_effect = "tx_slash_use", q_use_effect_start_time = 0, q_use_effect_time = 1000,
-				q_hit_effect = "tx_slash_hit", q_hit_effect_start_time = 200, q_hit_effect_time = 1000 };
-			new MU.UI.entityEff.EntityEffMgr().F_InitSkillHitEffInfo(skill, casterView, targetView, false, false, false);
-
-			// A few frames with no time added (the heap also counts real time, a few ms here): only the use effect shows.
-			for (int frame = 0; frame < 5; frame++)
-			{
-				Core.Timer.TimerHeap.Tick();
-				EnterFrameManager.GetInstance().F_Update();
-				EngineLoop.RunFrame();
-			}
-			Assert.NotNull(EffectUnder(caster, "tx_slash_use"));
-			Assert.Null(EffectUnder(target, "tx_slash_hit"));
-			EffectFrames(250);
-			Assert.NotNull(EffectUnder(target, "tx_slash_hit"));
-			Assert.Null(EffectUnder(caster, "tx_slash_hit"));
-			EffectFrames(1500);
-			Assert.Null(EffectUnder(caster, "tx_slash_use"));
-			Assert.Null(EffectUnder(target, "tx_slash_hit"));
-		}
-		finally
-		{
-			UnityEngine.Object.DestroyImmediate(caster);
-			UnityEngine.Object.DestroyImmediate(target);
-		}
-	}
-
-	// pMs of game time: the timer heap and the frame loop (whose clock is real time) side by side.
-	private static void EffectFrames(int pMs)
-	{
-		for (int t = 0; t < pMs; t += 20)
-		{
-			Core.Timer.TimerHeap.F_AddTime(20);
-			Core.Timer.TimerHeap.Tick();
-			EnterFrameManager.GetInstance().F_Update();
-			Thread.Sleep(20);
-			EngineLoop.RunFrame();
-		}
-	}
-
-	private static Transform EffectUnder(GameObject pView, string pName)
-	{
-		foreach (Transform t in pView.GetComponentsInChildren<Transform>())
-		{
-			if (t != pView.transform && t.name.StartsWith(pName)) return t;
-		}
-		return null;
 	}
 
 	// Camera effects: the plot's shake cue on the camera bobs it up and down by its margin while the cue

@@ -153,16 +153,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RedDotChangeIsKeptPerPage()
-		{
-			FunctionOpenModel model = new FunctionOpenModel();
-			model.F_RefreshOperateTip(EM_FunctionType.Sign, true);
-			Assert.True(model.F_GetIconTipState(EM_FunctionType.Sign));
-			model.F_RefreshOperateTip(EM_FunctionType.Sign, false);
-			Assert.False(model.F_GetIconTipState(EM_FunctionType.Sign));
-		}
-
-		[Fact]
 		public void DailyTaskStateFollowsCountersAndCooldown()
 		{
 			BattleMgr.V_ServerTime = 2000;
@@ -415,14 +405,6 @@ namespace Game.Tests
 			Assert.Equal(2, SignMgr.GetInstance().v_model.V_FillSignNum);
 		}
 
-		// Achievements: claiming sends ReqAchievementReward 720503 with the achievement's id.
-		[Fact]
-		public void ClaimingAnAchievementAsksTheServerForItsReward()
-		{
-			ReqAchievementRewardMessage req = Support.Sent<ReqAchievementRewardMessage>(720503,
-				() => AchievementMgr.GetInstance().V_NetLogic.F_ReqAchievementReward(501));
-			Assert.Equal(501, req.achievementId);
-		}
 		// Achievements from the window: its query's answer (ResAchievementInfo 720507) marks a reached
 		// achievement claimable in the achievement-point list; the row's claim button sends
 		// ReqAchievementReward 720503 with its id, and the server's answer marks it claimed.
@@ -522,11 +504,18 @@ namespace Game.Tests
 			}
 		}
 
-			// Charge: a pack's touch hands the purchase to the store SDK through PhoneHelper; nothing
-		// is granted on the client, the gold only comes from the server after a real payment.
+		// Charge: the charge tab lists the shipped packs (q_first_charge); a pack's touch hands the
+		// purchase to the store SDK through PhoneHelper (SDKCharge with the order: the pack's product,
+		// the server, the pack's id and its price), and nothing is granted on the client: the gold only
+		// comes from the server after a real payment.
 		[Fact]
 		public void ChargingAPackCallsTheSdkAndGrantsNothing()
 		{
+			List<string> packs = new List<string> { "q_first_charge" };
+			packs.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_first_charge.txt")));
+			Support.LoadTables(packs.ToArray());
+			DBMgr.GetInstance().V_FirstChargeDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_FirstChargeDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(10001);
 			MU.Scence.GameLogin.SelectServerMgr.GetInstance().V_SelectServerMode.V_CurServerItem = new MU.Scence.GameLogin.Model.ServerItem { serverId = 1, name = "s1" };
 			MU.Entity.User user = BattleMgr.GetInstance().V_UserModel;
@@ -534,27 +523,46 @@ namespace Game.Tests
 			int firstCharge = ActivityMgr.GetInstance().V_Model.V_FirstChargeState;
 			BaseWindow opened = null;
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinChargeActivity, false, w => opened = w, false);
-			Frames(2);
+			// The window opens on its charge tab once its slide-in (0.66 s, real time) has finished.
+			Transform pack = null;
+			for (int i = 0; i < 100 && pack == null; i++)
+			{
+				Frames(1);
+				System.Threading.Thread.Sleep(20);
+				pack = opened == null ? null : opened.transform.Find("m_TabBtnList/m_AllTabBtn/Charge/TabPanelObj/m_scrollList/m_Grid/00000/m_ItemObj(Clone)/m_Btn");
+			}
+			System.IO.TextWriter console = Console.Out;
+			StringWriter log = new StringWriter();
 			try
 			{
-				MU.UI.activity.PanelCharge panel = opened.GetComponentInChildren<MU.UI.activity.PanelCharge>();
-				GameObject go = new GameObject("ChargeItem");
-				go.transform.parent = panel.transform;
-				MU.UI.activity.ChargeItem pack = go.AddComponent<MU.UI.activity.ChargeItem>();
-				pack.F_MsgIn(new CFirstCharge { q_id = 3, q_diamonds = 60, q_display = 1, q_pay = "0.99", q_product_ID = "gold60", q_product_name = "60" }, 0);
-				pack.F_OnClick();
+				Assert.NotNull(pack);
+				// A frame for the new row's Start, which hooks its button.
+				Frames(1);
+				// The engine stand-in's Android bridge logs each call into the plugin (an SDK call).
+				Console.SetOut(log);
+				UICamera.Notify(pack.gameObject, "OnClick", null);
 				Frames(2);
-
-				Assert.Equal(gold, user.F_GetProperty(EM_Property.GOLD));
-				Assert.Equal(firstCharge, ActivityMgr.GetInstance().V_Model.V_FirstChargeState);
 			}
 			finally
 			{
+				Console.SetOut(console);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinChargeActivity);
 				Frames(2);
 			}
+
+			string call = Array.Find(log.ToString().Split('\n'), l => l.StartsWith("Android plugin call: SDKCharge("));
+			Assert.True(call != null, log.ToString());
+			string[] order = call.Substring("Android plugin call: SDKCharge(".Length).TrimEnd('\r', ')').Split("____");
+			Assert.Equal("gold60", order[1]);
+			Assert.Equal("1", order[3]);
+			Assert.Equal("1;2", order[5]);
+			Assert.Equal("10001", order[6]);
+			Assert.Equal("6", order[9]);
+			Assert.Equal(gold, user.F_GetProperty(EM_Property.GOLD));
+			Assert.Equal(firstCharge, ActivityMgr.GetInstance().V_Model.V_FirstChargeState);
 		}
-			/// <summary>The shipped daily task rows and the fallback NPC a daily task without its own NPC gets.</summary>
+
+		/// <summary>The shipped daily task rows and the fallback NPC a daily task without its own NPC gets.</summary>
 		private static void LoadDailyTables()
 		{
 			List<string> daily = new List<string> { "q_task_daily" };

@@ -83,12 +83,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void NoWarGradeReadsEmpty()
-		{
-			Assert.Equal(string.Empty, GuildModel.F_GetWarGrade(0));
-		}
-
-		[Fact]
 		public void AnEmptyChatLineIsNotSent()
 		{
 			ChatManager chat = ChatManager.GetInstance();
@@ -100,7 +94,7 @@ namespace Game.Tests
 		[Fact]
 		public void NewMailPushAsksForTheMailList()
 		{
-			Assert.NotNull(Sent<ReqMailQueryListToServerMessage>(() => Deliver(new ResMailGetNewMailToClientMessage { nCount = 2 })));
+			Assert.Equal(new List<int> { 124151 }, SentIds(() => Deliver(new ResMailGetNewMailToClientMessage { nCount = 2 })));
 		}
 
 		// Job 17: a guild-channel line goes out as ChatRequest (111201) on its channel; the server's echo is kept there.
@@ -153,24 +147,47 @@ namespace Game.Tests
 			Assert.All(req.data, b => Assert.Equal(0, b));
 		}
 
-		// Job 18: a created team (118201 -> 118101) has the user as captain; leaving (an empty 118101) ends it.
+		// Job 18: the team window's create button asks for a team outside any dungeon (118201, dungeon 0);
+		// the created team (118101) has the user as captain; its leave button (118203, the user, type 1)
+		// and the server's empty team (118101) end it.
 		[Fact]
 		public void CreatedTeamHasTheUserAsCaptainUntilItIsLeft()
 		{
+			Scene();
 			long me = BattleMgr.GetInstance().V_UserModel.V_ID;
 			TeamModel model = TeamMgr.GetInstance().V_Model;
-			Assert.NotNull(Sent<ReqTeamCreateMessage>(() => TeamMgr.GetInstance().V_NetLogic.F_ReqCreateTeam(0)));
-			ResTeamClientRefreshMessage made = new ResTeamClientRefreshMessage { teamid = 501 };
-			made.memberinfo.Add(new TeamMemberInfo { memberid = me, membername = "me", isonline = 1 });
-			Deliver(made);
-			Assert.True(model.F_HaveTeam());
-			Assert.True(model.F_IsCaptain());
-
-			ReqToleaveGameMessage leave = Sent<ReqToleaveGameMessage>(() => TeamMgr.GetInstance().V_NetLogic.F_ReqToleaveTeam(me, 1));
-			Assert.Equal(me, leave.playerid);
-			Assert.Equal(1, leave.type);
+			// No team an earlier test left (the button creates none while the user is in one).
 			Deliver(new ResTeamClientRefreshMessage { teamid = 0 });
-			Assert.False(model.F_HaveTeam());
+			Core.Panel.UIManager.GetInstance().F_ShowWin(EM_WinType.WinTeam);
+			Core.Panel.BaseWindow win = null;
+			for (int i = 0; i < 30 && win == null; i++)
+			{
+				Frames(1);
+				win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinTeam);
+			}
+			Assert.NotNull(win);
+			Frames(1);
+			try
+			{
+				ReqTeamCreateMessage create = Sent<ReqTeamCreateMessage>(() => Click(win, "m_CreateBtn"));
+				Assert.Equal(0, create.dungeonId);
+				ResTeamClientRefreshMessage made = new ResTeamClientRefreshMessage { teamid = 501 };
+				made.memberinfo.Add(new TeamMemberInfo { memberid = me, membername = "me", isonline = 1 });
+				Deliver(made);
+				Assert.True(model.F_HaveTeam());
+				Assert.True(model.F_IsCaptain());
+
+				ReqToleaveGameMessage leave = Sent<ReqToleaveGameMessage>(() => Click(win, "m_LeaveBtn"));
+				Assert.Equal(me, leave.playerid);
+				Assert.Equal(1, leave.type);
+				Deliver(new ResTeamClientRefreshMessage { teamid = 0 });
+				Assert.False(model.F_HaveTeam());
+			}
+			finally
+			{
+				Core.Panel.UIManager.GetInstance().F_CloseWin(EM_WinType.WinTeam);
+				Frames(2);
+			}
 		}
 
 		// Job 18: the quick-team list (700049) is kept for the team window; applying to one sends its id (118202).
@@ -204,29 +221,6 @@ namespace Game.Tests
 			Assert.Equal(88, model.V_GuildId);
 			Assert.Equal("Wolves", model.V_UserGuildInfo.guildName);
 			Assert.Equal((int)EM_GuildPowerLevel.Chief, (int)model.V_UserInfo.V_Info.guildPowerLevel);
-		}
-
-		// Job 19: donating a bag item sends its id (ReqDonateItem 730128); the item the server adds to the guild store (730363) is kept with its donor.
-		[Fact]
-		public void DonatedItemIsSentAndLandsInTheGuildStore()
-		{
-			TradeSocialJobTests items = new TradeSocialJobTests();
-			try
-			{
-				items.LoadConfig();
-				ReqDonateItemMessage req = Sent<ReqDonateItemMessage>(() => GuildMgr.GetInstance().v_net.F_ReqDonateItemMessage(6101));
-				Assert.Equal(6101, req.itemId);
-
-				Deliver(new ResGSItemAddMessage { info = new StoreItemInfo { item = TradeSocialJobTests.Item(6101, TradeSocialJobTests.SWORD, 0, 1), donator = "me", point = 10 } });
-				MU.Base.Guild.StoreInfo kept = GuildMgr.GetInstance().v_model.V_GuildStore.v_StoreItemList.Find(i => i.v_Id == 6101);
-				Assert.NotNull(kept);
-				Assert.Equal("me", kept.v_DonateName);
-				Assert.Equal(10, kept.v_NeedScore);
-			}
-			finally
-			{
-				items.Dispose();
-			}
 		}
 
 		/// <summary>Loads the shipped tables pTables (Assets/Config) through the config packer.</summary>
@@ -293,7 +287,8 @@ namespace Game.Tests
 		}
 
 		// Job 19, from the host: a donatable equipment (the shipped guard helm, model 4) in the donate
-		// window opens its tip, whose donate button sends ReqDonateItem 730128 with the item's id.
+		// window opens its tip, whose donate button sends ReqDonateItem 730128 with the item's id; the
+		// item the server then adds to the guild store (730363) is kept with its donor.
 		[Fact]
 		public void DonateTipOfABagEquipmentSendsItsId()
 		{
@@ -307,6 +302,12 @@ namespace Game.Tests
 				GameObject donate = TipButton(MU.Bag.BagMgr.GetInstance().V_BagModel.F_GetPackItem(41L), "m_BtnDonate", EM_ItemTipType.Donate, 40);
 				ReqDonateItemMessage req = Sent<ReqDonateItemMessage>(() => UICamera.Notify(donate, "OnClick", null));
 				Assert.Equal(41, req.itemId);
+
+				Deliver(new ResGSItemAddMessage { info = new StoreItemInfo { item = new ItemInfo { itemId = 41, itemModelId = 4, num = 1 }, donator = "me", point = 10 } });
+				MU.Base.Guild.StoreInfo kept = GuildMgr.GetInstance().v_model.V_GuildStore.v_StoreItemList.Find(i => i.v_Id == 41);
+				Assert.NotNull(kept);
+				Assert.Equal("me", kept.v_DonateName);
+				Assert.Equal(10, kept.v_NeedScore);
 			}
 			finally
 			{

@@ -124,9 +124,13 @@ namespace Game.Tests
 		{
 			Scene();
 			SelectServerModel model = SelectServerMgr.GetInstance().V_SelectServerMode;
-			SelectServerMgr.GetInstance().F_ParseServerList(File.ReadAllText(Repo("Assets/Cdn/serverlist.json")));
-			ServerItem s1 = model.V_ServerList.F_GetServerItemById(1);
-			model.F_SetCurServerItem(s1);
+			// The shipped list (2 servers) picks the logged-in server, s1 on this machine's port.
+			model.V_CurServerItem = null;
+			Assert.Equal(string.Empty, SelectServerMgr.GetInstance().F_ParseServerList(File.ReadAllText(Repo("Assets/Cdn/serverlist.json"))));
+			Assert.Equal(2, model.V_ServerList.servers.Count);
+			ServerItem s1 = model.V_CurServerItem;
+			Assert.Equal(1, s1.serverId);
+			Assert.Equal(9100, s1.port);
 			model.V_CurSelGrop = null;
 			try
 			{

@@ -191,5 +191,16 @@ namespace Game.Tests
 			});
 			return got;
 		}
+
+		/// <summary>
+		/// The ids of the messages pAct wrote, in the order sent; what the connection sends by itself is
+		/// left out (the client version 1 and the session 100211 on connecting, the heartbeat 100206).
+		/// </summary>
+		internal static List<int> SentIds(Action pAct, int pWaitMs = 400)
+		{
+			List<int> ids = SentAll(pAct, pWaitMs).ConvertAll(kv => kv.Key);
+			ids.RemoveAll(i => i == 1 || i == 100211 || i == 100206);
+			return ids;
+		}
 	}
 }

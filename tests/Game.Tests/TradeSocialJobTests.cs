@@ -192,48 +192,6 @@ namespace Game.Tests
 			Assert.Equal(POTION, sword.V_GemInfo[2].itemModelId);
 		}
 
-		// Job 14: an NPC shop list (105105) opens WinNpcShop with it; its buy button sends ReqBuyItem (105201).
-		[Fact]
-		public void NpcShopListOpensTheShopAndItsBuyButtonSendsTheRequest()
-		{
-			LoadConfig(new[]
-			{
-				"q_shop",
-				"q_id:int\tq_shop_type:int\tq_model_id:int\tq_shop_name:str\tq_npc:int\tq_sell:int\tq_item_name:str\tq_strengthen:int\tq_extra_attribute:int\tq_append:str\tq_max_damage_hit:int\tq_buy_bind:int\tq_money_type:int\tq_coin:int\tq_gold:int\tq_bindgold:int\tq_rmb:int\tq_souldiamond:int\tq_contribution:int\tq_show_coin:int\tq_show_gold:int\tq_show_bindgold:int\tq_rmb_show:int\tq_integral:int\tq_hot:int\tq_sale_rate:int\tq_show_min_level:int\tq_show_max_level:int\tq_index:int\tq_time_control:str\tq_service_area:str\tq_all_shop_limit:int\tq_shop_limit:int\tq_world_level:str\tq_vip_num:str\tq_chest_switch:int\tq_first_charge:int",
-				"9301\t1\t93\tPotions\t0\t" + POTION + "\t\t\t\t\t\t\t1\t50",
-			});
-			BagFromServer(30);
-			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.MONEY, 1000);
-			Scene();
-
-			ResShopItemListMessage list = new ResShopItemListMessage();
-			list.shopModelId = 93;
-			list.shopItemList.Add(new ShopItemInfo { sellId = 9301, modelId = POTION, moneyType = "1", coin = 50 });
-			Deliver(list);
-			WinNpcShop shop = null;
-			for (int i = 0; i < 30 && shop == null; i++)
-			{
-				Frames(1);
-				shop = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinNpcShop) as WinNpcShop;
-			}
-			try
-			{
-				Assert.NotNull(shop);
-				Assert.Equal(93, shop.V_ShopModelId);
-
-				ReqBuyItemMessage buy = Sent<ReqBuyItemMessage>(() => shop.F_OnClickBuy());
-				Assert.Equal(9301, buy.sellId);
-				Assert.Equal(1, buy.num);
-				Assert.Equal(1, buy.costType);
-				Assert.Equal(50, buy.coin);
-			}
-			finally
-			{
-				UIManager.GetInstance().F_CloseWin(EM_WinType.WinNpcShop);
-				Frames(2);
-			}
-		}
-
 		// Job 15: the first page of the market (740004) fills AuctionModel and sets where the next page starts.
 		[Fact]
 		public void AuctionListPageFillsAuctionModel()

@@ -126,15 +126,16 @@ namespace Game.Tests
 			EngineLoop.RunFrame();
 		}
 
-		// A tap on a shop NPC beside the user: its dialog opens with its name and words, and its shop
-		// button asks for the shop's goods (ReqShopList 105206 with the NPC's q_shop).
+		// A tap on a shop NPC beside the user selects it and talks to it: its dialog opens with its name
+		// and words, and its shop button asks for the shop's goods (ReqShopList 105206 with the NPC's q_shop).
 		[Fact]
 		public void TappingAShopNpcOpensItsDialogWhoseShopButtonAsksForTheGoods()
 		{
-			World();
+			UserView user = World();
 			try
 			{
 				Tap(Npc(SHOP_NPC));
+				Assert.Same(Npc(SHOP_NPC).GetComponent<NpcView>(), user.V_SelectView);
 				WinNpcChat dialog = NpcJobTests.WaitWin<WinNpcChat>(EM_WinType.NpcChat);
 				Assert.Contains(dialog.GetComponentsInChildren<UILabel>(), l => l.text == "Merchant Lia");
 				Assert.Contains(dialog.GetComponentsInChildren<UILabel>(), l => l.text == "Potions, fresh today.");
@@ -188,11 +189,12 @@ namespace Game.Tests
 				user.F_EntitySelected(Npc(STORE_NPC).GetComponent<NpcView>(), true);
 				WinNpcChat dialog = NpcJobTests.WaitWin<WinNpcChat>(EM_WinType.NpcChat);
 				WinOpenStoreGrid store = null;
-				Assert.NotNull(Support.Sent<ReqStoreGetItemsMessage>(112200, () =>
+				ReqStoreGetItemsMessage ask = Support.Sent<ReqStoreGetItemsMessage>(112200, () =>
 				{
 					dialog.F_OnClickFunction();
 					store = NpcJobTests.WaitWin<WinOpenStoreGrid>(EM_WinType.WinOpenStoreGrid);
-				}));
+				});
+				Assert.Equal(0, ask.npcid);
 				Support.Deliver(new ResStoreItemInfosMessage { cellnum = 25, items = { new ItemInfo { itemId = 800001, itemModelId = 3, num = 1, gridId = 1 } } });
 				Transform cell = store.transform.Find("m_StoreGrid/cell1");
 				Assert.Equal("Short Sword", cell.Find("m_NameLabel").GetComponent<UILabel>().text);
