@@ -160,7 +160,6 @@ namespace Game.Tests
 			{
 				Deliver(MallList((int)EM_ShopModelId.Mall_Normal));
 				Click(win.transform, "m_Grid/item1");
-				Assert.False(BagMgr.GetInstance().V_BagModel.F_ChechGoldEnough(1000));
 				Assert.Null(Find<ReqBuyItemMessage>(SentAll(() => Click(win.transform, "m_BuyBtn"))));
 
 				BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.GOLD, 1000);

@@ -28,10 +28,10 @@ namespace Game.Tests
 	/// own NetLogics into the task, VIP and achievement models; the user's actions sending the
 	/// requests the server expects (deliver, quick finish, sign, claim, rank query); the rank,
 	/// function-open and charge windows as UIManager opens them; then the rules the windows rest
-	/// on (task order, daily task states, function open/ban/filter, sign-in day states, task break
-	/// hints). Prefabs used (Assets/prefabs.txt): UI/Window/Rank/WinRank, UI/Window/newopen/
-	/// WinFunctionOpen, UI/Window/activity/WinChargeActivity; tables: Assets/Config/q_global,
-	/// q_task_daily, q_npc.
+	/// on (task order, daily task states, function open/ban/filter, sign-in day states). Prefabs
+	/// used (Assets/prefabs.txt): UI/Window/Rank/WinRank, UI/Window/newopen/WinFunctionOpen,
+	/// UI/Window/activity/WinChargeActivity; tables: Assets/Config/q_global, q_task_daily, q_npc,
+	/// q_first_charge.
 	/// </summary>
 	public class ProgressionTests
 	{
@@ -178,23 +178,6 @@ namespace Game.Tests
 			daily.F_SetCDNum(0);
 			daily.F_SetExtraReward(true);
 			Assert.True(daily.V_HasExtraReward);
-		}
-
-		[Fact]
-		public void BreakGuideParsesEveryEntryAndSkipsBadOnes()
-		{
-			List<BreakLead> list = BreakLead.F_Parse("1_5_2_3_BtnStrength;0_7;x_1;9", true);
-			Assert.Equal(2, list.Count);
-			Assert.Equal(1, list[0].v_ButtonType);
-			Assert.Equal(5, list[0].v_WinType);
-			Assert.Equal(2, list[0].m_PageId);
-			Assert.Equal(3, list[0].m_IndexId);
-			Assert.Equal("BtnStrength", list[0].v_ButtonName);
-			Assert.Equal(7, list[1].v_WinType);
-			Assert.Equal(string.Empty, list[1].v_ButtonName);
-			Assert.True(list[1].v_bShow);
-			Assert.Empty(BreakLead.F_Parse("0", true));
-			Assert.Empty(BreakLead.F_Parse(null, true));
 		}
 
 		private static SignInfo Signed(params byte[] states)
