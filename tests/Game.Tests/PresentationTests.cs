@@ -187,9 +187,9 @@ public class PresentationTests : IDisposable
 		Assert.Contains("NewSkill=1001", got.setting.Split('\n'));
 	}
 
-	// The store rating prompt: a good moment that asks at once (a job change) shows it; the player's
-	// "later" on the phone's dialog (its answer through PhoneMsgReceiver, "0") holds it off for a day,
-	// and once the player has rated ("1") it never comes again.
+	// The store rating prompt: a good moment that asks at once (a rune drawn, as the rune lottery's
+	// result window reports it) shows it; the player's "later" on the phone's dialog (its answer through
+	// PhoneMsgReceiver, "0") holds it off for a day, and once the player has rated ("1") it never comes again.
 	[Fact]
 	public void TheRatingPromptWaitsADayAfterLaterAndNeverComesAfterRating()
 	{
@@ -207,15 +207,15 @@ public class PresentationTests : IDisposable
 		{
 			go.AddComponent<MU.Tool.PhoneMsgReceiver>();
 			AppEvaluateMgr rating = AppEvaluateMgr.GetInstance();
-			Assert.True(rating.F_EvaluteApp(EM_AppEvaluateType.PlayerJob));
+			Assert.True(rating.F_EvaluteApp(EM_AppEvaluateType.GetRune));
 			go.SendMessage("CloseAlertView", "0");
-			Assert.False(rating.F_EvaluteApp(EM_AppEvaluateType.PlayerJob));
+			Assert.False(rating.F_EvaluteApp(EM_AppEvaluateType.GetRune));
 
 			MU.Scence.Battle.BattleMgr.V_ServerTime = now + AppEvaluateModel.NEXT_NOTICE_SECONDS;
-			Assert.True(rating.F_EvaluteApp(EM_AppEvaluateType.PlayerJob));
+			Assert.True(rating.F_EvaluteApp(EM_AppEvaluateType.GetRune));
 			go.SendMessage("CloseAlertView", "1");
 			MU.Scence.Battle.BattleMgr.V_ServerTime = now + 2 * AppEvaluateModel.NEXT_NOTICE_SECONDS;
-			Assert.False(rating.F_EvaluteApp(EM_AppEvaluateType.PlayerJob));
+			Assert.False(rating.F_EvaluteApp(EM_AppEvaluateType.GetRune));
 		}
 		finally
 		{

@@ -143,18 +143,20 @@ namespace Game.Tests
 				}
 
 				// A valid name (4 + 4 = 8) sends ReqCreateCharacter with it and the class's job, and is the first
-				// frame since create mode opened: the bad names sent nothing.
+				// frame since create mode opened (the heartbeat, 100206 every 5 s, aside): the bad names sent nothing.
 				input.value = "勇者Hero";
+				Predicate<KeyValuePair<int, byte[]>> sentSince = f => f.Key != 100206;
 				Assert.True(RunUntil(() =>
 				{
 					UICamera.Notify(confirm, "OnClick", null);
-					lock (frames) return frames.Count > sent;
+					lock (frames) return frames.FindIndex(sent, sentSince) >= 0;
 				}, 10));
 				ReqCreateCharacterMessage create = new ReqCreateCharacterMessage();
 				lock (frames)
 				{
-					Assert.Equal(100203, frames[sent].Key);
-					create.read(frames[sent].Value);
+					KeyValuePair<int, byte[]> first = frames[frames.FindIndex(sent, sentSince)];
+					Assert.Equal(100203, first.Key);
+					create.read(first.Value);
 				}
 				Assert.Equal("勇者Hero", create.name);
 				Assert.Equal((byte)((int)RoleType.RoleType_SM + 1), create.job);
