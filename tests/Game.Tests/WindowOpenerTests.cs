@@ -1,0 +1,206 @@
+// Windows and tips that first-commit openers open (issue 30): the reminders' VIP offer WinVipPrivate, a buy's
+// result tip, the Qixi shake's reward tip and the artifact tab's jump to the challenge window.
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using Core.Panel;
+using Core.Timer;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.UI;
+using MU.UI.activity;
+using MU.UI.Boss;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class WindowOpenerTests
+	{
+		/// <summary>The shipped tables of those names, loaded as the start-up does.</summary>
+		private static void Shipped(params string[] pNames)
+		{
+			List<string[]> tables = new List<string[]>();
+			foreach (string name in pNames)
+			{
+				List<string> table = new List<string> { name };
+				table.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", name + ".txt")));
+				tables.Add(table.ToArray());
+			}
+			LoadTables(tables.ToArray());
+		}
+
+		/// <summary>Runs frames until the window of the type is up (at most 60).</summary>
+		private static T WaitWin<T>(EM_WinType pType) where T : BaseWindow
+		{
+			for (int i = 0; i < 60 && UIManager.GetInstance().F_GetWindowByType(pType) == null; i++)
+			{
+				Frames(1);
+			}
+			Frames(2);
+			return Assert.IsAssignableFrom<T>(UIManager.GetInstance().F_GetWindowByType(pType));
+		}
+
+		private static void Close(params EM_WinType[] pTypes)
+		{
+			foreach (EM_WinType t in pTypes)
+			{
+				UIManager.GetInstance().F_CloseWin(t);
+			}
+			Frames(2);
+		}
+
+		// 1. At VIP 0 (no free reminders, q_call 0) with the reminders run out, the settings window reads
+		// "Expired" and a reminder row's toggle opens WinVipPrivate, whose button closes the settings and
+		// opens the charge window.
+		[Fact]
+		public void ReminderRowAtVip0WithTheRemindersRunOutOpensTheVipOffer()
+		{
+			Shipped("q_systemsetting", "q_vip", "q_global", "q_item");
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9801);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+			ResSystemSetMessage set = new ResSystemSetMessage { privateSet = 1, overdueTime = BattleMgr.V_ServerTime - 60, shunDisturb = "22:00;07:30" };
+			set.activity.Add(new Setting { type = 301, value = 1 });
+			Deliver(set);
+			try
+			{
+				UIManager.GetInstance().F_ShowWin(EM_WinType.WinSystemSet);
+				BaseWindow settings = WaitWin<BaseWindow>(EM_WinType.WinSystemSet);
+				Assert.Equal("Expired", Text(settings, "PanelPrivateUI/m_TimeLabel"));
+				Close(EM_WinType.WinVipPrivate);
+
+				Transform row = settings.transform.Find("PanelPrivateUI/m_Grid").GetChild(0);
+				UICamera.Notify(row.Find("m_UIToggle").gameObject, "OnClick", null);
+				WinVipPrivate offer = WaitWin<WinVipPrivate>(EM_WinType.WinVipPrivate);
+
+				Click(offer, "m_BuyVipBtn");
+				WaitWin<WinChargeActivity>(EM_WinType.WinChargeActivity);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSystemSet));
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinVipPrivate));
+			}
+			finally
+			{
+				Close(EM_WinType.WinChargeActivity, EM_WinType.WinVipPrivate, EM_WinType.WinSystemSet);
+				SystemSettingMgr.GetInstance().V_Model.F_Release();
+			}
+		}
+
+		// 2. A buy's result (105106, after a buy in the NPC shop, the mall or the guild shop) shows the item and
+		// the count in its tip.
+		[Fact]
+		public void BuyResultShowsTheItemAndTheCountInItsTip()
+		{
+			Shipped("q_item");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			Scene();
+			try
+			{
+				Deliver(new ResBuyItemResultMessage { itemModelId = 1, num = 3 });
+				Frames(1);
+				BaseTips tips = UIManager.GetInstance().F_GetTipsByType(EM_TipsType.BuyItemResultTips);
+				Assert.NotNull(tips);
+				Assert.Equal("Apple x3", Text(tips, "m_Text"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.BuyItemResultTips);
+				Frames(1);
+			}
+		}
+
+		// 3. A shake of the Qixi tree (141201 with the award) shows the award's item in the reward tip.
+		[Fact]
+		public void QixiShakeShowsItsRewardInTheRewardTip()
+		{
+			Shipped("q_global", "q_systemmessage", "q_item", "q_tree_awards");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9802);
+			Deliver(new ResQixiShakingPanelMessage { shakeCloseTime = BattleMgr.V_ServerTime + 3600, leftTimes = 3, maxTimes = 5, worldRange = "1" });
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinQixiActivity);
+			WinQixiActivity win = WaitWin<WinQixiActivity>(EM_WinType.WinQixiActivity);
+			try
+			{
+				for (int i = 0; i < 100 && win.GetComponentInChildren<PanelShakeTree>() == null; i++)
+				{
+					Frames(1);
+				}
+				Frames(2);
+				Deliver(new ResQixiShakeTreeMessage { awardId = 1, leftTimes = 2 });
+				BaseTips tip = UIManager.GetInstance().F_GetTipsByType(EM_TipsType.QixiShakeRewardTip);
+				Assert.NotNull(tip);
+				Transform shown = null;
+				for (int i = 0; i < 200 && shown == null; i++)
+				{
+					Thread.Sleep(5);
+					Frames(1);
+					shown = tip.transform.Find("m_Parent/m_Item(Clone)/m_rewarditem");
+				}
+				Assert.NotNull(shown);
+				Assert.Equal("Apple", Text(shown, "m_NameLabel"));
+				Assert.Equal("2", Text(shown, "m_NumLabel"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.QixiShakeRewardTip);
+				Close(EM_WinType.WinQixiActivity);
+			}
+		}
+
+		// 4. The artifact tab's dungeon button jumps to window 313, WinChallenge, whose endless-challenge page asks
+		// for its panel (701000) and shows the floor passed and the next one from the answer (701201).
+		[Fact]
+		public void ArtifactTabsDungeonButtonOpensTheChallengeWindowOnItsPage()
+		{
+			Shipped("q_item", "q_fetish", "q_fetish_strength", "q_dungeon_base");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_NewArtifactDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_NewArtifactDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9803);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinArtifact);
+			BaseWindow artifact = WaitWin<BaseWindow>(EM_WinType.WinArtifact);
+			try
+			{
+				Sent<ReqEndlessChallengePanelMessage>(701000, () =>
+				{
+					Click(artifact, "PanelArtifact/m_GoToDugenBtn");
+					// Opened full screen, the window slides in 500 ms later; its page opens once the slide has run.
+					WinChallenge opened = WaitWin<WinChallenge>(EM_WinType.WinChallenge);
+					TimerHeap.F_AddTime(600);
+					TimerHeap.Tick();
+					for (int i = 0; i < 200 && opened.GetComponentInChildren<PanelChallenge>() == null; i++)
+					{
+						Thread.Sleep(10);
+						Frames(1);
+					}
+					Frames(2);
+				});
+				WinChallenge win = WaitWin<WinChallenge>(EM_WinType.WinChallenge);
+				Deliver(new ResEndlessChallengePanelMessage { maxId = 30001, firstPassedS = true });
+				Frames(1);
+				PanelChallenge page = win.GetComponentInChildren<PanelChallenge>();
+				Assert.NotNull(page);
+				Assert.Equal("Sky City 1F", Text(page, "m_CurFloorLabel"));
+				Assert.Equal("Sky City 2F", Text(page, "m_NextNameLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinChallenge, EM_WinType.WinArtifact);
+			}
+		}
+	}
+}
