@@ -250,6 +250,8 @@ namespace Core.Panel
             }
             m_IsEffectFinish = true;
             m_bPlayEffect = false;
+            // The window has opened: a page shown later (a tab) reads V_Isloaded instead of waiting for V_OnEffectFinish.
+            V_Isloaded = true;
             EventDelegate.Execute(V_OnEffectFinish);
         }
     }
