@@ -283,8 +283,8 @@ namespace MU.UI.Guild
             v_ZhanMengBossDaDaoZuiDaChengZhang = Localization.Get("v_ZhanMengBossDaDaoZuiDaChengZhang");
             v_ZhanMengShangDianWeiKaiQi = Localization.Get("v_ZhanMengShangDianWeiKaiQi");
             v_DaTingKaiqQiDengJi = Localization.Get("v_DaTingKaiqQiDengJi");
-            // These use MU.Localization explicitly. The other calls use the unqualified
-            // Localization name.
+            // These, like the other calls, use the unqualified Localization name (NGUI's
+            // Localization class).
             v_RenWuKaiqQiDengJi = Localization.Get("design_GuildTaskItem_zhanmengMissionLevel");
             v_RenWuKaiqQiTiaoJian = Localization.Get("design_GuildTaskItem_zhanmengMissionLevel2");
 
