@@ -1,10 +1,11 @@
 namespace MU.Define
 {
     /// <summary>
-    /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// Windows that a jump names by window number (Util.F_FastToOtherPanel): each is the EM_WinType of the window
+    /// that holds the page (the talisman page is a panel of the role window).
     /// </summary>
     public enum EM_ActivityWin
     {
-        WinTalisman,
+        WinTalisman = (int)EM_WinType.WinRole,
     }
 }

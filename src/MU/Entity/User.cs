@@ -32,7 +32,7 @@ namespace MU.Entity
 		private Dictionary<int, int> m_ShieldSkills = new Dictionary<int, int>();
 
 		public int V_ServerId;
-		public bool V_HorseUseDiamondFeed = true;
+		public bool V_HorseUseDiamondFeed;
 		public bool V_IsClickChargeBtn;
 		public bool V_MageAdoptTip;
 		public string v_password = string.Empty;

@@ -423,14 +423,24 @@ namespace MU.Scence.Battle.Logic
 		private void OnRedpackActivity(Message msg)
 		{
 			Model.EragonActivityGiftData = (ResRedpackActivityPanelMessage)msg;
-			Model.Refresh(EM_ActivityEvent.EragonActivityGift);
+			// A rain of red packs: its time (on Time.time's clock, as EragonGiftTip reads it) and the main UI's gift tip,
+			// which opens WinEragonActivityGift.
+			if (Model.EragonActivityGiftData.drop)
+			{
+				Model.EragonActivityGiftLastDropTime = UnityEngine.Time.time;
+				MU.UI.MainUIView mainUI = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MU.UI.MainUIView;
+				if (mainUI != null && mainUI.V_QueueTip != null)
+				{
+					mainUI.V_QueueTip.F_InsertTip(EM_QueueTip.EragonGiftMsg, null);
+				}
+			}
+			Model.Refresh(EM_ActivityEvent.EragonActivityGift2);
 		}
 
 		private void OnDropActivity2(Message msg)
 		{
 			Model.EragonActivityGiftExchangeData = (ResDropActivityPanel2Message)msg;
-			Model.EragonActivityGiftLastDropTime = UnityEngine.Time.realtimeSinceStartup;
-			Model.Refresh(EM_ActivityEvent.EragonActivityGift2);
+			Model.Refresh(EM_ActivityEvent.EragonActivityGift);
 		}
 
 		private void OnMinetaskPanel(Message msg)

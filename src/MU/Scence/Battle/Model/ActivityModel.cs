@@ -519,7 +519,7 @@ namespace MU.Scence.Battle.Model
 		public ResPVPScoreRankActivityPanelMessage EragonActivityPVPRankData;
 		public ResRedpackActivityPanelMessage EragonActivityGiftData;
 		public ResDropActivityPanel2Message EragonActivityGiftExchangeData;
-		/// <summary>Time (Time.realtimeSinceStartup) the exchange panel's remaining seconds were received.</summary>
+		/// <summary>Time (Time.time) of the last rain of red packs (a red-pack panel with drop set).</summary>
 		public float EragonActivityGiftLastDropTime;
 		public ResActivityMagicianCeremondScoreMessage MagicianCeremondScoreData;
 		public ResActivityMagicianCeremondScoreSegmentMessage MagicianCeremondScoreSegmentData;

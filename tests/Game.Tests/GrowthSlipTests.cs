@@ -1,0 +1,199 @@
+// Issue 31 (1-4): the mount's auto-feed asks before it spends gold, the talisman sets' jump opens the role window's
+// talisman page, the server's red-pack rain brings the main UI's gift tip that opens the red-pack window, and the
+// mount skill book hides its learn button at a skill's top level.
+using System.Collections.Generic;
+using System.IO;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.UI;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class GrowthSlipTests
+	{
+		private static string[] Shipped(string table)
+		{
+			List<string> lines = new List<string> { table };
+			lines.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", table + ".txt")));
+			return lines.ToArray();
+		}
+
+		private static T Open<T>(EM_WinType type) where T : BaseWindow
+		{
+			UIManager.GetInstance().F_CloseWin(type);
+			Frames(2);
+			UIManager.GetInstance().F_ShowWin(type);
+			return WaitFor<T>(type);
+		}
+
+		private static T WaitFor<T>(EM_WinType type) where T : BaseWindow
+		{
+			BaseWindow win = null;
+			for (int i = 0; i < 60 && win == null; i++)
+			{
+				Frames(1);
+				win = UIManager.GetInstance().F_GetWindowByType(type);
+			}
+			Frames(4);
+			return Assert.IsAssignableFrom<T>(win);
+		}
+
+		private static void Close(params EM_WinType[] types)
+		{
+			foreach (EM_WinType t in types)
+			{
+				UIManager.GetInstance().F_CloseWin(t);
+			}
+			Frames(2);
+		}
+
+		/// <summary>
+		/// The shipped mount, item and global tables; the player (100 gold) rides Swift Steed at level 3 with
+		/// pFodder horse fodder (item 3001) in the bag; the horse window open on its guise panel.
+		/// </summary>
+		private static BaseWindow OpenHorse(long playerId, int pFodder)
+		{
+			LoadTables(Shipped("q_horse"), Shipped("q_item"), Shipped("q_global"));
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = playerId, name = "hero", level = 12, gold = 100 });
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			if (pFodder > 0)
+			{
+				bag.items.Add(new ItemInfo { itemId = 900003, itemModelId = 3001, gridId = 1, num = pFodder });
+			}
+			Deliver(bag);
+			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = playerId, displayLayer = 1 };
+			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3, curExp = 20 });
+			Deliver(horse);
+			return Open<BaseWindow>(EM_WinType.WinHorse);
+		}
+
+		// 1. Auto-feed with no fodder asks (Horse_BuyHorseDanTip) before feeding with gold: nothing goes out until the
+		// player answers, and cancelling sends nothing.
+		[Fact]
+		public void AutoFeedWithoutFodderAsksBeforeSpendingGoldAndCancelSendsNothing()
+		{
+			BaseWindow win = OpenHorse(7311, 0);
+			List<KeyValuePair<int, byte[]>> sent = SentAll(() =>
+			{
+				Click(win, "PanelHorseGuise/m_btn_autoFeed");
+				Frames(4);
+			});
+			Assert.DoesNotContain(sent, m => m.Key == 126205);
+			BaseAlert ask = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemThirdAlert);
+			Assert.NotNull(ask);
+			Assert.Equal("No fodder left. Feed with 20 gold each?", Text(ask, "m_txt_desc"));
+
+			sent = SentAll(() =>
+			{
+				Click(ask, "m_btn_cancel");
+				Frames(4);
+			});
+			Assert.DoesNotContain(sent, m => m.Key == 126205);
+			Assert.Null(UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemThirdAlert));
+			Close(EM_WinType.WinHorse);
+		}
+
+		// 1. With fodder in the bag the auto-feed starts at once and asks for no gold (consumeDiamond 0).
+		[Fact]
+		public void AutoFeedWithFodderSpendsNoGold()
+		{
+			BaseWindow win = OpenHorse(7312, 5);
+			ReqHorseAutoUpgradeStartMessage start = Sent<ReqHorseAutoUpgradeStartMessage>(126205, () => Click(win, "PanelHorseGuise/m_btn_autoFeed"));
+			Assert.Equal(1, start.layer);
+			Assert.Equal(0, start.consumeDiamond);
+			Close(EM_WinType.WinHorse);
+		}
+
+		// 2. The talisman sets' jump (the window's get-way button) opens the role window, whose placeholder holds the
+		// talisman page.
+		[Fact]
+		public void TalismanSetsJumpOpensTheRoleWindowsTalismanPage()
+		{
+			Scene();
+			Close(EM_WinType.WinRole);
+			BaseWindow sets = Open<BaseWindow>(EM_WinType.WinTalismanCoordinate);
+			Click(sets, "m_GetWayBtn");
+			BaseWindow role = WaitFor<BaseWindow>(EM_WinType.WinRole);
+			Assert.True(role.transform.Find("PanelTalisman").gameObject.activeInHierarchy);
+			Close(EM_WinType.WinTalismanCoordinate, EM_WinType.WinRole);
+		}
+
+		// 3. The server's red-pack rain (138202) queues the main UI's gift tip; the tip opens WinEragonActivityGift,
+		// which shows the opened envelope's items and the claim button of the others.
+		[Fact]
+		public void RedPackRainBringsTheGiftTipThatOpensTheEnvelopes()
+		{
+			LoadTables(Shipped("q_item"), Shipped("q_global"));
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			Close(EM_WinType.WinEragonActivityGift);
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			GameObject tip = main.transform.Find("m_QueueTip/m_EragonGiftTip").gameObject;
+			Assert.False(tip.activeSelf);
+
+			ResRedpackActivityPanelMessage rain = new ResRedpackActivityPanelMessage { activityId = 6669, drop = true };
+			Redpack opened = new Redpack { index = 1 };
+			opened.items.Add(new ItemInfo { itemId = 910001, itemModelId = 1, num = 2 });
+			rain.redpacks.Add(opened);
+			Deliver(rain);
+			Frames(2);
+			Assert.True(tip.activeSelf);
+
+			UICamera.Notify(tip, "OnClick", null);
+			BaseWindow gift = WaitFor<BaseWindow>(EM_WinType.WinEragonActivityGift);
+			Assert.False(tip.activeSelf);
+			Assert.Equal("Apple", Text(gift, "m_group/Pack2/m_group/Icon/m_NameLabel"));
+			Assert.Equal("2", Text(gift, "m_group/Pack2/m_group/Icon/m_NumLabel"));
+			Assert.False(gift.transform.Find("m_group/Pack2/m_btn").gameObject.activeSelf);
+			Assert.True(gift.transform.Find("m_group/Pack1/m_btn").gameObject.activeSelf);
+			Close(EM_WinType.WinEragonActivityGift, EM_WinType.MainUIView);
+		}
+
+		// 4. The mount skill book: learning Gallop to its top level (3/3) hides the learn button with the cost area, so
+		// the skill can't be asked for again.
+		[Fact]
+		public void MountSkillAtItsTopLevelHidesTheLearnButton()
+		{
+			LoadTables(Shipped("q_horse"), Shipped("q_horse_skill"), Shipped("q_item"), Shipped("q_global"));
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HorseSkillConfigDB.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 7313, name = "hero", level = 12 });
+			MU.Skill.SkillMgr.GetInstance().V_SkillModel.ClearHorseSkillDataCache();
+			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = 7313, displayLayer = 1 };
+			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 5 });
+			Deliver(horse);
+			ResHorseSkillMessage skills = new ResHorseSkillMessage();
+			skills.infos.Add(new HorseSkillInfo { id = 1, level = 2 });
+			Deliver(skills);
+			BaseWindow book = Open<BaseWindow>(EM_WinType.WinHorseSkill);
+			GameObject learn = book.transform.Find("m_ButtomObj/m_learnBtnListener").gameObject;
+			Assert.True(learn.activeInHierarchy);
+
+			ReqHorseSkillStudyMessage sent = Sent<ReqHorseSkillStudyMessage>(126114, () => Click(book, "m_ButtomObj/m_learnBtnListener"));
+			Assert.Equal(1, sent.skillModelId);
+			Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 1, level = 3 } });
+			Frames(2);
+			Assert.Equal("3/3", Text(book, "m_skillPanel/m_SelectInfoView/m_LearnContent/m_lvLabel"));
+			Assert.True(book.transform.Find("m_skillPanel/m_SelectInfoView/m_LearnContent").gameObject.activeInHierarchy);
+			Assert.False(learn.activeInHierarchy);
+			Close(EM_WinType.WinHorseSkill);
+			MU.Skill.SkillMgr.GetInstance().V_SkillModel.ClearHorseSkillDataCache();
+		}
+	}
+}
