@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using Core.Panel;
+using MU.Common;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.UI.Soul;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Jobs that read the data the project ships in Assets (issue 32): the windows opened through
+	/// UIManager with the shipped tables and localization, as the host shows them.
+	/// </summary>
+	public class ShippedDataJobTests
+	{
+		/// <summary>A shipped text table as LoadTables takes it: its name, then its lines.</summary>
+		private static string[] Shipped(string pTable)
+		{
+			string[] lines = File.ReadAllLines(Path.Combine(Application.dataPath, "Config", pTable + ".txt"));
+			string[] table = new string[lines.Length + 1];
+			table[0] = pTable;
+			Array.Copy(lines, 0, table, 1, lines.Length);
+			return table;
+		}
+
+		// The soul equipment page with a worn piece of a stage (the shipped Guard Helm: stage 4, worn
+		// in the helmet slot, kind 4) reads that stage's seven rows of q_soul_equip: with no stars yet
+		// it shows the stage in its title and lists the stage's bonuses (from row 22 on).
+		[Fact]
+		public void SoulPageOfAStagedHelmShowsItsStageAndItsBonuses()
+		{
+			LoadTables(Shipped("q_item"), Shipped("q_soul_equip"));
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			if (DBMgr.GetInstance().V_SoulEquipConfigDB.F_GetSoulEquip().Count == 0)
+			{
+				DBMgr.GetInstance().V_SoulEquipConfigDB.F_InitConfigInfo();
+			}
+			EnterAs(9801);
+			ResGetSoulEquipDataMessage msg = new ResGetSoulEquipDataMessage();
+			SoulEquipLabelInfo page = new SoulEquipLabelInfo { labelIndex = 0 };
+			page.equips.Add(new EquipInfo { itemId = 81, itemModelId = 4 });
+			msg.labelsInfo.Add(page);
+			msg.labelsInfo.Add(new SoulEquipLabelInfo { labelIndex = 1 });
+			Deliver(msg);
+
+			// As the main UI's soul equipment button opens it (MainUIBtns.F_ShowSoulEquip).
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinSoulEquip, false, w => (w as WinSoulEquip).F_ShowIndexTab((int)EM_SoulEquipTap.SoulEquipType));
+			Frames(12);
+			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSoulEquip);
+			Assert.NotNull(win);
+			try
+			{
+				PanelSoulEquip panel = win.GetComponentInChildren<PanelSoulEquip>(true);
+				// The tab opens once the window's open effect has played.
+				DateTime end = DateTime.Now.AddSeconds(3);
+				while (!(panel.V_Isloaded && panel.gameObject.activeInHierarchy) && DateTime.Now < end)
+				{
+					Frames(1);
+					System.Threading.Thread.Sleep(10);
+				}
+				Frames(3);
+				Assert.Equal("Guard Helm", Text(panel, "soulEquipItemList/4/m_NameLabel"));
+				Assert.StartsWith("Stage 四", Text(panel, "m_txt_detailTitle"));
+				SoulEquipAtributeShow[] rows = panel.transform.Find("m_parent").GetComponentsInChildren<SoulEquipAtributeShow>();
+				Assert.Equal(7, rows.Length);
+				Assert.Equal(22, rows[0].V_CurSoulEquip.q_id);
+				Assert.Equal("[999999]Stage 四 [-]", rows[0].transform.Find("m_txt_attributeStage").GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinSoulEquip);
+				Frames(2);
+			}
+		}
+
+		// The wardrobe opened on the armor outfits lists the shipped q_fashion_attribute rows the
+		// player's job can wear, by their items' names, the higher quality first.
+		[Fact]
+		public void WardrobeListsTheShippedArmorOutfits()
+		{
+			LoadTables(Shipped("q_item"), Shipped("q_fashion_attribute"), Shipped("q_systemsetting"), Shipped("q_system_screen"));
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			UtilItem.InitUtilItemData();
+			DBMgr.GetInstance().V_FashionAttributeDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_FashionAttributeDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			EnterAs(9802);
+
+			FashionMgr.GetInstance().Model.StorageType = EM_EquWearType.Armor;
+			UIManager.GetInstance().F_ShowWin(EM_WinType.FashionStorage);
+			Frames(12);
+			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.FashionStorage);
+			Assert.NotNull(win);
+			try
+			{
+				Assert.Equal("Azure Robe", Text(win, "m_scrollList/m_Grid/00000/m_ItemObj(Clone)/_labelName"));
+				Assert.Equal("Crimson Robe", Text(win, "m_scrollList/m_Grid/00001/m_ItemObj(Clone)/_labelName"));
+				Assert.False(win.transform.Find("m_cannotSearch").gameObject.activeSelf);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.FashionStorage);
+				Frames(2);
+			}
+		}
+	}
+}
