@@ -37,13 +37,6 @@ namespace Game.Tests
 			return pId + "\tBuff" + pId + "\t\t\t\t0\t\t\t0\t1\t0\t0\t0\t0\t\t0\t0\t\t0\t" + pEffect + "\t0\t4\t" + pEffect + "\t0\t0\t0\t\t0\t0\t";
 		}
 
-		/// <summary>A table as Assets/Config ships it.</summary>
-		private static string[] Shipped(string pName)
-		{
-			List<string> table = new List<string> { pName };
-			table.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", pName + ".txt")));
-			return table.ToArray();
-		}
 
 		/// <summary>
 		/// Map 100001 (its plot pPlot), the shipped wolf 3001 and skills (Slash 1001: reach 1 cell,
@@ -52,12 +45,12 @@ namespace Game.Tests
 		/// </summary>
 		private static void Tables(int pPlot = 0)
 		{
-			string[] daily = Shipped("q_task_daily");
+			string[] daily = Support.Shipped("q_task_daily");
 			Support.LoadTables(
 				new[] { "q_map", MAP_HEADER, MAP + "\t0\t1600\t1\tPlains\t1\t" + pPlot + "\t\t1\t1600\t0\tmap_plains\t0\t" },
-				Shipped("q_monster"),
-				Shipped("q_skill_model"),
-				Shipped("q_npc"),
+				Support.Shipped("q_monster"),
+				Support.Shipped("q_skill_model"),
+				Support.Shipped("q_npc"),
 				new[] { "q_buff", BUFF_HEADER, Buff(2001, "buff_poison"), Buff(2002, "buff_rage") },
 				new[] { "q_task_daily", daily[1], "50001\t1\t\t2\t1\t99\t\t3001\t\t" + MAP + "\t3\t2\t10\t\tHunt the wolves\t\t\t\t\t" },
 				new[] { "q_director", "q_id:int\tq_director:int\tq_mapid:int\tq_implement_num:int\tq_director_type:int\tq_director_trigger:str\tq_cartoon_camera:str\tq_fight_camera:str\tq_fight_position:str\tq_fight_number:int\tq_fight_endkey:str\tq_task_complete:int\tq_end_director:int\tq_start_black:int\tq_end_black:int\tq_skill_type:str\tq_ring_function:int\tq_ring_start:int\tq_half_dead:int\tq_transfer_mapid:int\tq_pause:int\tq_settlement:str\tq_object_information:str\tq_global:int\tq_waiting:int",
@@ -353,7 +346,7 @@ namespace Game.Tests
 		public void AReminderRowsToggleSendsItsNewState()
 		{
 			UserView user = EnterMap(2, 2);
-			Support.LoadTables(Shipped("q_systemsetting"), Shipped("q_vip"));
+			Support.LoadTables(Support.Shipped("q_systemsetting"), Support.Shipped("q_vip"));
 			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();

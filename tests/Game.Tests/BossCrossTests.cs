@@ -151,7 +151,7 @@ namespace Game.Tests
 				Assert.NotNull(tip);
 				// A frame after it is made, its Start hooks its buttons.
 				UnityEngine.EngineLoop.RunFrame();
-				Assert.Equal("script_MainUIShortCutTips_desc0", tip.transform.Find("m_LblTitle").GetComponent<UILabel>().text);
+				Assert.Equal("Boss Home", tip.transform.Find("m_LblTitle").GetComponent<UILabel>().text);
 
 				ReqEnterBossHomeMessage req = Sent<ReqEnterBossHomeMessage>(101217, () => UICamera.Notify(tip.transform.Find("m_BtnBossHome").gameObject, "OnClick", null));
 				Assert.Equal(1, req.mapId);

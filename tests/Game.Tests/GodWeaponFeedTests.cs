@@ -18,12 +18,6 @@ namespace Game.Tests
 	{
 		private const string PANEL = "m_TabBtnList/m_AllTabBtn/Diamond/TabPanelObj/";
 
-		private static string[] Shipped(string table)
-		{
-			List<string> lines = new List<string> { table };
-			lines.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", table + ".txt")));
-			return lines.ToArray();
-		}
 
 		private static void Click(Component win, string path)
 		{

@@ -61,13 +61,6 @@ namespace Game.Tests
 			Frames(2);
 		}
 
-		/// <summary>A table as shipped in Assets/Config (its name, header and rows).</summary>
-		private static string[] Shipped(string table)
-		{
-			List<string> lines = new List<string> { table };
-			lines.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", table + ".txt")));
-			return lines.ToArray();
-		}
 
 		// 1. The eudemon window, open before the eudemon's level and exp arrive, shows them when
 		// they come (600026, 600030).

@@ -219,9 +219,9 @@ namespace Game.Tests
 			WinHorseSkill win = OpenSkillBook(9411);
 			Assert.Equal("Gallop", Text(win, DETAIL + "m_nameLabel"));
 			Assert.Equal("1/3", Text(win, DETAIL + "m_LearnContent/m_lvLabel"));
-			Assert.Equal("Speed +8%", Text(win, DETAIL + "m_LearnContent/m_Desc2Label"));
+			Assert.Equal("Speed +8%", Text(win, DETAIL + "m_LearnContent/m_NextLv/m_Desc2Label"));
 
-			ReqHorseSkillStudyMessage sent = Sent<ReqHorseSkillStudyMessage>(126114, () => Click(win, "m_learnBtnListener"));
+			ReqHorseSkillStudyMessage sent = Sent<ReqHorseSkillStudyMessage>(126114, () => Click(win, "m_ButtomObj/m_learnBtnListener"));
 			Assert.Equal(1, sent.skillModelId);
 
 			Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 1, level = 2 } });

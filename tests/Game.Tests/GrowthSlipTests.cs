@@ -17,12 +17,6 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class GrowthSlipTests
 	{
-		private static string[] Shipped(string table)
-		{
-			List<string> lines = new List<string> { table };
-			lines.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", table + ".txt")));
-			return lines.ToArray();
-		}
 
 		private static T Open<T>(EM_WinType type) where T : BaseWindow
 		{

@@ -44,13 +44,6 @@ namespace Game.Tests
 			return win;
 		}
 
-		/// <summary>A shipped table as LoadTables takes it: its name, then its lines.</summary>
-		private static string[] Shipped(string pTable)
-		{
-			List<string> lines = new List<string> { pTable };
-			lines.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", pTable + ".txt")));
-			return lines.ToArray();
-		}
 
 		/// <summary>Runs frames (and the timers GameEnter ticks) for up to two seconds, until pDone.</summary>
 		private static void Until(Func<bool> pDone)

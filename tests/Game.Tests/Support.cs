@@ -74,6 +74,14 @@ namespace Game.Tests
 			return winList;
 		}
 
+		/// <summary>A shipped text table of Assets/Config, named for LoadTables.</summary>
+		internal static string[] Shipped(string pTable)
+		{
+			List<string> lines = new List<string> { pTable };
+			lines.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", pTable + ".txt")));
+			return lines.ToArray();
+		}
+
 		/// <summary>
 		/// Packs small config tables (name, header line, rows) and loads them through CfgManager as
 		/// the start-up does; the caller then initialises the holders it needs.
