@@ -56,7 +56,7 @@ namespace Game.Tests
 
 		// 1. At VIP 0 (no free reminders, q_call 0) with the reminders run out, the settings window reads
 		// "Expired" and a reminder row's toggle opens WinVipPrivate, whose button closes the settings and
-		// opens the charge window.
+		// opens the charge window on its VIP tab.
 		[Fact]
 		public void ReminderRowAtVip0WithTheRemindersRunOutOpensTheVipOffer()
 		{
@@ -84,7 +84,14 @@ namespace Game.Tests
 				WinVipPrivate offer = WaitWin<WinVipPrivate>(EM_WinType.WinVipPrivate);
 
 				Click(offer, "m_BuyVipBtn");
-				WaitWin<WinChargeActivity>(EM_WinType.WinChargeActivity);
+				WinChargeActivity charge = WaitWin<WinChargeActivity>(EM_WinType.WinChargeActivity);
+				for (System.DateTime end = System.DateTime.Now.AddSeconds(2); !charge.V_IsEffectFinish && System.DateTime.Now < end; Thread.Sleep(10))
+				{
+					Frames(1);
+					TimerHeap.Tick();
+				}
+				Frames(2);
+				Assert.True(charge.transform.Find("m_TabBtnList/m_AllTabBtn/Vip/TabPanelObj").gameObject.activeSelf);
 				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSystemSet));
 				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinVipPrivate));
 			}
