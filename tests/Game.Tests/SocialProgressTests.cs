@@ -224,8 +224,8 @@ namespace Game.Tests
 			return new RelationInfo { type = (byte)pType, playerId = pId, playerName = pName, level = 30, onlineStatus = 1, serverName = "s1" };
 		}
 
-		// The relation page of the mail window: each list reads its own relation type, so the
-		// friend and enemy counts match their rows.
+		// The relation page of the mail window (its tab 11, which GuildOperateView.F_Talk opens): each
+		// list reads its own relation type, so the friend and enemy counts match their rows.
 		[Fact]
 		public void EachRelationListCountsItsOwnRows()
 		{
@@ -235,11 +235,13 @@ namespace Game.Tests
 			data.enermy.Add(Relation(2, 10009, "s1.Brute"));
 			data.enermy.Add(Relation(2, 10010, "s1.Crow"));
 			Deliver(data);
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMail, true, null);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMail, true, view => view.F_ShowIndexTab(11));
 			try
 			{
 				BaseWindow win = Opened(EM_WinType.WinMail);
-				PanelRelation page = win.GetComponentInChildren<PanelRelation>(true);
+				Until(() => win.V_IsEffectFinish);
+				Frames(2);
+				PanelRelation page = win.GetComponentInChildren<PanelRelation>();
 				Assert.Equal("1/1", Label(page, "m_FriendList/m_ShowNum_Open"));
 				Assert.Equal("2/2", Label(page, "m_EnermyList/m_ShowNum_Open"));
 				Assert.Equal("0/0", Label(page, "m_Blacklist/m_ShowNum_Open"));
@@ -251,7 +253,8 @@ namespace Game.Tests
 			}
 		}
 
-		// A read mail's detail (124102) shows the items it carries below its text.
+		// A read mail's detail (124102) shows the items it carries below its text, on the mail page
+		// (tab 13, which MailBtn opens).
 		[Fact]
 		public void AReadMailShowsItsAttachmentItems()
 		{
@@ -261,11 +264,13 @@ namespace Game.Tests
 			ResMailQueryListToClientMessage list = new ResMailQueryListToClientMessage();
 			list.mailSummaryList.Add(new MailSummaryInfo { mailid = 902, szSenderName = "System", szTitle = "Gift", btAccessory = 1 });
 			Deliver(list);
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMail, true, null);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMail, true, view => view.F_ShowIndexTab(13));
 			try
 			{
 				BaseWindow win = Opened(EM_WinType.WinMail);
-				PanelMail page = win.GetComponentInChildren<PanelMail>(true);
+				Until(() => win.V_IsEffectFinish);
+				Frames(2);
+				PanelMail page = win.GetComponentInChildren<PanelMail>();
 				page.F_SelectMail(902);
 				ResMailQueryDetailToClientMessage read = new ResMailQueryDetailToClientMessage();
 				read.mailDetail = new MailDetailInfo { mailid = 902, szSenderName = "System", szTitle = "Gift", szNotice = "For you" };

@@ -14,6 +14,7 @@ using MU.Relation;
 using MU.Scence.Battle;
 using MU.Skill;
 using MU.UI.activity;
+using MU.UI.Mail;
 using MU.UI.Puppet;
 using MU.UI.Relation;
 using MU.UI.Skillbook;
@@ -212,18 +213,27 @@ namespace Game.Tests
 			}
 		}
 
-		// 7. The mail window's add page: an empty name is refused (169030); a typed name is searched (739011), and
-		// the found player's add button asks to add them as a friend (739002, relation type 1).
+		// 7. The mail window's add page, its tab 12: the window opened on its inbox (as the main UI opens it) shows
+		// the mail page only, and the add page asks for recommended friends (739009) once its tab is touched; there
+		// an empty name is refused (169030); a typed name is searched (739011), and the found player's add button
+		// asks to add them as a friend (739002, relation type 1).
 		[Fact]
 		public void AFriendTypedByNameIsFoundAndAddedAndAnEmptyNameIsRefused()
 		{
 			LoadShipped("q_systemmessage");
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(10001);
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMail, false, view => view.F_ShowIndexTab((int)EM_MailTab.InBox));
+			BaseWindow mail = null;
 			try
 			{
-				BaseWindow mail = Opened(EM_WinType.WinMail);
+				Assert.DoesNotContain(739009, SentIds(() =>
+				{
+					UIManager.GetInstance().F_ShowWin(EM_WinType.WinMail, false, view => view.F_ShowIndexTab((int)EM_MailTab.InBox));
+					mail = Opened(EM_WinType.WinMail);
+				}));
+				Assert.NotNull(mail.GetComponentInChildren<PanelMail>());
+				Assert.Null(mail.GetComponentInChildren<PanelRelationAdd>());
+				Assert.Contains(739009, SentIds(() => Touch(mail, "m_TabBtnList/m_AllTabBtn/Add/TabBtn")));
 				PanelRelationAdd page = mail.GetComponentInChildren<PanelRelationAdd>();
 				Assert.NotNull(page);
 				Touch(mail, ADD + "BtnAdd");
