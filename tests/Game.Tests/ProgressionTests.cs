@@ -505,7 +505,8 @@ namespace Game.Tests
 			long gold = user.F_GetProperty(EM_Property.GOLD);
 			int firstCharge = ActivityMgr.GetInstance().V_Model.V_FirstChargeState;
 			BaseWindow opened = null;
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinChargeActivity, false, w => opened = w, false);
+			// Asked for its charge tab, as the pay alert does (else it opens on the tab it showed last).
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinChargeActivity, false, w => { opened = w; ((MU.UI.activity.WinChargeActivity)w).F_SetTabIndex((int)EM_ChargeActivity.eCharge); }, false);
 			// The window opens on its charge tab once its slide-in (0.66 s, real time) has finished.
 			Transform pack = null;
 			for (int i = 0; i < 100 && pack == null; i++)
