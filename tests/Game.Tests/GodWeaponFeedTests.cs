@@ -1,7 +1,5 @@
 // The ring window's god-weapon tab (PanelDiamond) fed and released through its placeholder: the material slots are
 // an array of plain entries (UIMaterialItem) that the placeholder fills from the prefab's lines.
-using System.Collections.Generic;
-using System.IO;
 using Core.Panel;
 using MU.Data.Net;
 using MU.Define;

@@ -36,24 +36,6 @@ namespace Game.Tests
 
 		private const string GLOBAL_HEADER = "q_id:int\tq_int_value:int\tq_string_value:str";
 
-		private static T Open<T>(EM_WinType type) where T : BaseWindow
-		{
-			UIManager.GetInstance().F_CloseWin(type);
-			Frames(2);
-			UIManager.GetInstance().F_ShowWin(type);
-			for (int i = 0; i < 60; i++)
-			{
-				T win = UIManager.GetInstance().F_GetWindowByType(type) as T;
-				if (win != null)
-				{
-					Frames(4);
-					return win;
-				}
-				Frames(1);
-			}
-			Assert.Fail("window " + type + " did not open");
-			return null;
-		}
 
 		private static void Close(EM_WinType type)
 		{

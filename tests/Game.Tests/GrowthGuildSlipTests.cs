@@ -1,7 +1,6 @@
 // Issue 31, parts 5-7: the dragon window at its top stage, the shield dust's decompose and the member's red packet,
 // through their placeholders (Assets/prefabs.txt) and the shipped tables.
 using System.Collections.Generic;
-using System.IO;
 using Core.Panel;
 using MU.Data.Net;
 using MU.Define;
@@ -26,41 +25,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>Loads the shipped text tables (Assets/Config) through CfgManager.</summary>
-		private static void Shipped(params string[] names)
+		private static void LoadShippedTables(params string[] names)
 		{
-			List<string[]> tables = new List<string[]>();
-			foreach (string name in names)
-			{
-				List<string> lines = new List<string> { name };
-				lines.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", name + ".txt")));
-				tables.Add(lines.ToArray());
-			}
-			LoadTables(tables.ToArray());
+			LoadShipped(names);
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 		}
 
-		private static BaseWindow Open(EM_WinType type)
-		{
-			UIManager.GetInstance().F_CloseWin(type);
-			Frames(2);
-			UIManager.GetInstance().F_ShowWin(type);
-			for (int i = 0; i < 60 && UIManager.GetInstance().F_GetWindowByType(type) == null; i++)
-			{
-				Frames(1);
-			}
-			Frames(4);
-			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(type);
-			Assert.NotNull(win);
-			return win;
-		}
-
-		private static void Close(EM_WinType type)
-		{
-			UIManager.GetInstance().F_CloseWin(type);
-			Frames(2);
-		}
 
 		/// <summary>Whether a label under the UI root (a system tip line) shows the text.</summary>
 		private static bool Shown(string text)
@@ -92,7 +64,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheDragonAtItsTopStageShowsOnlyItsMaxRows()
 		{
-			Shipped("q_global", "q_item", "q_dragon_grade", "q_dragon_skill");
+			LoadShippedTables("q_global", "q_item", "q_dragon_grade", "q_dragon_skill");
 			DBMgr.GetInstance().V_EragonGradeDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_EragonSkillDB.F_InitConfigInfo();
 			EnterAs(9431);
@@ -102,7 +74,7 @@ namespace Game.Tests
 			azure.skillId.AddRange(new[] { 9001, 9002 });
 			info.list.Add(azure);
 			Deliver(info);
-			BaseWindow win = Open(EM_WinType.WinDragon);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinDragon);
 			PanelDragonView panel = null;
 			// The panel and its scene (a placeholder here) load asynchronously; the panel fills once both are in.
 			for (int i = 0; i < 400 && (panel == null || Text(panel, "m_DragonExp") == string.Empty); i++)
@@ -139,12 +111,12 @@ namespace Game.Tests
 		[Fact]
 		public void ShieldDustIsBrokenDownAndWithNoneLeftTheButtonShowsItsRefusal()
 		{
-			Shipped("q_global", "q_item", "q_systemmessage");
+			LoadShippedTables("q_global", "q_item", "q_systemmessage");
 			EnterAs(9432);
 			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
 			bag.items.Add(new ItemInfo { itemId = 900008, itemModelId = 8001, gridId = 1, num = 4 });
 			Deliver(bag);
-			BaseWindow win = Open(EM_WinType.WinShieldDustDecompose);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinShieldDustDecompose);
 			try
 			{
 				Assert.Equal("200", Text(win, "m_StarExpLabel"));
@@ -152,7 +124,7 @@ namespace Game.Tests
 				Assert.Equal(new List<long> { 900008 }, sent.ids);
 
 				Deliver(new ResItemRemoveMessage { itemId = 900008 });
-				win = Open(EM_WinType.WinShieldDustDecompose);
+				win = Open<BaseWindow>(EM_WinType.WinShieldDustDecompose);
 				Assert.Equal("0", Text(win, "m_StarExpLabel"));
 				BaseWindow again = win;
 				Assert.DoesNotContain(SentAll(() => Click(again, "m_DecomposeBtn")), m => m.Key == 744007);
@@ -170,7 +142,7 @@ namespace Game.Tests
 		/// </summary>
 		private static BaseWindow OpenPacket(long playerId, int credit)
 		{
-			Shipped("q_global", "q_item", "q_systemmessage", "q_red_packet");
+			LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_red_packet");
 			DBMgr.GetInstance().V_GuildConfigDB.F_InitConfigInfo();
 			EnterAs(playerId);
 			ResGetMemberListMessage members = new ResGetMemberListMessage();
@@ -179,7 +151,7 @@ namespace Game.Tests
 			Deliver(members);
 			Deliver(new ResGoldChangeMessage { gold = 500 });
 			Deliver(new ResRadPacketExtraInfoMessage { credit = credit });
-			return Open(EM_WinType.WinGuildPlayerPacketSend);
+			return Open<BaseWindow>(EM_WinType.WinGuildPlayerPacketSend);
 		}
 
 		// 7. The member's red packet: the amount raised twice (3 gold, one share) is sent with its send button (730137).

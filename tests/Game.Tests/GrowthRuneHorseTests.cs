@@ -212,7 +212,8 @@ namespace Game.Tests
 		private const string DETAIL = "m_skillPanel/m_SelectInfoView/";
 
 		// 31. Horse skills: the book shows the learned skill chosen; learning sends 126114 with its
-		// group; the answer (126113) raises it to the next level, whose details the book then shows.
+		// group; the answer (126113) raises it to the next level, whose details the book then shows; at
+		// the top level the learn button hides.
 		[Fact]
 		public void LearningAMountSkillShowsItsNextLevel()
 		{
@@ -229,6 +230,15 @@ namespace Game.Tests
 			Assert.Equal(2, MU.Skill.SkillMgr.GetInstance().V_SkillModel.F_GetHorseSkillByGroupId(1).V_Lv);
 			Assert.Equal("2/3", Text(win, DETAIL + "m_LearnContent/m_lvLabel"));
 			Assert.Equal("Speed +8%", Text(win, DETAIL + "m_LearnContent/m_Desc1Label"));
+
+			// At its top level (3/3) the learn button hides with the cost area, so it can't be asked for again.
+			GameObject learn = win.transform.Find("m_ButtomObj/m_learnBtnListener").gameObject;
+			Assert.True(learn.activeInHierarchy);
+			Sent<ReqHorseSkillStudyMessage>(126114, () => Click(win, "m_ButtomObj/m_learnBtnListener"));
+			Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 1, level = 3 } });
+			Frames(2);
+			Assert.Equal("3/3", Text(win, DETAIL + "m_LearnContent/m_lvLabel"));
+			Assert.False(learn.activeInHierarchy);
 			Close(EM_WinType.WinHorseSkill);
 		}
 

@@ -1,8 +1,7 @@
 // Issue 31 (1-4): the mount's auto-feed asks before it spends gold, the talisman sets' jump opens the role window's
-// talisman page, the server's red-pack rain brings the main UI's gift tip that opens the red-pack window, and the
-// mount skill book hides its learn button at a skill's top level.
+// talisman page, and the server's red-pack rain brings the main UI's gift tip that opens the red-pack window (the
+// mount skill book's top level is checked in GrowthRuneHorseTests).
 using System.Collections.Generic;
-using System.IO;
 using Core.Panel;
 using MU.Data.Net;
 using MU.Define;
@@ -18,34 +17,8 @@ namespace Game.Tests
 	public class GrowthSlipTests
 	{
 
-		private static T Open<T>(EM_WinType type) where T : BaseWindow
-		{
-			UIManager.GetInstance().F_CloseWin(type);
-			Frames(2);
-			UIManager.GetInstance().F_ShowWin(type);
-			return WaitFor<T>(type);
-		}
 
-		private static T WaitFor<T>(EM_WinType type) where T : BaseWindow
-		{
-			BaseWindow win = null;
-			for (int i = 0; i < 60 && win == null; i++)
-			{
-				Frames(1);
-				win = UIManager.GetInstance().F_GetWindowByType(type);
-			}
-			Frames(4);
-			return Assert.IsAssignableFrom<T>(win);
-		}
 
-		private static void Close(params EM_WinType[] types)
-		{
-			foreach (EM_WinType t in types)
-			{
-				UIManager.GetInstance().F_CloseWin(t);
-			}
-			Frames(2);
-		}
 
 		/// <summary>
 		/// The shipped mount, item and global tables; the player (100 gold) rides Swift Steed at level 3 with
@@ -152,42 +125,6 @@ namespace Game.Tests
 			Assert.False(gift.transform.Find("m_group/Pack2/m_btn").gameObject.activeSelf);
 			Assert.True(gift.transform.Find("m_group/Pack1/m_btn").gameObject.activeSelf);
 			Close(EM_WinType.WinEragonActivityGift, EM_WinType.MainUIView);
-		}
-
-		// 4. The mount skill book: learning Gallop to its top level (3/3) hides the learn button with the cost area, so
-		// the skill can't be asked for again.
-		[Fact]
-		public void MountSkillAtItsTopLevelHidesTheLearnButton()
-		{
-			LoadTables(Shipped("q_horse"), Shipped("q_horse_skill"), Shipped("q_item"), Shipped("q_global"));
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_HorseSkillConfigDB.F_InitConfigInfo();
-			Scene();
-			Deliver(new ResMyPlayerInfoMessage { personId = 7313, name = "hero", level = 12 });
-			MU.Skill.SkillMgr.GetInstance().V_SkillModel.ClearHorseSkillDataCache();
-			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = 7313, displayLayer = 1 };
-			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 5 });
-			Deliver(horse);
-			ResHorseSkillMessage skills = new ResHorseSkillMessage();
-			skills.infos.Add(new HorseSkillInfo { id = 1, level = 2 });
-			Deliver(skills);
-			BaseWindow book = Open<BaseWindow>(EM_WinType.WinHorseSkill);
-			GameObject learn = book.transform.Find("m_ButtomObj/m_learnBtnListener").gameObject;
-			Assert.True(learn.activeInHierarchy);
-
-			ReqHorseSkillStudyMessage sent = Sent<ReqHorseSkillStudyMessage>(126114, () => Click(book, "m_ButtomObj/m_learnBtnListener"));
-			Assert.Equal(1, sent.skillModelId);
-			Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 1, level = 3 } });
-			Frames(2);
-			Assert.Equal("3/3", Text(book, "m_skillPanel/m_SelectInfoView/m_LearnContent/m_lvLabel"));
-			Assert.True(book.transform.Find("m_skillPanel/m_SelectInfoView/m_LearnContent").gameObject.activeInHierarchy);
-			Assert.False(learn.activeInHierarchy);
-			Close(EM_WinType.WinHorseSkill);
-			MU.Skill.SkillMgr.GetInstance().V_SkillModel.ClearHorseSkillDataCache();
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Core.Panel;
 using MU.Common;
 using MU.Data.Net;

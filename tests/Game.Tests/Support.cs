@@ -82,6 +82,43 @@ namespace Game.Tests
 			return lines.ToArray();
 		}
 
+		/// <summary>The shipped tables of these names, packed and loaded as the start-up does.</summary>
+		internal static void LoadShipped(params string[] pNames)
+		{
+			LoadTables(Array.ConvertAll(pNames, Shipped));
+		}
+
+		/// <summary>Runs frames until the window of the type is up (at most 60), then four more for its Start.</summary>
+		internal static T WaitFor<T>(MU.Define.EM_WinType pType) where T : Core.Panel.BaseWindow
+		{
+			Core.Panel.BaseWindow win = null;
+			for (int i = 0; i < 60 && win == null; i++)
+			{
+				Frames(1);
+				win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(pType);
+			}
+			Frames(4);
+			return Assert.IsAssignableFrom<T>(win);
+		}
+
+		/// <summary>Opens the window anew (closing it first) and waits for it.</summary>
+		internal static T Open<T>(MU.Define.EM_WinType pType) where T : Core.Panel.BaseWindow
+		{
+			Core.Panel.UIManager.GetInstance().F_CloseWin(pType);
+			Frames(2);
+			Core.Panel.UIManager.GetInstance().F_ShowWin(pType);
+			return WaitFor<T>(pType);
+		}
+
+		internal static void Close(params MU.Define.EM_WinType[] pTypes)
+		{
+			foreach (MU.Define.EM_WinType t in pTypes)
+			{
+				Core.Panel.UIManager.GetInstance().F_CloseWin(t);
+			}
+			Frames(2);
+		}
+
 		/// <summary>
 		/// Packs small config tables (name, header line, rows) and loads them through CfgManager as
 		/// the start-up does; the caller then initialises the holders it needs.

@@ -15,17 +15,6 @@ namespace Game.Tests
 {
 	public class TaskBreakGuideTests
 	{
-		private static T WaitFor<T>(EM_WinType type) where T : BaseWindow
-		{
-			BaseWindow win = null;
-			for (int i = 0; i < 60 && win == null; i++)
-			{
-				Frames(1);
-				win = UIManager.GetInstance().F_GetWindowByType(type);
-			}
-			Frames(4);
-			return Assert.IsAssignableFrom<T>(win);
-		}
 
 		// The shipped daily task 50002 (Drive off the bandits) leads to the equip-make window ("1_11_0_0_Strengthen
 		// gear"): touching its tracker row shows the break effect and the row's break box with a "Strengthen gear"

@@ -1,7 +1,5 @@
 // Windows and tips that first-commit openers open (issue 30): the reminders' VIP offer WinVipPrivate, a buy's
 // result tip, the Qixi shake's reward tip and the artifact tab's jump to the challenge window.
-using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using Core.Panel;
 using Core.Timer;
@@ -21,38 +19,8 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class WindowOpenerTests
 	{
-		/// <summary>The shipped tables of those names, loaded as the start-up does.</summary>
-		private static void Shipped(params string[] pNames)
-		{
-			List<string[]> tables = new List<string[]>();
-			foreach (string name in pNames)
-			{
-				List<string> table = new List<string> { name };
-				table.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", name + ".txt")));
-				tables.Add(table.ToArray());
-			}
-			LoadTables(tables.ToArray());
-		}
 
-		/// <summary>Runs frames until the window of the type is up (at most 60).</summary>
-		private static T WaitWin<T>(EM_WinType pType) where T : BaseWindow
-		{
-			for (int i = 0; i < 60 && UIManager.GetInstance().F_GetWindowByType(pType) == null; i++)
-			{
-				Frames(1);
-			}
-			Frames(2);
-			return Assert.IsAssignableFrom<T>(UIManager.GetInstance().F_GetWindowByType(pType));
-		}
 
-		private static void Close(params EM_WinType[] pTypes)
-		{
-			foreach (EM_WinType t in pTypes)
-			{
-				UIManager.GetInstance().F_CloseWin(t);
-			}
-			Frames(2);
-		}
 
 		// 1. At VIP 0 (no free reminders, q_call 0) with the reminders run out, the settings window reads
 		// "Expired" and a reminder row's toggle opens WinVipPrivate, whose button closes the settings and
@@ -60,7 +28,7 @@ namespace Game.Tests
 		[Fact]
 		public void ReminderRowAtVip0WithTheRemindersRunOutOpensTheVipOffer()
 		{
-			Shipped("q_systemsetting", "q_vip", "q_global", "q_item");
+			LoadShipped("q_systemsetting", "q_vip", "q_global", "q_item");
 			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
@@ -75,16 +43,16 @@ namespace Game.Tests
 			try
 			{
 				UIManager.GetInstance().F_ShowWin(EM_WinType.WinSystemSet);
-				BaseWindow settings = WaitWin<BaseWindow>(EM_WinType.WinSystemSet);
+				BaseWindow settings = WaitFor<BaseWindow>(EM_WinType.WinSystemSet);
 				Assert.Equal("Expired", Text(settings, "PanelPrivateUI/m_TimeLabel"));
 				Close(EM_WinType.WinVipPrivate);
 
 				Transform row = settings.transform.Find("PanelPrivateUI/m_Grid").GetChild(0);
 				UICamera.Notify(row.Find("m_UIToggle").gameObject, "OnClick", null);
-				WinVipPrivate offer = WaitWin<WinVipPrivate>(EM_WinType.WinVipPrivate);
+				WinVipPrivate offer = WaitFor<WinVipPrivate>(EM_WinType.WinVipPrivate);
 
 				Click(offer, "m_BuyVipBtn");
-				WinChargeActivity charge = WaitWin<WinChargeActivity>(EM_WinType.WinChargeActivity);
+				WinChargeActivity charge = WaitFor<WinChargeActivity>(EM_WinType.WinChargeActivity);
 				for (System.DateTime end = System.DateTime.Now.AddSeconds(2); !charge.V_IsEffectFinish && System.DateTime.Now < end; Thread.Sleep(10))
 				{
 					Frames(1);
@@ -107,7 +75,7 @@ namespace Game.Tests
 		[Fact]
 		public void BuyResultShowsTheItemAndTheCountInItsTip()
 		{
-			Shipped("q_item");
+			LoadShipped("q_item");
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			Scene();
 			try
@@ -129,7 +97,7 @@ namespace Game.Tests
 		[Fact]
 		public void QixiShakeShowsItsRewardInTheRewardTip()
 		{
-			Shipped("q_global", "q_systemmessage", "q_item", "q_tree_awards");
+			LoadShipped("q_global", "q_systemmessage", "q_item", "q_tree_awards");
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
@@ -138,7 +106,7 @@ namespace Game.Tests
 			GrowthActivityJobTests.EnterAs(9802);
 			Deliver(new ResQixiShakingPanelMessage { shakeCloseTime = BattleMgr.V_ServerTime + 3600, leftTimes = 3, maxTimes = 5, worldRange = "1" });
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinQixiActivity);
-			WinQixiActivity win = WaitWin<WinQixiActivity>(EM_WinType.WinQixiActivity);
+			WinQixiActivity win = WaitFor<WinQixiActivity>(EM_WinType.WinQixiActivity);
 			try
 			{
 				for (int i = 0; i < 100 && win.GetComponentInChildren<PanelShakeTree>() == null; i++)
@@ -172,21 +140,21 @@ namespace Game.Tests
 		[Fact]
 		public void ArtifactTabsDungeonButtonOpensTheChallengeWindowOnItsPage()
 		{
-			Shipped("q_item", "q_fetish", "q_fetish_strength", "q_dungeon_base");
+			LoadShipped("q_item", "q_fetish", "q_fetish_strength", "q_dungeon_base");
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_NewArtifactDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_NewArtifactDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9803);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinArtifact);
-			BaseWindow artifact = WaitWin<BaseWindow>(EM_WinType.WinArtifact);
+			BaseWindow artifact = WaitFor<BaseWindow>(EM_WinType.WinArtifact);
 			try
 			{
 				Sent<ReqEndlessChallengePanelMessage>(701000, () =>
 				{
 					Click(artifact, "PanelArtifact/m_GoToDugenBtn");
 					// Opened full screen, the window slides in 500 ms later; its page opens once the slide has run.
-					WinChallenge opened = WaitWin<WinChallenge>(EM_WinType.WinChallenge);
+					WinChallenge opened = WaitFor<WinChallenge>(EM_WinType.WinChallenge);
 					TimerHeap.F_AddTime(600);
 					TimerHeap.Tick();
 					for (int i = 0; i < 200 && opened.GetComponentInChildren<PanelChallenge>() == null; i++)
@@ -196,7 +164,7 @@ namespace Game.Tests
 					}
 					Frames(2);
 				});
-				WinChallenge win = WaitWin<WinChallenge>(EM_WinType.WinChallenge);
+				WinChallenge win = WaitFor<WinChallenge>(EM_WinType.WinChallenge);
 				Deliver(new ResEndlessChallengePanelMessage { maxId = 30001, firstPassedS = true });
 				Frames(1);
 				PanelChallenge page = win.GetComponentInChildren<PanelChallenge>();

@@ -3,7 +3,6 @@
 // the daily hub's puppet page.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using Core.Panel;
 using Core.Timer;
@@ -30,16 +29,6 @@ namespace Game.Tests
 		private const string TALENT = "m_TabBtnList/m_AllTabBtn/Talent/";
 		private const string ADD = "m_TabBtnList/m_AllTabBtn/Add/TabPanelObj/";
 
-		/// <summary>The shipped tables of these names, packed and loaded as the start-up does.</summary>
-		private static void LoadShipped(params string[] pTables)
-		{
-			LoadTables(Array.ConvertAll(pTables, t =>
-			{
-				List<string> lines = new List<string> { t };
-				lines.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", t + ".txt")));
-				return lines.ToArray();
-			}));
-		}
 
 		/// <summary>Runs frames (and the timers GameEnter ticks) for up to two seconds, until pDone.</summary>
 		private static void Until(Func<bool> pDone)
