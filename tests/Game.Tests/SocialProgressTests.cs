@@ -44,24 +44,6 @@ namespace Game.Tests
 		}
 
 
-		/// <summary>Runs frames (and the timers GameEnter ticks) for up to two seconds, until pDone.</summary>
-		private static void Until(Func<bool> pDone)
-		{
-			DateTime end = DateTime.Now.AddSeconds(2);
-			while (!pDone() && DateTime.Now < end)
-			{
-				Frames(1);
-				TimerHeap.Tick();
-				Thread.Sleep(10);
-			}
-		}
-
-		/// <summary>The shipped tables of these names, packed and loaded as the start-up does.</summary>
-		private static void LoadShipped(params string[] pTables)
-		{
-			Support.LoadTables(Array.ConvertAll(pTables, Shipped));
-		}
-
 		private static string Label(Component pRoot, string pPath)
 		{
 			Transform t = pRoot.transform.Find(pPath);

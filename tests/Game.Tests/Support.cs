@@ -88,6 +88,18 @@ namespace Game.Tests
 			LoadTables(Array.ConvertAll(pNames, Shipped));
 		}
 
+		/// <summary>Runs frames (and the timers GameEnter ticks) for up to two seconds, until pDone.</summary>
+		internal static void Until(Func<bool> pDone)
+		{
+			DateTime end = DateTime.Now.AddSeconds(2);
+			while (!pDone() && DateTime.Now < end)
+			{
+				Frames(1);
+				Core.Timer.TimerHeap.Tick();
+				Thread.Sleep(10);
+			}
+		}
+
 		/// <summary>Runs frames until the window of the type is up (at most 60), then four more for its Start.</summary>
 		internal static T WaitFor<T>(MU.Define.EM_WinType pType) where T : Core.Panel.BaseWindow
 		{

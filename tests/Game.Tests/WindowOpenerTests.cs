@@ -53,11 +53,7 @@ namespace Game.Tests
 
 				Click(offer, "m_BuyVipBtn");
 				WinChargeActivity charge = WaitFor<WinChargeActivity>(EM_WinType.WinChargeActivity);
-				for (System.DateTime end = System.DateTime.Now.AddSeconds(2); !charge.V_IsEffectFinish && System.DateTime.Now < end; Thread.Sleep(10))
-				{
-					Frames(1);
-					TimerHeap.Tick();
-				}
+				Until(() => charge.V_IsEffectFinish);
 				Frames(2);
 				Assert.True(charge.transform.Find("m_TabBtnList/m_AllTabBtn/Vip/TabPanelObj").gameObject.activeSelf);
 				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSystemSet));

@@ -3,9 +3,7 @@
 // the daily hub's puppet page.
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using Core.Panel;
-using Core.Timer;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
@@ -29,18 +27,6 @@ namespace Game.Tests
 		private const string TALENT = "m_TabBtnList/m_AllTabBtn/Talent/";
 		private const string ADD = "m_TabBtnList/m_AllTabBtn/Add/TabPanelObj/";
 
-
-		/// <summary>Runs frames (and the timers GameEnter ticks) for up to two seconds, until pDone.</summary>
-		private static void Until(Func<bool> pDone)
-		{
-			DateTime end = DateTime.Now.AddSeconds(2);
-			while (!pDone() && DateTime.Now < end)
-			{
-				Frames(1);
-				TimerHeap.Tick();
-				Thread.Sleep(10);
-			}
-		}
 
 		/// <summary>Runs frames until the window is open (its prefab loads over a few frames) and has played its opening.</summary>
 		private static BaseWindow Opened(EM_WinType pType)
