@@ -215,6 +215,32 @@ namespace Game.Tests
 			Assert.Equal(new[] { 2 }, page.V_EuipDict.Keys);
 		}
 
+		// Issue 36. Soul equip: a piece's stars are its attributes' stars (the server's params); the
+		// page totals its pieces' stars, the count q_soul_equip's q_star_num is reached by.
+		[Fact]
+		public void SoulEquipPageTotalsThePiecesAttributeStars()
+		{
+			LoadTables(new[] { "q_item", ITEM_HEADER,
+				ItemRow(30001, "Soul Helm", ("q_kind", 1), ("q_equip_steplv", 5)),
+				ItemRow(30002, "Soul Armour", ("q_kind", 2), ("q_equip_steplv", 5)) });
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			EquipInfo helm = new EquipInfo { itemId = 71, itemModelId = 30001 };
+			helm.itemAttributes.Add(new EquipAttribute { attributeType = 1, param = 3 });
+			helm.itemAttributes.Add(new EquipAttribute { attributeType = 2, param = 4 });
+			EquipInfo armour = new EquipInfo { itemId = 72, itemModelId = 30002 };
+			armour.itemAttributes.Add(new EquipAttribute { attributeType = 3, param = 5 });
+			SoulEquipLabelInfo label = new SoulEquipLabelInfo { labelIndex = 0 };
+			label.equips.Add(helm);
+			label.equips.Add(armour);
+			ResGetSoulEquipDataMessage msg = new ResGetSoulEquipDataMessage();
+			msg.labelsInfo.Add(label);
+			Deliver(msg);
+
+			MU.UI.Soul.SoulEquipInfo page = SoulEquipMgr.GetInstance().V_Model.V_AddAttribute[0];
+			Assert.Equal(7, page.V_EuipDict[1].V_TotalStar);
+			Assert.Equal(12, page.V_TotalStar);
+		}
+
 		// 35. Talisman: the talisman state fills the model; a pack talisman fitting an open empty slot is offered.
 		[Fact]
 		public void TalismanInfoFillsSlotsAndOffersAFittingTalisman()

@@ -1436,8 +1436,8 @@ namespace MU.Property
                     return m_TotalStar;
                 }
                 int num = 0;
-
-
+                foreach (int star in V_StarAttributePara.Values)
+                    num += star;
                 return num;
             }
         }
