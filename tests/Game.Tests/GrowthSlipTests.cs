@@ -97,7 +97,7 @@ namespace Game.Tests
 		}
 
 		// 3. The server's red-pack rain (138202) queues the main UI's gift tip; the tip opens WinEragonActivityGift,
-		// which shows the opened envelope's items and the claim button of the others.
+		// which shows the opened envelope's diamonds (as item 700071) ahead of its items, and the claim button of the others.
 		[Fact]
 		public void RedPackRainBringsTheGiftTipThatOpensTheEnvelopes()
 		{
@@ -110,7 +110,7 @@ namespace Game.Tests
 			Assert.False(tip.activeSelf);
 
 			ResRedpackActivityPanelMessage rain = new ResRedpackActivityPanelMessage { activityId = 6669, drop = true };
-			Redpack opened = new Redpack { index = 1 };
+			Redpack opened = new Redpack { index = 1, diamond = 30 };
 			opened.items.Add(new ItemInfo { itemId = 910001, itemModelId = 1, num = 2 });
 			rain.redpacks.Add(opened);
 			Deliver(rain);
@@ -120,8 +120,10 @@ namespace Game.Tests
 			UICamera.Notify(tip, "OnClick", null);
 			BaseWindow gift = WaitFor<BaseWindow>(EM_WinType.WinEragonActivityGift);
 			Assert.False(tip.activeSelf);
-			Assert.Equal("Apple", Text(gift, "m_group/Pack2/m_group/Icon/m_NameLabel"));
-			Assert.Equal("2", Text(gift, "m_group/Pack2/m_group/Icon/m_NumLabel"));
+			Assert.Equal("Diamonds", Text(gift, "m_group/Pack2/m_group/Icon/m_NameLabel"));
+			Assert.Equal("30", Text(gift, "m_group/Pack2/m_group/Icon/m_NumLabel"));
+			Assert.Equal("Apple", Text(gift, "m_group/Pack2/m_group/1/m_NameLabel"));
+			Assert.Equal("2", Text(gift, "m_group/Pack2/m_group/1/m_NumLabel"));
 			Assert.False(gift.transform.Find("m_group/Pack2/m_btn").gameObject.activeSelf);
 			Assert.True(gift.transform.Find("m_group/Pack1/m_btn").gameObject.activeSelf);
 			Close(EM_WinType.WinEragonActivityGift, EM_WinType.MainUIView);

@@ -487,6 +487,35 @@ namespace Game.Tests
 			}
 		}
 
+		// First charge: the window lays out the rewards of q_activities 30001 (id_num_bind_jobs, ';'
+		// between) that fit the player's class, centred.
+		[Fact]
+		public void FirstChargeWindowListsTheRewardsOfThePlayersClassCentred()
+		{
+			Support.LoadTables(Support.Shipped("q_item"), new[] { "q_activities", "q_id:int\tq_event_id:int\tq_name:str\tq_need_level:int\tq_items:str\tq_items_show:str\tq_ways:str\tq_interserver:int\tq_open_tips:int\tq_icon:str\tq_active:int",
+				"30001\t30001\tFirst Charge\t1\t\t100009_100_1_0;3_1_1_2;2_5_0_1\t\t0\t0\t\t1" });
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			Support.Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 10001, job = 101 });
+			WinFirstCharge win = Support.Open<WinFirstCharge>(EM_WinType.WinFirstCharge);
+			try
+			{
+				List<FirstChargeItem> items = new List<FirstChargeItem>(win.GetComponentsInChildren<FirstChargeItem>());
+				items.RemoveAll(i => i.name == "m_chargeItem");
+				Assert.Equal(2, items.Count);
+				Assert.Equal("Bound Diamonds", Support.Text(items[0], "m_NameLabel"));
+				Assert.Equal("5", Support.Text(items[1], "m_NumLabel"));
+				Assert.Equal(-52f, items[0].transform.localPosition.x);
+				Assert.Equal(52f, items[1].transform.localPosition.x);
+			}
+			finally
+			{
+				Support.Close(EM_WinType.WinFirstCharge);
+			}
+		}
+
 		// Charge: the charge tab lists the shipped packs (q_first_charge); a pack's touch hands the
 		// purchase to the store SDK through PhoneHelper (SDKCharge with the order: the pack's product,
 		// the server, the pack's id and its price), and nothing is granted on the client: the gold only

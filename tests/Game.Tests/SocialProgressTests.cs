@@ -9,6 +9,7 @@ using MU.Guild;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.Battle.Model;
+using MU.Task;
 using MU.UI;
 using MU.UI.Guild;
 using MU.UI.Mail;
@@ -269,12 +270,14 @@ namespace Game.Tests
 		}
 
 		// The guild refusals have their text: the guild search with an empty name (101042, names
-		// take 2 to 12 characters by q_global 797) and a guild shop buy beyond the player's
-		// contribution (101030), which sends nothing.
+		// take 2 to 12 characters by q_global 797), a guild shop buy beyond the player's
+		// contribution (101030), which sends nothing, and the hall's task button while the guild
+		// task is not open: below its level (q_active 6111: 160) 101041, at it 101102.
 		[Fact]
 		public void TheGuildRefusalsShowTheirText()
 		{
-			LoadShipped("q_systemmessage", "q_global", "q_item");
+			LoadShipped("q_systemmessage", "q_global", "q_item", "q_active");
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
@@ -285,7 +288,8 @@ namespace Game.Tests
 			UIManager.GetInstance().F_ShowWin(EM_WinType.Guild, false, null);
 			try
 			{
-				GuildListView search = Opened(EM_WinType.Guild).GetComponentInChildren<GuildListView>(true);
+				BaseWindow win = Opened(EM_WinType.Guild);
+				GuildListView search = win.GetComponentInChildren<GuildListView>(true);
 				search.F_FindGuild();
 				Until(() => Array.Exists(Tips(), l => l.text == "A guild name needs 2 to 12 characters"));
 				Assert.Contains(Tips(), l => l.text == "A guild name needs 2 to 12 characters");
@@ -296,6 +300,16 @@ namespace Game.Tests
 				BattleMgr.GetInstance().V_ShopNetLogic.F_ReqBuyItem(new ShopItemInfo { sellId = 30501, modelId = 2, moneyType = "5", contribution = 20 }, 1);
 				Until(() => Array.Exists(Tips(), l => l.text == "Not enough guild contribution"));
 				Assert.Contains(Tips(), l => l.text == "Not enough guild contribution");
+
+				GuildHallView hall = win.GetComponentInChildren<GuildHallView>(true);
+				TaskMgr.GetInstance().v_model.F_Clear();
+				hall.F_OpenTask();
+				Until(() => Array.Exists(Tips(), l => l.text == "Your level is too low for guild tasks"));
+				Assert.Contains(Tips(), l => l.text == "Your level is too low for guild tasks");
+				Deliver(new ResPlayerLevelUpMessage { personId = 10001, currentLevel = 160 });
+				hall.F_OpenTask();
+				Until(() => Array.Exists(Tips(), l => l.text == "The guild task is not open yet"));
+				Assert.Contains(Tips(), l => l.text == "The guild task is not open yet");
 			}
 			finally
 			{

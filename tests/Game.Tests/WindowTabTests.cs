@@ -131,10 +131,11 @@ namespace Game.Tests
 			}
 		}
 
-		// 6. The skill book opens on its talent tab (13, TalentFirst is open); with a talent learned and the reset
-		// scroll of q_global 732 in the bag, the talent page's reset opens WinClearTalent.
+		// 6. The skill book opens on its talent tab (13, TalentFirst is open); with no talent learned the talent
+		// page's reset shows 188007, and with one learned and the reset scroll of q_global 732 in the bag it opens
+		// WinClearTalent.
 		[Fact]
-		public void TheSkillBookOpensOnItsTalentTabWhoseResetOpensWinClearTalent()
+		public void TheSkillBookOpensOnItsTalentTabWhoseResetNeedsATalentAndOpensWinClearTalent()
 		{
 			LoadShipped("q_global", "q_item", "q_systemmessage");
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
@@ -144,9 +145,7 @@ namespace Game.Tests
 			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
 			bag.items.Add(new ItemInfo { itemId = 900010, itemModelId = 3005, num = 1, gridId = 3 });
 			Deliver(bag);
-			ResGeniusMessage talents = new ResGeniusMessage();
-			talents.infos.Add(new GeniusInfo { modelId = 1, level = 1, maxLevel = 5 });
-			Deliver(talents);
+			Deliver(new ResGeniusMessage());
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinSkillbook);
 			try
 			{
@@ -154,6 +153,13 @@ namespace Game.Tests
 				Assert.True(book.transform.Find(TALENT + "TabPanelObj").gameObject.activeSelf);
 				Assert.False(book.transform.Find("m_TabBtnList/m_AllTabBtn/Active/TabPanelObj").gameObject.activeSelf);
 
+				Touch(book, TALENT + "TabPanelObj/m_resetBtn");
+				Assert.Contains("You have no talents to reset", Tips());
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinClearTalent));
+
+				ResGeniusMessage talents = new ResGeniusMessage();
+				talents.infos.Add(new GeniusInfo { modelId = 1, level = 1, maxLevel = 5 });
+				Deliver(talents);
 				Touch(book, TALENT + "TabPanelObj/m_resetBtn");
 				Assert.IsType<WinClearTalent>(Opened(EM_WinType.WinClearTalent));
 			}
