@@ -83,20 +83,6 @@ namespace Game.Tests
 			UICamera.Notify(c.gameObject, "OnClick", null);
 		}
 
-		/// <summary>Whether a label under the UI root (a system tip line, a window) shows the text.</summary>
-		private static bool Shown(string text)
-		{
-			for (int i = 0; i < 20; i++)
-			{
-				Frames(1);
-				foreach (UILabel l in UnityEngine.GameObject.Find("GameEnter").GetComponentsInChildren<UILabel>(true))
-				{
-					if (l.text != null && l.text.Contains(text)) return true;
-				}
-			}
-			return false;
-		}
-
 		private static void Records(params RecordBean[] beans)
 		{
 			ResLoadPlayerDungoenMessage msg = new ResLoadPlayerDungoenMessage { fristRecord = "" };

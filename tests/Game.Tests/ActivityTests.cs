@@ -155,7 +155,7 @@ namespace Game.Tests
 					Assert.Equal("Cross-1", mgr.V_Model.V_CrossServerName);
 
 					mgr.V_NetLogic.F_ReqCrossGuildWarPanelMessage();
-					Assert.NotNull(Read<ReqCrossGuildWarPanelMessage>(server.GetStream(), 117001));
+					Read<ReqCrossGuildWarPanelMessage>(server.GetStream(), 117001);    // no body: it must arrive here
 				}
 			}
 			finally

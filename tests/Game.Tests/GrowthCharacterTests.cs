@@ -290,9 +290,10 @@ namespace Game.Tests
 		}
 
 		// 8. Boss window: its star soul page, opened as EM_WinMonsterBossPage.SoulStar (its tab's
-		// data, 13), shows the server's souls (720404); lighting sends the next soul (720402).
+		// data, 13), shows the server's souls (720404); lighting sends the next soul (720402); with
+		// less soul than the next soul's 20 (q_soul q_nextlv_piece) it shows "Not enough soul" and sends nothing.
 		[Fact]
-		public void BossWindowsStarSoulPageShowsAndLightsTheNextSoul()
+		public void BossWindowsStarSoulPageShowsAndLightsTheNextSoulOrRefusesItShortOfSoul()
 		{
 			LoadTables(Shipped("q_soul"));
 			EnterAs(7259);
@@ -314,6 +315,11 @@ namespace Game.Tests
 			Assert.Equal("20", Text(win, PAGE + "TabPanelObj/m_costLabel"));
 			ReqSoulLightMessage sent = Sent<ReqSoulLightMessage>(720402, () => Click(win, PAGE + "TabPanelObj/m_uplevelBtn"));
 			Assert.Equal(3, sent.soulId);
+
+			souls.soul = 19;
+			Deliver(souls);
+			Assert.Empty(SentIds(() => Click(win, PAGE + "TabPanelObj/m_uplevelBtn")));
+			Assert.True(Shown("Not enough soul"));
 			Close(EM_WinType.WinMonsterBoss);
 		}
 	}

@@ -33,21 +33,6 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 		}
 
-
-		/// <summary>Whether a label under the UI root (a system tip line) shows the text.</summary>
-		private static bool Shown(string text)
-		{
-			for (int i = 0; i < 20; i++)
-			{
-				Frames(1);
-				foreach (UILabel l in GameObject.Find("GameEnter").GetComponentsInChildren<UILabel>(true))
-				{
-					if (l.text != null && l.text.Contains(text)) return true;
-				}
-			}
-			return false;
-		}
-
 		/// <summary>The texts of the labels shown in the dragon window's attribute rows.</summary>
 		private static List<string> ShownRows(Component panel)
 		{

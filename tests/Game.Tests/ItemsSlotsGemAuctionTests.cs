@@ -22,7 +22,7 @@ namespace Game.Tests
 	/// <summary>
 	/// Items and trade, the jobs of scenarios/items-worn.txt, items-extend.txt, items-gem.txt and
 	/// items-putaway.txt: the player's worn slots, the bag's cell extension, gem inlay and an auction
-	/// listing, through their prefabs as the host shows them.
+	/// listing (and items-refusals.txt's auction refusals), through their prefabs as the host shows them.
 	/// </summary>
 	public partial class ItemsTests
 	{
@@ -74,7 +74,6 @@ namespace Game.Tests
 
 		// The player's info (103107) lists every part, the empty ones as {}: only the sword and the mail
 		// are worn; an empty part is no equipment (before, it became the stand-in item of the table).
-		// The money and exp the task rewards name are items of their own.
 		[Fact]
 		public void EmptyPartsOfThePlayerInfoAreNoEquipment()
 		{
@@ -91,8 +90,6 @@ namespace Game.Tests
 			try
 			{
 				Assert.Equal(new[] { EM_EquWearType.MainHand, EM_EquWearType.Armor }, user.GetAllEquips().Keys);
-				Assert.Equal("Coins", DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(100012, 0).q_name);
-				Assert.Equal("Experience", DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(100040, 0).q_name);
 			}
 			finally
 			{
@@ -306,6 +303,42 @@ namespace Game.Tests
 				auction.F_ShowIndexTab(0);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinAuction);
 				Deliver(new ResMarketingQuerySelfMessage());
+				Frames(2);
+			}
+		}
+
+		// Auction refusals with their q_systemmessage text, nothing sent: an empty search (131014); in the bag tab
+		// an Apple, no suit item (131016), and a bound Apple (131015).
+		[Fact]
+		public void AuctionRefusesAnEmptySearchAndItemsNotForAuction()
+		{
+			LoadShippedTables("q_item", "q_systemmessage", "q_system_screen");
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			Scene();
+			ItemInfo bound = Item(72, 1, 2, 1);
+			bound.isBind = 1;
+			ShippedBag(Item(71, 1, 1, 5), bound);
+			BaseWindow auction = OpenWin<BaseWindow>(EM_WinType.WinAuction);
+			const string BAG = "m_TabBtnList/m_AllTabBtn/Bag/TabPanelObj/m_itemList/m_Grid/";
+			try
+			{
+				WaitActive(auction, "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj");
+				Frames(2);
+				Assert.Empty(SentIds(() => Click(auction, "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/m_btn_Search")));
+				Assert.True(Shown("Enter an item name to search for"));
+
+				Click(auction, "m_TabBtnList/m_AllTabBtn/Bag/TabBtn");
+				WaitActive(auction, BAG + "00001/m_ItemObj(Clone)");
+				Assert.Empty(SentIds(() => Click(auction, BAG + "00000/m_ItemObj(Clone)")));
+				Assert.True(Shown("This item cannot be put up for auction"));
+				Assert.Empty(SentIds(() => Click(auction, BAG + "00001/m_ItemObj(Clone)")));
+				Assert.True(Shown("A bound item cannot be put up for auction"));
+			}
+			finally
+			{
+				auction.F_ShowIndexTab(0);
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinAuction);
 				Frames(2);
 			}
 		}

@@ -17,12 +17,12 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Items and trade, the shops (scenarios/items.json): the mall lists what the server sells in it and buys
-	/// through ShopNetLogic, which refuses a price above the gold; the flash sale's rows buy through
-	/// ActivityNetLogic.
+	/// through ShopNetLogic, which refuses a price above the gold or the coins and a full bag; the flash sale's
+	/// rows buy through ActivityNetLogic.
 	/// </summary>
 	public class ItemsStoreTests
 	{
-		/// <summary>The shipped item, shop and compound tables (Apple 1, Mana Potion 2, Short Sword 3; mall sell ids
+		/// <summary>The shipped item, shop, compound and system message tables (Apple 1, Mana Potion 2, Short Sword 3; mall sell ids
 		/// 30101, 30102; recipe 1501: three Apples make a Mana Potion).</summary>
 		private static void LoadShippedShop()
 		{
@@ -30,7 +30,7 @@ namespace Game.Tests
 			Directory.CreateDirectory(tables);
 			try
 			{
-				foreach (string name in new[] { "q_item.txt", "q_shop.txt", "q_equip_compose.txt" })
+				foreach (string name in new[] { "q_item.txt", "q_shop.txt", "q_equip_compose.txt", "q_systemmessage.txt" })
 				{
 					File.Copy(Path.Combine(Application.dataPath, "Config", name), Path.Combine(tables, name));
 				}
@@ -42,6 +42,7 @@ namespace Game.Tests
 				DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 				DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
 				DBMgr.GetInstance().V_CompoundDB.F_InitConfigInfo();
+				DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			}
 			finally
 			{
@@ -171,6 +172,34 @@ namespace Game.Tests
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMall);
 				Frames(2);
+			}
+		}
+
+		// Refusals with their q_systemmessage text, nothing sent: a coin price above the coins (110001), and a
+		// buy with every bag cell taken (106006).
+		[Fact]
+		public void MallRefusesCoinsAndAFullBagWithTheirText()
+		{
+			LoadShippedShop();
+			Scene();
+			BagWith500Gold();
+			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.MONEY, 1000);
+			WinMall win = OpenWin<WinMall>(EM_WinType.WinMall);
+			try
+			{
+				ResShopItemListMessage list = new ResShopItemListMessage { shopModelId = (int)EM_ShopModelId.Mall_Normal };
+				list.shopItemList.Add(new ShopItemInfo { sellId = 30101, modelId = 2, index = 1, moneyType = "1", coin = 5000 });
+				Deliver(list);
+				Assert.Empty(SentIds(() => Click(win.transform, "m_BuyBtn")));
+				Assert.True(Shown("Not enough coins"));
+
+				Deliver(new ResItemInfosMessage { cellNum = 1, items = { new ItemInfo { itemId = 900001, itemModelId = 1, num = 5, gridId = 1 } } });
+				Assert.Empty(SentIds(() => Click(win.transform, "m_BuyBtn")));
+				Assert.True(Shown("Not enough room in the bag"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinMall);
 			}
 		}
 

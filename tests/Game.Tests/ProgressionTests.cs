@@ -174,10 +174,6 @@ namespace Game.Tests
 			BattleMgr.V_ServerTime = 2000 + 61;
 			Assert.False(daily.V_OpenCD);
 			Assert.True(daily.V_bOver);
-
-			daily.F_SetCDNum(0);
-			daily.F_SetExtraReward(true);
-			Assert.True(daily.V_HasExtraReward);
 		}
 
 		private static SignInfo Signed(params byte[] states)

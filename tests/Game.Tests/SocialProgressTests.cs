@@ -306,6 +306,35 @@ namespace Game.Tests
 			}
 		}
 
+		// The guild hall's refusals have their text and send nothing: the shop of a level-1 guild (q_guildbanner
+		// q_shop_open 0) and the guild task below its level (q_active's 160; 101041).
+		[Fact]
+		public void TheGuildHallRefusesItsShopAndItsTaskWithTheirText()
+		{
+			LoadShipped("q_systemmessage", "q_guildbanner", "q_active");
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_GuildConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			GrowthActivityJobTests.EnterAs(10001);
+			MU.Task.TaskMgr.GetInstance().v_model.F_Clear();    // no guild task an earlier list left
+			GuildModel model = GuildMgr.GetInstance().v_model;
+			Deliver(new ResGuildInfoMessage { guildInfo = new GuildInfo { guildId = 88, guildName = "Wolves", guildLevel = 1 } });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnShop")));
+				Assert.True(Shown("The guild shop is not open yet"));
+				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnTask")));
+				Assert.True(Shown("Your level is too low for guild tasks"));
+			}
+			finally
+			{
+				Close(EM_WinType.Guild);
+				model.V_GuildId = 0;
+				model.F_ClearUser();
+			}
+		}
+
 		private static UILabel[] Tips()
 		{
 			BaseTips tips = UIManager.GetInstance().F_GetTipsByType(EM_TipsType.SystemTips);

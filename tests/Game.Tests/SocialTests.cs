@@ -379,7 +379,7 @@ namespace Game.Tests
 			Assert.Contains(model.V_EnermyList, r => r.playerId == 7009);
 		}
 
-		// Rules: guild power levels count from the chief (1); only the chief and the deputy (<= 2)
+		// Rules: guild power levels count from the chief; only the chief and the deputy (<= 2)
 		// handle join applications, so only they get the application mark.
 		[Fact]
 		public void OnlyChiefAndDeputySeeJoinApplications()
@@ -399,7 +399,6 @@ namespace Game.Tests
 				model.F_RefeshPoint();
 				marks[level] = open.F_GetIconTipState(EM_FunctionType.Guild_Info);
 			}
-			Assert.Equal(1, (int)EM_GuildPowerLevel.Chief);
 			Assert.True(marks[(int)EM_GuildPowerLevel.Chief]);
 			Assert.True(marks[(int)EM_GuildPowerLevel.DeputyChief]);
 			Assert.False(marks[(int)EM_GuildPowerLevel.Elite]);

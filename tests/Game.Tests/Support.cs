@@ -100,6 +100,20 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>Whether a label under the UI root (a system tip line, a window) shows the text, within 20 frames.</summary>
+		internal static bool Shown(string text)
+		{
+			for (int i = 0; i < 20; i++)
+			{
+				Frames(1);
+				foreach (UILabel l in GameObject.Find("GameEnter").GetComponentsInChildren<UILabel>(true))
+				{
+					if (l.text != null && l.text.Contains(text)) return true;
+				}
+			}
+			return false;
+		}
+
 		/// <summary>Runs frames until the window of the type is up (at most 60), then four more for its Start.</summary>
 		internal static T WaitFor<T>(MU.Define.EM_WinType pType) where T : Core.Panel.BaseWindow
 		{
