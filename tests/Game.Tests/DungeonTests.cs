@@ -29,8 +29,10 @@ namespace Game.Tests
 		{
 			LoadTables(
 				new[] { "q_dungeon_base", DUNGEON_HEADER, "8001\tGate of Mordor\t1\t8001\t0\t10\t999\t\t600000\t\t\t\tThree rounds.\t0\t\t60_1;120_2;300_3\t\t10000\t2\t\t0\t\t0\t\t0\t0\t0" },
-				new[] { "q_active_event", EVENT_HEADER, "10012\t0\tMordor\t2\t\t0\tThe gate\t8001\t8001\t10012\t0\t0\t0\t0\t0\t10\t0\t\t-1\t-1" });
+				new[] { "q_active_event", EVENT_HEADER, "10012\t0\tMordor\t2\t\t0\tThe gate\t8001\t8001\t10012\t0\t0\t0\t0\t0\t10\t0\t\t-1\t-1" },
+				Shipped("q_systemmessage"));
 			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			return DBMgr.GetInstance().V_ActivityConfigDB.F_GetActivityEventInfo(10012);
 		}
 
@@ -77,19 +79,26 @@ namespace Game.Tests
 		}
 
 		// 22. Dungeons: the Mordor window shows the attempts of the player's record, its single entry asks the
-		// server for the dungeon (720211), and the server's success opens the result window with the time and exp.
+		// server for the dungeon (720211) while the activity is open (closed, it is refused with 151005), and the
+		// server's success opens the result window with the time and exp.
 		[Fact]
 		public void MordorEntryAsksForTheDungeonAndTheSuccessOpensTheResultWindow()
 		{
 			CActiveEvent cfg = MordorTables();
 			EnterAs(9401);
 			Records(new RecordBean { q_group = 8001, count = 2 });
-			Deliver(new ResActivityOpenMessage { activityId = 10012, isOpen = true });
+			Deliver(new ResActivityOpenMessage { activityId = 10012, isOpen = false });
 			WinMordor win = Open<WinMordor>(EM_WinType.WinMordor);
 			try
 			{
 				win.F_Refresh(cfg.q_dungeon_id, cfg);
 				Assert.Equal("2", Label(win, "m_NumLabel").text);
+				Assert.Empty(SentIds(win.OnClickEnterSingle));
+				System.Func<bool> refused = () => System.Array.Exists(UIManager.GetInstance().F_GetTipsByType(EM_TipsType.SystemTips)?.GetComponentsInChildren<UILabel>(true) ?? new UILabel[0],
+					l => l.text == "This activity is not open now");
+				Until(refused);
+				Assert.True(refused());
+				Deliver(new ResActivityOpenMessage { activityId = 10012, isOpen = true });
 				ReqEnterDungeonMessage req = Sent<ReqEnterDungeonMessage>(720211, win.OnClickEnterSingle);
 				Assert.Equal(8001, req.dungeonId);
 				Assert.Equal(0, req.type);

@@ -1,6 +1,7 @@
 // Start-up and login jobs as the program joins them: the server list's group tabs, the server's
-// version-update notice (103229) checked against the CDN, and the late download's tip starting and
-// stopping the download. The CDN is a loopback listener in the test.
+// version-update notice (103229) checked against the CDN and the update's confirm, the late download's
+// tip starting and stopping the download, a refused login, and the relink after the server drops the
+// socket. The CDN and the game server are loopback listeners in the test.
 // Prefabs used (Assets/prefabs.txt): UI/Window/Login/WinSelectServer, UI/Window/Alert/HotUpdate,
 // UI/Window/Tip/WinDownResTip.
 using System;
@@ -10,6 +11,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using Core.Net.Sockets;
 using Core.Panel;
 using MU;
 using MU.Data.Config;
@@ -18,7 +20,9 @@ using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Scence.GameLogin;
+using MU.Scence.GameLogin.Logic;
 using MU.Scence.GameLogin.Model;
+using MU.Scence.GameSelCharacter;
 using MU.Scence.GameResDownLoad;
 using MU.Scence.GameResDownLoad.Model;
 using MU.Tool;
@@ -119,6 +123,156 @@ namespace Game.Tests
 			lock (pServed) return pServed.Contains(pPath);
 		}
 
+		/// <summary>
+		/// Runs pAct with the chosen server a loopback listener, the game server's side; afterwards the
+		/// socket is closed as a logout closes it, and the error path's timers run out without a relink.
+		/// </summary>
+		private static void OnGameServer(Action<TcpListener> pAct)
+		{
+			// The settings the start-up reads (urlConfig).
+			DBMgr.GetInstance().F_CreateSettingConfigDB();
+			TcpListener game = new TcpListener(IPAddress.Loopback, 0);
+			game.Start();
+			SelectServerModel model = SelectServerMgr.GetInstance().V_SelectServerMode;
+			ServerItem kept = model.V_CurServerItem;
+			model.V_CurServerItem = new ServerItem { serverId = 1, state = 1, domain = "127.0.0.1", port = ((IPEndPoint)game.LocalEndpoint).Port };
+			LoginNetLogic net = LoginMgr.GetInstance().V_NetLogic;
+			try
+			{
+				pAct(game);
+			}
+			finally
+			{
+				net.V_CloseSocketHandle = true;
+				SocketManager.GetInstance().F_CloseSocketCon(false);
+				net.F_StopCheckNet();
+				for (int i = 0; i < 3; i++)
+				{
+					Core.Timer.TimerHeap.F_AddTime(2000);
+					Core.Timer.TimerHeap.Tick();
+				}
+				net.V_CloseSocketHandle = false;
+				model.V_CurServerItem = kept;
+				UIManager.GetInstance().F_CloseAllAlert();
+				Close(EM_WinType.LoginView);
+				game.Stop();
+			}
+		}
+
+		/// <summary>Accepts the client's connection; the frames (id, body) it sends are read into pFrames as they come.</summary>
+		private static TcpClient Accept(TcpListener pGame, List<KeyValuePair<int, byte[]>> pFrames)
+		{
+			Until(() => pGame.Pending());
+			Assert.True(pGame.Pending(), "no connection");
+			TcpClient c = pGame.AcceptTcpClient();
+			new Thread(() =>
+			{
+				try
+				{
+					int id;
+					byte[] body;
+					while (ByteSocket.F_ReadFrame(c.GetStream(), out id, out body))
+					{
+						lock (pFrames) pFrames.Add(new KeyValuePair<int, byte[]>(id, body));
+					}
+				}
+				catch (Exception) { }   // the connection was closed
+			}) { IsBackground = true }.Start();
+			return c;
+		}
+
+		/// <summary>The body of the first frame with that id the server received, or null.</summary>
+		private static byte[] Got(List<KeyValuePair<int, byte[]>> pFrames, int pId)
+		{
+			lock (pFrames) return pFrames.Find(f => f.Key == pId).Value;
+		}
+
+		private static void Reply(TcpClient pClient, params Message[] pMsgs)
+		{
+			foreach (Message m in pMsgs)
+			{
+				byte[] frame = ByteSocket.F_EncodeFrame(m);
+				pClient.GetStream().Write(frame, 0, frame.Length);
+			}
+		}
+
+		[Fact]
+		public void RefusedLoginShowsTheReasonsText()
+		{
+			Scene();
+			OnGameServer(game =>
+			{
+				// The login window's button logs in (F_UserLogin): the account goes out (100201), refused for reason 3.
+				List<KeyValuePair<int, byte[]>> frames = new List<KeyValuePair<int, byte[]>>();
+				LoginMgr.GetInstance().V_NetLogic.F_UserLogin("tester", true);
+				using (TcpClient c = Accept(game, frames))
+				{
+					Until(() => Got(frames, 100201) != null);
+					ReqLoginMessage login = new ReqLoginMessage();
+					Assert.True(login.read(Got(frames, 100201)));
+					Assert.Equal("tester", login.name);
+					Reply(c, new ResLoginFailedMessage { reason = 3 });
+					Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemOneAlert) != null);
+					BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemOneAlert);
+					Assert.Equal("登录失败（原因3），请稍后重试", Text(alert, "m_txt_desc"));
+				}
+			});
+		}
+
+		[Fact]
+		public void DroppedSocketRelinksBySessionAndARefusedRelinkGoesBackToTheLoginWindow()
+		{
+			// In the game (past role select) with the session id the role's login gave.
+			Scene();
+			SelCharacterMgr.GetInstance().F_InitScenceMgr();
+			GameResDownLoadMgr.GetInstance().V_IsInLogin = false;
+			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "Hero", level = 12 });
+			Deliver(new ResSessionIdUpdateMessage { sessionId = "session-10001" });
+			int map = SceneMgr.GetInstance().V_CurrentMapId;
+			MU.Entity.UserModel user = BattleMgr.GetInstance().V_UserModel;
+			OnGameServer(game =>
+			{
+				SocketManager.GetInstance().F_InitSocketCon("127.0.0.1", ((IPEndPoint)game.LocalEndpoint).Port, false, true);
+				List<KeyValuePair<int, byte[]>> frames = new List<KeyValuePair<int, byte[]>>();
+				TcpClient conn = Accept(game, frames);
+				Until(() => SocketManager.GetInstance().F_IsSocketConnect());
+				for (int drop = 0; drop < 2; drop++)
+				{
+					// The server drops the socket: AutoRelink connects again and logs in by the session (100211).
+					conn.Close();
+					frames = new List<KeyValuePair<int, byte[]>>();
+					conn = Accept(game, frames);
+					Until(() => Got(frames, 100211) != null);
+					ReqLoginForSessionIDMessage relink = new ReqLoginForSessionIDMessage();
+					Assert.True(relink.read(Got(frames, 100211)));
+					Assert.Equal("session-10001", relink.sessionId);
+					if (drop == 0)
+					{
+						// Accepted on the same map: the load is only finished (101207, 101219), the player kept.
+						Reply(conn, new ResSessionIDFailedMessage { success = true }, new ResLoginSuccessMessage { mapId = map, serverId = 1, extraPram = 1 });
+						Until(() => Got(frames, 101219) != null);
+						Assert.NotNull(Got(frames, 101207));
+						Assert.Null(Got(frames, 100204));
+						Assert.Same(user, BattleMgr.GetInstance().V_UserModel);
+						Assert.Equal("Hero", user.V_Name);
+						// The error path's guard clears 1950 ms after the drop.
+						Core.Timer.TimerHeap.F_AddTime(2000);
+						Core.Timer.TimerHeap.Tick();
+					}
+				}
+
+				// The second relink is refused: its alert's OK logs out to the login window.
+				Reply(conn, new ResSessionIDFailedMessage { success = false });
+				Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemOneAlert) != null);
+				BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemOneAlert);
+				Assert.Equal("Your session has expired. Please log in again", Text(alert, "m_txt_desc"));
+				Click(alert.transform, "m_btn_sure");
+				WaitFor<UI.Login.WinLoginView>(EM_WinType.LoginView);
+				Assert.False(SocketManager.GetInstance().F_IsSocketConnect());
+				conn.Close();
+			});
+		}
+
 		[Fact]
 		public void ServerListTabListsItsGroupAndPickingAServerMakesItCurrent()
 		{
@@ -177,6 +331,8 @@ namespace Game.Tests
 			// logic registers the start-up messages, the version-update notice among them.
 			VersionManager.Init();
 			LoginMgr.GetInstance();
+			LoadShipped("q_systemmessage");
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			string run = Guid.NewGuid().ToString("N");
 			Dictionary<string, byte[]> files = new Dictionary<string, byte[]>
 			{
@@ -216,9 +372,23 @@ namespace Game.Tests
 				}, 10));
 				BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.HotUpdate);
 				Assert.Equal(string.Format(Localization.Get("design_update_title_2"), "1.00KB", "New dungeons"), alert.transform.Find("m_ContentLabel").GetComponent<UILabel>().text);
+
+				// Its OK asks again (189002); confirming drops the update and logs out to the login window.
+				Frames(2);
+				Click(alert.transform, "m_OkBtn");
+				Assert.True(RunUntil(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert) != null, 5));
+				BaseAlert again = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert);
+				Assert.Equal("The game restarts to download the update. Update now?", Text(again, "m_txt_desc"));
+				Frames(2);
+				Click(again.transform, "m_btn_sure");
+				WaitFor<UI.Login.WinLoginView>(EM_WinType.LoginView);
+				OnlineHotUpdateMgr.GetInstance().OpenHotUpdateDetail();
+				Assert.Null(UIManager.GetInstance().F_GetAlertByType(EM_AlertType.HotUpdate));
 			}
 			finally
 			{
+				LoginMgr.GetInstance().V_NetLogic.V_CloseSocketHandle = false;
+				Close(EM_WinType.LoginView);
 				OnlineHotUpdateMgr.GetInstance().F_ClearUpdateIcon();
 				UIManager.GetInstance().F_CloseAllAlert();
 				settings.F_SaveSettingToLocal(EM_SettingConstant.ResDownLoadURL, url);
