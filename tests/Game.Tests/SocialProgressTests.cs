@@ -271,12 +271,11 @@ namespace Game.Tests
 
 		// The guild refusals have their text: the guild search with an empty name (101042, names
 		// take 2 to 12 characters by q_global 797), a guild shop buy beyond the player's
-		// contribution (101030), which sends nothing, and the hall's task button while the guild
-		// task is not open: below its level (q_active 6111: 160) 101041, at it 101102.
+		// contribution (101030), which sends nothing.
 		[Fact]
 		public void TheGuildRefusalsShowTheirText()
 		{
-			LoadShipped("q_systemmessage", "q_global", "q_item", "q_active");
+			LoadShipped("q_systemmessage", "q_global", "q_item");
 			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
@@ -301,15 +300,6 @@ namespace Game.Tests
 				Until(() => Array.Exists(Tips(), l => l.text == "Not enough guild contribution"));
 				Assert.Contains(Tips(), l => l.text == "Not enough guild contribution");
 
-				GuildHallView hall = win.GetComponentInChildren<GuildHallView>(true);
-				TaskMgr.GetInstance().v_model.F_Clear();
-				hall.F_OpenTask();
-				Until(() => Array.Exists(Tips(), l => l.text == "Your level is too low for guild tasks"));
-				Assert.Contains(Tips(), l => l.text == "Your level is too low for guild tasks");
-				Deliver(new ResPlayerLevelUpMessage { personId = 10001, currentLevel = 160 });
-				hall.F_OpenTask();
-				Until(() => Array.Exists(Tips(), l => l.text == "The guild task is not open yet"));
-				Assert.Contains(Tips(), l => l.text == "The guild task is not open yet");
 			}
 			finally
 			{
@@ -321,7 +311,8 @@ namespace Game.Tests
 		}
 
 		// The guild hall's refusals have their text and send nothing: the shop of a level-1 guild (q_guildbanner
-		// q_shop_open 0) and the guild task below its level (q_active's 160; 101041).
+		// q_shop_open 0) and the guild task while it is not open: below its level (q_active's 160; 101041),
+		// at it 101102.
 		[Fact]
 		public void TheGuildHallRefusesItsShopAndItsTaskWithTheirText()
 		{
@@ -340,6 +331,9 @@ namespace Game.Tests
 				Assert.True(Shown("The guild shop is not open yet"));
 				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnTask")));
 				Assert.True(Shown("Your level is too low for guild tasks"));
+				Deliver(new ResPlayerLevelUpMessage { personId = 10001, currentLevel = 160 });
+				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnTask")));
+				Assert.True(Shown("The guild task is not open yet"));
 			}
 			finally
 			{
