@@ -132,7 +132,8 @@ namespace Game.Tests
 		}
 
 		// 6. The skill book opens on its talent tab (13, TalentFirst is open); with a talent learned and the reset
-		// scroll of q_global 732 in the bag, the talent page's reset opens WinClearTalent.
+		// scroll of q_global 732 in the bag, the talent page's reset opens WinClearTalent. The tabs are one toggle
+		// group: after the active tab one touch on the talent tab shows its page again.
 		[Fact]
 		public void TheSkillBookOpensOnItsTalentTabWhoseResetOpensWinClearTalent()
 		{
@@ -153,6 +154,9 @@ namespace Game.Tests
 				BaseWindow book = Opened(EM_WinType.WinSkillbook);
 				Assert.True(book.transform.Find(TALENT + "TabPanelObj").gameObject.activeSelf);
 				Assert.False(book.transform.Find("m_TabBtnList/m_AllTabBtn/Active/TabPanelObj").gameObject.activeSelf);
+				Touch(book, "m_TabBtnList/m_AllTabBtn/Active/TabBtn");
+				Touch(book, TALENT + "TabBtn");
+				Assert.True(book.transform.Find(TALENT + "TabPanelObj").gameObject.activeSelf);
 
 				Touch(book, TALENT + "TabPanelObj/m_resetBtn");
 				Assert.IsType<WinClearTalent>(Opened(EM_WinType.WinClearTalent));
@@ -228,6 +232,10 @@ namespace Game.Tests
 				ReqAddRelationMessage add = Sent<ReqAddRelationMessage>(739002, () => Touch(row, "m_AddBtn"));
 				Assert.Equal(10002L, add.targetPlayerId);
 				Assert.Equal(1, add.type);
+
+				// One touch goes back to the mail tab the window opened on (the tabs are one toggle group).
+				Touch(mail, "m_TabBtnList/m_AllTabBtn/Mail/TabBtn");
+				Assert.Null(mail.GetComponentInChildren<PanelRelationAdd>());
 			}
 			finally
 			{
@@ -236,7 +244,8 @@ namespace Game.Tests
 		}
 
 		// 8. The daily hub's puppet page: its tab hides the hub's gift window and shows the adopter's view, whose
-		// score button opens WinPuppetScoreReward.
+		// score button opens WinPuppetScoreReward. At score 150 no reward is marked taken; the 100-point reward is
+		// claimed (122307) and the 200-point one sends nothing.
 		[Fact]
 		public void ThePuppetPageOfTheDailyHubOpensThePuppetScoreRewards()
 		{
@@ -256,7 +265,11 @@ namespace Game.Tests
 				Assert.False(hub.transform.Find("m_GiftSubWin").gameObject.activeSelf);
 
 				Touch(hub, "m_TabBtnList/m_AllTabBtn/Puppet/TabPanelObj/m_AdopterRoot/BtnScoreReward");
-				Assert.IsType<WinPuppetScoreReward>(Opened(EM_WinType.WinPuppetScoreReward));
+				Deliver(new ResPuppetScoreMessage { counts = { new PuppetRewardCount { id = 1, count = 100 }, new PuppetRewardCount { id = 2, count = 50 } } });
+				ScoreRewardItem[] rewards = Opened(EM_WinType.WinPuppetScoreReward).GetComponentsInChildren<ScoreRewardItem>();
+				Assert.DoesNotContain(rewards, r => r.transform.Find("m_HasGetMark").gameObject.activeSelf);
+				Assert.Equal(1, Sent<ReqGetAdoptPuppetRewardMessage>(() => Touch(rewards[0], "")).id);
+				Assert.DoesNotContain(122307, SentIds(() => Touch(rewards[1], "")));
 			}
 			finally
 			{
