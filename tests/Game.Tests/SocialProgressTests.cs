@@ -321,11 +321,16 @@ namespace Game.Tests
 		}
 
 		// The guild hall's refusals have their text and send nothing: the shop of a level-1 guild (q_guildbanner
-		// q_shop_open 0) and the guild task below its level (q_active's 160; 101041).
+		// q_shop_open 0) and the guild task below its level (q_active's 160; 101041). With the server's guild task
+		// the task button opens the guild task window, which shows it.
 		[Fact]
-		public void TheGuildHallRefusesItsShopAndItsTaskWithTheirText()
+		public void TheGuildHallRefusesItsShopAndItsTaskWithTheirTextAndOpensTheServersGuildTask()
 		{
-			LoadShipped("q_systemmessage", "q_guildbanner", "q_active");
+			LoadShipped("q_systemmessage", "q_guildbanner", "q_active", "q_task_daily", "q_npc");
+			DBMgr.GetInstance().V_TaskConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TaskConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_GuildConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
@@ -340,9 +345,16 @@ namespace Game.Tests
 				Assert.True(Shown("The guild shop is not open yet"));
 				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnTask")));
 				Assert.True(Shown("Your level is too low for guild tasks"));
+
+				ResTaskListMessage tasks = new ResTaskListMessage { bannerRing = 1, bannerTaskAcceptedCount = 1 };
+				tasks.dailyTask.Add(new DailyTaskInfo { type = MU.Scence.Battle.Logic.TaskNetLogic.GuildType, taskModelId = 60001 });
+				Deliver(tasks);
+				Click(win, "m_GuildHall/m_BtnTask");
+				Assert.Equal("Guard the guild banner(0/5)", Label(Opened(EM_WinType.GuildTask), "m_DailyTaget"));
 			}
 			finally
 			{
+				Close(EM_WinType.GuildTask);
 				Close(EM_WinType.Guild);
 				model.V_GuildId = 0;
 				model.F_ClearUser();

@@ -1,5 +1,7 @@
 // Windows and tips that first-commit openers open (issue 30): the reminders' VIP offer WinVipPrivate, a buy's
-// result tip, the Qixi shake's reward tip and the artifact tab's jump to the challenge window.
+// result tip, the Qixi shake's reward tip and the artifact tab's jump to the challenge window; the main UI's icons
+// and buttons and those of the windows they open (issue 38).
+using System;
 using System.Threading;
 using Core.Panel;
 using Core.Timer;
@@ -171,6 +173,92 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinChallenge, EM_WinType.WinArtifact);
+			}
+		}
+
+		/// <summary>The window or alert of the type, once up.</summary>
+		private static Component Opened(object pType)
+		{
+			if (pType is EM_WinType)
+			{
+				return WaitFor<BaseWindow>((EM_WinType)pType);
+			}
+			Until(() => UIManager.GetInstance().F_GetAlertByType((EM_AlertType)pType) != null);
+			Frames(2);
+			return Assert.IsAssignableFrom<BaseAlert>(UIManager.GetInstance().F_GetAlertByType((EM_AlertType)pType));
+		}
+
+		// 5. The main UI's icons and buttons, and the buttons of what they open: a row touches its paths in turn,
+		// each in the window (or the group list) the touch before opened, from the main UI, and that opens the
+		// type after it. Facebook's like-us sends 1000001; a find-treasure draw's result window
+		// closes with its close button.
+		[Fact]
+		public void MainUIIconsAndTheButtonsOfWhatTheyOpenOpenTheirWindows()
+		{
+			LoadShipped("q_active", "q_global", "q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9804);
+			Deliver(new ResAllOpenFunctionMessage { functionIds = { (int)EM_QFunction.RunTowner } });
+			const string ICON = "m_PanelActivityIcon/", LIST = "m_Groups/";
+			object[][] rows =
+			{
+				new object[] { ICON + "m_SVIPBtn", EM_WinType.WinSVIP },
+				new object[] { ICON + "m_BtnRune", EM_WinType.WinTower },
+				new object[] { ICON + "m_GeniusBtn", EM_WinType.WinGeniusActivity },
+				new object[] { ICON + "m_TencentBtn", EM_WinType.WinTencentActivity },
+				new object[] { ICON + "m_MergeBtn", EM_WinType.WinMergeActivity },
+				new object[] { ICON + "m_BtnSpecialActivity", EM_WinType.WinSpecialActivity },
+				new object[] { ICON + "m_BtnCarnivalTask", EM_WinType.WinCarvinalTask },
+				new object[] { ICON + "m_BtnGlory", EM_WinType.WinReturnActivity },
+				new object[] { ICON + "m_BtnEragon", EM_WinType.WinEragonActivity },
+				new object[] { ICON + "m_BtnFlashSale", EM_WinType.WinFlashSale, "m_TabBtnList/m_AllTabBtn/Sale/TabPanelObj/m_BtnPreview", EM_WinType.WinNextFlashSalePreview },
+				new object[] { ICON + "m_BtnKaiFu", EM_WinType.WinKaiFuActivity, "m_BtnTip", EM_WinType.WinKaiFuTip },
+				new object[] { ICON + "m_BtnRingActivity", EM_AlertType.AlertMainUIBtnList, LIST + "Btn_RingActivity/Btn_RingFind", EM_WinType.WinRingActivity },
+				new object[] { "m_MainUIBtns/m_RuneBtnObj", EM_WinType.WinRune, "PanelRuneEmbed/m_BtnAllRunes", EM_WinType.WinAllRunes },
+				new object[] { "m_MainUIBtns/m_PlayerBtn", EM_WinType.WinRole, "PanelShield/m_SkillBtn", EM_WinType.WinShieldSkill },
+				new object[] { "m_MainUIBtns/m_PlayerBtn", EM_WinType.WinRole, "PanelShield/m_DustBtn", EM_WinType.WinShieldDustDecompose },
+				new object[] { "m_MainUIBtns/m_EudemonBtnObj", EM_WinType.WinEudemon, "m_SwallowBtn", EM_WinType.WinEudemonSwallow },
+				new object[] { "m_MainUIBtns/m_EudemonBtnObj", EM_WinType.WinEudemon, "m_DecomposeBtn", EM_WinType.WinEudemonDecompose },
+			};
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				foreach (object[] row in rows)
+				{
+					EM_WinType[] wins = Array.ConvertAll(Array.FindAll(row, o => o is EM_WinType), o => (EM_WinType)o);
+					Close(wins);
+					Component at = main;
+					for (int i = 0; i < row.Length; i += 2)
+					{
+						// A tab page opens once its window has slid in.
+						Until(() => at.transform.Find((string)row[i]) is Transform t && t.gameObject.activeInHierarchy);
+						Click(at, (string)row[i]);
+						at = Opened(row[i + 1]);
+					}
+					Array.Reverse(wins);
+					Close(wins);
+				}
+				Click(main, ICON + "m_BtnFacebook");
+				Component list = Opened(EM_AlertType.AlertMainUIBtnList);
+				Sent<ReqFacebookLikeUsMessage>(() => Click(list, LIST + "Btn_FaceBook/Btn_LikeUs"));
+
+				Click(main, ICON + "m_FindTreasure");
+				Opened(EM_WinType.WinFindTreasure);
+				ResFindTreasureMessage draw = new ResFindTreasureMessage { score = 10 };
+				draw.storageItems.Add(new ItemInfo { itemModelId = 1, num = 1 });
+				Deliver(draw);
+				Click(Opened(EM_WinType.WinFindTreasureResult), "CloseBtn");
+				Frames(2);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFindTreasureResult));
+			}
+			finally
+			{
+				Close(EM_WinType.WinFindTreasureResult, EM_WinType.WinFindTreasure, EM_WinType.MainUIView);
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.AlertMainUIBtnList);
 			}
 		}
 	}

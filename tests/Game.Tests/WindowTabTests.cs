@@ -80,8 +80,8 @@ namespace Game.Tests
 		}
 
 		// 5. The national-day row whose q_open_ui is 270 opens WinDungeonRound for activity event 13 (the Gate of
-		// Darkness, 1 of 2 attempts left); enter asks for its dungeon (720211); with 0 attempts left enter shows the
-		// refusal 151007, as VIP 0 buys no attempts (q_vip.q_black_door).
+		// Darkness, 1 of 2 attempts left); its raid button opens WinMopUpRound; enter asks for its dungeon (720211);
+		// with 0 attempts left enter shows the refusal 151007, as VIP 0 buys no attempts (q_vip.q_black_door).
 		[Fact]
 		public void TheNationalDayRowOf270OpensWinDungeonRoundWhoseEnterIsSentAndAt0AttemptsRefused()
 		{
@@ -117,6 +117,9 @@ namespace Game.Tests
 				BaseWindow round = Opened(EM_WinType.WinDungeonRound);
 				Assert.Equal("1/2", Text(round, "m_LastCount"));
 				Assert.Equal("Open all day", Text(round, "m_TimeLabel"));
+				Touch(round, "m_BtnMopUpDungeon");
+				Opened(EM_WinType.WinMopUpRound);
+				Close(EM_WinType.WinMopUpRound);
 				ReqEnterDungeonMessage enter = Sent<ReqEnterDungeonMessage>(720211, () => Touch(round, "BtnEnter"));
 				Assert.Equal(9301, enter.dungeonId);
 
@@ -126,7 +129,7 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Close(EM_WinType.WinDungeonRound, EM_WinType.WinNationalDay);
+				Close(EM_WinType.WinMopUpRound, EM_WinType.WinDungeonRound, EM_WinType.WinNationalDay);
 				Records(-1);
 			}
 		}
