@@ -475,9 +475,9 @@ namespace Game.Tests
 				// The level the player has is the one selected in the list.
 				Assert.Equal("3", list.transform.Find("m_VipLevel").GetComponent<UILabel>().text);
 				// The remaining-time countdown takes its first tick while the tab is open (the panel
-				// never removes its timer; the next tick is a minute away).
+				// never removes its timer; the next tick is a minute away); under a day it is red.
 				TimerHeap.Tick();
-				Assert.Equal("design_vip_desc12", list.transform.Find("m_VipRemainTime").GetComponent<UILabel>().text);
+				Assert.Contains("[ff0000]", list.transform.Find("m_VipRemainTime").GetComponent<UILabel>().text);
 			}
 			finally
 			{
