@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using Core.Panel;
 using MU.Common;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
+using MU.Property;
 using MU.Scence.Battle;
 using MU.UI.Soul;
 using UnityEngine;
@@ -62,9 +64,22 @@ namespace Game.Tests
 				Assert.Equal(7, rows.Length);
 				Assert.Equal(22, rows[0].V_CurSoulEquip.q_id);
 				Assert.Equal("[999999]Stage 四 [-]", rows[0].transform.Find("m_txt_attributeStage").GetComponent<UILabel>().text);
+
+				// Issue 41: the Guard Blade worn with 10 stars reaches row 22; taken off, no row stays green.
+				EquipInfo blade = new EquipInfo { itemId = 82, itemModelId = 8 };
+				blade.itemAttributes.Add(new EquipAttribute { attributeType = 1, param = 10 });
+				Deliver(new ResWearSoulEquipMessage { label = 0, equip = blade });
+				Assert.Equal("[1eff00]10 stars[-]", Text(panel, "m_CurAttribute/m_txt_attributeTotalStar"));
+				Deliver(new ResUnloadSoulEquipMessage { label = 0, kind = 1 });
+				Assert.DoesNotContain(panel.transform.Find("m_parent").GetComponentsInChildren<UILabel>(), l => l.text.StartsWith("[1eff00]"));
+				// The select window lists the pieces it is given, its row template hidden.
+				WinSoulEquipSelect select = Open<WinSoulEquipSelect>(EM_WinType.WinSoulEquipSelect);
+				select.F_Init(0, new List<CEquipItem> { new CEquipItem(blade) });
+				Assert.Equal("Guard Blade", Text(Assert.Single(select.GetComponentsInChildren<SoulEquipSelectItem>()), "m_NameLabel"));
 			}
 			finally
 			{
+				Close(EM_WinType.WinSoulEquipSelect);
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinSoulEquip);
 				Frames(2);
 			}

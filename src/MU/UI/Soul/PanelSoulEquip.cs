@@ -360,7 +360,7 @@ namespace MU.UI.Soul
 				this.m_txt_detailTitle.text = string.Format(Localization.Get("SoulEquip_Stage"), Util.F_Num2CNString(this.selStepLv)) + Localization.Get("script_PanelSoulEquip_desc0") + this.GetStageName(cSoulEquip.q_name);
 				this.m_txt_detailTitle.gameObject.SetActive(true);
 				List<CSoulEquip> pList = this.SortShowList(tempList, cSoulEquip, true);
-				this.F_ReSetShowList(pList, this.m_CurSoulEquip, this.m_NextSoulEquip);
+				this.F_ReSetShowList(pList, null, this.m_NextSoulEquip);
 				this.m_parent.gameObject.SetActive(true);
 			}
 			if (num != -1)
