@@ -546,6 +546,8 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
 			EnterAs(9643);
 			MU.UI.Boss.WinMonsterBoss win = Open<MU.UI.Boss.WinMonsterBoss>(EM_WinType.WinMonsterBoss);
+			// The window opens on the tab it had open last; the boss list is the outdoor tab's page.
+			win.F_ShowIndexTab((int)EM_WinMonsterBossPage.OutdoorBoss);
 			try
 			{
 				MU.UI.Boss.PanelPrivateBoss panel = null;

@@ -292,6 +292,8 @@ namespace Game.Tests
 		// 8. Boss window: its star soul page, opened as EM_WinMonsterBossPage.SoulStar (its tab's
 		// data, 13), shows the server's souls (720404); lighting sends the next soul (720402); with
 		// less soul than the next soul's 20 (q_soul q_nextlv_piece) it shows "Not enough soul" and sends nothing.
+		// A touch on the outdoor tab shows its page, the boss list, in place of the star soul page; a touch on
+		// the star soul tab hides the list again.
 		[Fact]
 		public void BossWindowsStarSoulPageShowsAndLightsTheNextSoulOrRefusesItShortOfSoul()
 		{
@@ -320,6 +322,16 @@ namespace Game.Tests
 			Deliver(souls);
 			Assert.Empty(SentIds(() => Click(win, PAGE + "TabPanelObj/m_uplevelBtn")));
 			Assert.True(Shown("Not enough soul"));
+
+			const string LIST = "m_TabBtnList/m_AllTabBtn/OutdoorBoss/";
+			Click(win, LIST + "TabBtn");
+			Frames(2);
+			Assert.True(win.transform.Find(LIST + "TabPanelObj").gameObject.activeSelf);
+			Assert.False(win.transform.Find(PAGE + "TabPanelObj").gameObject.activeSelf);
+			Click(win, PAGE + "TabBtn");
+			Frames(2);
+			Assert.False(win.transform.Find(LIST + "TabPanelObj").gameObject.activeSelf);
+			Assert.True(win.transform.Find(PAGE + "TabPanelObj").gameObject.activeSelf);
 			Close(EM_WinType.WinMonsterBoss);
 		}
 	}
