@@ -273,7 +273,8 @@ namespace Game.Tests
 		}
 
 		// Ranks: the rank window asks for the first page of its first type (ReqRanksQuery 720301)
-		// and lists the server's answer (ResRanksQuery 700101) with the player's own place.
+		// and lists the server's answer (ResRanksQuery 700101) with the player's own place; another
+		// type's tab asks for that type and captions the value column with it.
 		[Fact]
 		public void RankWindowAsksForItsTypeAndListsTheServersRanking()
 		{
@@ -301,6 +302,10 @@ namespace Game.Tests
 				Assert.Equal(2, rows[1].V_Rank);
 				SingleRankItem[] shown = opened.GetComponentsInChildren<SingleRankItem>();
 				Assert.Contains(shown, r => r.GetComponentsInChildren<UILabel>().Length > 0 && System.Array.Exists(r.GetComponentsInChildren<UILabel>(), l => l.text == "Ares"));
+
+				ReqRanksQueryMessage level = Support.Sent<ReqRanksQueryMessage>(720301, () => Click(opened, "PanelRank/m_RankGrid/RankItem2/m_toggle"));
+				Assert.Equal((int)EM_RankType.EM_Level, level.type);
+				Assert.Equal("Level", Text(opened, "PanelRank/m_valueTypeLabel"));
 			}
 			finally
 			{

@@ -313,6 +313,7 @@ namespace Game.Tests
 		// The guild hall's refusals have their text and send nothing: the shop of a level-1 guild (q_guildbanner
 		// q_shop_open 0) and the guild task while it is not open: below its level (q_active's 160; 101041),
 		// at it 101102. With the server's guild task the task button opens the guild task window, which shows it.
+		// The hall's pay line shows q_day_time's seconds in whole minutes.
 		[Fact]
 		public void TheGuildHallRefusesItsShopAndItsTaskWithTheirTextAndOpensTheServersGuildTask()
 		{
@@ -331,6 +332,7 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
+				Assert.Equal("Daily pay: 10 contribution after 30 min online", Label(win, "m_GuildHall/m_PayText"));
 				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnShop")));
 				Assert.True(Shown("The guild shop is not open yet"));
 				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnTask")));
