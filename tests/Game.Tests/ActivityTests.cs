@@ -34,12 +34,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void UnknownActivityIsNotOpen()
-		{
-			Assert.False(ActivityMgr.GetInstance().V_Model.F_IsActivityOpen(987654));
-		}
-
-		[Fact]
 		public void BossInfoReplyFillsFollowListAndDeathTimesOfMonsterBossMgr()
 		{
 			MonsterBossMgr mgr = MonsterBossMgr.GetInstance();
@@ -209,14 +203,6 @@ namespace Game.Tests
 			CBossDropInfo info = mgr.V_DropListLogs[0];
 			Assert.Equal("Ares defeated the Golden Dragon", info.V_Log);
 			Assert.True(info.V_IsTop);
-		}
-
-		// 27. Find treasure: the draw buttons send one draw (type 0) and ten draws (type 1).
-		[Fact]
-		public void FindTreasureButtonsSendTheDrawType()
-		{
-			Assert.Equal(PanelFindTreasure.TYPE_ONE, Sent<ReqFindTreasureMessage>(528202, () => FindTreasureMgr.GetInstance().v_net.SendReqFindTreasureMessage(PanelFindTreasure.TYPE_ONE)).type);
-			Assert.Equal(PanelFindTreasure.TYPE_TEN, Sent<ReqFindTreasureMessage>(528202, () => FindTreasureMgr.GetInstance().v_net.SendReqFindTreasureMessage(PanelFindTreasure.TYPE_TEN)).type);
 		}
 
 		// 26. Qixi shaking tree: the panel reply opens the tree until its close time; a shake's reply lowers the

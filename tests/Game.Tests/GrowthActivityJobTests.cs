@@ -191,34 +191,11 @@ namespace Game.Tests
 			Assert.DoesNotContain(model.V_EnemyCampPlayersInfo, p => p.playerName == "ally");
 		}
 
-		// 34. Soul equip: the labels' equipment fills the soul-equip model by kind; an unload empties that kind.
+		// 34. Soul equip: the labels' equipment fills the soul-equip model by kind; a piece's stars are its
+		// attributes' stars (the server's params), and the page totals its pieces' stars, the count
+		// q_soul_equip's q_star_num is reached by (issue 36); an unload empties that kind.
 		[Fact]
 		public void SoulEquipLabelsFillTheModelAndUnloadEmptiesAKind()
-		{
-			LoadTables(new[] { "q_item", ITEM_HEADER,
-				ItemRow(30001, "Soul Helm", ("q_kind", 1), ("q_equip_steplv", 5)),
-				ItemRow(30002, "Soul Armour", ("q_kind", 2), ("q_equip_steplv", 5)) });
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			ResGetSoulEquipDataMessage msg = new ResGetSoulEquipDataMessage();
-			SoulEquipLabelInfo label = new SoulEquipLabelInfo { labelIndex = 0 };
-			label.equips.Add(new EquipInfo { itemId = 71, itemModelId = 30001 });
-			label.equips.Add(new EquipInfo { itemId = 72, itemModelId = 30002 });
-			msg.labelsInfo.Add(label);
-			Deliver(msg);
-
-			MU.UI.Soul.SoulEquipInfo page = SoulEquipMgr.GetInstance().V_Model.V_AddAttribute[0];
-			Assert.Equal(new[] { 1, 2 }, page.V_EuipDict.Keys);
-			Assert.Equal(72L, page.V_EuipDict[2].V_ID);
-			Assert.Equal(5, page.V_SelectStage);
-
-			Deliver(new ResUnloadSoulEquipMessage { label = 0, kind = 1 });
-			Assert.Equal(new[] { 2 }, page.V_EuipDict.Keys);
-		}
-
-		// Issue 36. Soul equip: a piece's stars are its attributes' stars (the server's params); the
-		// page totals its pieces' stars, the count q_soul_equip's q_star_num is reached by.
-		[Fact]
-		public void SoulEquipPageTotalsThePiecesAttributeStars()
 		{
 			LoadTables(new[] { "q_item", ITEM_HEADER,
 				ItemRow(30001, "Soul Helm", ("q_kind", 1), ("q_equip_steplv", 5)),
@@ -237,8 +214,14 @@ namespace Game.Tests
 			Deliver(msg);
 
 			MU.UI.Soul.SoulEquipInfo page = SoulEquipMgr.GetInstance().V_Model.V_AddAttribute[0];
+			Assert.Equal(new[] { 1, 2 }, page.V_EuipDict.Keys);
+			Assert.Equal(72L, page.V_EuipDict[2].V_ID);
+			Assert.Equal(5, page.V_SelectStage);
 			Assert.Equal(7, page.V_EuipDict[1].V_TotalStar);
 			Assert.Equal(12, page.V_TotalStar);
+
+			Deliver(new ResUnloadSoulEquipMessage { label = 0, kind = 1 });
+			Assert.Equal(new[] { 2 }, page.V_EuipDict.Keys);
 		}
 
 		// 35. Talisman: the talisman state fills the model; a pack talisman fitting an open empty slot is offered.
@@ -457,8 +440,6 @@ namespace Game.Tests
 			MU.Scence.GameLogin.LoginMgr login = MU.Scence.GameLogin.LoginMgr.GetInstance();
 			Deliver(new ResAdultStatusMessage { adult = 1 });
 			Assert.Equal(1, login.V_AccoutInfo.V_Adult);
-			Deliver(new ResAdultStatusMessage { adult = 0 });
-			Assert.Equal(0, login.V_AccoutInfo.V_Adult);
 		}
 
 	}

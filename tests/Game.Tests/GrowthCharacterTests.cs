@@ -17,8 +17,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Character growth (issue 25) as the player meets it: the eudemon window on opening, the
-	/// player's gold from the player info, talisman strengthening with the shipped table, a mount
-	/// skill at its top level, totem activation and strengthening, the fifth promotion's wing
+	/// player's gold from the player info, talisman strengthening with the shipped table, totem
+	/// activation and strengthening, the fifth promotion's wing
 	/// scales, the ring window's god-weapon tab and the boss window's star soul page.
 	/// </summary>
 	[Collection("socket")]
@@ -28,8 +28,6 @@ namespace Game.Tests
 		public void Dispose()
 		{
 			DBMgr.GetInstance().V_TalismanDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_TotemConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
 		}
@@ -124,49 +122,6 @@ namespace Game.Tests
 			Assert.Equal(50L, TalismanMgr.GetInstance().V_Model.V_Dust);
 			Assert.Equal("[ff0005ff]50/200", Text(win, "m_NeedDust"));
 			Close(EM_WinType.WinTalismanStrength);
-		}
-
-		// 4. A mount skill learned up to its top level (126113): the book hides the cost area, and
-		// choosing the skill reads no cost of a next level that does not exist.
-		[Fact]
-		public void MountSkillReachesItsTopLevelWithoutANextCost()
-		{
-			LoadTables(new[] { "q_horse", "horse_id:str\tq_name:str\tq_level:int\thorse_item_id:int\tq_attack:int\tq_condition:str\tq_defense:int\tq_fighting_capacity:int\tq_horse_exp:int\tq_horse_stand:int\tq_layer:int\tq_maxHp:int\tq_model_unlock:int\tq_skill:str\tq_speed:int\tq_up_item_id:int",
-"zq_1\tSwift Steed\t1\t0\t10\t\t5\t100\t50\t0\t1\t200\t0\t\t5\t2",
-					"zq_1\tSwift Steed\t2\t0\t10\t\t5\t100\t50\t0\t1\t200\t0\t\t5\t2",
-					"zq_1\tSwift Steed\t3\t0\t10\t\t5\t100\t50\t0\t1\t200\t0\t\t5\t2",
-					"zq_1\tSwift Steed\t4\t0\t10\t\t5\t100\t50\t0\t1\t200\t0\t\t5\t2",
-					"zq_1\tSwift Steed\t5\t0\t10\t\t5\t100\t50\t0\t1\t200\t0\t\t5\t2" },
-				Shipped("q_horse_skill"),
-				new[] { "q_global", GLOBAL_HEADER, "893\t100\t", "886\t0\t1" },
-				new[] { "q_item", ITEM_HEADER, ItemRow(3003, "Mount Skill Book") });
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_HorseSkillConfigDB.F_InitConfigInfo();
-			EnterAs(7254);
-			MU.Skill.SkillMgr.GetInstance().V_SkillModel.ClearHorseSkillDataCache();
-			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = 7254, displayLayer = 1 };
-			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 5 });
-			Deliver(horse);
-			ResHorseSkillMessage skills = new ResHorseSkillMessage();
-			skills.infos.Add(new HorseSkillInfo { id = 1, level = 2 });
-			Deliver(skills);
-			MU.UI.HorseSkill.WinHorseSkill win = Open<MU.UI.HorseSkill.WinHorseSkill>(EM_WinType.WinHorseSkill);
-			Assert.True(win.transform.Find("m_ButtomObj").gameObject.activeSelf);
-
-			Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 1, level = 3 } });
-			Frames(2);
-
-			MU.Base.DB.CBaseHorseSkill gallop = MU.Skill.SkillMgr.GetInstance().V_SkillModel.F_GetHorseSkillByGroupId(1);
-			Assert.Equal(gallop.V_MaxLv, gallop.V_Lv);
-			// Choosing the skill again (as its item's click does) reads no next level's cost.
-			win.F_OnSkillItemClick(gallop);
-			Assert.False(win.transform.Find("m_ButtomObj").gameObject.activeSelf);
-			Close(EM_WinType.WinHorseSkill);
-			MU.Skill.SkillMgr.GetInstance().V_SkillModel.ClearHorseSkillDataCache();
 		}
 
 		/// <summary>

@@ -26,10 +26,10 @@ namespace Game.Tests
 	/// <summary>
 	/// Progression (jobs 21, 28-30, 41-42): server messages decoded and handled by the project's
 	/// own NetLogics into the task, VIP and achievement models; the user's actions sending the
-	/// requests the server expects (deliver, quick finish, sign, claim, rank query); the rank,
-	/// function-open and charge windows as UIManager opens them; then the rules the windows rest
+	/// requests the server expects (deliver, quick finish, sign, claim, rank query); the rank
+	/// and charge windows as UIManager opens them; then the rules the windows rest
 	/// on (task order, daily task states, function open/ban/filter, sign-in day states). Prefabs
-	/// used (Assets/prefabs.txt): UI/Window/Rank/WinRank, UI/Window/newopen/WinFunctionOpen,
+	/// used (Assets/prefabs.txt): UI/Window/Rank/WinRank,
 	/// UI/Window/activity/WinChargeActivity; tables: Assets/Config/q_global, q_task_daily, q_npc,
 	/// q_first_charge.
 	/// </summary>
@@ -305,54 +305,6 @@ namespace Game.Tests
 			finally
 			{
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinRank);
-				Frames(2);
-			}
-		}
-
-		private const string ACTIVE_HEADER = "q_id:int\tq_function:int\tq_name:str\tq_function_list:str\tq_icon:str\tq_type:int\tq_key:str\tq_visible:int\tq_is_show:int\tq_area:str\tq_delaytime:int";
-
-		// Function open: the server opens personal boss (ResOpenFunction 700110); q_active shows
-		// the WinFunctionOpen popup with its icon; when the icon has flown to its button the guide
-		// of that function is shown.
-		[Fact]
-		public void OpenedFunctionShowsItsPopupAndThenItsGuide()
-		{
-			List<string> global = new List<string> { "q_global" };
-			global.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_global.txt")));
-			Support.LoadTables(global.ToArray(), new[] { "q_active", ACTIVE_HEADER,
-				(int)EM_QFunction.PerBOSS + "0\t" + (int)EM_QFunction.PerBOSS + "\tPersonal boss\t" + (int)EM_FunctionType.Btn_Boss + "\ticon_boss\t0\t\t0\t1\tm_BtnBoss\t0" });
-			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			// No map row: the function opens at once (a map with zones would keep it for later).
-			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
-			GrowthActivityJobTests.EnterAs(10001);
-			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
-			GameObject main = new GameObject("FunctionOpenMain");
-			main.AddComponent<FunctioOpenMainView>();
-			FunctionOpenModel model = FunctionOpenMgr.GetInstance().V_Model;
-			model.F_RemoveOpenFunction(EM_QFunction.PerBOSS, false);
-			Assert.False(model.F_IsFunctionOpen(EM_FunctionType.Btn_Boss));
-			try
-			{
-				Frames(1);
-				Deliver(new ResOpenFunctionMessage { functionId = (int)EM_QFunction.PerBOSS });
-				Assert.True(model.F_IsFunctionOpen(EM_FunctionType.Btn_Boss));
-				TimerHeap.Tick();
-				// The window's prefab loads over a few frames (fewer when an earlier test loaded it).
-				for (int i = 0; i < 30 && UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFunctionOpen) == null; i++) Frames(1);
-
-				WinFunctionOpen win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinFunctionOpen) as WinFunctionOpen;
-				Assert.NotNull(win);
-				Assert.Equal("icon_boss", win.transform.Find("m_Icon").GetComponent<UISprite>().spriteName);
-
-				UICamera.Notify(win.gameObject, "OnClick", null);
-				win.OnMoveFinish();
-				Assert.True(GuideMgr.GetInstance().F_IsGuideShowed(EM_GuideType.PersonalBoss));
-			}
-			finally
-			{
-				UIManager.GetInstance().F_CloseWin(EM_WinType.WinFunctionOpen);
-				UnityEngine.Object.Destroy(main);
 				Frames(2);
 			}
 		}

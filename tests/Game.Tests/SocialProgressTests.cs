@@ -151,6 +151,7 @@ namespace Game.Tests
 			{
 				Frames(1);
 				Deliver(new ResOpenFunctionMessage { functionId = (int)EM_QFunction.RunTowner });
+				Assert.True(model.F_IsFunctionOpen(EM_FunctionType.Btn_Tower));
 				TimerHeap.Tick();
 				WinFunctionOpen win = (WinFunctionOpen)Opened(EM_WinType.WinFunctionOpen);
 				Assert.Equal("icon_tower", win.transform.Find("m_Icon").GetComponent<UISprite>().spriteName);

@@ -1,7 +1,7 @@
 // Start-up and login jobs as the program joins them: the server list's group tabs, the server's
 // version-update notice (103229) checked against the CDN and the update's confirm, the late download's
-// tip starting and stopping the download, a refused login, and the relink after the server drops the
-// socket. The CDN and the game server are loopback listeners in the test.
+// tip starting and stopping the download, the refused logins (no server chosen, the server's reason), and
+// the relink after the server drops the socket. The CDN and the game server are loopback listeners in the test.
 // Prefabs used (Assets/prefabs.txt): UI/Window/Login/WinSelectServer, UI/Window/Alert/HotUpdate,
 // UI/Window/Tip/WinDownResTip.
 using System;
@@ -202,6 +202,14 @@ namespace Game.Tests
 			Scene();
 			OnGameServer(game =>
 			{
+				// With no server chosen the server check refuses the login with its tip.
+				SelectServerModel model = SelectServerMgr.GetInstance().V_SelectServerMode;
+				ServerItem chosen = model.V_CurServerItem;
+				model.V_CurServerItem = null;
+				Assert.False(model.F_CheckSelectedServer());
+				Assert.True(Shown("请选择服务器"));
+				model.V_CurServerItem = chosen;
+
 				// The login window's button logs in (F_UserLogin): the account goes out (100201), refused for reason 3.
 				List<KeyValuePair<int, byte[]>> frames = new List<KeyValuePair<int, byte[]>>();
 				LoginMgr.GetInstance().V_NetLogic.F_UserLogin("tester", true);
@@ -251,6 +259,7 @@ namespace Game.Tests
 						// Accepted on the same map: the load is only finished (101207, 101219), the player kept.
 						Reply(conn, new ResSessionIDFailedMessage { success = true }, new ResLoginSuccessMessage { mapId = map, serverId = 1, extraPram = 1 });
 						Until(() => Got(frames, 101219) != null);
+						Assert.NotNull(Got(frames, 101219));
 						Assert.NotNull(Got(frames, 101207));
 						Assert.Null(Got(frames, 100204));
 						Assert.Same(user, BattleMgr.GetInstance().V_UserModel);

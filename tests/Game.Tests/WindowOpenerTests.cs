@@ -190,8 +190,8 @@ namespace Game.Tests
 
 		// 5. The main UI's icons and buttons, and the buttons of what they open: a row touches its paths in turn,
 		// each in the window (or the group list) the touch before opened, from the main UI, and that opens the
-		// type after it. Facebook's like-us sends 1000001; a find-treasure draw's result window
-		// closes with its close button.
+		// type after it. Facebook's like-us sends 1000001; find treasure's draw buttons send one draw (type 0) and
+		// ten (type 1), and a draw's result window closes with its close button.
 		[Fact]
 		public void MainUIIconsAndTheButtonsOfWhatTheyOpenOpenTheirWindows()
 		{
@@ -247,7 +247,10 @@ namespace Game.Tests
 				Sent<ReqFacebookLikeUsMessage>(() => Click(list, LIST + "Btn_FaceBook/Btn_LikeUs"));
 
 				Click(main, ICON + "m_FindTreasure");
-				Opened(EM_WinType.WinFindTreasure);
+				Component find = Opened(EM_WinType.WinFindTreasure);
+				const string DRAW = "m_TabBtnList/PanelFindTreasure/m_BtnFind";
+				Assert.Equal(0, Sent<ReqFindTreasureMessage>(() => Click(find, DRAW + "One")).type);
+				Assert.Equal(1, Sent<ReqFindTreasureMessage>(() => Click(find, DRAW + "Ten")).type);
 				ResFindTreasureMessage draw = new ResFindTreasureMessage { score = 10 };
 				draw.storageItems.Add(new ItemInfo { itemModelId = 1, num = 1 });
 				Deliver(draw);
