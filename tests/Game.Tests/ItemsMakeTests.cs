@@ -172,8 +172,8 @@ namespace Game.Tests
 		// Equipment making, suit: the tab lists the worn Knight Mail (quality 5, one rare star, as
 		// global 691 allows) with the first Knight Set step's cost (2 Apples); the forge button sends
 		// ReqforgeNewSuit (600001) for the mail as an epic suit; the mail worn again in the set (106101)
-		// and the result (600021) show the next step's extra cost (4 Apples). With 3 Apples the button
-		// refuses: the Apple's where-to-get tip opens.
+		// and the result (600021) show the next step's extra cost (4 Apples) and the step in the mail's name
+		// (Epic Knight Mail (stage 1)). With 3 Apples the button refuses: the Apple's where-to-get tip opens.
 		[Fact]
 		public void SuitForgeSendsTheMailAndRefusesWithoutTheMaterial()
 		{
@@ -210,6 +210,7 @@ namespace Game.Tests
 					Frames(1);
 				}
 				Assert.Equal("[ff0000]3[-]/4", Text(panel, "m_CastItems/Cast1/m_NumLabel"));
+				Assert.Equal("[ff0000]Epic Knight Mail (stage 1)[-]", Text(panel, "m_NameLabel"));
 
 				Click(panel, "m_SuitBtn");
 				MU.UI.Tip.WinTipItem tip = OpenWin<MU.UI.Tip.WinTipItem>(EM_WinType.WinEquipItemTip);
