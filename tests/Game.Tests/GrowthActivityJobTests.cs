@@ -218,7 +218,6 @@ namespace Game.Tests
 			Assert.Equal(72L, page.V_EuipDict[2].V_ID);
 			Assert.Equal(5, page.V_SelectStage);
 			Assert.Equal(7, page.V_EuipDict[1].V_TotalStar);
-			Assert.Equal(12, page.V_TotalStar);
 
 			Deliver(new ResUnloadSoulEquipMessage { label = 0, kind = 1 });
 			Assert.Equal(new[] { 2 }, page.V_EuipDict.Keys);

@@ -60,17 +60,18 @@ namespace Game.Tests
 				Frames(3);
 				Assert.Equal("Guard Helm", Text(panel, "soulEquipItemList/4/m_NameLabel"));
 				Assert.StartsWith("Stage 四", Text(panel, "m_txt_detailTitle"));
-				SoulEquipAtributeShow[] rows = panel.transform.Find("m_parent").GetComponentsInChildren<SoulEquipAtributeShow>();
+				SoulEquipAtributeShow[] rows = panel.GetComponentsInChildren<SoulEquipAtributeShow>();
 				Assert.Equal(7, rows.Length);
 				Assert.Equal(22, rows[0].V_CurSoulEquip.q_id);
 				Assert.Equal("[999999]Stage 四 [-]", rows[0].transform.Find("m_txt_attributeStage").GetComponent<UILabel>().text);
 
-				// Issue 41: the Guard Blade worn with 10 stars reaches row 22; taken off, no row stays green.
+				// Issue 41: the Guard Blade worn with 10 stars reaches row 22; taken off, row 22 is listed again and no row stays green.
 				EquipInfo blade = new EquipInfo { itemId = 82, itemModelId = 8 };
 				blade.itemAttributes.Add(new EquipAttribute { attributeType = 1, param = 10 });
 				Deliver(new ResWearSoulEquipMessage { label = 0, equip = blade });
 				Assert.Equal("[1eff00]10 stars[-]", Text(panel, "m_CurAttribute/m_txt_attributeTotalStar"));
 				Deliver(new ResUnloadSoulEquipMessage { label = 0, kind = 1 });
+				Assert.Equal(22, panel.GetComponentsInChildren<SoulEquipAtributeShow>()[0].V_CurSoulEquip.q_id);
 				Assert.DoesNotContain(panel.transform.Find("m_parent").GetComponentsInChildren<UILabel>(), l => l.text.StartsWith("[1eff00]"));
 				// The select window lists the pieces it is given, its row template hidden.
 				WinSoulEquipSelect select = Open<WinSoulEquipSelect>(EM_WinType.WinSoulEquipSelect);

@@ -202,12 +202,16 @@ namespace Game.Tests
 			Scene();
 			OnGameServer(game =>
 			{
-				// With no server chosen the server check refuses the login with its tip.
+				// With no server chosen the login button refuses the login with its tip.
+				Transform win = Open<UI.Login.WinLoginView>(EM_WinType.LoginView).transform;
 				SelectServerModel model = SelectServerMgr.GetInstance().V_SelectServerMode;
 				ServerItem chosen = model.V_CurServerItem;
 				model.V_CurServerItem = null;
-				Assert.False(model.F_CheckSelectedServer());
-				Assert.True(Shown("请选择服务器"));
+				win.Find("m_InputUser").GetComponent<UIInput>().value = "tester";
+				Click(win, "m_BtnLogin");
+				Func<bool> tip = () => Array.Exists(UIManager.GetInstance().F_GetTipsByType(EM_TipsType.SystemTips)?.GetComponentsInChildren<UILabel>(true) ?? new UILabel[0], l => l.text == "请选择服务器");
+				Until(tip);
+				Assert.True(tip(), "no tip for the login with no server");
 				model.V_CurServerItem = chosen;
 
 				// The login window's button logs in (F_UserLogin): the account goes out (100201), refused for reason 3.
