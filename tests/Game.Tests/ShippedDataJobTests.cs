@@ -28,8 +28,9 @@ namespace Game.Tests
 		[Fact]
 		public void SoulPageOfAStagedHelmShowsItsStageAndItsBonuses()
 		{
-			LoadTables(Shipped("q_item"), Shipped("q_soul_equip"));
+			LoadTables(Shipped("q_item"), Shipped("q_soul_equip"), Shipped("q_systemmessage"));
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			if (DBMgr.GetInstance().V_SoulEquipConfigDB.F_GetSoulEquip().Count == 0)
 			{
 				DBMgr.GetInstance().V_SoulEquipConfigDB.F_InitConfigInfo();
@@ -72,6 +73,9 @@ namespace Game.Tests
 				Assert.Equal("[1eff00]10 stars[-]", Text(panel, "m_CurAttribute/m_txt_attributeTotalStar"));
 				Deliver(new ResUnloadSoulEquipMessage { label = 0, kind = 1 });
 				Assert.DoesNotContain(panel.transform.Find("m_parent").GetComponentsInChildren<UILabel>(), l => l.text.StartsWith("[1eff00]"));
+				// Issue 46: the add button of a kind the bag lacks (the off hand, 2) shows q_systemmessage 143001.
+				UICamera.Notify(panel.transform.Find("soulEquipItemList/2/m_btn_Add").gameObject, "OnClick", null);
+				Assert.True(Shown("You have no equipment of that part in the bag"));
 				// The select window lists the pieces it is given, its row template hidden.
 				WinSoulEquipSelect select = Open<WinSoulEquipSelect>(EM_WinType.WinSoulEquipSelect);
 				select.F_Init(0, new List<CEquipItem> { new CEquipItem(blade) });
