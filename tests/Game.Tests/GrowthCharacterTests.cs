@@ -248,7 +248,7 @@ namespace Game.Tests
 		// data, 13), shows the server's souls (720404); lighting sends the next soul (720402); with
 		// less soul than the next soul's 20 (q_soul q_nextlv_piece) it shows "Not enough soul" and sends nothing.
 		// A touch on the outdoor tab shows its page, the boss list, in place of the star soul page; a touch on
-		// the star soul tab hides the list again.
+		// the star soul tab hides the list again. The loot log shows under neither page, only under its own tab.
 		[Fact]
 		public void BossWindowsStarSoulPageShowsAndLightsTheNextSoulOrRefusesItShortOfSoul()
 		{
@@ -283,10 +283,20 @@ namespace Game.Tests
 			Frames(2);
 			Assert.True(win.transform.Find(LIST + "TabPanelObj").gameObject.activeSelf);
 			Assert.False(win.transform.Find(PAGE + "TabPanelObj").gameObject.activeSelf);
+			Assert.Null(win.GetComponentInChildren<MU.UI.Boss.PanelBossDropLogs>());
 			Click(win, PAGE + "TabBtn");
 			Frames(2);
 			Assert.False(win.transform.Find(LIST + "TabPanelObj").gameObject.activeSelf);
 			Assert.True(win.transform.Find(PAGE + "TabPanelObj").gameObject.activeSelf);
+			Assert.Null(win.GetComponentInChildren<MU.UI.Boss.PanelBossDropLogs>());
+
+			// Issue 46: the loot log is the DropRecord tab's page (12), shown by its tab only.
+			const string LOG = "m_TabBtnList/m_AllTabBtn/DropRecord/";
+			MonsterBossMgr.GetInstance().F_SetBossDropList(new List<CBossDropInfo> { new CBossDropInfo { V_Log = "Ares defeated the Golden Dragon" } });
+			Click(win, LOG + "TabBtn");
+			Frames(2);
+			Assert.False(win.transform.Find(PAGE + "TabPanelObj").gameObject.activeSelf);
+			Assert.Equal("Ares defeated the Golden Dragon", Text(win, LOG + "TabPanelObj/m_Grid/m_LogItemPrefab1(Clone)/m_LblLog"));
 			Close(EM_WinType.WinMonsterBoss);
 		}
 	}

@@ -1,11 +1,9 @@
 using System;
-using System.Collections.Generic;
 using Core.Panel;
 using MU.Common;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
-using MU.Property;
 using MU.Scence.Battle;
 using MU.UI.Soul;
 using UnityEngine;
@@ -72,9 +70,12 @@ namespace Game.Tests
 				Assert.Equal("[1eff00]10 stars[-]", Text(panel, "m_CurAttribute/m_txt_attributeTotalStar"));
 				Deliver(new ResUnloadSoulEquipMessage { label = 0, kind = 1 });
 				Assert.DoesNotContain(panel.transform.Find("m_parent").GetComponentsInChildren<UILabel>(), l => l.text.StartsWith("[1eff00]"));
-				// The select window lists the pieces it is given, its row template hidden.
-				WinSoulEquipSelect select = Open<WinSoulEquipSelect>(EM_WinType.WinSoulEquipSelect);
-				select.F_Init(0, new List<CEquipItem> { new CEquipItem(blade) });
+				// Issue 46: with the blade in the bag and a Short Sword worn on the body, slot 1's add
+				// button lists the bag's blade only, its row template hidden.
+				Deliver(new ResItemInfosMessage { cellNum = 25, items = { new ItemInfo { itemId = 82, itemModelId = 8, num = 1, gridId = 1 } } });
+				Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 83, itemModelId = 3 }, posite = 1 });
+				Click(panel, "soulEquipItemList/1/m_btn_Add");
+				WinSoulEquipSelect select = WaitFor<WinSoulEquipSelect>(EM_WinType.WinSoulEquipSelect);
 				Assert.Equal("Guard Blade", Text(Assert.Single(select.GetComponentsInChildren<SoulEquipSelectItem>()), "m_NameLabel"));
 			}
 			finally

@@ -29,9 +29,6 @@ namespace MU.UI.Boss
 				m_TabBtnList.TabListFormWinType = F_GetWinType();
 				EventDelegate.Add(V_OnEffectFinish, m_TabBtnList.F_WinAnimIsEnd);
 			}
-			// Pages placed in the window itself (not loaded by a tab) were enabled before the window was listed.
-			if (m_PersonBoss == null) m_PersonBoss = GetComponentInChildren<PanelPrivateBoss>();
-			if (m_DropLogs == null) m_DropLogs = GetComponentInChildren<PanelBossDropLogs>();
 			// Opening the window asks for the current boss states and the loot log.
 			MonsterBossMgr.GetInstance().V_NetLogic.F_ReqBossInfo();
 			MonsterBossMgr.GetInstance().V_NetLogic.F_ReqBossDropLog();

@@ -353,9 +353,9 @@ namespace MU.Scence.Battle.Model
 
         #region 套装 / 兑换 / 称号
         /// <summary>
-        /// Bag and worn equipment of the part (q_kind) for the suit pages. Returns the list when
-        /// something fits, otherwise -1 (no equipment of the part) or -2 (equipment of the part, but
-        /// none can take the next suit step).
+        /// The bag's equipment of the part (q_kind), for the soul equip page and its slots (worn
+        /// equipment is not listed). Returns the list when something fits, otherwise -1 (no bag
+        /// equipment of the part) or -2 (bag equipment of the part, but none can take the next suit step).
         /// </summary>
         public object F_GetSuitConditionEquip(int kind, EM_JobSystemType type = EM_JobSystemType.None, int stepLv = -1)
         {
@@ -366,11 +366,6 @@ namespace MU.Scence.Battle.Model
                 {
                     all.Add(equip);
                 }
-            }
-            Dictionary<EM_EquWearType, CEquipItem> worn = BattleMgr.GetInstance().V_UserModel.GetAllEquips();
-            if (worn != null && worn.ContainsKey((EM_EquWearType)kind))
-            {
-                all.Add(worn[(EM_EquWearType)kind]);
             }
             if (all.Count == 0)
             {
