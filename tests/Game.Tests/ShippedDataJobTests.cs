@@ -1,11 +1,9 @@
 using System;
-using System.Collections.Generic;
 using Core.Panel;
 using MU.Common;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
-using MU.Property;
 using MU.Scence.Battle;
 using MU.UI.Soul;
 using UnityEngine;
@@ -74,12 +72,15 @@ namespace Game.Tests
 				Deliver(new ResUnloadSoulEquipMessage { label = 0, kind = 1 });
 				Assert.Equal(22, panel.GetComponentsInChildren<SoulEquipAtributeShow>()[0].V_CurSoulEquip.q_id);
 				Assert.DoesNotContain(panel.transform.Find("m_parent").GetComponentsInChildren<UILabel>(), l => l.text.StartsWith("[1eff00]"));
-				// Issue 46: the add button of a kind the bag lacks (the off hand, 2) shows q_systemmessage 143001.
+				// Issue 47: the add button of a kind the bag lacks (the off hand, 2) shows q_systemmessage 143001.
 				UICamera.Notify(panel.transform.Find("soulEquipItemList/2/m_btn_Add").gameObject, "OnClick", null);
 				Assert.True(Shown("You have no equipment of that part in the bag"));
-				// The select window lists the pieces it is given, its row template hidden.
-				WinSoulEquipSelect select = Open<WinSoulEquipSelect>(EM_WinType.WinSoulEquipSelect);
-				select.F_Init(0, new List<CEquipItem> { new CEquipItem(blade) });
+				// Issue 46: with the blade in the bag and a Short Sword worn on the body, slot 1's add
+				// button lists the bag's blade only, its row template hidden.
+				Deliver(new ResItemInfosMessage { cellNum = 25, items = { new ItemInfo { itemId = 82, itemModelId = 8, num = 1, gridId = 1 } } });
+				Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 83, itemModelId = 3 }, posite = 1 });
+				Click(panel, "soulEquipItemList/1/m_btn_Add");
+				WinSoulEquipSelect select = WaitFor<WinSoulEquipSelect>(EM_WinType.WinSoulEquipSelect);
 				Assert.Equal("Guard Blade", Text(Assert.Single(select.GetComponentsInChildren<SoulEquipSelectItem>()), "m_NameLabel"));
 			}
 			finally
