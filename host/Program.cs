@@ -3,6 +3,7 @@
 // user's touches, read from standard input one a line between frames:
 //   click PATH        a tap on that object as NGUI delivers it: OnPress(true), OnPress(false), OnClick
 //                     (in a PATH, "name#N" is the N-th active child of that name: rows of a list)
+//                     (none if its collider is off, as a disabled button's is)
 //   type PATH TEXT    sets the UIInput's text and submits it
 //   press PATH / release PATH   a touch held down on that object, then lifted (OnPress true / false)
 //   tap PATH          a tap on the screen where the main camera shows that world object (an NPC, a
@@ -78,6 +79,10 @@ public static class Program
 		{
 			case "click":
 				if (go == null) { Console.WriteLine("no object " + (parts.Length > 1 ? parts[1] : "")); return; }
+				// As in NGUI, a disabled button's collider is off: no touch reaches it.
+				Collider col = go.GetComponent<Collider>();
+				UIButton btn = go.GetComponent<UIButton>();
+				if ((col != null && !col.enabled) || (btn != null && !btn.isEnabled)) { Console.WriteLine("button is disabled " + parts[1]); return; }
 				UICamera.Notify(go, "OnPress", true);
 				UICamera.Notify(go, "OnPress", false);
 				UICamera.Notify(go, "OnClick", null);
