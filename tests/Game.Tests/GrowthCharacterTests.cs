@@ -101,6 +101,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_TalismanDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_TalismanDB.F_InitConfigInfo();
+			MU.Common.UtilItem.InitUtilItemData();
 			EnterAs(7253);
 			ResTalismanInfo info = new ResTalismanInfo { dust = 250 };
 			info.talismanStorage.Add(new TalismanHole { available = true, level = 3, type = 0, talisman = new Talisman { id = 11, itemId = 4001 } });
@@ -108,6 +109,7 @@ namespace Game.Tests
 			MU.UI.TalismanUI.WinTalismanStrength win = Open<MU.UI.TalismanUI.WinTalismanStrength>(EM_WinType.WinTalismanStrength);
 			Assert.Equal("3", Text(win, "m_CurLvandNextLv/now"));
 			Assert.Equal("0/100", Text(win, "m_ExpLbl"));
+			Assert.Equal("Attack", Text(win, "m_PreAttrs1/text"));
 
 			Deliver(new ResTalismanUpdate { hole = new TalismanHole { available = true, level = 4, type = 0, talisman = new Talisman { id = 11, itemId = 4001 } } });
 			for (int i = 0; i < 150 && Text(win, "m_CurLvandNextLv/now") != "4"; i++)
@@ -178,6 +180,8 @@ namespace Game.Tests
 
 			Assert.Equal(1, model.F_GetCanStrengthEquipList()[0].V_StrengLv);
 			Assert.Equal(60, model.GetTotemStrengthInfo(model.F_GetCanStrengthEquipList()[0]).q_full_proficiency);
+			// The totem's attributes by name, with what its worn (and strengthened) equipment adds.
+			Assert.Equal(new[] { "Attack +200 [1eff00](+70)[-]", "Defense +80 [1eff00](+20)[-]" }, model.GetTotemAttrs());
 		}
 
 		// 5. Totem pack: an item of type 74 is totem equipment (kept as equipment), any other item a

@@ -117,6 +117,7 @@ namespace Game.Tests
 			titles.infos.Add(new TitleInfo { id = 102, forever = 1 });
 			Deliver(titles);
 			Assert.Equal(new[] { 102, 101 }, win.V_ShowTitleIds);
+			Assert.Equal("Honour", win.transform.Find("m_KindGrid").GetChild(0).Find("m_KindLabel1").GetComponent<UILabel>().text);
 			Transform owned = win.transform.Find("m_TitleGrid").GetChild(0);
 			Assert.Equal("Champion", owned.GetComponent<UILabel>().text);
 			UICamera.Notify(owned.gameObject, "OnClick", null);

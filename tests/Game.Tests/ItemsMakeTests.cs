@@ -141,6 +141,7 @@ namespace Game.Tests
 				}
 				Assert.Equal("75.5%", Text(panel, "m_SuccessLabel1"));
 				Assert.Equal("+2.5%", Text(panel, "m_AttrVal1"));
+				Assert.Equal("Base attributes", Text(panel, "m_AttrNameLabel1"));
 				Assert.Equal("5/2", Text(panel, "m_CastItem1/m_NumLabel"));
 
 				ReqEquipPromoteMessage req = Sent<ReqEquipPromoteMessage>(() => Click(panel, "m_PurifyBtn"));

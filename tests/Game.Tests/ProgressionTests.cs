@@ -306,6 +306,9 @@ namespace Game.Tests
 				ReqRanksQueryMessage level = Support.Sent<ReqRanksQueryMessage>(720301, () => Click(opened, "PanelRank/m_RankGrid/RankItem2/m_toggle"));
 				Assert.Equal((int)EM_RankType.EM_Level, level.type);
 				Assert.Equal("Level", Text(opened, "PanelRank/m_valueTypeLabel"));
+				// An empty ranking: the player has no place (selfRank 0).
+				Deliver(new ResRanksQueryMessage { type = level.type, start = 0, end = 20, selfRank = 0 });
+				Assert.Equal("My rank: Not ranked", Text(opened, "PanelRank/m_myselfRankLabel"));
 			}
 			finally
 			{

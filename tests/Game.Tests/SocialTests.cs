@@ -292,7 +292,8 @@ namespace Game.Tests
 		[Fact]
 		public void DonateTipOfABagEquipmentSendsItsId()
 		{
-			LoadShipped("q_item");
+			LoadShipped("q_item", "q_system_screen");
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
 			ResItemInfosMessage bag = new ResItemInfosMessage();
 			bag.cellNum = 25;
 			bag.items.Add(new ItemInfo { itemId = 41, itemModelId = 4, gridId = 1, num = 1 });
@@ -308,6 +309,11 @@ namespace Game.Tests
 				Assert.NotNull(kept);
 				Assert.Equal("me", kept.v_DonateName);
 				Assert.Equal(10, kept.v_NeedScore);
+
+				// The store's quality filter: its first option is number 100, no filter.
+				MU.UI.Guild.WinGuildStoreView store = Open<MU.UI.Guild.WinGuildStoreView>(EM_WinType.WinGuildStore);
+				Assert.Equal("None", store.transform.Find("100/Label").GetComponent<UILabel>().text);
+				Close(EM_WinType.WinGuildStore);
 			}
 			finally
 			{

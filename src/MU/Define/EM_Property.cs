@@ -200,7 +200,7 @@ namespace MU.Define
     /// Other names the code uses for server attribute codes above: DEF/BELMEZA beside HP in the
     /// soul-awakening attributes (read into defence and attack); the wing-refine stats add-injure
     /// ratio (refineAddInjure), damage reduce ratio and vampire (attack restore) ratio.
-    /// Declared after the original names, which ToString (Property_ keys) keeps returning.
+    /// ToString (the Property_ keys) gives either name of a shared value: 11 gives BELMEZA, 68 MEL_DAMAGE_REDUCE.
     /// </summary>
     DEF = DEFENSE,
     BELMEZA = ATTACK,
