@@ -10,7 +10,8 @@ namespace MU.UI.Chat
     /// The chat page of WinChatView: channel buttons (world, guild, team, private), the lines of the
     /// current channel (ChatModel) and the input box. Send (button or the input's submit) goes
     /// through ChatNetLogic.F_ReqChat, which refuses an empty line; the input is cleared only when a
-    /// line went out. The server's echo arrives as ChatResponse and shows through ReceiveChatInfo.
+    /// line went out; the private channel sends to its chosen player, and nothing with none chosen.
+    /// The server's echo arrives as ChatResponse and shows through ReceiveChatInfo.
     /// The voice button records while held (ChatVoice) and sends the line on release; a click on a
     /// voice line plays it (its data is asked for the first time).
     /// </summary>
@@ -72,7 +73,11 @@ namespace MU.UI.Chat
         public void F_OnPressVoice()
         {
             EM_ChatType type = V_Model.m_ChatUIType;
-            ChatVoice.GetInstance().F_StartRecord(null, type, type == EM_ChatType.ROLE ? V_Model.m_ChatPrivateId : 0);
+            if (type == EM_ChatType.ROLE && PrivateTarget() <= 0)
+            {
+                return;
+            }
+            ChatVoice.GetInstance().F_StartRecord(null, type, type == EM_ChatType.ROLE ? PrivateTarget() : 0);
         }
 
         public void F_OnReleaseVoice()
@@ -103,11 +108,27 @@ namespace MU.UI.Chat
                 return;
             }
             EM_ChatType type = V_Model.m_ChatUIType;
-            long target = type == EM_ChatType.ROLE ? V_Model.m_ChatPrivateId : 0;
+            long target = type == EM_ChatType.ROLE ? PrivateTarget() : 0;
+            // With no private target chosen nothing is sent: the private page shows no input then
+            // (PanelRelation.F_SelItem).
+            if (type == EM_ChatType.ROLE && target <= 0)
+            {
+                return;
+            }
             if (ChatManager.GetInstance().V_ChatNetLogic.F_ReqChat(type, target, m_Input.value))
             {
                 m_Input.value = string.Empty;
             }
+        }
+
+        /// <summary>
+        /// The private channel's target: the player chosen on the private page (PanelRelation.F_SelItem,
+        /// also after a member's or friend's talk action opens it); none once the choice is cleared
+        /// (its name emptied).
+        /// </summary>
+        private long PrivateTarget()
+        {
+            return string.IsNullOrEmpty(V_Model.m_ChatPrivateName) ? 0 : V_Model.m_ChatPrivateId;
         }
 
         private void OnReceiveChatInfo(params object[] args)
