@@ -32,6 +32,8 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_TaskConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_TaskConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(10001);
 			GuildModel model = GuildMgr.GetInstance().v_model;
 			model.F_ClearUser();
@@ -122,6 +124,201 @@ namespace Game.Tests
 			finally
 			{
 				Leave(EM_WinType.GuildApply, EM_WinType.Guild);
+			}
+		}
+
+		// Item 2: the store's quality toggle opens its options; Orange (5) marks the Knight Mail (quality
+		// 5), the no-filter option (100) clears it and names the filter (script_GuildText_desc4); a row
+		// touched outside manage mode opens its exchange tip, in manage mode it is chosen, and destroy
+		// asks first (162009) and sends the chosen item (730130).
+		[Fact]
+		public void TheGuildStoreFiltersItsRowsAndDestroysTheManagersChoice()
+		{
+			Officer();
+			ResGSItemInfosMessage infos = new ResGSItemInfosMessage { cellnum = 100 };
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950001, itemModelId = 6, num = 1 }, donator = "s1.Ann", point = 30 });
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950002, itemModelId = 2, num = 2 }, donator = "s1.Ann", point = 5 });
+			Deliver(infos);
+			MU.Base.Guild.StoreInfo mail = GuildMgr.GetInstance().v_model.V_GuildStore.v_StoreItemList.Find(i => i.v_Id == 950001);
+			WinGuildStoreView store = Open<WinGuildStoreView>(EM_WinType.WinGuildStore);
+			try
+			{
+				Click(store, "m_QualityToggle");
+				Assert.True(store.m_QualityList.activeSelf);
+				Click(store, "5");
+				Assert.False(store.m_QualityList.activeSelf);
+				Assert.Equal("Orange", store.m_QualityText.text);
+				Assert.True(mail.v_bSel);
+				Click(store, "100");
+				Assert.Equal("Filter by quality", store.m_QualityText.text);
+				Assert.False(mail.v_bSel);
+
+				GuildStoreItem row = Array.Find(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName").Contains("Knight Mail"));
+				UICamera.Notify(row.gameObject, "OnClick", null);
+				WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
+				Close(EM_WinType.WinEquipItemTip);
+				Click(store, "m_DonateUI/m_BtnManager");
+				Assert.True(store.m_ManagerUI.activeSelf);
+				UICamera.Notify(row.gameObject, "OnClick", null);
+				Assert.True(mail.v_bSel);
+				Click(store, "m_ManagerUI/m_BtnDestroy");
+				BaseAlert alert = Alert("Destroy the selected items? They cannot be recovered.");
+				Assert.Equal(new long[] { 950001 }, Sent<ReqDestroyItemMessage>(730130, () => Sure(alert)).itemIdList);
+			}
+			finally
+			{
+				Close(EM_WinType.WinEquipItemTip);
+				Leave(EM_WinType.WinGuildStore);
+			}
+		}
+
+		// Item 3: the guild task window's give up (120209) and double reward (120206, 20 gold) go out
+		// after their alerts, with the task's id.
+		[Fact]
+		public void TheGuildTasksGiveUpAndDoubleRewardAskFirst()
+		{
+			Officer();
+			Deliver(new ResGoldChangeMessage { gold = 500 });
+			ResTaskListMessage tasks = new ResTaskListMessage { bannerRing = 1, bannerTaskAcceptedCount = 1 };
+			tasks.dailyTask.Add(new DailyTaskInfo { type = MU.Scence.Battle.Logic.TaskNetLogic.GuildType, taskModelId = 60001, quickFinishCost = 20 });
+			Deliver(tasks);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.GuildTask);
+			try
+			{
+				Click(win, "m_ButtonList/Btn4");
+				Assert.Equal(60001, Sent<ReqGiveUpTaskMessage>(120209, () => Sure(Alert("Give up this task?"))).taskId);
+				Click(win, "m_ButtonList/Btn0");
+				BaseAlert alert = Alert("Finish the guild task at once for double rewards? It costs 20 gold or 20 bound gold.");
+				Assert.Equal(60001, Sent<ReqQuickFinishMessage>(120206, () => Sure(alert)).taskId);
+			}
+			finally
+			{
+				MU.Task.TaskMgr.GetInstance().v_model.F_Clear();
+				Leave(EM_WinType.GuildTask);
+			}
+		}
+
+		// Item 4 and the member's red packet: a listed packet (730367) opens WinGuildPacketInfo, whose
+		// cover asks to open it (730136 with its id); the amount's keyboard sets the amount typed.
+		[Fact]
+		public void AListedRedPacketOpensAndTheAmountTakesTheKeyboardsNumber()
+		{
+			Officer();
+			Deliver(new ResAllOpenFunctionMessage { functionIds = new System.Collections.Generic.List<int> { (int)EM_QFunction.GuildPacket } });
+			ResRadPacketInfoListMessage packets = new ResRadPacketInfoListMessage();
+			packets.infos.Add(new RedpacketInfo { id = 880001, typeId = 999, ownerPlayerId = 10002, ownerPlayerName = "s1.Ann", ownerPlayerJob = 102, ownerGuildId = 77, message = "Happy hunting", total = 10 });
+			Deliver(packets);
+			BaseWindow list = Open<BaseWindow>(EM_WinType.WinGuildPacket);
+			try
+			{
+				GuildPacketItem row = null;
+				Until(() => (row = Array.Find(list.GetComponentsInChildren<GuildPacketItem>(), r => Text(r, "m_Title") == "Happy hunting")) != null);
+				Click(row, "m_BtnOpen");
+				BaseWindow info = WaitFor<BaseWindow>(EM_WinType.WinGuildPacketInfo);
+				Assert.Equal("Ann", Text(info, "m_PacketOpen/m_PlayerName"));
+				Assert.Equal(880001, Sent<ReqOpenRedPacketMessage>(730136, () => Click(info, "m_PacketOpen/m_BtnOpen")).id);
+
+				Deliver(new ResGoldChangeMessage { gold = 500 });
+				Deliver(new ResRadPacketExtraInfoMessage { credit = 700 });
+				BaseWindow send = Open<BaseWindow>(EM_WinType.WinGuildPlayerPacketSend);
+				Click(send, "m_txt_price");
+				Until(() => send.GetComponentInChildren<MU.UI.KeyBoard>() != null);
+				Frames(2);
+				MU.UI.KeyBoard keys = send.GetComponentInChildren<MU.UI.KeyBoard>();
+				Click(keys, "m_Btn5");
+				Click(keys, "m_BtnOk");
+				Frames(2);
+				Assert.Equal("5", Text(send, "m_txt_price"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinGuildPlayerPacketSend, EM_WinType.WinGuildPacketInfo);
+				Leave(EM_WinType.WinGuildPacket);
+			}
+		}
+
+		// Item 5: the member menu's rank change opens WinGuildChange with the deputy chief's options; the
+		// elite toggle and OK send the member and rank 3 (730111).
+		[Fact]
+		public void TheRankChangeSendsTheToggledRank()
+		{
+			Officer();
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				GuildMemberItem bo = null;
+				Until(() => (bo = Array.Find(win.GetComponentsInChildren<GuildMemberItem>(), r => Text(r, "m_MemberName") == "Bo")) != null);
+				UICamera.Notify(bo.gameObject, "OnClick", null);
+				Click(win, "m_GuildBase/m_OperateView/m_ChangeBtn");
+				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
+				Assert.True(change.transform.Find("m_DeputyChiefUI").gameObject.activeSelf);
+				Click(change, "m_DeputyChiefUI/EliteToggle");
+				ReqChangeGuildPowerLevelMessage sent = Sent<ReqChangeGuildPowerLevelMessage>(730111, () => Click(change, "m_BtnOk"));
+				Assert.Equal(10003, sent.playerId);
+				Assert.Equal(3, sent.newPowerLevel);
+			}
+			finally
+			{
+				Leave(EM_WinType.GuildChange, EM_WinType.Guild);
+			}
+		}
+
+		// Item 5: the guild boss window donates the food item of q_global 508 (730122) and starts the
+		// challenge after its alert (101095 with q_global 570's food, 730124).
+		[Fact]
+		public void TheGuildBossTakesFoodAndStartsAfterItsAlert()
+		{
+			Officer();
+			Deliver(new ResBannerBossInfoMessage { monsterModelId = 3001, bossName = "Wolf", feedStock = 50, maxWeekBossCount = 2, currentBossHp = 300, canStartDungeon = true });
+			BaseWindow boss = Open<BaseWindow>(EM_WinType.GuildBoss);
+			try
+			{
+				Assert.Equal(2, Sent<ReqSubmitFeedMessage>(730122, () => Click(boss, "m_BtnDonate")).modelId);
+				Click(boss, "m_StartDareButton");
+				BaseAlert alert = Alert("Start the guild boss challenge? It takes 30 food.");
+				Sent<ReqStartBannerDungeonMessage>(730124, () => Sure(alert));
+			}
+			finally
+			{
+				Leave(EM_WinType.GuildBoss);
+			}
+		}
+
+		// Item 6: the chat window's private channel sends nothing with no player chosen; a member's
+		// talk button chooses him (the mail window's private page selects him), and the line goes to
+		// his id (111201).
+		[Fact]
+		public void ThePrivateChannelSendsToTheMemberTalkedTo()
+		{
+			Officer();
+			MU.UI.Chat.ChatManager.GetInstance().V_ChatModel.m_ChatPrivateName = string.Empty;
+			BaseWindow chat = Open<BaseWindow>(EM_WinType.WinChat);
+			try
+			{
+				Click(chat, "m_ChatPanel/m_PrivateBtn");
+				chat.transform.Find("m_ChatPanel/m_Input").GetComponent<UIInput>().value = "anyone there";
+				Assert.Empty(SentIds(() => Click(chat, "m_ChatPanel/m_SendBtn")));
+				Close(EM_WinType.WinChat);
+
+				BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+				GuildMemberItem ann = null;
+				Until(() => (ann = Array.Find(win.GetComponentsInChildren<GuildMemberItem>(), r => Text(r, "m_MemberName") == "Ann")) != null);
+				UICamera.Notify(ann.gameObject, "OnClick", null);
+				Click(win, "m_GuildBase/m_OperateView/m_TalkBtn");
+				BaseWindow mail = WaitFor<BaseWindow>(EM_WinType.WinMail);
+				Until(() => Text(mail, "m_TabBtnList/m_AllTabBtn/Relation/TabPanelObj/m_ChatTitle") == "Talking with Ann");
+				Assert.Equal("Talking with Ann", Text(mail, "m_TabBtnList/m_AllTabBtn/Relation/TabPanelObj/m_ChatTitle"));
+				Close(EM_WinType.WinMail, EM_WinType.Guild);
+
+				chat = Open<BaseWindow>(EM_WinType.WinChat);
+				Click(chat, "m_ChatPanel/m_PrivateBtn");
+				chat.transform.Find("m_ChatPanel/m_Input").GetComponent<UIInput>().value = "hello Ann";
+				Assert.Equal(10002, Sent<ChatRequestMessage>(111201, () => Click(chat, "m_ChatPanel/m_SendBtn")).targetPlayerId);
+			}
+			finally
+			{
+				MU.UI.Chat.ChatManager.GetInstance().V_ChatModel.m_ChatPrivateName = string.Empty;
+				Leave(EM_WinType.WinChat, EM_WinType.WinMail, EM_WinType.Guild);
 			}
 		}
 	}
