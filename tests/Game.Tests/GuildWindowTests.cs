@@ -22,7 +22,7 @@ namespace Game.Tests
 		/// <summary>The player 10001 as deputy chief (2) of guild 77 beside Ann the chief and Bo, a member.</summary>
 		private static GuildModel Officer()
 		{
-			LoadShipped("q_systemmessage", "q_guildbanner", "q_global", "q_item", "q_system_screen", "q_red_packet", "q_task_daily", "q_npc", "q_monster", "q_active");
+			LoadShipped("q_systemmessage", "q_guildbanner", "q_global", "q_item", "q_system_screen", "q_red_packet", "q_task_daily", "q_npc", "q_monster", "q_active", "q_banner_tec");
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_GuildConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
@@ -281,6 +281,30 @@ namespace Game.Tests
 			finally
 			{
 				Leave(EM_WinType.GuildBoss);
+			}
+		}
+
+		// Item 5: the study window lists the shipped skills (q_banner_tec); Vitality, learned at level 1
+		// (730373, the answer to the window's 730119), shows its next level and its study button asks for it (730120 with type 1); the
+		// Guard tab shows Guard.
+		[Fact]
+		public void TheStudyWindowsTabsShowTheirSkillsAndStudyTheShownOne()
+		{
+			Officer();
+			ResGuildTecNewMessage tecs = new ResGuildTecNewMessage();
+			tecs.infos.Add(new GuildTecInfo { skillId = 101, attributeMin = 100, attributeMax = 100 });
+			BaseWindow study = Open<BaseWindow>(EM_WinType.WinGuildStudy);
+			try
+			{
+				Deliver(tecs);
+				Assert.Equal("Vitality1 level", Text(study, "m_SkillName"));
+				Assert.Equal(1, Sent<ReqStudyGuildTecMessage>(730120, () => Click(study, "m_StudyBtn")).guildSkillType);
+				Click(study, "m_StudyTecList/Defense");
+				Assert.Equal("Guard1 level", Text(study, "m_SkillName"));
+			}
+			finally
+			{
+				Leave(EM_WinType.WinGuildStudy);
 			}
 		}
 
