@@ -286,7 +286,7 @@ namespace Game.Tests
 
 		// Item 5: the study window lists the shipped skills (q_banner_tec); Vitality, learned at level 1
 		// (730373, the answer to the window's 730119), shows its next level and its study button asks for it (730120 with type 1); the
-		// Guard tab shows Guard.
+		// Guard tab shows Guard, not learned, whose study button asks to learn it (type 2).
 		[Fact]
 		public void TheStudyWindowsTabsShowTheirSkillsAndStudyTheShownOne()
 		{
@@ -301,6 +301,7 @@ namespace Game.Tests
 				Assert.Equal(1, Sent<ReqStudyGuildTecMessage>(730120, () => Click(study, "m_StudyBtn")).guildSkillType);
 				Click(study, "m_StudyTecList/Defense");
 				Assert.Equal("Guard1 level", Text(study, "m_SkillName"));
+				Assert.Equal(2, Sent<ReqStudyGuildTecMessage>(730120, () => Click(study, "m_StudyBtn")).guildSkillType);
 			}
 			finally
 			{

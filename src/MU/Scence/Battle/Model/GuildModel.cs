@@ -444,7 +444,8 @@ namespace MU.Scence.Battle.Model
         #region 科技
         /// <summary>
         /// One entry per tech type, at its lowest level and not learned, from the q_banner_tec
-        /// table; the server's ResGuildTecNew fills the learned ones.
+        /// table, its next level the following id of the same type (as for a learned one), so the
+        /// study window offers to learn it; the server's ResGuildTecNew fills the learned ones.
         /// </summary>
         public void F_InitGuildTecInfo()
         {
@@ -466,7 +467,8 @@ namespace MU.Scence.Battle.Model
                 info.skillId = tec.q_id;
                 info.isStudy = false;
                 info.curBannerTec = tec;
-                info.nextBannerTec = tec;
+                CBannerTec next = DBMgr.GetInstance().V_GuildConfigDB.F_GetBannerTecById(tec.q_id + 1);
+                info.nextBannerTec = next != null && next.q_type == tec.q_type ? next : tec;
             }
         }
 
