@@ -112,9 +112,9 @@ namespace MU.UI.Bag
                 keyBoard.transform.localPosition = new Vector3(-150f, -100f, 0f);
                 keyBoard.F_Init((long t) =>
                 {
-                    // Keypad entries at or above m_MaxNum pin the slider to its top, entries of
-                    // zero or less to its bottom; others turn into a zero-based index.
-                    if (t >= m_MaxNum)
+                    // Keypad entries above m_MaxNum pin the slider to its top, entries of zero or
+                    // less to its bottom; others turn into a zero-based index.
+                    if (t > m_MaxNum)
                     {
                         m_NumSlider.value = 1f;
                     }

@@ -138,9 +138,9 @@ namespace MU.UI.Bag
                 keyBoard.transform.localPosition = new Vector3(-150f, -100f, 0f);
                 keyBoard.F_Init((long t) =>
                 {
-                    // Keypad entries at or above m_MaxNum set the slider to its top, entries of
-                    // zero or less to its bottom, and others become a zero-based index.
-                    if (t >= m_MaxNum)
+                    // Keypad entries above m_MaxNum set the slider to its top, entries of zero or
+                    // less to its bottom, and others become a zero-based index.
+                    if (t > m_MaxNum)
                     {
                         m_NumSlider.value = 1f;
                     }
