@@ -300,7 +300,13 @@ namespace Game.Tests
 			Click(win, LOG + "TabBtn");
 			Frames(2);
 			Assert.False(win.transform.Find(PAGE + "TabPanelObj").gameObject.activeSelf);
-			Assert.Equal("Ares defeated the Golden Dragon", Text(win, LOG + "TabPanelObj/m_Grid/m_LogItemPrefab1(Clone)/m_LblLog"));
+			// Every log line shown on the page: the one copy's, no row template beside it.
+			List<string> shownLogs = new List<string>();
+			foreach (UILabel l in win.transform.Find(LOG + "TabPanelObj").GetComponentsInChildren<UILabel>())
+			{
+				if (l.name == "m_LblLog") shownLogs.Add(l.text);
+			}
+			Assert.Equal(new[] { "Ares defeated the Golden Dragon" }, shownLogs);
 			Close(EM_WinType.WinMonsterBoss);
 		}
 	}

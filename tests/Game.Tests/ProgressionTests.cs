@@ -300,6 +300,7 @@ namespace Game.Tests
 				List<MyRankInfo> rows = ActivityMgr.GetInstance().V_Model.V_RankInfo[req.type];
 				Assert.Equal(2, rows.Count);
 				Assert.Equal(2, rows[1].V_Rank);
+				Assert.Equal("My rank: 2", Text(opened, "PanelRank/m_myselfRankLabel"));
 				SingleRankItem[] shown = opened.GetComponentsInChildren<SingleRankItem>();
 				Assert.Contains(shown, r => r.GetComponentsInChildren<UILabel>().Length > 0 && System.Array.Exists(r.GetComponentsInChildren<UILabel>(), l => l.text == "Ares"));
 
