@@ -1,7 +1,10 @@
 using Core.Panel;
 using MU.Base.Task;
+using System.Collections.Generic;
+using MU.Bag;
 using MU.Data.Net;
 using MU.Define;
+using MU.Scence.Plot;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.Task;
@@ -79,6 +82,235 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseWin(EM_WinType.TaskDeliver);
 				TaskMgr.GetInstance().v_model.V_CurTask.F_Clear();
 				Support.Frames(2);
+			}
+		}
+
+		// The plot's skip: its window's skip button (m_SkipButton) ends the playing plot at once, which
+		// is reported (ReqPlotFinish 700246) and closes the window.
+		[Fact]
+		public void ThePlotWindowsSkipButtonEndsThePlot()
+		{
+			Support.Scene();
+			Support.LoadShipped("q_director");
+			DBMgr.GetInstance().V_PlotConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_PlotConfigDB.F_InitConfigInfo();
+			try
+			{
+				Assert.True(PlotManager.GetInstance().F_PlayPlot(9001));
+				PlotMainUI win = Support.WaitFor<PlotMainUI>(EM_WinType.PlotMainUI);
+				ReqPlotFinishMessage end = Support.Sent<ReqPlotFinishMessage>(700246, () => Support.Click(win, "m_SkipButton"));
+				Assert.Equal("9001", end.movieId);
+				Support.Frames(2);
+				Assert.False(PlotManager.GetInstance().V_InPlot);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.PlotMainUI));
+			}
+			finally
+			{
+				PlotManager.GetInstance().F_Skip();
+				Support.Close(EM_WinType.PlotMainUI);
+			}
+		}
+
+		// The batch-use and split windows: minus lowers the count, a touch on the count opens the
+		// keypad, and a typed count is the count sent, also when it is the top index (4 of a stack
+		// of 5 in the batch-use window, 1 of a stack of 3 in the split window), not the whole top.
+		[Fact]
+		public void TheMinusAndTheKeypadSetTheCountTheWindowsSend()
+		{
+			Support.Scene();
+			Support.LoadShipped("q_item", "q_item_strength");
+			DBMgr.GetInstance().V_ItemConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 81, itemModelId = 1, gridId = 1, num = 5 });
+			bag.items.Add(new ItemInfo { itemId = 82, itemModelId = 2, gridId = 2, num = 3 });
+			Support.Deliver(bag);
+			try
+			{
+				UtilTip.F_ShowTip(BagMgr.GetInstance().V_BagModel.F_GetPackItem(81L), EM_ItemTipType.ItemOnlyShow);
+				Support.Click(Support.WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip), "m_BtnUse");
+				MU.UI.Bag.WinUseBatches use = Support.WaitFor<MU.UI.Bag.WinUseBatches>(EM_WinType.WinUseBatches);
+				Assert.Equal("5", Support.Text(use, "m_NumInput"));
+				Support.Click(use, "m_BtnReduce");
+				Support.Click(use, "m_BtnReduce");
+				Assert.Equal("3", Support.Text(use, "m_NumInput"));
+				Support.Click(use, "m_NumInput");
+				Support.Frames(4);
+				BaseAlert keypad = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.KeyBordTips);
+				Assert.NotNull(keypad);
+				Support.Click(keypad, "m_Btn4");
+				Assert.Equal("4", Support.Text(use, "m_NumInput"));
+				UIManager.GetInstance().F_CloseAlert(keypad);
+				Support.Frames(2);
+				Assert.Equal(4, Support.Sent<ReqUseItemMessage>(() => Support.Click(use, "m_BtnUse")).num);
+				UtilTip.F_CloseAllTip();
+				Support.Frames(2);
+
+				UtilTip.F_ShowTip(BagMgr.GetInstance().V_BagModel.F_GetPackItem(82L), EM_ItemTipType.ItemOnlyShow);
+				Support.Click(Support.WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip), "m_BtnSplit");
+				MU.UI.Bag.WinSplitItem split = Support.WaitFor<MU.UI.Bag.WinSplitItem>(EM_WinType.WinSplitItem);
+				Support.Click(split, "m_BtnAdd");
+				Assert.Equal("2", Support.Text(split, "m_NumInput"));
+				Support.Click(split, "m_NumInput");
+				Support.Frames(4);
+				keypad = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.KeyBordTips);
+				Support.Click(keypad, "m_Btn1");
+				Assert.Equal("1", Support.Text(split, "m_NumInput"));
+				Support.Click(keypad, "m_BtnOk");
+				Support.Frames(2);
+				Assert.Equal(1, Support.Sent<ReqSplitGoodsMessage>(() => Support.Click(split, "m_BtnOk")).num);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAllAlert();
+				UtilTip.F_CloseAllTip();
+				Support.Close(EM_WinType.WinUseBatches, EM_WinType.WinSplitItem);
+			}
+		}
+
+		// The settings' account tab: change account with no sign-in bound warns first, and switching
+		// anyway asks which sign-in; change role asks first with q_systemmessage 125002.
+		[Fact]
+		public void TheAccountTabsChangeButtonsAskFirst()
+		{
+			Support.LoadShipped("q_systemsetting", "q_vip", "q_global", "q_systemmessage");
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9811);
+			try
+			{
+				BaseWindow settings = Support.Open<BaseWindow>(EM_WinType.WinSystemSet);
+				Support.Click(settings, "PanelAccountSet/m_BtnChangeAccount");
+				Support.Frames(4);
+				BaseAlert ask = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert);
+				Assert.Equal("This guest account is not bound and may be lost if you switch", Support.Text(ask, "m_txt_desc"));
+				Support.Click(ask, "m_btn_cancel");
+				Support.Frames(4);
+				ask = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert);
+				Assert.Equal("Sign in with another account", Support.Text(ask, "m_txt_desc"));
+				Assert.Equal("Google Play", Support.Text(ask, "m_txt_sure"));
+				UIManager.GetInstance().F_CloseAllAlert();
+				Support.Frames(2);
+
+				Support.Click(settings, "PanelAccountSet/m_BtnChangeRole");
+				Support.Frames(4);
+				ask = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert);
+				Assert.Equal("Return to the role list?", Support.Text(ask, "m_txt_desc"));
+				Support.Click(ask, "m_btn_cancel");
+				Support.Frames(2);
+				Assert.NotNull(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSystemSet));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAllAlert();
+				Support.Close(EM_WinType.WinSystemSet);
+			}
+		}
+
+		// The auction market's password filter: its button opens the popup, and an option searches
+		// again (ReqMarketingQuery 740204) with its setting and names it; a listing of the bag tab
+		// cries itself out (ReqMarketingShowItem 740206).
+		[Fact]
+		public void TheMarketsPasswordFilterSearchesAgainAndAListingCriesOut()
+		{
+			Support.LoadShipped("q_item", "q_systemmessage", "q_system_screen");
+			DBMgr.GetInstance().V_ItemConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			Support.Scene();
+			Support.Deliver(new ResItemInfosMessage { cellNum = 25 });
+			const string MARKET = "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/";
+			BaseWindow auction = Support.Open<BaseWindow>(EM_WinType.WinAuction);
+			try
+			{
+				Support.Until(() => auction.transform.Find(MARKET + "m_PasswordPopup").gameObject.activeInHierarchy);
+				Support.Click(auction, MARKET + "m_PasswordPopup");
+				Assert.True(auction.transform.Find(MARKET + "m_Password").gameObject.activeSelf);
+				ReqMarketingQueryMessage query = Support.Sent<ReqMarketingQueryMessage>(740204, () => Support.Click(auction, MARKET + "m_Password/NeedBtn"));
+				Assert.Equal(1, query.needPassword);
+				Assert.Equal("Password required", Support.Text(auction, MARKET + "m_txt_password"));
+				Assert.False(auction.transform.Find(MARKET + "m_Password").gameObject.activeSelf);
+
+				const string BAG = "m_TabBtnList/m_AllTabBtn/Bag/";
+				Support.Click(auction, BAG + "TabBtn");
+				Support.Until(() => auction.transform.Find(BAG + "TabPanelObj").gameObject.activeInHierarchy);
+				Support.Frames(2);
+				ResMarketingQuerySelfMessage mine = new ResMarketingQuerySelfMessage();
+				mine.list.Add(new MarketingSmallBean { itemId = 70, unitPrice = 120, num = 1, totalPrice = 120, itemModelId = 4, quality = 4 });
+				Support.Deliver(mine);
+				ReqMarketingShowItemMessage cry = Support.Sent<ReqMarketingShowItemMessage>(() => Support.Click(auction, BAG + "TabPanelObj/m_putAwayGrid/m_putAwayItem(Clone)/m_BtnCryOut"));
+				Assert.Equal(70, cry.goodsid);
+			}
+			finally
+			{
+				auction.F_ShowIndexTab(0);
+				Support.Close(EM_WinType.WinAuction);
+				Support.Deliver(new ResMarketingQuerySelfMessage());
+			}
+		}
+
+		// The charge window's VIP tab: a touched level button picks its level (the detail's level).
+		[Fact]
+		public void AVipLevelButtonPicksItsLevel()
+		{
+			Support.Scene();
+			Support.LoadShipped("q_vip", "q_global");
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			Support.Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 3, realLevel = 3, open = true, remain = 2000000000, exp = 120 } });
+			MU.UI.activity.WinChargeActivity win = Support.Open<MU.UI.activity.WinChargeActivity>(EM_WinType.WinChargeActivity);
+			try
+			{
+				Support.Until(() => win.V_IsEffectFinish);
+				Support.Click(win, "m_TabBtnList/m_AllTabBtn/Vip/TabBtn");
+				Support.Frames(2);
+				PanelVipList list = win.GetComponentInChildren<PanelVipList>();
+				Assert.Equal("3", Support.Text(list, "m_VipLevel"));
+				Transform grid = list.transform.Find("m_Grid");
+				Transform vip2 = null;
+				for (int i = 0; i < grid.childCount; i++)
+				{
+					if (grid.GetChild(i).Find("m_VipLevel").GetComponent<UILabel>().text == "VIP 2") vip2 = grid.GetChild(i);
+				}
+				UICamera.Notify(vip2.gameObject, "OnClick", null);
+				Assert.Equal("2", Support.Text(list, "m_VipLevel"));
+				Assert.True(vip2.Find("m_SelVipLevel").gameObject.activeSelf);
+			}
+			finally
+			{
+				Support.Close(EM_WinType.WinChargeActivity);
+				Support.Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+			}
+		}
+
+		// The task window's list: a touch on the main task's row or a branch task's row shows that task.
+		[Fact]
+		public void TheTaskWindowsRowsShowTheirTask()
+		{
+			MainTaskReady();
+			Support.Deliver(new ResTaskCanAcceptMessage { canAcceptBranchList = { 20001 } });
+			const string PAGE = "m_TabBtnList/m_AllTabBtn/TaskLead/TabPanelObj/";
+			BaseWindow win = Support.Open<BaseWindow>(EM_WinType.WinTask);
+			try
+			{
+				Support.Until(() => win.transform.Find(PAGE + "m_Grid/m_taskItem(Clone)") != null);
+				Support.Click(win, PAGE + "m_Grid/m_taskItem(Clone)");
+				Assert.Equal("A Lost Letter", Support.Text(win, PAGE + "m_taskDesName"));
+				Support.Click(win, PAGE + "m_MainTaskItem");
+				Assert.Equal("The First Steps", Support.Text(win, PAGE + "m_taskDesName"));
+				Support.Click(win, PAGE + "m_Grid/m_taskItem(Clone)");
+				Assert.Equal("A Lost Letter", Support.Text(win, PAGE + "m_taskDesName"));
+			}
+			finally
+			{
+				Support.Close(EM_WinType.WinTask);
+				TaskMgr.GetInstance().v_model.V_CurTask.F_Clear();
 			}
 		}
 	}
