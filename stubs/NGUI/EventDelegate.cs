@@ -63,6 +63,14 @@ public class EventDelegate
 				mCachedCallback = delegate { withFlag.Invoke(target, new object[] { UIToggle.current != null && UIToggle.current.value }); };
 				return mCachedCallback;
 			}
+			// A method taking the flag and the toggle gets both (the editor binds the toggle's value and the toggle itself).
+			MethodInfo withToggle = Array.Find(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), x => x.Name == mMethodName && x.GetParameters().Length == 2 && x.GetParameters()[0].ParameterType == typeof(bool) && typeof(UIToggle).IsAssignableFrom(x.GetParameters()[1].ParameterType));
+			if (withToggle != null)
+			{
+				MonoBehaviour target = mTarget;
+				mCachedCallback = delegate { if (withToggle.GetParameters()[1].ParameterType.IsInstanceOfType(UIToggle.current)) withToggle.Invoke(target, new object[] { UIToggle.current.value, UIToggle.current }); };
+				return mCachedCallback;
+			}
 		}
 		return null;
 	}

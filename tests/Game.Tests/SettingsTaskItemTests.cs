@@ -313,5 +313,47 @@ namespace Game.Tests
 				TaskMgr.GetInstance().v_model.V_CurTask.F_Clear();
 			}
 		}
+
+		// The reminder tab's do-not-disturb switch (the toggle m_ConfigBtns/Btn_0 of m_ConfigIds' first
+		// id) sends its change (ReqSaveSystemSet 720220, type 1); once it is on, a touch on the end
+		// time opens the time wheel (DataNumAlert) on the span's end, 07:30.
+		[Fact]
+		public void TheDoNotDisturbSwitchIsSentAndOpensTheTimeWheel()
+		{
+			Support.LoadShipped("q_systemsetting", "q_vip", "q_global", "q_systemmessage");
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9812);
+			Support.Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 3, realLevel = 3, open = true, remain = 2000000000 } });
+			ResSystemSetMessage set = new ResSystemSetMessage { privateSet = 1, overdueTime = BattleMgr.V_ServerTime + 3600, shunDisturb = "22:00;07:30" };
+			set.activity.Add(new Setting { type = 301, value = 1 });
+			Support.Deliver(set);
+			try
+			{
+				BaseWindow settings = Support.Open<BaseWindow>(EM_WinType.WinSystemSet);
+				Support.Click(settings, "PanelPrivateUI/m_EndTimeBtn");
+				Support.Frames(4);
+				Assert.Null(UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DataNumAlert));
+				ReqSaveSystemSetMessage sent = Support.Sent<ReqSaveSystemSetMessage>(720220, () => Support.Click(settings, "PanelPrivateUI/m_ConfigBtns/Btn_0"));
+				Assert.Equal(1, sent.type);
+				Assert.Equal("1;1", sent.systemSet);
+				Support.Click(settings, "PanelPrivateUI/m_EndTimeBtn");
+				Support.Frames(6);
+				BaseAlert wheel = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DataNumAlert);
+				Assert.NotNull(wheel);
+				Support.Until(() => Support.Text(wheel, "m_ListRight/2/m_Label") != string.Empty);
+				Assert.Equal("7", Support.Text(wheel, "m_ListLeft/2/m_Label"));
+				Assert.Equal("30", Support.Text(wheel, "m_ListRight/2/m_Label"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAllAlert();
+				Support.Close(EM_WinType.WinSystemSet);
+				SystemSettingMgr.GetInstance().V_Model.F_Release();
+			}
+		}
 	}
 }
