@@ -81,6 +81,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseAllAlert();
 				UIManager.GetInstance().F_CloseWin(EM_WinType.TaskDeliver);
 				TaskMgr.GetInstance().v_model.V_CurTask.F_Clear();
+				Support.Deliver(new ResGoldChangeMessage { gold = 0 });
 				Support.Frames(2);
 			}
 		}
@@ -353,6 +354,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseAllAlert();
 				Support.Close(EM_WinType.WinSystemSet);
 				SystemSettingMgr.GetInstance().V_Model.F_Release();
+				Support.Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
 			}
 		}
 	}
