@@ -17,7 +17,8 @@ namespace Game.Tests
 	/// <summary>
 	/// Issue 54 (items 1-4): touches that the windows' prefabs bind — the task dialog's double-reward
 	/// hand-in, the plot's skip, the settings' account and reminder buttons, the split and batch-use
-	/// windows' minus and keypad, the auction market's password filter and the VIP tab's level pick.
+	/// windows' minus and keypad, the auction market's password filter and a listing's cry-out, the VIP tab's
+	/// level pick and the task window's rows.
 	/// </summary>
 	[Collection("socket")]
 	public class SettingsTaskItemTests
