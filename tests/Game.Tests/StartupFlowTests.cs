@@ -173,7 +173,7 @@ namespace Game.Tests
 			typeof(DBMgr).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		}
 
-		static void RunToRoleWindow(Action<Transform, List<KeyValuePair<int, byte[]>>> pAtRoleWindow)
+		internal static void RunToRoleWindow(Action<Transform, List<KeyValuePair<int, byte[]>>> pAtRoleWindow)
 		{
 			TcpListener game = new TcpListener(IPAddress.Loopback, 0);
 			game.Start();
