@@ -100,6 +100,8 @@ namespace Game.Tests
 				SelectServerMgr.GetInstance().V_SelectServerMode.V_CurServerItem =
 					new MU.Scence.GameLogin.Model.ServerItem { serverId = 1, domain = "127.0.0.1", port = ((IPEndPoint)home.LocalEndpoint).Port };
 				Click(gm, "m_BtnQuitCross");
+				Until(() => home.Pending());
+				Assert.True(home.Pending(), "no connection to the home server");
 				using (TcpClient server = home.AcceptTcpClient())
 				{
 					NetworkStream stream = server.GetStream();
