@@ -206,6 +206,37 @@ namespace Game.Tests
 			}
 		}
 
+		// The talisman's attribute item window (WinEudemonItemInfo, as the talisman page's pill button opens it) lists
+		// q_attribute's talisman row with the bag's Talisman Scrolls; its use button uses one (104203 with the bag id, 1).
+		[Fact]
+		public void AttributeItemRowUseButtonUsesOneOfTheBagsItems()
+		{
+			LoadShipped("q_attribute", "q_item");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_BattleExpConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(5404);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 900009, itemModelId = 3102, num = 2, gridId = 5 });
+			Deliver(bag);
+			Close(EM_WinType.WinEudemonItemInfo);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinEudemonItemInfo, true,
+				view => ((MU.UI.eudemon.WinEudemonItemInfo)view).F_InitInfos(EM_AttrItemType.TalismanAttrItem), true, false, false);
+			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinEudemonItemInfo);
+			try
+			{
+				Transform row = win.transform.Find("m_Grid/m_ItemPrefab(Clone)");
+				Assert.Equal("Talisman Scroll", Text(row, "m_Icon/m_NameLabel"));
+				Assert.Equal("0/5", Text(row, "m_SliderLabel"));
+				ReqUseItemMessage use = Sent<ReqUseItemMessage>(() => Click(row, "m_UseBtn"));
+				Assert.Equal(900009, use.itemId);
+				Assert.Equal(1, use.num);
+			}
+			finally
+			{
+				Close(EM_WinType.WinEudemonItemInfo);
+			}
+		}
+
 		// The dragon window: a touch on the second dragon selects it (its mark, the name sprite 2); the decompose
 		// button opens WinEragonDustDecompose.
 		[Fact]
