@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.NpcJobTests;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Growth actions that the windows' prefabs bind (issue 52, items 6-11): the artifact bag's
+	/// filters, the eudemon swallow and decompose, the ride reply, the puppet page's buttons, the
+	/// suit preview, the bag's sell-all and the gem's next level.
+	/// </summary>
+	[Collection("socket")]
+	public class GrowthActionTests
+	{
+		private static void Close(params EM_WinType[] pTypes)
+		{
+			foreach (EM_WinType t in pTypes)
+			{
+				UIManager.GetInstance().F_CloseWin(t);
+			}
+			Frames(2);
+		}
+
+		private static string BagRow(Component pWin, int pIndex)
+		{
+			return Text(pWin, "PanelArtifact/m_artifactBagList/m_Grid/" + pIndex.ToString("00000") + "/m_ItemObj(Clone)/m_NameLabel");
+		}
+
+		// The artifact bag's filters: each toggle opens its options (the tier list built from the
+		// bag's tiers), and an option's click filters the bag by it and names it on the toggle.
+		[Fact]
+		public void ArtifactBagFiltersByTierTrainingAndPart()
+		{
+			LoadTables(new[] { "q_item", ITEM_HEADER, ItemRow(5101, "Fetish of Storms", ("q_type", 10)), ItemRow(5102, "Fetish of Embers", ("q_type", 10), ("q_equip_steplv", 1)) },
+				new[] { "q_fetish", "q_id:int\tq_culture:int\tq_kind:int\tq_lv:int", "5101\t1\t1\t1", "5102\t0\t2\t1" });
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_NewArtifactDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_NewArtifactDB.F_InitConfigInfo();
+			EnterAs(9410);
+			Close(EM_WinType.WinArtifact);
+			ResFetishInfoMessage info = new ResFetishInfoMessage { unlockStep = 1, leftNum = 5 };
+			info.unlockFetishs.AddRange(new[] { 1, 0, 0, 0 });
+			info.fetishPack.Add(new ItemInfo { itemId = 95101, itemModelId = 5101, num = 1 });
+			info.fetishPack.Add(new ItemInfo { itemId = 95102, itemModelId = 5102, num = 1 });
+			Deliver(info);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinArtifact);
+			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinArtifact);
+			Assert.Equal("Fetish of Embers", BagRow(win, 0));
+			Assert.Equal("Fetish of Storms", BagRow(win, 1));
+
+			Click(win, "PanelArtifact/m_jieshuTog");
+			Assert.True(win.transform.Find("PanelArtifact/m_jieshuListObj").gameObject.activeSelf);
+			Assert.Equal("All tiers", Text(win, "PanelArtifact/m_jieshuG/0"));
+			Click(win, "PanelArtifact/m_jieshuG/1");
+			Frames(1);
+			Assert.False(win.transform.Find("PanelArtifact/m_jieshuListObj").gameObject.activeSelf);
+			Assert.Equal("Tier 1", Text(win, "PanelArtifact/m_jieshuLabel"));
+			Assert.Equal("Fetish of Embers", BagRow(win, 0));
+			Assert.Equal(string.Empty, BagRow(win, 1));
+
+			Click(win, "PanelArtifact/m_jieshuTog");
+			Click(win, "PanelArtifact/m_jieshuG/0");
+			Click(win, "PanelArtifact/m_peiyangTog");
+			Assert.True(win.transform.Find("PanelArtifact/m_peiyangListObj").gameObject.activeSelf);
+			Click(win, "PanelArtifact/m_peiyangBtnList/1");
+			Frames(1);
+			Assert.Equal("Trained", Text(win, "PanelArtifact/m_peiyangLabel"));
+			Assert.Equal("Fetish of Storms", BagRow(win, 0));
+			Assert.Equal(string.Empty, BagRow(win, 1));
+
+			Click(win, "PanelArtifact/m_peiyangTog");
+			Click(win, "PanelArtifact/m_peiyangBtnList/0");
+			Click(win, "PanelArtifact/m_buweiTog");
+			Assert.True(win.transform.Find("PanelArtifact/m_buweiListObj").gameObject.activeSelf);
+			Click(win, "PanelArtifact/m_buweiBtnList/2");
+			Frames(1);
+			Assert.Equal("Part 2", Text(win, "PanelArtifact/m_buweiLabel"));
+			Assert.Equal("Fetish of Embers", BagRow(win, 0));
+			Assert.Equal(string.Empty, BagRow(win, 1));
+			Close(EM_WinType.WinArtifact);
+		}
+	}
+}
