@@ -87,5 +87,29 @@ namespace Game.Tests
 			Assert.Equal(string.Empty, BagRow(win, 1));
 			Close(EM_WinType.WinArtifact);
 		}
+
+		// The ride reply (126102): the rider's mount state, shown by the horse page's ride button.
+		[Fact]
+		public void RidingStateReplyRidesAndDismountsThePlayer()
+		{
+			LoadTables(Shipped("q_horse"));
+			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();
+			EnterAs(9411);
+			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = 9411, displayLayer = 1 };
+			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3 });
+			Deliver(horse);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
+			Assert.Equal("Ride", Text(win, "PanelHorse/m_txt_ride"));
+
+			Deliver(new ResRidingStateMessage { playerId = 9411, layer = 1, status = 1 });
+			Frames(1);
+			Assert.True(BattleMgr.GetInstance().V_UserModel.F_GetHorseInfo().V_IsRideState);
+			Assert.Equal("Dismount", Text(win, "PanelHorse/m_txt_ride"));
+			Deliver(new ResRidingStateMessage { playerId = 9411, layer = 1, status = 0 });
+			Frames(1);
+			Assert.Equal("Ride", Text(win, "PanelHorse/m_txt_ride"));
+			Close(EM_WinType.WinHorse);
+		}
 	}
 }

@@ -32,6 +32,7 @@ namespace MU.Scence.Battle.Logic
             MessagePool.GetInstance().F_Register(126113, typeof(ResHorseSkillStudyMsg), F_ResHorseSkillStudyMessage);//学习坐骑技能返回
             MessagePool.GetInstance().F_Register(126112, typeof(ResHorseSkillMessage), F_ResHorseSkillMessage);//查看坐骑技能列表返回
             MessagePool.GetInstance().F_Register(126208, typeof(ResUnlockHorseMessage), F_ResHorseUnLockMessage);//解锁坐骑返回
+            MessagePool.GetInstance().F_Register(126102, typeof(ResRidingStateMessage), F_ResRidingStateMessage);//骑乘状态返回
         }
 
         void F_ResOthersHorseInfoMessage(Message pInfo)
@@ -40,6 +41,17 @@ namespace MU.Scence.Battle.Logic
 
         void F_ReshorseErrInfoMessage(Message pInfo)
         {
+        }
+
+        // The ride reply (126102): the rider's mount state (status 1 rides).
+        void F_ResRidingStateMessage(Message pInfo)
+        {
+            ResRidingStateMessage cMsg = pInfo as ResRidingStateMessage;
+            MU.Entity.Player cPlayer = BattleMgr.GetInstance().F_IsUserMineId(cMsg.playerId) ? BattleMgr.GetInstance().V_UserModel : BattleMgr.GetInstance().V_EntityModel.F_GetPlayerInfo(cMsg.playerId);
+            if (cPlayer != null)
+            {
+                cPlayer.F_SetHorseState(cMsg.layer, cMsg.status == 1);
+            }
         }
 
         void F_ResHorseUpgradeResultMessage(Message pInfo)
