@@ -4,6 +4,7 @@ using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
+using MU.UI;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
@@ -110,6 +111,105 @@ namespace Game.Tests
 			Frames(1);
 			Assert.Equal("Ride", Text(win, "PanelHorse/m_txt_ride"));
 			Close(EM_WinType.WinHorse);
+		}
+
+		private const string PUPPET = "m_TabBtnList/m_AllTabBtn/Puppet/TabPanelObj/";
+
+		/// <summary>The daily hub open on its puppet page.</summary>
+		private static BaseWindow PuppetPage()
+		{
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinActivity);
+			BaseWindow hub = WaitWin<BaseWindow>(EM_WinType.WinActivity);
+			Until(() => hub.V_IsEffectFinish);
+			Click(hub, "m_TabBtnList/m_AllTabBtn/Puppet/TabBtn");
+			Frames(2);
+			return hub;
+		}
+
+		// The adopter's puppet page: summon asks for the puppet (122304) and, summoned, its button stops
+		// it (122305); help opens the puppet's rules; the gains button (shown while gains wait) opens
+		// the gains. A friend's entrust request opens the apply window from the main UI's tip, whose
+		// OK adopts the chosen player's puppet (122302).
+		[Fact]
+		public void AdopterPuppetButtonsSummonShowHelpGainsAndAdopt()
+		{
+			EnterAs(9412);
+			Deliver(new ResPuppetAdoptPanelMessage { name = "s1.Ann", endTime = 4102444800000, entrustTime = 4102444800000 });
+			Deliver(new ResPuppetStatusMessage { status = 0 });
+			ResPuppetEntrustRewardMessage gains = new ResPuppetEntrustRewardMessage();
+			gains.pofits.Add(new PuppetProfit { id = 1, exp = 5000, money = 800 });
+			Deliver(gains);
+			BaseWindow hub = PuppetPage();
+			try
+			{
+				Assert.Equal("Summon the puppet", Text(hub, PUPPET + "m_SummonOrStopLl"));
+				Sent<ReqPuppetCallMessage>(122304, () => Click(hub, PUPPET + "m_AdopterRoot/BtnSummonOrStop"));
+				Deliver(new ResPuppetStatusMessage { status = 1 });
+				Assert.Equal("Stop the puppet", Text(hub, PUPPET + "m_SummonOrStopLl"));
+				Sent<ReqPuppetStopMessage>(122305, () => Click(hub, PUPPET + "m_AdopterRoot/BtnSummonOrStop"));
+
+				Click(hub, PUPPET + "BtnQuestion");
+				Assert.Equal("Rules", Text(WaitWin<BaseWindow>(EM_WinType.WinQuestionTip), "m_Title"));
+				Click(hub, PUPPET + "m_PuppetGainBtn");
+				WaitWin<BaseWindow>(EM_WinType.WinPuppetGain);
+				Close(EM_WinType.WinQuestionTip, EM_WinType.WinPuppetGain, EM_WinType.WinActivity);
+
+				UIManager.GetInstance().F_ShowWin(EM_WinType.MainUIView);
+				MainUIView main = WaitWin<MainUIView>(EM_WinType.MainUIView);
+				Deliver(new ResPuppetEntrustMessage { id = 10002, name = "s1.Bob", level = 35, job = 102 });
+				Frames(2);
+				Click(main, "m_QueueTip/m_EntrustApplyTip");
+				BaseWindow apply = WaitWin<BaseWindow>(EM_WinType.WinPuppetEntrustApply);
+				Assert.Equal("Bob", Text(apply, "m_Grid/10002/m_ApplyName"));
+				Assert.Equal(10002L, Sent<ReqAdoptPuppetMessage>(122302, () => Click(apply, "BtnOk")).playerId);
+			}
+			finally
+			{
+				Close(EM_WinType.WinQuestionTip, EM_WinType.WinPuppetGain, EM_WinType.WinActivity, EM_WinType.WinPuppetEntrustApply);
+				PuppetMgr.GetInstance().V_Model.F_Release();
+			}
+		}
+
+		// The delegator's puppet page: auto-continue asks for the opposite of its tick (122303) and
+		// the answer ticks it; add time with no hourglass in the bag shows the hourglass's tip
+		// (q_global 973); entrust lists the friends, refuses with none chosen and entrusts the
+		// touched one (122301).
+		[Fact]
+		public void DelegatorPuppetButtonsAutoContinueAddTimeAndEntrust()
+		{
+			LoadShipped("q_global", "q_item");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			EnterAs(9413);
+			Deliver(new ResPuppetEntrustPanelMessage { adoptName = string.Empty, endTime = 4102444800000, autoRestart = 0, progress = 3 });
+			ResRelationDataMessage relations = new ResRelationDataMessage { updateTime = 1 };
+			relations.friend.Add(new RelationInfo { type = 1, playerId = 10003, playerName = "s1.Cara", job = 102, level = 28, onlineStatus = 1 });
+			Deliver(relations);
+			BaseWindow hub = PuppetPage();
+			try
+			{
+				Assert.Equal("Tasks done: 3", Text(hub, PUPPET + "m_TaskFinishProgress"));
+				Assert.Equal(1, Sent<ReqPuppetSettingMessage>(122303, () => Click(hub, PUPPET + "m_EntrustorRoot/BtnAutoContinue")).autoRestart);
+				Deliver(new ResPuppetEntrustPanelMessage { adoptName = string.Empty, endTime = 4102444800000, autoRestart = 1, progress = 3 });
+				Assert.True(hub.transform.Find(PUPPET + "m_AutoContinueIcon").gameObject.activeSelf);
+
+				Click(hub, PUPPET + "m_EntrustorRoot/BtnAddTime");
+				Assert.True(Shown("Puppet Hourglass"));
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipItemTip);
+
+				Click(hub, PUPPET + "m_EntrustorRoot/BtnEntrust");
+				BaseWindow apply = WaitWin<BaseWindow>(EM_WinType.WinPuppetEntrustApply);
+				Assert.Equal("Cara", Text(apply, "m_Grid/10003/m_ApplyName"));
+				Assert.DoesNotContain(122301, SentIds(() => Click(apply, "BtnOk")));
+				Assert.True(Shown("Choose a player first"));
+				Click(apply, "m_Grid/10003/m_Toggle");
+				Assert.Equal(10003L, Sent<ReqPuppetEntrustMessage>(122301, () => Click(apply, "BtnOk")).playerId);
+			}
+			finally
+			{
+				Close(EM_WinType.WinEquipItemTip, EM_WinType.WinActivity, EM_WinType.WinPuppetEntrustApply);
+				PuppetMgr.GetInstance().V_Model.F_Release();
+			}
 		}
 	}
 }
