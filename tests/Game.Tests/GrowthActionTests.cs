@@ -211,5 +211,79 @@ namespace Game.Tests
 				PuppetMgr.GetInstance().V_Model.F_Release();
 			}
 		}
+
+		/// <summary>The shipped item and message tables; the bag holds 2 Spirit Pearls (5201, q_type 44) and 3 Beast Essences (5301).</summary>
+		private static void EudemonBag(long pPlayerId)
+		{
+			LoadShipped("q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			EnterAs(pPlayerId);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 900011, itemModelId = 5201, gridId = 5, num = 2 });
+			bag.items.Add(new ItemInfo { itemId = 900012, itemModelId = 5301, gridId = 6, num = 3 });
+			Deliver(bag);
+		}
+
+		// The swallow window selects the bag's Spirit Pearls and swallows them (600210 with their id);
+		// the quality filter's None option clears the selection, so swallow refuses with 126009; the
+		// step filter's All steps brings the default quality back.
+		[Fact]
+		public void EudemonSwallowFiltersAndSwallowsTheSelection()
+		{
+			EudemonBag(9414);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinEudemonSwallow);
+			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinEudemonSwallow);
+			const string PANEL = "m_SwallowPanel/";
+			try
+			{
+				Assert.Equal("Spirit Pearl", Text(win, PANEL + "m_Grid/m_EquipItemPrefab(Clone)/m_NameLabel"));
+				Click(win, PANEL + "m_QualityTog");
+				Assert.True(win.transform.Find(PANEL + "m_QualityListObj").gameObject.activeSelf);
+				Click(win, PANEL + "m_QualityBtnList/100");
+				Assert.Equal("None", Text(win, PANEL + "m_QualityLabel"));
+				Assert.Equal("None", Text(win, PANEL + "m_StepLabel"));
+				Assert.DoesNotContain(600210, SentIds(() => Click(win, PANEL + "m_SwallowBtn")));
+				Assert.True(Shown("Choose something first"));
+
+				Click(win, PANEL + "m_StepTog");
+				Assert.True(win.transform.Find(PANEL + "m_StepListObj").gameObject.activeSelf);
+				Click(win, PANEL + "m_StepBtnList/0");
+				Assert.Equal("Blue", Text(win, PANEL + "m_QualityLabel"));
+				// Swallow requests are at least 2 s of play apart (from the start).
+				Until(() => Time.time > 2f);
+				ReqUpExpMessage sent = Sent<ReqUpExpMessage>(600210, () => Click(win, PANEL + "m_SwallowBtn"));
+				Assert.Equal(new List<long> { 900011 }, sent.itemIds);
+			}
+			finally
+			{
+				Close(EM_WinType.WinEudemonSwallow);
+			}
+		}
+
+		// The decompose window lists the bag's essences its material icon names (3 Beast Essences);
+		// with none chosen decompose refuses with 126009, a chosen row shows its refine value (3 x 10)
+		// and decompose sends its id (600216).
+		[Fact]
+		public void EudemonDecomposeListsTheEssencesAndDecomposesTheChosenOne()
+		{
+			EudemonBag(9415);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinEudemonDecompose);
+			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinEudemonDecompose);
+			try
+			{
+				Assert.Equal("Beast Essence", Text(win, "m_Grid/m_ItemPrefab(Clone)/m_NameLabel"));
+				Assert.Equal("3", Text(win, "m_DecomposeIcons/Essence/m_NumLabel"));
+				Assert.DoesNotContain(600216, SentIds(() => Click(win, "m_DecomposeBtn")));
+				Assert.True(Shown("Choose something first"));
+				Click(win, "m_Grid/m_ItemPrefab(Clone)");
+				Assert.Equal("30", Text(win, "m_RefineValLabel"));
+				Assert.Equal(new List<long> { 900012 }, Sent<ReqEssenceDecomposeMessage>(600216, () => Click(win, "m_DecomposeBtn")).itemIds);
+			}
+			finally
+			{
+				Close(EM_WinType.WinEudemonDecompose);
+			}
+		}
 	}
 }

@@ -55,6 +55,8 @@ namespace MU.UI.Base
         /// <summary>The item table row of what is shown.</summary>
         protected CItem m_Cfg;
 
+        /// <summary>The shown item's model id; a material icon's (EudemonDecomposeItemIcon) is set on its prefab.</summary>
+        [SerializeField]
         private int m_ModelId;
 
         public int V_ModelId

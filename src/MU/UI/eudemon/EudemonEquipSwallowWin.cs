@@ -142,7 +142,7 @@ namespace MU.UI.eudemon
                 if (null != equip)
                 {
                     equip.F_SetParent(GetComponentInParent<WinEudemonSwallow>());
-                    equip.F_Refresh(item);
+                    equip.F_RefreshAll(item);
                     m_EquipItemDict.Add(item.V_ID, equip);
                 }
             }
