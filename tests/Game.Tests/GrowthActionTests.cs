@@ -5,6 +5,7 @@ using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.UI;
+using MU.UI.Soul;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
@@ -283,6 +284,56 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinEudemonDecompose);
+			}
+		}
+
+		// The soul page's add button once its worn piece names a job (the Warrior's Helm: warriors,
+		// stage 4): slot 1 lists the bag's pieces of that job and stage only (the Warrior's Blade, not
+		// the Mage's Blade nor the stage-3 Warrior's Old Blade); the off hand, where the bag holds only
+		// the Mage's Buckler, shows 143002.
+		[Fact]
+		public void SoulPageAddListsTheBagPiecesOfThePagesJobAndStage()
+		{
+			LoadTables(Shipped("q_item"), Shipped("q_soul_equip"), Shipped("q_systemmessage"));
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			if (DBMgr.GetInstance().V_SoulEquipConfigDB.F_GetSoulEquip().Count == 0)
+			{
+				DBMgr.GetInstance().V_SoulEquipConfigDB.F_InitConfigInfo();
+			}
+			EnterAs(9416);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			for (int model = 10; model <= 13; model++)
+			{
+				bag.items.Add(new ItemInfo { itemId = 900200 + model, itemModelId = model, gridId = model - 2, num = 1 });
+			}
+			Deliver(bag);
+			ResGetSoulEquipDataMessage msg = new ResGetSoulEquipDataMessage();
+			SoulEquipLabelInfo page = new SoulEquipLabelInfo { labelIndex = 0 };
+			page.equips.Add(new EquipInfo { itemId = 900209, itemModelId = 9 });
+			msg.labelsInfo.Add(page);
+			msg.labelsInfo.Add(new SoulEquipLabelInfo { labelIndex = 1 });
+			Deliver(msg);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinSoulEquip, false, w => (w as WinSoulEquip).F_ShowIndexTab((int)EM_SoulEquipTap.SoulEquipType));
+			Frames(12);
+			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSoulEquip);
+			Assert.NotNull(win);
+			try
+			{
+				PanelSoulEquip panel = win.GetComponentInChildren<PanelSoulEquip>(true);
+				Until(() => panel.V_Isloaded && panel.gameObject.activeInHierarchy);
+				Frames(3);
+				Assert.Equal("Warrior's Helm", Text(panel, "soulEquipItemList/4/m_NameLabel"));
+				Click(panel, "soulEquipItemList/1/m_btn_Add");
+				WinSoulEquipSelect select = WaitFor<WinSoulEquipSelect>(EM_WinType.WinSoulEquipSelect);
+				Assert.Equal("Warrior's Blade", Text(Assert.Single(select.GetComponentsInChildren<SoulEquipSelectItem>()), "m_NameLabel"));
+				Close(EM_WinType.WinSoulEquipSelect);
+				Click(panel, "soulEquipItemList/2/m_btn_Add");
+				Assert.True(Shown("None of that part in the bag fits this page's job and stage"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinSoulEquipSelect, EM_WinType.WinSoulEquip);
 			}
 		}
 	}

@@ -354,8 +354,10 @@ namespace MU.Scence.Battle.Model
         #region 套装 / 兑换 / 称号
         /// <summary>
         /// The bag's equipment of the part (q_kind), for the soul equip page and its slots (worn
-        /// equipment is not listed). Returns the list when something fits, otherwise -1 (no bag
-        /// equipment of the part) or -2 (bag equipment of the part, but none can take the next suit step).
+        /// equipment is not listed); once the page's pieces name a job, only pieces of that job
+        /// (q_job_limit) and of the page's stage (q_equip_steplv, -1 any) fit. Returns the list when
+        /// something fits, otherwise -1 (no bag equipment of the part) or -2 (bag equipment of the
+        /// part, but none of that job and stage).
         /// </summary>
         public object F_GetSuitConditionEquip(int kind, EM_JobSystemType type = EM_JobSystemType.None, int stepLv = -1)
         {
@@ -374,7 +376,7 @@ namespace MU.Scence.Battle.Model
             List<CEquipItem> fit = new List<CEquipItem>();
             for (int i = 0; i < all.Count; i++)
             {
-                if (type == EM_JobSystemType.None || all[i].F_GetNextSuitNewId((int)type, -1, stepLv) > 0)
+                if (type == EM_JobSystemType.None || (UtilJob.F_GetCurJobProfession(all[i].V_Cfg.q_job_limit) == type && (stepLv == -1 || all[i].V_Cfg.q_equip_steplv == stepLv)))
                 {
                     fit.Add(all[i]);
                 }
