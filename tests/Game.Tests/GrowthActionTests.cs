@@ -336,5 +336,135 @@ namespace Game.Tests
 				Close(EM_WinType.WinSoulEquipSelect, EM_WinType.WinSoulEquip);
 			}
 		}
+
+		// The suit tab's preview button opens WinSuitPreview on the worn Knight Mail's next set (the
+		// Knight Set with its 2-piece bonus); its toggle lists the strength sets, for which the mail
+		// shows it cannot be forged.
+		[Fact]
+		public void SuitTabPreviewsTheNextSetAndTogglesToTheStrengthSets()
+		{
+			LoadShipped("q_item", "q_item_strength", "q_wing_refine", "q_equip_promote", "q_suit_new", "q_refine_attr", "q_global", "q_systemmessage");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			BattleMgr.GetInstance().F_InitScenceMgr();
+			EnterAs(9417);
+			EquipInfo mail = new EquipInfo { itemId = 43, itemModelId = 6 };
+			mail.itemAttributes.Add(new EquipAttribute { attributeType = 1, attributeValue = 10 });
+			Deliver(new WearEquipItemMessage { equip = mail, posite = (int)EM_EquWearType.Armor });
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinEquipMake);
+			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinEquipMake);
+			const string SUIT = "m_TabBtnList/m_AllTabBtn/Suit/TabPanelObj/";
+			try
+			{
+				Until(() => win.transform.Find("m_TabBtnList/m_AllTabBtn/Strength/TabPanelObj").gameObject.activeSelf);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Suit/TabBtn");
+				Until(() => win.transform.Find(SUIT).gameObject.activeInHierarchy);
+				Frames(2);
+				Assert.Equal("[ff0000]Epic Knight Mail[-]", Text(win, SUIT + "m_NameLabel"));
+				Click(win, SUIT + "BtnPreview");
+				BaseWindow preview = WaitWin<BaseWindow>(EM_WinType.WinSuitPreview);
+				Assert.Equal("Knight Set", Text(preview, "m_NameLabel"));
+				Assert.Contains("2 pieces: Life +100", Text(preview, "m_AttLabel"));
+				Close(EM_WinType.WinSuitPreview);
+
+				Click(win, SUIT + "m_Tog");
+				Frames(2);
+				Assert.Equal("Cannot be forged into a strength set", Text(win, SUIT + "m_Grid/0/m_TipLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinSuitPreview);
+				((MU.UI.EquipMake.WinEquipMake)win).F_ShowIndexTab(0);
+				Close(EM_WinType.WinEquipMake);
+				Deliver(new UnwearEquipItemMessage { itemId = 43, gridId = 9, pos = (byte)EM_EquWearType.Armor });
+			}
+		}
+
+		// The bag's sell-all lists what q_autosell sells (the 3 Mana Potions, 5 each: 15) and sells them
+		// (105207 with their id); with nothing left to sell it shows 106033 and opens nothing.
+		[Fact]
+		public void BagSellAllSellsWhatAutosellListsAndRefusesWhenNothingIs()
+		{
+			LoadShipped("q_item", "q_autosell", "q_systemmessage");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_AutoSellDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_AutoSellDB.F_InitConfigInfo();
+			EnterAs(9418);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 900001, itemModelId = 1, gridId = 1, num = 5 });
+			bag.items.Add(new ItemInfo { itemId = 900002, itemModelId = 2, gridId = 2, num = 3 });
+			Deliver(bag);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinBag);
+			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinBag);
+			try
+			{
+				Click(win, "PanelBag/m_soldOutBtn");
+				BaseWindow sell = WaitWin<BaseWindow>(EM_WinType.WinSoldOut);
+				Assert.Equal("Mana Potion", Text(Assert.Single(sell.GetComponentsInChildren<MU.UI.Bag.SoldOutItem>()), "m_NameLabel"));
+				Assert.Equal("15", Text(sell, "m_priceLabel"));
+				Assert.Equal(new List<long> { 900002 }, Sent<ReqSellItemsMessage>(105207, () => Click(sell, "m_soldBtn")).itemId);
+				Deliver(new ResItemRemoveMessage { itemId = 900002 });
+				Close(EM_WinType.WinSoldOut);
+
+				Click(win, "PanelBag/m_soldOutBtn");
+				Assert.True(Shown("Nothing in the bag to sell"));
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSoldOut));
+			}
+			finally
+			{
+				Close(EM_WinType.WinSoldOut, EM_WinType.WinBag);
+			}
+		}
+
+		// Gem upgrade: the socket's Ruby (q_gem 7, level 1) is upgraded (720205 with the sword and the
+		// socket); the server's answer puts a Greater Ruby there (q_gem 8), shown at level 2.
+		[Fact]
+		public void GemUpgradeShowsTheNextLevel()
+		{
+			LoadShipped("q_item", "q_gem", "q_gem_equip");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_GemStoneDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_GemStoneDB.F_InitConfigInfo();
+			EnterAs(9419);
+			Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 69, itemModelId = 3 }, posite = (int)EM_EquWearType.MainHand });
+			Deliver(new ResEquipInsertGemMessage { itemId = 69, itemModelId = 7, position = 0 });
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinGemStoneUpdate, true, v => ((MU.UI.functionOpen.WinGemStoneUpdate)v).F_SetGem(69, 0));
+			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinGemStoneUpdate);
+			try
+			{
+				Assert.Equal("1", Text(win, "m_GemLevelLabel"));
+				ReqGemUpLevelMessage sent = Sent<ReqGemUpLevelMessage>(720205, () => Click(win, "m_UpdateBtn"));
+				Assert.Equal(69, sent.equipId);
+				Assert.Equal(0, sent.position);
+				Deliver(new ResEquipInsertGemMessage { itemId = 69, itemModelId = 14, position = 0 });
+				Deliver(new ResGemUpLevelMessage { equipId = 69, position = 0 });
+				Assert.Equal("Greater Ruby", Text(win, "m_GemNameLabel"));
+				Assert.Equal("2", Text(win, "m_GemLevelLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinGemStoneUpdate);
+				Deliver(new UnwearEquipItemMessage { itemId = 69, gridId = 9, pos = (byte)EM_EquWearType.MainHand });
+			}
+		}
+
+		// The soul-forge preview's button (m_BtnHuLing) asks to forge (130221).
+		[Fact]
+		public void HuLingPreviewButtonAsksToForge()
+		{
+			EnterAs(9420);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinHuLing);
+			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinHuLing);
+			try
+			{
+				Sent<ReqHuLingMessage>(130221, () => Click(win, "m_BtnHuLing"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinHuLing);
+			}
+		}
 	}
 }
