@@ -9,7 +9,6 @@ using MU.UI.Soul;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
-using static Game.Tests.NpcJobTests;
 using static Game.Tests.Support;
 
 namespace Game.Tests
@@ -22,15 +21,6 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class GrowthActionTests
 	{
-		private static void Close(params EM_WinType[] pTypes)
-		{
-			foreach (EM_WinType t in pTypes)
-			{
-				UIManager.GetInstance().F_CloseWin(t);
-			}
-			Frames(2);
-		}
-
 		private static string BagRow(Component pWin, int pIndex)
 		{
 			return Text(pWin, "PanelArtifact/m_artifactBagList/m_Grid/" + pIndex.ToString("00000") + "/m_ItemObj(Clone)/m_NameLabel");
@@ -54,7 +44,7 @@ namespace Game.Tests
 			info.fetishPack.Add(new ItemInfo { itemId = 95102, itemModelId = 5102, num = 1 });
 			Deliver(info);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinArtifact);
-			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinArtifact);
+			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinArtifact);
 			Assert.Equal("Fetish of Embers", BagRow(win, 0));
 			Assert.Equal("Fetish of Storms", BagRow(win, 1));
 
@@ -120,7 +110,7 @@ namespace Game.Tests
 		private static BaseWindow PuppetPage()
 		{
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinActivity);
-			BaseWindow hub = WaitWin<BaseWindow>(EM_WinType.WinActivity);
+			BaseWindow hub = WaitFor<BaseWindow>(EM_WinType.WinActivity);
 			Until(() => hub.V_IsEffectFinish);
 			Click(hub, "m_TabBtnList/m_AllTabBtn/Puppet/TabBtn");
 			Frames(2);
@@ -150,17 +140,17 @@ namespace Game.Tests
 				Sent<ReqPuppetStopMessage>(122305, () => Click(hub, PUPPET + "m_AdopterRoot/BtnSummonOrStop"));
 
 				Click(hub, PUPPET + "BtnQuestion");
-				Assert.Equal("Rules", Text(WaitWin<BaseWindow>(EM_WinType.WinQuestionTip), "m_Title"));
+				Assert.Equal("Rules", Text(WaitFor<BaseWindow>(EM_WinType.WinQuestionTip), "m_Title"));
 				Click(hub, PUPPET + "m_PuppetGainBtn");
-				WaitWin<BaseWindow>(EM_WinType.WinPuppetGain);
+				WaitFor<BaseWindow>(EM_WinType.WinPuppetGain);
 				Close(EM_WinType.WinQuestionTip, EM_WinType.WinPuppetGain, EM_WinType.WinActivity);
 
 				UIManager.GetInstance().F_ShowWin(EM_WinType.MainUIView);
-				MainUIView main = WaitWin<MainUIView>(EM_WinType.MainUIView);
+				MainUIView main = WaitFor<MainUIView>(EM_WinType.MainUIView);
 				Deliver(new ResPuppetEntrustMessage { id = 10002, name = "s1.Bob", level = 35, job = 102 });
 				Frames(2);
 				Click(main, "m_QueueTip/m_EntrustApplyTip");
-				BaseWindow apply = WaitWin<BaseWindow>(EM_WinType.WinPuppetEntrustApply);
+				BaseWindow apply = WaitFor<BaseWindow>(EM_WinType.WinPuppetEntrustApply);
 				Assert.Equal("Bob", Text(apply, "m_Grid/10002/m_ApplyName"));
 				Assert.Equal(10002L, Sent<ReqAdoptPuppetMessage>(122302, () => Click(apply, "BtnOk")).playerId);
 			}
@@ -199,7 +189,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipItemTip);
 
 				Click(hub, PUPPET + "m_EntrustorRoot/BtnEntrust");
-				BaseWindow apply = WaitWin<BaseWindow>(EM_WinType.WinPuppetEntrustApply);
+				BaseWindow apply = WaitFor<BaseWindow>(EM_WinType.WinPuppetEntrustApply);
 				Assert.Equal("Cara", Text(apply, "m_Grid/10003/m_ApplyName"));
 				Assert.DoesNotContain(122301, SentIds(() => Click(apply, "BtnOk")));
 				Assert.True(Shown("Choose a player first"));
@@ -234,7 +224,7 @@ namespace Game.Tests
 		{
 			EudemonBag(9414);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinEudemonSwallow);
-			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinEudemonSwallow);
+			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinEudemonSwallow);
 			const string PANEL = "m_SwallowPanel/";
 			try
 			{
@@ -270,7 +260,7 @@ namespace Game.Tests
 		{
 			EudemonBag(9415);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinEudemonDecompose);
-			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinEudemonDecompose);
+			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinEudemonDecompose);
 			try
 			{
 				Assert.Equal("Beast Essence", Text(win, "m_Grid/m_ItemPrefab(Clone)/m_NameLabel"));
@@ -353,7 +343,7 @@ namespace Game.Tests
 			mail.itemAttributes.Add(new EquipAttribute { attributeType = 1, attributeValue = 10 });
 			Deliver(new WearEquipItemMessage { equip = mail, posite = (int)EM_EquWearType.Armor });
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinEquipMake);
-			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinEquipMake);
+			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinEquipMake);
 			const string SUIT = "m_TabBtnList/m_AllTabBtn/Suit/TabPanelObj/";
 			try
 			{
@@ -363,7 +353,7 @@ namespace Game.Tests
 				Frames(2);
 				Assert.Equal("[ff0000]Epic Knight Mail[-]", Text(win, SUIT + "m_NameLabel"));
 				Click(win, SUIT + "BtnPreview");
-				BaseWindow preview = WaitWin<BaseWindow>(EM_WinType.WinSuitPreview);
+				BaseWindow preview = WaitFor<BaseWindow>(EM_WinType.WinSuitPreview);
 				Assert.Equal("Knight Set", Text(preview, "m_NameLabel"));
 				Assert.Contains("2 pieces: Life +100", Text(preview, "m_AttLabel"));
 				Close(EM_WinType.WinSuitPreview);
@@ -397,11 +387,11 @@ namespace Game.Tests
 			bag.items.Add(new ItemInfo { itemId = 900002, itemModelId = 2, gridId = 2, num = 3 });
 			Deliver(bag);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinBag);
-			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinBag);
+			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinBag);
 			try
 			{
 				Click(win, "PanelBag/m_soldOutBtn");
-				BaseWindow sell = WaitWin<BaseWindow>(EM_WinType.WinSoldOut);
+				BaseWindow sell = WaitFor<BaseWindow>(EM_WinType.WinSoldOut);
 				Assert.Equal("Mana Potion", Text(Assert.Single(sell.GetComponentsInChildren<MU.UI.Bag.SoldOutItem>()), "m_NameLabel"));
 				Assert.Equal("15", Text(sell, "m_priceLabel"));
 				Assert.Equal(new List<long> { 900002 }, Sent<ReqSellItemsMessage>(105207, () => Click(sell, "m_soldBtn")).itemId);
@@ -431,7 +421,7 @@ namespace Game.Tests
 			Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 69, itemModelId = 3 }, posite = (int)EM_EquWearType.MainHand });
 			Deliver(new ResEquipInsertGemMessage { itemId = 69, itemModelId = 7, position = 0 });
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinGemStoneUpdate, true, v => ((MU.UI.functionOpen.WinGemStoneUpdate)v).F_SetGem(69, 0));
-			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinGemStoneUpdate);
+			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinGemStoneUpdate);
 			try
 			{
 				Assert.Equal("1", Text(win, "m_GemLevelLabel"));
@@ -456,7 +446,7 @@ namespace Game.Tests
 		{
 			EnterAs(9420);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinHuLing);
-			BaseWindow win = WaitWin<BaseWindow>(EM_WinType.WinHuLing);
+			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinHuLing);
 			try
 			{
 				Sent<ReqHuLingMessage>(130221, () => Click(win, "m_BtnHuLing"));
