@@ -238,12 +238,20 @@ namespace MU.UI.Totem
 
 		private void OnClickEquip()
 		{
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinTotemEquipView, false, null, true, false, false);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinTotemEquipView, false, win => (win as WinTotemEquipView).F_InitData(), true, false, false);
 		}
 
 		private void OnClickAddCnt()
 		{
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinTotemAddTotemCnt, false, null, true, false, false);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinTotemAddTotemCnt, false, win =>
+			{
+				int addCnt = 0;
+				Dictionary<int, int> items = new Dictionary<int, int>();
+				if (TotemMgr.GetInstance().V_Model.F_GetExtraAddTotemCntItemInfo(ref addCnt, items))
+				{
+					(win as WinAddActivatableTotemCnt).F_Init(addCnt, items);
+				}
+			}, true, false, false);
 		}
 	}
 }
