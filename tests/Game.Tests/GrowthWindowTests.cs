@@ -2,7 +2,10 @@ using Core.Panel;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
+using MU.Scence.Battle;
 using MU.UI;
+using MU.UI.Totem;
+using UnityEngine;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
 using static Game.Tests.Support;
@@ -10,7 +13,8 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Growth windows that the game's prefabs join (issue 52): the shield skill window's learning.
+	/// Growth windows that the game's prefabs join (issue 52): the totem page's equip window and its
+	/// add-count window, and the shield skill window's learning.
 	/// </summary>
 	[Collection("socket")]
 	public class GrowthWindowTests : System.IDisposable
@@ -27,12 +31,87 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 		}
 
+		/// <summary>Totem 2 (Frost) with its five equipments worn, a Totem Essence in the totem pack, 3 Spirit Stones in the bag; the totem window open on it.</summary>
+		private static BaseWindow FrostTotem()
+		{
+			LoadShippedTables("q_global", "q_item", "q_totem", "q_totem_equip", "q_totem_strength", "q_totem_skill");
+			EnterAs(5201);
+			FunctionOpenMgr.GetInstance().V_Model.F_AddOpenFunction(EM_QFunction.Totem, false);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 900006, itemModelId = 7001, gridId = 1, num = 3 });
+			Deliver(bag);
+			ResTotemMessage msg = new ResTotemMessage();
+			msg.labels.Add(new TotemLabelInfo { totemId = 1, status = 1 });
+			TotemLabelInfo frost = new TotemLabelInfo { totemId = 2, status = 0 };
+			for (int i = 1; i <= 5; i++)
+			{
+				frost.infos.Add(new TotemEquipInfo { id = 600 + i, modelId = 6000 + i });
+			}
+			msg.labels.Add(frost);
+			msg.backpack.Add(new TotemEquipInfo { id = 701, modelId = 6101 });
+			Deliver(msg);
+			TotemMgr.GetInstance().V_Model.V_WantOpenTotemId = 2;
+			BaseWindow totem = Open<BaseWindow>(EM_WinType.WinTotem);
+			// The window shows its tabs once its opening effect has finished.
+			Transform page = totem.transform.Find("m_TabBtnList/m_AllTabBtn/Totem/TabPanelObj");
+			Until(() => page.gameObject.activeInHierarchy);
+			Frames(4);
+			return totem;
+		}
+
+		// The totem page's equip button opens WinTotemEquipView on the chosen totem: its five slots show the worn
+		// Frost equipments, the pack list the Totem Essence, and the quality option 4 (Purple) keeps the essence out.
+		[Fact]
+		public void TotemEquipWindowShowsTheWornSlotsAndFiltersThePack()
+		{
+			BaseWindow totem = FrostTotem();
+			try
+			{
+				Click(totem, "m_TabBtnList/m_AllTabBtn/Totem/TabPanelObj/m_EquipBtn");
+				WinTotemEquipView win = WaitFor<WinTotemEquipView>(EM_WinType.WinTotemEquipView);
+				Assert.Equal("Frost Claw", Text(win, "m_TotemEquipView/m_TotemEquipSlotList/0/m_EquipItem/m_NameLabel"));
+				Assert.Equal("Frost Heart", Text(win, "m_TotemEquipView/m_TotemEquipSlotList/4/m_EquipItem/m_NameLabel"));
+				Transform row = win.transform.Find("m_TotemEquipView/m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)");
+				Assert.Equal("Totem Essence", row.Find("m_NameLabel").GetComponent<UILabel>().text);
+
+				Click(win, "m_TotemEquipView/m_JieShuGrid/4");
+				Frames(4);
+				Assert.Equal("Purple", Text(win, "m_TotemEquipView/m_JieShuLabel"));
+				Assert.False(row.gameObject.activeSelf);
+			}
+			finally
+			{
+				Close(EM_WinType.WinTotemEquipView, EM_WinType.WinTotem);
+			}
+		}
+
+		// The add-count button opens WinAddActivatableTotemCnt on the next step's cost (q_global 977: one Spirit
+		// Stone for one totem more); its button asks for it (528305).
+		[Fact]
+		public void TotemAddCountWindowShowsItsCostAndAsksForIt()
+		{
+			BaseWindow totem = FrostTotem();
+			try
+			{
+				Click(totem, "m_TabBtnList/m_AllTabBtn/Totem/TabPanelObj/m_AddCntBtn");
+				WinAddActivatableTotemCnt win = WaitFor<WinAddActivatableTotemCnt>(EM_WinType.WinTotemAddTotemCnt);
+				Assert.Equal("Spend Spirit StoneX1 to activate 1 more totem", Text(win, "m_Desc"));
+				Assert.Equal("3/1", Text(win, "m_ItemList/0/m_CountLbl"));
+				Sent<ReqExtendTotemCountMessage>(528305, () => Click(win, "m_BtnOk"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinTotemAddTotemCnt, EM_WinType.WinTotem);
+			}
+		}
+
 		// WinShieldSkill lists q_shield_skill's skills; at shield level 2 the Shield Bash is selected, and learning
 		// it (the bag holds its Shield Dust) sends 744005 with its id.
 		[Fact]
 		public void ShieldSkillWindowListsTheSkillsAndLearnsTheChosenOne()
 		{
 			LoadShippedTables("q_global", "q_item", "q_shield_skill");
+			DBMgr.GetInstance().V_ShieldConfigDB.F_UnLoadNoUseConfigInfo();
 			EnterAs(5202);
 			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
 			bag.items.Add(new ItemInfo { itemId = 900008, itemModelId = 8001, gridId = 1, num = 4 });
