@@ -4,6 +4,7 @@ using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
 using MU.UI;
+using MU.UI.RoleInfo;
 using MU.UI.Totem;
 using UnityEngine;
 using Xunit;
@@ -14,7 +15,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Growth windows that the game's prefabs join (issue 52): the totem page's equip window and its
-	/// add-count window, and the shield skill window's learning.
+	/// add-count window, the title kinds, the outfit page, wardrobe and preview, and the shield skill
+	/// window's learning.
 	/// </summary>
 	[Collection("socket")]
 	public class GrowthWindowTests : System.IDisposable
@@ -22,6 +24,10 @@ namespace Game.Tests
 		public void Dispose()
 		{
 			DBMgr.GetInstance().V_ShieldConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitleConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_FashionAttributeDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_FashionWardrobeDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
 		}
 
 		private static void LoadShippedTables(params string[] names)
@@ -102,6 +108,128 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinTotemAddTotemCnt, EM_WinType.WinTotem);
+			}
+		}
+
+		/// <summary>The shipped outfits (Azure Robe of quality 5, Crimson Robe of 3) and the wardrobe's filter options.</summary>
+		private static void Wardrobe(long playerId)
+		{
+			LoadShippedTables("q_global", "q_item", "q_fashion_attribute", "q_fashion_wardrobe", "q_systemsetting", "q_system_screen");
+			MU.Common.UtilItem.InitUtilItemData();
+			DBMgr.GetInstance().V_FashionAttributeDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_FashionAttributeDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_FashionWardrobeDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_FashionWardrobeDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			EnterAs(playerId);
+		}
+
+		// The title window's kind tabs: pressing the second kind (Guild) lists its title, Warlord.
+		[Fact]
+		public void TitleKindTabListsThatKindsTitles()
+		{
+			LoadShippedTables("q_global", "q_item", "q_title");
+			DBMgr.GetInstance().V_TitleConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitleConfigDB.F_InitConfigInfo();
+			EnterAs(5203);
+			WinRoleTitle win = Open<WinRoleTitle>(EM_WinType.WinRoleTitle);
+			try
+			{
+				Transform guild = win.transform.Find("m_KindGrid").GetChild(1);
+				Assert.Equal("Guild", guild.Find("m_KindLabel1").GetComponent<UILabel>().text);
+				UICamera.Notify(guild.gameObject, "OnPress", true);
+				Assert.Equal(new[] { 201 }, win.V_ShowTitleIds);
+				Assert.Equal("Warlord", win.transform.Find("m_TitleGrid").GetChild(0).GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				Close(EM_WinType.WinRoleTitle);
+			}
+		}
+
+		// The wardrobe's quality filter: Purple keeps the Azure Robe (quality 5) out and names itself; a touch on
+		// the listed Crimson Robe opens its tip.
+		[Fact]
+		public void WardrobeQualityFilterKeepsTheHigherOutfitOutAndAnOutfitShowsItsTip()
+		{
+			Wardrobe(5204);
+			FashionMgr.GetInstance().Model.StorageType = EM_EquWearType.Armor;
+			BaseWindow win = Open<BaseWindow>(EM_WinType.FashionStorage);
+			try
+			{
+				Click(win, "m_levelFilterButtonHide");
+				Frames(4);
+				Click(win, "m_levelScrollList/m_Grid/00002/m_ItemObj(Clone)");
+				Frames(4);
+				Assert.Equal("Purple", Text(win, "m_levelFilterTitle"));
+				Assert.Equal("Crimson Robe", Text(win, "m_scrollList/m_Grid/00000/m_ItemObj(Clone)/_labelName"));
+				Assert.DoesNotContain(win.transform.Find("m_scrollList").GetComponentsInChildren<UILabel>(), l => l.text == "Azure Robe");
+
+				Click(win, "m_scrollList/m_Grid/00000/m_ItemObj(Clone)");
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
+				Assert.Contains("Crimson Robe", Text(tip, "m_Head/m_nameLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinEquipItemTip, EM_WinType.FashionStorage);
+			}
+		}
+
+		// The outfit preview: a touched row is selected and the attribute button shows its tip; the weapon tab
+		// names its list and shows none of the armor outfits.
+		[Fact]
+		public void FashionPreviewRowShowsItsAttributesAndTheWeaponTabItsOwnList()
+		{
+			Wardrobe(5205);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.FashionPreview);
+			try
+			{
+				Transform row = win.transform.Find("m_scrollList/m_Grid/00001/m_ItemObj(Clone)");
+				Assert.Equal("Azure Robe", row.Find("_labelName").GetComponent<UILabel>().text);
+				UICamera.Notify(row.gameObject, "OnClick", null);
+				Assert.True(win.transform.Find("m_btnSprite").GetComponent<UIButton>().isEnabled);
+				Click(win, "m_btnSprite");
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
+				Assert.Contains("Azure Robe", Text(tip, "m_Head/m_nameLabel"));
+				Close(EM_WinType.WinEquipItemTip);
+
+				Click(win, "MainHand");
+				Frames(4);
+				Assert.Equal("Weapon outfits", Text(win, "m_titile"));
+				Assert.DoesNotContain(win.transform.Find("m_scrollList").GetComponentsInChildren<UILabel>(), l => l.text.Contains("Robe"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinEquipItemTip, EM_WinType.FashionPreview);
+			}
+		}
+
+		// The outfit page: a weapon slot opens the wardrobe of weapon outfits; the armor slot's icon shows the worn
+		// Crimson Robe's tip.
+		[Fact]
+		public void OutfitPageSlotsOpenTheirWardrobeAndTheWornOutfitsTip()
+		{
+			Wardrobe(5206);
+			ResFashionDataMessage data = new ResFashionDataMessage { exp = 90, wardrobeLevel = 2, show = true, armorFashion = 8101 };
+			data.activeFashionIdList.Add(101);
+			data.activeFashionLevelList.Add(1);
+			Deliver(data);
+			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			try
+			{
+				Click(role, "FashionInfo/_iconWeapon");
+				BaseWindow storage = WaitFor<BaseWindow>(EM_WinType.FashionStorage);
+				Assert.Equal("Weapon outfits", Text(storage, "m_title"));
+				Close(EM_WinType.FashionStorage);
+
+				Click(role, "FashionInfo/_iconArmor/m_Icon");
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
+				Assert.Contains("Crimson Robe", Text(tip, "m_Head/m_nameLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinEquipItemTip, EM_WinType.FashionStorage, EM_WinType.WinRole);
 			}
 		}
 
