@@ -5,6 +5,7 @@ using MU.Manager;
 using MU.Scence.Battle;
 using MU.UI;
 using MU.UI.RoleInfo;
+using MU.UI.rune;
 using MU.UI.Totem;
 using UnityEngine;
 using Xunit;
@@ -15,7 +16,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Growth windows that the game's prefabs join (issue 52): the totem page's equip window and its
-	/// add-count window, the title kinds, the outfit page, wardrobe and preview, and the shield skill
+	/// add-count window, the talisman page's rule, pill and resolve windows, the diamond skill tip, the
+	/// title kinds, the outfit page, wardrobe and preview, the rune windows' buttons, and the shield skill
 	/// window's learning.
 	/// </summary>
 	[Collection("socket")]
@@ -28,6 +30,8 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_FashionAttributeDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_FashionWardrobeDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TalismanDB.F_UnLoadNoUseConfigInfo();
 		}
 
 		private static void LoadShippedTables(params string[] names)
@@ -230,6 +234,225 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinEquipItemTip, EM_WinType.FashionStorage, EM_WinType.WinRole);
+			}
+		}
+
+		/// <summary>The rune page on the shipped runes: 3 slots open, slot 1 holds Fire rune 501, the pack Ice 502 and Fire 503, 150 rune exp.</summary>
+		private static WinRune RunePage(long playerId)
+		{
+			LoadShippedTables("q_global", "q_item", "q_rune", "q_systemmessage");
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			MU.Common.UtilItem.InitUtilItemData();
+			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
+			EnterAs(playerId);
+			Close(EM_WinType.WinRuneList, EM_WinType.WinRune);
+			ResAllRuneInfoMessage all = new ResAllRuneInfoMessage { enabledHoles = 3, runeExp = 150 };
+			all.embedInfos.Add(new RuneInfo { position = 1, id = 501, modelId = 1001 });
+			all.packInfos.Add(new RuneInfo { id = 502, modelId = 2001 });
+			all.packInfos.Add(new RuneInfo { id = 503, modelId = 1002 });
+			Deliver(all);
+			return Open<WinRune>(EM_WinType.WinRune);
+		}
+
+		private const string RUNE_SLOTS = "PanelRuneEmbed/m_PosTransList/";
+
+		// The rune page's level-up button asks to level the chosen slot's rune (731104 with its id); the server's
+		// slot change shows it at level 2.
+		[Fact]
+		public void RuneLevelUpAsksForTheChosenSlotsRune()
+		{
+			WinRune win = RunePage(5207);
+			try
+			{
+				Click(win, RUNE_SLOTS + "pos1/m_EmbedItemPrefab(Clone)");
+				ReqUpgradeRuneMessage sent = Sent<ReqUpgradeRuneMessage>(731104, () => Click(win, "PanelRuneEmbed/m_lvUpBtn"));
+				Assert.Equal(501L, sent.runeId);
+				Deliver(new ResEmbedRuneChangedMessage { position = 1, id = 501, modelId = 1002 });
+				Frames(2);
+				Assert.Equal("Lv.2", Text(win, RUNE_SLOTS + "pos1/m_EmbedItemPrefab(Clone)/m_LvLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinRune);
+			}
+		}
+
+		// The lottery result's draw-again button asks for one more draw (731107, a single draw); the ten-draw
+		// button with no room in the rune pack is refused with q_systemmessage 138007 and asks nothing.
+		[Fact]
+		public void LotteryResultDrawsAgainAndRefusesTenWithoutRoom()
+		{
+			RunePage(5208);
+			try
+			{
+				ResRuneLotteryMessage drawn = new ResRuneLotteryMessage { lottery = true, runeExp = 300, runeFragmentNum = 110, crystal = 40 };
+				drawn.runeModelIds.Add(1003);
+				Deliver(drawn);
+				WinRuneLotteryResult result = WaitFor<WinRuneLotteryResult>(EM_WinType.WinRuneLotteryResult);
+				Assert.DoesNotContain(SentIds(() => Click(result, "m_LotteryObjs/LotteryTenBtn")), id => id == 731107);
+				Assert.True(Shown("The rune pack has no room for that many runes"));
+				ReqRuneLotteryMessage again = Sent<ReqRuneLotteryMessage>(731107, () => Click(result, "m_LotteryObjs/m_LotteryBtn"));
+				Assert.True(again.isSingleLottery);
+			}
+			finally
+			{
+				Close(EM_WinType.WinRuneLotteryResult, EM_WinType.WinRune);
+			}
+		}
+
+		// The rune list's buttons: get runes closes the rune windows for the tower; with rune compound open the
+		// compound button shows and closes the list for the rune page's compound tab.
+		[Fact]
+		public void RuneListGetsRunesAtTheTowerAndGoesToCompound()
+		{
+			WinRune win = RunePage(5209);
+			try
+			{
+				FunctionOpenMgr.GetInstance().V_Model.F_AddOpenFunction(EM_QFunction.RuneCompound, false);
+				Click(win, RUNE_SLOTS + "pos0/m_EmbedItemPrefab(Clone)");
+				Click(win, "PanelRuneEmbed/m_EmbedBtnObj");
+				WinRuneList list = WaitFor<WinRuneList>(EM_WinType.WinRuneList);
+				Assert.True(list.transform.Find("m_BtnsGo/m_CompoundBtnGo").gameObject.activeSelf);
+				Click(list, "m_BtnsGo/m_CompoundBtnGo");
+				Frames(4);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRuneList));
+				Assert.NotNull(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRune));
+
+				Click(win, RUNE_SLOTS + "pos0/m_EmbedItemPrefab(Clone)");
+				Click(win, "PanelRuneEmbed/m_EmbedBtnObj");
+				list = WaitFor<WinRuneList>(EM_WinType.WinRuneList);
+				Click(list, "m_BtnsGo/GetRuneBtn");
+				WaitFor<BaseWindow>(EM_WinType.WinTower);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRune));
+			}
+			finally
+			{
+				FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(EM_QFunction.RuneCompound, false);
+				Close(EM_WinType.WinTower, EM_WinType.WinRuneList, EM_WinType.WinRune);
+			}
+		}
+
+		// A drawn rune that no item row names opens RuneTips: its get-way button shows the ways and hides the
+		// close button, a second touch brings it back, and the close button closes the tip.
+		[Fact]
+		public void RuneTipShowsItsWaysAndCloses()
+		{
+			string[] items = Shipped("q_item");
+			string[] runes = Shipped("q_rune");
+			System.Array.Resize(ref items, items.Length + 1);
+			items[items.Length - 1] = ItemRow(7301, "Rune of Storms", ("q_value", 9301));
+			System.Array.Resize(ref runes, runes.Length + 1);
+			runes[runes.Length - 1] = "9301\tRune of Storms\t1\t1\t1\t100\t1\t60\t10\trune_9301\t3\t30\t0\t\t0";
+			LoadTables(Shipped("q_global"), items, runes);
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			MU.Common.UtilItem.InitUtilItemData();
+			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
+			EnterAs(5210);
+			Open<WinRune>(EM_WinType.WinRune);
+			try
+			{
+				ResRuneLotteryMessage drawn = new ResRuneLotteryMessage { lottery = true };
+				drawn.runeModelIds.Add(7301);
+				Deliver(drawn);
+				WinRuneLotteryResult result = WaitFor<WinRuneLotteryResult>(EM_WinType.WinRuneLotteryResult);
+				Transform drawnItem = result.transform.Find("m_Grid/m_LotteryResultItem(Clone)");
+				Until(() => drawnItem.gameObject.activeInHierarchy);
+				UICamera.Notify(drawnItem.gameObject, "OnClick", null);
+				RuneTips tip = WaitFor<RuneTips>(EM_WinType.RuneTips);
+				Assert.Contains("Rune of Storms", Text(tip, "m_NameLabel"));
+				Click(tip, "RuneTowerBtn");
+				Assert.True(tip.transform.Find("m_RuneGetWay").gameObject.activeSelf);
+				Assert.False(tip.transform.Find("m_CloseBtn").gameObject.activeSelf);
+				Click(tip, "RuneTowerBtn");
+				Click(tip, "m_CloseBtn");
+				Frames(4);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.RuneTips));
+			}
+			finally
+			{
+				DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
+				Close(EM_WinType.RuneTips, EM_WinType.WinRuneLotteryResult, EM_WinType.WinRune);
+			}
+		}
+
+		// The talisman page's rule button opens WinTotemStrengthTip with the seal rules, its pill button
+		// WinEudemonItemInfo on q_attribute's Seal Pill row; the resolve window lists the pack's Seal of Dusk, and a
+		// touch on it keeps it out, so the resolve button is disabled and sends nothing.
+		[Fact]
+		public void TalismanPageRulePillAndResolveRows()
+		{
+			LoadShippedTables("q_global", "q_item", "q_talisman", "q_talisman_strength", "q_attribute", "q_systemsetting", "q_system_screen");
+			DBMgr.GetInstance().V_TalismanDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TalismanDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_BattleExpConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			EnterAs(5211);
+			ResTalismanInfo info = new ResTalismanInfo { dust = 250 };
+			info.talismanPack.Add(new Talisman { id = 12, itemId = 4002 });
+			info.talismanStorage.Add(new TalismanHole { available = true, level = 3, talisman = new Talisman { id = 11, itemId = 4001 } });
+			info.talismanStorage.Add(new TalismanHole { available = true, type = 1, talisman = new Talisman() });
+			Deliver(info);
+			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			try
+			{
+				Click(role, "PanelTalisman/m_RuleBtn");
+				WinTotemStrengthTip rule = WaitFor<WinTotemStrengthTip>(EM_WinType.WinTotemStrengthTip);
+				Assert.Equal("Seal rules", Text(rule, "m_Title"));
+				Click(rule, "m_SureBtnT");
+				Close(EM_WinType.WinTotemStrengthTip);
+
+				Click(role, "PanelTalisman/m_PillBtn");
+				BaseWindow pills = WaitFor<BaseWindow>(EM_WinType.WinEudemonItemInfo);
+				Assert.Equal("Each Seal Pill used adds 0 attack in all", Text(pills, "m_Grid/m_ItemPrefab(Clone)/m_DescLabel"));
+				Close(EM_WinType.WinEudemonItemInfo);
+
+				Click(role, "PanelTalisman/m_ResolveBtn");
+				BaseWindow resolve = WaitFor<BaseWindow>(EM_WinType.WinTalismanResolve);
+				Transform row = resolve.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)");
+				Assert.Equal("Seal of Dusk", row.Find("m_NameLabel").GetComponent<UILabel>().text);
+				UICamera.Notify(row.gameObject, "OnClick", null);
+				Frames(2);
+				Assert.False(resolve.transform.Find("m_ResoulveBtn").GetComponent<UIButton>().isEnabled);
+				Assert.DoesNotContain(SentIds(() => Click(resolve, "m_ResoulveBtn")), id => id == 139562);
+			}
+			finally
+			{
+				Close(EM_WinType.WinTotemStrengthTip, EM_WinType.WinEudemonItemInfo, EM_WinType.WinTalismanResolve, EM_WinType.WinRole);
+			}
+		}
+
+		// The diamond page's skill icon (Spirit Armor's quality-1 skill, q_diamond_quality row 6) opens
+		// WinDiamondSkill with the skill's name, source, text and, while locked, its unlock quality.
+		[Fact]
+		public void DiamondSkillIconOpensItsTip()
+		{
+			LoadTables(Shipped("q_diamond_quality"), Shipped("q_item"), Shipped("q_skill_model"));
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_DiamondConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
+			EnterAs(5212);
+			ResTreasureDiamondMessage weapons = new ResTreasureDiamondMessage();
+			for (int i = 0; i < 4; i++)
+			{
+				weapons.rings.Add(new TreasureDiamondInfo());
+			}
+			Deliver(weapons);
+			BaseWindow ring = Open<BaseWindow>(EM_WinType.WinRing);
+			try
+			{
+				Click(ring, "m_TabBtnList/m_AllTabBtn/Diamond/TabBtn");
+				Frames(4);
+				Click(ring, "m_TabBtnList/m_AllTabBtn/Diamond/TabPanelObj/m_skillItemInfo/0/Object");
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinDiamondSkillTips);
+				Assert.Equal("Armor Spirit", Text(tip, "m_label_Name"));
+				Assert.Equal("Spirit Armor", Text(tip, "m_label_Source"));
+				Assert.Equal("Unlocks at quality 1", Text(tip, "m_label_Tips"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinDiamondSkillTips, EM_WinType.WinRing);
 			}
 		}
 
