@@ -207,7 +207,7 @@ namespace Game.Tests
 		}
 
 		// The talisman's attribute item window (WinEudemonItemInfo, as the talisman page's pill button opens it) lists
-		// q_attribute's talisman row with the bag's Talisman Scrolls; its use button uses one (104203 with the bag id, 1).
+		// q_attribute's talisman row with the bag's Seal Pills; its use button uses one (104203 with the bag id, 1).
 		[Fact]
 		public void AttributeItemRowUseButtonUsesOneOfTheBagsItems()
 		{
@@ -216,7 +216,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_BattleExpConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(5404);
 			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
-			bag.items.Add(new ItemInfo { itemId = 900009, itemModelId = 3102, num = 2, gridId = 5 });
+			bag.items.Add(new ItemInfo { itemId = 900009, itemModelId = 7101, num = 2, gridId = 5 });
 			Deliver(bag);
 			Close(EM_WinType.WinEudemonItemInfo);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinEudemonItemInfo, true,
@@ -225,8 +225,8 @@ namespace Game.Tests
 			try
 			{
 				Transform row = win.transform.Find("m_Grid/m_ItemPrefab(Clone)");
-				Assert.Equal("Talisman Scroll", Text(row, "m_Icon/m_NameLabel"));
-				Assert.Equal("0/5", Text(row, "m_SliderLabel"));
+				Assert.Equal("Seal Pill", Text(row, "m_Icon/m_NameLabel"));
+				Assert.Equal("0/10", Text(row, "m_SliderLabel"));
 				ReqUseItemMessage use = Sent<ReqUseItemMessage>(() => Click(row, "m_UseBtn"));
 				Assert.Equal(900009, use.itemId);
 				Assert.Equal(1, use.num);
