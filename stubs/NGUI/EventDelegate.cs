@@ -63,6 +63,14 @@ public class EventDelegate
 				mCachedCallback = delegate { withFlag.Invoke(target, new object[] { UIToggle.current != null && UIToggle.current.value }); };
 				return mCachedCallback;
 			}
+			// A method taking a flag and a name gets the toggle's state and its object's name (the editor binds both).
+			MethodInfo withName = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { typeof(bool), typeof(string) }, null);
+			if (withName != null)
+			{
+				MonoBehaviour target = mTarget;
+				mCachedCallback = delegate { withName.Invoke(target, new object[] { UIToggle.current != null && UIToggle.current.value, UIToggle.current != null ? UIToggle.current.name : null }); };
+				return mCachedCallback;
+			}
 		}
 		return null;
 	}
