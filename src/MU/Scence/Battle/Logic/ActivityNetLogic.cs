@@ -48,6 +48,7 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(736109, typeof(ResCollectWordMessage), OnCollectWord);
 			pool.F_Register(736110, typeof(ResCollectWordExchangeMessage), OnCollectWordExchange);
 			pool.F_Register(738001, typeof(ResSevenRewardMessage), OnSevenReward);
+			pool.F_Register(738002, typeof(ResSevenMessage), OnSeven);
 			pool.F_Register(739211, typeof(ResGetInvestRewardMessage), OnGetInvestReward);
 			pool.F_Register(739212, typeof(ResInvestMessage), OnInvest);
 			pool.F_Register(739213, typeof(ResGetInvestMonthlyRewardMessage), OnGetMonthlyReward);
@@ -331,6 +332,14 @@ namespace MU.Scence.Battle.Logic
 		private void OnSevenReward(Message msg)
 		{
 			Model.F_AddSevenDaysReward(((ResSevenRewardMessage)msg).rewardId);
+		}
+
+		/// <summary>The seven-day login state: the days logged in and the rewards already taken.</summary>
+		private void OnSeven(Message msg)
+		{
+			ResSevenMessage m = (ResSevenMessage)msg;
+			Model.V_7LoginDays = m.day;
+			Model.V_7DaysRewards = new List<int>(m.rewards);
 		}
 
 		private void OnGetInvestReward(Message msg) { Model.F_SetInvestInfo(((ResGetInvestRewardMessage)msg).investInfo); }
