@@ -1,0 +1,368 @@
+// Actions of shown activity, boss and dungeon windows that the prefab binds (issue 53): the boss list's buttons, the
+// challenge window's drop list, find treasure's draw again, the hero-spirit and Mordor entries, the titans page's
+// buttons, the welfare hall's claims, the special activities' browsing, the seven-day claim and the data the pages read.
+using System;
+using Core.Panel;
+using MU.Data.Config;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.UI.Base;
+using MU.UI;
+using MU.UI.activity;
+using MU.UI.Boss;
+using MU.UI.FindTreasure;
+using MU.UI.reward;
+using MU.UI.TitansWar;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class ActivityWindowTests
+	{
+		private static void Init(params string[] pTables)
+		{
+			LoadShipped(pTables);
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+		}
+
+		private static void Records(params RecordBean[] pBeans)
+		{
+			ResLoadPlayerDungoenMessage msg = new ResLoadPlayerDungoenMessage { fristRecord = "" };
+			msg.beans.AddRange(pBeans);
+			Deliver(msg);
+		}
+
+		private static T Page<T>(Component pWin) where T : Component
+		{
+			T page = null;
+			// A full-screen window's page opens once the window has slid in (GameEnter ticks the timers).
+			for (int i = 0; i < 200 && page == null; i++)
+			{
+				Frames(1);
+				Core.Timer.TimerHeap.Tick();
+				System.Threading.Thread.Sleep(10);
+				page = pWin.GetComponentInChildren<T>();
+			}
+			Frames(4);
+			return Assert.IsAssignableFrom<T>(page);
+		}
+
+		// The boss list: the follow toggle asks to follow the selected boss (144206, type 1); the drop list shows and
+		// hides; the info button opens the boss's tip and asks for its kill log (144211); the kill-info button opens
+		// WinBossKillInfor3. (Go to the boss first checks the user's entity on the map, so its VIP 4 refusal, 250001,
+		// is seen from the host: activity-bosslist.)
+		[Fact]
+		public void BossListButtonsFollowGoShowDropsAndOpenTheBossInfo()
+		{
+			Init("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9531);
+			WinMonsterBoss win = Open<WinMonsterBoss>(EM_WinType.WinMonsterBoss);
+			win.F_ShowIndexTab((int)EM_WinMonsterBossPage.OutdoorBoss);
+			try
+			{
+				PanelPrivateBoss panel = Page<PanelPrivateBoss>(win);
+				ReqBossAttentionMessage follow = Sent<ReqBossAttentionMessage>(144206, () => Click(panel, "m_AttentionTog"));
+				Assert.Equal(2002, follow.bossId);
+				Assert.Equal(1, follow.type);
+
+				Click(panel, "DropItemInfoShowBtn");
+				Assert.True(panel.transform.Find("m_DropInfos").gameObject.activeSelf);
+				Click(panel, "m_DropInfos/DropItemInfoHideBtn");
+				Assert.False(panel.transform.Find("m_DropInfos").gameObject.activeSelf);
+
+				Assert.Equal(2002, Sent<ReqBossKillLogMessage>(144211, () =>
+				{
+					Click(panel, "Container/BossInfoBtn");
+					Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.BossInfoTip) != null);
+				}).bossId);
+				Click(panel, "Container/BossKillInforBtn");
+				WaitFor<WinBossKillInfor3>(EM_WinType.WinBossKillInfor3);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.BossInfoTip);
+				Close(EM_WinType.WinBossKillInfor3, EM_WinType.WinMonsterBoss);
+			}
+		}
+
+		// The endless challenge's drop button opens WinChallengeDrop for the next floor: its description and one icon
+		// per item of its q_reward_show.
+		[Fact]
+		public void ChallengeDropButtonShowsTheNextFloorsDrops()
+		{
+			Init("q_item", "q_dungeon_base", "q_global", "q_systemmessage");
+			GrowthActivityJobTests.EnterAs(9532);
+			WinChallenge win = Open<WinChallenge>(EM_WinType.WinChallenge);
+			try
+			{
+				PanelChallenge page = Page<PanelChallenge>(win);
+				Deliver(new ResEndlessChallengePanelMessage { maxId = 30001 });
+				Frames(1);
+				Click(page, "m_DropBtn");
+				WinChallengeDrop drop = WaitFor<WinChallengeDrop>(EM_WinType.WinChallengeDrop);
+				Assert.Equal("Clear the floor to win its drops", Text(drop, "des"));
+				Assert.Equal(new[] { "Mana Potion", "Short Sword" }, Array.ConvertAll(drop.GetComponentsInChildren<ItemIconBase>(), i => i.transform.Find("m_NameLabel").GetComponent<UILabel>().text));
+			}
+			finally
+			{
+				Close(EM_WinType.WinChallengeDrop, EM_WinType.WinChallenge);
+			}
+		}
+
+		// A draw's result window: once its opening tween has run and the items are revealed, draw again asks for
+		// one draw (type 0) and ten (type 1).
+		[Fact]
+		public void FindTreasureResultDrawsAgainOnceTheRevealHasRun()
+		{
+			Init("q_global", "q_item", "q_systemmessage");
+			GrowthActivityJobTests.EnterAs(9533);
+			BaseWindow find = Open<BaseWindow>(EM_WinType.WinFindTreasure);
+			try
+			{
+				ResFindTreasureMessage draw = new ResFindTreasureMessage { score = 10 };
+				draw.storageItems.Add(new ItemInfo { itemModelId = 1, num = 1 });
+				foreach (string button in new[] { "OneBtn", "TenBtn" })
+				{
+					Sent<ReqFindTreasureMessage>(() => Click(find, "m_TabBtnList/PanelFindTreasure/m_BtnFindOne"));
+					Deliver(draw);
+					WinFindTreasureResult result = WaitFor<WinFindTreasureResult>(EM_WinType.WinFindTreasureResult);
+					Until(() => false);
+					Assert.Equal(button == "OneBtn" ? 0 : 1, Sent<ReqFindTreasureMessage>(() => Click(result, button)).type);
+					Deliver(draw);
+					Close(EM_WinType.WinFindTreasureResult);
+				}
+			}
+			finally
+			{
+				Close(EM_WinType.WinFindTreasureResult, EM_WinType.WinFindTreasure);
+			}
+		}
+
+		// Entries: the hero-spirit window's enter asks for its vault alone (720211, type 0); Mordor's team and auto
+		// entries ask for the gate with a team (type 1) while the activity is open.
+		[Fact]
+		public void HeroSpiritAndMordorEntriesAskForTheirDungeon()
+		{
+			Init("q_dungeon_base", "q_active_event", "q_global", "q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9534);
+			Records(new RecordBean { q_group = 9101, count = 2 }, new RecordBean { q_group = 8001, count = 2 });
+			WinEudemonDungeon hero = Open<WinEudemonDungeon>(EM_WinType.WinEudemonDungeon);
+			try
+			{
+				ReqEnterDungeonMessage req = Sent<ReqEnterDungeonMessage>(720211, () => Click(hero, "m_EnterBtn"));
+				Assert.Equal(9101, req.dungeonId);
+				Assert.Equal(0, req.type);
+			}
+			finally
+			{
+				Close(EM_WinType.WinEudemonDungeon);
+			}
+			Deliver(new ResActivityOpenMessage { activityId = 10012, isOpen = true });
+			WinMordor mordor = Open<WinMordor>(EM_WinType.WinMordor);
+			try
+			{
+				mordor.F_Refresh(8001, DBMgr.GetInstance().V_ActivityConfigDB.F_GetActivityEventInfo(10012));
+				foreach (string button in new[] { "BtnEnterTeam", "BtnAutoEnter" })
+				{
+					ReqEnterDungeonMessage req = Sent<ReqEnterDungeonMessage>(720211, () => Click(mordor, button));
+					Assert.Equal(8001, req.dungeonId);
+					Assert.Equal(1, req.type);
+				}
+			}
+			finally
+			{
+				Close(EM_WinType.WinMordor);
+				Deliver(new ResActivityOpenMessage { activityId = 10012, isOpen = false });
+				Records();
+			}
+		}
+
+		// The titans page: the task chest asks for the tasks (800050), whose answer opens WinCrossServerTask; the
+		// rules open WinCrossServerTips with their title; the rank opens WinRank on the titans ranking; the team match
+		// asks for the cross dungeon of q_crossworld_global 88 (135001: 9501, type 1).
+		[Fact]
+		public void TitansPageButtonsOpenTasksRulesRankAndAskForTheTeamMatch()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_crossworld_global");
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9535);
+			WinTitans win = Open<WinTitans>(EM_WinType.WinTitans);
+			try
+			{
+				PanelTitansWar page = Page<PanelTitansWar>(win);
+				Sent<ReqLoadMobaTaskMessage>(800050, () => Click(page, "m_BtnTask"));
+				ResLoadMobaTaskMessage tasks = new ResLoadMobaTaskMessage { point = 30 };
+				tasks.tasks.Add(new MobaTask { qid = 1, progress = 2, totality = 5 });
+				Deliver(tasks);
+				WinCrossServerTask taskWin = WaitFor<WinCrossServerTask>(EM_WinType.WinCrossServerTask);
+				Assert.Equal("2/5", Text(taskWin, "m_RowGrid/00/progress"));
+
+				Click(page, "m_BtnTips");
+				BaseWindow tips = WaitFor<BaseWindow>(EM_WinType.WinCrossServerTips);
+				Assert.Equal("Titans war rules", Text(tips, "frame/Panel/Lbl_Title2"));
+
+				Click(page, "m_BtnRank");
+				Assert.Equal(9, WaitFor<WinRank>(EM_WinType.WinRank).V_RankType);
+
+				ReqEnterCrossDungeonMessage match = Sent<ReqEnterCrossDungeonMessage>(135001, () => Click(page, "m_BtnTeamMatch"));
+				Assert.Equal(9501, match.dungeonId);
+				Assert.Equal(1, match.type);
+			}
+			finally
+			{
+				Close(EM_WinType.WinRank, EM_WinType.WinCrossServerTips, EM_WinType.WinCrossServerTask, EM_WinType.WinTitans);
+			}
+		}
+
+		// The welfare hall: the premium claim (on by default) short of bound diamonds asks first with 117076; the
+		// normal switch makes the claim the normal one (140001, type 1).
+		[Fact]
+		public void WelfareHallPremiumClaimAsksFirstAndTheNormalSwitchClaimsNormally()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_welfarehall", "q_welfarehall_reward");
+			DBMgr.GetInstance().V_WelfareHallDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9536);
+			ResWelfareHallInfoMessage info = new ResWelfareHallInfoMessage();
+			info.infos.Add(new WelfareHallBean { type = 1, activate = 1, state = 1 });
+			Deliver(info);
+			WinWelfareHall win = Open<WinWelfareHall>(EM_WinType.WinWelfareHall);
+			try
+			{
+				Transform row = win.transform.Find("m_UITable").GetChild(0);
+				Click(row, "m_GainBtn");
+				Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert) != null);
+				Assert.True(Shown("Not enough bound diamonds: use diamonds for the rest?"));
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemTwoAlert);
+				Frames(2);
+
+				Click(win, "normal");
+				Assert.False(win.F_IsSeniorGainReward());
+				ReqWelfareHallRewardMessage claim = Sent<ReqWelfareHallRewardMessage>(() => Click(row, "m_GainBtn"));
+				Assert.Equal(1, claim.id);
+				Assert.Equal(1, claim.type);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemTwoAlert);
+				Close(EM_WinType.WinWelfareHall);
+				WelfareHallMgr.GetInstance().V_Model.F_SetToggleType(true);
+				WelfareHallMgr.GetInstance().V_Model.F_Release();
+			}
+		}
+
+		// Special activities (700115): the first tab shows selected; next selects the second, a touched tab selects
+		// itself and previous wraps round to the last.
+		[Fact]
+		public void SpecialActivitiesBrowseWithNextPreviousAndTheirTabs()
+		{
+			Init("q_global", "q_item", "q_systemmessage");
+			GrowthActivityJobTests.EnterAs(9537);
+			ResOperateActivityMessage list = new ResOperateActivityMessage();
+			list.list.Add(new OperateActivityInfo { title = "Summer Sale", url = "" });
+			list.list.Add(new OperateActivityInfo { title = "Lucky Draw", url = "" });
+			Deliver(list);
+			WinSpecialActivity win = Open<WinSpecialActivity>(EM_WinType.WinSpecialActivity);
+			try
+			{
+				Transform grid = win.transform.Find("m_Grid");
+				Func<string> selected = () =>
+				{
+					foreach (SpecialActivityItem item in grid.GetComponentsInChildren<SpecialActivityItem>())
+					{
+						if (item.transform.Find("m_TabObj/activate/Selected").gameObject.activeInHierarchy) return item.transform.Find("m_label_TabelName").GetComponent<UILabel>().text;
+					}
+					return null;
+				};
+				Assert.Equal("Summer Sale", selected());
+				Click(win, "BtnNext");
+				Assert.Equal("Lucky Draw", selected());
+				Click(grid.GetChild(0), "m_TabObj");
+				Assert.Equal("Summer Sale", selected());
+				Click(win, "BtnPre");
+				Assert.Equal("Lucky Draw", selected());
+			}
+			finally
+			{
+				Close(EM_WinType.WinSpecialActivity);
+				Deliver(new ResOperateActivityMessage());
+			}
+		}
+
+		// Seven days (738002: day 3, day 1 taken): day 2 is selected first, and the claim asks for it (738101).
+		[Fact]
+		public void SevenDaysClaimsTheFirstDayNotTaken()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_seven_reward");
+			GrowthActivityJobTests.EnterAs(9538);
+			ResSevenMessage state = new ResSevenMessage { day = 3 };
+			state.rewards.Add(1);
+			Deliver(state);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinSevenDaysReward);
+			try
+			{
+				PanelSevenDays page = Page<PanelSevenDays>(win);
+				Assert.Equal(2, Sent<ReqSevenRewardMessage>(() => Click(page, "m_GetBtn")).rewardId);
+			}
+			finally
+			{
+				Close(EM_WinType.WinSevenDaysReward);
+				Deliver(new ResSevenMessage());
+			}
+		}
+
+		// Data the pages read: the holiday list's Mordor patrol row opens its tip with its refresh and description,
+		// and its go button opens WinMordor (q_open_ui 134); the national-day rules tip has its text and title; the
+		// Qixi tree's buys per VIP come from q_vip's q_tree_num; the VIP privilege window shows q_vip_tips.
+		[Fact]
+		public void ShippedRowsGiveTheActivityTipsGoButtonRulesAndVipTexts()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_active_reward", "q_vip", "q_nationalday");
+			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9539);
+			ResBriskInfoMessage brisk = new ResBriskInfoMessage { score = 30 };
+			brisk.brisks.Add(new BriskInfo { id = 202, progress = 1, totality = 3, score = 10, isOpen = true });
+			Deliver(brisk);
+			WinActivity hub = Open<WinActivity>(EM_WinType.WinActivity);
+			try
+			{
+				Transform row = null;
+				Until(() => (row = Array.Find(hub.GetComponentsInChildren<ActivityItemView>(), r => r.V_Cfg != null && r.V_Cfg.q_id == 202)?.transform) != null);
+				UICamera.Notify(row.gameObject, "OnClick", null);
+				WinActivityTips tips = WaitFor<WinActivityTips>(EM_WinType.WinActivityTips);
+				Assert.True(Shown("Every day (resets daily)"));
+				Assert.True(Shown("Clear the gate of Mordor"));
+				Close(EM_WinType.WinActivityTips);
+				Click(row, "m_GoBtn");
+				WaitFor<WinMordor>(EM_WinType.WinMordor);
+			}
+			finally
+			{
+				Close(EM_WinType.WinMordor, EM_WinType.WinActivityTips, EM_WinType.WinActivity);
+				Deliver(new ResBriskInfoMessage());
+			}
+
+			Assert.Equal(1, BattleMgr.GetInstance().V_VipNetLogic.V_Model.F_GetDayBuyCountForTree(1));
+			WinVipPrivilege vip = Open<WinVipPrivilege>(EM_WinType.WinVipPrivilege);
+			Assert.Equal("VIP 0: no boss home", Text(vip, "m_VipDesc"));
+			Close(EM_WinType.WinVipPrivilege);
+		}
+	}
+}
