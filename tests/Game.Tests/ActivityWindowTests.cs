@@ -325,6 +325,29 @@ namespace Game.Tests
 			}
 		}
 
+		// The round dungeon's raid window offers as many rounds as the record has attempts left (2 here), and its
+		// OK asks for the rounds chosen (700257: one, after the minus button).
+		[Fact]
+		public void RoundRaidOffersTheAttemptsLeftAndSendsTheRoundsChosen()
+		{
+			Init("q_dungeon_base", "q_global", "q_vip", "q_item", "q_systemmessage");
+			GrowthActivityJobTests.EnterAs(9540);
+			Records(new RecordBean { q_group = 9301, count = 2, isComplete = true });
+			try
+			{
+				RaidCallBack.OnRaidButtonClick(EM_WinType.WinMopUpRound, 9301, true, null);
+				WinMopUpRound raid = WaitFor<WinMopUpRound>(EM_WinType.WinMopUpRound);
+				Assert.Equal("2", Text(raid, "m_CountLabel"));
+				Click(raid, "m_MinusBtn");
+				Assert.Equal(1, Sent<ReqDungeonRaidMessage>(700257, () => Click(raid, "m_OkBtn")).bossCount);
+			}
+			finally
+			{
+				Close(EM_WinType.WinMopUpRound);
+				Records();
+			}
+		}
+
 		// Data the pages read: the holiday list's Mordor patrol row opens its tip with its refresh and description,
 		// and its go button opens WinMordor (q_open_ui 134); the national-day rules tip has its text and title; the
 		// Qixi tree's buys per VIP come from q_vip's q_tree_num; the VIP privilege window shows q_vip_tips.

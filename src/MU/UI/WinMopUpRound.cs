@@ -1,4 +1,8 @@
+using MU.Data.Config;
+using MU.Data.Net;
 using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
 using UnityEngine;
 
 namespace MU.UI
@@ -39,9 +43,19 @@ namespace MU.UI
             }
         }
 
+        /// <summary>
+        /// The rounds that can be chosen are the attempts left in the dungeon's record, as the round
+        /// dungeon's window that opens this one shows them.
+        /// </summary>
         public override void F_Init(int pDungeonId)
         {
             base.F_Init(pDungeonId);
+            CDungeonBase info = DBMgr.GetInstance().V_DungeonConfigDB.F_GetDungeonBaseInfoById(pDungeonId);
+            RecordBean record = info != null ? DungeonMgr.GetInstance().V_Model.F_GetDungeonRecordByGroupId(info.q_group) : null;
+            if (record != null)
+            {
+                m_MaxCount = record.count;
+            }
             F_SetCount(m_MaxCount);
         }
 
