@@ -73,6 +73,11 @@ namespace Game.Tests
 			try
 			{
 				PanelPrivateBoss panel = Page<PanelPrivateBoss>(win);
+				// Earlier follows and dungeon records change the default boss and its follow mark: the Red Dragon is
+				// touched, and followed by nobody.
+				Deliver(new ResBossInfoMessage());
+				UICamera.Notify(panel.transform.Find("m_Grid/2002").gameObject, "OnClick", null);
+				Frames(2);
 				ReqBossAttentionMessage follow = Sent<ReqBossAttentionMessage>(144206, () => Click(panel, "m_AttentionTog"));
 				Assert.Equal(2002, follow.bossId);
 				Assert.Equal(1, follow.type);
@@ -359,6 +364,8 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			// The holiday list keeps the rows it first read (ActivityConfigDB.m_Activelist), maybe another test's table.
+			typeof(ActivityConfigDB).GetField("m_Activelist", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(DBMgr.GetInstance().V_ActivityConfigDB, null);
 			GrowthActivityJobTests.EnterAs(9539);
 			ResBriskInfoMessage brisk = new ResBriskInfoMessage { score = 30 };
 			brisk.brisks.Add(new BriskInfo { id = 202, progress = 1, totality = 3, score = 10, isOpen = true });
@@ -366,6 +373,9 @@ namespace Game.Tests
 			WinActivity hub = Open<WinActivity>(EM_WinType.WinActivity);
 			try
 			{
+				// The window opens on the tab it had open last; its tabs answer once it has slid in.
+				Until(() => hub.V_IsEffectFinish);
+				Click(hub, "m_TabBtnList/m_AllTabBtn/Holiday/TabBtn");
 				Transform row = null;
 				Until(() => (row = Array.Find(hub.GetComponentsInChildren<ActivityItemView>(), r => r.V_Cfg != null && r.V_Cfg.q_id == 202)?.transform) != null);
 				UICamera.Notify(row.gameObject, "OnClick", null);
