@@ -353,6 +353,45 @@ namespace Game.Tests
 			}
 		}
 
+		// Tab pages: WinTencentActivity's charge page's button opens the charge window; WinMergeActivity's double-exp
+		// page shows its q_activities text and asks for the event's times (700014: activity 10022).
+		[Fact]
+		public void TencentChargeAndMergeDoubleExpPagesShowAndAct()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_activities");
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9541);
+			BaseWindow tencent = Open<BaseWindow>(EM_WinType.WinTencentActivity);
+			try
+			{
+				Until(() => tencent.V_IsEffectFinish);
+				Click(tencent, "m_TabBtnList/m_AllTabBtn/Activity2/TabBtn");
+				PanelTencentActivity2 charge = Page<PanelTencentActivity2>(tencent);
+				Click(charge, "m_ChargeBtn");
+				WaitFor<WinChargeActivity>(EM_WinType.WinChargeActivity);
+			}
+			finally
+			{
+				Close(EM_WinType.WinChargeActivity, EM_WinType.WinTencentActivity);
+			}
+			BaseWindow merge = null;
+			ReqActivityReceiveAwardMessage req = Sent<ReqActivityReceiveAwardMessage>(700014, () =>
+			{
+				merge = Open<BaseWindow>(EM_WinType.WinMergeActivity);
+				Page<PanelMergeDoubleExp>(merge);
+			});
+			try
+			{
+				Assert.Equal(10022, req.activityId);
+				Assert.Equal("Merged servers: monsters give double exp\nuntil the event ends", Text(merge.GetComponentInChildren<PanelMergeDoubleExp>(), "m_DescLab"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinMergeActivity);
+			}
+		}
+
 		// Data the pages read: the holiday list's Mordor patrol row opens its tip with its refresh and description,
 		// and its go button opens WinMordor (q_open_ui 134); the national-day rules tip has its text and title; the
 		// Qixi tree's buys per VIP come from q_vip's q_tree_num; the VIP privilege window shows q_vip_tips.
