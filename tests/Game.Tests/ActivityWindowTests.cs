@@ -389,6 +389,8 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinMergeActivity);
+				// Other tests load their own q_activities into it.
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
 
