@@ -60,7 +60,7 @@ namespace Game.Tests
 		// WinBossKillInfor3. (Go to the boss first checks the user's entity on the map, so its VIP 4 refusal, 250001,
 		// is seen from the host: activity-bosslist.)
 		[Fact]
-		public void BossListButtonsFollowGoShowDropsAndOpenTheBossInfo()
+		public void BossListButtonsFollowShowDropsAndOpenTheBossInfo()
 		{
 			Init("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_item", "q_systemmessage");
 			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
