@@ -438,5 +438,43 @@ namespace Game.Tests
 			Assert.Equal("VIP 0: no boss home", Text(vip, "m_VipDesc"));
 			Close(EM_WinType.WinVipPrivilege);
 		}
+
+		// The ring hunt's step page lists the step's goals of q_ring_find_host: with a Knight Mail of one rare star worn
+		// the one-star goal offers its claim (736060: rewardId 1001) and the five-star goal is not met; the server's
+		// answer (736161, goal 1001 claimed) marks the goal gained.
+		[Fact]
+		public void RingHuntStepPageListsTheGoalsAndClaimsTheMetOne()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_ring", "q_ring_find_host");
+			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_RingActivityConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9542);
+			MU.Ring.RingMgr.GetInstance().v_ringactivity.F_Release();
+			EquipInfo mail = new EquipInfo { itemId = 42, itemModelId = 6 };
+			mail.itemAttributes.Add(new EquipAttribute { attributeType = 1, attributeValue = 10 });
+			Deliver(new WearEquipItemMessage { equip = mail, posite = (int)EM_EquWearType.Armor });
+			Deliver(new ResRingFindHostMessage { step = 1 });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinRingActivity);
+			try
+			{
+				MU.UI.Ring.PanelRingActivity page = Page<MU.UI.Ring.PanelRingActivity>(win);
+				Frames(4);
+				Transform met = page.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)");
+				Assert.Equal("Wear gear with 1 rare star", Text(met, "m_TagetDec"));
+				Assert.Equal("[ff0000](1/5)[-]", Text(page.transform.Find("m_ScrollItemList/m_Grid/00001/m_ItemObj(Clone)"), "m_TargetNum"));
+				ReqRingFindHostGetRewardMessage claim = Sent<ReqRingFindHostGetRewardMessage>(736060, () => Click(met, "m_gainbtn"));
+				Assert.Equal(1001, claim.rewardId);
+				ResRingFindHostMessage gained = new ResRingFindHostMessage { step = 1 };
+				gained.rewardIds.Add(1001);
+				Deliver(gained);
+				Assert.True(met.Find("m_gained").gameObject.activeSelf);
+				Assert.False(met.Find("m_gainbtn").gameObject.activeSelf);
+			}
+			finally
+			{
+				MU.Ring.RingMgr.GetInstance().v_ringactivity.F_Release();
+				Close(EM_WinType.WinRingActivity);
+			}
+		}
 	}
 }
