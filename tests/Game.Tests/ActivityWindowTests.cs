@@ -476,5 +476,49 @@ namespace Game.Tests
 				Close(EM_WinType.WinRingActivity);
 			}
 		}
+
+		// The carnival page asks for its state (700014: activity 10300, type 16) and shows the server's answer (700224):
+		// the tier and tickets, the tasks of q_carnival_task with unfinished ones first, the rewards of the tier; a
+		// reward the tickets reach asks for it (700225: 1002, slot 2); the tips button opens the tip, whose OK closes it.
+		[Fact]
+		public void CarnivalPageShowsTheTierAndClaimsAReward()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_carnival_task", "q_carnival_reward");
+			GrowthActivityJobTests.EnterAs(9543);
+			BaseWindow win = null;
+			ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(700014, () =>
+			{
+				win = Open<BaseWindow>(EM_WinType.WinCarvinalTask);
+				Page<PanelCarnivalTask>(win);
+			});
+			try
+			{
+				Assert.Equal(PanelCarnivalTask.ACTIVITYID, ask.activityId);
+				Assert.Equal(16, ask.type);
+				ResActivityTreasureMessage state = new ResActivityTreasureMessage { worldLevel = 1, treasureKey = 40, treasureFloor = 1 };
+				state.conditions.Add(new TreasureCondition { type = 101, times = 3 });
+				state.rewards.Add(1001);
+				Deliver(state);
+				Frames(4);
+				PanelCarnivalTask page = win.GetComponentInChildren<PanelCarnivalTask>();
+				Assert.Equal("Carnival tier 1", Text(page, "m_CurrentCarnivalLevel"));
+				Assert.Equal("Clear the gate of Mordor", Text(page, "m_CurrentLevelTasks/m_Grid/00000/m_ItemObj(Clone)/m_DescLabel"));
+				Assert.Equal("[1eff00]3/3[-]", Text(page, "m_CurrentLevelTasks/m_Grid/00001/m_ItemObj(Clone)/m_ProgressLabel"));
+				Assert.True(page.transform.Find("m_RewardItems/1/m_HasGetMark").gameObject.activeSelf);
+				ReqActivityTreasureRewardMessage claim = Sent<ReqActivityTreasureRewardMessage>(700225, () => Click(page, "m_RewardItems/2/m_GetBtn"));
+				Assert.Equal(1002, claim.rewardId);
+				Assert.Equal(2, claim.index);
+
+				Click(page, "TipsBtn");
+				BaseWindow tips = WaitFor<BaseWindow>(EM_WinType.WinCarnivalTaskTips);
+				Click(tips, "OkBtn");
+				Frames(4);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinCarnivalTaskTips));
+			}
+			finally
+			{
+				Close(EM_WinType.WinCarnivalTaskTips, EM_WinType.WinCarvinalTask);
+			}
+		}
 	}
 }
