@@ -520,5 +520,37 @@ namespace Game.Tests
 				Close(EM_WinType.WinCarnivalTaskTips, EM_WinType.WinCarvinalTask);
 			}
 		}
+
+		// WinMergeActivity's login-gift page lists the gifts of q_activities 10028 with the states of the server's panel
+		// (700015: the leader's taken, the member's not reached, the joined player's claimable); the joined player's
+		// claim asks for its own award (700014: type Guild_Enter), the list row's index picking the award.
+		[Fact]
+		public void MergeLoginGiftPageShowsTheStatesAndClaimsTheRowsAward()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_activities");
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9544);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinMergeActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/League/TabBtn");
+				PanelMergeLeague page = Page<PanelMergeLeague>(win);
+				Deliver(new ResActivityAwardPanelMessage { activityId = 10028, presidentAward = 2, memberAward = 0, enterAward = 1 });
+				Frames(4);
+				Transform rows = page.transform.Find("m_ScrollItemList/m_Grid");
+				Assert.True(rows.Find("00000/m_ItemObj(Clone)/m_HasGetMark").gameObject.activeSelf);
+				Assert.True(rows.Find("00001/m_ItemObj(Clone)/m_NotReachMark").gameObject.activeSelf);
+				Assert.Equal("Short Sword", Text(rows, "00002/m_ItemObj(Clone)/m_Icons/1/m_NameLabel"));
+				ReqActivityReceiveAwardMessage claim = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(rows, "00002/m_ItemObj(Clone)/m_GetBtn"));
+				Assert.Equal(10028, claim.activityId);
+				Assert.Equal((int)EM_KaiFuRewardType.Guild_Enter, claim.type);
+			}
+			finally
+			{
+				Close(EM_WinType.WinMergeActivity);
+			}
+		}
 	}
 }

@@ -101,8 +101,8 @@ namespace MU.UI.activity
 			{
 				return;
 			}
-			// Rows are laid out in award order under their list, so the row index picks the award.
-			int idx = transform.GetSiblingIndex();
+			// Rows are laid out in award order, so the row's index in its list picks the award.
+			int idx = GetComponentInParent<ScrollItem>().v_iIndex;
 			EM_KaiFuRewardType type = idx == 0 ? EM_KaiFuRewardType.Guild_Leader
 				: idx == 1 ? EM_KaiFuRewardType.Guild_Member : EM_KaiFuRewardType.Guild_Enter;
 			ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(m_ActivityId, (byte)type);
