@@ -552,5 +552,68 @@ namespace Game.Tests
 				Close(EM_WinType.WinMergeActivity);
 			}
 		}
+
+		// WinReturnActivity's recall pages, with the server's recall state (122204: activity 10030, code 77001): the
+		// comrades page's list button opens WinRecallPlayerList, which lists the server's players (122208), and a row's
+		// recall asks for that player (122205: roleId 501) with the 201014 tip; its code button opens
+		// WinRecallCodeMessage with the user's code, whose copy shows 201015. The old-friends page's code list
+		// (122210) pastes a code into its input, and its claim sends that code (122206: sN 88001).
+		[Fact]
+		public void ReturnRecallPagesRecallAPlayerAndSendAPastedCode()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_activities");
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9545);
+			Deliver(new ResActivityLoginCallBackPanelMessage { activityId = 10030, endTimestamp = 2000000000, hasCalledNum = 1, callBackSN = 77001, activeDays = 2, needActiveDays = 5, activeDayLimit = 60, worldLevel = 100 });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinReturnActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Comrades/TabBtn");
+				PanelComradesRecall comrades = Page<PanelComradesRecall>(win);
+				Assert.Equal("Players recalled: 1", Text(comrades, "m_RecallNumLabel"));
+				Sent<ReqActivityLoginCanCallListMessage>(122207, () =>
+				{
+					Click(comrades, "RecallListBtn");
+					WaitFor<WinRecallPlayerList>(EM_WinType.WinRecallPlayerList);
+				});
+				ResActivityLoginCanCallListMessage players = new ResActivityLoginCanCallListMessage();
+				players.canCallList.Add(new PlayerInfoForLoginCall { playerId = 501, playerName = "s1.Arwen", playerLevel = 80, job = 1 });
+				Deliver(players);
+				Transform row = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallPlayerList).transform.Find("m_Grid/m_ItemPrefab(Clone)");
+				Assert.Equal("Arwen", Text(row, "m_NameLabel"));
+				ReqActivityLoginCallBackMessage recall = Sent<ReqActivityLoginCallBackMessage>(122205, () => Click(row, "m_Button"));
+				Assert.Equal(10030, recall.activityId);
+				Assert.Equal(501, recall.roleId);
+				Assert.True(Shown("Recall sent"));
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Close(EM_WinType.WinRecallPlayerList);
+
+				Click(comrades, "RecallCodeBtn");
+				WinRecallCodeMessage code = WaitFor<WinRecallCodeMessage>(EM_WinType.WinRecallCodeMessage);
+				Assert.Equal("77001", Text(code, "m_CodeLabel"));
+				Click(code, "CopyBtn");
+				Assert.True(Shown("Copied: send it to your friends"));
+				Close(EM_WinType.WinRecallCodeMessage);
+
+				Click(win, "m_TabBtnList/m_AllTabBtn/Thanks/TabBtn");
+				PanelThanksOldFriends thanks = Page<PanelThanksOldFriends>(win);
+				Click(thanks, "CodeListBtn");
+				WaitFor<WinRecallCodeList>(EM_WinType.WinRecallCodeList);
+				ResActivityLoginCalledListMessage called = new ResActivityLoginCalledListMessage();
+				called.calledList.Add(new PlayerInfoForLoginCall { playerId = 502, playerName = "Boromir", playerLevel = 90, job = 2, SN = 88001 });
+				Deliver(called);
+				Click(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallCodeList), "m_Grid/m_ItemPrefab(Clone)/PasteBtn");
+				Frames(4);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallCodeList));
+				ReqActivityLoginCallBackInputSNMessage send = Sent<ReqActivityLoginCallBackInputSNMessage>(122206, () => Click(thanks, "m_GetBtn"));
+				Assert.Equal(88001, send.sN);
+			}
+			finally
+			{
+				Close(EM_WinType.WinRecallCodeList, EM_WinType.WinRecallCodeMessage, EM_WinType.WinRecallPlayerList, EM_WinType.WinReturnActivity);
+			}
+		}
 	}
 }

@@ -64,6 +64,8 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(122202, typeof(ResActivityLoginTotalConsumePanelMessage), OnTotalConsume);
 			pool.F_Register(122203, typeof(ResActivityLoginServerPanelMessage), OnLoginServerPanel);
 			pool.F_Register(122204, typeof(ResActivityLoginCallBackPanelMessage), OnCallBackPanel);
+			pool.F_Register(122208, typeof(ResActivityLoginCanCallListMessage), OnCanCallList);
+			pool.F_Register(122210, typeof(ResActivityLoginCalledListMessage), OnCalledList);
 			pool.F_Register(138200, typeof(ResPlayerLevelActivityPanelMessage), OnPlayerLevelActivity);
 			pool.F_Register(125105, typeof(ResGradeRewardInfoMessage), OnGradeRewardInfo);
 			pool.F_Register(138201, typeof(ResPVPScoreActivityPanelMessage), OnPVPScoreActivity);
@@ -366,6 +368,18 @@ namespace MU.Scence.Battle.Logic
 		private void OnTotalConsume(Message msg) { Model.F_SetGloryCostInfo((ResActivityLoginTotalConsumePanelMessage)msg); }
 		private void OnLoginServerPanel(Message msg) { Model.F_SetReturnPrivilegeInfo((ResActivityLoginServerPanelMessage)msg); }
 		private void OnCallBackPanel(Message msg) { Model.F_SetRecallInfo((ResActivityLoginCallBackPanelMessage)msg); }
+		/// <summary>The players the user can recall (WinRecallPlayerList asked for them when it opened).</summary>
+		private void OnCanCallList(Message msg)
+		{
+			MU.UI.reward.WinRecallPlayerList win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallPlayerList) as MU.UI.reward.WinRecallPlayerList;
+			if (win != null) win.F_Refresh(((ResActivityLoginCanCallListMessage)msg).canCallList);
+		}
+		/// <summary>The players who recalled the user, with their codes (WinRecallCodeList asked for them when it opened).</summary>
+		private void OnCalledList(Message msg)
+		{
+			MU.UI.activity.WinRecallCodeList win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallCodeList) as MU.UI.activity.WinRecallCodeList;
+			if (win != null) win.F_Refresh(((ResActivityLoginCalledListMessage)msg).calledList);
+		}
 
 		/// <summary>Level gifts: state and count left per grade; an open level-reward window redraws.</summary>
 		private void OnGradeRewardInfo(Message msg)
