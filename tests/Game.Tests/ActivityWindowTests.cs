@@ -546,10 +546,14 @@ namespace Game.Tests
 				ReqActivityReceiveAwardMessage claim = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(rows, "00002/m_ItemObj(Clone)/m_GetBtn"));
 				Assert.Equal(10028, claim.activityId);
 				Assert.Equal((int)EM_KaiFuRewardType.Guild_Enter, claim.type);
+				// The window opens next time on the tab shown last: back to the double-exp page other tests open.
+				Click(win, "m_TabBtnList/m_AllTabBtn/DoubleExp/TabBtn");
 			}
 			finally
 			{
 				Close(EM_WinType.WinMergeActivity);
+				// Other tests load their own q_activities into it.
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
 
@@ -613,6 +617,8 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinRecallCodeList, EM_WinType.WinRecallCodeMessage, EM_WinType.WinRecallPlayerList, EM_WinType.WinReturnActivity);
+				// Other tests load their own q_activities into it.
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
 	}
