@@ -621,5 +621,38 @@ namespace Game.Tests
 				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
+
+		// WinEragonActivity's gift-exchange page lists the exchanges of q_drop_activity for the server's activity (138205):
+		// 2 Apples for a Mana Potion, one of three used, and 50 Apples for a Short Sword; with 5 Apples in the bag the
+		// first one's exchange asks for it (700014: activity 10040, type 1).
+		[Fact]
+		public void EragonGiftExchangePageListsTheExchangesAndAsksForOne()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_drop_activity");
+			DBMgr.GetInstance().V_CollectActivityDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9546);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 46, itemModelId = 1, num = 5, gridId = 1 });
+			Deliver(bag);
+			ResDropActivityPanel2Message panel = new ResDropActivityPanel2Message { activityId = 10040, remain = 90000 };
+			panel.exchange.Add(new DropActivityBean { type = 1, personLimit = 1 });
+			Deliver(panel);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinEragonActivity);
+			try
+			{
+				PanelEragonAcitivityGiftExchange page = Page<PanelEragonAcitivityGiftExchange>(win);
+				Transform rows = page.transform.Find("m_scrollItemList/m_Grid");
+				Assert.Equal("Mana Potion", Text(rows, "00000/m_ItemObj(Clone)/m_group/1/m_NameLabel"));
+				Assert.Equal("Exchanged [1eff00]1/3[-]", Text(rows, "00000/m_ItemObj(Clone)/m_limit"));
+				Assert.Equal("Short Sword", Text(rows, "00001/m_ItemObj(Clone)/m_group/1/m_NameLabel"));
+				ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(rows, "00000/m_ItemObj(Clone)/m_btn"));
+				Assert.Equal(10040, ask.activityId);
+				Assert.Equal(1, ask.type);
+			}
+			finally
+			{
+				Close(EM_WinType.WinEragonActivity);
+			}
+		}
 	}
 }
