@@ -654,5 +654,45 @@ namespace Game.Tests
 				Close(EM_WinType.WinEragonActivity);
 			}
 		}
+
+		// WinEragonActivity's PVP page shows the server's ranking (138204: the top names, a robot's marker "!" as Robot, an
+		// empty place as Vacant; the rewards) and the score (138201: 600 points select the 500-999 tier), and asks for
+		// both activities when shown (700014, type 16).
+		[Fact]
+		public void EragonPvpPageShowsTheRankingAndTheScoreTier()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_drop_activity");
+			DBMgr.GetInstance().V_CollectActivityDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9547);
+			ResPVPScoreRankActivityPanelMessage rank = new ResPVPScoreRankActivityPanelMessage { activityId = 10041, remain = 90000 };
+			rank.award.Add("1_5_1");
+			rank.playerName.AddRange(new[] { "Aragorn", "!" });
+			Deliver(rank);
+			ResPVPScoreActivityPanelMessage score = new ResPVPScoreActivityPanelMessage { activityId = 10042, score = 600, remain = 90000 };
+			score.showConfigList.Add(new ScoreActivityAwardShowConfig { lowerBound = 1000, upperBound = 9999, config = "3_1_1" });
+			score.showConfigList.Add(new ScoreActivityAwardShowConfig { lowerBound = 500, upperBound = 999, config = "2_3_1" });
+			Deliver(score);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinEragonActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(win, "m_TabBtnList/m_AllTabBtn/PVP/TabBtn"));
+				Assert.Equal(16, ask.type);
+				PanelEragonAcitivityPVP page = Page<PanelEragonAcitivityPVP>(win);
+				Assert.Equal(new[] { "Aragorn", "Robot", "Vacant" }, new[] { Text(page, "m_txtNames/1"), Text(page, "m_txtNames/2"), Text(page, "m_txtNames/3") });
+				Assert.Equal("Apple", Text(page, "m_Grid/m_chargeItem(Clone)/m_NameLabel"));
+				Assert.Equal("600", Text(page, "m_TotalScoreLab"));
+				Transform tiers = page.transform.Find("m_scrollItemList/m_Grid");
+				Assert.Equal("500-999", Text(tiers, "00001/m_ItemObj(Clone)/m_ScoreLabel"));
+				Assert.True(tiers.Find("00001/m_ItemObj(Clone)/m_SelectObj").gameObject.activeSelf);
+				Assert.False(tiers.Find("00000/m_ItemObj(Clone)/m_SelectObj").gameObject.activeSelf);
+				// The window opens next time on the tab shown last: back to the gift-exchange page.
+				Click(win, "m_TabBtnList/m_AllTabBtn/GiftExchange/TabBtn");
+			}
+			finally
+			{
+				Close(EM_WinType.WinEragonActivity);
+			}
+		}
 	}
 }
