@@ -694,5 +694,36 @@ namespace Game.Tests
 				Close(EM_WinType.WinEragonActivity);
 			}
 		}
+
+		// WinEragonActivity's rise-up page asks for its activity when the server's panel is there (700014: 10043, type 16)
+		// and shows the time left (138200: 90000 s, counted down a second at once: 1d0h).
+		[Fact]
+		public void EragonRiseUpPageAsksForItsActivityAndShowsTheTimeLeft()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_drop_activity");
+			DBMgr.GetInstance().V_CollectActivityDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9548);
+			Deliver(new ResPlayerLevelActivityPanelMessage { activityId = 10043, awardConfig = "", remain = 90000 });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinEragonActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(700014, () =>
+				{
+					Click(win, "m_TabBtnList/m_AllTabBtn/RiseUp/TabBtn");
+					Frames(2);
+				});
+				Assert.Equal(10043, ask.activityId);
+				Assert.Equal(16, ask.type);
+				PanelEragonActivityRiseUp page = Page<PanelEragonActivityRiseUp>(win);
+				Assert.Equal("1d0h", Text(page, "m_remainTime"));
+				// The window opens next time on the tab shown last: back to the gift-exchange page.
+				Click(win, "m_TabBtnList/m_AllTabBtn/GiftExchange/TabBtn");
+			}
+			finally
+			{
+				Close(EM_WinType.WinEragonActivity);
+			}
+		}
 	}
 }
