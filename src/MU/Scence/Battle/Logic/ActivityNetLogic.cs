@@ -48,6 +48,7 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(736109, typeof(ResCollectWordMessage), OnCollectWord);
 			pool.F_Register(736110, typeof(ResCollectWordExchangeMessage), OnCollectWordExchange);
 			pool.F_Register(738001, typeof(ResSevenRewardMessage), OnSevenReward);
+			pool.F_Register(738002, typeof(ResSevenMessage), OnSeven);
 			pool.F_Register(739211, typeof(ResGetInvestRewardMessage), OnGetInvestReward);
 			pool.F_Register(739212, typeof(ResInvestMessage), OnInvest);
 			pool.F_Register(739213, typeof(ResGetInvestMonthlyRewardMessage), OnGetMonthlyReward);
@@ -63,6 +64,8 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(122202, typeof(ResActivityLoginTotalConsumePanelMessage), OnTotalConsume);
 			pool.F_Register(122203, typeof(ResActivityLoginServerPanelMessage), OnLoginServerPanel);
 			pool.F_Register(122204, typeof(ResActivityLoginCallBackPanelMessage), OnCallBackPanel);
+			pool.F_Register(122208, typeof(ResActivityLoginCanCallListMessage), OnCanCallList);
+			pool.F_Register(122210, typeof(ResActivityLoginCalledListMessage), OnCalledList);
 			pool.F_Register(138200, typeof(ResPlayerLevelActivityPanelMessage), OnPlayerLevelActivity);
 			pool.F_Register(125105, typeof(ResGradeRewardInfoMessage), OnGradeRewardInfo);
 			pool.F_Register(138201, typeof(ResPVPScoreActivityPanelMessage), OnPVPScoreActivity);
@@ -333,6 +336,14 @@ namespace MU.Scence.Battle.Logic
 			Model.F_AddSevenDaysReward(((ResSevenRewardMessage)msg).rewardId);
 		}
 
+		/// <summary>The seven-day login state: the days logged in and the rewards already taken.</summary>
+		private void OnSeven(Message msg)
+		{
+			ResSevenMessage m = (ResSevenMessage)msg;
+			Model.V_7LoginDays = m.day;
+			Model.V_7DaysRewards = new List<int>(m.rewards);
+		}
+
 		private void OnGetInvestReward(Message msg) { Model.F_SetInvestInfo(((ResGetInvestRewardMessage)msg).investInfo); }
 		private void OnInvest(Message msg)
 		{
@@ -357,6 +368,18 @@ namespace MU.Scence.Battle.Logic
 		private void OnTotalConsume(Message msg) { Model.F_SetGloryCostInfo((ResActivityLoginTotalConsumePanelMessage)msg); }
 		private void OnLoginServerPanel(Message msg) { Model.F_SetReturnPrivilegeInfo((ResActivityLoginServerPanelMessage)msg); }
 		private void OnCallBackPanel(Message msg) { Model.F_SetRecallInfo((ResActivityLoginCallBackPanelMessage)msg); }
+		/// <summary>The players the user can recall (WinRecallPlayerList asked for them when it opened).</summary>
+		private void OnCanCallList(Message msg)
+		{
+			MU.UI.reward.WinRecallPlayerList win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallPlayerList) as MU.UI.reward.WinRecallPlayerList;
+			if (win != null) win.F_Refresh(((ResActivityLoginCanCallListMessage)msg).canCallList);
+		}
+		/// <summary>The players who recalled the user, with their codes (WinRecallCodeList asked for them when it opened).</summary>
+		private void OnCalledList(Message msg)
+		{
+			MU.UI.activity.WinRecallCodeList win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallCodeList) as MU.UI.activity.WinRecallCodeList;
+			if (win != null) win.F_Refresh(((ResActivityLoginCalledListMessage)msg).calledList);
+		}
 
 		/// <summary>Level gifts: state and count left per grade; an open level-reward window redraws.</summary>
 		private void OnGradeRewardInfo(Message msg)

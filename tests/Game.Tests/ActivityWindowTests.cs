@@ -1,0 +1,729 @@
+// Actions of shown activity, boss and dungeon windows that the prefab binds (issue 53): the boss list's buttons, the
+// challenge window's drop list, find treasure's draw again, the hero-spirit and Mordor entries, the titans page's
+// buttons, the welfare hall's claims, the special activities' browsing, the seven-day claim and the data the pages read.
+using System;
+using Core.Panel;
+using MU.Data.Config;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.UI.Base;
+using MU.UI;
+using MU.UI.activity;
+using MU.UI.Boss;
+using MU.UI.FindTreasure;
+using MU.UI.reward;
+using MU.UI.TitansWar;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class ActivityWindowTests
+	{
+		private static void Init(params string[] pTables)
+		{
+			LoadShipped(pTables);
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+		}
+
+		private static void Records(params RecordBean[] pBeans)
+		{
+			ResLoadPlayerDungoenMessage msg = new ResLoadPlayerDungoenMessage { fristRecord = "" };
+			msg.beans.AddRange(pBeans);
+			Deliver(msg);
+		}
+
+		private static T Page<T>(Component pWin) where T : Component
+		{
+			T page = null;
+			// A full-screen window's page opens once the window has slid in (GameEnter ticks the timers).
+			for (int i = 0; i < 200 && page == null; i++)
+			{
+				Frames(1);
+				Core.Timer.TimerHeap.Tick();
+				System.Threading.Thread.Sleep(10);
+				page = pWin.GetComponentInChildren<T>();
+			}
+			Frames(4);
+			return Assert.IsAssignableFrom<T>(page);
+		}
+
+		// The boss list: the follow toggle asks to follow the selected boss (144206, type 1); the drop list shows and
+		// hides; the info button opens the boss's tip and asks for its kill log (144211); the kill-info button opens
+		// WinBossKillInfor3. (Go to the boss first checks the user's entity on the map, so its VIP 4 refusal, 250001,
+		// is seen from the host: activity-bosslist.)
+		[Fact]
+		public void BossListButtonsFollowShowDropsAndOpenTheBossInfo()
+		{
+			Init("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9531);
+			WinMonsterBoss win = Open<WinMonsterBoss>(EM_WinType.WinMonsterBoss);
+			win.F_ShowIndexTab((int)EM_WinMonsterBossPage.OutdoorBoss);
+			try
+			{
+				PanelPrivateBoss panel = Page<PanelPrivateBoss>(win);
+				// Earlier follows and dungeon records change the default boss and its follow mark: the Red Dragon is
+				// touched, and followed by nobody.
+				Deliver(new ResBossInfoMessage());
+				UICamera.Notify(panel.transform.Find("m_Grid/2002").gameObject, "OnClick", null);
+				Frames(2);
+				ReqBossAttentionMessage follow = Sent<ReqBossAttentionMessage>(144206, () => Click(panel, "m_AttentionTog"));
+				Assert.Equal(2002, follow.bossId);
+				Assert.Equal(1, follow.type);
+
+				Click(panel, "DropItemInfoShowBtn");
+				Assert.True(panel.transform.Find("m_DropInfos").gameObject.activeSelf);
+				Click(panel, "m_DropInfos/DropItemInfoHideBtn");
+				Assert.False(panel.transform.Find("m_DropInfos").gameObject.activeSelf);
+
+				Assert.Equal(2002, Sent<ReqBossKillLogMessage>(144211, () =>
+				{
+					Click(panel, "Container/BossInfoBtn");
+					Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.BossInfoTip) != null);
+				}).bossId);
+				Click(panel, "Container/BossKillInforBtn");
+				WaitFor<WinBossKillInfor3>(EM_WinType.WinBossKillInfor3);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.BossInfoTip);
+				Close(EM_WinType.WinBossKillInfor3, EM_WinType.WinMonsterBoss);
+			}
+		}
+
+		// The endless challenge's drop button opens WinChallengeDrop for the next floor: its description and one icon
+		// per item of its q_reward_show.
+		[Fact]
+		public void ChallengeDropButtonShowsTheNextFloorsDrops()
+		{
+			Init("q_item", "q_dungeon_base", "q_global", "q_systemmessage");
+			GrowthActivityJobTests.EnterAs(9532);
+			WinChallenge win = Open<WinChallenge>(EM_WinType.WinChallenge);
+			try
+			{
+				PanelChallenge page = Page<PanelChallenge>(win);
+				Deliver(new ResEndlessChallengePanelMessage { maxId = 30001 });
+				Frames(1);
+				Click(page, "m_DropBtn");
+				WinChallengeDrop drop = WaitFor<WinChallengeDrop>(EM_WinType.WinChallengeDrop);
+				Assert.Equal("Clear the floor to win its drops", Text(drop, "des"));
+				Assert.Equal(new[] { "Mana Potion", "Short Sword" }, Array.ConvertAll(drop.GetComponentsInChildren<ItemIconBase>(), i => i.transform.Find("m_NameLabel").GetComponent<UILabel>().text));
+			}
+			finally
+			{
+				Close(EM_WinType.WinChallengeDrop, EM_WinType.WinChallenge);
+			}
+		}
+
+		// A draw's result window: once its opening tween has run and the items are revealed, draw again asks for
+		// one draw (type 0) and ten (type 1).
+		[Fact]
+		public void FindTreasureResultDrawsAgainOnceTheRevealHasRun()
+		{
+			Init("q_global", "q_item", "q_systemmessage");
+			GrowthActivityJobTests.EnterAs(9533);
+			BaseWindow find = Open<BaseWindow>(EM_WinType.WinFindTreasure);
+			try
+			{
+				ResFindTreasureMessage draw = new ResFindTreasureMessage { score = 10 };
+				draw.storageItems.Add(new ItemInfo { itemModelId = 1, num = 1 });
+				foreach (string button in new[] { "OneBtn", "TenBtn" })
+				{
+					Sent<ReqFindTreasureMessage>(() => Click(find, "m_TabBtnList/PanelFindTreasure/m_BtnFindOne"));
+					Deliver(draw);
+					WinFindTreasureResult result = WaitFor<WinFindTreasureResult>(EM_WinType.WinFindTreasureResult);
+					Until(() => false);
+					Assert.Equal(button == "OneBtn" ? 0 : 1, Sent<ReqFindTreasureMessage>(() => Click(result, button)).type);
+					Deliver(draw);
+					Close(EM_WinType.WinFindTreasureResult);
+				}
+			}
+			finally
+			{
+				Close(EM_WinType.WinFindTreasureResult, EM_WinType.WinFindTreasure);
+			}
+		}
+
+		// Entries: the hero-spirit window's enter asks for its vault alone (720211, type 0); Mordor's team and auto
+		// entries ask for the gate with a team (type 1) while the activity is open.
+		[Fact]
+		public void HeroSpiritAndMordorEntriesAskForTheirDungeon()
+		{
+			Init("q_dungeon_base", "q_active_event", "q_global", "q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9534);
+			Records(new RecordBean { q_group = 9101, count = 2 }, new RecordBean { q_group = 8001, count = 2 });
+			WinEudemonDungeon hero = Open<WinEudemonDungeon>(EM_WinType.WinEudemonDungeon);
+			try
+			{
+				ReqEnterDungeonMessage req = Sent<ReqEnterDungeonMessage>(720211, () => Click(hero, "m_EnterBtn"));
+				Assert.Equal(9101, req.dungeonId);
+				Assert.Equal(0, req.type);
+			}
+			finally
+			{
+				Close(EM_WinType.WinEudemonDungeon);
+			}
+			Deliver(new ResActivityOpenMessage { activityId = 10012, isOpen = true });
+			WinMordor mordor = Open<WinMordor>(EM_WinType.WinMordor);
+			try
+			{
+				mordor.F_Refresh(8001, DBMgr.GetInstance().V_ActivityConfigDB.F_GetActivityEventInfo(10012));
+				foreach (string button in new[] { "BtnEnterTeam", "BtnAutoEnter" })
+				{
+					ReqEnterDungeonMessage req = Sent<ReqEnterDungeonMessage>(720211, () => Click(mordor, button));
+					Assert.Equal(8001, req.dungeonId);
+					Assert.Equal(1, req.type);
+				}
+			}
+			finally
+			{
+				Close(EM_WinType.WinMordor);
+				Deliver(new ResActivityOpenMessage { activityId = 10012, isOpen = false });
+				Records();
+			}
+		}
+
+		// The titans page: the task chest asks for the tasks (800050), whose answer opens WinCrossServerTask; the
+		// rules open WinCrossServerTips with their title; the rank opens WinRank on the titans ranking; the team match
+		// asks for the cross dungeon of q_crossworld_global 88 (135001: 9501, type 1).
+		[Fact]
+		public void TitansPageButtonsOpenTasksRulesRankAndAskForTheTeamMatch()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_crossworld_global");
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9535);
+			WinTitans win = Open<WinTitans>(EM_WinType.WinTitans);
+			try
+			{
+				PanelTitansWar page = Page<PanelTitansWar>(win);
+				Sent<ReqLoadMobaTaskMessage>(800050, () => Click(page, "m_BtnTask"));
+				ResLoadMobaTaskMessage tasks = new ResLoadMobaTaskMessage { point = 30 };
+				tasks.tasks.Add(new MobaTask { qid = 1, progress = 2, totality = 5 });
+				Deliver(tasks);
+				WinCrossServerTask taskWin = WaitFor<WinCrossServerTask>(EM_WinType.WinCrossServerTask);
+				Assert.Equal("2/5", Text(taskWin, "m_RowGrid/00/progress"));
+
+				Click(page, "m_BtnTips");
+				BaseWindow tips = WaitFor<BaseWindow>(EM_WinType.WinCrossServerTips);
+				Assert.Equal("Titans war rules", Text(tips, "frame/Panel/Lbl_Title2"));
+
+				Click(page, "m_BtnRank");
+				Assert.Equal(9, WaitFor<WinRank>(EM_WinType.WinRank).V_RankType);
+
+				ReqEnterCrossDungeonMessage match = Sent<ReqEnterCrossDungeonMessage>(135001, () => Click(page, "m_BtnTeamMatch"));
+				Assert.Equal(9501, match.dungeonId);
+				Assert.Equal(1, match.type);
+			}
+			finally
+			{
+				Close(EM_WinType.WinRank, EM_WinType.WinCrossServerTips, EM_WinType.WinCrossServerTask, EM_WinType.WinTitans);
+			}
+		}
+
+		// The welfare hall: the premium claim (on by default) short of bound diamonds asks first with 117076; the
+		// normal switch makes the claim the normal one (140001, type 1).
+		[Fact]
+		public void WelfareHallPremiumClaimAsksFirstAndTheNormalSwitchClaimsNormally()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_welfarehall", "q_welfarehall_reward");
+			DBMgr.GetInstance().V_WelfareHallDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9536);
+			ResWelfareHallInfoMessage info = new ResWelfareHallInfoMessage();
+			info.infos.Add(new WelfareHallBean { type = 1, activate = 1, state = 1 });
+			Deliver(info);
+			WinWelfareHall win = Open<WinWelfareHall>(EM_WinType.WinWelfareHall);
+			try
+			{
+				Transform row = win.transform.Find("m_UITable").GetChild(0);
+				Click(row, "m_GainBtn");
+				Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert) != null);
+				Assert.True(Shown("Not enough bound diamonds: use diamonds for the rest?"));
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemTwoAlert);
+				Frames(2);
+
+				Click(win, "normal");
+				Assert.False(win.F_IsSeniorGainReward());
+				ReqWelfareHallRewardMessage claim = Sent<ReqWelfareHallRewardMessage>(() => Click(row, "m_GainBtn"));
+				Assert.Equal(1, claim.id);
+				Assert.Equal(1, claim.type);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemTwoAlert);
+				Close(EM_WinType.WinWelfareHall);
+				WelfareHallMgr.GetInstance().V_Model.F_SetToggleType(true);
+				WelfareHallMgr.GetInstance().V_Model.F_Release();
+			}
+		}
+
+		// Special activities (700115): the first tab shows selected; next selects the second, a touched tab selects
+		// itself and previous wraps round to the last.
+		[Fact]
+		public void SpecialActivitiesBrowseWithNextPreviousAndTheirTabs()
+		{
+			Init("q_global", "q_item", "q_systemmessage");
+			GrowthActivityJobTests.EnterAs(9537);
+			ResOperateActivityMessage list = new ResOperateActivityMessage();
+			list.list.Add(new OperateActivityInfo { title = "Summer Sale", url = "" });
+			list.list.Add(new OperateActivityInfo { title = "Lucky Draw", url = "" });
+			Deliver(list);
+			WinSpecialActivity win = Open<WinSpecialActivity>(EM_WinType.WinSpecialActivity);
+			try
+			{
+				Transform grid = win.transform.Find("m_Grid");
+				Func<string> selected = () =>
+				{
+					foreach (SpecialActivityItem item in grid.GetComponentsInChildren<SpecialActivityItem>())
+					{
+						if (item.transform.Find("m_TabObj/activate/Selected").gameObject.activeInHierarchy) return item.transform.Find("m_label_TabelName").GetComponent<UILabel>().text;
+					}
+					return null;
+				};
+				Assert.Equal("Summer Sale", selected());
+				Click(win, "BtnNext");
+				Assert.Equal("Lucky Draw", selected());
+				Click(grid.GetChild(0), "m_TabObj");
+				Assert.Equal("Summer Sale", selected());
+				Click(win, "BtnPre");
+				Assert.Equal("Lucky Draw", selected());
+			}
+			finally
+			{
+				Close(EM_WinType.WinSpecialActivity);
+				Deliver(new ResOperateActivityMessage());
+			}
+		}
+
+		// Seven days (738002: day 3, day 1 taken): day 2 is selected first, and the claim asks for it (738101).
+		[Fact]
+		public void SevenDaysClaimsTheFirstDayNotTaken()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_seven_reward");
+			GrowthActivityJobTests.EnterAs(9538);
+			ResSevenMessage state = new ResSevenMessage { day = 3 };
+			state.rewards.Add(1);
+			Deliver(state);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinSevenDaysReward);
+			try
+			{
+				PanelSevenDays page = Page<PanelSevenDays>(win);
+				Assert.Equal(2, Sent<ReqSevenRewardMessage>(() => Click(page, "m_GetBtn")).rewardId);
+			}
+			finally
+			{
+				Close(EM_WinType.WinSevenDaysReward);
+				Deliver(new ResSevenMessage());
+			}
+		}
+
+		// The round dungeon's raid window offers as many rounds as the record has attempts left (2 here), and its
+		// OK asks for the rounds chosen (700257: one, after the minus button).
+		[Fact]
+		public void RoundRaidOffersTheAttemptsLeftAndSendsTheRoundsChosen()
+		{
+			Init("q_dungeon_base", "q_global", "q_vip", "q_item", "q_systemmessage");
+			GrowthActivityJobTests.EnterAs(9540);
+			Records(new RecordBean { q_group = 9301, count = 2, isComplete = true });
+			try
+			{
+				RaidCallBack.OnRaidButtonClick(EM_WinType.WinMopUpRound, 9301, true, null);
+				WinMopUpRound raid = WaitFor<WinMopUpRound>(EM_WinType.WinMopUpRound);
+				Assert.Equal("2", Text(raid, "m_CountLabel"));
+				Click(raid, "m_MinusBtn");
+				Assert.Equal(1, Sent<ReqDungeonRaidMessage>(700257, () => Click(raid, "m_OkBtn")).bossCount);
+			}
+			finally
+			{
+				Close(EM_WinType.WinMopUpRound);
+				Records();
+			}
+		}
+
+		// Tab pages: WinTencentActivity's charge page's button opens the charge window; WinMergeActivity's double-exp
+		// page shows its q_activities text and asks for the event's times (700014: activity 10022).
+		[Fact]
+		public void TencentChargeAndMergeDoubleExpPagesShowAndAct()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_activities");
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9541);
+			BaseWindow tencent = Open<BaseWindow>(EM_WinType.WinTencentActivity);
+			try
+			{
+				Until(() => tencent.V_IsEffectFinish);
+				Click(tencent, "m_TabBtnList/m_AllTabBtn/Activity2/TabBtn");
+				PanelTencentActivity2 charge = Page<PanelTencentActivity2>(tencent);
+				Click(charge, "m_ChargeBtn");
+				WaitFor<WinChargeActivity>(EM_WinType.WinChargeActivity);
+			}
+			finally
+			{
+				Close(EM_WinType.WinChargeActivity, EM_WinType.WinTencentActivity);
+			}
+			BaseWindow merge = null;
+			ReqActivityReceiveAwardMessage req = Sent<ReqActivityReceiveAwardMessage>(700014, () =>
+			{
+				merge = Open<BaseWindow>(EM_WinType.WinMergeActivity);
+				Page<PanelMergeDoubleExp>(merge);
+			});
+			try
+			{
+				Assert.Equal(10022, req.activityId);
+				Assert.Equal("Merged servers: monsters give double exp\nuntil the event ends", Text(merge.GetComponentInChildren<PanelMergeDoubleExp>(), "m_DescLab"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinMergeActivity);
+				// Other tests load their own q_activities into it.
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			}
+		}
+
+		// Data the pages read: the holiday list's Mordor patrol row opens its tip with its refresh and description,
+		// and its go button opens WinMordor (q_open_ui 134); the national-day rules tip has its text and title; the
+		// Qixi tree's buys per VIP come from q_vip's q_tree_num; the VIP privilege window shows q_vip_tips.
+		[Fact]
+		public void ShippedRowsGiveTheActivityTipsGoButtonRulesAndVipTexts()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_active_reward", "q_vip", "q_nationalday");
+			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			// The holiday list keeps the rows it first read (ActivityConfigDB.m_Activelist), maybe another test's table.
+			typeof(ActivityConfigDB).GetField("m_Activelist", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(DBMgr.GetInstance().V_ActivityConfigDB, null);
+			GrowthActivityJobTests.EnterAs(9539);
+			ResBriskInfoMessage brisk = new ResBriskInfoMessage { score = 30 };
+			brisk.brisks.Add(new BriskInfo { id = 202, progress = 1, totality = 3, score = 10, isOpen = true });
+			Deliver(brisk);
+			WinActivity hub = Open<WinActivity>(EM_WinType.WinActivity);
+			try
+			{
+				// The window opens on the tab it had open last; its tabs answer once it has slid in.
+				Until(() => hub.V_IsEffectFinish);
+				Click(hub, "m_TabBtnList/m_AllTabBtn/Holiday/TabBtn");
+				Transform row = null;
+				Until(() => (row = Array.Find(hub.GetComponentsInChildren<ActivityItemView>(), r => r.V_Cfg != null && r.V_Cfg.q_id == 202)?.transform) != null);
+				UICamera.Notify(row.gameObject, "OnClick", null);
+				WinActivityTips tips = WaitFor<WinActivityTips>(EM_WinType.WinActivityTips);
+				Assert.True(Shown("Every day (resets daily)"));
+				Assert.True(Shown("Clear the gate of Mordor"));
+				Close(EM_WinType.WinActivityTips);
+				Click(row, "m_GoBtn");
+				WaitFor<WinMordor>(EM_WinType.WinMordor);
+			}
+			finally
+			{
+				Close(EM_WinType.WinMordor, EM_WinType.WinActivityTips, EM_WinType.WinActivity);
+				Deliver(new ResBriskInfoMessage());
+			}
+
+			Assert.Equal(1, BattleMgr.GetInstance().V_VipNetLogic.V_Model.F_GetDayBuyCountForTree(1));
+			WinVipPrivilege vip = Open<WinVipPrivilege>(EM_WinType.WinVipPrivilege);
+			Assert.Equal("VIP 0: no boss home", Text(vip, "m_VipDesc"));
+			Close(EM_WinType.WinVipPrivilege);
+		}
+
+		// The ring hunt's step page lists the step's goals of q_ring_find_host: with a Knight Mail of one rare star worn
+		// the one-star goal offers its claim (736060: rewardId 1001) and the five-star goal is not met; the server's
+		// answer (736161, goal 1001 claimed) marks the goal gained.
+		[Fact]
+		public void RingHuntStepPageListsTheGoalsAndClaimsTheMetOne()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_ring", "q_ring_find_host");
+			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_RingActivityConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9542);
+			MU.Ring.RingMgr.GetInstance().v_ringactivity.F_Release();
+			EquipInfo mail = new EquipInfo { itemId = 42, itemModelId = 6 };
+			mail.itemAttributes.Add(new EquipAttribute { attributeType = 1, attributeValue = 10 });
+			Deliver(new WearEquipItemMessage { equip = mail, posite = (int)EM_EquWearType.Armor });
+			Deliver(new ResRingFindHostMessage { step = 1 });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinRingActivity);
+			try
+			{
+				MU.UI.Ring.PanelRingActivity page = Page<MU.UI.Ring.PanelRingActivity>(win);
+				Frames(4);
+				Transform met = page.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)");
+				Assert.Equal("Wear gear with 1 rare star", Text(met, "m_TagetDec"));
+				Assert.Equal("[ff0000](1/5)[-]", Text(page.transform.Find("m_ScrollItemList/m_Grid/00001/m_ItemObj(Clone)"), "m_TargetNum"));
+				ReqRingFindHostGetRewardMessage claim = Sent<ReqRingFindHostGetRewardMessage>(736060, () => Click(met, "m_gainbtn"));
+				Assert.Equal(1001, claim.rewardId);
+				ResRingFindHostMessage gained = new ResRingFindHostMessage { step = 1 };
+				gained.rewardIds.Add(1001);
+				Deliver(gained);
+				Assert.True(met.Find("m_gained").gameObject.activeSelf);
+				Assert.False(met.Find("m_gainbtn").gameObject.activeSelf);
+			}
+			finally
+			{
+				MU.Ring.RingMgr.GetInstance().v_ringactivity.F_Release();
+				Close(EM_WinType.WinRingActivity);
+			}
+		}
+
+		// The carnival page asks for its state (700014: activity 10300, type 16) and shows the server's answer (700224):
+		// the tier and tickets, the tasks of q_carnival_task with unfinished ones first, the rewards of the tier; a
+		// reward the tickets reach asks for it (700225: 1002, slot 2); the tips button opens the tip, whose OK closes it.
+		[Fact]
+		public void CarnivalPageShowsTheTierAndClaimsAReward()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_carnival_task", "q_carnival_reward");
+			GrowthActivityJobTests.EnterAs(9543);
+			BaseWindow win = null;
+			ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(700014, () =>
+			{
+				win = Open<BaseWindow>(EM_WinType.WinCarvinalTask);
+				Page<PanelCarnivalTask>(win);
+			});
+			try
+			{
+				Assert.Equal(PanelCarnivalTask.ACTIVITYID, ask.activityId);
+				Assert.Equal(16, ask.type);
+				ResActivityTreasureMessage state = new ResActivityTreasureMessage { worldLevel = 1, treasureKey = 40, treasureFloor = 1 };
+				state.conditions.Add(new TreasureCondition { type = 101, times = 3 });
+				state.rewards.Add(1001);
+				Deliver(state);
+				Frames(4);
+				PanelCarnivalTask page = win.GetComponentInChildren<PanelCarnivalTask>();
+				Assert.Equal("Carnival tier 1", Text(page, "m_CurrentCarnivalLevel"));
+				Assert.Equal("Clear the gate of Mordor", Text(page, "m_CurrentLevelTasks/m_Grid/00000/m_ItemObj(Clone)/m_DescLabel"));
+				Assert.Equal("[1eff00]3/3[-]", Text(page, "m_CurrentLevelTasks/m_Grid/00001/m_ItemObj(Clone)/m_ProgressLabel"));
+				Assert.True(page.transform.Find("m_RewardItems/1/m_HasGetMark").gameObject.activeSelf);
+				ReqActivityTreasureRewardMessage claim = Sent<ReqActivityTreasureRewardMessage>(700225, () => Click(page, "m_RewardItems/2/m_GetBtn"));
+				Assert.Equal(1002, claim.rewardId);
+				Assert.Equal(2, claim.index);
+
+				Click(page, "TipsBtn");
+				BaseWindow tips = WaitFor<BaseWindow>(EM_WinType.WinCarnivalTaskTips);
+				Click(tips, "OkBtn");
+				Frames(4);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinCarnivalTaskTips));
+			}
+			finally
+			{
+				Close(EM_WinType.WinCarnivalTaskTips, EM_WinType.WinCarvinalTask);
+			}
+		}
+
+		// WinMergeActivity's login-gift page lists the gifts of q_activities 10028 with the states of the server's panel
+		// (700015: the leader's taken, the member's not reached, the joined player's claimable); the joined player's
+		// claim asks for its own award (700014: type Guild_Enter), the list row's index picking the award.
+		[Fact]
+		public void MergeLoginGiftPageShowsTheStatesAndClaimsTheRowsAward()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_activities");
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9544);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinMergeActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/League/TabBtn");
+				PanelMergeLeague page = Page<PanelMergeLeague>(win);
+				Deliver(new ResActivityAwardPanelMessage { activityId = 10028, presidentAward = 2, memberAward = 0, enterAward = 1 });
+				Frames(4);
+				Transform rows = page.transform.Find("m_ScrollItemList/m_Grid");
+				Assert.True(rows.Find("00000/m_ItemObj(Clone)/m_HasGetMark").gameObject.activeSelf);
+				Assert.True(rows.Find("00001/m_ItemObj(Clone)/m_NotReachMark").gameObject.activeSelf);
+				Assert.Equal("Short Sword", Text(rows, "00002/m_ItemObj(Clone)/m_Icons/1/m_NameLabel"));
+				ReqActivityReceiveAwardMessage claim = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(rows, "00002/m_ItemObj(Clone)/m_GetBtn"));
+				Assert.Equal(10028, claim.activityId);
+				Assert.Equal((int)EM_KaiFuRewardType.Guild_Enter, claim.type);
+				// The window opens next time on the tab shown last: back to the double-exp page other tests open.
+				Click(win, "m_TabBtnList/m_AllTabBtn/DoubleExp/TabBtn");
+			}
+			finally
+			{
+				Close(EM_WinType.WinMergeActivity);
+				// Other tests load their own q_activities into it.
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			}
+		}
+
+		// WinReturnActivity's recall pages, with the server's recall state (122204: activity 10030, code 77001): the
+		// comrades page's list button opens WinRecallPlayerList, which lists the server's players (122208), and a row's
+		// recall asks for that player (122205: roleId 501) with the 201014 tip; its code button opens
+		// WinRecallCodeMessage with the user's code, whose copy shows 201015. The old-friends page's code list
+		// (122210) pastes a code into its input, and its claim sends that code (122206: sN 88001).
+		[Fact]
+		public void ReturnRecallPagesRecallAPlayerAndSendAPastedCode()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_activities");
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9545);
+			Deliver(new ResActivityLoginCallBackPanelMessage { activityId = 10030, endTimestamp = 2000000000, hasCalledNum = 1, callBackSN = 77001, activeDays = 2, needActiveDays = 5, activeDayLimit = 60, worldLevel = 100 });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinReturnActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Comrades/TabBtn");
+				PanelComradesRecall comrades = Page<PanelComradesRecall>(win);
+				Assert.Equal("Players recalled: 1", Text(comrades, "m_RecallNumLabel"));
+				Sent<ReqActivityLoginCanCallListMessage>(122207, () =>
+				{
+					Click(comrades, "RecallListBtn");
+					WaitFor<WinRecallPlayerList>(EM_WinType.WinRecallPlayerList);
+				});
+				ResActivityLoginCanCallListMessage players = new ResActivityLoginCanCallListMessage();
+				players.canCallList.Add(new PlayerInfoForLoginCall { playerId = 501, playerName = "s1.Arwen", playerLevel = 80, job = 1 });
+				Deliver(players);
+				Transform row = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallPlayerList).transform.Find("m_Grid/m_ItemPrefab(Clone)");
+				Assert.Equal("Arwen", Text(row, "m_NameLabel"));
+				ReqActivityLoginCallBackMessage recall = Sent<ReqActivityLoginCallBackMessage>(122205, () => Click(row, "m_Button"));
+				Assert.Equal(10030, recall.activityId);
+				Assert.Equal(501, recall.roleId);
+				Assert.True(Shown("Recall sent"));
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Close(EM_WinType.WinRecallPlayerList);
+
+				Click(comrades, "RecallCodeBtn");
+				WinRecallCodeMessage code = WaitFor<WinRecallCodeMessage>(EM_WinType.WinRecallCodeMessage);
+				Assert.Equal("77001", Text(code, "m_CodeLabel"));
+				Click(code, "CopyBtn");
+				Assert.True(Shown("Copied: send it to your friends"));
+				Close(EM_WinType.WinRecallCodeMessage);
+
+				Click(win, "m_TabBtnList/m_AllTabBtn/Thanks/TabBtn");
+				PanelThanksOldFriends thanks = Page<PanelThanksOldFriends>(win);
+				Click(thanks, "CodeListBtn");
+				WaitFor<WinRecallCodeList>(EM_WinType.WinRecallCodeList);
+				ResActivityLoginCalledListMessage called = new ResActivityLoginCalledListMessage();
+				called.calledList.Add(new PlayerInfoForLoginCall { playerId = 502, playerName = "Boromir", playerLevel = 90, job = 2, SN = 88001 });
+				Deliver(called);
+				Click(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallCodeList), "m_Grid/m_ItemPrefab(Clone)/PasteBtn");
+				Frames(4);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallCodeList));
+				ReqActivityLoginCallBackInputSNMessage send = Sent<ReqActivityLoginCallBackInputSNMessage>(122206, () => Click(thanks, "m_GetBtn"));
+				Assert.Equal(88001, send.sN);
+			}
+			finally
+			{
+				Close(EM_WinType.WinRecallCodeList, EM_WinType.WinRecallCodeMessage, EM_WinType.WinRecallPlayerList, EM_WinType.WinReturnActivity);
+				// Other tests load their own q_activities into it.
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			}
+		}
+
+		// WinEragonActivity's gift-exchange page lists the exchanges of q_drop_activity for the server's activity (138205):
+		// 2 Apples for a Mana Potion, one of three used, and 50 Apples for a Short Sword; with 5 Apples in the bag the
+		// first one's exchange asks for it (700014: activity 10040, type 1).
+		[Fact]
+		public void EragonGiftExchangePageListsTheExchangesAndAsksForOne()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_drop_activity");
+			DBMgr.GetInstance().V_CollectActivityDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9546);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 46, itemModelId = 1, num = 5, gridId = 1 });
+			Deliver(bag);
+			ResDropActivityPanel2Message panel = new ResDropActivityPanel2Message { activityId = 10040, remain = 90000 };
+			panel.exchange.Add(new DropActivityBean { type = 1, personLimit = 1 });
+			Deliver(panel);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinEragonActivity);
+			try
+			{
+				PanelEragonAcitivityGiftExchange page = Page<PanelEragonAcitivityGiftExchange>(win);
+				Transform rows = page.transform.Find("m_scrollItemList/m_Grid");
+				Assert.Equal("Mana Potion", Text(rows, "00000/m_ItemObj(Clone)/m_group/1/m_NameLabel"));
+				Assert.Equal("Exchanged [1eff00]1/3[-]", Text(rows, "00000/m_ItemObj(Clone)/m_limit"));
+				Assert.Equal("Short Sword", Text(rows, "00001/m_ItemObj(Clone)/m_group/1/m_NameLabel"));
+				ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(rows, "00000/m_ItemObj(Clone)/m_btn"));
+				Assert.Equal(10040, ask.activityId);
+				Assert.Equal(1, ask.type);
+			}
+			finally
+			{
+				Close(EM_WinType.WinEragonActivity);
+			}
+		}
+
+		// WinEragonActivity's PVP page shows the server's ranking (138204: the top names, a robot's marker "!" as Robot, an
+		// empty place as Vacant; the rewards) and the score (138201: 600 points select the 500-999 tier), and asks for
+		// both activities when shown (700014, type 16).
+		[Fact]
+		public void EragonPvpPageShowsTheRankingAndTheScoreTier()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_drop_activity");
+			DBMgr.GetInstance().V_CollectActivityDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9547);
+			ResPVPScoreRankActivityPanelMessage rank = new ResPVPScoreRankActivityPanelMessage { activityId = 10041, remain = 90000 };
+			rank.award.Add("1_5_1");
+			rank.playerName.AddRange(new[] { "Aragorn", "!" });
+			Deliver(rank);
+			ResPVPScoreActivityPanelMessage score = new ResPVPScoreActivityPanelMessage { activityId = 10042, score = 600, remain = 90000 };
+			score.showConfigList.Add(new ScoreActivityAwardShowConfig { lowerBound = 1000, upperBound = 9999, config = "3_1_1" });
+			score.showConfigList.Add(new ScoreActivityAwardShowConfig { lowerBound = 500, upperBound = 999, config = "2_3_1" });
+			Deliver(score);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinEragonActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(win, "m_TabBtnList/m_AllTabBtn/PVP/TabBtn"));
+				Assert.Equal(16, ask.type);
+				PanelEragonAcitivityPVP page = Page<PanelEragonAcitivityPVP>(win);
+				Assert.Equal(new[] { "Aragorn", "Robot", "Vacant" }, new[] { Text(page, "m_txtNames/1"), Text(page, "m_txtNames/2"), Text(page, "m_txtNames/3") });
+				Assert.Equal("Apple", Text(page, "m_Grid/m_chargeItem(Clone)/m_NameLabel"));
+				Assert.Equal("600", Text(page, "m_TotalScoreLab"));
+				Transform tiers = page.transform.Find("m_scrollItemList/m_Grid");
+				Assert.Equal("500-999", Text(tiers, "00001/m_ItemObj(Clone)/m_ScoreLabel"));
+				Assert.True(tiers.Find("00001/m_ItemObj(Clone)/m_SelectObj").gameObject.activeSelf);
+				Assert.False(tiers.Find("00000/m_ItemObj(Clone)/m_SelectObj").gameObject.activeSelf);
+				// The window opens next time on the tab shown last: back to the gift-exchange page.
+				Click(win, "m_TabBtnList/m_AllTabBtn/GiftExchange/TabBtn");
+			}
+			finally
+			{
+				Close(EM_WinType.WinEragonActivity);
+			}
+		}
+
+		// WinEragonActivity's rise-up page asks for its activity when the server's panel is there (700014: 10043, type 16)
+		// and shows the time left (138200: 90000 s, counted down a second at once: 1d0h).
+		[Fact]
+		public void EragonRiseUpPageAsksForItsActivityAndShowsTheTimeLeft()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_drop_activity");
+			DBMgr.GetInstance().V_CollectActivityDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9548);
+			Deliver(new ResPlayerLevelActivityPanelMessage { activityId = 10043, awardConfig = "", remain = 90000 });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinEragonActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(700014, () =>
+				{
+					Click(win, "m_TabBtnList/m_AllTabBtn/RiseUp/TabBtn");
+					Frames(2);
+				});
+				Assert.Equal(10043, ask.activityId);
+				Assert.Equal(16, ask.type);
+				PanelEragonActivityRiseUp page = Page<PanelEragonActivityRiseUp>(win);
+				Assert.Equal("1d0h", Text(page, "m_remainTime"));
+				// The window opens next time on the tab shown last: back to the gift-exchange page.
+				Click(win, "m_TabBtnList/m_AllTabBtn/GiftExchange/TabBtn");
+			}
+			finally
+			{
+				Close(EM_WinType.WinEragonActivity);
+			}
+		}
+	}
+}
