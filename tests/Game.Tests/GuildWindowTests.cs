@@ -128,7 +128,7 @@ namespace Game.Tests
 		}
 
 		// Item 2: the store's quality toggle opens its options; Orange (5) marks the Knight Mail (quality
-		// 5), the no-filter option (100) clears it and names the filter (script_GuildText_desc4); a row
+		// 5), the no-filter options (100) clear it and name the filters (script_GuildText_desc4/5); a row
 		// touched outside manage mode opens its exchange tip, in manage mode it is chosen, and destroy
 		// asks first (162009) and sends the chosen item (730130).
 		[Fact]
@@ -152,6 +152,9 @@ namespace Game.Tests
 				Click(store, "100");
 				Assert.Equal("Filter by quality", store.m_QualityText.text);
 				Assert.False(mail.v_bSel);
+				Click(store, "m_OrderToggle");
+				Click(store, "m_OrderItemList/100");
+				Assert.Equal("Any step", store.m_OrderText.text);
 
 				GuildStoreItem row = Array.Find(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName").Contains("Knight Mail"));
 				UICamera.Notify(row.gameObject, "OnClick", null);
