@@ -26,10 +26,7 @@ namespace Game.Tests
 	{
 		private static void Init(params string[] pTables)
 		{
-			LoadShipped(pTables);
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			GrowthGuildSlipTests.LoadShippedTables(pTables);
 			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
 		}
 

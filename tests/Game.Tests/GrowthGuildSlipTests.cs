@@ -25,7 +25,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Loads the shipped text tables (Assets/Config) through CfgManager.</summary>
-		private static void LoadShippedTables(params string[] names)
+		internal static void LoadShippedTables(params string[] names)
 		{
 			LoadShipped(names);
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();

@@ -10,6 +10,7 @@ using MU.UI.Totem;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GrowthActivityJobTests;
+using static Game.Tests.GrowthGuildSlipTests;
 using static Game.Tests.Support;
 
 namespace Game.Tests
@@ -32,13 +33,6 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_TalismanDB.F_UnLoadNoUseConfigInfo();
-		}
-
-		private static void LoadShippedTables(params string[] names)
-		{
-			LoadShipped(names);
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 		}
 
 		/// <summary>Totem 2 (Frost) with its five equipments worn, a Totem Essence in the totem pack, 3 Spirit Stones in the bag; the totem window open on it.</summary>
