@@ -133,10 +133,10 @@ namespace Game.Tests
 			BaseWindow hub = PuppetPage();
 			try
 			{
-				Assert.Equal("Summon the puppet", Text(hub, PUPPET + "m_SummonOrStopLl"));
+				Assert.Equal("Summon the puppet", Text(hub, PUPPET + "m_AdopterRoot/m_SummonOrStopLl"));
 				Sent<ReqPuppetCallMessage>(122304, () => Click(hub, PUPPET + "m_AdopterRoot/BtnSummonOrStop"));
 				Deliver(new ResPuppetStatusMessage { status = 1 });
-				Assert.Equal("Stop the puppet", Text(hub, PUPPET + "m_SummonOrStopLl"));
+				Assert.Equal("Stop the puppet", Text(hub, PUPPET + "m_AdopterRoot/m_SummonOrStopLl"));
 				Sent<ReqPuppetStopMessage>(122305, () => Click(hub, PUPPET + "m_AdopterRoot/BtnSummonOrStop"));
 
 				Click(hub, PUPPET + "BtnQuestion");
@@ -161,12 +161,10 @@ namespace Game.Tests
 			}
 		}
 
-		// The delegator's puppet page: auto-continue asks for the opposite of its tick (122303) and
-		// the answer ticks it; add time with no hourglass in the bag shows the hourglass's tip
-		// (q_global 973); entrust lists the friends, refuses with none chosen and entrusts the
-		// touched one (122301).
+		// The puppet page of a delegator nobody adopted (122405 with no adopter): the not-established view,
+		// whose entrust lists the friends, refuses with none chosen and entrusts the touched one (122301).
 		[Fact]
-		public void DelegatorPuppetButtonsAutoContinueAddTimeAndEntrust()
+		public void UnadoptedDelegatorSeesTheNotEstablishedViewAndEntrusts()
 		{
 			LoadShipped("q_global", "q_item");
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
@@ -179,16 +177,9 @@ namespace Game.Tests
 			BaseWindow hub = PuppetPage();
 			try
 			{
-				Assert.Equal("Tasks done: 3", Text(hub, PUPPET + "m_TaskFinishProgress"));
-				Assert.Equal(1, Sent<ReqPuppetSettingMessage>(122303, () => Click(hub, PUPPET + "m_EntrustorRoot/BtnAutoContinue")).autoRestart);
-				Deliver(new ResPuppetEntrustPanelMessage { adoptName = string.Empty, endTime = 4102444800000, autoRestart = 1, progress = 3 });
-				Assert.True(hub.transform.Find(PUPPET + "m_AutoContinueIcon").gameObject.activeSelf);
-
-				Click(hub, PUPPET + "m_EntrustorRoot/BtnAddTime");
-				Assert.True(Shown("Puppet Hourglass"));
-				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipItemTip);
-
-				Click(hub, PUPPET + "m_EntrustorRoot/BtnEntrust");
+				Assert.True(hub.transform.Find(PUPPET + "m_NoEstablishRoot").gameObject.activeSelf);
+				Assert.False(hub.transform.Find(PUPPET + "m_EntrustorRoot").gameObject.activeSelf);
+				Click(hub, PUPPET + "m_NoEstablishRoot/BtnEntrust");
 				BaseWindow apply = WaitFor<BaseWindow>(EM_WinType.WinPuppetEntrustApply);
 				Assert.Equal("Cara", Text(apply, "m_Grid/10003/m_ApplyName"));
 				Assert.DoesNotContain(122301, SentIds(() => Click(apply, "BtnOk")));
@@ -198,7 +189,40 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Close(EM_WinType.WinEquipItemTip, EM_WinType.WinActivity, EM_WinType.WinPuppetEntrustApply);
+				Close(EM_WinType.WinActivity, EM_WinType.WinPuppetEntrustApply);
+				PuppetMgr.GetInstance().V_Model.F_Release();
+			}
+		}
+
+		// The puppet page of a delegator whose puppet is adopted (122405 naming s1.Cara): the delegator's view
+		// names the adopter; auto-continue asks for the opposite of its tick (122303) and the answer ticks it;
+		// add time with no hourglass in the bag shows the hourglass's tip (q_global 973).
+		[Fact]
+		public void AdoptedDelegatorSeesItsAdopterAndSetsAutoContinueAndAddTime()
+		{
+			LoadShipped("q_global", "q_item");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			EnterAs(9420);
+			Deliver(new ResPuppetEntrustPanelMessage { adoptName = "s1.Cara", endTime = 4102444800000, autoRestart = 0, progress = 3 });
+			BaseWindow hub = PuppetPage();
+			const string VIEW = PUPPET + "m_EntrustorRoot/";
+			try
+			{
+				Assert.True(hub.transform.Find(VIEW).gameObject.activeSelf);
+				Assert.False(hub.transform.Find(PUPPET + "m_NoEstablishRoot").gameObject.activeSelf);
+				Assert.Equal("Adopted by s1.Cara", Text(hub, VIEW + "m_AdopterPlayerName"));
+				Assert.Equal("Tasks done: 3", Text(hub, VIEW + "m_TaskFinishProgress"));
+				Assert.Equal(1, Sent<ReqPuppetSettingMessage>(122303, () => Click(hub, VIEW + "BtnAutoContinue")).autoRestart);
+				Deliver(new ResPuppetEntrustPanelMessage { adoptName = "s1.Cara", endTime = 4102444800000, autoRestart = 1, progress = 3 });
+				Assert.True(hub.transform.Find(VIEW + "m_AutoContinueIcon").gameObject.activeSelf);
+
+				Click(hub, VIEW + "BtnAddTime");
+				Assert.True(Shown("Puppet Hourglass"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinEquipItemTip, EM_WinType.WinActivity);
 				PuppetMgr.GetInstance().V_Model.F_Release();
 			}
 		}

@@ -9,9 +9,10 @@ namespace MU.Define
     NoEstablish = 1,//未建立关系
     Adopter = 2,//魔偶主人
     Enstrustor = 3,//委托人
-    // PuppetModel's names: a delegator whose puppet nobody adopted yet (the Enstrustor state), and
-    // a player who both delegates and adopts.
-    Entrustor = Enstrustor,
-    Both = 4
+    // PuppetModel's names: a delegator whose puppet nobody adopted yet has no relation (the
+    // not-established view); one whose puppet is adopted has both sides (the delegator's view,
+    // which names the adopter).
+    Entrustor = NoEstablish,
+    Both = Enstrustor
   }
 }

@@ -398,8 +398,8 @@ namespace MU.Scence.Battle.Model
 
     public void F_ReceiveEntrustorMsg(ResPuppetEntrustPanelMessage msg)
     {
-      // An empty adopter name means nobody has adopted yet; any other name means this player both
-      // delegates and adopts.
+      // An empty adopter name means nobody has adopted the puppet yet; any other name is its
+      // adopter.
       this.V_PuppetStatus = msg.adoptName == string.Empty ? EM_PuppetStatus.Entrustor : EM_PuppetStatus.Both;
       this.V_AdopterName = msg.adoptName;
       // The field is written directly, which skips the property setter.
