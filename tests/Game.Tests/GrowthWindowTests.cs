@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Core.Panel;
 using MU.Data.Net;
 using MU.Define;
@@ -112,7 +113,7 @@ namespace Game.Tests
 		/// <summary>The shipped outfits (Azure Robe of quality 5, Crimson Robe of 3) and the wardrobe's filter options.</summary>
 		private static void Wardrobe(long playerId)
 		{
-			LoadShippedTables("q_global", "q_item", "q_fashion_attribute", "q_fashion_wardrobe", "q_systemsetting", "q_system_screen");
+			LoadShippedTables("q_global", "q_item", "q_fashion_attribute", "q_fashion_wardrobe", "q_systemsetting", "q_system_screen", "q_systemmessage");
 			MU.Common.UtilItem.InitUtilItemData();
 			DBMgr.GetInstance().V_FashionAttributeDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_FashionAttributeDB.F_InitConfigInfo();
@@ -228,6 +229,98 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinEquipItemTip, EM_WinType.FashionStorage, EM_WinType.WinRole);
+			}
+		}
+
+		/// <summary>The wardrobe data: the Crimson Robe (outfit 101) worn at the tier given, the wardrobe at the level and exp given.</summary>
+		private static void WardrobeData(int pLevel, int pExp, int pTier)
+		{
+			ResFashionDataMessage data = new ResFashionDataMessage { exp = pExp, wardrobeLevel = pLevel, show = true, armorFashion = 8101 };
+			data.activeFashionIdList.Add(101);
+			data.activeFashionLevelList.Add(pTier);
+			Deliver(data);
+		}
+
+		// The outfit page's resolve button (FashionInfo.OnResolve): with the Crimson Robe at its top tier 3 and a
+		// second one in the bag, WinFashionResolve lists it with its exp (q_resolve_exp 10), and its button asks to
+		// break it down (731503 with the robe's id).
+		[Fact]
+		public void OutfitResolveListsTheBagsTopTierOutfitAndBreaksItDown()
+		{
+			Wardrobe(5213);
+			WardrobeData(2, 90, 3);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 900301, itemModelId = 8101, gridId = 8, num = 1 });
+			Deliver(bag);
+			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			try
+			{
+				Click(role, "FashionInfo/m_BtnResolve");
+				BaseWindow win = WaitFor<BaseWindow>(EM_WinType.FashionResolve);
+				Assert.Equal("Crimson Robe", Text(win, "m_scrollList/m_Grid/00000/m_ItemObj(Clone)/_labelName"));
+				Assert.Equal("10", Text(win, "m_resolveExp"));
+				Assert.Equal(new List<long> { 900301 }, Sent<ReqSwallowFashionMessage>(731503, () => Click(win, "m_BtnResolve")).list);
+			}
+			finally
+			{
+				Close(EM_WinType.FashionResolve, EM_WinType.WinRole);
+				Deliver(new ResItemInfosMessage { cellNum = 25 });
+			}
+		}
+
+		// The resolve's refusals: with no outfit to break down, 190001; with the wardrobe at its top level (3, the
+		// last q_fashion_wardrobe row, with its 400 exp), 190004, the bag's top-tier robe notwithstanding.
+		[Fact]
+		public void OutfitResolveIsRefusedWithNoOutfitOrAtTheWardrobesTopLevel()
+		{
+			Wardrobe(5214);
+			WardrobeData(2, 90, 1);
+			Deliver(new ResItemInfosMessage { cellNum = 25 });
+			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			try
+			{
+				Click(role, "FashionInfo/m_BtnResolve");
+				Assert.True(Shown("You have no outfit to break down"));
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Frames(2);
+				WardrobeData(3, 400, 3);
+				ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+				bag.items.Add(new ItemInfo { itemId = 900301, itemModelId = 8101, gridId = 8, num = 1 });
+				Deliver(bag);
+				Click(role, "FashionInfo/m_BtnResolve");
+				Assert.True(Shown("The wardrobe is at its top level"));
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.FashionResolve));
+			}
+			finally
+			{
+				Close(EM_WinType.FashionResolve, EM_WinType.WinRole);
+				Deliver(new ResItemInfosMessage { cellNum = 25 });
+			}
+		}
+
+		// The wardrobe's search (its input's submit, FashionStorage.OnSearchFilterSelected): `Azure` lists the Azure
+		// Robe alone; an empty search shows 190006.
+		[Fact]
+		public void WardrobeSearchListsTheOutfitsNamedAndAnEmptySearchIsRefused()
+		{
+			Wardrobe(5215);
+			FashionMgr.GetInstance().Model.StorageType = EM_EquWearType.Armor;
+			BaseWindow win = Open<BaseWindow>(EM_WinType.FashionStorage);
+			try
+			{
+				UIInput input = win.transform.Find("m_searchMessage").GetComponent<UIInput>();
+				input.value = "Azure";
+				input.Submit();
+				Frames(4);
+				Assert.Equal("Azure Robe", Text(win, "m_scrollList/m_Grid/00000/m_ItemObj(Clone)/_labelName"));
+				Assert.DoesNotContain(win.transform.Find("m_scrollList").GetComponentsInChildren<UILabel>(), l => l.text == "Crimson Robe");
+				input.value = string.Empty;
+				input.Submit();
+				Assert.True(Shown("Enter an outfit name to search"));
+			}
+			finally
+			{
+				Close(EM_WinType.FashionStorage);
 			}
 		}
 

@@ -153,7 +153,9 @@ namespace MU.UI.Base
         }
 
         /// <summary>
-        /// Appends an entry (loaded at the next update, or now when pUpdate).
+        /// Appends an entry, loaded at the next update; pUpdate updates the entries
+        /// already listed first (PanelRunePack's note), so an owner that adds an entry before its data
+        /// (FashionResolve) has it by the time the entry loads.
         /// </summary>
         public void F_AddItem(bool pUpdate = false)
         {
@@ -176,12 +178,12 @@ namespace MU.UI.Base
             item.V_bReset = true;
             item.V_bVisible = true;
             go.name = EntryName(index);
-            m_ItemList.Add(item);
-            m_bPendingUpdate = true;
             if (pUpdate)
             {
                 F_UpdateItemList();
             }
+            m_ItemList.Add(item);
+            m_bPendingUpdate = true;
         }
 
         /// <summary>
