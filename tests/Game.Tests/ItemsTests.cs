@@ -189,6 +189,36 @@ namespace Game.Tests
 			}
 		}
 
+		// Bag: an item tip names the job its q_job_limit asks for (UtilItem.F_GetAtrLimit): the Warrior's Old Blade
+		// (q_item 12, warriors) reads `Job: Warrior` for a warrior; the Mage's Blade (11, mages) the same line in red.
+		[Fact]
+		public void ItemTipNamesItsJobAndShowsItRedWhenTheJobDoesNotFit()
+		{
+			LoadShippedItems();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 5501, name = "hero", level = 120, job = 101 });
+			ShippedBag(Item(35, 12, 10, 1), Item(36, 11, 9, 1));
+			BagModel model = BagMgr.GetInstance().V_BagModel;
+			try
+			{
+				UtilTip.F_ShowTip(model.F_GetPackItem(35L), EM_ItemTipType.ItemOnlyShow);
+				WinTipItem tip = OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip);
+				Assert.Equal("Job: Warrior", Text(tip, "m_Head/m_limit"));
+				UtilTip.F_CloseAllTip();
+				Frames(2);
+
+				UtilTip.F_ShowTip(model.F_GetPackItem(36L), EM_ItemTipType.ItemOnlyShow);
+				tip = OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip);
+				Assert.Equal("[ff0000]Job: Wizard[-]", Text(tip, "m_Head/m_limit"));
+			}
+			finally
+			{
+				UtilTip.F_CloseAllTip();
+				Frames(2);
+				ShippedBag();
+			}
+		}
+
 		// Bag: wearing (106101) moves the sword to the player's main hand; taking it off (106102) empties the slot.
 		[Fact]
 		public void WearAndTakeOffFromServerFollowInTheWornEquipment()

@@ -154,9 +154,10 @@ namespace Game.Tests
 			}
 		}
 
-		// The compound page's one-key button on the potion recipe (no equipment slot to fill) shows 109003.
+		// The compound page's one-key button before a recipe is chosen shows 109001; on the potion recipe (no
+		// equipment slot to fill) it shows 109003.
 		[Fact]
-		public void CompoundOneKeyOnARecipeNoEquipmentFitsShowsItsTip()
+		public void CompoundOneKeyBeforeARecipeOrOnOneNoEquipmentFitsShowsItsTip()
 		{
 			LoadShipped("q_equip_compose", "q_item", "q_systemmessage");
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
@@ -169,6 +170,10 @@ namespace Game.Tests
 			{
 				MU.UI.Compound.PanelYonghengCompound page = null;
 				Until(() => (page = win.GetComponentInChildren<MU.UI.Compound.PanelYonghengCompound>()) != null);
+				Click(page, "m_BtnOneKey");
+				Assert.True(Shown("Choose a recipe first"));
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Frames(2);
 				UICamera.Notify(page.transform.Find("m_Table/m_ParentItemPrefab(Clone)/m_Grid/m_ExpandItemPrefab(Clone)").gameObject, "OnPress", true);
 				Click(page, "m_BtnOneKey");
 				Assert.True(Shown("No equipment in the bag fits this recipe"));

@@ -291,7 +291,8 @@ namespace Game.Tests
 			}
 		}
 
-		// The task window's list: a touch on the main task's row or a branch task's row shows that task.
+		// The task window's list: a touch on the main task's row or a branch task's row shows that task; each
+		// row reads its state (ready to hand in, to accept, and once the branch task is accepted, in progress).
 		[Fact]
 		public void TheTaskWindowsRowsShowTheirTask()
 		{
@@ -308,6 +309,11 @@ namespace Game.Tests
 				Assert.Equal("The First Steps", Support.Text(win, PAGE + "m_taskDesName"));
 				Support.Click(win, PAGE + "m_Grid/m_taskItem(Clone)");
 				Assert.Equal("A Lost Letter", Support.Text(win, PAGE + "m_taskDesName"));
+				Assert.Equal("Ready to hand in", Support.Text(win, PAGE + "m_MainTaskItem/m_Complete"));
+				Assert.Equal("Ready to accept", Support.Text(win, PAGE + "m_Grid/m_taskItem(Clone)/m_Complete"));
+				Support.Deliver(new ResMainTaskChangeMessage { task = new MainTaskInfo { modelId = 20001, isFinshAction = 0 } });
+				Support.Frames(2);
+				Assert.Equal("In progress", Support.Text(win, PAGE + "m_Grid/m_taskItem(Clone)/m_Complete"));
 			}
 			finally
 			{
