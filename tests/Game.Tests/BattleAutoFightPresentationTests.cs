@@ -438,7 +438,24 @@ namespace Game.Tests
 			Assert.NotNull(UIManager.GetInstance().F_GetWindowByType(EM_WinType.PlotMainUI));
 			Assert.NotNull(PlotManager.GetInstance().V_CurRoot);
 
-			ReqPlotFinishMessage end = Support.Sent<ReqPlotFinishMessage>(700246, () => PlotManager.GetInstance().F_PlotSkip());
+			// Its six seconds of game time (the engine's clock, sped up twenty times), played out.
+			Time.timeScale = 20f;
+			ReqPlotFinishMessage end;
+			try
+			{
+				end = Support.Sent<ReqPlotFinishMessage>(700246, () =>
+				{
+					for (int i = 0; i < 100 && PlotManager.GetInstance().V_InPlot; i++)
+					{
+						System.Threading.Thread.Sleep(20);
+						Frames(1);
+					}
+				});
+			}
+			finally
+			{
+				Time.timeScale = 1f;
+			}
 			Assert.Equal("9001", end.movieId);
 			Frames(2);
 			Assert.False(PlotManager.GetInstance().V_InPlot);

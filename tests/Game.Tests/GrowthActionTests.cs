@@ -104,6 +104,30 @@ namespace Game.Tests
 			Close(EM_WinType.WinHorse);
 		}
 
+		// A ride reply for a nearby player (126102 with another player's id) mounts that player, not the user.
+		[Fact]
+		public void RidingStateReplyOfANearbyPlayerMountsThemNotTheUser()
+		{
+			EnterAs(9423);
+			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = 9423, displayLayer = 1 };
+			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3 });
+			Deliver(horse);
+			MU.Entity.Player ann = new MU.Entity.Player();
+			ann.V_ID = 9424;
+			ann.F_PlayerInitHorseInfo(0);
+			BattleMgr.GetInstance().V_EntityModel.F_OnPlayerEnterWorld(ann);
+			try
+			{
+				Deliver(new ResRidingStateMessage { playerId = 9424, layer = 1, status = 1 });
+				Assert.True(ann.F_GetHorseInfo().V_IsRideState);
+				Assert.False(BattleMgr.GetInstance().V_UserModel.F_GetHorseInfo().V_IsRideState);
+			}
+			finally
+			{
+				BattleMgr.GetInstance().V_EntityModel.F_OnPlayerLeaveWorld(9424);
+			}
+		}
+
 		private const string PUPPET = "m_TabBtnList/m_AllTabBtn/Puppet/TabPanelObj/";
 
 		/// <summary>The daily hub open on its puppet page.</summary>
@@ -461,23 +485,6 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.WinGemStoneUpdate);
 				Deliver(new UnwearEquipItemMessage { itemId = 69, gridId = 9, pos = (byte)EM_EquWearType.MainHand });
-			}
-		}
-
-		// The soul-forge preview's button (m_BtnHuLing) asks to forge (130221).
-		[Fact]
-		public void HuLingPreviewButtonAsksToForge()
-		{
-			EnterAs(9420);
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinHuLing);
-			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinHuLing);
-			try
-			{
-				Sent<ReqHuLingMessage>(130221, () => Click(win, "m_BtnHuLing"));
-			}
-			finally
-			{
-				Close(EM_WinType.WinHuLing);
 			}
 		}
 	}

@@ -32,7 +32,7 @@ namespace MU.Scence.Battle.Logic
             MessagePool.GetInstance().F_Register(126113, typeof(ResHorseSkillStudyMsg), F_ResHorseSkillStudyMessage);//学习坐骑技能返回
             MessagePool.GetInstance().F_Register(126112, typeof(ResHorseSkillMessage), F_ResHorseSkillMessage);//查看坐骑技能列表返回
             MessagePool.GetInstance().F_Register(126208, typeof(ResUnlockHorseMessage), F_ResHorseUnLockMessage);//解锁坐骑返回
-            MessagePool.GetInstance().F_Register(126102, typeof(ResRidingStateMessage), F_ResRidingStateMessage);//骑乘状态返回
+            MessagePool.GetInstance().F_Register(126102, typeof(ResRidingStateMessage), F_ResRidingStateMessage);// the ride state of a player
         }
 
         void F_ResOthersHorseInfoMessage(Message pInfo)
