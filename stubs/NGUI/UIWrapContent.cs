@@ -72,7 +72,7 @@ public class UIWrapContent : MonoBehaviour
 
 	int RealIndex(Transform t)
 	{
-		return horizontal ? Mathf.RoundToInt(t.localPosition.x / itemSize) : Mathf.RoundToInt(-t.localPosition.y / itemSize);
+		return horizontal ? Mathf.RoundToInt(t.localPosition.x / itemSize) : Mathf.RoundToInt(t.localPosition.y / itemSize);
 	}
 
 	bool InRange(int realIndex) { return minIndex == maxIndex || (realIndex >= minIndex && realIndex <= maxIndex); }

@@ -346,9 +346,9 @@ namespace Game.Tests
 				Support.Frames(6);
 				BaseAlert wheel = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DataNumAlert);
 				Assert.NotNull(wheel);
-				Support.Until(() => Support.Text(wheel, "m_ListRight/2/m_Label") != string.Empty);
-				Assert.Equal("7", Support.Text(wheel, "m_ListLeft/2/m_Label"));
-				Assert.Equal("30", Support.Text(wheel, "m_ListRight/2/m_Label"));
+				Support.Until(() => ((DateNumAlert)wheel).m_LeftValue == 7 && ((DateNumAlert)wheel).m_RightValue == 30);
+				Assert.Contains("7", Cells(wheel, "m_ScrollViewLeft/m_WrapLeft"));
+				Assert.Contains("30", Cells(wheel, "m_ScrollViewRight/m_WrapRight"));
 			}
 			finally
 			{
@@ -357,6 +357,69 @@ namespace Game.Tests
 				SystemSettingMgr.GetInstance().V_Model.F_Release();
 				Support.Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
 			}
+		}
+
+		// The time wheel turns under a finger: with the do-not-disturb switch on (22:00-07:30), the end
+		// time's wheel dragged down a cell on its hours and up two on its minutes reads 6 and 32
+		// (its cells' UIDragScrollView move the scroll view, whose wrap renumbers the cells); OK writes
+		// `06` `32` on the tab, and closing the settings sends the new span (720220, type 100).
+		[Fact]
+		public void TheTimeWheelsDragChangesTheDoNotDisturbEnd()
+		{
+			Support.LoadShipped("q_systemsetting", "q_vip", "q_global", "q_systemmessage");
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9813);
+			ResSystemSetMessage set = new ResSystemSetMessage { privateSet = 1, overdueTime = BattleMgr.V_ServerTime + 3600, shunDisturb = "22:00;07:30" };
+			set.activity.Add(new Setting { type = 1, value = 1 });
+			Support.Deliver(set);
+			try
+			{
+				BaseWindow settings = Support.Open<BaseWindow>(EM_WinType.WinSystemSet);
+				Support.Click(settings, "PanelPrivateUI/m_EndTimeBtn");
+				Support.Frames(6);
+				DateNumAlert wheel = (DateNumAlert)UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DataNumAlert);
+				Support.Until(() => wheel.m_LeftValue == 7 && wheel.m_RightValue == 30);
+				Drag(wheel, "m_ScrollViewLeft/m_WrapLeft/2", -40);
+				Drag(wheel, "m_ScrollViewRight/m_WrapRight/2", 40, 40);
+				Assert.Equal(6, wheel.m_LeftValue);
+				Assert.Equal(32, wheel.m_RightValue);
+				Support.Click(wheel, "m_BtnOk");
+				Assert.Equal("06", Support.Text(settings, "PanelPrivateUI/m_TimeList/EndHour"));
+				Assert.Equal("32", Support.Text(settings, "PanelPrivateUI/m_TimeList/EndMinute"));
+				ReqSaveSystemSetMessage sent = Support.Sent<ReqSaveSystemSetMessage>(720220, () => Support.Close(EM_WinType.WinSystemSet));
+				Assert.Equal(100, sent.type);
+				Assert.Equal("22:00;06:32", sent.systemSet);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAllAlert();
+				Support.Close(EM_WinType.WinSystemSet);
+				SystemSettingMgr.GetInstance().V_Model.F_Release();
+			}
+		}
+
+		/// <summary>What a wheel's cells read.</summary>
+		static List<string> Cells(Component win, string wrap)
+		{
+			List<string> texts = new List<string>();
+			foreach (TeamCellItem cell in win.transform.Find(wrap).GetComponentsInChildren<TeamCellItem>())
+			{
+				texts.Add(cell.V_Text);
+			}
+			return texts;
+		}
+
+		/// <summary>A finger put down on a wheel's cell, moved by these steps (in pixels, up positive) and lifted.</summary>
+		static void Drag(Component win, string cell, params float[] steps)
+		{
+			GameObject go = win.transform.Find(cell).gameObject;
+			UICamera.Notify(go, "OnPress", true);
+			foreach (float dy in steps)
+			{
+				UICamera.Notify(go, "OnDrag", new Vector2(0f, dy));
+			}
+			UICamera.Notify(go, "OnPress", false);
 		}
 	}
 }

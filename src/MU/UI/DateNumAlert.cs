@@ -233,10 +233,11 @@ namespace MU.UI
         void OnWrapLeftUpdateItem(GameObject go, int index, int realIndex)
         {
             //realindex -1 ~ -count 
-            int showLevel = -realIndex - m_CenterIndex;
+            int showLevel = -realIndex - 1;
             TeamCellItem item = go.GetComponent<TeamCellItem>();
             string showText = String.Empty;
-            // realIndex -2 gives showLevel 0. Levels outside 0–23 show a blank cell.
+            // realIndex -1 gives showLevel 0, where the reset puts value 0's cell. Levels outside 0–23
+            // show a blank cell.
             if (showLevel >= m_MinValue_Left && showLevel <= m_MaxValue_Left)
             {
                 showText = showLevel.ToString();
@@ -267,7 +268,7 @@ namespace MU.UI
         void OnWrapRightUpdateItem(GameObject go, int index, int realIndex)
         {
             //realindex -1 ~ -count 
-            int showLevel = -realIndex - m_CenterIndex;
+            int showLevel = -realIndex - 1;
             TeamCellItem item = go.GetComponent<TeamCellItem>();
             string showText = String.Empty;
             if (showLevel >= m_MinValue_Right && showLevel <= m_MaxValue_Right)
