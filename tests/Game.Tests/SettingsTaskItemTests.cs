@@ -256,7 +256,8 @@ namespace Game.Tests
 			}
 		}
 
-		// The charge window's VIP tab: a touched level button picks its level (the detail's level).
+		// The charge window's VIP tab: a touched level button picks its level (the detail's level) and
+		// shows the picked look; an untouched one shows only the normal look.
 		[Fact]
 		public void AVipLevelButtonPicksItsLevel()
 		{
@@ -275,14 +276,18 @@ namespace Game.Tests
 				PanelVipList list = win.GetComponentInChildren<PanelVipList>();
 				Assert.Equal("3", Support.Text(list, "m_VipLevel"));
 				Transform grid = list.transform.Find("m_Grid");
-				Transform vip2 = null;
+				Transform vip1 = null, vip2 = null;
 				for (int i = 0; i < grid.childCount; i++)
 				{
+					if (grid.GetChild(i).Find("m_VipLevel").GetComponent<UILabel>().text == "VIP 1") vip1 = grid.GetChild(i);
 					if (grid.GetChild(i).Find("m_VipLevel").GetComponent<UILabel>().text == "VIP 2") vip2 = grid.GetChild(i);
 				}
 				UICamera.Notify(vip2.gameObject, "OnClick", null);
 				Assert.Equal("2", Support.Text(list, "m_VipLevel"));
 				Assert.True(vip2.Find("m_SelVipLevel").gameObject.activeSelf);
+				Assert.True(vip2.Find("m_SelectSpr").gameObject.activeSelf);
+				Assert.False(vip1.Find("m_SelectSpr").gameObject.activeSelf);
+				Assert.True(vip1.Find("m_NormalSpr").gameObject.activeSelf);
 			}
 			finally
 			{
