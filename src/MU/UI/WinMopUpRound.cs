@@ -9,7 +9,8 @@ namespace MU.UI
 {
     /// <summary>
     /// Raid window of a round dungeon: like WinMopUp, but the player picks how many rounds
-    /// (bosses) to raid, from 1 to the dungeon's round count, with the minus and plus buttons.
+    /// (bosses) to raid, from 1 to the attempts left in the dungeon's record, with the minus and
+    /// plus buttons.
     /// </summary>
     public class WinMopUpRound : WinMopUp
     {
