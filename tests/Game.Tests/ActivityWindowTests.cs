@@ -99,6 +99,32 @@ namespace Game.Tests
 			}
 		}
 
+		// The boss list's go at VIP 4 opens WinPrivateBossItem on the selected boss (PanelPrivateBoss.OnGotoBtnDown): the Red
+		// Dragon's lair (dungeon 9202, no q_need_item) costs the window's default item, the Lair Key (q_item 201036), none
+		// needed and none in the bag; a missing one would cost the gold of q_shop 220001.
+		[Fact]
+		public void PrivateBossEntryShowsTheItemItCosts()
+		{
+			Init("q_global", "q_monster_boss", "q_dungeon_base", "q_item", "q_shop", "q_systemmessage");
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9537);
+			Close(EM_WinType.WinPrivateBossItem);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinPrivateBossItem, true, (BaseWindow w) => ((WinPrivateBossItem)w).F_Refresh(2002));
+			try
+			{
+				WinPrivateBossItem win = WaitFor<WinPrivateBossItem>(EM_WinType.WinPrivateBossItem);
+				Assert.Equal("Entering costs Lair Key", Text(win, "m_Desc"));
+				Assert.Equal("Lair Key", Text(win, "m_Icon/m_NameLabel"));
+				Assert.Equal("0/0", Text(win, "m_CostItemCount"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinPrivateBossItem);
+			}
+		}
+
 		// The endless challenge's drop button opens WinChallengeDrop for the next floor: its description and one icon
 		// per item of its q_reward_show.
 		[Fact]
