@@ -219,6 +219,32 @@ namespace Game.Tests
 			}
 		}
 
+		// The hero-spirit window's enter with no attempts left (the record's count 0) offers more: without VIP it opens
+		// WinVipTip on the first VIP level whose q_magicruins buys some, `VIP1` with `1` a day.
+		[Fact]
+		public void HeroSpiritEnterWithNoAttemptsLeftNamesTheVipThatBuysMore()
+		{
+			Init("q_dungeon_base", "q_global", "q_item", "q_systemmessage", "q_vip");
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9536);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+			Records(new RecordBean { q_group = 9101, count = 0 });
+			WinEudemonDungeon hero = Open<WinEudemonDungeon>(EM_WinType.WinEudemonDungeon);
+			try
+			{
+				Click(hero, "m_EnterBtn");
+				WinVipTip tip = WaitFor<WinVipTip>(EM_WinType.WinVipTip);
+				Assert.Equal("VIP1", Text(tip, "m_VipLevelLabel"));
+				Assert.Equal("1", Text(tip, "m_CountLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinVipTip, EM_WinType.WinEudemonDungeon);
+				Records();
+			}
+		}
+
 		// The titans page: the task chest asks for the tasks (800050), whose answer opens WinCrossServerTask; the
 		// rules open WinCrossServerTips with their title; the rank opens WinRank on the titans ranking; the team match
 		// asks for the cross dungeon of q_crossworld_global 88 (135001: 9501, type 1).
