@@ -606,6 +606,44 @@ namespace Game.Tests
 			}
 		}
 
+		// Qixi tree at VIP 2, which buys 2 shakes a day at 20 gold (q_vip q_tree_num 2|20): the add-shakes button offers
+		// the buy in CheckWinVipBuy (20, 0/2) with its button captioned design_vip_desc26, the text its buy compares;
+		// with no gold the buy opens the recharge alert.
+		[Fact]
+		public void QixiAddShakesAtVip2OffersABuyAndAsksForGold()
+		{
+			AssetTables("q_global", "q_systemmessage", "q_item", "q_vip");
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			EnterAs(9645);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 2, realLevel = 2, open = true, remain = 2000000000 } });
+			Deliver(new ResQixiShakingPanelMessage { shakeCloseTime = BattleMgr.V_ServerTime + 3600, leftTimes = 3, maxTimes = 5, worldRange = "1" });
+			WinQixiActivity win = Open<WinQixiActivity>(EM_WinType.WinQixiActivity);
+			try
+			{
+				PanelShakeTree tree = null;
+				for (int i = 0; i < 200 && tree == null; i++)
+				{
+					Frames(1);
+					tree = win.GetComponentInChildren<PanelShakeTree>();
+				}
+				Frames(2);
+				UICamera.Notify(tree.transform.Find("m_BtnAddCount").gameObject, "OnClick", null);
+				CheckWinVipBuy buy = WaitFor<CheckWinVipBuy>(EM_WinType.CheckWinVipBuy);
+				Assert.Equal("20", Text(buy, "m_CostLabel"));
+				Assert.Equal("0/2", Text(buy, "m_CountLabel"));
+				Assert.Equal("Buy", Text(buy, "m_BtnLabel"));
+				Click(buy, "m_BuyBtn");
+				Assert.True(Shown("Not enough gold. Recharge now?"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAllAlert();
+				Close(EM_WinType.CheckWinVipBuy, EM_WinType.WinQixiActivity);
+				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+			}
+		}
+
 		// Mop-up: with the grade the raid condition asks for (700198), the hero-spirit window's raid button opens
 		// the raid window, whose OK asks for the raid (700257); the server's raid result (700197) opens the result
 		// window with the exp and the items.
