@@ -774,5 +774,30 @@ namespace Game.Tests
 				Close(EM_WinType.WinEragonActivity);
 			}
 		}
+
+		// The rise-up page's other button opens the web page of q_global 1422 through the SDK's web view; the SDK
+		// stand-in reports no plugin version, so the page shows the refusal, 215001.
+		[Fact]
+		public void EragonRiseUpOtherButtonOpensItsAddressOrTheRefusal()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_drop_activity");
+			DBMgr.GetInstance().V_CollectActivityDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9549);
+			Deliver(new ResPlayerLevelActivityPanelMessage { activityId = 10043, awardConfig = "", remain = 90000 });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinEragonActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/RiseUp/TabBtn");
+				PanelEragonActivityRiseUp page = Page<PanelEragonActivityRiseUp>(win);
+				Click(page, "m_btnOther");
+				Assert.True(Shown("Update the game to open this page"));
+				Click(win, "m_TabBtnList/m_AllTabBtn/GiftExchange/TabBtn");
+			}
+			finally
+			{
+				Close(EM_WinType.WinEragonActivity);
+			}
+		}
 	}
 }
