@@ -99,6 +99,32 @@ namespace Game.Tests
 			}
 		}
 
+		// The boss list's go at VIP 4 opens WinPrivateBossItem on the selected boss (PanelPrivateBoss.OnGotoBtnDown): the Red
+		// Dragon's lair (dungeon 9202, no q_need_item) costs the window's default item, the Lair Key (q_item 201036), none
+		// needed and none in the bag; a missing one would cost the gold of q_shop 220001.
+		[Fact]
+		public void PrivateBossEntryShowsTheItemItCosts()
+		{
+			Init("q_global", "q_monster_boss", "q_dungeon_base", "q_item", "q_shop", "q_systemmessage");
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9537);
+			Close(EM_WinType.WinPrivateBossItem);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinPrivateBossItem, true, (BaseWindow w) => ((WinPrivateBossItem)w).F_Refresh(2002));
+			try
+			{
+				WinPrivateBossItem win = WaitFor<WinPrivateBossItem>(EM_WinType.WinPrivateBossItem);
+				Assert.Equal("Entering costs Lair Key", Text(win, "m_Desc"));
+				Assert.Equal("Lair Key", Text(win, "m_Icon/m_NameLabel"));
+				Assert.Equal("0/0", Text(win, "m_CostItemCount"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinPrivateBossItem);
+			}
+		}
+
 		// The endless challenge's drop button opens WinChallengeDrop for the next floor: its description and one icon
 		// per item of its q_reward_show.
 		[Fact]
@@ -189,6 +215,32 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.WinMordor);
 				Deliver(new ResActivityOpenMessage { activityId = 10012, isOpen = false });
+				Records();
+			}
+		}
+
+		// The hero-spirit window's enter with no attempts left (the record's count 0) offers more: without VIP it opens
+		// WinVipTip on the first VIP level whose q_magicruins buys some, `VIP1` with `1` a day.
+		[Fact]
+		public void HeroSpiritEnterWithNoAttemptsLeftNamesTheVipThatBuysMore()
+		{
+			Init("q_dungeon_base", "q_global", "q_item", "q_systemmessage", "q_vip");
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9536);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+			Records(new RecordBean { q_group = 9101, count = 0 });
+			WinEudemonDungeon hero = Open<WinEudemonDungeon>(EM_WinType.WinEudemonDungeon);
+			try
+			{
+				Click(hero, "m_EnterBtn");
+				WinVipTip tip = WaitFor<WinVipTip>(EM_WinType.WinVipTip);
+				Assert.Equal("VIP1", Text(tip, "m_VipLevelLabel"));
+				Assert.Equal("1", Text(tip, "m_CountLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinVipTip, EM_WinType.WinEudemonDungeon);
 				Records();
 			}
 		}
@@ -715,6 +767,31 @@ namespace Game.Tests
 				PanelEragonActivityRiseUp page = Page<PanelEragonActivityRiseUp>(win);
 				Assert.Equal("1d0h", Text(page, "m_remainTime"));
 				// The window opens next time on the tab shown last: back to the gift-exchange page.
+				Click(win, "m_TabBtnList/m_AllTabBtn/GiftExchange/TabBtn");
+			}
+			finally
+			{
+				Close(EM_WinType.WinEragonActivity);
+			}
+		}
+
+		// The rise-up page's other button opens the web page of q_global 1422 through the SDK's web view; the SDK
+		// stand-in reports no plugin version, so the page shows the refusal, 215001.
+		[Fact]
+		public void EragonRiseUpOtherButtonOpensItsAddressOrTheRefusal()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_drop_activity");
+			DBMgr.GetInstance().V_CollectActivityDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9549);
+			Deliver(new ResPlayerLevelActivityPanelMessage { activityId = 10043, awardConfig = "", remain = 90000 });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinEragonActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/RiseUp/TabBtn");
+				PanelEragonActivityRiseUp page = Page<PanelEragonActivityRiseUp>(win);
+				Click(page, "m_btnOther");
+				Assert.True(Shown("Update the game to open this page"));
 				Click(win, "m_TabBtnList/m_AllTabBtn/GiftExchange/TabBtn");
 			}
 			finally
