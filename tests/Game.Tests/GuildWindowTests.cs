@@ -175,6 +175,32 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 57 item 3: a store row touched outside manage mode opens its exchange tip, whose
+		// exchange button asks for the whole row (730129 with its item id and count).
+		[Fact]
+		public void TheStoreRowsExchangeTipAsksForTheRow()
+		{
+			Officer();
+			ResGSItemInfosMessage infos = new ResGSItemInfosMessage { cellnum = 100 };
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950001, itemModelId = 6, num = 1 }, donator = "s1.Ann", point = 30 });
+			Deliver(infos);
+			WinGuildStoreView store = Open<WinGuildStoreView>(EM_WinType.WinGuildStore);
+			try
+			{
+				GuildStoreItem row = Array.Find(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName").Contains("Knight Mail"));
+				UICamera.Notify(row.gameObject, "OnClick", null);
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
+				ReqExchangeItemMessage sent = Sent<ReqExchangeItemMessage>(730129, () => Click(tip, "m_BtnExchange"));
+				Assert.Equal(950001, sent.itemId);
+				Assert.Equal(1, sent.num);
+			}
+			finally
+			{
+				Close(EM_WinType.WinEquipItemTip);
+				Leave(EM_WinType.WinGuildStore);
+			}
+		}
+
 		// Item 3: the guild task window's give up (120209) and double reward (120206, 20 gold) go out
 		// after their alerts, with the task's id.
 		[Fact]

@@ -49,6 +49,9 @@ namespace MU.UI.Tip
 		/// <summary>Donate (a bag equipment in the guild's donate window): gives it to the guild store.</summary>
 		[SerializeField]
 		private UIButton m_BtnDonate;
+		/// <summary>Exchange (a guild store row, its price after the type): takes the whole row for guild points.</summary>
+		[SerializeField]
+		private UIButton m_BtnExchange;
 		/// <summary>Shop with a shop entry (ShopItemInfo, e.g. the guild shop's goods): buys one piece.</summary>
 		[SerializeField]
 		private UIButton m_BtnShopBuy;
@@ -184,6 +187,7 @@ namespace MU.UI.Tip
 			ShowButton(m_BtnPutAway, m_TipType == EM_ItemTipType.PutAway, OnClickPutAway);
 			ShowButton(m_BtnBuy, m_TipType == EM_ItemTipType.AuctionBuy, OnClickAuctionBuy);
 			ShowButton(m_BtnDonate, m_TipType == EM_ItemTipType.Donate, OnClickDonate);
+			ShowButton(m_BtnExchange, m_TipType == EM_ItemTipType.Exchange, OnClickExchange);
 			ShowButton(m_BtnShopBuy, m_TipType == EM_ItemTipType.Shop && m_ShopInfo != null, OnClickShopBuy);
 		}
 
@@ -273,6 +277,13 @@ namespace MU.UI.Tip
 			long id = m_Item.V_ID;
 			OnClickCloseBtn();
 			MU.Guild.GuildMgr.GetInstance().v_net.F_ReqDonateItemMessage(id);
+		}
+
+		private void OnClickExchange()
+		{
+			CItemBase item = m_Item;
+			OnClickCloseBtn();
+			MU.Guild.GuildMgr.GetInstance().v_net.F_ReqExchangeItemMessage(item.V_ID, (int)item.V_Num);
 		}
 
 		/// <summary>The shop's own checks (bag room, the entry's money) run before the request goes out.</summary>
