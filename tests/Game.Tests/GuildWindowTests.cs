@@ -201,6 +201,35 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 57 item 4: a member whose guild and own member info came at load (730302, 730342), before
+		// any member list, is taken by the cross-server alliance page's look to the guild window, not
+		// told to join a guild first (220066).
+		[Fact]
+		public void AMembersOwnInfoAtLoadLetsTheAlliancePagesLookOpenTheGuild()
+		{
+			LoadShipped("q_systemmessage", "q_guildbanner", "q_global");
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_GuildConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10001);
+			GuildMgr.GetInstance().v_model.F_ClearUser();
+			Deliver(new ResGuildInfoMessage { guildInfo = new GuildInfo { guildId = 77, guildName = "Lions", guildLevel = 2, memberCount = 2, maxMember = 30 } });
+			Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 4 } });
+			BaseWindow cross = Open<BaseWindow>(EM_WinType.WinCrossServer);
+			try
+			{
+				PanelAllianceTwo page = cross.GetComponentInChildren<PanelAllianceTwo>(true);
+				Until(() => page.gameObject.activeInHierarchy);
+				Frames(2);
+				Click(page, "m_LookAlianceBtn");
+				WaitFor<BaseWindow>(EM_WinType.Guild);
+			}
+			finally
+			{
+				Leave(EM_WinType.Guild, EM_WinType.WinCrossServer);
+			}
+		}
+
 		// Item 3: the guild task window's give up (120209) and double reward (120206, 20 gold) go out
 		// after their alerts, with the task's id.
 		[Fact]

@@ -27,7 +27,7 @@ namespace MU.Scence.Battle.Model
         /// </summary>
         public List<GuildMember> V_MemberList;
         /// <summary>
-        /// 自己的成员信息 (null while not in a guild or before the member list came)
+        /// 自己的成员信息 (null while not in a guild or before the server sent it: 730342 or the list)
         /// </summary>
         public GuildMember V_UserInfo;
         /// <summary>
@@ -167,12 +167,21 @@ namespace MU.Scence.Battle.Model
 
         /// <summary>
         /// A member already in the list (same player id) is replaced; before the list has been
-        /// fetched nothing is kept (the fetched list holds the member).
+        /// fetched only the user's own info is kept (the fetched list holds the others).
         /// </summary>
         public void F_AddMember(MemberInfo info)
         {
-            if (info == null || V_MemberList == null)
+            if (info == null)
             {
+                return;
+            }
+            if (V_MemberList == null)
+            {
+                if (IsUser(info))
+                {
+                    V_UserInfo = V_UserInfo ?? new GuildMember();
+                    V_UserInfo.F_Init(info);
+                }
                 return;
             }
             GuildMember member = FindMember(info.playerId);
