@@ -321,6 +321,34 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 58 item 3: a chief handing his rank over (the chief toggle) is asked first
+		// (v_QueRenZhuanRangZhiWei); OK sends the member and rank 1 (730111).
+		[Fact]
+		public void TheChiefsRankIsHandedOverAfterItsAlert()
+		{
+			Officer();
+			Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 1 } });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				GuildMemberItem bo = null;
+				Until(() => (bo = Array.Find(win.GetComponentsInChildren<GuildMemberItem>(), r => Text(r, "m_MemberName") == "Bo")) != null);
+				UICamera.Notify(bo.gameObject, "OnClick", null);
+				Click(win, "m_GuildBase/m_OperateView/m_ChangeBtn");
+				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
+				Click(change, "m_ChiefUI/ChiefToggle");
+				Click(change, "m_BtnOk");
+				BaseAlert alert = Alert("Hand the chief's rank over to this member? You will no longer lead the guild.");
+				ReqChangeGuildPowerLevelMessage sent = Sent<ReqChangeGuildPowerLevelMessage>(730111, () => Sure(alert));
+				Assert.Equal(10003, sent.playerId);
+				Assert.Equal(1, sent.newPowerLevel);
+			}
+			finally
+			{
+				Leave(EM_WinType.GuildChange, EM_WinType.Guild);
+			}
+		}
+
 		// Item 5: the guild boss window donates the food item of q_global 508 (730122) and starts the
 		// challenge after its alert (101095 with q_global 570's food, 730124).
 		[Fact]
@@ -339,6 +367,85 @@ namespace Game.Tests
 			finally
 			{
 				Leave(EM_WinType.GuildBoss);
+			}
+		}
+
+		// Issue 57 item 12: with the boss dungeon open (730321 dungeonOpen 1) the window shows the join
+		// button and the challenge under way instead of the start; join asks to enter (730124) and
+		// closes the boss window.
+		[Fact]
+		public void AnOpenGuildBossDungeonIsJoinedWithTheJoinButton()
+		{
+			Officer();
+			Deliver(new ResBannerBossInfoMessage { monsterModelId = 3001, bossName = "Wolf", feedStock = 10, weekBossCount = 1, maxWeekBossCount = 2, currentBossHp = 300, dungeonOpen = 1 });
+			BaseWindow boss = Open<BaseWindow>(EM_WinType.GuildBoss);
+			try
+			{
+				Assert.False(boss.transform.Find("m_StartDareButton").gameObject.activeSelf);
+				Until(() => Text(boss, "m_DareTime") != string.Empty);
+				Assert.Equal("Challenge under way 00:00:00", Text(boss, "m_DareTime"));
+				Sent<ReqStartBannerDungeonMessage>(730124, () => Click(boss, "m_JoinDareButton"));
+				Frames(2);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.GuildBoss));
+			}
+			finally
+			{
+				Leave(EM_WinType.GuildBoss);
+			}
+		}
+
+		// Issue 58 items 2-3: the boss start is refused, nothing sent, with the text of the first check
+		// that fails: no challenge can start now (101104), the week's challenges used (101060), too
+		// little food (design_guild_v_ZhanMengShouLiangBuZu), and a member may not start (101059).
+		[Fact]
+		public void TheGuildBossStartIsRefusedWithItsReason()
+		{
+			Officer();
+			Deliver(new ResBannerBossInfoMessage { monsterModelId = 3001, bossName = "Wolf", feedStock = 50, maxWeekBossCount = 2, currentBossHp = 300 });
+			BaseWindow boss = Open<BaseWindow>(EM_WinType.GuildBoss);
+			try
+			{
+				Assert.Empty(SentIds(() => Click(boss, "m_StartDareButton")));
+				Assert.True(Shown("The guild boss cannot be challenged now"));
+				Deliver(new ResBannerBossInfoMessage { monsterModelId = 3001, bossName = "Wolf", feedStock = 50, weekBossCount = 2, maxWeekBossCount = 2, currentBossHp = 300, canStartDungeon = true });
+				Assert.Empty(SentIds(() => Click(boss, "m_StartDareButton")));
+				Assert.True(Shown("No guild boss challenges are left this week"));
+				Deliver(new ResBannerBossInfoMessage { monsterModelId = 3001, bossName = "Wolf", feedStock = 10, maxWeekBossCount = 2, currentBossHp = 300, canStartDungeon = true });
+				Assert.Empty(SentIds(() => Click(boss, "m_StartDareButton")));
+				Assert.True(Shown("Not enough food in the guild's stock. Donate food first!"));
+				Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 4 } });
+				Assert.Empty(SentIds(() => Click(boss, "m_StartDareButton")));
+				Assert.True(Shown("Only the chief and the deputy chief can start the challenge"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Leave(EM_WinType.GuildBoss);
+			}
+		}
+
+		// Issue 58 item 2: a member (power level 4) is refused the officers' touches with their texts:
+		// the apply list (101085) and the store's manage mode (162006).
+		[Fact]
+		public void AMemberIsRefusedTheApplyListAndTheStoresManageMode()
+		{
+			Officer();
+			Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 4 } });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				Click(win, "m_GuildBase/m_BtnApplyList");
+				Assert.True(Shown("Only the chief and the deputy chief can do this"));
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.GuildApply));
+				WinGuildStoreView store = Open<WinGuildStoreView>(EM_WinType.WinGuildStore);
+				Click(store, "m_DonateUI/m_BtnManager");
+				Assert.True(Shown("Only the chief and the deputy chief can manage the store"));
+				Assert.False(store.m_ManagerUI.activeSelf);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Leave(EM_WinType.WinGuildStore, EM_WinType.Guild);
 			}
 		}
 

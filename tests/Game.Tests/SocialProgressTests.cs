@@ -311,12 +311,12 @@ namespace Game.Tests
 			}
 		}
 
-		// The guild hall's refusals have their text and send nothing: the shop of a level-1 guild (q_guildbanner
-		// q_shop_open 0) and the guild task while it is not open: below its level (q_active's 160; 101041),
+		// The guild hall's refusals have their text and send nothing: the shop, the study (101046) and the
+		// boss (101049) of a level-1 guild (q_guildbanner q_shop_open, q_tec_open, q_boss_open 0) and the guild task while it is not open: below its level (q_active's 160; 101041),
 		// at it 101102. With the server's guild task the task button opens the guild task window, which shows it.
 		// The hall's pay line shows q_day_time's seconds in whole minutes.
 		[Fact]
-		public void TheGuildHallRefusesItsShopAndItsTaskWithTheirTextAndOpensTheServersGuildTask()
+		public void TheGuildHallRefusesItsClosedPagesAndItsTaskWithTheirTextAndOpensTheServersGuildTask()
 		{
 			LoadShipped("q_systemmessage", "q_guildbanner", "q_active", "q_task_daily", "q_npc");
 			DBMgr.GetInstance().V_TaskConfigDB.F_UnLoadNoUseConfigInfo();
@@ -336,6 +336,10 @@ namespace Game.Tests
 				Assert.Equal("Daily pay: 10 contribution after 30 min online", Label(win, "m_GuildHall/m_PayText"));
 				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnShop")));
 				Assert.True(Shown("The guild shop is not open yet"));
+				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnStudy")));
+				Assert.True(Shown("The guild study is not open yet"));
+				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnBoss")));
+				Assert.True(Shown("The guild boss is not open yet"));
 				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnTask")));
 				Assert.True(Shown("Your level is too low for guild tasks"));
 				Deliver(new ResPlayerLevelUpMessage { personId = 10001, currentLevel = 160 });
