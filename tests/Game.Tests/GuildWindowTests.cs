@@ -474,6 +474,40 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 58 item 4: the study window's other five tabs show their shipped skills (q_banner_tec types
+		// 3-7) with their texts, Might's study asks for type 3; for a level-12 player Elemental Ward
+		// (player level 30) reads its level (design_Guild_LearnLevel) and its study is refused (101110).
+		[Fact]
+		public void TheStudyWindowsOtherTabsShowTheirSkillsAndRefuseOneAboveThePlayersLevel()
+		{
+			Officer();
+			Deliver(new ResPlayerLevelUpMessage { personId = 10001, currentLevel = 12 });
+			BaseWindow study = Open<BaseWindow>(EM_WinType.WinGuildStudy);
+			try
+			{
+				Click(study, "m_StudyTecList/Attack");
+				Assert.Equal("Might1 level", Text(study, "m_SkillName"));
+				Assert.Equal("[e2be6e]Current base attack [-][fffffe]0-0[-]", Text(study, "m_BaseInfo"));
+				Assert.Equal(3, Sent<ReqStudyGuildTecMessage>(730120, () => Click(study, "m_StudyBtn")).guildSkillType);
+				Click(study, "m_StudyTecList/Dodge");
+				Assert.Equal("Agility1 level", Text(study, "m_SkillName"));
+				Click(study, "m_StudyTecList/Hit");
+				Assert.Equal("Precision1 level", Text(study, "m_SkillName"));
+				Click(study, "m_StudyTecList/ElemAttack");
+				Assert.Equal("Elemental Fury1 level", Text(study, "m_SkillName"));
+				Click(study, "m_StudyTecList/ElemDefense");
+				Assert.Equal("Elemental Ward1 level", Text(study, "m_SkillName"));
+				Assert.Equal("Learn at level 30", Text(study, "m_LastAdd_Next"));
+				Assert.Empty(SentIds(() => Click(study, "m_StudyBtn")));
+				Assert.True(Shown("Your level is too low to learn this skill"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Leave(EM_WinType.WinGuildStudy);
+			}
+		}
+
 		// Item 6: the chat window's private channel sends nothing with no player chosen; a member's
 		// talk button chooses him (the mail window's private page selects him), and the line goes to
 		// his id (111201).
