@@ -508,23 +508,17 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 6: the chat window's private channel sends nothing with no player chosen; a member's
-		// talk button chooses him (the mail window's private page selects him), and the line goes to
-		// his id (111201).
+		// Item 6: a member's talk button chooses him (the mail window's private page selects him), and
+		// the chat window's private line goes to his id (111201); once the guild chat button has
+		// cleared that choice (its name emptied, his id kept) the private channel sends nothing.
 		[Fact]
-		public void ThePrivateChannelSendsToTheMemberTalkedTo()
+		public void ThePrivateChannelSendsToTheMemberTalkedToUntilTheChoiceIsCleared()
 		{
 			Officer();
 			MU.UI.Chat.ChatManager.GetInstance().V_ChatModel.m_ChatPrivateName = string.Empty;
-			BaseWindow chat = Open<BaseWindow>(EM_WinType.WinChat);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
-				Click(chat, "m_ChatPanel/m_PrivateBtn");
-				chat.transform.Find("m_ChatPanel/m_Input").GetComponent<UIInput>().value = "anyone there";
-				Assert.Empty(SentIds(() => Click(chat, "m_ChatPanel/m_SendBtn")));
-				Close(EM_WinType.WinChat);
-
-				BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 				GuildMemberItem ann = null;
 				Until(() => (ann = Array.Find(win.GetComponentsInChildren<GuildMemberItem>(), r => Text(r, "m_MemberName") == "Ann")) != null);
 				UICamera.Notify(ann.gameObject, "OnClick", null);
@@ -534,10 +528,18 @@ namespace Game.Tests
 				Assert.Equal("Talking with Ann", Text(mail, "m_TabBtnList/m_AllTabBtn/Relation/TabPanelObj/m_ChatTitle"));
 				Close(EM_WinType.WinMail, EM_WinType.Guild);
 
-				chat = Open<BaseWindow>(EM_WinType.WinChat);
+				BaseWindow chat = Open<BaseWindow>(EM_WinType.WinChat);
 				Click(chat, "m_ChatPanel/m_PrivateBtn");
 				chat.transform.Find("m_ChatPanel/m_Input").GetComponent<UIInput>().value = "hello Ann";
 				Assert.Equal(10002, Sent<ChatRequestMessage>(111201, () => Click(chat, "m_ChatPanel/m_SendBtn")).targetPlayerId);
+				Close(EM_WinType.WinChat);
+
+				win = Open<BaseWindow>(EM_WinType.Guild);
+				Click(win, "m_GuildBase/m_BtnGuildChat");
+				chat = WaitFor<BaseWindow>(EM_WinType.WinChat);
+				Click(chat, "m_ChatPanel/m_PrivateBtn");
+				chat.transform.Find("m_ChatPanel/m_Input").GetComponent<UIInput>().value = "anyone there";
+				Assert.Empty(SentIds(() => Click(chat, "m_ChatPanel/m_SendBtn")));
 			}
 			finally
 			{
