@@ -175,6 +175,61 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 57 item 3: a store row touched outside manage mode opens its exchange tip, whose
+		// exchange button asks for the whole row (730129 with its item id and count).
+		[Fact]
+		public void TheStoreRowsExchangeTipAsksForTheRow()
+		{
+			Officer();
+			ResGSItemInfosMessage infos = new ResGSItemInfosMessage { cellnum = 100 };
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950001, itemModelId = 6, num = 1 }, donator = "s1.Ann", point = 30 });
+			Deliver(infos);
+			WinGuildStoreView store = Open<WinGuildStoreView>(EM_WinType.WinGuildStore);
+			try
+			{
+				GuildStoreItem row = Array.Find(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName").Contains("Knight Mail"));
+				UICamera.Notify(row.gameObject, "OnClick", null);
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
+				ReqExchangeItemMessage sent = Sent<ReqExchangeItemMessage>(730129, () => Click(tip, "m_BtnExchange"));
+				Assert.Equal(950001, sent.itemId);
+				Assert.Equal(1, sent.num);
+			}
+			finally
+			{
+				Close(EM_WinType.WinEquipItemTip);
+				Leave(EM_WinType.WinGuildStore);
+			}
+		}
+
+		// Issue 57 item 4: a member whose guild and own member info came at load (730302, 730342), before
+		// any member list, is taken by the cross-server alliance page's look to the guild window, not
+		// told to join a guild first (220066).
+		[Fact]
+		public void AMembersOwnInfoAtLoadLetsTheAlliancePagesLookOpenTheGuild()
+		{
+			LoadShipped("q_systemmessage", "q_guildbanner", "q_global");
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_GuildConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10001);
+			GuildMgr.GetInstance().v_model.F_ClearUser();
+			Deliver(new ResGuildInfoMessage { guildInfo = new GuildInfo { guildId = 77, guildName = "Lions", guildLevel = 2, memberCount = 2, maxMember = 30 } });
+			Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 4 } });
+			BaseWindow cross = Open<BaseWindow>(EM_WinType.WinCrossServer);
+			try
+			{
+				PanelAllianceTwo page = cross.GetComponentInChildren<PanelAllianceTwo>(true);
+				Until(() => page.gameObject.activeInHierarchy);
+				Frames(2);
+				Click(page, "m_LookAlianceBtn");
+				WaitFor<BaseWindow>(EM_WinType.Guild);
+			}
+			finally
+			{
+				Leave(EM_WinType.Guild, EM_WinType.WinCrossServer);
+			}
+		}
+
 		// Item 3: the guild task window's give up (120209) and double reward (120206, 20 gold) go out
 		// after their alerts, with the task's id.
 		[Fact]
@@ -266,6 +321,34 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 58 item 3: a chief handing his rank over (the chief toggle) is asked first
+		// (v_QueRenZhuanRangZhiWei); OK sends the member and rank 1 (730111).
+		[Fact]
+		public void TheChiefsRankIsHandedOverAfterItsAlert()
+		{
+			Officer();
+			Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 1 } });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				GuildMemberItem bo = null;
+				Until(() => (bo = Array.Find(win.GetComponentsInChildren<GuildMemberItem>(), r => Text(r, "m_MemberName") == "Bo")) != null);
+				UICamera.Notify(bo.gameObject, "OnClick", null);
+				Click(win, "m_GuildBase/m_OperateView/m_ChangeBtn");
+				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
+				Click(change, "m_ChiefUI/ChiefToggle");
+				Click(change, "m_BtnOk");
+				BaseAlert alert = Alert("Hand the chief's rank over to this member? You will no longer lead the guild.");
+				ReqChangeGuildPowerLevelMessage sent = Sent<ReqChangeGuildPowerLevelMessage>(730111, () => Sure(alert));
+				Assert.Equal(10003, sent.playerId);
+				Assert.Equal(1, sent.newPowerLevel);
+			}
+			finally
+			{
+				Leave(EM_WinType.GuildChange, EM_WinType.Guild);
+			}
+		}
+
 		// Item 5: the guild boss window donates the food item of q_global 508 (730122) and starts the
 		// challenge after its alert (101095 with q_global 570's food, 730124).
 		[Fact]
@@ -284,6 +367,85 @@ namespace Game.Tests
 			finally
 			{
 				Leave(EM_WinType.GuildBoss);
+			}
+		}
+
+		// Issue 57 item 12: with the boss dungeon open (730321 dungeonOpen 1) the window shows the join
+		// button and the challenge under way instead of the start; join asks to enter (730124) and
+		// closes the boss window.
+		[Fact]
+		public void AnOpenGuildBossDungeonIsJoinedWithTheJoinButton()
+		{
+			Officer();
+			Deliver(new ResBannerBossInfoMessage { monsterModelId = 3001, bossName = "Wolf", feedStock = 10, weekBossCount = 1, maxWeekBossCount = 2, currentBossHp = 300, dungeonOpen = 1 });
+			BaseWindow boss = Open<BaseWindow>(EM_WinType.GuildBoss);
+			try
+			{
+				Assert.False(boss.transform.Find("m_StartDareButton").gameObject.activeSelf);
+				Until(() => Text(boss, "m_DareTime") != string.Empty);
+				Assert.Equal("Challenge under way 00:00:00", Text(boss, "m_DareTime"));
+				Sent<ReqStartBannerDungeonMessage>(730124, () => Click(boss, "m_JoinDareButton"));
+				Frames(2);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.GuildBoss));
+			}
+			finally
+			{
+				Leave(EM_WinType.GuildBoss);
+			}
+		}
+
+		// Issue 58 items 2-3: the boss start is refused, nothing sent, with the text of the first check
+		// that fails: no challenge can start now (101104), the week's challenges used (101060), too
+		// little food (design_guild_v_ZhanMengShouLiangBuZu), and a member may not start (101059).
+		[Fact]
+		public void TheGuildBossStartIsRefusedWithItsReason()
+		{
+			Officer();
+			Deliver(new ResBannerBossInfoMessage { monsterModelId = 3001, bossName = "Wolf", feedStock = 50, maxWeekBossCount = 2, currentBossHp = 300 });
+			BaseWindow boss = Open<BaseWindow>(EM_WinType.GuildBoss);
+			try
+			{
+				Assert.Empty(SentIds(() => Click(boss, "m_StartDareButton")));
+				Assert.True(Shown("The guild boss cannot be challenged now"));
+				Deliver(new ResBannerBossInfoMessage { monsterModelId = 3001, bossName = "Wolf", feedStock = 50, weekBossCount = 2, maxWeekBossCount = 2, currentBossHp = 300, canStartDungeon = true });
+				Assert.Empty(SentIds(() => Click(boss, "m_StartDareButton")));
+				Assert.True(Shown("No guild boss challenges are left this week"));
+				Deliver(new ResBannerBossInfoMessage { monsterModelId = 3001, bossName = "Wolf", feedStock = 10, maxWeekBossCount = 2, currentBossHp = 300, canStartDungeon = true });
+				Assert.Empty(SentIds(() => Click(boss, "m_StartDareButton")));
+				Assert.True(Shown("Not enough food in the guild's stock. Donate food first!"));
+				Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 4 } });
+				Assert.Empty(SentIds(() => Click(boss, "m_StartDareButton")));
+				Assert.True(Shown("Only the chief and the deputy chief can start the challenge"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Leave(EM_WinType.GuildBoss);
+			}
+		}
+
+		// Issue 58 item 2: a member (power level 4) is refused the officers' touches with their texts:
+		// the apply list (101085) and the store's manage mode (162006).
+		[Fact]
+		public void AMemberIsRefusedTheApplyListAndTheStoresManageMode()
+		{
+			Officer();
+			Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 4 } });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				Click(win, "m_GuildBase/m_BtnApplyList");
+				Assert.True(Shown("Only the chief and the deputy chief can do this"));
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.GuildApply));
+				WinGuildStoreView store = Open<WinGuildStoreView>(EM_WinType.WinGuildStore);
+				Click(store, "m_DonateUI/m_BtnManager");
+				Assert.True(Shown("Only the chief and the deputy chief can manage the store"));
+				Assert.False(store.m_ManagerUI.activeSelf);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Leave(EM_WinType.WinGuildStore, EM_WinType.Guild);
 			}
 		}
 
@@ -312,23 +474,51 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 6: the chat window's private channel sends nothing with no player chosen; a member's
-		// talk button chooses him (the mail window's private page selects him), and the line goes to
-		// his id (111201).
+		// Issue 58 item 4: the study window's other five tabs show their shipped skills (q_banner_tec types
+		// 3-7) with their texts, Might's study asks for type 3; for a level-12 player Elemental Ward
+		// (player level 30) reads its level (design_Guild_LearnLevel) and its study is refused (101110).
 		[Fact]
-		public void ThePrivateChannelSendsToTheMemberTalkedTo()
+		public void TheStudyWindowsOtherTabsShowTheirSkillsAndRefuseOneAboveThePlayersLevel()
+		{
+			Officer();
+			Deliver(new ResPlayerLevelUpMessage { personId = 10001, currentLevel = 12 });
+			BaseWindow study = Open<BaseWindow>(EM_WinType.WinGuildStudy);
+			try
+			{
+				Click(study, "m_StudyTecList/Attack");
+				Assert.Equal("Might1 level", Text(study, "m_SkillName"));
+				Assert.Equal("[e2be6e]Current base attack [-][fffffe]0-0[-]", Text(study, "m_BaseInfo"));
+				Assert.Equal(3, Sent<ReqStudyGuildTecMessage>(730120, () => Click(study, "m_StudyBtn")).guildSkillType);
+				Click(study, "m_StudyTecList/Dodge");
+				Assert.Equal("Agility1 level", Text(study, "m_SkillName"));
+				Click(study, "m_StudyTecList/Hit");
+				Assert.Equal("Precision1 level", Text(study, "m_SkillName"));
+				Click(study, "m_StudyTecList/ElemAttack");
+				Assert.Equal("Elemental Fury1 level", Text(study, "m_SkillName"));
+				Click(study, "m_StudyTecList/ElemDefense");
+				Assert.Equal("Elemental Ward1 level", Text(study, "m_SkillName"));
+				Assert.Equal("Learn at level 30", Text(study, "m_LastAdd_Next"));
+				Assert.Empty(SentIds(() => Click(study, "m_StudyBtn")));
+				Assert.True(Shown("Your level is too low to learn this skill"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Leave(EM_WinType.WinGuildStudy);
+			}
+		}
+
+		// Item 6: a member's talk button chooses him (the mail window's private page selects him), and
+		// the chat window's private line goes to his id (111201); once the guild chat button has
+		// cleared that choice (its name emptied, his id kept) the private channel sends nothing.
+		[Fact]
+		public void ThePrivateChannelSendsToTheMemberTalkedToUntilTheChoiceIsCleared()
 		{
 			Officer();
 			MU.UI.Chat.ChatManager.GetInstance().V_ChatModel.m_ChatPrivateName = string.Empty;
-			BaseWindow chat = Open<BaseWindow>(EM_WinType.WinChat);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
-				Click(chat, "m_ChatPanel/m_PrivateBtn");
-				chat.transform.Find("m_ChatPanel/m_Input").GetComponent<UIInput>().value = "anyone there";
-				Assert.Empty(SentIds(() => Click(chat, "m_ChatPanel/m_SendBtn")));
-				Close(EM_WinType.WinChat);
-
-				BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 				GuildMemberItem ann = null;
 				Until(() => (ann = Array.Find(win.GetComponentsInChildren<GuildMemberItem>(), r => Text(r, "m_MemberName") == "Ann")) != null);
 				UICamera.Notify(ann.gameObject, "OnClick", null);
@@ -338,10 +528,18 @@ namespace Game.Tests
 				Assert.Equal("Talking with Ann", Text(mail, "m_TabBtnList/m_AllTabBtn/Relation/TabPanelObj/m_ChatTitle"));
 				Close(EM_WinType.WinMail, EM_WinType.Guild);
 
-				chat = Open<BaseWindow>(EM_WinType.WinChat);
+				BaseWindow chat = Open<BaseWindow>(EM_WinType.WinChat);
 				Click(chat, "m_ChatPanel/m_PrivateBtn");
 				chat.transform.Find("m_ChatPanel/m_Input").GetComponent<UIInput>().value = "hello Ann";
 				Assert.Equal(10002, Sent<ChatRequestMessage>(111201, () => Click(chat, "m_ChatPanel/m_SendBtn")).targetPlayerId);
+				Close(EM_WinType.WinChat);
+
+				win = Open<BaseWindow>(EM_WinType.Guild);
+				Click(win, "m_GuildBase/m_BtnGuildChat");
+				chat = WaitFor<BaseWindow>(EM_WinType.WinChat);
+				Click(chat, "m_ChatPanel/m_PrivateBtn");
+				chat.transform.Find("m_ChatPanel/m_Input").GetComponent<UIInput>().value = "anyone there";
+				Assert.Empty(SentIds(() => Click(chat, "m_ChatPanel/m_SendBtn")));
 			}
 			finally
 			{
