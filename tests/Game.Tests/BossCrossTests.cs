@@ -117,6 +117,38 @@ namespace Game.Tests
 			}
 		}
 
+		// Cross world: the world servers' answer (810016) lists them in WinSelCrossWorld; a row's touch asks to enter
+		// that server's cross hall (800019: its id, game 2) and closes the list.
+		[Fact]
+		public void CrossWorldListShowsTheWorldServersAndARowAsksToEnterOne()
+		{
+			Scene();
+			CrossServerMgr.GetInstance().V_Model.V_CrossWorderServerList.Clear();
+			Core.Panel.BaseWindow win = Open<Core.Panel.BaseWindow>(EM_WinType.WinSelCrossWorld);
+			try
+			{
+				UnityEngine.Transform grid = win.transform.Find("m_grid");
+				Assert.Null(grid.Find("m_item(Clone)"));
+				ResVTablesMessage msg = new ResVTablesMessage();
+				msg.tables.Add(new VTable { serverId = 1, name = "s1 Local", isLocal = true });
+				msg.tables.Add(new VTable { serverId = 3, name = "s3 Realm of Giants" });
+				Deliver(msg);
+				Frames(1);
+
+				Assert.Equal("s1 Local", grid.GetChild(1).Find("m_name").GetComponent<UILabel>().text);
+				Assert.Equal("s3 Realm of Giants", grid.GetChild(2).Find("m_name").GetComponent<UILabel>().text);
+				ReqEnterApplyMessage ask = Sent<ReqEnterApplyMessage>(() => UICamera.Notify(grid.GetChild(2).Find("m_btn").gameObject, "OnClick", null));
+				Assert.Equal(3, ask.serverId);
+				Assert.Equal(2, ask.gameId);
+				Frames(2);
+				Assert.Null(Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSelCrossWorld));
+			}
+			finally
+			{
+				Close(EM_WinType.WinSelCrossWorld);
+			}
+		}
+
 		// 23. Boss home: the main UI's boss-home shortcut tip (PanelMainUITip.F_ShowHomeBoss, what the server's 700087
 		// "a followed boss is up" shows) goes to the boss: the boss being on another map, the server is asked to let
 		// the user into that boss home (ReqEnterBossHome 101217 with the boss's map of q_monster_boss).

@@ -46,6 +46,7 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(117211, typeof(ResGuildWarRankInfo), OnGuildWarRankInfo);
 			pool.F_Register(115206, typeof(ResInvadePanelMessage), OnInvadePanel);
 			pool.F_Register(810015, typeof(ResLoginReadyMessage), OnLoginReady);
+			pool.F_Register(810016, typeof(ResVTablesMessage), OnVTables);
 			pool.F_Register(117200, typeof(ResCrossGuildWarRoutinePanelMessage), OnCrossGuildWarRoutinePanel);
 			pool.F_Register(117201, typeof(ResCrossGuildWarGuildPanelMessage), OnCrossGuildWarGuildPanel);
 			pool.F_Register(117202, typeof(ResCrossGuildWarDeclarePanelMessage), OnCrossGuildWarDeclarePanel);
@@ -166,6 +167,12 @@ namespace MU.Scence.Battle.Logic
 		private void OnCrossGuildWarMatchedPanel(Message msg)
 		{
 			Model.Refresh(EM_CrossServerAllianceEventType.UpdateFightInfo, msg);
+		}
+
+		/// <summary>The world servers (asked for with ReqVTables 800014) fill the cross-world list.</summary>
+		private void OnVTables(Message msg)
+		{
+			Model.F_RefreshWorldServers(((ResVTablesMessage)msg).tables);
 		}
 
 		private void OnInvadePanel(Message msg)
