@@ -193,15 +193,18 @@ namespace Game.Tests
 			}
 		}
 
-		// The titans page: the task chest asks for the tasks (800050), whose answer opens WinCrossServerTask; the
+		// The titans page: the task chest asks for the tasks (800050), whose answer opens WinCrossServerTask (the task's
+		// text of q_titans_task); the
 		// rules open WinCrossServerTips with their title; the rank opens WinRank on the titans ranking; the team match
 		// asks for the cross dungeon of q_crossworld_global 88 (135001: 9501, type 1).
 		[Fact]
 		public void TitansPageButtonsOpenTasksRulesRankAndAskForTheTeamMatch()
 		{
-			Init("q_global", "q_item", "q_systemmessage", "q_crossworld_global");
+			Init("q_global", "q_item", "q_systemmessage", "q_crossworld_global", "q_titans_task");
 			DBMgr.GetInstance().V_CrossServerConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9535);
 			WinTitans win = Open<WinTitans>(EM_WinType.WinTitans);
 			try
@@ -212,6 +215,7 @@ namespace Game.Tests
 				tasks.tasks.Add(new MobaTask { qid = 1, progress = 2, totality = 5 });
 				Deliver(tasks);
 				WinCrossServerTask taskWin = WaitFor<WinCrossServerTask>(EM_WinType.WinCrossServerTask);
+				Assert.Equal("Take part in 5 titans wars", Text(taskWin, "m_RowGrid/00/des"));
 				Assert.Equal("2/5", Text(taskWin, "m_RowGrid/00/progress"));
 
 				Click(page, "m_BtnTips");
@@ -228,6 +232,66 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinRank, EM_WinType.WinCrossServerTips, EM_WinType.WinCrossServerTask, EM_WinType.WinTitans);
+			}
+		}
+
+		// The titans page with the server's panel (139201: season 1, score 120) shows the grade of q_titans_rank the score
+		// falls in (Silver) and that grade's season reward of q_titans_season_awards: its ring's level and items; the ring
+		// button opens WinRingTips with the ring (q_ring 101) and its q_titans_ring title and stats.
+		[Fact]
+		public void TitansPageShowsTheGradesSeasonRingAndItsTip()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_ring", "q_titans_rank", "q_titans_season_awards", "q_titans_ring");
+			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9563);
+			Deliver(new ResMobaMainPanelMessage { season = 1, score = 120 });
+			WinTitans win = Open<WinTitans>(EM_WinType.WinTitans);
+			try
+			{
+				PanelTitansWar page = Page<PanelTitansWar>(win);
+				Assert.Equal("Silver", Text(page, "m_Grade"));
+				Assert.Equal("Lv.1", Text(page, "m_ringLvL"));
+				Assert.Equal("Apple", Text(page, "m_RewardItems/0/m_NameLabel"));
+				Assert.Equal("Mana Potion", Text(page, "m_RewardItems/1/m_NameLabel"));
+				Click(page, "m_Ring");
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinRingTips);
+				Assert.Equal("Ring of Valor", Text(tip, "m_ringNameL"));
+				Assert.Equal("Titan of Season 1", Text(tip, "m_titleL"));
+				Assert.Equal("Max. life +500\nAttack +50", Text(tip, "m_attrL"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinRingTips, EM_WinType.WinTitans);
+				TitansWarMgr.GetInstance().V_Model.V_TitansWarPanelInfo = null;
+			}
+		}
+
+		// The activity calendar (WinActivityDate) lists q_active_calendar a row a time, each day's activity in its column;
+		// a day's activity opens its tip.
+		[Fact]
+		public void ActivityCalendarListsTheRowsAndADayOpensItsActivitysTip()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_active_calendar");
+			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9564);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinActivityDate);
+			try
+			{
+				Transform grid = win.transform.Find("m_Grid");
+				Assert.Equal("Every day", Text(grid, "m_RowItem_1(Clone)/m_TimeLabel"));
+				Transform patrol = grid.Find("m_RowItem_2(Clone)/m_Pos");
+				Assert.Equal(7, patrol.childCount);
+				Assert.Equal("Mordor Patrol", Text(patrol, "m_DateItemPrefab(Clone)/m_NameLabel"));
+				UICamera.Notify(patrol.GetChild(2).gameObject, "OnClick", null);
+				WaitFor<WinActivityTips>(EM_WinType.WinActivityTips);
+				Assert.True(Shown("Clear the gate of Mordor"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinActivityTips, EM_WinType.WinActivityDate);
 			}
 		}
 
@@ -438,7 +502,7 @@ namespace Game.Tests
 
 		// The ring hunt's step page lists the step's goals of q_ring_find_host: with a Knight Mail of one rare star worn
 		// the one-star goal offers its claim (736060: rewardId 1001) and the five-star goal is not met; the server's
-		// answer (736161, goal 1001 claimed) marks the goal gained.
+		// answer (736161, goal 1001 claimed) marks the goal gained. Beside each goal the list's row template stays hidden.
 		[Fact]
 		public void RingHuntStepPageListsTheGoalsAndClaimsTheMetOne()
 		{
@@ -457,6 +521,7 @@ namespace Game.Tests
 				MU.UI.Ring.PanelRingActivity page = Page<MU.UI.Ring.PanelRingActivity>(win);
 				Frames(4);
 				Transform met = page.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)");
+				Assert.False(page.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj").gameObject.activeSelf);
 				Assert.Equal("Wear gear with 1 rare star", Text(met, "m_TagetDec"));
 				Assert.Equal("[ff0000](1/5)[-]", Text(page.transform.Find("m_ScrollItemList/m_Grid/00001/m_ItemObj(Clone)"), "m_TargetNum"));
 				ReqRingFindHostGetRewardMessage claim = Sent<ReqRingFindHostGetRewardMessage>(736060, () => Click(met, "m_gainbtn"));
@@ -557,8 +622,9 @@ namespace Game.Tests
 		// WinReturnActivity's recall pages, with the server's recall state (122204: activity 10030, code 77001): the
 		// comrades page's list button opens WinRecallPlayerList, which lists the server's players (122208), and a row's
 		// recall asks for that player (122205: roleId 501) with the 201014 tip; its code button opens
-		// WinRecallCodeMessage with the user's code, whose copy shows 201015. The old-friends page's code list
-		// (122210) pastes a code into its input, and its claim sends that code (122206: sN 88001).
+		// WinRecallCodeMessage with the user's code, whose copy shows 201015. The old-friends page's claim with no code
+		// sends nothing and shows 201030; its code list (122210) pastes a code into its input, and its claim sends that
+		// code (122206: sN 88001).
 		[Fact]
 		public void ReturnRecallPagesRecallAPlayerAndSendAPastedCode()
 		{
@@ -600,6 +666,9 @@ namespace Game.Tests
 
 				Click(win, "m_TabBtnList/m_AllTabBtn/Thanks/TabBtn");
 				PanelThanksOldFriends thanks = Page<PanelThanksOldFriends>(win);
+				Assert.Empty(SentIds(() => Click(thanks, "m_GetBtn")));
+				Assert.True(Shown("Enter a recall code first"));
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
 				Click(thanks, "CodeListBtn");
 				WaitFor<WinRecallCodeList>(EM_WinType.WinRecallCodeList);
 				ResActivityLoginCalledListMessage called = new ResActivityLoginCalledListMessage();
