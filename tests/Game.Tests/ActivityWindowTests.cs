@@ -439,7 +439,11 @@ namespace Game.Tests
 			BaseWindow merge = null;
 			ReqActivityReceiveAwardMessage req = Sent<ReqActivityReceiveAwardMessage>(700014, () =>
 			{
-				merge = Open<BaseWindow>(EM_WinType.WinMergeActivity);
+				// The window reopens on the tab shown last: its double-exp tab (0) is asked for.
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMergeActivity);
+				Frames(2);
+				UIManager.GetInstance().F_ShowWin(EM_WinType.WinMergeActivity, true, w => w.F_ShowIndexTab(0));
+				merge = WaitFor<BaseWindow>(EM_WinType.WinMergeActivity);
 				Page<PanelMergeDoubleExp>(merge);
 			});
 			try
@@ -455,17 +459,14 @@ namespace Game.Tests
 			}
 		}
 
-		// Data the pages read: the holiday list's Mordor patrol row opens its tip with its refresh and description,
-		// and its go button opens WinMordor (q_open_ui 134); the national-day rules tip has its text and title; the
-		// Qixi tree's buys per VIP come from q_vip's q_tree_num; the VIP privilege window shows q_vip_tips.
+		// The holiday list's Mordor patrol row opens its tip with its refresh and description, and its go button opens
+		// WinMordor (q_open_ui 134).
 		[Fact]
-		public void ShippedRowsGiveTheActivityTipsGoButtonRulesAndVipTexts()
+		public void HolidayRowOpensItsTipAndItsGoButtonOpensWinMordor()
 		{
-			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_active_reward", "q_vip", "q_nationalday");
+			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_active_reward");
 			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
 			// The holiday list keeps the rows it first read (ActivityConfigDB.m_Activelist), maybe another test's table.
 			typeof(ActivityConfigDB).GetField("m_Activelist", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(DBMgr.GetInstance().V_ActivityConfigDB, null);
 			GrowthActivityJobTests.EnterAs(9539);
@@ -493,11 +494,51 @@ namespace Game.Tests
 				Close(EM_WinType.WinMordor, EM_WinType.WinActivityTips, EM_WinType.WinActivity);
 				Deliver(new ResBriskInfoMessage());
 			}
+		}
 
-			Assert.Equal(1, BattleMgr.GetInstance().V_VipNetLogic.V_Model.F_GetDayBuyCountForTree(1));
+		// At VIP 0 the Qixi tree's add-shakes button opens WinVipTip for the first level whose q_vip q_tree_num buys
+		// shakes: VIP 1, 1 a day.
+		[Fact]
+		public void QixiAddShakesAtVipZeroOpensTheVipTipOfTheFirstLevelThatBuysShakes()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_vip");
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9561);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+			WinQixiActivity win = Open<WinQixiActivity>(EM_WinType.WinQixiActivity);
+			try
+			{
+				PanelShakeTree tree = Page<PanelShakeTree>(win);
+				Click(tree, "m_BtnAddCount");
+				WinVipTip tip = WaitFor<WinVipTip>(EM_WinType.WinVipTip);
+				Assert.Equal("VIP1", Text(tip, "m_VipLevelLabel"));
+				Assert.Equal("1", Text(tip, "m_CountLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinVipTip, EM_WinType.WinQixiActivity);
+			}
+		}
+
+		// The VIP privilege window shows its level's q_vip_tips.
+		[Fact]
+		public void VipPrivilegeWindowShowsTheLevelsTips()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_vip");
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9562);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
 			WinVipPrivilege vip = Open<WinVipPrivilege>(EM_WinType.WinVipPrivilege);
-			Assert.Equal("VIP 0: no boss home", Text(vip, "m_VipDesc"));
-			Close(EM_WinType.WinVipPrivilege);
+			try
+			{
+				Assert.Equal("VIP 0: no boss home", Text(vip, "m_VipDesc"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinVipPrivilege);
+			}
 		}
 
 		// The ring hunt's step page lists the step's goals of q_ring_find_host: with a Knight Mail of one rare star worn
@@ -608,8 +649,6 @@ namespace Game.Tests
 				ReqActivityReceiveAwardMessage claim = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(rows, "00002/m_ItemObj(Clone)/m_GetBtn"));
 				Assert.Equal(10028, claim.activityId);
 				Assert.Equal((int)EM_KaiFuRewardType.Guild_Enter, claim.type);
-				// The window opens next time on the tab shown last: back to the double-exp page other tests open.
-				Click(win, "m_TabBtnList/m_AllTabBtn/DoubleExp/TabBtn");
 			}
 			finally
 			{
