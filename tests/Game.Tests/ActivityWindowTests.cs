@@ -245,15 +245,18 @@ namespace Game.Tests
 			}
 		}
 
-		// The titans page: the task chest asks for the tasks (800050), whose answer opens WinCrossServerTask; the
+		// The titans page: the task chest asks for the tasks (800050), whose answer opens WinCrossServerTask (the task's
+		// text of q_titans_task); the
 		// rules open WinCrossServerTips with their title; the rank opens WinRank on the titans ranking; the team match
 		// asks for the cross dungeon of q_crossworld_global 88 (135001: 9501, type 1).
 		[Fact]
 		public void TitansPageButtonsOpenTasksRulesRankAndAskForTheTeamMatch()
 		{
-			Init("q_global", "q_item", "q_systemmessage", "q_crossworld_global");
+			Init("q_global", "q_item", "q_systemmessage", "q_crossworld_global", "q_titans_task");
 			DBMgr.GetInstance().V_CrossServerConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9535);
 			WinTitans win = Open<WinTitans>(EM_WinType.WinTitans);
 			try
@@ -264,6 +267,7 @@ namespace Game.Tests
 				tasks.tasks.Add(new MobaTask { qid = 1, progress = 2, totality = 5 });
 				Deliver(tasks);
 				WinCrossServerTask taskWin = WaitFor<WinCrossServerTask>(EM_WinType.WinCrossServerTask);
+				Assert.Equal("Take part in 5 titans wars", Text(taskWin, "m_RowGrid/00/des"));
 				Assert.Equal("2/5", Text(taskWin, "m_RowGrid/00/progress"));
 
 				Click(page, "m_BtnTips");
@@ -280,6 +284,66 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinRank, EM_WinType.WinCrossServerTips, EM_WinType.WinCrossServerTask, EM_WinType.WinTitans);
+			}
+		}
+
+		// The titans page with the server's panel (139201: season 1, score 120) shows the grade of q_titans_rank the score
+		// falls in (Silver) and that grade's season reward of q_titans_season_awards: its ring's level and items; the ring
+		// button opens WinRingTips with the ring (q_ring 101) and its q_titans_ring title and stats.
+		[Fact]
+		public void TitansPageShowsTheGradesSeasonRingAndItsTip()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_ring", "q_titans_rank", "q_titans_season_awards", "q_titans_ring");
+			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9563);
+			Deliver(new ResMobaMainPanelMessage { season = 1, score = 120 });
+			WinTitans win = Open<WinTitans>(EM_WinType.WinTitans);
+			try
+			{
+				PanelTitansWar page = Page<PanelTitansWar>(win);
+				Assert.Equal("Silver", Text(page, "m_Grade"));
+				Assert.Equal("Lv.1", Text(page, "m_ringLvL"));
+				Assert.Equal("Apple", Text(page, "m_RewardItems/0/m_NameLabel"));
+				Assert.Equal("Mana Potion", Text(page, "m_RewardItems/1/m_NameLabel"));
+				Click(page, "m_Ring");
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinRingTips);
+				Assert.Equal("Ring of Valor", Text(tip, "m_ringNameL"));
+				Assert.Equal("Titan of Season 1", Text(tip, "m_titleL"));
+				Assert.Equal("Max. life +500\nAttack +50", Text(tip, "m_attrL"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinRingTips, EM_WinType.WinTitans);
+				TitansWarMgr.GetInstance().V_Model.V_TitansWarPanelInfo = null;
+			}
+		}
+
+		// The activity calendar (WinActivityDate) lists q_active_calendar a row a time, each day's activity in its column;
+		// a day's activity opens its tip.
+		[Fact]
+		public void ActivityCalendarListsTheRowsAndADayOpensItsActivitysTip()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_active_calendar");
+			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9564);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinActivityDate);
+			try
+			{
+				Transform grid = win.transform.Find("m_Grid");
+				Assert.Equal("Every day", Text(grid, "m_RowItem_1(Clone)/m_TimeLabel"));
+				Transform patrol = grid.Find("m_RowItem_2(Clone)/m_Pos");
+				Assert.Equal(7, patrol.childCount);
+				Assert.Equal("Mordor Patrol", Text(patrol, "m_DateItemPrefab(Clone)/m_NameLabel"));
+				UICamera.Notify(patrol.GetChild(2).gameObject, "OnClick", null);
+				WaitFor<WinActivityTips>(EM_WinType.WinActivityTips);
+				Assert.True(Shown("Clear the gate of Mordor"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinActivityTips, EM_WinType.WinActivityDate);
 			}
 		}
 
@@ -427,7 +491,11 @@ namespace Game.Tests
 			BaseWindow merge = null;
 			ReqActivityReceiveAwardMessage req = Sent<ReqActivityReceiveAwardMessage>(700014, () =>
 			{
-				merge = Open<BaseWindow>(EM_WinType.WinMergeActivity);
+				// The window reopens on the tab shown last: its double-exp tab (0) is asked for.
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMergeActivity);
+				Frames(2);
+				UIManager.GetInstance().F_ShowWin(EM_WinType.WinMergeActivity, true, w => w.F_ShowIndexTab(0));
+				merge = WaitFor<BaseWindow>(EM_WinType.WinMergeActivity);
 				Page<PanelMergeDoubleExp>(merge);
 			});
 			try
@@ -443,17 +511,14 @@ namespace Game.Tests
 			}
 		}
 
-		// Data the pages read: the holiday list's Mordor patrol row opens its tip with its refresh and description,
-		// and its go button opens WinMordor (q_open_ui 134); the national-day rules tip has its text and title; the
-		// Qixi tree's buys per VIP come from q_vip's q_tree_num; the VIP privilege window shows q_vip_tips.
+		// The holiday list's Mordor patrol row opens its tip with its refresh and description, and its go button opens
+		// WinMordor (q_open_ui 134).
 		[Fact]
-		public void ShippedRowsGiveTheActivityTipsGoButtonRulesAndVipTexts()
+		public void HolidayRowOpensItsTipAndItsGoButtonOpensWinMordor()
 		{
-			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_active_reward", "q_vip", "q_nationalday");
+			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_active_reward");
 			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
 			// The holiday list keeps the rows it first read (ActivityConfigDB.m_Activelist), maybe another test's table.
 			typeof(ActivityConfigDB).GetField("m_Activelist", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(DBMgr.GetInstance().V_ActivityConfigDB, null);
 			GrowthActivityJobTests.EnterAs(9539);
@@ -481,16 +546,56 @@ namespace Game.Tests
 				Close(EM_WinType.WinMordor, EM_WinType.WinActivityTips, EM_WinType.WinActivity);
 				Deliver(new ResBriskInfoMessage());
 			}
+		}
 
-			Assert.Equal(1, BattleMgr.GetInstance().V_VipNetLogic.V_Model.F_GetDayBuyCountForTree(1));
+		// At VIP 0 the Qixi tree's add-shakes button opens WinVipTip for the first level whose q_vip q_tree_num buys
+		// shakes: VIP 1, 1 a day.
+		[Fact]
+		public void QixiAddShakesAtVipZeroOpensTheVipTipOfTheFirstLevelThatBuysShakes()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_vip");
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9561);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+			WinQixiActivity win = Open<WinQixiActivity>(EM_WinType.WinQixiActivity);
+			try
+			{
+				PanelShakeTree tree = Page<PanelShakeTree>(win);
+				Click(tree, "m_BtnAddCount");
+				WinVipTip tip = WaitFor<WinVipTip>(EM_WinType.WinVipTip);
+				Assert.Equal("VIP1", Text(tip, "m_VipLevelLabel"));
+				Assert.Equal("1", Text(tip, "m_CountLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinVipTip, EM_WinType.WinQixiActivity);
+			}
+		}
+
+		// The VIP privilege window shows its level's q_vip_tips.
+		[Fact]
+		public void VipPrivilegeWindowShowsTheLevelsTips()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_vip");
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9562);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
 			WinVipPrivilege vip = Open<WinVipPrivilege>(EM_WinType.WinVipPrivilege);
-			Assert.Equal("VIP 0: no boss home", Text(vip, "m_VipDesc"));
-			Close(EM_WinType.WinVipPrivilege);
+			try
+			{
+				Assert.Equal("VIP 0: no boss home", Text(vip, "m_VipDesc"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinVipPrivilege);
+			}
 		}
 
 		// The ring hunt's step page lists the step's goals of q_ring_find_host: with a Knight Mail of one rare star worn
 		// the one-star goal offers its claim (736060: rewardId 1001) and the five-star goal is not met; the server's
-		// answer (736161, goal 1001 claimed) marks the goal gained.
+		// answer (736161, goal 1001 claimed) marks the goal gained. Beside each goal the list's row template stays hidden.
 		[Fact]
 		public void RingHuntStepPageListsTheGoalsAndClaimsTheMetOne()
 		{
@@ -509,6 +614,7 @@ namespace Game.Tests
 				MU.UI.Ring.PanelRingActivity page = Page<MU.UI.Ring.PanelRingActivity>(win);
 				Frames(4);
 				Transform met = page.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)");
+				Assert.False(page.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj").gameObject.activeSelf);
 				Assert.Equal("Wear gear with 1 rare star", Text(met, "m_TagetDec"));
 				Assert.Equal("[ff0000](1/5)[-]", Text(page.transform.Find("m_ScrollItemList/m_Grid/00001/m_ItemObj(Clone)"), "m_TargetNum"));
 				ReqRingFindHostGetRewardMessage claim = Sent<ReqRingFindHostGetRewardMessage>(736060, () => Click(met, "m_gainbtn"));
@@ -595,8 +701,6 @@ namespace Game.Tests
 				ReqActivityReceiveAwardMessage claim = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(rows, "00002/m_ItemObj(Clone)/m_GetBtn"));
 				Assert.Equal(10028, claim.activityId);
 				Assert.Equal((int)EM_KaiFuRewardType.Guild_Enter, claim.type);
-				// The window opens next time on the tab shown last: back to the double-exp page other tests open.
-				Click(win, "m_TabBtnList/m_AllTabBtn/DoubleExp/TabBtn");
 			}
 			finally
 			{
@@ -609,8 +713,9 @@ namespace Game.Tests
 		// WinReturnActivity's recall pages, with the server's recall state (122204: activity 10030, code 77001): the
 		// comrades page's list button opens WinRecallPlayerList, which lists the server's players (122208), and a row's
 		// recall asks for that player (122205: roleId 501) with the 201014 tip; its code button opens
-		// WinRecallCodeMessage with the user's code, whose copy shows 201015. The old-friends page's code list
-		// (122210) pastes a code into its input, and its claim sends that code (122206: sN 88001).
+		// WinRecallCodeMessage with the user's code, whose copy shows 201015. The old-friends page's claim with no code
+		// sends nothing and shows 201030; its code list (122210) pastes a code into its input, and its claim sends that
+		// code (122206: sN 88001).
 		[Fact]
 		public void ReturnRecallPagesRecallAPlayerAndSendAPastedCode()
 		{
@@ -652,6 +757,9 @@ namespace Game.Tests
 
 				Click(win, "m_TabBtnList/m_AllTabBtn/Thanks/TabBtn");
 				PanelThanksOldFriends thanks = Page<PanelThanksOldFriends>(win);
+				Assert.Empty(SentIds(() => Click(thanks, "m_GetBtn")));
+				Assert.True(Shown("Enter a recall code first"));
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
 				Click(thanks, "CodeListBtn");
 				WaitFor<WinRecallCodeList>(EM_WinType.WinRecallCodeList);
 				ResActivityLoginCalledListMessage called = new ResActivityLoginCalledListMessage();
