@@ -450,7 +450,7 @@ namespace Game.Tests
 			}
 		}
 
-		// WinShieldSkill lists q_shield_skill's skills; at shield level 2 the Shield Bash is selected, and learning
+		// WinShieldSkill lists q_shield_skill's skills on its pages; at shield level 2 the Shield Bash is selected, and learning
 		// it (the bag holds its Shield Dust) sends 744005 with its id.
 		[Fact]
 		public void ShieldSkillWindowListsTheSkillsAndLearnsTheChosenOne()
@@ -468,6 +468,10 @@ namespace Game.Tests
 				Assert.Equal("1/2", Text(win, "m_UnlockNumLabel"));
 				Assert.Equal("Shield Bash", Text(win, "m_NameLabel"));
 				Assert.Equal("Needs shield level 2", Text(win, "m_DeblockLabel"));
+				// The rows sit on the window's own page list, shown (not under the hidden page template's).
+				Transform first = win.transform.Find("m_Grid/0/m_Grid").GetChild(0);
+				Assert.True(first.gameObject.activeInHierarchy);
+				Assert.Equal("Ready to learn (Lv.1)", first.Find("m_TipLabel").GetComponent<UILabel>().text);
 				ReqShieldSkillStudyMessage sent = Sent<ReqShieldSkillStudyMessage>(744005, () => Click(win, "m_LearnBtn"));
 				Assert.Equal(1, sent.skillId);
 			}
