@@ -37,7 +37,7 @@ namespace Game.Tests
 		private static List<string> ShownRows(Component panel)
 		{
 			List<string> texts = new List<string>();
-			foreach (UILabel l in panel.transform.Find("m_AttrGrid").GetComponentsInChildren<UILabel>())
+			foreach (UILabel l in panel.transform.Find("m_AttributeUnlockGO/m_AttrGrid").GetComponentsInChildren<UILabel>())
 			{
 				texts.Add(l.text);
 			}

@@ -237,8 +237,9 @@ namespace Game.Tests
 			}
 		}
 
-		// The dragon window: a touch on the second dragon selects it (its mark, the name sprite 2); the decompose
-		// button opens WinEragonDustDecompose.
+		// The dragon window: a touch on the second dragon selects it (its mark, the name sprite 2) and shows its unlock
+		// conditions in place of the stage rows, a touch on the first shows its rows again; the decompose button opens
+		// WinEragonDustDecompose.
 		[Fact]
 		public void DragonButtonSelectsItsDragonAndDecomposeOpensTheDustWindow()
 		{
@@ -261,6 +262,14 @@ namespace Game.Tests
 				Assert.Equal("2", panel.Find("m_DragonName").GetComponent<UISprite>().spriteName);
 				Assert.True(panel.Find("m_DragonTypeItemList/dragon_1/m_Selected").gameObject.activeSelf);
 				Assert.False(panel.Find("m_DragonTypeItemList/dragon_0/m_Selected").gameObject.activeSelf);
+				// The locked dragon's page shows its unlock conditions, not the first dragon's rows; back on the first, the reverse.
+				Transform rows = panel.Find("m_AttributeUnlockGO/m_AttrGrid"), condition = panel.Find("m_AttributeLockGO/m_Condition1");
+				Assert.False(rows.gameObject.activeInHierarchy);
+				Assert.True(condition.gameObject.activeInHierarchy);
+				Assert.Equal("The Azure Dragon at stage 3", condition.GetComponent<UILabel>().text);
+				UICamera.Notify(panel.Find("m_DragonTypeItemList/dragon_0").gameObject, "OnClick", null);
+				Assert.True(rows.gameObject.activeInHierarchy);
+				Assert.False(condition.gameObject.activeInHierarchy);
 
 				Click(panel, "m_DecomposeBtn");
 				WaitFor<BaseWindow>(EM_WinType.WinEragonDustDecompose);
