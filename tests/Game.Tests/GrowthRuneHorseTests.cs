@@ -88,10 +88,12 @@ namespace Game.Tests
 			all.packInfos.Add(new RuneInfo { id = 503, modelId = 1002 });
 			Deliver(all);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinRune);
-			return WaitWin<WinRune>(EM_WinType.WinRune);
+			WinRune win = WaitWin<WinRune>(EM_WinType.WinRune);
+			GrowthWindowTests.RuneTab(win, "Embed");
+			return win;
 		}
 
-		private const string SLOTS = "PanelRuneEmbed/m_PosTransList/";
+		private const string SLOTS = "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_PosTransList/";
 
 		// 32. Rune embed: an empty slot chosen, the embed button lists the pack; a rune clicked sends
 		// 731101 with its id and the slot; the server's slot change puts it on the chart, and its
@@ -104,7 +106,7 @@ namespace Game.Tests
 			Assert.Equal(string.Empty, Text(win, SLOTS + "pos0/m_EmbedItemPrefab(Clone)/m_LvLabel"));
 
 			Click(win, SLOTS + "pos0/m_EmbedItemPrefab(Clone)");
-			Click(win, "PanelRuneEmbed/m_EmbedBtnObj");
+			Click(win, "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_EmbedBtnObj");
 			WinRuneList list = WaitWin<WinRuneList>(EM_WinType.WinRuneList);
 			Transform first = list.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)");
 			Assert.Contains("Rune of Ice", first.Find("m_NameLabel").GetComponent<UILabel>().text);
@@ -120,9 +122,9 @@ namespace Game.Tests
 			Assert.Equal(502L, model.F_GetEmbedRuneDateObj(0).V_ID);
 			Assert.False(model.V_PackRuns.ContainsKey(502));
 			Assert.Equal("Lv.1", Text(win, SLOTS + "pos0/m_EmbedItemPrefab(Clone)/m_LvLabel"));
-			Assert.Contains("Rune of Ice", Text(win, "PanelRuneEmbed/m_InfoView/m_NameLabel"));
-			Assert.True(win.transform.Find("PanelRuneEmbed/m_ChangeBtnObj").gameObject.activeSelf);
-			Assert.False(win.transform.Find("PanelRuneEmbed/m_EmbedBtnObj").gameObject.activeSelf);
+			Assert.Contains("Rune of Ice", Text(win, "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_InfoView/m_NameLabel"));
+			Assert.True(win.transform.Find("m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_ChangeBtnObj").gameObject.activeSelf);
+			Assert.False(win.transform.Find("m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_EmbedBtnObj").gameObject.activeSelf);
 			Close(EM_WinType.WinRuneList);
 			Close(EM_WinType.WinRune);
 		}
@@ -134,7 +136,7 @@ namespace Game.Tests
 		{
 			WinRune win = OpenChart(9402);
 			Click(win, SLOTS + "pos0/m_EmbedItemPrefab(Clone)");
-			Click(win, "PanelRuneEmbed/m_EmbedBtnObj");
+			Click(win, "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_EmbedBtnObj");
 			WinRuneList list = WaitWin<WinRuneList>(EM_WinType.WinRuneList);
 			Assert.Equal("2/" + RuneMgr.GetInstance().V_Model.MAX_NUM, Text(list, "m_NumLabel"));
 			Transform ice = list.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)");
@@ -147,7 +149,7 @@ namespace Game.Tests
 
 			// Replacing the Fire rune of slot 1: the other Fire rune is no longer marked.
 			Click(win, SLOTS + "pos1/m_EmbedItemPrefab(Clone)");
-			Click(win, "PanelRuneEmbed/m_ChangeBtnObj");
+			Click(win, "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_ChangeBtnObj");
 			list = WaitWin<WinRuneList>(EM_WinType.WinRuneList);
 			bool marked = false;
 			foreach (RuneListItem item in list.GetComponentsInChildren<RuneListItem>())

@@ -231,11 +231,12 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>The rune page on the shipped runes: 3 slots open, slot 1 holds Fire rune 501, the pack Ice 502 and Fire 503, 150 rune exp.</summary>
+		/// <summary>The rune page (its embed tab) on the shipped runes and recipes: 3 slots open, slot 1 holds Fire rune 501, the pack Ice 502 and Fire 503, 150 rune exp.</summary>
 		private static WinRune RunePage(long playerId)
 		{
-			LoadShippedTables("q_global", "q_item", "q_rune", "q_systemmessage");
+			LoadShippedTables("q_global", "q_item", "q_rune", "q_systemmessage", "q_equip_compose");
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CompoundDB.F_InitConfigInfo();
 			MU.Common.UtilItem.InitUtilItemData();
 			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
 			EnterAs(playerId);
@@ -245,10 +246,26 @@ namespace Game.Tests
 			all.packInfos.Add(new RuneInfo { id = 502, modelId = 2001 });
 			all.packInfos.Add(new RuneInfo { id = 503, modelId = 1002 });
 			Deliver(all);
-			return Open<WinRune>(EM_WinType.WinRune);
+			WinRune win = Open<WinRune>(EM_WinType.WinRune);
+			RuneTab(win, "Embed");
+			return win;
 		}
 
-		private const string RUNE_SLOTS = "PanelRuneEmbed/m_PosTransList/";
+		/// <summary>
+		/// Touches a tab of the rune window once its open effect has finished (the window reopens on the tab shown
+		/// last) and waits for its page.
+		/// </summary>
+		internal static Transform RuneTab(WinRune win, string tab)
+		{
+			Until(() => win.V_IsEffectFinish);
+			Click(win, "m_TabBtnList/m_AllTabBtn/" + tab + "/TabBtn");
+			Transform page = win.transform.Find("m_TabBtnList/m_AllTabBtn/" + tab + "/TabPanelObj");
+			Until(() => page.gameObject.activeInHierarchy);
+			Frames(2);
+			return page;
+		}
+
+		private const string RUNE_SLOTS = "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_PosTransList/";
 
 		// The rune page's level-up button asks to level the chosen slot's rune (731104 with its id); the server's
 		// slot change shows it at level 2.
@@ -259,7 +276,7 @@ namespace Game.Tests
 			try
 			{
 				Click(win, RUNE_SLOTS + "pos1/m_EmbedItemPrefab(Clone)");
-				ReqUpgradeRuneMessage sent = Sent<ReqUpgradeRuneMessage>(731104, () => Click(win, "PanelRuneEmbed/m_lvUpBtn"));
+				ReqUpgradeRuneMessage sent = Sent<ReqUpgradeRuneMessage>(731104, () => Click(win, "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_lvUpBtn"));
 				Assert.Equal(501L, sent.runeId);
 				Deliver(new ResEmbedRuneChangedMessage { position = 1, id = 501, modelId = 1002 });
 				Frames(2);
@@ -276,9 +293,10 @@ namespace Game.Tests
 		[Fact]
 		public void LotteryResultDrawsAgainAndRefusesTenWithoutRoom()
 		{
-			RunePage(5208);
+			WinRune win = RunePage(5208);
 			try
 			{
+				RuneTab(win, "Lottery");
 				ResRuneLotteryMessage drawn = new ResRuneLotteryMessage { lottery = true, runeExp = 300, runeFragmentNum = 110, crystal = 40 };
 				drawn.runeModelIds.Add(1003);
 				Deliver(drawn);
@@ -290,12 +308,13 @@ namespace Game.Tests
 			}
 			finally
 			{
+				RuneTab(win, "Embed");
 				Close(EM_WinType.WinRuneLotteryResult, EM_WinType.WinRune);
 			}
 		}
 
 		// The rune list's buttons: get runes closes the rune windows for the tower; with rune compound open the
-		// compound button shows and closes the list for the rune page's compound tab.
+		// compound button shows and closes the list for the rune window's compound tab, which shows in place of the chart.
 		[Fact]
 		public void RuneListGetsRunesAtTheTowerAndGoesToCompound()
 		{
@@ -304,16 +323,18 @@ namespace Game.Tests
 			{
 				FunctionOpenMgr.GetInstance().V_Model.F_AddOpenFunction(EM_QFunction.RuneCompound, false);
 				Click(win, RUNE_SLOTS + "pos0/m_EmbedItemPrefab(Clone)");
-				Click(win, "PanelRuneEmbed/m_EmbedBtnObj");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_EmbedBtnObj");
 				WinRuneList list = WaitFor<WinRuneList>(EM_WinType.WinRuneList);
 				Assert.True(list.transform.Find("m_BtnsGo/m_CompoundBtnGo").gameObject.activeSelf);
 				Click(list, "m_BtnsGo/m_CompoundBtnGo");
 				Frames(4);
 				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRuneList));
-				Assert.NotNull(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRune));
+				Assert.True(win.transform.Find("m_TabBtnList/m_AllTabBtn/Compound/TabPanelObj").gameObject.activeInHierarchy);
+				Assert.False(win.transform.Find("m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj").gameObject.activeInHierarchy);
 
+				RuneTab(win, "Embed");
 				Click(win, RUNE_SLOTS + "pos0/m_EmbedItemPrefab(Clone)");
-				Click(win, "PanelRuneEmbed/m_EmbedBtnObj");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_EmbedBtnObj");
 				list = WaitFor<WinRuneList>(EM_WinType.WinRuneList);
 				Click(list, "m_BtnsGo/GetRuneBtn");
 				WaitFor<BaseWindow>(EM_WinType.WinTower);
@@ -326,47 +347,69 @@ namespace Game.Tests
 			}
 		}
 
-		// A drawn rune that no item row names opens RuneTips: its get-way button shows the ways and hides the
-		// close button, a second touch brings it back, and the close button closes the tip.
+		// With rune compound open (function 1507) the pack's compound button opens the compound tab; a touch on its
+		// recipe (q_equip_compose 1502) shows the Rune of Frostfire it makes and the pack's Fire and Ice runes it takes,
+		// compound asks for it with their ids (103893); once the server took both (731343) the result (103894) shows the
+		// recipe anew: the embedded Fire rune counts for the Fire rune, the Ice rune is missing.
 		[Fact]
-		public void RuneTipShowsItsWaysAndCloses()
+		public void RuneCompoundPageCompoundsTheChosenRecipe()
 		{
-			string[] items = Shipped("q_item");
-			string[] runes = Shipped("q_rune");
-			System.Array.Resize(ref items, items.Length + 1);
-			items[items.Length - 1] = ItemRow(7301, "Rune of Storms", ("q_value", 9301));
-			System.Array.Resize(ref runes, runes.Length + 1);
-			runes[runes.Length - 1] = "9301\tRune of Storms\t1\t1\t1\t100\t1\t60\t10\trune_9301\t3\t30\t0\t\t0";
-			LoadTables(Shipped("q_global"), items, runes);
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			MU.Common.UtilItem.InitUtilItemData();
-			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
-			EnterAs(5210);
-			Open<WinRune>(EM_WinType.WinRune);
+			WinRune win = RunePage(5210);
+			FunctionOpenMgr.GetInstance().V_Model.F_AddOpenFunction(EM_QFunction.RuneCompound, false);
 			try
 			{
-				ResRuneLotteryMessage drawn = new ResRuneLotteryMessage { lottery = true };
-				drawn.runeModelIds.Add(7301);
-				Deliver(drawn);
-				WinRuneLotteryResult result = WaitFor<WinRuneLotteryResult>(EM_WinType.WinRuneLotteryResult);
-				Transform drawnItem = result.transform.Find("m_Grid/m_LotteryResultItem(Clone)");
-				Until(() => drawnItem.gameObject.activeInHierarchy);
-				UICamera.Notify(drawnItem.gameObject, "OnClick", null);
-				RuneTips tip = WaitFor<RuneTips>(EM_WinType.RuneTips);
-				Assert.Contains("Rune of Storms", Text(tip, "m_NameLabel"));
-				Click(tip, "RuneTowerBtn");
-				Assert.True(tip.transform.Find("m_RuneGetWay").gameObject.activeSelf);
-				Assert.False(tip.transform.Find("m_CloseBtn").gameObject.activeSelf);
-				Click(tip, "RuneTowerBtn");
-				Click(tip, "m_CloseBtn");
-				Frames(4);
-				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.RuneTips));
+				Click(RuneTab(win, "Pack"), "m_BtnsGo/m_CompoundBtnGo");
+				Transform page = win.transform.Find("m_TabBtnList/m_AllTabBtn/Compound/TabPanelObj");
+				Until(() => page.gameObject.activeInHierarchy);
+				Frames(2);
+				UICamera.Notify(page.Find("m_Table/m_ParentItemPrefab(Clone)/m_Grid/m_ExpandItemPrefab(Clone)").gameObject, "OnPress", true);
+				Assert.Equal("[00ff00]Rune of Frostfire lv.1[-]", Text(page, "m_Icon/m_NameLabel"));
+				Assert.Equal("[ffffff]Rune of Fire lv.2[-]", Text(page, "m_PosList/1/1/m_NameLabel"));
+				Assert.Equal("1/1", Text(page, "m_PosList/2/2/m_NumLabel"));
+
+				ReqComposeEquipToServerMessage sent = Sent<ReqComposeEquipToServerMessage>(103893, () => Click(page, "m_GoCompoundBtn"));
+				Assert.Equal(1502, sent.compose_id);
+				Assert.Equal(new System.Collections.Generic.List<long> { 503, 502 }, sent.equipIds);
+				Deliver(new ResRuneRemovedMessage { runeId = 502 });
+				Deliver(new ResRuneRemovedMessage { runeId = 503 });
+				Deliver(new ResComposeItemToClientMessage { result = 1 });
+				Assert.Equal("[ffffff]Rune of Fire lv.1[-]", Text(page, "m_PosList/1/1/m_NameLabel"));
+				Assert.Equal("1/1", Text(page, "m_PosList/1/1/m_NumLabel"));
+				Assert.Equal("[ff0000]0[-]/1", Text(page, "m_PosList/2/2/m_NumLabel"));
 			}
 			finally
 			{
-				DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
-				Close(EM_WinType.RuneTips, EM_WinType.WinRuneLotteryResult, EM_WinType.WinRune);
+				FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(EM_QFunction.RuneCompound, false);
+				RuneTab(win, "Embed");
+				Close(EM_WinType.WinRune);
+			}
+		}
+
+		// The pack tab marks the runes of its two checked qualities (the Ice and the Fire rune: +30 rune exp); swallow
+		// dissolves them (731103 with both ids) and the answer (731303) empties the pack; swallow with nothing marked is
+		// refused (q_systemmessage 138008) and sends nothing.
+		[Fact]
+		public void RunePackSwallowsTheMarkedRunes()
+		{
+			WinRune win = RunePage(5213);
+			try
+			{
+				Transform pack = RuneTab(win, "Pack");
+				Assert.Equal("+30", Text(pack, "m_AddExpLabel"));
+				ReqSwallowRuneMessage sent = Sent<ReqSwallowRuneMessage>(731103, () => Click(pack, "m_BtnsGo/SwallowBtn"));
+				Assert.Equal(new System.Collections.Generic.List<long> { 502, 503 }, sent.runeIds);
+				Deliver(new ResSwallowRuneMessage { runeIds = { 502, 503 } });
+				Until(() => pack.Find("m_NoneMark").gameObject.activeSelf);
+				Assert.True(pack.Find("m_NoneMark").gameObject.activeSelf);
+				Assert.Equal(string.Empty, Text(pack, "m_AddExpLabel"));
+
+				Assert.DoesNotContain(SentIds(() => Click(pack, "m_BtnsGo/SwallowBtn")), id => id == 731103);
+				Assert.True(Shown("Choose the runes to dissolve first"));
+			}
+			finally
+			{
+				RuneTab(win, "Embed");
+				Close(EM_WinType.WinRune);
 			}
 		}
 

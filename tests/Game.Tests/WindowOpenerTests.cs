@@ -218,7 +218,7 @@ namespace Game.Tests
 				new object[] { ICON + "m_BtnFlashSale", EM_WinType.WinFlashSale, "m_TabBtnList/m_AllTabBtn/Sale/TabPanelObj/m_BtnPreview", EM_WinType.WinNextFlashSalePreview },
 				new object[] { ICON + "m_BtnKaiFu", EM_WinType.WinKaiFuActivity, "m_BtnTip", EM_WinType.WinKaiFuTip },
 				new object[] { ICON + "m_BtnRingActivity", EM_AlertType.AlertMainUIBtnList, LIST + "Btn_RingActivity/Btn_RingFind", EM_WinType.WinRingActivity },
-				new object[] { "m_MainUIBtns/m_RuneBtnObj", EM_WinType.WinRune, "PanelRuneEmbed/m_BtnAllRunes", EM_WinType.WinAllRunes },
+				new object[] { "m_MainUIBtns/m_RuneBtnObj", EM_WinType.WinRune, "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_BtnAllRunes", EM_WinType.WinAllRunes },
 				new object[] { "m_MainUIBtns/m_PlayerBtn", EM_WinType.WinRole, "PanelShield/m_SkillBtn", EM_WinType.WinShieldSkill },
 				new object[] { "m_MainUIBtns/m_PlayerBtn", EM_WinType.WinRole, "PanelShield/m_DustBtn", EM_WinType.WinShieldDustDecompose },
 				new object[] { "m_MainUIBtns/m_EudemonBtnObj", EM_WinType.WinEudemon, "m_SwallowBtn", EM_WinType.WinEudemonSwallow },
