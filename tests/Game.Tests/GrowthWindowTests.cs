@@ -38,7 +38,7 @@ namespace Game.Tests
 		/// <summary>Totem 2 (Frost) with its five equipments worn, a Totem Essence in the totem pack, 3 Spirit Stones in the bag; the totem window open on it.</summary>
 		private static BaseWindow FrostTotem()
 		{
-			LoadShippedTables("q_global", "q_item", "q_totem", "q_totem_equip", "q_totem_strength", "q_totem_skill");
+			LoadShippedTables("q_global", "q_item", "q_totem", "q_totem_equip", "q_totem_strength", "q_totem_skill", "q_systemmessage");
 			EnterAs(5201);
 			FunctionOpenMgr.GetInstance().V_Model.F_AddOpenFunction(EM_QFunction.Totem, false);
 			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
@@ -89,8 +89,29 @@ namespace Game.Tests
 			}
 		}
 
+		// The equip button on a totem that wears nothing (Flame, the first row) shows each empty slot with the quality it
+		// takes (q_totem's q_equip_quality 3: q_global 834's `Blue`, in that quality's colour).
+		[Fact]
+		public void TotemEquipWindowNamesTheQualityOfEachEmptySlot()
+		{
+			BaseWindow totem = FrostTotem();
+			try
+			{
+				Click(totem, "m_TabBtnList/m_AllTabBtn/Totem/TabPanelObj/m_Grid/m_ItemPrefab(Clone)");
+				Click(totem, "m_TabBtnList/m_AllTabBtn/Totem/TabPanelObj/m_EquipBtn");
+				WinTotemEquipView win = WaitFor<WinTotemEquipView>(EM_WinType.WinTotemEquipView);
+				Assert.Equal("[00c0ff]Wear a Blue claw here[-]", Text(win, "m_TotemEquipView/m_TotemEquipSlotList/0/m_NotEquipLabel"));
+				Assert.Equal("[00c0ff]Wear a Blue heart here[-]", Text(win, "m_TotemEquipView/m_TotemEquipSlotList/4/m_NotEquipLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinTotemEquipView, EM_WinType.WinTotem);
+			}
+		}
+
 		// The add-count button opens WinAddActivatableTotemCnt on the next step's cost (q_global 977: one Spirit
-		// Stone for one totem more); its button asks for it (528305).
+		// Stone for one totem more); its button asks for it (528305). Once granted (a stone spent, 528317) the window
+		// shows the step after (three stones) and its button, with two stones left, is refused (q_systemmessage 207016).
 		[Fact]
 		public void TotemAddCountWindowShowsItsCostAndAsksForIt()
 		{
@@ -102,6 +123,12 @@ namespace Game.Tests
 				Assert.Equal("Spend Spirit StoneX1 to activate 1 more totem", Text(win, "m_Desc"));
 				Assert.Equal("3/1", Text(win, "m_ItemList/0/m_CountLbl"));
 				Sent<ReqExtendTotemCountMessage>(528305, () => Click(win, "m_BtnOk"));
+				Deliver(new ResItemChangeMessage { item = new ItemInfo { itemId = 900006, itemModelId = 7001, gridId = 1, num = 2 } });
+				Deliver(new ResExtendTotemCountMessage { extendCount = 1 });
+				Assert.Equal("Spend Spirit StoneX3 to activate 1 more totem", Text(win, "m_Desc"));
+				Assert.Equal("2/3", Text(win, "m_ItemList/0/m_CountLbl"));
+				Assert.DoesNotContain(SentIds(() => Click(win, "m_BtnOk")), id => id == 528305);
+				Assert.True(Shown("Not enough items to activate another totem"));
 			}
 			finally
 			{
@@ -517,6 +544,36 @@ namespace Game.Tests
 				Assert.Equal("Ready to learn (Lv.1)", first.Find("m_TipLabel").GetComponent<UILabel>().text);
 				ReqShieldSkillStudyMessage sent = Sent<ReqShieldSkillStudyMessage>(744005, () => Click(win, "m_LearnBtn"));
 				Assert.Equal(1, sent.skillId);
+			}
+			finally
+			{
+				Close(EM_WinType.WinShieldSkill);
+			}
+		}
+
+		// At shield level 5 with no Shield Dust: learning Iron Wall, a one-level skill, is refused as at its top level
+		// (q_systemmessage 219008), and learning Shield Bash for want of its dust (219009); nothing is sent.
+		[Fact]
+		public void ShieldSkillWindowRefusesATopLevelSkillAndOneWithoutDust()
+		{
+			LoadShippedTables("q_global", "q_item", "q_shield_skill", "q_systemmessage");
+			DBMgr.GetInstance().V_ShieldConfigDB.F_UnLoadNoUseConfigInfo();
+			EnterAs(5214);
+			Deliver(new ResItemInfosMessage { cellNum = 25 });
+			Deliver(new ResShieldInfoMessage { maxShield = 2000, level = 5, stage = 1 });
+			WinShieldSkill win = Open<WinShieldSkill>(EM_WinType.WinShieldSkill);
+			try
+			{
+				Transform rows = win.transform.Find("m_Grid/0/m_Grid");
+				UICamera.Notify(rows.GetChild(1).gameObject, "OnClick", null);
+				Assert.Equal("Iron Wall", Text(win, "m_NameLabel"));
+				Assert.DoesNotContain(SentIds(() => Click(win, "m_LearnBtn")), id => id == 744005);
+				Assert.True(Shown("This skill is at its top level"));
+
+				UICamera.Notify(rows.GetChild(0).gameObject, "OnClick", null);
+				Assert.Equal("Shield Bash", Text(win, "m_NameLabel"));
+				Assert.DoesNotContain(SentIds(() => Click(win, "m_LearnBtn")), id => id == 744005);
+				Assert.True(Shown("Not enough shield dust to learn this skill"));
 			}
 			finally
 			{
