@@ -440,7 +440,7 @@ namespace Game.Tests
 			}
 		}
 
-		// The talisman page's rule button opens WinTotemStrengthTip with the seal rules, its pill button
+		// The talisman page's rule button opens WinTotemStrengthTip with the seal rules, whose OK closes it; its pill button
 		// WinEudemonItemInfo on q_attribute's Seal Pill row; the resolve window lists the pack's Seal of Dusk, and a
 		// touch on it keeps it out, so the resolve button is disabled and sends nothing.
 		[Fact]
@@ -465,7 +465,8 @@ namespace Game.Tests
 				WinTotemStrengthTip rule = WaitFor<WinTotemStrengthTip>(EM_WinType.WinTotemStrengthTip);
 				Assert.Equal("Seal rules", Text(rule, "m_Title"));
 				Click(rule, "m_SureBtnT");
-				Close(EM_WinType.WinTotemStrengthTip);
+				Frames(4);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinTotemStrengthTip));
 
 				Click(role, "PanelTalisman/m_PillBtn");
 				BaseWindow pills = WaitFor<BaseWindow>(EM_WinType.WinEudemonItemInfo);
