@@ -26,13 +26,13 @@ namespace Game.Tests
 			return Text(pWin, "PanelArtifact/m_artifactBagList/m_Grid/" + pIndex.ToString("00000") + "/m_ItemObj(Clone)/m_NameLabel");
 		}
 
-		// The artifact bag's filters: each toggle opens its options (the tier list built from the
-		// bag's tiers), and an option's click filters the bag by it and names it on the toggle.
+		// The artifact bag's filters on the shipped artifacts (the trained Fetish of Storms of part 1, the untrained
+		// Fetish of Embers of tier 1 and part 2): each toggle opens its options (the tier list built from the bag's
+		// tiers), and an option's click filters the bag by it and names it on the toggle.
 		[Fact]
 		public void ArtifactBagFiltersByTierTrainingAndPart()
 		{
-			LoadTables(new[] { "q_item", ITEM_HEADER, ItemRow(5101, "Fetish of Storms", ("q_type", 10)), ItemRow(5102, "Fetish of Embers", ("q_type", 10), ("q_equip_steplv", 1)) },
-				new[] { "q_fetish", "q_id:int\tq_culture:int\tq_kind:int\tq_lv:int", "5101\t1\t1\t1", "5102\t0\t2\t1" });
+			LoadShipped("q_item", "q_fetish");
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_NewArtifactDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_NewArtifactDB.F_InitConfigInfo();
@@ -40,13 +40,13 @@ namespace Game.Tests
 			Close(EM_WinType.WinArtifact);
 			ResFetishInfoMessage info = new ResFetishInfoMessage { unlockStep = 1, leftNum = 5 };
 			info.unlockFetishs.AddRange(new[] { 1, 0, 0, 0 });
-			info.fetishPack.Add(new ItemInfo { itemId = 95101, itemModelId = 5101, num = 1 });
-			info.fetishPack.Add(new ItemInfo { itemId = 95102, itemModelId = 5102, num = 1 });
+			info.fetishPack.Add(new ItemInfo { itemId = 95001, itemModelId = 5001, num = 1 });
+			info.fetishPack.Add(new ItemInfo { itemId = 95002, itemModelId = 5002, num = 1 });
 			Deliver(info);
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinArtifact);
 			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinArtifact);
-			Assert.Equal("Fetish of Embers", BagRow(win, 0));
-			Assert.Equal("Fetish of Storms", BagRow(win, 1));
+			Assert.Equal("Fetish of Storms", BagRow(win, 0));
+			Assert.Equal("Fetish of Embers", BagRow(win, 1));
 
 			Click(win, "PanelArtifact/m_jieshuTog");
 			Assert.True(win.transform.Find("PanelArtifact/m_jieshuListObj").gameObject.activeSelf);
