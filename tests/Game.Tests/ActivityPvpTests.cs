@@ -621,14 +621,8 @@ namespace Game.Tests
 			WinQixiActivity win = Open<WinQixiActivity>(EM_WinType.WinQixiActivity);
 			try
 			{
-				PanelShakeTree tree = null;
-				for (int i = 0; i < 200 && tree == null; i++)
-				{
-					Frames(1);
-					tree = win.GetComponentInChildren<PanelShakeTree>();
-				}
-				Frames(2);
-				UICamera.Notify(tree.transform.Find("m_BtnAddCount").gameObject, "OnClick", null);
+				PanelShakeTree tree = ActivityWindowTests.Page<PanelShakeTree>(win);
+				Click(tree, "m_BtnAddCount");
 				CheckWinVipBuy buy = WaitFor<CheckWinVipBuy>(EM_WinType.CheckWinVipBuy);
 				Assert.Equal("20", Text(buy, "m_CostLabel"));
 				Assert.Equal("0/2", Text(buy, "m_CountLabel"));

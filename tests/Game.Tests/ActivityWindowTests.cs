@@ -37,7 +37,7 @@ namespace Game.Tests
 			Deliver(msg);
 		}
 
-		private static T Page<T>(Component pWin) where T : Component
+		internal static T Page<T>(Component pWin) where T : Component
 		{
 			T page = null;
 			// A full-screen window's page opens once the window has slid in (GameEnter ticks the timers).
