@@ -101,17 +101,23 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>Whether a label under the UI root (a system tip line, a window) shows the text, within 20 frames.</summary>
+		/// <summary>
+		/// Whether a label under the UI root (a system tip line, a window) shows the text, running frames for up to
+		/// two seconds as Until does: SystemTips shows a queued tip line 0.2 s of frame time after the one before.
+		/// </summary>
 		internal static bool Shown(string text)
 		{
-			for (int i = 0; i < 20; i++)
+			DateTime end = DateTime.Now.AddSeconds(2);
+			do
 			{
 				Frames(1);
 				foreach (UILabel l in GameObject.Find("GameEnter").GetComponentsInChildren<UILabel>(true))
 				{
 					if (l.text != null && l.text.Contains(text)) return true;
 				}
+				Thread.Sleep(10);
 			}
+			while (DateTime.Now < end);
 			return false;
 		}
 
