@@ -99,21 +99,32 @@ namespace Game.Tests
 			}
 		}
 
-		// The boss list's go at VIP 4 opens WinPrivateBossItem on the selected boss (PanelPrivateBoss.OnGotoBtnDown): the Red
-		// Dragon's lair (dungeon 9202, no q_need_item) costs the window's default item, the Lair Key (q_item 201036), none
-		// needed and none in the bag; a missing one would cost the gold of q_shop 220001.
+		// The boss list's go at VIP 4 (btu_005; go first asks the user's entity on the map whether it is dead) opens
+		// WinPrivateBossItem on the selected boss (PanelPrivateBoss.OnGotoBtnDown): the Red Dragon's lair (dungeon 9202,
+		// no q_need_item) costs the window's default item, the Lair Key (q_item 201036), none needed and none in the bag;
+		// a missing one would cost the gold of q_shop 220001.
 		[Fact]
 		public void PrivateBossEntryShowsTheItemItCosts()
 		{
-			Init("q_global", "q_monster_boss", "q_dungeon_base", "q_item", "q_shop", "q_systemmessage");
+			Init("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_item", "q_shop", "q_systemmessage");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9537);
+			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 4, realLevel = 4, open = true, remain = 2000000000 } });
 			Close(EM_WinType.WinPrivateBossItem);
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinPrivateBossItem, true, (BaseWindow w) => ((WinPrivateBossItem)w).F_Refresh(2002));
+			WinMonsterBoss list = Open<WinMonsterBoss>(EM_WinType.WinMonsterBoss);
+			list.F_ShowIndexTab((int)EM_WinMonsterBossPage.OutdoorBoss);
 			try
 			{
+				PanelPrivateBoss panel = Page<PanelPrivateBoss>(list);
+				Deliver(new ResBossInfoMessage());
+				UICamera.Notify(panel.transform.Find("m_Grid/2002").gameObject, "OnClick", null);
+				Frames(2);
+				Click(panel, "Container/btu_005");
 				WinPrivateBossItem win = WaitFor<WinPrivateBossItem>(EM_WinType.WinPrivateBossItem);
 				Assert.Equal("Entering costs Lair Key", Text(win, "m_Desc"));
 				Assert.Equal("Lair Key", Text(win, "m_Icon/m_NameLabel"));
@@ -121,7 +132,10 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Close(EM_WinType.WinPrivateBossItem);
+				Close(EM_WinType.WinPrivateBossItem, EM_WinType.WinMonsterBoss);
+				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
+				Frames(1);
 			}
 		}
 
@@ -443,8 +457,8 @@ namespace Game.Tests
 			}
 		}
 
-		// The round dungeon's raid window offers as many rounds as the record has attempts left (2 here), and its
-		// OK asks for the rounds chosen (700257: one, after the minus button).
+		// The round dungeon's raid window offers as many rounds as the record has attempts left (2 here, which the
+		// plus button doesn't pass), and its OK asks for the rounds chosen (700257: one, after the minus button).
 		[Fact]
 		public void RoundRaidOffersTheAttemptsLeftAndSendsTheRoundsChosen()
 		{
@@ -455,6 +469,8 @@ namespace Game.Tests
 			{
 				RaidCallBack.OnRaidButtonClick(EM_WinType.WinMopUpRound, 9301, true, null);
 				WinMopUpRound raid = WaitFor<WinMopUpRound>(EM_WinType.WinMopUpRound);
+				Assert.Equal("2", Text(raid, "m_CountLabel"));
+				Click(raid, "m_PlusBtn");
 				Assert.Equal("2", Text(raid, "m_CountLabel"));
 				Click(raid, "m_MinusBtn");
 				Assert.Equal(1, Sent<ReqDungeonRaidMessage>(700257, () => Click(raid, "m_OkBtn")).bossCount);

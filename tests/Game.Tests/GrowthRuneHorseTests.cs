@@ -36,8 +36,6 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_EragonSkillDB.F_UnLoadNoUseConfigInfo();
 		}
 
-		private const string RUNE_HEADER = "q_id:int\tq_name:str\tq_quality:int\tq_rune_type:int\tq_level:int\tq_exp_max:int\tq_attr_type:str\tq_attr_value:str\tq_swallow:int\tq_resourse:str\tq_max_level:int\tq_order:int\tq_unlock:int\tq_get_type:str\tq_get_crystals:int";
-
 		/// <summary>Waits (a bounded number of frames) for a window of that type to be made, then lets it start.</summary>
 		private static T WaitWin<T>(EM_WinType type) where T : BaseWindow
 		{
@@ -61,14 +59,10 @@ namespace Game.Tests
 			Frames(2);
 		}
 
-		/// <summary>Two Fire runes (attack) and an Ice rune (defence), as items and as rune rows.</summary>
+		/// <summary>The shipped runes: Fire 1001 and 1002 (attack) and Ice 2001 (defence), as items and as rune rows.</summary>
 		private static void RuneTables()
 		{
-			LoadTables(new[] { "q_item", ITEM_HEADER, ItemRow(1001, "Rune of Fire"), ItemRow(1002, "Rune of Fire"), ItemRow(2001, "Rune of Ice") },
-				new[] { "q_rune", RUNE_HEADER,
-					"1001\tRune of Fire\t1\t1\t1\t100\t1\t50\t10\trune_1001\t3\t10\t0\t\t0",
-					"1002\tRune of Fire\t1\t1\t2\t200\t1\t80\t20\trune_1001\t3\t10\t0\t\t0",
-					"2001\tRune of Ice\t2\t1\t1\t100\t2\t40\t10\trune_2001\t3\t20\t0\t\t0" });
+			LoadShipped("q_item", "q_rune");
 			MU.Common.UtilItem.InitUtilItemData();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			// The rune rows are read on first use: drop what an earlier load cached.

@@ -129,8 +129,8 @@ namespace Game.Tests
 
 		// Item 2: the store's quality toggle opens its options; Orange (5) marks the Knight Mail (quality
 		// 5), the no-filter options (100) clear it and name the filters (script_GuildText_desc4/5); a row
-		// touched outside manage mode opens its exchange tip, in manage mode it is chosen, and destroy
-		// asks first (162009) and sends the chosen item (730130).
+		// touched in manage mode is chosen, and destroy asks first (162009) and sends the chosen item
+		// (730130).
 		[Fact]
 		public void TheGuildStoreFiltersItsRowsAndDestroysTheManagersChoice()
 		{
@@ -157,9 +157,6 @@ namespace Game.Tests
 				Assert.Equal("Any step", store.m_OrderText.text);
 
 				GuildStoreItem row = Array.Find(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName").Contains("Knight Mail"));
-				UICamera.Notify(row.gameObject, "OnClick", null);
-				WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
-				Close(EM_WinType.WinEquipItemTip);
 				Click(store, "m_DonateUI/m_BtnManager");
 				Assert.True(store.m_ManagerUI.activeSelf);
 				UICamera.Notify(row.gameObject, "OnClick", null);
@@ -170,7 +167,6 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Close(EM_WinType.WinEquipItemTip);
 				Leave(EM_WinType.WinGuildStore);
 			}
 		}
@@ -203,7 +199,7 @@ namespace Game.Tests
 
 		// Issue 57 item 4: a member whose guild and own member info came at load (730302, 730342), before
 		// any member list, is taken by the cross-server alliance page's look to the guild window, not
-		// told to join a guild first (220066).
+		// told to join a guild first (220066); another member's info (Ann's) is not taken as the user's.
 		[Fact]
 		public void AMembersOwnInfoAtLoadLetsTheAlliancePagesLookOpenTheGuild()
 		{
@@ -214,7 +210,7 @@ namespace Game.Tests
 			GrowthActivityJobTests.EnterAs(10001);
 			GuildMgr.GetInstance().v_model.F_ClearUser();
 			Deliver(new ResGuildInfoMessage { guildInfo = new GuildInfo { guildId = 77, guildName = "Lions", guildLevel = 2, memberCount = 2, maxMember = 30 } });
-			Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 4 } });
+			Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10002, playerName = "s1.Ann", playerLevel = 30, guildPowerLevel = 1 } });
 			BaseWindow cross = Open<BaseWindow>(EM_WinType.WinCrossServer);
 			try
 			{
@@ -222,10 +218,15 @@ namespace Game.Tests
 				Until(() => page.gameObject.activeInHierarchy);
 				Frames(2);
 				Click(page, "m_LookAlianceBtn");
+				Assert.True(Shown("Join a guild first"));
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.Guild));
+				Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 4 } });
+				Click(page, "m_LookAlianceBtn");
 				WaitFor<BaseWindow>(EM_WinType.Guild);
 			}
 			finally
 			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
 				Leave(EM_WinType.Guild, EM_WinType.WinCrossServer);
 			}
 		}

@@ -329,7 +329,7 @@ namespace Game.Tests
 
 		// The reminder tab's do-not-disturb switch (the toggle m_ConfigBtns/Btn_0 of m_ConfigIds' first
 		// id) sends its change (ReqSaveSystemSet 720220, type 1); once it is on, a touch on the end
-		// time opens the time wheel (DataNumAlert) on the span's end, 07:30.
+		// time opens the time wheel (DataNumAlert), whose turning the next test follows.
 		[Fact]
 		public void TheDoNotDisturbSwitchIsSentAndOpensTheTimeWheel()
 		{
@@ -355,11 +355,7 @@ namespace Game.Tests
 				Assert.Equal("1;1", sent.systemSet);
 				Support.Click(settings, "PanelPrivateUI/m_EndTimeBtn");
 				Support.Frames(6);
-				BaseAlert wheel = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DataNumAlert);
-				Assert.NotNull(wheel);
-				Support.Until(() => ((DateNumAlert)wheel).m_LeftValue == 7 && ((DateNumAlert)wheel).m_RightValue == 30);
-				Assert.Contains("7", Cells(wheel, "m_ScrollViewLeft/m_WrapLeft"));
-				Assert.Contains("30", Cells(wheel, "m_ScrollViewRight/m_WrapRight"));
+				Assert.NotNull(UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DataNumAlert));
 			}
 			finally
 			{
@@ -371,7 +367,8 @@ namespace Game.Tests
 		}
 
 		// The time wheel turns under a finger: with the do-not-disturb switch on (22:00-07:30), the end
-		// time's wheel dragged down a cell on its hours and up two on its minutes reads 6 and 32
+		// time's wheel opens on 7 and 30 (its centre cells); dragged down a cell on its hours and up two
+		// on its minutes it reads 6 and 32
 		// (its cells' UIDragScrollView move the scroll view, whose wrap renumbers the cells); OK writes
 		// `06` `32` on the tab, and closing the settings sends the new span (720220, type 100).
 		[Fact]
@@ -391,10 +388,14 @@ namespace Game.Tests
 				Support.Frames(6);
 				DateNumAlert wheel = (DateNumAlert)UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DataNumAlert);
 				Support.Until(() => wheel.m_LeftValue == 7 && wheel.m_RightValue == 30);
+				Assert.Equal("7", Centre(wheel, "m_ScrollViewLeft/m_WrapLeft"));
+				Assert.Equal("30", Centre(wheel, "m_ScrollViewRight/m_WrapRight"));
 				Drag(wheel, "m_ScrollViewLeft/m_WrapLeft/2", -40);
 				Drag(wheel, "m_ScrollViewRight/m_WrapRight/2", 40, 40);
 				Assert.Equal(6, wheel.m_LeftValue);
 				Assert.Equal(32, wheel.m_RightValue);
+				Assert.Equal("6", Centre(wheel, "m_ScrollViewLeft/m_WrapLeft"));
+				Assert.Equal("32", Centre(wheel, "m_ScrollViewRight/m_WrapRight"));
 				Support.Click(wheel, "m_BtnOk");
 				Assert.Equal("06", Support.Text(settings, "PanelPrivateUI/m_TimeList/EndHour"));
 				Assert.Equal("32", Support.Text(settings, "PanelPrivateUI/m_TimeList/EndMinute"));
@@ -410,15 +411,12 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>What a wheel's cells read.</summary>
-		static List<string> Cells(Component win, string wrap)
+		/// <summary>What a wheel's centre cell reads (the middle one from top to bottom, the one it highlights).</summary>
+		static string Centre(Component win, string wrap)
 		{
-			List<string> texts = new List<string>();
-			foreach (TeamCellItem cell in win.transform.Find(wrap).GetComponentsInChildren<TeamCellItem>())
-			{
-				texts.Add(cell.V_Text);
-			}
-			return texts;
+			List<TeamCellItem> cells = new List<TeamCellItem>(win.transform.Find(wrap).GetComponentsInChildren<TeamCellItem>());
+			cells.Sort((a, b) => b.transform.localPosition.y.CompareTo(a.transform.localPosition.y));
+			return cells[cells.Count / 2].V_Text;
 		}
 
 		/// <summary>A finger put down on a wheel's cell, moved by these steps (in pixels, up positive) and lifted.</summary>
