@@ -593,6 +593,30 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 62 item 2: the SVIP window asks for its activity's details at its Start (700014 for 10031), and
+		// the answer (700098) shows the contact's name and QQ in the window's own labels, not in its reward
+		// icon template's.
+		[Fact]
+		public void SvipWindowShowsTheContactItsStartAskedFor()
+		{
+			Init("q_global", "q_item");
+			GrowthActivityJobTests.EnterAs(9563);
+			WinSVIP svip = null;
+			ReqActivityReceiveAwardMessage asked = Sent<ReqActivityReceiveAwardMessage>(700014, () => svip = Open<WinSVIP>(EM_WinType.WinSVIP));
+			try
+			{
+				Assert.Equal(10031, asked.activityId);
+				Deliver(new ResActivitySuperVipMessage { name = "Lia", contact = "QQ 800123", pictureUrl = "file://" + System.IO.Path.Combine(Application.dataPath, "Cdn", "ver_new.txt") });
+				Assert.Equal("Lia", Text(svip, "m_NameLabel"));
+				Assert.Equal("QQ 800123", Text(svip, "m_QQLabel"));
+				Assert.Equal(string.Empty, Text(svip, "m_ItemPrefab/m_NameLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinSVIP);
+			}
+		}
+
 		// The ring hunt's step page lists the step's goals of q_ring_find_host: with a Knight Mail of one rare star worn
 		// the one-star goal offers its claim (736060: rewardId 1001) and the five-star goal is not met; the server's
 		// answer (736161, goal 1001 claimed) marks the goal gained. Beside each goal the list's row template stays hidden.

@@ -128,5 +128,35 @@ namespace Game.Tests
 			Assert.True(gift.transform.Find("m_group/Pack1/m_btn").gameObject.activeSelf);
 			Close(EM_WinType.WinEragonActivityGift, EM_WinType.MainUIView);
 		}
+
+		// Issue 62 item 2: the server's auto-swallow results (600040) bring the main UI's shortcut tip
+		// (`Auto swallow`), whose button opens WinAutoSwallowInfo with the results' totals; with no level
+		// gained its attack and level rows hide and the window stays shown.
+		[Fact]
+		public void AutoSwallowResultsBringTheTipThatOpensTheirTotals()
+		{
+			GrowthActivityJobTests.EnterAs(9414);
+			Open<MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				Deliver(new ResAutoSwallowInfoMessage { equipSize = 3, addExp = 1200 });
+				Deliver(new ResAutoSwallowInfoMessage { equipSize = 2, addExp = 800 });
+				BaseTips tip = null;
+				Until(() => (tip = UIManager.GetInstance().F_GetTipsByType(EM_TipsType.MainUIShortCutTips)) != null);
+				Frames(2);
+				Assert.Equal("Auto swallow", Text(tip, "m_LblTitle"));
+				Click(tip, "m_BtnShotCutFunction");
+				WinAutoSwallowInfo win = WaitFor<WinAutoSwallowInfo>(EM_WinType.WinAutoSwallowInfo);
+				Assert.Equal("5", Text(win, "m_Count"));
+				Assert.Equal("2000", Text(win, "m_LblExp"));
+				Assert.False(win.transform.Find("AttackRow").gameObject.activeSelf);
+				Assert.True(win.gameObject.activeSelf);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.MainUIShortCutTips);
+				Close(EM_WinType.WinAutoSwallowInfo, EM_WinType.MainUIView);
+			}
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Core.Panel;
 using MU.Data.Net;
 using MU.Define;
@@ -446,6 +447,90 @@ namespace Game.Tests
 			{
 				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
 				Leave(EM_WinType.WinGuildStore, EM_WinType.Guild);
+			}
+		}
+
+		// Issue 62 item 1: a server notice (109120) shows its q_systemmessage text with its values as a tip
+		// (the store's exchange refused: 162005 with the item's points); a notice that q_global 928 lists
+		// is kept for the one-button alert instead, and closing the alert over the out-of-jail notice
+		// (q_global 929) sends its transfer (101206 with the transfer id of 929).
+		[Fact]
+		public void AServersNoticeShowsItsTextAndAListedOneWaitsInTheAlert()
+		{
+			Officer();
+			UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+			try
+			{
+				SystemNoticeMessage notice = new SystemNoticeMessage { messageId = 162005 };
+				notice.values.Add("30");
+				Deliver(notice);
+				Assert.True(Shown("Not enough donate points: this item takes 30"));
+				LoadTables(Shipped("q_systemmessage"), Shipped("q_global").Concat(new[] { "928\t0\t101104|162006", "929\t162006\t7" }).ToArray());
+				DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+				DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+				Deliver(new SystemNoticeMessage { messageId = 162006 });
+				Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemOneAlert) != null);
+				Frames(3);
+				BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemOneAlert);
+				Assert.Equal("Only the chief and the deputy chief can manage the store", Text(alert, "m_txt_desc"));
+				Assert.Equal(7, Sent<ReqChangeMapByMoveMessage>(101206, () => { Click(alert, "m_btn_sure"); Frames(2); }).tranId);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemOneAlert);
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Leave();
+			}
+		}
+
+		// Issue 62 item 2: the guild boss challenge's end (700033) goes to the guild boss, whose failed
+		// challenge opens the result window with the food given back.
+		[Fact]
+		public void AFailedGuildBossChallengesEndOpensItsResultWindow()
+		{
+			Officer();
+			try
+			{
+				Deliver(new ResGuildStatusMessage { status = 0, gFeed = 15 });
+				BaseWindow over = WaitFor<BaseWindow>(EM_WinType.GuildBossOver);
+				Assert.Equal("15", Text(over, "m_BackText"));
+				Assert.True(over.transform.Find("m_FailUI").gameObject.activeSelf);
+			}
+			finally
+			{
+				Leave(EM_WinType.GuildBossOver);
+			}
+		}
+
+		// Issue 62 item 2: the cross guild war's rewards (117205, the answer to the alliance page's reward
+		// button) open the award window with a row a reward and a row a member with the rank's text; the
+		// chief's OK hands the touched reward to the touched member (117005).
+		[Fact]
+		public void TheAllianceWarsRewardsAreHandedToTheTouchedMember()
+		{
+			Officer();
+			Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 1 } });
+			ResCrossGuildAwardsDeliveringPanelMessage awards = new ResCrossGuildAwardsDeliveringPanelMessage();
+			awards.awards.Add(new ItemInfo { itemId = 960001, itemModelId = 6, num = 1 });
+			awards.awards.Add(new ItemInfo { itemId = 960002, itemModelId = 2, num = 2 });
+			awards.memberInfoList.Add(new ShortMemberInfo { playerId = 10002, playerName = "s1.Ann", powerLevel = 2 });
+			awards.memberInfoList.Add(new ShortMemberInfo { playerId = 10003, playerName = "s1.Bo", powerLevel = 4 });
+			try
+			{
+				Deliver(awards);
+				BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinGuildAlliancefightAwardAllot);
+				Assert.Equal("Mana Potion", Text(win, "960002/Lbl_ItemName"));
+				Assert.Equal("Deputy chief", Text(win, "10002/Lbl_Target (1)"));
+				Assert.Equal("Member", Text(win, "10003/Lbl_Target (1)"));
+				Click(win, "960002");
+				Click(win, "10003");
+				ReqCrossGuildDeliverAwardsMessage sent = Sent<ReqCrossGuildDeliverAwardsMessage>(117005, () => Click(win, "m_BtnOK"));
+				Assert.Equal(960002, sent.rewardId);
+				Assert.Equal(10003, sent.playerId);
+			}
+			finally
+			{
+				Leave(EM_WinType.WinGuildAlliancefightAwardAllot);
 			}
 		}
 

@@ -27,6 +27,7 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(700016, typeof(ResActivityFirstChargingMessage), OnFirstCharging);
 			pool.F_Register(700017, typeof(ResActivityAccumulateChargingMessage), OnAccumulateCharging);
 			pool.F_Register(700018, typeof(ResActivityChargingPanelMessage), OnChargingPanel);
+			pool.F_Register(700098, typeof(ResActivitySuperVipMessage), OnSuperVip);
 			pool.F_Register(700099, typeof(ResActivityHaiPointMessage), OnHaiPoint);
 			pool.F_Register(700101, typeof(ResRanksQueryMessage), OnRanksQuery);
 			pool.F_Register(700104, typeof(ResActivityMagicianCeremondScoreMessage), OnMagicianScore);
@@ -163,6 +164,16 @@ namespace MU.Scence.Battle.Logic
 		{
 			Model.V_ChargingPanel = (ResActivityChargingPanelMessage)msg;
 			Model.Refresh(EM_ActivityEvent.ChargeActivity);
+		}
+
+		/// <summary>The SVIP window's contact (its Start asks for activity 10031's details): name, QQ and picture.</summary>
+		private void OnSuperVip(Message msg)
+		{
+			MU.UI.activity.WinSVIP win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSVIP) as MU.UI.activity.WinSVIP;
+			if (win != null)
+			{
+				win.F_Refresh((ResActivitySuperVipMessage)msg);
+			}
 		}
 
 		private void OnHaiPoint(Message msg)

@@ -1,15 +1,19 @@
 using Core.Net.Sockets;
+using Core.Panel;
+using MU.Data.Config;
 using MU.Data.Net;
 using MU.Define;
 using MU.Entity;
 using MU.Manager;
+using MU.UI;
 using UnityEngine;
 
 namespace MU.Scence.Battle.Logic
 {
 	/// <summary>
 	/// The battle map's own messages: entering and changing maps, the user's info and state
-	/// (hp, exp, level, attributes, pk), monster deaths and the world level; and the user's
+	/// (hp, exp, level, attributes, pk), monster deaths, the world level and the server's
+	/// notices; and the user's
 	/// requests (pk mode, revive, rename, wear equip, teleport info, world level).
 	/// </summary>
 	public partial class BattleNetLogic
@@ -31,6 +35,7 @@ namespace MU.Scence.Battle.Logic
 			MessagePool.GetInstance().F_Register(103119, typeof(ResPlayerAttributeChangeMessage), F_ResAttributeChange);//属性变化
 			MessagePool.GetInstance().F_Register(114108, typeof(ResMonsterDieMessage), F_ResMonsterDie);//怪物死亡
 			MessagePool.GetInstance().F_Register(114109, typeof(ResMonsterReviveMessage), F_ResMonsterRevive);//怪物复活
+			MessagePool.GetInstance().F_Register(109120, typeof(SystemNoticeMessage), F_ResSystemNotice);//系统提示
 			InitFightEvent();
 			InitBuffEvent();
 		}
@@ -158,6 +163,30 @@ namespace MU.Scence.Battle.Logic
 			{
 				all.V_MonsterListView.F_AddMonsterView(monster);
 			}
+		}
+
+		/// <summary>
+		/// A server notice: its q_systemmessage text with the notice's values, as a tip. A notice that
+		/// q_global 928 lists is kept instead (the out-of-jail one of q_global 929 marked for its
+		/// transfer) and the kept one handed out shows in the one-button alert, whose close drops it
+		/// and sends that transfer (SystemOneAlert.OnCloseToDo).
+		/// </summary>
+		private void F_ResSystemNotice(Message pInfo)
+		{
+			SystemNoticeMessage msg = pInfo as SystemNoticeMessage;
+			CSystemmessageConfigDB db = DBMgr.GetInstance().V_SystemmessageConfigDB;
+			if (!db.F_IsDelayMessage(msg.messageId))
+			{
+				UIManager.GetInstance().F_ShowSystemTips(msg.messageId, msg.values.ToArray());
+				return;
+			}
+			db.F_IsOutJailNoticeMsg(msg.messageId);
+			db.F_AddDelayMsg(msg);
+			SystemNoticeMessage kept = (SystemNoticeMessage)db.F_GetDelayMsg();
+			UIManager.GetInstance().F_ShowAlert(EM_AlertType.SystemOneAlert, null, view =>
+			{
+				((SystemOneAlert)view).F_Refresh(db.Get(kept.messageId, kept.values.ToArray()));
+			});
 		}
 
 		partial void InitFightEvent();

@@ -41,6 +41,7 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(810012, typeof(ResSeasonLadderScoreMessage), OnSeasonLadderScore);
 			pool.F_Register(812101, typeof(ResLadderRoundVictoryMessage), OnLadderRoundVictory);
 			pool.F_Register(117204, typeof(ResCrossGuildScoreRankMessage), OnCrossGuildScoreRank);
+			pool.F_Register(117205, typeof(ResCrossGuildAwardsDeliveringPanelMessage), OnCrossGuildAwardsDeliveringPanel);
 			pool.F_Register(117207, typeof(ResCrossGuildRedPointMessage), OnCrossGuildRedPoint);
 			pool.F_Register(117210, typeof(ResGuildWarPanelInfo), OnGuildWarPanelInfo);
 			pool.F_Register(117211, typeof(ResGuildWarRankInfo), OnGuildWarRankInfo);
@@ -123,6 +124,28 @@ namespace MU.Scence.Battle.Logic
 		{
 			V_CrossGuildScoreRank = (ResCrossGuildScoreRankMessage)msg;
 			Model.Refresh(EM_CrossServerAllianceEventType.UpdateScoreRankInfo, V_CrossGuildScoreRank);
+		}
+
+		/// <summary>
+		/// The cross guild war's rewards to hand out (the answer to the alliance page's reward button,
+		/// 117006): the award window shows them with the members, as the guild fight's twin (752201) does.
+		/// </summary>
+		private void OnCrossGuildAwardsDeliveringPanel(Message msg)
+		{
+			ResCrossGuildAwardsDeliveringPanelMessage m = (ResCrossGuildAwardsDeliveringPanelMessage)msg;
+			MU.UI.WinGuildAlliancefightAwardAllot win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinGuildAlliancefightAwardAllot) as MU.UI.WinGuildAlliancefightAwardAllot;
+			if (win)
+			{
+				win.refresh(m);
+			}
+			else
+			{
+				Core.Panel.UIManager.GetInstance().F_ShowWin(EM_WinType.WinGuildAlliancefightAwardAllot, true, (Core.Panel.BaseWindow view) =>
+				{
+					MU.UI.WinGuildAlliancefightAwardAllot wv = view as MU.UI.WinGuildAlliancefightAwardAllot;
+					wv.refresh(m);
+				});
+			}
 		}
 
 		private void OnCrossGuildRedPoint(Message msg)

@@ -42,6 +42,7 @@ namespace MU.Scence.Battle.Logic
             MessagePool.GetInstance().F_Register(600033, typeof(ResSkillsMessage), ResEudemonSkills);
             MessagePool.GetInstance().F_Register(600034, typeof(ResMagicbookAttackMessage), ResEudemonUseSkill);
             MessagePool.GetInstance().F_Register(600038, typeof(ResGainBookMessage), ResGainEudemonResult);
+            MessagePool.GetInstance().F_Register(600040, typeof(ResAutoSwallowInfoMessage), ResAutoSwallowInfo);
             MessagePool.GetInstance().F_Register(610007, typeof(ResMagicbookUpEffectMessage), ResEudemonSkillLvChange);
             MessagePool.GetInstance().F_Register(600036, typeof(ResUpLevelMessage), ResEudemonLvUp);
             MessagePool.GetInstance().F_Register(600042, typeof(ResChangeMagicbookShowMessage), ResChangeMagicbookShow);
@@ -157,6 +158,20 @@ namespace MU.Scence.Battle.Logic
 
         private void ResGainEudemonResult(Message pInfo)
         {
+        }
+
+        /// <summary>
+        /// An auto-swallow's result goes to the main UI's shortcut tip, whose button shows the
+        /// results gathered so far (WinAutoSwallowInfo).
+        /// </summary>
+        private void ResAutoSwallowInfo(Message pInfo)
+        {
+            var msg = pInfo as ResAutoSwallowInfoMessage;
+            MainUIView mainUI = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MainUIView;
+            if (mainUI != null && mainUI.V_PanelMainUITip != null)
+            {
+                mainUI.V_PanelMainUITip.F_ShowAutoSwallowInfo(msg, true);
+            }
         }
 
         private void ResAttrItemUseOnce(Message pInfo)

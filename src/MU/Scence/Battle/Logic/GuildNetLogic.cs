@@ -65,6 +65,7 @@ namespace MU.Scence.Battle.Logic
             Core.Net.Sockets.MessagePool.GetInstance().F_Register(730355, typeof(ResGuildCreateResultMessage), F_ResGuildCreateResultMessage);
             Core.Net.Sockets.MessagePool.GetInstance().F_Register(730317, typeof(ResBannerBossCurrentHp), F_ResBannerBossCurrentHpMessage);
             Core.Net.Sockets.MessagePool.GetInstance().F_Register(700084, typeof(ResDungeonStartTimeMessage), F_ResDungeonStartTimeMessage);
+            Core.Net.Sockets.MessagePool.GetInstance().F_Register(700033, typeof(ResGuildStatusMessage), F_ResGuildStatusMessage);
             Core.Net.Sockets.MessagePool.GetInstance().F_Register(730326, typeof(ResFortressPanelMessage), F_ResFortressPanelMessage);
             Core.Net.Sockets.MessagePool.GetInstance().F_Register(730360, typeof(ResGSItemInfosMessage), F_ResGSItemInfosMessage);
             Core.Net.Sockets.MessagePool.GetInstance().F_Register(730363, typeof(ResGSItemAddMessage), F_ResGSItemAddMessage);
@@ -1302,6 +1303,19 @@ namespace MU.Scence.Battle.Logic
                 ResDungeonStartTimeMessage msg = (ResDungeonStartTimeMessage)Info;
                 Guild.GuildMgr.GetInstance().v_model.V_GuildBoss.V_DareStartTime = msg.startTime;
                 Guild.GuildMgr.GetInstance().v_model.F_RefreshEvent(Define.EM_GuildModelMsg.ResDungeonStartTimeMessage, new object[0]);
+            }
+        }
+
+        /// <summary>
+        /// The guild boss challenge's end: its result goes to the guild boss, which opens the result
+        /// window when the challenge failed.
+        /// </summary>
+        private void F_ResGuildStatusMessage(Message Info)
+        {
+            if (Info != null)
+            {
+                ResGuildStatusMessage msg = (ResGuildStatusMessage)Info;
+                Guild.GuildMgr.GetInstance().v_model.V_GuildBoss.F_DungeonOver(msg);
             }
         }
 
