@@ -149,8 +149,8 @@ namespace Game.Tests
 				WinAutoSwallowInfo win = WaitFor<WinAutoSwallowInfo>(EM_WinType.WinAutoSwallowInfo);
 				Assert.Equal("5", Text(win, "m_Count"));
 				Assert.Equal("2000", Text(win, "m_LblExp"));
-				Assert.False(win.transform.Find("AttackRow").gameObject.activeSelf);
 				Assert.True(win.gameObject.activeSelf);
+				Assert.False(win.transform.Find("AttackRow").gameObject.activeSelf);
 			}
 			finally
 			{
