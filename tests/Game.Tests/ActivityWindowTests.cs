@@ -245,6 +245,42 @@ namespace Game.Tests
 			}
 		}
 
+		// At VIP 4 the boss list's go opens WinPrivateBossItem on the Red Dragon; with the player dead by then (103101: HP 0)
+		// its OK is refused with q_systemmessage 134005 and asks to enter nothing (no 720211).
+		[Fact]
+		public void PrivateBossEntryRefusesADeadPlayer()
+		{
+			Init("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_item", "q_shop", "q_systemmessage");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9566);
+			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 4, realLevel = 4, open = true, remain = 2000000000 } });
+			WinMonsterBoss win = Open<WinMonsterBoss>(EM_WinType.WinMonsterBoss);
+			win.F_ShowIndexTab((int)EM_WinMonsterBossPage.OutdoorBoss);
+			try
+			{
+				PanelPrivateBoss panel = Page<PanelPrivateBoss>(win);
+				UICamera.Notify(panel.transform.Find("m_Grid/2002").gameObject, "OnClick", null);
+				Frames(2);
+				Click(panel, "Container/btu_005");
+				WinPrivateBossItem item = WaitFor<WinPrivateBossItem>(EM_WinType.WinPrivateBossItem);
+				Deliver(new ResHpChangeMessage { personId = 9566, currentHp = 0 });
+				Assert.DoesNotContain(720211, SentIds(() => Click(item, "m_BtnOk")));
+				Assert.True(Shown("You cannot do that while dead"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinPrivateBossItem, EM_WinType.WinMonsterBoss);
+				Deliver(new ResHpChangeMessage { personId = 9566, currentHp = 1000 });
+				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
+			}
+		}
+
 		// The titans page: the task chest asks for the tasks (800050), whose answer opens WinCrossServerTask (the task's
 		// text of q_titans_task); the
 		// rules open WinCrossServerTips with their title; the rank opens WinRank on the titans ranking; the team match
@@ -316,6 +352,32 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinRingTips, EM_WinType.WinTitans);
+				TitansWarMgr.GetInstance().V_Model.V_TitansWarPanelInfo = null;
+			}
+		}
+
+		// A score past the last grade's (139201: 5000) shows the top grade of q_titans_rank, Gold, with its season ring;
+		// more wars this season (25) than the page's count (20, q_crossworld_global 94 not shipped) show design_titans_desc20.
+		[Fact]
+		public void TitansPageShowsTheTopGradeAndTheSeasonsWarsCounted()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_ring", "q_titans_rank", "q_titans_season_awards", "q_titans_ring");
+			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9567);
+			Deliver(new ResMobaMainPanelMessage { season = 1, score = 5000, curSeasonJoinCount = 25 });
+			WinTitans win = Open<WinTitans>(EM_WinType.WinTitans);
+			try
+			{
+				PanelTitansWar page = Page<PanelTitansWar>(win);
+				Assert.Equal("Grade: Gold", Text(page, "m_GradeDesc"));
+				Assert.Equal("Lv.1", Text(page, "m_ringLvL"));
+				Assert.Equal("Titans wars this season: all counted", Text(page, "m_GradeDesc2"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinTitans);
 				TitansWarMgr.GetInstance().V_Model.V_TitansWarPanelInfo = null;
 			}
 		}

@@ -251,6 +251,66 @@ namespace Game.Tests
 			}
 		}
 
+		// Add time with a Puppet Hourglass (q_global 973: item 3201) in the bag asks first (q_systemmessage 222078) and OK
+		// uses one hourglass (104203).
+		[Fact]
+		public void DelegatorAddsTimeWithTheHourglassInTheBag()
+		{
+			LoadShipped("q_global", "q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			EnterAs(9425);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 900321, itemModelId = 3201, gridId = 5, num = 1 });
+			Deliver(bag);
+			Deliver(new ResPuppetEntrustPanelMessage { adoptName = "s1.Cara", endTime = 4102444800000, autoRestart = 0, progress = 3 });
+			BaseWindow hub = PuppetPage();
+			try
+			{
+				Click(hub, PUPPET + "m_EntrustorRoot/BtnAddTime");
+				Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert) != null);
+				Frames(3);
+				BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert);
+				Assert.Equal("Use a Puppet Hourglass to add time to your entrusted puppet?", Text(alert, "m_txt_desc"));
+				ReqUseItemMessage use = Sent<ReqUseItemMessage>(104203, () => { Click(alert, "m_btn_sure"); Frames(2); });
+				Assert.Equal(900321L, use.itemId);
+				Assert.Equal(1, use.num);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemTwoAlert);
+				Close(EM_WinType.WinActivity);
+				Deliver(new ResItemInfosMessage { cellNum = 25 });
+				PuppetMgr.GetInstance().V_Model.F_Release();
+			}
+		}
+
+		// The adopter's puppet summoned but dead (122406 status 2): summon/stop is refused with q_systemmessage 222067 and
+		// asks nothing (no 122304, no 122305).
+		[Fact]
+		public void AdopterWithADeadPuppetIsRefusedSummonAndStop()
+		{
+			LoadShipped("q_systemmessage");
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			EnterAs(9426);
+			Deliver(new ResPuppetAdoptPanelMessage { name = "s1.Ann", endTime = 4102444800000, entrustTime = 4102444800000 });
+			Deliver(new ResPuppetStatusMessage { status = 2 });
+			BaseWindow hub = PuppetPage();
+			try
+			{
+				List<int> sent = SentIds(() => Click(hub, PUPPET + "m_AdopterRoot/BtnSummonOrStop"));
+				Assert.DoesNotContain(122304, sent);
+				Assert.DoesNotContain(122305, sent);
+				Assert.True(Shown("Your puppet is dead and cannot be summoned now"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinActivity);
+				PuppetMgr.GetInstance().V_Model.F_Release();
+			}
+		}
+
 		/// <summary>The shipped item and message tables; the bag holds 2 Spirit Pearls (5201, q_type 44) and 3 Beast Essences (5301).</summary>
 		private static void EudemonBag(long pPlayerId)
 		{

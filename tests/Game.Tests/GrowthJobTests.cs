@@ -99,6 +99,24 @@ namespace Game.Tests
 			Close(EM_WinType.WinRole);
 		}
 
+		// The role window names the player's job (design_job_<code>): a Magic Gladiator, job 401 (EM_JobType.Eragon), reads
+		// `Gladiator`.
+		[Fact]
+		public void RoleWindowNamesTheMagicGladiatorsJob()
+		{
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 9304, name = "Gale", level = 12, job = 401 });
+			WinRoleInfo win = Open<WinRoleInfo>(EM_WinType.WinRole);
+			try
+			{
+				Assert.Equal("Gladiator", Text(win, "GuildfightView/m_JobName"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinRole);
+			}
+		}
+
 		private const string TITLE_HEADER = "q_titleid:int\tq_icon:str\tq_attribute_show:str\tq_light_show:str\tq_effective_time:str\tq_type:int\tq_type_index:int\tq_get_type:int\tq_get_value:int\tq_get_job:int\tq_show_job:str\tq_describe:str\tq_get_describe:str\tq_titlename:str\tq_broadcast:int\tq_wordtype:int\tq_upchange:str\tq_dowmchange:str\tq_upword:str\tq_dowbword:str";
 
 		// 39. Title: the title window lists a kind's titles, owned ones first; wearing the selected

@@ -433,6 +433,48 @@ namespace Game.Tests
 			}
 		}
 
+		// A drawn Rune of Frostfire (q_rune 3501, its own q_item row) shows its own item tip when touched in the lottery result.
+		[Fact]
+		public void LotteryResultShowsTheDrawnFrostfireRunesTip()
+		{
+			WinRune win = RunePage(5214);
+			try
+			{
+				RuneTab(win, "Lottery");
+				ResRuneLotteryMessage drawn = new ResRuneLotteryMessage { lottery = true, runeExp = 300, runeFragmentNum = 110, crystal = 40 };
+				drawn.runeModelIds.Add(3501);
+				Deliver(drawn);
+				WinRuneLotteryResult result = WaitFor<WinRuneLotteryResult>(EM_WinType.WinRuneLotteryResult);
+				Click(result, "m_Grid/m_LotteryResultItem(Clone)");
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
+				Assert.Equal("Rune of Frostfire", Text(tip, "m_Head/m_nameLabel"));
+			}
+			finally
+			{
+				RuneTab(win, "Embed");
+				Close(EM_WinType.WinEquipItemTip, EM_WinType.WinRuneLotteryResult, EM_WinType.WinRune);
+			}
+		}
+
+		// With rune compound closed (function 1507) the pack's compound button is refused with q_systemmessage 999030
+		// and the compound tab stays shut.
+		[Fact]
+		public void RunePackCompoundIsRefusedWhileTheFunctionIsClosed()
+		{
+			WinRune win = RunePage(5215);
+			try
+			{
+				Click(RuneTab(win, "Pack"), "m_BtnsGo/m_CompoundBtnGo");
+				Assert.True(Shown("This feature is not open yet"));
+				Assert.False(win.transform.Find("m_TabBtnList/m_AllTabBtn/Compound/TabPanelObj").gameObject.activeInHierarchy);
+			}
+			finally
+			{
+				RuneTab(win, "Embed");
+				Close(EM_WinType.WinRune);
+			}
+		}
+
 		// The rune list's buttons: get runes closes the rune windows for the tower; with rune compound open the
 		// compound button shows and closes the list for the rune window's compound tab, which shows in place of the chart.
 		[Fact]
