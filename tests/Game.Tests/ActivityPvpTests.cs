@@ -440,6 +440,7 @@ namespace Game.Tests
 			AssetTables("q_global", "q_map", "q_monster", "q_monster_boss");
 			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
 			EnterAs(9637);
 			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);

@@ -443,6 +443,139 @@ namespace Game.Tests
 			}
 		}
 
+		// The reward list's level gifts (issue 63): WinLevelReward's page lists the grades of q_grade_reward with the
+		// server's states (125105: grade 10 claimable, 95 of its 100 left), and that grade's claim asks for it (125205).
+		[Fact]
+		public void LevelRewardListsTheGradesAndClaimsTheClaimableOne()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_grade_reward");
+			GrowthActivityJobTests.EnterAs(9542);
+			ResGradeRewardInfoMessage states = new ResGradeRewardInfoMessage();
+			states.list.Add(new GradeRewardInfo { grade = 10, status = 1, avaliableCount = 95 });
+			Deliver(states);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinLevelReward);
+			try
+			{
+				const string ROW = "m_ScrollItemList/m_Grid/00001/m_ItemObj(Clone)/";
+				PanelLvGift page = Page<PanelLvGift>(win);
+				Until(() => page.transform.Find(ROW + "m_LeftNumLabel") != null);
+				Assert.Equal("10", Text(page, ROW + "m_LvLabel"));
+				Assert.Equal("95/100", Text(page, ROW + "m_LeftNumLabel"));
+				Assert.Equal(10, Sent<ReqGradeRewardMessage>(() => Click(page, ROW + "m_GetBtn")).grade);
+			}
+			finally
+			{
+				Close(EM_WinType.WinLevelReward);
+				states.list[0].status = 0;
+				Deliver(states);
+			}
+		}
+
+		// The reward list's gift code page (issue 63): a code of the wrong length shows 173002 and sends nothing; one of
+		// 8 to 32 characters asks for its gift (125206 with the code).
+		[Fact]
+		public void GiftCodeOfTheWrongLengthIsRefusedAndARightOneAsked()
+		{
+			Init("q_global", "q_item", "q_systemmessage");
+			GrowthActivityJobTests.EnterAs(9543);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinGiftExchange);
+			try
+			{
+				PanelGiftExchange page = Page<PanelGiftExchange>(win);
+				UIInput input = page.transform.Find("m_Input").GetComponent<UIInput>();
+				input.value = "GIFT7";
+				Assert.DoesNotContain(SentIds(() => Click(page, "ExchangeBtn")), id => id == 125206);
+				bool refused = false;
+				Until(() => refused = Shown("A gift code has 8 to 32 characters"));
+				Assert.True(refused);
+				input.value = "GIFT2025AB";
+				Assert.Equal("GIFT2025AB", Sent<ReqGetGiftPackageMessage>(() => Click(page, "ExchangeBtn")).code);
+			}
+			finally
+			{
+				Close(EM_WinType.WinGiftExchange);
+			}
+		}
+
+		// The reward list's collect page (issue 63): WinColectReward's page asks for its panel (736011) and lists the
+		// exchanges of q_collect_word; with 5 Apples and 3 Mana Potions in the bag the first (2 Apples and a Mana Potion
+		// for a Short Sword) can be made, and its button asks for it (736008: exchange 1).
+		[Fact]
+		public void CollectPageAsksForItsPanelAndMakesAnExchangeTheBagHolds()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_collect_word");
+			DBMgr.GetInstance().V_CollectWordDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9544);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 900001, itemModelId = 1, num = 5, gridId = 1 });
+			bag.items.Add(new ItemInfo { itemId = 900002, itemModelId = 2, num = 3, gridId = 2 });
+			Deliver(bag);
+			BaseWindow win = null;
+			PanelCollect page = null;
+			Sent<ReqGetCollectWordMessage>(() =>
+			{
+				win = Open<BaseWindow>(EM_WinType.WinColectReward);
+				page = Page<PanelCollect>(win);
+			});
+			try
+			{
+				Transform first = page.transform.Find("m_grid").GetChild(1);
+				Assert.Equal("Short Sword", Text(first, "m_reward/m_NameLabel"));
+				Assert.True(first.Find("m_btn").GetComponent<UIButton>().isEnabled);
+				Assert.Equal(1, Sent<ReqCollectWordExchangeMessage>(() => UICamera.Notify(first.Find("m_btn").gameObject, "OnClick", null)).exchangeId);
+			}
+			finally
+			{
+				Close(EM_WinType.WinColectReward);
+				Deliver(new ResItemInfosMessage { cellNum = 25 });
+			}
+		}
+
+		// The server map (issue 63): WinServermap's lost-world page has a tab for the dungeon of q_oblivion (60003), which
+		// lists its boss of q_monster_boss, the Lost Titan, with its q_monster stats and the attempts left of the player's
+		// record of a VIP 0 player's q_vip 3 (2/3), and the buff's countdown of the server's panel (142201); the island
+		// loot log tab shows the server's log (144227).
+		[Fact]
+		public void ServerMapShowsTheLostWorldsBossAndTheIslandLootLog()
+		{
+			Init("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_oblivion", "q_vip", "q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9545);
+			Records(new RecordBean { q_group = 60003, count = 2 });
+			WinServermap win = Open<WinServermap>(EM_WinType.WinServermap);
+			try
+			{
+				PanelLostWorld page = Page<PanelLostWorld>(win);
+				Until(() => Text(page, "m_HPLabel") == "800000");
+				Assert.Equal("Lost Titan", Text(page, "m_Grid/2003/m_LblName"));
+				Assert.Equal("800000", Text(page, "m_HPLabel"));
+				Assert.Equal("2/3", Text(page, "m_RemainCount"));
+				Deliver(new ResOblivionInfoMessage { buffEndTime = (BattleMgr.V_ServerTime + 90) * 1000L });
+				Until(() => Text(page, "m_TimeLabel").StartsWith("Buff ends in 1m"));
+				Assert.StartsWith("Buff ends in 1m", Text(page, "m_TimeLabel"));
+
+				Click(win, "m_TabBtnList/m_AllTabBtn/DropLogs/TabBtn");
+				Page<PanelBossDropLogs2>(win);
+				ResIslandBossDropLogMessage island = new ResIslandBossDropLogMessage();
+				BossDropLog log = new BossDropLog { top = 1, noticType = 9001 };
+				log.player.Add(new PlayerInfoParam { playerId = 20001, playerName = "Ares" });
+				log.values.Add("the Lost Titan");
+				island.logs.Add(log);
+				Deliver(island);
+				Assert.True(Shown("Ares defeated the Lost Titan and won its treasure"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinServermap);
+				Records();
+			}
+		}
+
 		// The round dungeon's raid window offers as many rounds as the record has attempts left (2 here), and its
 		// OK asks for the rounds chosen (700257: one, after the minus button).
 		[Fact]

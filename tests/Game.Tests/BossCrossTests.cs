@@ -156,6 +156,7 @@ namespace Game.Tests
 		public void BossHomeTipAsksToEnterTheBossHomeOfTheBossesMap()
 		{
 			AssetTables("q_global", "q_map", "q_monster", "q_monster_boss");
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
 			EnterAs(7302);
 			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);

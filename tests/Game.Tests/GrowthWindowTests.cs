@@ -674,5 +674,31 @@ namespace Game.Tests
 				Close(EM_WinType.WinShieldSkill);
 			}
 		}
+
+		// Become stronger (issue 63): the main UI's button asks for the user's fight power report (103224), and its
+		// answer (103225) opens WinStrong on its strong page, whose rows of q_bianqiang read the report: strengthen
+		// levels 12 of 30 (its first step, 10, reached), 120 of the power.
+		[Fact]
+		public void BecomeStrongerAsksForTheReportAndListsTheGuideRowsWithIt()
+		{
+			LoadShippedTables("q_global", "q_item", "q_bianqiang");
+			DBMgr.GetInstance().V_CStrongConfigDB.F_InitConfigInfo();
+			EnterAs(5215);
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				Assert.Equal(5215, Sent<ReqFightPowerMessage>(() => Click(main, "m_PanelActivityIcon/m_BtnBianQiang")).playerId);
+				ResFightPowerMessage report = new ResFightPowerMessage();
+				report.infos.Add(new FightPowerInfo { type = 4, value = 120, conditions = "12" });
+				Deliver(report);
+				Panelstrong page = ActivityWindowTests.Page<Panelstrong>(WaitFor<Winstrong>(EM_WinType.WinStrong));
+				Assert.Equal("12/30", Text(page, "4/m_protxt"));
+				Assert.Equal("Power from this: [00c0ff]120[-]", Text(page, "4/des (1)"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinStrong, EM_WinType.MainUIView);
+			}
+		}
 	}
 }

@@ -188,6 +188,40 @@ namespace Game.Tests
 			return Assert.IsAssignableFrom<BaseAlert>(UIManager.GetInstance().F_GetAlertByType((EM_AlertType)pType));
 		}
 
+		// The main UI's icons of the windows with no class (issue 63): cloud buy, lucky turn, treasure appraisal and the
+		// spring festival's two stay hidden until the server opens their functions (q_active rows 4-8).
+		[Fact]
+		public void IconsOfWindowsWithNoClassShowOnlyOnceTheirFunctionsOpen()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_active", "q_global", "q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9805);
+			EM_QFunction[] funcs = { EM_QFunction.CloudBuy, EM_QFunction.LuckTurn, EM_QFunction.IdentifyTreasure, EM_QFunction.SpringRedPack, EM_QFunction.SpringActivity };
+			string[] icons = { "m_BtnCloudBuy", "m_BtnLuckTurn", "m_Identify", "m_SpringRedPackBtn", "m_SpringActivityBtn" };
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				foreach (string icon in icons)
+				{
+					Assert.False(main.transform.Find("m_PanelActivityIcon/" + icon).gameObject.activeSelf, icon);
+				}
+				Deliver(new ResAllOpenFunctionMessage { functionIds = new System.Collections.Generic.List<int>(Array.ConvertAll(funcs, f => (int)f)) });
+				foreach (string icon in icons)
+				{
+					Assert.True(main.transform.Find("m_PanelActivityIcon/" + icon).gameObject.activeSelf, icon);
+				}
+			}
+			finally
+			{
+				Close(EM_WinType.MainUIView);
+				foreach (EM_QFunction f in funcs)
+				{
+					FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(f, false);
+				}
+			}
+		}
+
 		// 5. The main UI's icons and buttons, and the buttons of what they open: a row touches its paths in turn,
 		// each in the window (or the group list) the touch before opened, from the main UI, and that opens the
 		// type after it. Facebook's like-us sends 1000001; find treasure's draw buttons send one draw (type 0) and

@@ -13,7 +13,8 @@ namespace MU.UI
 	/// </summary>
 	public class Winstrong : BaseWindow
 	{
-		[SerializeField] private Panelstrong m_PanelStrong;
+		// The strong page is the first tab of the window's tab grid (the resource page, Panelresource, the second).
+		private Panelstrong m_PanelStrong { get { return GetComponentInChildren<Panelstrong>(true); } }
 
 		private Dictionary<int, FightPowerInfo> m_Infos = new Dictionary<int, FightPowerInfo>();
 

@@ -46,6 +46,7 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(701201, typeof(ResEndlessChallengePanelMessage), m_Instance.OnEndlessChallengePanel);
 			pool.F_Register(700039, typeof(ResEliteSuccessMessage), m_Instance.OnEliteSuccess);
 			pool.F_Register(700028, typeof(ResLoadPlayerDungoenMessage), m_Instance.OnLoadPlayerDungeon);
+			pool.F_Register(142201, typeof(ResOblivionInfoMessage), m_Instance.OnOblivionInfo);
 			pool.F_Register(700063, typeof(ResDungeonSuccessMessage), m_Instance.OnDungeonSuccess);
 			pool.F_Register(700065, typeof(ResDungeonFailedMessage), m_Instance.OnDungeonFailed);
 			pool.F_Register(700197, typeof(ResDungeonRaidMessage), m_Instance.OnDungeonRaid);
@@ -96,6 +97,15 @@ namespace MU.Scence.Battle.Logic
 			{
 				model.V_DungeonRecord[info.beans[i].q_group] = info.beans[i];
 			}
+		}
+
+		/// <summary>
+		/// The lost world's panel (PanelLostWorld asked for it): the buff's arise and end times for its countdown.
+		/// </summary>
+		private void OnOblivionInfo(Message msg)
+		{
+			ResOblivionInfoMessage info = (ResOblivionInfoMessage)msg;
+			DungeonMgr.GetInstance().V_Model.F_RefreshLostWorldPanelInfo(info.buffAriseTime, info.buffEndTime);
 		}
 
 		/// <summary>
