@@ -13,8 +13,7 @@ namespace MU.UI
 	/// </summary>
 	public class Winstrong : BaseWindow
 	{
-		// The strong page is the first tab of the window's tab grid (the resource page, Panelresource, the second).
-		private Panelstrong m_PanelStrong { get { return GetComponentInChildren<Panelstrong>(true); } }
+		[SerializeField] private Panelstrong m_PanelStrong;
 
 		private Dictionary<int, FightPowerInfo> m_Infos = new Dictionary<int, FightPowerInfo>();
 
