@@ -456,6 +456,38 @@ namespace Game.Tests
 			}
 		}
 
+		// A sell-all row touched (its tween's end, WinSoldOut.F_RemoveItem) leaves the sale, whose price drops to 0,
+		// and shows the got-item tip (ItemGetTips) with the row's item and count: Mana Potion, 3.
+		[Fact]
+		public void ASellRowTakenOutShowsTheGotItemTip()
+		{
+			LoadShipped("q_item", "q_autosell");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_AutoSellDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_AutoSellDB.F_InitConfigInfo();
+			EnterAs(9420);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 900002, itemModelId = 2, gridId = 2, num = 3 });
+			Deliver(bag);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinBag);
+			try
+			{
+				Click(win, "PanelBag/m_soldOutBtn");
+				BaseWindow sell = WaitFor<BaseWindow>(EM_WinType.WinSoldOut);
+				UICamera.Notify(Assert.Single(sell.GetComponentsInChildren<MU.UI.Bag.SoldOutItem>()).gameObject, "OnClick", null);
+				Transform icon = null;
+				Until(() => (icon = GameObject.Find("GameEnter").transform.Find("AllUIViewRoot/TipsRoot/ItemGetTips(Clone)/m_Parent/m_Item(Clone)/m_IconItem")) != null);
+				Assert.NotNull(icon);
+				Assert.Equal("Mana Potion", Text(icon, "m_NameLabel"));
+				Assert.Equal("3", Text(icon, "m_NumLabel"));
+				Assert.Equal("0", Text(sell, "m_priceLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinSoldOut, EM_WinType.WinBag);
+			}
+		}
+
 		// Gem upgrade: the socket's Ruby (q_gem 7, level 1) is upgraded (720205 with the sword and the
 		// socket); the server's answer puts a Greater Ruby there (q_gem 8), shown at level 2.
 		[Fact]
