@@ -127,6 +127,32 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 63 item 7: the hall's level-up (730116) of a level-2 guild (q_guildbanner ships level 3);
+		// the answer (the guild info at level 3, then 730316) shows the level-up tip and the new level.
+		[Fact]
+		public void TheHallsLevelUpShowsTheTipAndTheNewLevel()
+		{
+			Officer();
+			BaseWindow hall = Open<BaseWindow>(EM_WinType.GuildHall);
+			try
+			{
+				Assert.Equal("2", Text(hall, "m_GuildLevel"));
+				Sent<ReqUpgradeGuildMessage>(730116, () => Click(hall, "m_LevelUpBtn"));
+				Deliver(new ResGuildInfoMessage { guildInfo = new GuildInfo { guildId = 77, guildName = "Lions", guildLevel = 3, guildContribution = 1000, autoJoinFlag = 1, memberCount = 3, maxMember = 30 } });
+				Deliver(new ResUpgradeGuildMessage { success = 1 });
+				Transform effect = null;
+				Until(() => (effect = GameObject.Find("GameEnter").transform.Find("AllUIViewRoot/TipsRoot/GuildLevelUpTips(Clone)/m_EffParent/LevelUpEffect")) != null);
+				Assert.NotNull(effect);
+				Assert.Equal("3", Text(hall, "m_GuildLevel"));
+				Assert.Equal("1000/6000", Text(hall, "m_GoldBarText"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.GuildLevelUpTips);
+				Leave(EM_WinType.GuildHall);
+			}
+		}
+
 		// Item 2: the store's quality toggle opens its options; Orange (5) marks the Knight Mail (quality
 		// 5), the no-filter options (100) clear it and name the filters (script_GuildText_desc4/5); a row
 		// touched outside manage mode opens its exchange tip, in manage mode it is chosen, and destroy
