@@ -327,6 +327,38 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 63 item 8: the server's gather start (120111) for the shipped collect task 10003 (Gather Herbs,
+		// q_collection the Healing Herb 20104) shows the gather bar (TaskCollectTips) with the task's name; as the
+		// bar fills it sends the gather (120211 with the herb and the task) and closes.
+		[Fact]
+		public void TheGatherStartShowsTheBarWhichSendsTheGatherAsItFills()
+		{
+			MainTaskReady();
+			GrowthActivityJobTests.EnterAs(10001);
+			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			Support.Deliver(new ResTaskListMessage { mainTask = { new MainTaskInfo { modelId = 10003, isFinshAction = 0 } } });
+			Transform tips = UIManager.GetInstance().V_WinList.transform.Find("TipsRoot");
+			try
+			{
+				Transform bar = null;
+				ReqStartGatherMessage gather = Support.Sent<ReqStartGatherMessage>(120211, () =>
+				{
+					Support.Deliver(new ResStartGatherMessage { playerId = 10001, taskModelId = 10003, target = 20104, needDuration = 500 });
+					Support.Until(() => (bar = tips.Find("TaskCollectTips(Clone)")) != null);
+					Assert.NotNull(bar);
+					Assert.Contains("Gather Herbs", Support.Text(bar, "m_HeadText"));
+					Support.Until(() => tips.Find("TaskCollectTips(Clone)") == null);
+				});
+				Assert.Equal(20104, gather.npcId);
+				Assert.Equal(10003, gather.taskModelId);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.TaskCollectTips);
+				TaskMgr.GetInstance().v_model.V_CurTask.F_Clear();
+			}
+		}
+
 		// The reminder tab's do-not-disturb switch (the toggle m_ConfigBtns/Btn_0 of m_ConfigIds' first
 		// id) sends its change (ReqSaveSystemSet 720220, type 1); once it is on, a touch on the end
 		// time opens the time wheel (DataNumAlert) on the span's end, 07:30.
