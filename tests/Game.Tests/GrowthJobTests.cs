@@ -171,7 +171,16 @@ namespace Game.Tests
 			UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemOneAlert);
 			Frames(2);
 		}
-		private const string BOOKS_HEADER = "q_id:int\tq_name:str\tq_describe_type:int\tq_type:int\tq_attr_type:int\tq_attr:str\tq_map_name:str\tq_map_id:int\tq_get_type:int\tq_get_value:int\tq_resourse:str\tq_points:int";
+		private const string ALBUM_TABS = "m_TabBtnList/m_AllTabBtn/";
+
+		/// <summary>Touches an album tab once the window has opened its first one, and waits for its page.</summary>
+		private static void AlbumTab(BaseWindow pWin, string pTab)
+		{
+			MU.UI.Common.TabPanelGrid tabs = pWin.GetComponentInChildren<MU.UI.Common.TabPanelGrid>();
+			Until(() => tabs.LastToggle != null);
+			Click(pWin, ALBUM_TABS + pTab + "/TabBtn");
+			Until(() => pWin.transform.Find(ALBUM_TABS + pTab + "/TabPanelObj").gameObject.activeSelf);
+		}
 
 		// 38. Monster book: the album the server opens shows the equip slots; one-key equip sends the
 		// best card of each kind, the answer fills the card's slot; a slot with no fitting card
@@ -179,10 +188,9 @@ namespace Game.Tests
 		[Fact]
 		public void OneKeyEquipSendsTheBestCardAndTheAnswerFillsItsSlot()
 		{
-			LoadTables(new[] { "q_books_base", BOOKS_HEADER,
-				"5\tTroll card\t0\t1\t1\t1_500\t\t0\t0\t0\t\t10",
-				"8\tOgre card\t0\t1\t1\t1_200\t\t0\t0\t0\t\t10",
-				"7\tGolem card\t0\t2\t2\t2_60\t\t0\t0\t0\t\t20" });
+			// The shipped cards (the empty slot's row 0, Troll 5 of 1_500, Golem 7) and an Ogre card of less life.
+			List<string> cards = new List<string>(Shipped("q_books_base")) { "8\tOgre card\t0\t1\t1\t1_200\t\t100001\t0\t0\t\t10" };
+			LoadTables(cards.ToArray(), Shipped("q_books_map"), Shipped("q_books_resolve"));
 			DBMgr.GetInstance().V_BookConfigDB.F_InitConfigInfo();
 			EnterAs(9305);
 			ResGetMonsterBooksMessage books = new ResGetMonsterBooksMessage { level = 1 };
@@ -193,10 +201,12 @@ namespace Game.Tests
 			Frames(12);
 			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMonsterBook);
 			Assert.NotNull(win);
-			Transform slots = win.transform.Find("MonsterEquipPanel/m_grid");
+			AlbumTab(win, "Equip");
+			Transform slots = win.transform.Find(ALBUM_TABS + "Equip/TabPanelObj/m_grid");
+			Until(() => slots.childCount == 4);
 			Assert.Equal(4, slots.childCount);
 
-			ReqEquipMonsterBookMessage sent = Sent<ReqEquipMonsterBookMessage>(525207, () => Click(win, "MonsterEquipPanel/m_btnOneKey"));
+			ReqEquipMonsterBookMessage sent = Sent<ReqEquipMonsterBookMessage>(525207, () => Click(win, ALBUM_TABS + "Equip/TabPanelObj/m_btnOneKey"));
 			Assert.Equal(5, sent.monsterBookId);
 			Deliver(new ResEquipMonsterBookMessage { monsterBookId = 5 });
 			Frames(2);
@@ -218,6 +228,38 @@ namespace Game.Tests
 			Frames(12);
 			Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMonsterBookEquipSecond));
 			Close(EM_WinType.WinMonsterBook);
+		}
+
+		// Issue 63 item 5: the album's summary tab adds the collected map's bonus (q_books_map 100001: all three
+		// cards owned) and raises the totals by the album level's q_books_resolve (level 3: +15%); its collection
+		// tab lists the map's row (UI/monsterbook/collectSubItem) with the cards owned of the map's three.
+		[Fact]
+		public void TheAlbumsSummaryAndCollectionTabsShowTheShippedTables()
+		{
+			LoadShipped("q_books_base", "q_books_map", "q_books_resolve");
+			DBMgr.GetInstance().V_BookConfigDB.F_InitConfigInfo();
+			EnterAs(9306);
+			ResGetMonsterBooksMessage books = new ResGetMonsterBooksMessage { level = 3 };
+			books.monsterBookId.AddRange(new[] { 5, 6, 7 });
+			books.equipMonsterBookId.AddRange(new[] { 0, 0, 0, 0 });
+			Deliver(books);
+			Deliver(new ResOpenMonsterBookPanelMessage());
+			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinMonsterBook);
+			try
+			{
+				AlbumTab(win, "All");
+				Assert.Equal("Collected cards 3/4", Text(win, ALBUM_TABS + "All/TabPanelObj/m_grid/CollectAdd/m_lblNameAndValue"));
+				Assert.Equal("Total life: 115", Text(win, ALBUM_TABS + "All/TabPanelObj/m_lblProperty1"));
+				Assert.Equal("Album level +15%", Text(win, ALBUM_TABS + "All/TabPanelObj/m_grid/LevelAdd/m_lblProperty2"));
+				AlbumTab(win, "Collect");
+				Until(() => win.transform.Find(ALBUM_TABS + "Collect/TabPanelObj/m_grid/1") != null);
+				Assert.Equal("Lorencia cards", Text(win, ALBUM_TABS + "Collect/TabPanelObj/m_grid/1/m_lblMapName"));
+				Assert.Equal("3/3", Text(win, ALBUM_TABS + "Collect/TabPanelObj/m_grid/1/m_lblProperty"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinMonsterBook);
+			}
 		}
 
 		// 38. Horcrux: the panel reply sets the coins (low, middle, high, extra) and relics; resolving adds
