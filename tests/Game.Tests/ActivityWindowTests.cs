@@ -320,6 +320,82 @@ namespace Game.Tests
 			}
 		}
 
+		// WinTitans' score-reward tab (PanelTitansScoreReward) lists q_titans_point's rows of the panel's season with the
+		// season points (139201: 120): the 100-point row's claim asks for it (139002: id 1), and the answer (139202) marks it taken.
+		[Fact]
+		public void TitansScoreRewardTabListsThePointRowsAndClaimsOne()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_titans_rank", "q_titans_season_awards", "q_titans_point");
+			DBMgr.GetInstance().V_TitansWarDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9564);
+			Deliver(new ResMobaMainPanelMessage { season = 1, score = 120, point = 120 });
+			WinTitans win = Open<WinTitans>(EM_WinType.WinTitans);
+			try
+			{
+				Page<PanelTitansWar>(win);
+				Click(win, "m_TabBtnList/m_AllTabBtn/ScoreReward/TabBtn");
+				PanelTitansScoreReward page = Page<PanelTitansScoreReward>(win);
+				Until(() => page.transform.Find("m_ScrollItemList/m_Grid/00001/m_ItemObj(Clone)") != null);
+				Assert.Equal("120", Text(page, "m_pointL"));
+				Assert.Equal("100", Text(page, "m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)/m_PointLabel"));
+				Assert.Equal("300", Text(page, "m_ScrollItemList/m_Grid/00001/m_ItemObj(Clone)/m_PointLabel"));
+				Transform claim = page.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)/m_GetBtn");
+				Assert.Equal(1, Sent<ReqMobaPointRewardMessage>(139002, () => UICamera.Notify(claim.gameObject, "OnClick", null)).id);
+				ResMobaPointRewardMessage taken = new ResMobaPointRewardMessage();
+				taken.receivedAwards.Add(1);
+				Deliver(taken);
+				Frames(2);
+				Assert.True(page.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)/m_HasGetMark").gameObject.activeSelf);
+			}
+			finally
+			{
+				// The window reopens on the tab shown last: back to the war tab for the other titans tests.
+				win.F_ShowIndexTab(0);
+				Close(EM_WinType.WinTitans);
+				TitansWarMgr.GetInstance().V_Model.V_TitansWarPanelInfo = null;
+				TitansWarMgr.GetInstance().V_Model.V_HasReceivePointRewardList = new System.Collections.Generic.List<int>();
+			}
+		}
+
+		// The main UI's titans war panel (MainUIView.m_TitansWarPanel) shows once the match server sends both camps (139244);
+		// the player's honour (139240) fills its honour tip from q_titans_strength (`Recruit`, `30/100`) and a kill broadcast
+		// (139245) shows its banner with q_titans_broadcast's text over the killed player's name.
+		[Fact]
+		public void TitansCampsShowTheWarPanelWithHonourAndBroadcasts()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_titans_strength", "q_titans_broadcast");
+			DBMgr.GetInstance().V_TitansWarDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9565);
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				Transform panel = main.transform.Find("m_TitansWarPanel");
+				Assert.False(panel.gameObject.activeSelf);
+				ResMobaSimpleInfoMessage camps = new ResMobaSimpleInfoMessage();
+				camps.playerSimpleInfos.Add(new PlayerSimpleInfo { pid = 9565, playerName = "s1.hero", job = 101, camp = 1 });
+				camps.playerSimpleInfos.Add(new PlayerSimpleInfo { pid = 30001, playerName = "s3.Orm", job = 101, camp = 2 });
+				Deliver(camps);
+				Frames(2);
+				Assert.True(panel.gameObject.activeSelf);
+
+				Deliver(new ResPlayerHonourMessage { honourDto = new HonourDto { playerId = 9565, id = 1, exp = 30 } });
+				Assert.Equal("Recruit", Text(panel, "m_HonorTipObj/m_HonorTipTitle"));
+				Assert.Equal("30/100", Text(panel, "m_HonorTipObj/m_HonorTipValue"));
+
+				Deliver(new ResBroadCastMessage { killId = 9565, broadCastId = 1, deadId = 30001 });
+				Until(() => panel.Find("m_BroadTipObj").gameObject.activeSelf);
+				Assert.Equal("First blood!", Text(panel, "m_BroadTipObj/m_CenterText"));
+				Assert.Equal("s3.Orm", Text(panel, "m_BroadTipObj/m_RightHeadObj/m_RightPlayerName"));
+			}
+			finally
+			{
+				main.F_ShowHideTitansWarPanel(false);
+				Close(EM_WinType.MainUIView);
+			}
+		}
+
 		// The activity calendar (WinActivityDate) lists q_active_calendar a row a time, each day's activity in its column;
 		// a day's activity opens its tip.
 		[Fact]

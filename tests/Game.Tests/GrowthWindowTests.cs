@@ -325,6 +325,57 @@ namespace Game.Tests
 			}
 		}
 
+		// The resolve's answer (731610: 100 exp at level 2, from 90) floats the exp gained over the outfit page
+		// (FashionInfo.FloatAddExp): SystemAddExpTips with design_fashion_desc3, `Wardrobe exp +10`.
+		[Fact]
+		public void OutfitResolveAnswerFloatsTheWardrobeExpGained()
+		{
+			Wardrobe(5218);
+			WardrobeData(2, 90, 3);
+			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			try
+			{
+				Deliver(new ResFashionMiscChangeMessage { exp = 100, wardrobeLevel = 2 });
+				Transform line = null;
+				Until(() => (line = UIManager.GetInstance().F_GetTipsByType(EM_TipsType.SystemAddExpTips)?.transform.Find("m_Parent/m_ExpItem(Clone)/m_Text")) != null);
+				Assert.Equal("Wardrobe exp +10", line.GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemAddExpTips);
+				Close(EM_WinType.WinRole);
+			}
+		}
+
+		// WinFashionResolve's rows: a touch on the first of two Crimson Robes unticks it (FashionResolveUnit.OnSelectChange)
+		// and its toggle's change counts the ticked rows again (FashionResolve.OnItemSelectChange): `10`, and the
+		// break-down asks for the second robe alone.
+		[Fact]
+		public void OutfitResolveRowTouchedIsLeftOutOfTheExpAndTheRequest()
+		{
+			Wardrobe(5219);
+			WardrobeData(2, 90, 3);
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 900301, itemModelId = 8101, gridId = 8, num = 1 });
+			bag.items.Add(new ItemInfo { itemId = 900302, itemModelId = 8101, gridId = 9, num = 1 });
+			Deliver(bag);
+			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			try
+			{
+				Click(role, "FashionInfo/m_BtnResolve");
+				BaseWindow win = WaitFor<BaseWindow>(EM_WinType.FashionResolve);
+				Assert.Equal("20", Text(win, "m_resolveExp"));
+				Click(win, "m_scrollList/m_Grid/00000/m_ItemObj(Clone)");
+				Assert.Equal("10", Text(win, "m_resolveExp"));
+				Assert.Equal(new List<long> { 900302 }, Sent<ReqSwallowFashionMessage>(731503, () => Click(win, "m_BtnResolve")).list);
+			}
+			finally
+			{
+				Close(EM_WinType.FashionResolve, EM_WinType.WinRole);
+				Deliver(new ResItemInfosMessage { cellNum = 25 });
+			}
+		}
+
 		// The wardrobe's search (its input's submit, FashionStorage.OnSearchFilterSelected): `Azure` lists the Azure
 		// Robe alone; an empty search shows 190006.
 		[Fact]
@@ -533,6 +584,28 @@ namespace Game.Tests
 			}
 		}
 
+		// The all-runes window (the rune chart's all-runes button) lists q_rune_opentime's runes (RuneLotteryItem rows) under
+		// their layer's title: the runes open from the start (dungeon -1), after the title's row of padding cells.
+		[Fact]
+		public void AllRunesWindowListsTheOpenTimesRunesUnderTheirTitle()
+		{
+			LoadShippedTables("q_global", "q_item", "q_rune", "q_rune_opentime", "q_systemmessage");
+			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
+			EnterAs(5221);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinAllRunes);
+			try
+			{
+				Until(() => win.transform.Find("m_ScrollItemList/m_Grid/00006/m_ItemObj(Clone)") != null);
+				Assert.Equal("Unlocked from the start", Text(win, "m_BgParent/m_BgPrefab(Clone)/m_NameLabel"));
+				Assert.Equal("[ffffff]Rune of Fire lv.1[-]", Text(win, "m_ScrollItemList/m_Grid/00004/m_ItemObj(Clone)/m_NameLabel"));
+				Assert.Equal("[00ff00]Rune of Frostfire lv.1[-]", Text(win, "m_ScrollItemList/m_Grid/00006/m_ItemObj(Clone)/m_NameLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinAllRunes);
+			}
+		}
+
 		// The talisman page's rule button opens WinTotemStrengthTip with the seal rules, whose OK closes it; its pill button
 		// WinEudemonItemInfo on q_attribute's Seal Pill row; the resolve window lists the pack's Seal of Dusk, and a
 		// touch on it keeps it out, so the resolve button is disabled and sends nothing.
@@ -578,6 +651,37 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinTotemStrengthTip, EM_WinType.WinEudemonItemInfo, EM_WinType.WinTalismanResolve, EM_WinType.WinRole);
+			}
+		}
+
+		// The talisman page's pack list (PanelTalisman.m_ScrollItemList) has its rows: the pack's Seal of Dusk, whose touch
+		// opens its tip (WinTalismanTip) with the seal's name.
+		[Fact]
+		public void TalismanPagePackRowShowsTheSealAndOpensItsTip()
+		{
+			LoadShippedTables("q_global", "q_item", "q_talisman", "q_talisman_strength", "q_systemsetting", "q_system_screen");
+			DBMgr.GetInstance().V_TalismanDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TalismanDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			EnterAs(5220);
+			ResTalismanInfo info = new ResTalismanInfo { dust = 250 };
+			info.talismanPack.Add(new Talisman { id = 12, itemId = 4002 });
+			Deliver(info);
+			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			try
+			{
+				Transform row = null;
+				Until(() => (row = role.transform.Find("PanelTalisman/m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)")) != null);
+				Assert.Equal("Seal of Dusk", row.Find("m_NameLabel").GetComponent<UILabel>().text);
+				UICamera.Notify(row.gameObject, "OnClick", null);
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinTalismanTip);
+				Assert.True(tip.gameObject.activeSelf);
+				Assert.Equal("[00c0ff]Seal of Dusk[-]", Text(tip, "m_NameLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinTalismanTip, EM_WinType.WinRole);
 			}
 		}
 

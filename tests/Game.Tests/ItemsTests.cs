@@ -438,6 +438,31 @@ namespace Game.Tests
 			}
 		}
 
+		// The next flash sale's preview (WinNextFlashSalePreview, 741004 -> 741101 marked preview) shows its good as its one row:
+		// the row template it copies (m_ItemPrefab) stays hidden.
+		[Fact]
+		public void FlashSalePreviewShowsOneRowPerGood()
+		{
+			LoadShippedItems();
+			Scene();
+			MU.UI.activity.WinNextFlashSalePreview win = null;
+			Sent<ReqPreviewMSGoodsListMessage>(() => win = OpenWin<MU.UI.activity.WinNextFlashSalePreview>(EM_WinType.WinNextFlashSalePreview));
+			try
+			{
+				ResMSGoodsListMessage list = new ResMSGoodsListMessage { preview = true, refreshSeconds = 600 };
+				list.goods.Add(new GoodsItemInfo { id = 8, goods = "2,0,0,0,1", price = 80, realPrice = 40, buyLimit = 2, pos = 1 });
+				Deliver(list);
+				MU.UI.activity.FlashSaleItem[] rows = win.GetComponentsInChildren<MU.UI.activity.FlashSaleItem>();
+				Assert.Single(rows);
+				Assert.Equal("[fffffe]Mana Potion[-]", rows[0].transform.Find("m_NameLabel").GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinNextFlashSalePreview);
+				Frames(2);
+			}
+		}
+
 		// Compound: the server's compound result (103894) reaches the open compound window; only success plays the sound.
 		[Fact]
 		public void CompoundResultReachesTheCompoundWindow()
