@@ -295,8 +295,9 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 5: the member menu's rank change opens WinGuildChange with the deputy chief's options; the
-		// elite toggle and OK send the member and rank 3 (730111).
+		// Item 5: the member menu's rank change opens WinGuildChange with the deputy chief's options; OK
+		// with no rank chosen sends nothing (issue 62 item 3), the elite toggle and OK send the member
+		// and rank 3 (730111).
 		[Fact]
 		public void TheRankChangeSendsTheToggledRank()
 		{
@@ -311,6 +312,7 @@ namespace Game.Tests
 				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
 				Assert.True(change.transform.Find("m_DeputyChiefUI").gameObject.activeSelf);
 				Click(change, "m_DeputyChiefUI/EliteToggle");
+				Assert.DoesNotContain(730111, SentIds(() => Click(change, "m_BtnOk")));
 				ReqChangeGuildPowerLevelMessage sent = Sent<ReqChangeGuildPowerLevelMessage>(730111, () => Click(change, "m_BtnOk"));
 				Assert.Equal(10003, sent.playerId);
 				Assert.Equal(3, sent.newPowerLevel);
@@ -322,7 +324,8 @@ namespace Game.Tests
 		}
 
 		// Issue 58 item 3: a chief handing his rank over (the chief toggle) is asked first
-		// (v_QueRenZhuanRangZhiWei); OK sends the member and rank 1 (730111).
+		// (v_QueRenZhuanRangZhiWei); OK sends the member and rank 1 (730111). OK with no rank chosen
+		// sends nothing (issue 62 item 3).
 		[Fact]
 		public void TheChiefsRankIsHandedOverAfterItsAlert()
 		{
@@ -337,6 +340,7 @@ namespace Game.Tests
 				Click(win, "m_GuildBase/m_OperateView/m_ChangeBtn");
 				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
 				Click(change, "m_ChiefUI/ChiefToggle");
+				Assert.DoesNotContain(730111, SentIds(() => Click(change, "m_BtnOk")));
 				Click(change, "m_BtnOk");
 				BaseAlert alert = Alert("Hand the chief's rank over to this member? You will no longer lead the guild.");
 				ReqChangeGuildPowerLevelMessage sent = Sent<ReqChangeGuildPowerLevelMessage>(730111, () => Sure(alert));
