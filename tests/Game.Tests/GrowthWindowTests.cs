@@ -354,9 +354,10 @@ namespace Game.Tests
 		/// <summary>The rune page (its embed tab) on the shipped runes and recipes: 3 slots open, slot 1 holds Fire rune 501, the pack Ice 502 and Fire 503, 150 rune exp.</summary>
 		private static WinRune RunePage(long playerId)
 		{
-			LoadShippedTables("q_global", "q_item", "q_rune", "q_systemmessage", "q_equip_compose");
+			LoadShippedTables("q_global", "q_item", "q_rune", "q_systemmessage", "q_equip_compose", "q_active");
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CompoundDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			MU.Common.UtilItem.InitUtilItemData();
 			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
 			EnterAs(playerId);
@@ -464,6 +465,27 @@ namespace Game.Tests
 			{
 				FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(EM_QFunction.RuneCompound, false);
 				Close(EM_WinType.WinTower, EM_WinType.WinRuneList, EM_WinType.WinRune);
+			}
+		}
+
+		// Issue 62 item 10: the compound tab is tied to rune compound (function 1507, q_active's page RuneCompound) as
+		// TabPanelGrid ties a tab to its feature: while 1507 is closed a touch on it leaves the lottery page shown.
+		[Fact]
+		public void RuneCompoundTabStaysShutWhileItsFunctionIsClosed()
+		{
+			WinRune win = RunePage(5216);
+			try
+			{
+				RuneTab(win, "Lottery");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Compound/TabBtn");
+				Frames(4);
+				Assert.False(win.transform.Find("m_TabBtnList/m_AllTabBtn/Compound/TabPanelObj").gameObject.activeInHierarchy);
+				Assert.True(win.transform.Find("m_TabBtnList/m_AllTabBtn/Lottery/TabPanelObj").gameObject.activeInHierarchy);
+			}
+			finally
+			{
+				RuneTab(win, "Embed");
+				Close(EM_WinType.WinRune);
 			}
 		}
 

@@ -2,6 +2,8 @@ namespace MU.Define
 {
     /// <summary>
     /// Members as the code names them; no caller or shipped data fixes their values, so they run in order.
+    /// RuneCompound is the page the rune window's compound tab names (its TabBtnInfo.OpenFunId in the
+    /// placeholder prefab), which q_active ties to function 1507 (EM_QFunction.RuneCompound).
     /// </summary>
     public enum EM_FunctionType
     {
@@ -178,5 +180,6 @@ namespace MU.Define
         Guild_Button,
         Btn_GuildKing,
         Dot_EragonUnlock,
+        RuneCompound,
     }
 }
