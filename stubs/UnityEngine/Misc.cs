@@ -516,8 +516,9 @@ namespace UnityEngine
 	}
 
 	// ---- the Android bridge: no Java here; calls do nothing and return defaults ----
-	// (a string answer is the empty string, as the plugin's unset values read, not null; the one
-	// answer this machine has is its network: a local-area link reads as the plugin's "WIFI")
+	// (a string answer is the empty string, as the plugin's unset values read, not null; the
+	// answers this machine has are its network, a local-area link reading as the plugin's "WIFI",
+	// and the plugin's version, GetVersion, which a current device's plugin reads as "3.30")
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
@@ -529,6 +530,8 @@ namespace UnityEngine
 		{
 			if (methodName == "GetCurrentNetType" && typeof(T) == typeof(string))
 				return (T)(object)(Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork ? "WIFI" : "_4G");
+			if (methodName == "GetVersion" && typeof(T) == typeof(string))
+				return (T)(object)"3.30";
 			return Default<T>();
 		}
 		static T Default<T>() { return typeof(T) == typeof(string) ? (T)(object)string.Empty : default(T); }

@@ -883,27 +883,33 @@ namespace Game.Tests
 			}
 		}
 
-		// The rise-up page's other button opens the web page of q_global 1422 through the SDK's web view; the SDK
-		// stand-in reports no plugin version, so the page shows the refusal, 215001.
+		// The rise-up page's other button opens the web page of q_global 1422 through the SDK's web view: with
+		// the plugin at 3.30 (the least the web view takes, else it refuses with 215001) the SDK call gets the address.
 		[Fact]
-		public void EragonRiseUpOtherButtonOpensItsAddressOrTheRefusal()
+		public void EragonRiseUpOtherButtonOpensItsAddressInTheWebView()
 		{
 			Init("q_global", "q_item", "q_systemmessage", "q_drop_activity");
 			DBMgr.GetInstance().V_CollectActivityDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9549);
 			Deliver(new ResPlayerLevelActivityPanelMessage { activityId = 10043, awardConfig = "", remain = 90000 });
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinEragonActivity);
+			System.IO.TextWriter console = Console.Out;
+			System.IO.StringWriter log = new System.IO.StringWriter();
 			try
 			{
 				Until(() => win.V_IsEffectFinish);
 				Click(win, "m_TabBtnList/m_AllTabBtn/RiseUp/TabBtn");
 				PanelEragonActivityRiseUp page = Page<PanelEragonActivityRiseUp>(win);
+				// The engine stand-in's Android bridge logs each call into the plugin (an SDK call).
+				Console.SetOut(log);
 				Click(page, "m_btnOther");
-				Assert.True(Shown("Update the game to open this page"));
+				Console.SetOut(console);
+				Assert.Contains("Android plugin call: SDKOpenQQVip(http://127.0.0.1:9101/riseup.html)", log.ToString());
 				Click(win, "m_TabBtnList/m_AllTabBtn/GiftExchange/TabBtn");
 			}
 			finally
 			{
+				Console.SetOut(console);
 				Close(EM_WinType.WinEragonActivity);
 			}
 		}
