@@ -127,7 +127,7 @@ namespace Game.Tests
 		/// </summary>
 		private static NewArtifactModel ArtifactInfo(int pExp)
 		{
-			LoadTables(new[] { "q_item", ITEM_HEADER, ItemRow(5101, "Fetish of Storms", ("q_type", 10)), ItemRow(5102, "Fetish of Embers", ("q_type", 10)) },
+			LoadTables(new[] { "q_item", ITEM_HEADER, ItemRow(5101, "Fetish of Storms", ("q_type", (int)MU.Define.EM_ItemType.Equip)), ItemRow(5102, "Fetish of Embers", ("q_type", (int)MU.Define.EM_ItemType.Equip)) },
 				new[] { "q_fetish", FETISH_HEADER, "5101\t0\t1\t1", "5102\t0\t2\t1" },
 				new[] { "q_fetish_strength", FETISH_STRENGTH_HEADER, "5101_0\t40\t1_50\t20", "5101_1\t80\t1_80\t30", "5102_0\t40\t1_40\t20" });
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();

@@ -176,23 +176,24 @@ namespace Game.Tests
 		}
 
 		// Issue 57 item 3: a store row touched outside manage mode opens its exchange tip, whose
-		// exchange button asks for the whole row (730129 with its item id and count).
+		// exchange button asks for the whole row (730129 with its item id and count): the stack of 2
+		// Mana Potions, a bag item (issue 62 item 4), is asked for with its count.
 		[Fact]
 		public void TheStoreRowsExchangeTipAsksForTheRow()
 		{
 			Officer();
 			ResGSItemInfosMessage infos = new ResGSItemInfosMessage { cellnum = 100 };
-			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950001, itemModelId = 6, num = 1 }, donator = "s1.Ann", point = 30 });
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950002, itemModelId = 2, num = 2 }, donator = "s1.Ann", point = 5 });
 			Deliver(infos);
 			WinGuildStoreView store = Open<WinGuildStoreView>(EM_WinType.WinGuildStore);
 			try
 			{
-				GuildStoreItem row = Array.Find(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName").Contains("Knight Mail"));
+				GuildStoreItem row = Array.Find(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName").Contains("Mana Potion"));
 				UICamera.Notify(row.gameObject, "OnClick", null);
 				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
 				ReqExchangeItemMessage sent = Sent<ReqExchangeItemMessage>(730129, () => Click(tip, "m_BtnExchange"));
-				Assert.Equal(950001, sent.itemId);
-				Assert.Equal(1, sent.num);
+				Assert.Equal(950002, sent.itemId);
+				Assert.Equal(2, sent.num);
 			}
 			finally
 			{
@@ -311,8 +312,8 @@ namespace Game.Tests
 				Click(win, "m_GuildBase/m_OperateView/m_ChangeBtn");
 				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
 				Assert.True(change.transform.Find("m_DeputyChiefUI").gameObject.activeSelf);
-				Click(change, "m_DeputyChiefUI/EliteToggle");
 				Assert.DoesNotContain(730111, SentIds(() => Click(change, "m_BtnOk")));
+				Click(change, "m_DeputyChiefUI/EliteToggle");
 				ReqChangeGuildPowerLevelMessage sent = Sent<ReqChangeGuildPowerLevelMessage>(730111, () => Click(change, "m_BtnOk"));
 				Assert.Equal(10003, sent.playerId);
 				Assert.Equal(3, sent.newPowerLevel);
@@ -339,8 +340,8 @@ namespace Game.Tests
 				UICamera.Notify(bo.gameObject, "OnClick", null);
 				Click(win, "m_GuildBase/m_OperateView/m_ChangeBtn");
 				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
-				Click(change, "m_ChiefUI/ChiefToggle");
 				Assert.DoesNotContain(730111, SentIds(() => Click(change, "m_BtnOk")));
+				Click(change, "m_ChiefUI/ChiefToggle");
 				Click(change, "m_BtnOk");
 				BaseAlert alert = Alert("Hand the chief's rank over to this member? You will no longer lead the guild.");
 				ReqChangeGuildPowerLevelMessage sent = Sent<ReqChangeGuildPowerLevelMessage>(730111, () => Sure(alert));

@@ -59,7 +59,7 @@ namespace Game.Tests
 			{
 				header,
 				ItemRow(columns, SWORD, "Sword", (int)EM_ItemType.Equip, 1, 10),
-				ItemRow(columns, POTION, "Potion", 1, 20, 0),
+				ItemRow(columns, POTION, "Potion", 2, 20, 0),
 			});
 			foreach (string[] t in pTables)
 			{

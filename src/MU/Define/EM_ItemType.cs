@@ -2,7 +2,9 @@ namespace MU.Define
 {
     /// <summary>
     /// Members as the code names them. AuctionMyBagItem fixes Artifact (item type 71, shown with its
-    /// artifact stage) and TotemModel fixes Totem (item type 74, totem equipment); the others run in order.
+    /// artifact stage) and TotemModel fixes Totem (item type 74, totem equipment); the equipment types
+    /// that CItemBase.V_IsEquip pairs are those GuildStoreItem, AuctionMyBagPutaway and NewOpenItemView
+    /// build as equipment: Equip 1 and Wing 20. The others run in order.
     /// </summary>
     public enum EM_ItemType
     {
@@ -16,8 +18,8 @@ namespace MU.Define
         DiamondConsumeGift,
         TotemProps,
         ResolueMaterial,
-        Equip,
-        Wing,
+        Equip = 1,
+        Wing = 20,
         NewTitle,
         HolidayExchange,
     }
