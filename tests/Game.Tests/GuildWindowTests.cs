@@ -199,23 +199,24 @@ namespace Game.Tests
 		}
 
 		// Issue 57 item 3: a store row touched outside manage mode opens its exchange tip, whose
-		// exchange button asks for the whole row (730129 with its item id and count).
+		// exchange button asks for the whole row (730129 with its item id and count): the stack of 2
+		// Mana Potions, a bag item (issue 62 item 4), is asked for with its count.
 		[Fact]
 		public void TheStoreRowsExchangeTipAsksForTheRow()
 		{
 			Officer();
 			ResGSItemInfosMessage infos = new ResGSItemInfosMessage { cellnum = 100 };
-			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950001, itemModelId = 6, num = 1 }, donator = "s1.Ann", point = 30 });
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950002, itemModelId = 2, num = 2 }, donator = "s1.Ann", point = 5 });
 			Deliver(infos);
 			WinGuildStoreView store = Open<WinGuildStoreView>(EM_WinType.WinGuildStore);
 			try
 			{
-				GuildStoreItem row = Array.Find(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName").Contains("Knight Mail"));
+				GuildStoreItem row = Array.Find(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName").Contains("Mana Potion"));
 				UICamera.Notify(row.gameObject, "OnClick", null);
 				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
 				ReqExchangeItemMessage sent = Sent<ReqExchangeItemMessage>(730129, () => Click(tip, "m_BtnExchange"));
-				Assert.Equal(950001, sent.itemId);
-				Assert.Equal(1, sent.num);
+				Assert.Equal(950002, sent.itemId);
+				Assert.Equal(2, sent.num);
 			}
 			finally
 			{
@@ -323,8 +324,9 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 5: the member menu's rank change opens WinGuildChange with the deputy chief's options; the
-		// elite toggle and OK send the member and rank 3 (730111).
+		// Item 5: the member menu's rank change opens WinGuildChange with the deputy chief's options; OK
+		// with no rank chosen sends nothing (issue 62 item 3), the elite toggle and OK send the member
+		// and rank 3 (730111).
 		[Fact]
 		public void TheRankChangeSendsTheToggledRank()
 		{
@@ -338,6 +340,7 @@ namespace Game.Tests
 				Click(win, "m_GuildBase/m_OperateView/m_ChangeBtn");
 				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
 				Assert.True(change.transform.Find("m_DeputyChiefUI").gameObject.activeSelf);
+				Assert.DoesNotContain(730111, SentIds(() => Click(change, "m_BtnOk")));
 				Click(change, "m_DeputyChiefUI/EliteToggle");
 				ReqChangeGuildPowerLevelMessage sent = Sent<ReqChangeGuildPowerLevelMessage>(730111, () => Click(change, "m_BtnOk"));
 				Assert.Equal(10003, sent.playerId);
@@ -350,7 +353,8 @@ namespace Game.Tests
 		}
 
 		// Issue 58 item 3: a chief handing his rank over (the chief toggle) is asked first
-		// (v_QueRenZhuanRangZhiWei); OK sends the member and rank 1 (730111).
+		// (v_QueRenZhuanRangZhiWei); OK sends the member and rank 1 (730111). OK with no rank chosen
+		// sends nothing (issue 62 item 3).
 		[Fact]
 		public void TheChiefsRankIsHandedOverAfterItsAlert()
 		{
@@ -364,6 +368,7 @@ namespace Game.Tests
 				UICamera.Notify(bo.gameObject, "OnClick", null);
 				Click(win, "m_GuildBase/m_OperateView/m_ChangeBtn");
 				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
+				Assert.DoesNotContain(730111, SentIds(() => Click(change, "m_BtnOk")));
 				Click(change, "m_ChiefUI/ChiefToggle");
 				Click(change, "m_BtnOk");
 				BaseAlert alert = Alert("Hand the chief's rank over to this member? You will no longer lead the guild.");
