@@ -637,9 +637,7 @@ namespace Game.Tests
 				UIInput input = page.transform.Find("m_Input").GetComponent<UIInput>();
 				input.value = "GIFT7";
 				Assert.DoesNotContain(SentIds(() => Click(page, "ExchangeBtn")), id => id == 125206);
-				bool refused = false;
-				Until(() => refused = Shown("A gift code has 8 to 32 characters"));
-				Assert.True(refused);
+				Assert.True(Shown("A gift code has 8 to 32 characters"));
 				input.value = "GIFT2025AB";
 				Assert.Equal("GIFT2025AB", Sent<ReqGetGiftPackageMessage>(() => Click(page, "ExchangeBtn")).code);
 			}

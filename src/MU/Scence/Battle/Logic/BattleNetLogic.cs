@@ -12,9 +12,8 @@ namespace MU.Scence.Battle.Logic
 {
 	/// <summary>
 	/// The battle map's own messages: entering and changing maps, the user's info and state
-	/// (hp, exp, level, attributes, pk), monster deaths, the world level and the server's
-	/// notices; and the user's
-	/// requests (pk mode, revive, rename, wear equip, teleport info, world level).
+	/// (hp, exp, level, attributes, pk), monster deaths, the world level and the server's notices;
+	/// and the user's requests (pk mode, revive, rename, wear equip, teleport info, world level).
 	/// </summary>
 	public partial class BattleNetLogic
 	{
