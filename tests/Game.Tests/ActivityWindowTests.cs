@@ -895,6 +895,8 @@ namespace Game.Tests
 				Assert.Equal("Lia", Text(svip, "m_NameLabel"));
 				Assert.Equal("QQ 800123", Text(svip, "m_QQLabel"));
 				Assert.Equal(string.Empty, Text(svip, "m_ItemPrefab/m_NameLabel"));
+				// Issue 69 items 2 and 6: its reward icons are q_global 87's items, the icon template hidden.
+				Assert.Equal(new[] { "Mana Potion", "Ruby" }, Array.ConvertAll(svip.GetComponentsInChildren<ItemIconBase>(), i => Text(i, "m_NameLabel")));
 			}
 			finally
 			{

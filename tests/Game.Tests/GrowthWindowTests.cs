@@ -849,9 +849,10 @@ namespace Game.Tests
 		[Fact]
 		public void BecomeStrongerAsksForTheReportAndListsTheGuideRowsWithIt()
 		{
-			LoadShippedTables("q_global", "q_item", "q_bianqiang");
+			LoadShippedTables("q_global", "q_item", "q_bianqiang", "q_bianqiang_capacity");
 			DBMgr.GetInstance().V_CStrongConfigDB.F_InitConfigInfo();
-			EnterAs(5215);
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 5215, name = "hero", level = 12 });
 			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
 			try
 			{
@@ -862,6 +863,10 @@ namespace Game.Tests
 				Panelstrong page = ActivityWindowTests.Page<Panelstrong>(WaitFor<Winstrong>(EM_WinType.WinStrong));
 				Assert.Equal("12/30", Text(page, "4/m_protxt"));
 				Assert.Equal("Power from this: [00c0ff]120[-]", Text(page, "4/des (1)"));
+				// Issue 69 item 5: q_bianqiang_capacity's row for level 12 gives the grade of the score (0: D) and each row's next power step.
+				Assert.Equal(new[] { "D" }, System.Array.FindAll(new[] { "A", "B", "C", "D", "S", "SS", "SSS" }, g => page.transform.Find(g).gameObject.activeSelf));
+				Assert.Equal("Next power step: 300", Text(page, "4/des (2)"));
+				Assert.Equal("Next power step: 50", Text(page, "10/des (2)"));
 			}
 			finally
 			{

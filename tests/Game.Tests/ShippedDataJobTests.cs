@@ -122,5 +122,53 @@ namespace Game.Tests
 				Frames(2);
 			}
 		}
+
+		// Issue 69 item 4: the main UI's Christmas button opens the web page of q_global 2502 through the SDK's
+		// web view, whose call the Android stand-in logs with the address.
+		[Fact]
+		public void TheMainUIsChristmasButtonOpensItsPageInTheWebView()
+		{
+			LoadTables(Shipped("q_global"), Shipped("q_item"));
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			EnterAs(9803);
+			MU.UI.MainUIView main = Open<MU.UI.MainUIView>(EM_WinType.MainUIView);
+			System.IO.TextWriter console = Console.Out;
+			System.IO.StringWriter log = new System.IO.StringWriter();
+			try
+			{
+				Console.SetOut(log);
+				Click(main, "m_PanelActivityIcon/m_BtnChristmasEntrance");
+				Console.SetOut(console);
+				Assert.Contains("Android plugin call: SDKOpenQQVip(http://127.0.0.1:9101/christmas.html)", log.ToString());
+			}
+			finally
+			{
+				Console.SetOut(console);
+				Close(EM_WinType.MainUIView);
+			}
+		}
+
+		// Issue 69 item 2: a system tip (as the windows' refusals show it) is one line, a copy of the tip's line
+		// template, which stays hidden beside it.
+		[Fact]
+		public void ASystemTipShowsOneLineBesideItsHiddenTemplate()
+		{
+			EnterAs(9804);
+			UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+			Frames(2);
+			try
+			{
+				UIManager.GetInstance().F_ShowTips(EM_TipsType.SystemTips, new object[] { "No guild boss challenges are left this week" }, false, true);
+				Assert.True(Shown("No guild boss challenges are left this week"));
+				BaseTips tips = UIManager.GetInstance().F_GetTipsByType(EM_TipsType.SystemTips);
+				Assert.Equal("No guild boss challenges are left this week", Text(Assert.Single(tips.GetComponentsInChildren<MU.UI.SystemTip.SystemTipsItem1>()), "m_Text"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Frames(2);
+			}
+		}
 	}
 }

@@ -416,5 +416,50 @@ namespace Game.Tests
 				WelfareHallMgr.GetInstance().V_Model.F_Release();
 			}
 		}
+
+		// Issue 69 item 1: a failed guild boss challenge's result shows its failure's labels alone (the countdown and the food back), and its exit
+		// (WinGuildBossOverView.F_Exit) asks to leave the dungeon (700022) and closes the result.
+		[Fact]
+		public void TheGuildBossResultsExitLeavesTheDungeonAndClosesTheResult()
+		{
+			GrowthActivityJobTests.EnterAs(10001);
+			Deliver(new ResGuildStatusMessage { status = 0, gFeed = 15 });
+			try
+			{
+				BaseWindow over = WaitFor<BaseWindow>(EM_WinType.GuildBossOver);
+				Assert.Equal(new[] { "m_ExitText_f", "m_BackText" }, Array.ConvertAll(over.GetComponentsInChildren<UILabel>(), l => l.name));
+				Assert.StartsWith("Leaving automatically", Label(over, "m_FailUI/m_ExitText_f"));
+				Sent<ReqQuitDungeonMessage>(700022, () => Support.Click(over, "m_BtnExit"));
+				Until(() => UIManager.GetInstance().F_GetWindowByType(EM_WinType.GuildBossOver) == null);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.GuildBossOver));
+			}
+			finally
+			{
+				Close(EM_WinType.GuildBossOver);
+			}
+		}
+
+		// Issue 69 items 2-3: the guild boss's reward window lists the q_drop_show of q_banner_boss's row for
+		// the boss's world level, one icon a reward, its row template hidden.
+		[Fact]
+		public void TheGuildBossRewardsListTheDropsOfTheBossesWorldLevel()
+		{
+			LoadShipped("q_global", "q_item", "q_monster", "q_banner_boss");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_GuildConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10001);
+			Deliver(new ResBannerBossInfoMessage { monsterModelId = 3001, worldLv = 1, bossName = "Wolf", feedStock = 50, maxWeekBossCount = 2, currentBossHp = 300 });
+			try
+			{
+				BaseWindow win = Open<BaseWindow>(EM_WinType.WinGuildBossReward);
+				Assert.Equal(new[] { "Mana Potion", "Short Sword" }, Array.ConvertAll(win.GetComponentsInChildren<GuildGoodItem>(), i => Label(i, "m_NameLabel")));
+			}
+			finally
+			{
+				Close(EM_WinType.WinGuildBossReward);
+			}
+		}
 	}
 }
