@@ -690,5 +690,166 @@ namespace Game.Tests
 			Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMopUp));
 			Records();
 		}
+
+		/// <summary>WinTitans opened on its war page with the server's panel (season 1), its tab toggle pTab then touched.</summary>
+		private static MU.UI.TitansWar.WinTitans TitansTab(long pPlayer, int pJoined, string pTab)
+		{
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_InitConfigInfo();
+			EnterAs(pPlayer);
+			Deliver(new ResMobaMainPanelMessage { season = 1, score = 120, curSeasonJoinCount = pJoined, seasonEndTime = 1798761600000 });
+			MU.UI.TitansWar.WinTitans win = Support.Open<MU.UI.TitansWar.WinTitans>(EM_WinType.WinTitans);
+			ActivityWindowTests.Page<MU.UI.TitansWar.PanelTitansWar>(win);
+			Support.Click(win, "m_TabBtnList/m_AllTabBtn/" + pTab + "/TabBtn");
+			return win;
+		}
+
+		private static void CloseTitans(MU.UI.TitansWar.WinTitans pWin)
+		{
+			// The window reopens on the tab shown last: back to the war tab for the other titans tests.
+			pWin.F_ShowIndexTab(0);
+			Support.Close(EM_WinType.WinTitans);
+			TitansWarMgr.GetInstance().V_Model.V_TitansWarPanelInfo = null;
+		}
+
+		// Issue 68: WinTitans' rank tab (PanelTitansRank) asks the rank service of q_crossworld_global 98 for the seasons,
+		// picks the panel's season (1, not the list's last), asks for its score (139003: season 1) and its first ten ranks
+		// for the player (the file of that exact query), and shows the rows, the player's own rank and the score (139203).
+		[Fact]
+		public void TitansRankTabShowsTheSeasonsRanksAndTheOwnRank()
+		{
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "titans-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "getInfo"));
+			System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "seasonListInfo"), "{\"code\":0,\"data\":[{\"sessionId\":1,\"sessionEndTime\":1798761600000},{\"sessionId\":2,\"sessionEndTime\":1830297600000}]}");
+			System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "getInfo", "seasonRankListInfo?seasonId=1&startIndex=0&endIndex=10&roleid=9651"), "{\"code\":0,\"ranknum\":4,\"data\":[{\"personId\":30002,\"name\":\"s3.Orm\",\"rank\":3,\"ladderPoint\":360},{\"personId\":9651,\"name\":\"hero\",\"rank\":4,\"ladderPoint\":150}]}");
+			LoadTables(Shipped("q_global"), Shipped("q_item"), Shipped("q_systemmessage"), new[] { "q_crossworld_global", "q_id:int\tq_int_value:int\tq_string_value:str", "98\t0\tfile://" + dir });
+			MU.UI.TitansWar.WinTitans win = null;
+			try
+			{
+				MU.UI.TitansWar.PanelTitansRank page = null;
+				ReqSeasonMobaScoreMessage asked = Sent<ReqSeasonMobaScoreMessage>(139003, () =>
+				{
+					win = TitansTab(9651, 4, "Rank");
+					page = ActivityWindowTests.Page<MU.UI.TitansWar.PanelTitansRank>(win);
+					Until(() => Text(page, "m_S") == "1");
+				});
+				Assert.Equal(1, asked.season);
+				Until(() => page.transform.Find("m_scrollList/m_Grid/00001/m_ItemObj(Clone)") != null);
+				Assert.Equal("Season 1", Text(page, "m_TogSeason/Label"));
+				Assert.Equal("2027-01-01 00:00", Text(page, "m_endtime"));
+				Assert.Equal("4", Text(page, "m_myrank"));
+				Assert.Equal("s3.Orm", Text(page, "m_scrollList/m_Grid/00000/m_ItemObj(Clone)/m_NameLabel"));
+				Assert.Equal("150", Text(page, "m_scrollList/m_Grid/00001/m_ItemObj(Clone)/m_ScoreLabel"));
+				Assert.True(page.transform.Find("m_scrollList/m_Grid/00001/m_ItemObj(Clone)/m_SelfMark").gameObject.activeSelf);
+				Deliver(new ResSeasonMobaScoreMessage { season = 1, score = 150 });
+				Assert.Equal("150", Text(page, "m_score"));
+			}
+			finally
+			{
+				if (win != null) CloseTitans(win);
+				TitansWarMgr.GetInstance().V_Model.V_SessionList = new List<MU.Scence.Battle.Model.SessionInfo>();
+				System.IO.Directory.Delete(dir, true);
+			}
+		}
+
+		// Issue 68: the season-reward tab (PanelTitansSeasonReward) lists q_titans_season_awards' rows of the panel's season
+		// with their rewards, and counts the season's wars (4) against q_crossworld_global 94 (10).
+		[Fact]
+		public void TitansSeasonRewardTabListsTheSeasonsRewardsAndTheWarsCounted()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_crossworld_global", "q_titans_rank", "q_titans_season_awards");
+			MU.UI.TitansWar.WinTitans win = TitansTab(9652, 4, "SeasonReward");
+			try
+			{
+				MU.UI.TitansWar.PanelTitansSeasonReward page = ActivityWindowTests.Page<MU.UI.TitansWar.PanelTitansSeasonReward>(win);
+				Until(() => page.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)") != null);
+				Assert.Equal("Season 1 grade reward", Text(page, "m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)/m_NameLabel"));
+				Assert.Equal("Apple", Text(page, "m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)/m_RewardGrid/m_RewardTemplate(Clone)/m_NameLabel"));
+				Assert.Equal("Season reward after 10 titans wars: 4/10", Text(page, "m_tipL"));
+			}
+			finally
+			{
+				CloseTitans(win);
+			}
+		}
+
+		/// <summary>The addresses the SDK's web view got (the Android stand-in logs each plugin call) while pAct ran.</summary>
+		private static string WebViews(Action pAct)
+		{
+			System.IO.TextWriter console = Console.Out;
+			System.IO.StringWriter log = new System.IO.StringWriter();
+			Console.SetOut(log);
+			try
+			{
+				pAct();
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			return log.ToString();
+		}
+
+		// Issue 68: with the guess platform's function (q_active: 6126) closed, WinTitans' guess toggle opens the web page of
+		// q_crossworld_global 118 filled with the account's pid, gid, uid and token and the player's server, id and name,
+		// and the war page stays shown.
+		[Fact]
+		public void TitansGuessToggleWithThePlatformClosedOpensItsWebPage()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_crossworld_global", "q_active");
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(MU.Define.EM_QFunction.TitansGuessPlatform, false);
+			MU.Scence.GameLogin.Model.AccoutModle account = MU.Scence.GameLogin.LoginMgr.GetInstance().V_AccoutInfo;
+			int pid = account.V_Pid;
+			string uid = account.V_Uid, token = account.V_Token;
+			account.InitHwPlatData(7, account.V_WebLoginType, "u77", "t77", account.V_UserName, account.V_Lang);
+			MU.UI.TitansWar.WinTitans win = null;
+			try
+			{
+				string log = WebViews(() => win = TitansTab(9653, 4, "Guess"));
+				int server = BattleMgr.GetInstance().V_UserModel.V_ServerId;
+				Assert.Contains("SDKOpenQQVip(http://127.0.0.1:9101/titans/platform.html?pid=7&gid=" + account.V_Gid + "&uid=u77&server=" + server + "&role=9653&name=hero&token=t77)", log);
+				Frames(2);
+				Assert.True(win.transform.Find("m_TabBtnList/m_AllTabBtn/War/TabPanelObj").gameObject.activeSelf);
+				Assert.False(win.transform.Find("m_TabBtnList/m_AllTabBtn/Guess/TabPanelObj").gameObject.activeSelf);
+			}
+			finally
+			{
+				account.InitHwPlatData(pid, account.V_WebLoginType, uid, token, account.V_UserName, account.V_Lang);
+				if (win != null) CloseTitans(win);
+			}
+		}
+
+		// Issue 68: with the guess platform's function open, the guess tab shows PanelTitansGuess, whose guess button opens
+		// q_crossworld_global 116 filled as 118 is and whose live button opens 117.
+		[Fact]
+		public void TitansGuessTabWithThePlatformOpenShowsItsPageAndItsPages()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_crossworld_global", "q_active");
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			FunctionOpenMgr.GetInstance().V_Model.F_AddOpenFunction(MU.Define.EM_QFunction.TitansGuessPlatform, false);
+			MU.UI.TitansWar.WinTitans win = null;
+			try
+			{
+				string opened = WebViews(() => win = TitansTab(9654, 4, "Guess"));
+				Assert.DoesNotContain("SDKOpenQQVip", opened);
+				MU.UI.TitansWar.PanelTitansGuess page = ActivityWindowTests.Page<MU.UI.TitansWar.PanelTitansGuess>(win);
+				MU.Scence.GameLogin.Model.AccoutModle account = MU.Scence.GameLogin.LoginMgr.GetInstance().V_AccoutInfo;
+				string log = WebViews(() =>
+				{
+					UICamera.Notify(page.m_btnGuess.gameObject, "OnClick", null);
+					UICamera.Notify(page.m_btnLive.gameObject, "OnClick", null);
+				});
+				Assert.Contains("SDKOpenQQVip(http://127.0.0.1:9101/titans/guess.html?pid=" + account.V_Pid + "&gid=" + account.V_Gid + "&uid=" + account.V_Uid + "&server=" + BattleMgr.GetInstance().V_UserModel.V_ServerId + "&role=9654&name=hero&token=" + account.V_Token + ")", log);
+				Assert.Contains("SDKOpenQQVip(http://127.0.0.1:9101/titans/live.html)", log);
+			}
+			finally
+			{
+				FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(MU.Define.EM_QFunction.TitansGuessPlatform, false);
+				if (win != null) CloseTitans(win);
+			}
+		}
 	}
 }

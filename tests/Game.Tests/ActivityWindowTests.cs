@@ -371,16 +371,18 @@ namespace Game.Tests
 		}
 
 		// A score past the last grade's (139201: 5000) shows the top grade of q_titans_rank, Gold, with its season ring;
-		// more wars this season (25) than the page's count (20, q_crossworld_global 94 not shipped) show design_titans_desc20.
+		// more wars this season (11) than q_crossworld_global 94's count (10) show design_titans_desc20.
 		[Fact]
 		public void TitansPageShowsTheTopGradeAndTheSeasonsWarsCounted()
 		{
-			Init("q_global", "q_item", "q_systemmessage", "q_ring", "q_titans_rank", "q_titans_season_awards", "q_titans_ring");
+			Init("q_global", "q_item", "q_systemmessage", "q_ring", "q_titans_rank", "q_titans_season_awards", "q_titans_ring", "q_crossworld_global");
 			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_TitansWarDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_TitansWarDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9567);
-			Deliver(new ResMobaMainPanelMessage { season = 1, score = 5000, curSeasonJoinCount = 25 });
+			Deliver(new ResMobaMainPanelMessage { season = 1, score = 5000, curSeasonJoinCount = 11 });
 			WinTitans win = Open<WinTitans>(EM_WinType.WinTitans);
 			try
 			{
