@@ -264,6 +264,41 @@ namespace Game.Tests
 			Close(EM_WinType.WinHorseSkill);
 		}
 
+		// Issue 70 item 1: with mount skills open (function 1113) the horse page lists the learned skill
+		// (the shipped Gallop in a HorseSkillPanelItem row), and its skill button opens the book.
+		[Fact]
+		public void TheHorsePageListsTheLearnedSkillAndOpensTheBook()
+		{
+			LoadShipped("q_horse", "q_horse_skill");
+			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HorseSkillConfigDB.F_InitConfigInfo();
+			EnterAs(9413);
+			MU.Skill.SkillMgr.GetInstance().V_SkillModel.ClearHorseSkillDataCache();
+			Deliver(new ResAllOpenFunctionMessage { functionIds = new System.Collections.Generic.List<int> { (int)EM_QFunction.HorseSkill } });
+			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = 9413, displayLayer = 1 };
+			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3 });
+			Deliver(horse);
+			ResHorseSkillMessage skills = new ResHorseSkillMessage();
+			skills.infos.Add(new HorseSkillInfo { id = 1, level = 1 });
+			Deliver(skills);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
+			try
+			{
+				HorseSkillPanelItem[] rows = win.transform.Find("PanelHorse/m_SkillScrollItemList").GetComponentsInChildren<HorseSkillPanelItem>();
+				Assert.Equal("Gallop", Text(Assert.Single(rows), "m_skillLabel"));
+				Click(win, "PanelHorse/m_btn_Temp");
+				WaitWin<WinHorseSkill>(EM_WinType.WinHorseSkill);
+			}
+			finally
+			{
+				FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(EM_QFunction.HorseSkill, false);
+				Close(EM_WinType.WinHorseSkill);
+				Close(EM_WinType.WinHorse);
+			}
+		}
+
 		private const string DRAGON_GRADE_HEADER = "q_id:str\tq_dragon_id:int\tq_grade:int\tq_name:str\tq_dragon_unlock:str\tq_dragon_core:int\tq_need_item:str\tq_attributes_client:str\tq_resource:str\tq_head_icon:str\tq_ui_pos1:int\tq_broadcast:int\tq_skill:str\tq_skill_client:str\tq_action:str";
 		private const string DRAGON_SKILL_HEADER = "q_id:int\tq_name:str\tq_desc:str\tq_tips:str\tq_txt:str\tq_icon:str\tq_role_type_client:int\tq_use_type_client:int\tq_mp_client:int\tq_type:int\tq_value:str\tq_cd:int\tq_pos:int";
 

@@ -458,7 +458,8 @@ namespace Game.Tests
 		}
 
 		// Issue 58 item 2: a member (power level 4) is refused the officers' touches with their texts:
-		// the apply list (101085) and the store's manage mode (162006).
+		// the apply list (101085), the store's manage mode (162006) and the hall's level-up (101039,
+		// nothing sent; issue 70 item 1).
 		[Fact]
 		public void AMemberIsRefusedTheApplyListAndTheStoresManageMode()
 		{
@@ -467,6 +468,10 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
+				BaseWindow hall = Open<BaseWindow>(EM_WinType.GuildHall);
+				Assert.Empty(SentIds(() => Click(hall, "m_LevelUpBtn")));
+				Assert.True(Shown("Only the chief and the deputy chief can level up the guild"));
+				Close(EM_WinType.GuildHall);
 				Click(win, "m_GuildBase/m_BtnApplyList");
 				Assert.True(Shown("Only the chief and the deputy chief can do this"));
 				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.GuildApply));
@@ -536,12 +541,12 @@ namespace Game.Tests
 
 		// Issue 62 item 2: the cross guild war's rewards (117205, the answer to the alliance page's reward
 		// button) open the award window with a row a reward and a row a member with the rank's text; the
-		// chief's OK hands the touched reward to the touched member (117005).
+		// deputy's OK is refused (220048, nothing sent; issue 70 item 1), the chief's hands the touched
+		// reward to the touched member (117005).
 		[Fact]
 		public void TheAllianceWarsRewardsAreHandedToTheTouchedMember()
 		{
 			Officer();
-			Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 1 } });
 			ResCrossGuildAwardsDeliveringPanelMessage awards = new ResCrossGuildAwardsDeliveringPanelMessage();
 			awards.awards.Add(new ItemInfo { itemId = 960001, itemModelId = 6, num = 1 });
 			awards.awards.Add(new ItemInfo { itemId = 960002, itemModelId = 2, num = 2 });
@@ -556,12 +561,16 @@ namespace Game.Tests
 				Assert.Equal("Member", Text(win, "10003/Lbl_Target (1)"));
 				Click(win, "960002");
 				Click(win, "10003");
+				Assert.Empty(SentIds(() => Click(win, "m_BtnOK")));
+				Assert.True(Shown("Only the chief can hand out the rewards"));
+				Deliver(new ResMemberInfoChangedMessage { memberInfo = new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 1 } });
 				ReqCrossGuildDeliverAwardsMessage sent = Sent<ReqCrossGuildDeliverAwardsMessage>(117005, () => Click(win, "m_BtnOK"));
 				Assert.Equal(960002, sent.rewardId);
 				Assert.Equal(10003, sent.playerId);
 			}
 			finally
 			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
 				Leave(EM_WinType.WinGuildAlliancefightAwardAllot);
 			}
 		}

@@ -251,13 +251,14 @@ namespace Game.Tests
 			}
 		}
 
-		// Bag: the wear and take-off buttons send WearEquip 106201 (the item's part) and UnwearEquip 106202.
+		// Bag: the wear and take-off buttons send WearEquip 106201 (the item's part) and UnwearEquip 106202;
+		// the Feather Wing (q_type 20, a wing) is worn as the sword is, on the wing's part.
 		[Fact]
 		public void EquipTipWearsAndWornTipTakesOff()
 		{
 			LoadShippedItems();
 			Scene();
-			ShippedBag(Item(34, 3, 3, 1));
+			ShippedBag(Item(34, 3, 3, 1), Item(39, 5, 4, 1));
 			try
 			{
 				UtilTip.F_ShowTip(BagMgr.GetInstance().V_BagModel.F_GetPackItem(34L), EM_ItemTipType.EquipShow);
@@ -266,6 +267,13 @@ namespace Game.Tests
 				WearEquipMessage wear = Sent<WearEquipMessage>(() => Click(tip, "m_BtnWear"));
 				Assert.Equal(34, wear.itemId);
 				Assert.Equal((byte)EM_EquWearType.MainHand, wear.pos);
+				Frames(2);
+
+				UtilTip.F_ShowTip(BagMgr.GetInstance().V_BagModel.F_GetPackItem(39L), EM_ItemTipType.EquipShow);
+				tip = OpenWin<WinTipItem>(EM_WinType.WinEquipItemTip);
+				Assert.False(tip.transform.Find("m_BtnUse").gameObject.activeSelf);
+				wear = Sent<WearEquipMessage>(() => Click(tip, "m_BtnWear"));
+				Assert.Equal((39L, (byte)EM_EquWearType.Wing), (wear.itemId, wear.pos));
 				Frames(2);
 
 				CEquipItem worn = new CEquipItem(new EquipInfo { itemId = 34, itemModelId = 3 });
