@@ -399,10 +399,11 @@ namespace Game.Tests
 		}
 
 		// The time wheel turns under a finger: with the do-not-disturb switch on (22:00-07:30), the end
-		// time's wheel opens on 7 and 30 (its centre cells); dragged down a cell on its hours and up two
-		// on its minutes it reads 6 and 32
-		// (its cells' UIDragScrollView move the scroll view, whose wrap renumbers the cells); OK writes
-		// `06` `32` on the tab, and closing the settings sends the new span (720220, type 100).
+		// time's wheel opens on 7 and 30 (its centre cells, the reset numbering its five); dragged down a
+		// cell on its hours and up two on its minutes it reads 6 and 32 (its cells' UIDragScrollView move
+		// the scroll view, whose wrap renumbers the cells it moves: the hours' top 4, the minutes' bottom
+		// 33 and 34); OK writes `06` `32` on the tab, and closing the settings sends the new span
+		// (720220, type 100).
 		[Fact]
 		public void TheTimeWheelsDragChangesTheDoNotDisturbEnd()
 		{
@@ -420,14 +421,14 @@ namespace Game.Tests
 				Support.Frames(6);
 				DateNumAlert wheel = (DateNumAlert)UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DataNumAlert);
 				Support.Until(() => wheel.m_LeftValue == 7 && wheel.m_RightValue == 30);
-				Assert.Equal("7", Centre(wheel, "m_ScrollViewLeft/m_WrapLeft"));
-				Assert.Equal("30", Centre(wheel, "m_ScrollViewRight/m_WrapRight"));
+				Assert.Equal("5 6 7 8 9", Column(wheel, "m_ScrollViewLeft/m_WrapLeft"));
+				Assert.Equal("28 29 30 31 32", Column(wheel, "m_ScrollViewRight/m_WrapRight"));
 				Drag(wheel, "m_ScrollViewLeft/m_WrapLeft/2", -40);
 				Drag(wheel, "m_ScrollViewRight/m_WrapRight/2", 40, 40);
+				Assert.Equal("4 5 6 7 8", Column(wheel, "m_ScrollViewLeft/m_WrapLeft"));
+				Assert.Equal("30 31 32 33 34", Column(wheel, "m_ScrollViewRight/m_WrapRight"));
 				Assert.Equal(6, wheel.m_LeftValue);
 				Assert.Equal(32, wheel.m_RightValue);
-				Assert.Equal("6", Centre(wheel, "m_ScrollViewLeft/m_WrapLeft"));
-				Assert.Equal("32", Centre(wheel, "m_ScrollViewRight/m_WrapRight"));
 				Support.Click(wheel, "m_BtnOk");
 				Assert.Equal("06", Support.Text(settings, "PanelPrivateUI/m_TimeList/EndHour"));
 				Assert.Equal("32", Support.Text(settings, "PanelPrivateUI/m_TimeList/EndMinute"));
@@ -443,12 +444,12 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>What a wheel's centre cell reads (the middle one from top to bottom, the one it highlights).</summary>
-		static string Centre(Component win, string wrap)
+		/// <summary>What a wheel's cells read from top to bottom (the middle one, the centre it highlights).</summary>
+		static string Column(Component win, string wrap)
 		{
 			List<TeamCellItem> cells = new List<TeamCellItem>(win.transform.Find(wrap).GetComponentsInChildren<TeamCellItem>());
 			cells.Sort((a, b) => b.transform.localPosition.y.CompareTo(a.transform.localPosition.y));
-			return cells[cells.Count / 2].V_Text;
+			return string.Join(" ", cells.ConvertAll(c => c.V_Text));
 		}
 
 		/// <summary>A finger put down on a wheel's cell, moved by these steps (in pixels, up positive) and lifted.</summary>
