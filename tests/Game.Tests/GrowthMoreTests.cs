@@ -118,18 +118,14 @@ namespace Game.Tests
 			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
 		}
 
-		private const string FETISH_HEADER = "q_id:int\tq_culture:int\tq_kind:int\tq_lv:int";
-		private const string FETISH_STRENGTH_HEADER = "q_id:str\tq_experience:int\tq_getvalue:str\tq_devoured:int";
-
 		/// <summary>
-		/// Artifacts 5101 (kind 1: 40 exp to +1) and 5102 (kind 2, devoured for 20 exp each); the
-		/// server's info: slot 1 unlocked holding 5101 at +0 with exp pExp, two 5102 in the bag.
+		/// The shipped artifacts 5001 (kind 1: 40 exp to +1, top level +2) and 5002 (kind 2, devoured for
+		/// 20 exp each); the server's info: slot 1 unlocked holding 5001 at +0 with exp pExp, two 5002 in
+		/// the bag.
 		/// </summary>
 		private static NewArtifactModel ArtifactInfo(int pExp)
 		{
-			LoadTables(new[] { "q_item", ITEM_HEADER, ItemRow(5101, "Fetish of Storms", ("q_type", (int)MU.Define.EM_ItemType.Equip)), ItemRow(5102, "Fetish of Embers", ("q_type", (int)MU.Define.EM_ItemType.Equip)) },
-				new[] { "q_fetish", FETISH_HEADER, "5101\t0\t1\t1", "5102\t0\t2\t1" },
-				new[] { "q_fetish_strength", FETISH_STRENGTH_HEADER, "5101_0\t40\t1_50\t20", "5101_1\t80\t1_80\t30", "5102_0\t40\t1_40\t20" });
+			LoadShipped("q_item", "q_fetish", "q_fetish_strength");
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_NewArtifactDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_NewArtifactDB.F_InitConfigInfo();
@@ -138,9 +134,9 @@ namespace Game.Tests
 			Close(EM_WinType.WinArtifact);
 			ResFetishInfoMessage info = new ResFetishInfoMessage { unlockStep = 1, leftNum = 5 };
 			info.unlockFetishs.AddRange(new[] { 1, 0, 0, 0 });
-			info.embedFethis.Add(new ItemInfo { itemId = 95101, itemModelId = 5101, num = 1, knackStrengthen = pExp });
-			info.fetishPack.Add(new ItemInfo { itemId = 95102, itemModelId = 5102, num = 1 });
-			info.fetishPack.Add(new ItemInfo { itemId = 95103, itemModelId = 5102, num = 1 });
+			info.embedFethis.Add(new ItemInfo { itemId = 95101, itemModelId = 5001, num = 1, knackStrengthen = pExp });
+			info.fetishPack.Add(new ItemInfo { itemId = 95102, itemModelId = 5002, num = 1 });
+			info.fetishPack.Add(new ItemInfo { itemId = 95103, itemModelId = 5002, num = 1 });
 			Deliver(info);
 			return NewArtifactMgr.GetInstance().V_Model;
 		}
@@ -174,7 +170,7 @@ namespace Game.Tests
 			Assert.Single(sent.swallowIds);
 
 			Deliver(new ResFetishStrengthenMessage { fetishLocation = sent.fetishLocation, leftNum = 4,
-				fetishInfo = new ItemInfo { itemId = 95101, itemModelId = 5101, num = 1, intensify = 1, knackStrengthen = 10 } });
+				fetishInfo = new ItemInfo { itemId = 95101, itemModelId = 5001, num = 1, intensify = 1, knackStrengthen = 10 } });
 			Deliver(new ResFetishRemoveMessage { removeIds = new List<long>(sent.swallowIds) });
 			Frames(2);
 			Assert.Equal("+1", Text(win, "M_artifactStrengthView/m_LvLabel"));
@@ -208,7 +204,7 @@ namespace Game.Tests
 			Assert.Empty(panel.V_Selected);
 
 			Deliver(new ResFetishStrengthenMessage { fetishLocation = PanelArtifactStrength.LOCATION_EMBED, leftNum = 4,
-				fetishInfo = new ItemInfo { itemId = 95101, itemModelId = 5101, num = 1, intensify = 1 } });
+				fetishInfo = new ItemInfo { itemId = 95101, itemModelId = 5001, num = 1, intensify = 2 } });
 			Assert.False(panel.F_HasNextLv());
 			Assert.False(win.transform.Find("M_artifactStrengthView/m_StrengthBtn").GetComponent<UIButton>().isEnabled);
 			UICamera.Notify(grid.GetChild(0).gameObject, "OnClick", null);

@@ -117,7 +117,7 @@ namespace Game.Tests
 		[Fact]
 		public void ArtifactStrengthReplyReplacesTheBagArtifact()
 		{
-			Support.LoadTables(new[] { "q_item", GrowthActivityJobTests.ITEM_HEADER, GrowthActivityJobTests.ItemRow(5001, "Fetish of Storms", ("q_type", (int)MU.Define.EM_ItemType.Equip)) });
+			Support.LoadShipped("q_item");
 			MU.Manager.DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			Support.Scene();
 			NewArtifactModel model = NewArtifactMgr.GetInstance().V_Model;
