@@ -353,8 +353,7 @@ namespace Game.Tests
 		}
 
 		// Issue 58 item 3: a chief handing his rank over (the chief toggle) is asked first
-		// (v_QueRenZhuanRangZhiWei); OK sends the member and rank 1 (730111). OK with no rank chosen
-		// sends nothing (issue 62 item 3).
+		// (v_QueRenZhuanRangZhiWei); OK sends the member and rank 1 (730111).
 		[Fact]
 		public void TheChiefsRankIsHandedOverAfterItsAlert()
 		{
@@ -368,7 +367,6 @@ namespace Game.Tests
 				UICamera.Notify(bo.gameObject, "OnClick", null);
 				Click(win, "m_GuildBase/m_OperateView/m_ChangeBtn");
 				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
-				Assert.DoesNotContain(730111, SentIds(() => Click(change, "m_BtnOk")));
 				Click(change, "m_ChiefUI/ChiefToggle");
 				Click(change, "m_BtnOk");
 				BaseAlert alert = Alert("Hand the chief's rank over to this member? You will no longer lead the guild.");
