@@ -1222,5 +1222,142 @@ namespace Game.Tests
 				Close(EM_WinType.WinEragonActivity);
 			}
 		}
+
+		private const string KAIFU_TABS = "m_TabBtnList/m_AllTabBtn/";
+
+		// WinKaiFuActivity's ranking pages (PanelKaiFuRewardBase): each tab asks for the activity its function type
+		// names in q_active_event (700014, type 16: gem 20001, recharge 20002, guild 20004, level 20005, mount 20007)
+		// and the help button's tip then reads that page (KaiFuTip_N). With the gem ranking ended (700015: rank 2, the
+		// band's reward claimable, the value's taken) the gem page lists q_activities 20001's rows with their marks,
+		// and the band's mark claims it (700014: 20001, type Rank).
+		[Fact]
+		public void KaiFuRankingPagesAskForTheirActivityAndTheBandClaimsItsReward()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_activities", "q_active_event");
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9550);
+			Deliver(new ResActivityAwardPanelMessage { activityId = 20001, myRank = 2, myRankValue = 30, endTimestamp = 0, rankAward = 1, normalAward = 2, guildName = "" });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinKaiFuActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				string[] tabs = { "Recharge", "Guild", "LvRank", "Horse", "Gem" };
+				int[] ids = { 20002, 20004, 20005, 20007, 20001 };
+				string[] tips = { "Recharge ranking", "Guild race", "Level ranking", "Mount ranking", "Gem ranking" };
+				for (int i = 0; i < tabs.Length; i++)
+				{
+					ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(700014, () =>
+					{
+						Click(win, KAIFU_TABS + tabs[i] + "/TabBtn");
+						Frames(2);
+					});
+					Assert.Equal(ids[i], ask.activityId);
+					Assert.Equal(16, ask.type);
+					Click(win, "m_BtnTip");
+					Assert.StartsWith(tips[i], Text(WaitFor<BaseWindow>(EM_WinType.WinKaiFuTip), "m_DescLabel"));
+					Close(EM_WinType.WinKaiFuTip);
+				}
+				Transform rows = Page<MU.UI.kaifu.PanelKaiFuGem>(win).transform.Find("m_Grid");
+				Assert.Equal(3, rows.childCount);
+				Assert.Equal("Rank 2-10", Text(rows.GetChild(1), "m_TitleLabel"));
+				Assert.Equal("Mana Potion", Text(rows.GetChild(1), "m_Grid/m_ItemIconPrefab(Clone)/m_NameLabel"));
+				Assert.True(rows.GetChild(0).Find("m_NotReachMark").gameObject.activeSelf);
+				Assert.True(rows.GetChild(2).Find("m_HasGetMark").gameObject.activeSelf);
+				ReqActivityReceiveAwardMessage claim = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(rows.GetChild(1), "m_CanGetMark"));
+				Assert.Equal(20001, claim.activityId);
+				Assert.Equal((byte)EM_KaiFuRewardType.Rank, claim.type);
+			}
+			finally
+			{
+				// The window opens next time on the tab shown last: back to the power ranking.
+				Click(win, KAIFU_TABS + "Fightpower/TabBtn");
+				Close(EM_WinType.WinKaiFuTip, EM_WinType.WinKaiFuActivity);
+			}
+		}
+
+		// What the guild race's page does differently: its rows are the leader's, the members' and the joined player's
+		// rewards in that order, each with its own award of the panel (700015: the leader's taken, the members' not
+		// reached, the joined player's claimable), and the page names the player's guild without its server.
+		[Fact]
+		public void KaiFuGuildRacePageShowsEachRowsAwardAndClaimsTheJoinedPlayers()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_activities", "q_active_event");
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9551);
+			Deliver(new ResActivityAwardPanelMessage { activityId = 20004, myRankValue = 3, endTimestamp = 0, presidentAward = 2, memberAward = 0, enterAward = 1, guildName = "s1.Knights" });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinKaiFuActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, KAIFU_TABS + "Guild/TabBtn");
+				MU.UI.kaifu.PanelKaiFuGuild page = Page<MU.UI.kaifu.PanelKaiFuGuild>(win);
+				Assert.Equal("Knights", Text(page, "m_MyGuildNameLabel"));
+				Transform rows = page.transform.Find("m_Grid");
+				Assert.Equal("Guild leader", Text(rows.GetChild(0), "m_TitleLabel"));
+				Assert.True(rows.GetChild(0).Find("m_HasGetMark").gameObject.activeSelf);
+				Assert.True(rows.GetChild(1).Find("m_NotReachMark").gameObject.activeSelf);
+				Assert.Equal("Every member who joined", Text(rows.GetChild(2), "m_TitleLabel"));
+				ReqActivityReceiveAwardMessage claim = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(rows.GetChild(2), "m_CanGetMark"));
+				Assert.Equal(20004, claim.activityId);
+				Assert.Equal((byte)EM_KaiFuRewardType.Guild_Enter, claim.type);
+			}
+			finally
+			{
+				Click(win, KAIFU_TABS + "Fightpower/TabBtn");
+				Close(EM_WinType.WinKaiFuActivity);
+				// The power-ranking test checks that only its own activity's panel is kept.
+				ActivityMgr.GetInstance().V_Model.V_KaiFuInfos.Remove(20004);
+			}
+		}
+
+		// The launch shop page (PanelNewServerOpen) asks for shop list 307 (105206) and lists q_shop's launch-shop rows
+		// (type 7) with the server's prices and what is left (105105); a row's touch opens its shop tip, whose buy asks
+		// for that row (105201: 30701 at 10 gold); the Mana Potion, above the player's 500 gold, sends nothing.
+		[Fact]
+		public void KaiFuLaunchShopListsItsGoodsAndBuysARow()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_shop");
+			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9552);
+			Deliver(new ResItemInfosMessage { cellNum = 25 });
+			Deliver(new ResGoldChangeMessage { gold = 500 });
+			Deliver(new ResActivityAwardPanelMessage { activityId = 20006, startTimestamp = 1765670400, endTimestamp = 2000000000, guildName = "" });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinKaiFuActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				ReqShopListMessage ask = Sent<ReqShopListMessage>(105206, () =>
+				{
+					Click(win, KAIFU_TABS + "Shop/TabBtn");
+					Frames(2);
+				});
+				Assert.Equal(307, ask.shopModelId);
+				ResShopItemListMessage list = new ResShopItemListMessage { shopModelId = 307 };
+				list.shopItemList.Add(new ShopItemInfo { sellId = 30701, modelId = 1, moneyType = "2", gold = 10, originalGold = 20, limit_count = 5, buy_count = 1, append = "", lostTime = "" });
+				list.shopItemList.Add(new ShopItemInfo { sellId = 30702, modelId = 2, moneyType = "2", gold = 600, originalGold = 1200, limit_count = 2, append = "", lostTime = "" });
+				Deliver(list);
+				Transform rows = Page<MU.UI.kaifu.PanelNewServerOpen>(win).transform.Find("m_Grid");
+				Assert.Equal(2, rows.childCount);
+				Assert.Equal("10", Text(rows.GetChild(0), "m_PriceLabel"));
+				Assert.Equal("4", Text(rows.GetChild(0), "m_NumLabel"));
+				UICamera.Notify(rows.GetChild(0).gameObject, "OnClick", null);
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
+				ReqBuyItemMessage buy = Sent<ReqBuyItemMessage>(105201, () => Click(tip, "m_BtnShopBuy"));
+				Assert.Equal(30701, buy.sellId);
+				Assert.Equal(10, buy.gold);
+				UICamera.Notify(rows.GetChild(1).gameObject, "OnClick", null);
+				tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
+				Assert.DoesNotContain(105201, SentIds(() => Click(tip, "m_BtnShopBuy")));
+			}
+			finally
+			{
+				Click(win, KAIFU_TABS + "Fightpower/TabBtn");
+				MU.UI.UtilTip.F_CloseAllTip();
+				UIManager.GetInstance().F_CloseAllAlert();
+				Close(EM_WinType.WinKaiFuActivity);
+			}
+		}
 	}
 }
