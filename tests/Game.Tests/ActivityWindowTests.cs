@@ -1273,6 +1273,8 @@ namespace Game.Tests
 				// The window opens next time on the tab shown last: back to the power ranking.
 				Click(win, KAIFU_TABS + "Fightpower/TabBtn");
 				Close(EM_WinType.WinKaiFuTip, EM_WinType.WinKaiFuActivity);
+				// Other tests load their own q_activities into it.
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
 
@@ -1309,6 +1311,7 @@ namespace Game.Tests
 				Close(EM_WinType.WinKaiFuActivity);
 				// The power-ranking test checks that only its own activity's panel is kept.
 				ActivityMgr.GetInstance().V_Model.V_KaiFuInfos.Remove(20004);
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
 
