@@ -79,6 +79,14 @@ public class EventDelegate
 				mCachedCallback = delegate { withName.Invoke(target, new object[] { UIToggle.current != null && UIToggle.current.value, UIToggle.current != null ? UIToggle.current.name : null }); };
 				return mCachedCallback;
 			}
+			// A method taking a number and a flag gets the toggle's data and its state (the editor binds the toggle's data field and value: a tab's index).
+			MethodInfo withData = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { typeof(int), typeof(bool) }, null);
+			if (withData != null)
+			{
+				MonoBehaviour target = mTarget;
+				mCachedCallback = delegate { FieldInfo data = UIToggle.current != null ? UIToggle.current.GetType().GetField("data") : null; if (data != null) withData.Invoke(target, new object[] { data.GetValue(UIToggle.current), UIToggle.current.value }); };
+				return mCachedCallback;
+			}
 		}
 		return null;
 	}

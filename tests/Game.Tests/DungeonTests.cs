@@ -183,5 +183,53 @@ namespace Game.Tests
 				Frames(2);
 			}
 		}
+
+		// The server map's second lost-world dungeon (q_oblivion 17: 60004 after 60003, its tab's data 12): its tab makes its
+		// own page (TabPanelPath) with its own boss, the Frost Colossus, and its go, past the max-life lack alert, asks to
+		// enter dungeon 60004 (800019); the window's own tab list keeps the lost-world tab for the next opening.
+		[Fact]
+		public void SecondLostWorldTabShowsItsBossAndGoesToItsDungeon()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_oblivion", "q_vip", "q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			EnterAs(9404);
+			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			Records(new RecordBean { q_group = 60003, count = 2 });
+			MU.UI.Boss.WinServermap win = Open<MU.UI.Boss.WinServermap>(EM_WinType.WinServermap);
+			try
+			{
+				MU.UI.Boss.PanelLostWorld first = ActivityWindowTests.Page<MU.UI.Boss.PanelLostWorld>(win), page = first;
+				Click(win, "m_TabBtnList/m_AllTabBtn/LostWorld/TabPanelObj/m_PanelGrid/m_AllTabBtn/60004/TabBtn");
+				Until(() => (page = win.GetComponentInChildren<MU.UI.Boss.PanelLostWorld>()) != first && page.transform.Find("m_Grid/2004") != null);
+				Assert.Equal("Frost Colossus", Text(page, "m_Grid/2004/m_LblName"));
+				Until(() => Text(page, "m_HPLabel") == "900000");
+				Assert.Equal("900000", Text(page, "m_HPLabel"));
+				ReqEnterApplyMessage go = Sent<ReqEnterApplyMessage>(800019, () =>
+				{
+					Click(page, "GotoBtn");
+					Frames(2);
+					Click(UIManager.GetInstance().F_GetAlertByType(EM_AlertType.AlertPropertyLack), "m_BtnContinue");
+					Frames(2);
+				});
+				Assert.Equal(60004, go.subtype);
+				// Opened again (go closed it), the window shows its lost-world tab on the default dungeon's page.
+				win = Open<MU.UI.Boss.WinServermap>(EM_WinType.WinServermap);
+				Assert.Equal("Lost Titan", Text(ActivityWindowTests.Page<MU.UI.Boss.PanelLostWorld>(win), "m_Grid/2003/m_LblName"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.AlertPropertyLack);
+				Close(EM_WinType.WinServermap);
+				Records();
+				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
+				Frames(1);
+			}
+		}
 	}
 }

@@ -335,7 +335,11 @@ namespace MU.UI.Common
             m_CurIdx = pIdx;
             m_LastToggle = info.TabBtn;
             int remember = m_OnOpenWhat != null ? m_OnOpenWhat(info.TabBtn) : pIdx;
-            m_LastOpenIdx[TabListFormWinType] = remember;
+            // A grid on a tab page (the lost world's dungeon tabs) leaves the window's own tab to remember.
+            if (GetComponentInParent<BaseTabPanel>() == null)
+            {
+                m_LastOpenIdx[TabListFormWinType] = remember;
+            }
             for (int i = 0; i < m_AllTabBtn.Count; i++)
             {
                 TabBtnInfo other = m_AllTabBtn[i];
