@@ -361,6 +361,42 @@ namespace Game.Tests
 			}
 		}
 
+		// The spring festival (issue 68): WinSpringFesActivity's blessing page shows the server's panel (110200) with the
+		// boxes of q_bless_box and the tasks of q_bless_activities, and its box buttons ask for the touched box: take the
+		// silver one (110003) and upgrade the golden one (110001) of activity 20.
+		[Fact]
+		public void SpringFestivalPageShowsTheBlessingsAndAsksForTheTouchedBox()
+		{
+			LoadShipped("q_item", "q_bless_box", "q_bless_activities");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SpringFestivalCfgDB.F_InitConfigInfo();
+			EnterAs(9305);
+			ResSpringFestivalPanelMessage msg = new ResSpringFestivalPanelMessage { activityId = 20, open = true, bless = (100 << 16) | 20 };
+			msg.boxes.Add(new SpringFestivalBoxBean { qid = 1, bless = 100, items = "1_5;2_3", itemsAfterUpgrade = "", status = 1 });
+			msg.boxes.Add(new SpringFestivalBoxBean { qid = 2, bless = 300, items = "2_5", itemsAfterUpgrade = "2_10", canUpgrade = true });
+			msg.events.Add(new SpringFestivalEventBean { qid = 1, progress = 2, config = 1, bless = 5 });
+			Deliver(msg);
+			MU.UI.activity.WinSpringFesActivity win = Open<MU.UI.activity.WinSpringFesActivity>(EM_WinType.WinSpringFesActivity);
+			try
+			{
+				MU.UI.activity.PanelSpringFestival page = ActivityWindowTests.Page<MU.UI.activity.PanelSpringFestival>(win);
+				Assert.Equal("20", Text(page, "m_TotalNumLabel"));
+				Assert.Equal("Up to 100 blessings a day", Text(page, "m_MaxLabel"));
+				Assert.Equal("Silver Blessing Box", Text(page, "m_GiftGrid/0/m_NameLabel"));
+				Assert.Equal("Finish daily tasks", Text(page, "m_EventGrid/m_EventObj(Clone)/m_NameLabel"));
+				Assert.Equal("2/5", Text(page, "m_EventGrid/m_EventObj(Clone)/m_ProgressLabel"));
+				ReqSpringFestivalRedbagMessage take = Sent<ReqSpringFestivalRedbagMessage>(() => Click(page, "m_GiftGrid/0/m_GetBtn"));
+				Assert.Equal(new[] { 20, 1 }, new[] { take.activityId, take.qid });
+				ReqSpringFestivalUpgradeMessage upgrade = Sent<ReqSpringFestivalUpgradeMessage>(() => Click(page, "m_GiftGrid/1/m_UpgradeBtn"));
+				Assert.Equal(new[] { 20, 2 }, new[] { upgrade.activityId, upgrade.qid });
+			}
+			finally
+			{
+				Core.Panel.UIManager.GetInstance().F_CloseWin(EM_WinType.WinSpringFesActivity);
+				Frames(2);
+			}
+		}
+
 		private static void Frames(int n)
 		{
 			for (int i = 0; i < n; i++)
