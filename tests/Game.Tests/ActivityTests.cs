@@ -367,7 +367,8 @@ namespace Game.Tests
 		[Fact]
 		public void SpringFestivalPageShowsTheBlessingsAndAsksForTheTouchedBox()
 		{
-			LoadShipped("q_item", "q_bless_box", "q_bless_activities");
+			LoadShipped("q_item", "q_bless_box", "q_bless_activities", "q_global");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SpringFestivalCfgDB.F_InitConfigInfo();
 			EnterAs(9305);
@@ -375,7 +376,16 @@ namespace Game.Tests
 			msg.boxes.Add(new SpringFestivalBoxBean { qid = 1, bless = 100, items = "1_5;2_3", itemsAfterUpgrade = "", status = 1 });
 			msg.boxes.Add(new SpringFestivalBoxBean { qid = 2, bless = 300, items = "2_5", itemsAfterUpgrade = "2_10", canUpgrade = true });
 			msg.events.Add(new SpringFestivalEventBean { qid = 1, progress = 2, config = 1, bless = 5 });
+			MU.UI.MainUIView main = Open<MU.UI.MainUIView>(EM_WinType.MainUIView);
 			Deliver(msg);
+			// The main UI's spring icon glows while a box can be taken, and no longer once it is taken.
+			Assert.True(main.transform.Find("m_PanelActivityIcon/m_SpringActivityBtn/tx_button02").gameObject.activeSelf);
+			msg.boxes[0].status = 2;
+			Deliver(msg);
+			Assert.False(main.transform.Find("m_PanelActivityIcon/m_SpringActivityBtn/tx_button02").gameObject.activeSelf);
+			msg.boxes[0].status = 1;
+			Deliver(msg);
+			Core.Panel.UIManager.GetInstance().F_CloseWin(EM_WinType.MainUIView);
 			MU.UI.activity.WinSpringFesActivity win = Open<MU.UI.activity.WinSpringFesActivity>(EM_WinType.WinSpringFesActivity);
 			try
 			{

@@ -542,6 +542,8 @@ namespace MU.Scence.Battle.Model
 		{
 			m_SpringInfo = msg;
 			Refresh(EM_ActivityEvent.SpringFesActivityInfo);
+			// The main UI's spring icon listens for it on EventMgr (PanelActivityIcon.SetSpringActivityBtnEffect).
+			EventMgr.GetInstance().RaiseEvent(EM_ActivityEvent.SpringFesActivityInfo.ToString());
 		}
 
 		/// <summary>The spring button glows while a box can be taken (status 1).</summary>
