@@ -754,6 +754,34 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 73: the rank page's season drop-down: its toggle lists the seasons, and a touch on another season asks
+		// for that season's score (139003: season 2) and shows its end.
+		[Fact]
+		public void TitansRankSeasonDropDownPicksAnotherSeason()
+		{
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "titans-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(dir);
+			System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "seasonListInfo"), "{\"code\":0,\"data\":[{\"sessionId\":1,\"sessionEndTime\":1798761600000},{\"sessionId\":2,\"sessionEndTime\":1830297600000}]}");
+			LoadTables(Shipped("q_global"), Shipped("q_item"), Shipped("q_systemmessage"), new[] { "q_crossworld_global", "q_id:int\tq_int_value:int\tq_string_value:str", "98\t0\tfile://" + dir });
+			MU.UI.TitansWar.WinTitans win = TitansTab(9653, 4, "Rank");
+			try
+			{
+				MU.UI.TitansWar.PanelTitansRank page = ActivityWindowTests.Page<MU.UI.TitansWar.PanelTitansRank>(win);
+				Until(() => Text(page, "m_S") == "1");
+				Click(page, "m_TogSeason");
+				Assert.Equal("Season 2", Text(page, "SeasonList/2/Label"));
+				ReqSeasonMobaScoreMessage asked = Sent<ReqSeasonMobaScoreMessage>(139003, () => Support.Click(page, "SeasonList/2"));
+				Assert.Equal(2, asked.season);
+				Assert.Equal("2028-01-01 00:00", Text(page, "m_endtime"));
+			}
+			finally
+			{
+				CloseTitans(win);
+				TitansWarMgr.GetInstance().V_Model.V_SessionList = new List<MU.Scence.Battle.Model.SessionInfo>();
+				System.IO.Directory.Delete(dir, true);
+			}
+		}
+
 		// Issue 68: the season-reward tab (PanelTitansSeasonReward) lists q_titans_season_awards' rows of the panel's season
 		// with their rewards, and counts the season's wars (4) against q_crossworld_global 94 (10).
 		[Fact]

@@ -197,11 +197,11 @@ namespace MU.UI.TitansWar
 
 		private void OnClickTogSeason()
 		{
+			m_CellSeason.transform.parent.gameObject.SetActive (m_TogSeason.value);
 			if (m_TogSeason.value)
 			{
 				RefreshSeasonList ();
 			}
-			m_CellSeason.transform.parent.gameObject.SetActive (m_TogSeason.value);
 			m_SeasonExtendBG.gameObject.SetActive (m_TogSeason.value);
 		}
 
