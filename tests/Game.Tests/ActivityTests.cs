@@ -361,9 +361,9 @@ namespace Game.Tests
 			}
 		}
 
-		// The spring festival (issue 68): WinSpringFesActivity's blessing page shows the server's panel (110200) with the
-		// boxes of q_bless_box and the tasks of q_bless_activities, and its box buttons ask for the touched box: take the
-		// silver one (110003) and upgrade the golden one (110001) of activity 20.
+		// The spring festival (issue 68): WinSpringFesActivity, opened by the main UI's spring icon, has a blessing page that
+		// shows the server's panel (110200) with the boxes of q_bless_box and the tasks of q_bless_activities, and its box
+		// buttons ask for the touched box: take the silver one (110003) and upgrade the golden one (110001) of activity 20.
 		[Fact]
 		public void SpringFestivalPageShowsTheBlessingsAndAsksForTheTouchedBox()
 		{
@@ -385,10 +385,12 @@ namespace Game.Tests
 			Assert.False(main.transform.Find("m_PanelActivityIcon/m_SpringActivityBtn/tx_button02").gameObject.activeSelf);
 			msg.boxes[0].status = 1;
 			Deliver(msg);
-			Core.Panel.UIManager.GetInstance().F_CloseWin(EM_WinType.MainUIView);
-			MU.UI.activity.WinSpringFesActivity win = Open<MU.UI.activity.WinSpringFesActivity>(EM_WinType.WinSpringFesActivity);
 			try
 			{
+				// The icon asks for the merry-go-round's info (700014: activity 20, type 16) and opens the window.
+				ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(() => Click(main, "m_PanelActivityIcon/m_SpringActivityBtn"));
+				Assert.Equal(new[] { 20, 16 }, new[] { ask.activityId, ask.type });
+				MU.UI.activity.WinSpringFesActivity win = WaitFor<MU.UI.activity.WinSpringFesActivity>(EM_WinType.WinSpringFesActivity);
 				MU.UI.activity.PanelSpringFestival page = ActivityWindowTests.Page<MU.UI.activity.PanelSpringFestival>(win);
 				Assert.Equal("20", Text(page, "m_TotalNumLabel"));
 				Assert.Equal("Up to 100 blessings a day", Text(page, "m_MaxLabel"));
@@ -402,8 +404,7 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Core.Panel.UIManager.GetInstance().F_CloseWin(EM_WinType.WinSpringFesActivity);
-				Frames(2);
+				Close(EM_WinType.WinSpringFesActivity, EM_WinType.MainUIView);
 			}
 		}
 

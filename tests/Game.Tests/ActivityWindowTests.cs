@@ -1321,13 +1321,16 @@ namespace Game.Tests
 
 		// The launch shop page (PanelNewServerOpen) asks for shop list 307 (105206) and lists q_shop's launch-shop rows
 		// (type 7) with the server's prices and what is left (105105); a row's touch opens its shop tip, whose buy asks
-		// for that row (105201: 30701 at 10 gold); the Mana Potion, above the player's 500 gold, sends nothing.
+		// for that row (105201: 30701 at 10 gold); the Mana Potion, above the player's 500 gold, sends nothing. The server time lies
+		// inside the activity (q_active_event 9106's 20006), whose end a row's buy checks.
 		[Fact]
 		public void KaiFuLaunchShopListsItsGoodsAndBuysARow()
 		{
 			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_shop");
 			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9552);
+			int serverTime = BattleMgr.V_ServerTime;
+			BattleMgr.V_ServerTime = 1765756800;
 			Deliver(new ResItemInfosMessage { cellNum = 25 });
 			Deliver(new ResGoldChangeMessage { gold = 500 });
 			Deliver(new ResActivityAwardPanelMessage { activityId = 20006, startTimestamp = 1765670400, endTimestamp = 2000000000, guildName = "" });
@@ -1364,6 +1367,7 @@ namespace Game.Tests
 				MU.UI.UtilTip.F_CloseAllTip();
 				UIManager.GetInstance().F_CloseAllAlert();
 				Close(EM_WinType.WinKaiFuActivity);
+				BattleMgr.V_ServerTime = serverTime;
 			}
 		}
 	}

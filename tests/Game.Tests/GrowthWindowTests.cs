@@ -758,6 +758,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_DiamondConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_BattleExpConfigDB.F_InitConfigInfo();
 			EnterAs(5212);
 			ResTreasureDiamondMessage weapons = new ResTreasureDiamondMessage();
 			for (int i = 0; i < 4; i++)

@@ -518,25 +518,6 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 62 item 2: the guild boss challenge's end (700033) goes to the guild boss, whose failed
-		// challenge opens the result window with the food given back.
-		[Fact]
-		public void AFailedGuildBossChallengesEndOpensItsResultWindow()
-		{
-			Officer();
-			try
-			{
-				Deliver(new ResGuildStatusMessage { status = 0, gFeed = 15 });
-				BaseWindow over = WaitFor<BaseWindow>(EM_WinType.GuildBossOver);
-				Assert.Equal("15", Text(over, "m_BackText"));
-				Assert.True(over.transform.Find("m_FailUI").gameObject.activeSelf);
-			}
-			finally
-			{
-				Leave(EM_WinType.GuildBossOver);
-			}
-		}
-
 		// Issue 62 item 2: the cross guild war's rewards (117205, the answer to the alliance page's reward
 		// button) open the award window with a row a reward and a row a member with the rank's text; the
 		// deputy's OK is refused (220048, nothing sent; issue 70 item 1), the chief's hands the touched

@@ -137,6 +137,8 @@ namespace Game.Tests
 		[Fact]
 		public void MagnaBagTakeAllAsksForEveryItem()
 		{
+			LoadShipped("q_item");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			Scene();
 			ResOmnipotentBackpackMessage list = new ResOmnipotentBackpackMessage();
 			list.itemInfos.Add(new ItemInfo { itemId = 701, itemModelId = 1, num = 1 });

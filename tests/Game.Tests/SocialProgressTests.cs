@@ -417,8 +417,8 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 69 item 1: a failed guild boss challenge's result shows its failure's labels alone (the countdown and the food back), and its exit
-		// (WinGuildBossOverView.F_Exit) asks to leave the dungeon (700022) and closes the result.
+		// Issue 62 item 2, issue 69 item 1: a failed guild boss challenge's end (700033) opens its result, which shows its failure's labels alone
+		// (the countdown and the food back, 15), and its exit (WinGuildBossOverView.F_Exit) asks to leave the dungeon (700022) and closes the result.
 		[Fact]
 		public void TheGuildBossResultsExitLeavesTheDungeonAndClosesTheResult()
 		{
@@ -429,6 +429,7 @@ namespace Game.Tests
 				BaseWindow over = WaitFor<BaseWindow>(EM_WinType.GuildBossOver);
 				Assert.Equal(new[] { "m_ExitText_f", "m_BackText" }, Array.ConvertAll(over.GetComponentsInChildren<UILabel>(), l => l.name));
 				Assert.StartsWith("Leaving automatically", Label(over, "m_FailUI/m_ExitText_f"));
+				Assert.Equal("15", Label(over, "m_BackText"));
 				Sent<ReqQuitDungeonMessage>(700022, () => Support.Click(over, "m_BtnExit"));
 				Until(() => UIManager.GetInstance().F_GetWindowByType(EM_WinType.GuildBossOver) == null);
 				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.GuildBossOver));
@@ -439,8 +440,8 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 69 items 2-3: the guild boss's reward window lists the q_drop_show of q_banner_boss's row for
-		// the boss's world level, one icon a reward, its row template hidden.
+		// Issue 69 items 2-3: the guild boss's reward window, opened by the boss window's reward button, lists the q_drop_show
+		// of q_banner_boss's row for the boss's world level, one icon a reward, its row template hidden.
 		[Fact]
 		public void TheGuildBossRewardsListTheDropsOfTheBossesWorldLevel()
 		{
@@ -453,12 +454,13 @@ namespace Game.Tests
 			Deliver(new ResBannerBossInfoMessage { monsterModelId = 3001, worldLv = 1, bossName = "Wolf", feedStock = 50, maxWeekBossCount = 2, currentBossHp = 300 });
 			try
 			{
-				BaseWindow win = Open<BaseWindow>(EM_WinType.WinGuildBossReward);
+				Support.Click(Open<BaseWindow>(EM_WinType.GuildBoss), "m_BtnReward");
+				BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinGuildBossReward);
 				Assert.Equal(new[] { "Mana Potion", "Short Sword" }, Array.ConvertAll(win.GetComponentsInChildren<GuildGoodItem>(), i => Label(i, "m_NameLabel")));
 			}
 			finally
 			{
-				Close(EM_WinType.WinGuildBossReward);
+				Support.Close(EM_WinType.WinGuildBossReward, EM_WinType.GuildBoss);
 			}
 		}
 	}
