@@ -231,5 +231,54 @@ namespace Game.Tests
 				Frames(1);
 			}
 		}
+
+		// With 1 of the 3 attempts left the lost world's go isn't free: it opens WinLostWorldEnterTips on the ticket of
+		// q_dungeon_base 60003's tier 3 (3_201037_1). With no ticket and no gold the have/need is red and OK opens the
+		// buy-gold alert, sending nothing; with the ticket in the bag OK asks to enter (800019: gameId 7, dungeon 60003).
+		[Fact]
+		public void LostWorldTicketStepWithOneAttemptLeft()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_oblivion", "q_vip", "q_item", "q_shop", "q_systemmessage");
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			EnterAs(9405);
+			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			Deliver(new ResGoldChangeMessage());
+			Records(new RecordBean { q_group = 60003, count = 1 });
+			MU.UI.Boss.PanelLostWorld page = ActivityWindowTests.Page<MU.UI.Boss.PanelLostWorld>(Open<MU.UI.Boss.WinServermap>(EM_WinType.WinServermap));
+			try
+			{
+				Until(() => Text(page, "m_RemainCount") == "1/3");
+				Click(page, "GotoBtn");
+				MU.UI.Boss.WinLostWorldEnterTips tips = WaitFor<MU.UI.Boss.WinLostWorldEnterTips>(EM_WinType.WinLostWorldEnterTips);
+				Assert.Equal("[ff0000]0[-]/1", Text(tips, "m_CostItemCount"));
+				Assert.Equal("80 gold makes up the missing tickets", Text(tips, "m_CostTip"));
+				Assert.Empty(SentIds(() => Click(tips, "m_BtnOk")));
+				Assert.NotNull(UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemPayAlert));
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemPayAlert);
+				Close(EM_WinType.WinLostWorldEnterTips);
+				Deliver(new ResItemAddMessage { item = new ItemInfo { itemId = 940501, itemModelId = 201037, num = 1, gridId = 20 } });
+				Click(page, "GotoBtn");
+				tips = WaitFor<MU.UI.Boss.WinLostWorldEnterTips>(EM_WinType.WinLostWorldEnterTips);
+				Assert.Equal("1/1", Text(tips, "m_CostItemCount"));
+				ReqEnterApplyMessage go = Sent<ReqEnterApplyMessage>(800019, () => Click(tips, "m_BtnOk"));
+				Assert.Equal(7, go.gameId);
+				Assert.Equal(60003, go.subtype);
+			}
+			finally
+			{
+				Close(EM_WinType.WinLostWorldEnterTips, EM_WinType.WinServermap);
+				Deliver(new ResItemRemoveMessage { itemId = 940501 });
+				Records();
+				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
+				Frames(1);
+			}
+		}
 	}
 }
