@@ -1319,6 +1319,51 @@ namespace Game.Tests
 			}
 		}
 
+		// A ranking page's look-rank button (OnLookRankList) opens WinSingleRank on the page's rank type: the recharge
+		// page asks for type 100 (720301), and the answer (700101) lists its rows, medals for the first three, and the
+		// player's own rank. The page's ways-to-earn row template stays hidden.
+		[Fact]
+		public void KaiFuLookRankButtonListsThePagesRanking()
+		{
+			Init("q_global", "q_item", "q_systemmessage", "q_activities", "q_active_event");
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9553);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinKaiFuActivity);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, KAIFU_TABS + "Recharge/TabBtn");
+				MU.UI.kaifu.PanelKaiFuRecharge page = Page<MU.UI.kaifu.PanelKaiFuRecharge>(win);
+				Assert.False(page.transform.Find("m_WayGetItemPrefab").gameObject.activeSelf);
+				ReqRanksQueryMessage ask = Sent<ReqRanksQueryMessage>(720301, () =>
+				{
+					Click(page, "m_GoLookRankBtn");
+					WaitFor<WinSingleRank>(EM_WinType.WinSingleRank);
+				});
+				Assert.Equal(100, ask.type);
+				ResRanksQueryMessage res = new ResRanksQueryMessage { type = 100, end = 20, count = 4, selfRank = 3 };
+				foreach (string n in new[] { "s1.Ares", "s2.Lia", "s1.Hero", "s1.Mira" })
+					res.ranks.Add(new RankInfo { name = n, job = 101, value = 900 - 100 * res.ranks.Count });
+				Deliver(res);
+				BaseWindow rank = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSingleRank);
+				Until(() => rank.GetComponentsInChildren<SingleRankItem>().Length == 4);
+				SingleRankItem[] rows = rank.GetComponentsInChildren<SingleRankItem>();
+				Assert.Equal("Lia", Text(rows[1], "m_nameLabel"));
+				Assert.Equal("800", Text(rows[1], "m_valueLabel"));
+				Assert.Equal("tongyong_0300", rows[1].transform.Find("m_medalSprite").GetComponent<UISprite>().spriteName);
+				Assert.Equal("4", Text(rows[3], "m_rankLabel"));
+				Assert.Equal("My rank: 3", Text(rank, "m_myselfRankLabel"));
+				Assert.Equal("Recharge", Text(rank, "m_headLabel"));
+			}
+			finally
+			{
+				Click(win, KAIFU_TABS + "Fightpower/TabBtn");
+				Close(EM_WinType.WinSingleRank, EM_WinType.WinKaiFuActivity);
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			}
+		}
+
 		// The launch shop page (PanelNewServerOpen) asks for shop list 307 (105206) and lists q_shop's launch-shop rows
 		// (type 7) with the server's prices and what is left (105105); a row's touch opens its shop tip, whose buy asks
 		// for that row (105201: 30701 at 10 gold); the Mana Potion, above the player's 500 gold, sends nothing.
