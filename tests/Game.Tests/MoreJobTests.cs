@@ -78,11 +78,11 @@ namespace Game.Tests
 			Assert.Equal("2", Text(win, "m_LblSelfRank"));
 			Assert.Equal("7/9", Text(win, "m_LblSelfVictories"));
 			Assert.False(win.transform.Find("m_LblNotOpen").gameObject.activeSelf);
-			Transform template = win.transform.Find("m_goRanking");
+			// Only the shown rows: the copies, not their template m_goRanking (saved hidden).
 			List<string> rows = new List<string>();
 			foreach (UILabel label in win.GetComponentsInChildren<UILabel>())
 			{
-				if (label.name == "Lbl_Player" && label.transform.parent != template)
+				if (label.name == "Lbl_Player")
 				{
 					rows.Add(label.text);
 				}

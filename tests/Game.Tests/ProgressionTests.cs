@@ -459,8 +459,8 @@ namespace Game.Tests
 			WinFirstCharge win = Support.Open<WinFirstCharge>(EM_WinType.WinFirstCharge);
 			try
 			{
+				// Only the shown rows: the copies, not their template m_chargeItem (saved hidden).
 				List<FirstChargeItem> items = new List<FirstChargeItem>(win.GetComponentsInChildren<FirstChargeItem>());
-				items.RemoveAll(i => i.name == "m_chargeItem");
 				Assert.Equal(2, items.Count);
 				Assert.Equal("Bound Diamonds", Support.Text(items[0], "m_NameLabel"));
 				Assert.Equal("5", Support.Text(items[1], "m_NumLabel"));
