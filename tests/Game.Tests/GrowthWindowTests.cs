@@ -873,5 +873,30 @@ namespace Game.Tests
 				Close(EM_WinType.WinStrong, EM_WinType.MainUIView);
 			}
 		}
+
+		// Issue 73 item 5: a power between two steps names the step above it, the last one too (350 of 100;300;800),
+		// and past the last step reads it reached (600 of 50;200;500).
+		[Fact]
+		public void BecomeStrongerNamesTheStepAboveThePower()
+		{
+			LoadShippedTables("q_global", "q_item", "q_bianqiang", "q_bianqiang_capacity");
+			DBMgr.GetInstance().V_CStrongConfigDB.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 5216, name = "hero", level = 12 });
+			ResFightPowerMessage report = new ResFightPowerMessage();
+			report.infos.Add(new FightPowerInfo { type = 4, value = 350, conditions = "12" });
+			report.infos.Add(new FightPowerInfo { type = 10, value = 600, conditions = "3" });
+			Deliver(report);
+			Panelstrong page = ActivityWindowTests.Page<Panelstrong>(WaitFor<Winstrong>(EM_WinType.WinStrong));
+			try
+			{
+				Assert.Equal("Next power step: 800", Text(page, "4/des (2)"));
+				Assert.Equal("Power step reached: 500", Text(page, "10/des (2)"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinStrong);
+			}
+		}
 	}
 }

@@ -139,9 +139,8 @@ namespace MU.UI
                         transform.FindChild("des (2)").gameObject.SetActive(true);
                         // The thresholds are ';'-separated ascending numbers, for example
                         // "1000;3000;8000". With powers 2000 the first entry is passed, 2000 lies
-                        // between 1000 and 3000, and the hint names 3000. The loop keeps going,
-                        // and the last entry always writes the final text, so the later steps
-                        // decide what is shown.
+                        // between 1000 and 3000, and the hint names 3000 and the loop stops; past
+                        // the last entry the hint names it as reached.
                         var levelstrs = levels.Split(';');
                         if(levelstrs!=null)
                             for (var i = 0; i < levelstrs.Length; i++)
@@ -166,6 +165,8 @@ namespace MU.UI
                                     {
                                         _str = Localization.Get("script_Panelcellstrong_desc1") + levelstrs[i + 1];
                                         transform.FindChild("des (2)").GetComponent<UILabel>().color = new Color32(255, 210, 28, 255); ;
+                                        transform.FindChild("des (2)").GetComponent<UILabel>().text = _str;
+                                        break;
                                         
                                     }
                                     else
