@@ -262,10 +262,8 @@ namespace Game.Tests
 				Assert.Empty(SentIds(() => Click(tips, "m_BtnOk")));
 				Assert.NotNull(UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemPayAlert));
 				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemPayAlert);
-				Close(EM_WinType.WinLostWorldEnterTips);
 				Deliver(new ResItemAddMessage { item = new ItemInfo { itemId = 940501, itemModelId = 201037, num = 1, gridId = 20 } });
-				Click(page, "GotoBtn");
-				tips = WaitFor<MU.UI.Boss.WinLostWorldEnterTips>(EM_WinType.WinLostWorldEnterTips);
+				Until(() => Text(tips, "m_CostItemCount") == "1/1");
 				Assert.Equal("1/1", Text(tips, "m_CostItemCount"));
 				ReqEnterApplyMessage go = Sent<ReqEnterApplyMessage>(800019, () => Click(tips, "m_BtnOk"));
 				Assert.Equal(7, go.gameId);

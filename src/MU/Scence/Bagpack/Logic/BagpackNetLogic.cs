@@ -52,9 +52,13 @@ namespace MU.Scence.Bagpack.Logic
             return new CPackItem(pInfo);
         }
 
-        private void RaiseItemChanged()
+        /// <summary>
+        /// The views read the changed item's id (a long) first and its model id third; a whole new
+        /// bag list names no item.
+        /// </summary>
+        private void RaiseItemChanged(CItemBase item)
         {
-            EventMgr.GetInstance().RaiseEvent(EM_EventType.ItemChanged.ToString(), new object[0]);
+            EventMgr.GetInstance().RaiseEvent(EM_EventType.ItemChanged.ToString(), item == null ? new object[0] : new object[] { item.V_ID, item.V_Num, item.V_ModelID });
         }
 
         private void ResItemInfos(Message pInfo)
@@ -68,14 +72,15 @@ namespace MU.Scence.Bagpack.Logic
                 items[info.gridId] = CreatePackItem(info);
             }
             BagMgr.GetInstance().V_BagModel.F_InitAllPackInfo(msg.cellNum, items);
-            RaiseItemChanged();
+            RaiseItemChanged(null);
         }
 
         private void ResItemAdd(Message pInfo)
         {
             ResItemAddMessage msg = pInfo as ResItemAddMessage;
-            BagMgr.GetInstance().V_BagModel.F_AddItem(msg.item.gridId, CreatePackItem(msg.item));
-            RaiseItemChanged();
+            CItemBase item = CreatePackItem(msg.item);
+            BagMgr.GetInstance().V_BagModel.F_AddItem(msg.item.gridId, item);
+            RaiseItemChanged(item);
         }
 
         /// <summary>
@@ -96,14 +101,15 @@ namespace MU.Scence.Bagpack.Logic
                 item.UpdateAllAttrs(msg.item);
             }
             model.F_ChangeItem(msg.item.gridId, item);
-            RaiseItemChanged();
+            RaiseItemChanged(item);
         }
 
         private void ResItemRemove(Message pInfo)
         {
             ResItemRemoveMessage msg = pInfo as ResItemRemoveMessage;
+            CItemBase item = BagMgr.GetInstance().V_BagModel.F_GetPackItem(msg.itemId);
             BagMgr.GetInstance().V_BagModel.F_RemoveItem(msg.itemId);
-            RaiseItemChanged();
+            RaiseItemChanged(item);
         }
 
         private void ResMoneyChange(Message pInfo)
@@ -178,7 +184,7 @@ namespace MU.Scence.Bagpack.Logic
             // The player's slot changes and its views (EM_PlayerEvent.EquInfoChange) refresh.
             BattleMgr.GetInstance().V_UserModel.F_ChangeWeapon(msg.posite, true, equip);
             BagMgr.GetInstance().V_BagModel.F_EquipChanged(equip);
-            RaiseItemChanged();
+            RaiseItemChanged(equip);
         }
 
         private void ResUnwearEquip(Message pInfo)
@@ -192,7 +198,7 @@ namespace MU.Scence.Bagpack.Logic
                 BattleMgr.GetInstance().V_UserModel.F_ChangeWeapon(msg.pos, false);
             }
             BagMgr.GetInstance().V_BagModel.F_EquipChanged(equip);
-            RaiseItemChanged();
+            RaiseItemChanged(equip);
         }
 
         private void ResLockStateChange(Message pInfo)
