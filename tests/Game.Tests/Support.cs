@@ -89,10 +89,10 @@ namespace Game.Tests
 			LoadTables(Array.ConvertAll(pNames, Shipped));
 		}
 
-		/// <summary>Runs frames (and the timers GameEnter ticks) for up to two seconds, until pDone.</summary>
+		/// <summary>Runs frames (and the timers GameEnter ticks) for up to five seconds, until pDone (a file or web load waits for the thread pool).</summary>
 		internal static void Until(Func<bool> pDone)
 		{
-			DateTime end = DateTime.Now.AddSeconds(2);
+			DateTime end = DateTime.Now.AddSeconds(5);
 			while (!pDone() && DateTime.Now < end)
 			{
 				Frames(1);
@@ -103,7 +103,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// Whether a label under the UI root (a system tip line, a window) shows the text, running frames for up to
-		/// two seconds as Until does: SystemTips shows a queued tip line 0.2 s of frame time after the one before.
+		/// two seconds: SystemTips shows a queued tip line 0.2 s of frame time after the one before.
 		/// </summary>
 		internal static bool Shown(string text)
 		{
