@@ -387,7 +387,7 @@ namespace Game.Tests
 			Deliver(msg);
 			try
 			{
-				// The icon asks for the merry-go-round's info (700014: activity 20, type 16) and opens the window.
+				// The icon asks for the spring festival's info (700014: activity 20, type 16) and opens the window.
 				ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(() => Click(main, "m_PanelActivityIcon/m_SpringActivityBtn"));
 				Assert.Equal(new[] { 20, 16 }, new[] { ask.activityId, ask.type });
 				MU.UI.activity.WinSpringFesActivity win = WaitFor<MU.UI.activity.WinSpringFesActivity>(EM_WinType.WinSpringFesActivity);
