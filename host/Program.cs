@@ -11,6 +11,7 @@
 //   drag PATH DX DY   a touch put down on that widget (the joystick) and moved DX, DY screen pixels,
 //                     held until "release PATH"
 //   screen            prints the active UI tree: object paths, each UILabel's text and UISprite's sprite
+//                     (a sprite switched off, as a hidden red dot is, is marked "(disabled)")
 //   wait SECONDS      lets the game run that long before the next line
 //   quit
 using System;
@@ -161,7 +162,7 @@ public static class Program
 		UILabel label = t.GetComponent<UILabel>();
 		if (label != null) sb.Append("  label=\"").Append(label.text).Append('"');
 		UISprite sprite = t.GetComponent<UISprite>();
-		if (sprite != null) sb.Append("  sprite=").Append(sprite.spriteName);
+		if (sprite != null) sb.Append("  sprite=").Append(sprite.spriteName).Append(sprite.enabled ? "" : " (disabled)");
 		sb.AppendLine();
 		for (int i = 0; i < t.childCount; i++)
 		{
