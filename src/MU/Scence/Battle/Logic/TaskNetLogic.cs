@@ -466,7 +466,8 @@ namespace MU.Scence.Battle.Logic
 					}
 					break;
 				default:
-					MainTaskModel task = V_Model.F_GetMainTypeTask(pTaskId);
+					// A guide task (a festival exchange too) is kept in the guide list, which F_GetMainTypeTask does not search.
+					MainTaskModel task = pPayType == EM_TaskPayType.GuideTask || pPayType == EM_TaskPayType.FestivalExchangeTask ? V_Model.F_GetGuideModelById(pTaskId) : V_Model.F_GetMainTypeTask(pTaskId);
 					if (task == null || task.V_TaskConfig == null)
 					{
 						cur.F_Clear();
