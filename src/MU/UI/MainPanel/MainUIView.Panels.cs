@@ -20,6 +20,8 @@ namespace MU.UI
         private PanelDungeonDetail m_DungeonDetail;
         [SerializeField]
         private PanelMainForeOpenTips m_PanelForeOpenTips;
+        [SerializeField]
+        private PanelTwillightTempleInfo m_PanelTwillightTempleInfo;
 
         public PanelActivityIcon V_PanelActivityIcon
         {
@@ -60,8 +62,9 @@ namespace MU.UI
         /// </summary>
         public void F_RefreshTwillightTempleTip(ResTempleInfoMessage pMsg)
         {
-            m_DungeonDetail.gameObject.SetActive(true);
-            m_DungeonDetail.F_RefreshPersonal();
+            m_PanelTwillightTempleInfo.gameObject.SetActive(true);
+            m_PanelTwillightTempleInfo.F_Refresh(pMsg.bean);
+            m_PanelTwillightTempleInfo.F_RefreshTip(pMsg);
         }
 
         public void F_ShowPanelForeOpenTips(int pForeshowId)
