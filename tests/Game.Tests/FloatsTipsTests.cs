@@ -54,5 +54,39 @@ namespace Game.Tests
 				Close(EM_WinType.MainUIView);
 			}
 		}
+
+		// A skill learned (107102) floats its name (PanelNewSkillTip); a touch on the float cuts its wait, and at its
+		// end the skill goes on the first free grid of the bar (108201: grid 4, Cyclone and Twisting Slash on 2 and 3).
+		[Fact]
+		public void LearnedSkillFloatsItsNameAndGoesOnTheFirstFreeGrid()
+		{
+			Scene();
+			LoadShipped("q_skill_model");
+			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
+			Deliver(new SkillInfosMessage());
+			ShortCutInfosMessage bar = new ShortCutInfosMessage();
+			bar.shortcut.Add(new ShortCutInfo { shortcutId = 1, shortcutType = 1, shortcutSourceModel = 1002, shortcutGrid = 2 });
+			bar.shortcut.Add(new ShortCutInfo { shortcutId = 2, shortcutType = 1, shortcutSourceModel = 1003, shortcutGrid = 3 });
+			Deliver(bar);
+			try
+			{
+				Deliver(new SkillAddMessage { skill = new SkillInfo { skillId = 4, skillModelId = 1004, skillLevel = 1 } });
+				Until(() => Float("NewSkill") != null);
+				Assert.Equal("New skill: Rising Slash", Text(Float("NewSkill"), "m_NameLabel"));
+				AddShortCutMessage sent = Sent<AddShortCutMessage>(108201, () =>
+				{
+					Click(Float("NewSkill"), "m_BtnSkip");
+					Until(() => Float("NewSkill") == null);
+				});
+				Assert.Equal(1004, sent.shortcutSourceModel);
+				Assert.Equal(4, sent.shortcutGrid);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseFloatingPanel(EM_FloatGroupType.NewSkill);
+				Deliver(new SkillInfosMessage());
+				Deliver(new ShortCutInfosMessage());
+			}
+		}
 	}
 }
