@@ -88,5 +88,26 @@ namespace Game.Tests
 				Deliver(new ShortCutInfosMessage());
 			}
 		}
+
+		// A title item used (529207, a title not yet owned) floats GetTitleTip with the title's name (q_title 101).
+		[Fact]
+		public void TitleGotFloatsTheTitlesName()
+		{
+			Scene();
+			LoadShipped("q_title");
+			DBMgr.GetInstance().V_TitleConfigDB.F_InitConfigInfo();
+			Deliver(new ResTitleInfoMessage());
+			try
+			{
+				Deliver(new ResGetTitleMessage { info = new TitleInfo { id = 101, forever = 1 } });
+				Until(() => Float("GetTitleTip") != null);
+				Assert.Equal("Pioneer", Text(Float("GetTitleTip"), "m_TitleName"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseFloatingPanel(EM_FloatGroupType.GetTitleTip);
+				Deliver(new ResTitleInfoMessage());
+			}
+		}
 	}
 }
