@@ -109,5 +109,36 @@ namespace Game.Tests
 				Deliver(new ResTitleInfoMessage());
 			}
 		}
+
+		// In the titans war the main UI's panel counts the war's end down (ResDungeon 700023's endTime) and at 180 s
+		// left scrolls its notice (SystemNoticeTips, design_titans_desc21).
+		[Fact]
+		public void TitansWarCountdownAt180SecondsScrollsTheNotice()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_titans_strength", "q_titans_broadcast");
+			DBMgr.GetInstance().V_TitansWarDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitansWarDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9772);
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				ResMobaSimpleInfoMessage camps = new ResMobaSimpleInfoMessage();
+				camps.playerSimpleInfos.Add(new PlayerSimpleInfo { pid = 9772, playerName = "s1.hero", job = 101, camp = 1 });
+				camps.playerSimpleInfos.Add(new PlayerSimpleInfo { pid = 30001, playerName = "s3.Orm", job = 101, camp = 2 });
+				Deliver(camps);
+				Frames(2);
+				Deliver(new ResDungeonMessage { dungeonBean = new DungeonBean { endTime = 181 } });
+				Transform line = null;
+				Until(() => (line = UIManager.GetInstance().F_GetTipsByType(EM_TipsType.SystemNoticeTips)?.transform.Find("m_Parent/msg_Label")) != null);
+				Assert.Equal("The titans war ends in 3 minutes", line.GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemNoticeTips);
+				BattleMgr.GetInstance().V_UserModel.V_ResDungeonMessage = null;
+				main.F_ShowHideTitansWarPanel(false);
+				Close(EM_WinType.MainUIView);
+			}
+		}
 	}
 }
