@@ -140,5 +140,43 @@ namespace Game.Tests
 				Close(EM_WinType.MainUIView);
 			}
 		}
+
+		// Casting a q_skill_type 14 skill (Sheep Spell, 1005) on a monster in reach shows TipsSheepSurgery with its name.
+		[Fact]
+		public void SheepSurgeryCastShowsItsTipWithTheSkillsName()
+		{
+			Scene();
+			LoadShipped("q_map", "q_monster", "q_skill_model", "q_global", "q_crossworld_global");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
+			int grid = EntityPos.V_GRID_PIXEL_LEN;
+			Deliver(new ResMyPlayerInfoMessage { personId = 9773, name = "knight", level = 45 });
+			Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = 4 * grid, y = 4 * grid } });
+			Deliver(new ResMonsterReviveMessage { monster = new MonsterInfo { monsterId = 557, monsterModelId = 3001, level = 10, hp = 300, maxHp = 300,
+				x = 6 * grid, y = 4 * grid } });
+			MonsterView wolf = BattleMgr.GetInstance().V_AllViewMgr.V_MonsterListView.F_GetMonsterById(557);
+			BattleMgr.GetInstance().V_AllViewMgr.V_UserView.F_EntitySelected(wolf);
+			SkillInfosMessage skills = new SkillInfosMessage();
+			skills.skills.Add(new SkillInfo { skillId = 5, skillModelId = 1005, skillLevel = 1 });
+			Deliver(skills);
+			try
+			{
+				Assert.True(SkillMgr.GetInstance().F_UserUseSkill(SkillMgr.GetInstance().V_SkillModel.F_GetSkillItem(1005).V_SkillModelCfg));
+				Transform head = null;
+				Until(() => (head = UIManager.GetInstance().F_GetTipsByType(EM_TipsType.SheepSurgery)?.transform.Find("m_HeadText")) != null);
+				Assert.Equal("Sheep Spell", head.GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				SkillMgr.GetInstance().F_CloseAndShowSheepTip();
+				BattleMgr.GetInstance().F_ChangeMapCleanRes(true);
+				MU.CoolDown.CoolDownMgr.GetInstance().Clear();
+				Deliver(new SkillInfosMessage());
+				Frames(1);
+			}
+		}
 	}
 }
