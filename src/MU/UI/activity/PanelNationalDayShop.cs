@@ -98,6 +98,7 @@ namespace MU.UI.activity
             {
                 this.CancelInvoke("OnTimer");
                 m_RemainTime = m_Shop.V_NationalShopInfo.remain;
+                m_FreeRefreshTime = m_Shop.V_FreeRefreshTime;
                 RefreshNormalGoods();
                 RefreshRareGoods();
                 RefreshCurrentItemCount();
@@ -225,8 +226,8 @@ namespace MU.UI.activity
             {
                 m_RemainTimeLabel.text = string.Format(Localization.Get("design_activity_collect_text5"),Util.F_Time2DHMS(m_RemainTime));
                 m_RemainTime--;
-                // m_FreeRefreshTime is never assigned in this class, so it stays 0 and the
-                // free-refresh tip is always raised.
+                // While the next free refresh counts down its time shows and the tip is off; at
+                // zero the tip is raised.
                 if (m_FreeRefreshTime > 0)
                 {
                     m_FreeRefreshTimeLabel.text = string.Format(Localization.Get("design_nationalshop_cd"), Util.F_Time2DHMS(m_FreeRefreshTime));
