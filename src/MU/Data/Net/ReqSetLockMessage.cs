@@ -73,6 +73,8 @@ namespace MU.Data.Net
 			return null;
 		}
 		protected override bool reading() {
+			password = readString();
+			question = readInt();
 			answer = readString();
 			return true;
 		}

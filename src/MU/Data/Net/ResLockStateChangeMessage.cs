@@ -39,9 +39,11 @@ namespace MU.Data.Net
 
 
 		/// <summary>
-		/// Nothing is written. Only reading() carries fields for this message.
+		/// Written in the order reading() takes it back: the question, then the lock state.
 		/// </summary>
 		protected override bool writing() {
+			writeInt(question);
+			writeBool(enable);
 			return true;
 
 		}
