@@ -2,7 +2,6 @@
 // window's bird bridge, the national day window's shop, the bag window's portable shop and lock pages.
 using System.Collections.Generic;
 using Core.Panel;
-using MU.Bag;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
