@@ -28,6 +28,8 @@ namespace MU.UI
             // recount it.
             BindModel(EM_RelationModelMsg.ResFriendProposalMessage, ResFriendRefresh);
             BindModel(EM_RelationModelMsg.ResRelationAddedMessage, ResFriendRefresh);
+            // The tip starts when the queue first shows it, after the request that brought it was raised.
+            F_Refresh();
         }
 
         void ResFriendRefresh(params object[] args)
