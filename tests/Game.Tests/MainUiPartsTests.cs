@@ -214,5 +214,35 @@ namespace Game.Tests
 				PuppetMgr.GetInstance().V_Model.F_Release();
 			}
 		}
+
+		// The plot window's ring panel, once the ring guide has switched it on: a ring got lights its focus, and its
+		// touch opens the ring window and puts the focus out.
+		[Fact]
+		public void PlotRingPanelLightsOnARingGotAndOpensTheRingWindow()
+		{
+			LoadShipped("q_ring");
+			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
+			MU.Ring.RingMgr.GetInstance().v_model.F_Init();
+			EnterAs(9788);
+			BaseWindow plot = Open<BaseWindow>(EM_WinType.PlotMainUI);
+			try
+			{
+				GameObject panel = plot.transform.Find("m_ringMainPanel").gameObject;
+				Assert.False(panel.activeSelf);
+				panel.SetActive(true);
+				Frames(2);
+				Deliver(new ResGainRingMessage { modelId = 5 });
+				Transform focus = panel.transform.Find("m_FocusEffect(Clone)");
+				Assert.True(focus.gameObject.activeSelf);
+				Click(plot, "m_ringMainPanel");
+				WaitFor<BaseWindow>(EM_WinType.WinRing);
+				Assert.False(focus.gameObject.activeSelf);
+			}
+			finally
+			{
+				Close(EM_WinType.WinRing, EM_WinType.WinRingSkillOpen, EM_WinType.PlotMainUI);
+				MU.Ring.RingMgr.GetInstance().v_model.F_Init();
+			}
+		}
 	}
 }
