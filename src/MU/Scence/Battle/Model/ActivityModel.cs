@@ -115,7 +115,6 @@ namespace MU.Scence.Battle.Model
 		public void F_SetKaiFuGetState(int active, bool canGet)
 		{
 			m_KaiFuGetState[active] = canGet;
-			Refresh(EM_ActivityEvent.KaiFuInfoChange, active);
 		}
 
 		public List<ShopItemInfo> V_NewOpenShopItems = new List<ShopItemInfo>();
