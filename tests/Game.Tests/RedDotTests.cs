@@ -21,11 +21,8 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class RedDotTests
 	{
-		private static readonly EM_QFunction[] FUNCTIONS = {
-			EM_QFunction.SevenDays, EM_QFunction.EquipPurify, EM_QFunction.HorseAttrItem, EM_QFunction.EragonCultivate,
-			EM_QFunction.Rune, EM_QFunction.NewTitle };
-
-		/// <summary>The shipped tables, read again (holders cache rows), the user entered, and the functions opened (the others closed).</summary>
+		/// <summary>The shipped tables, read again (holders cache rows), the user entered, and the functions opened (the others
+		/// closed, every tip off, as at a login).</summary>
 		private static void Enter(long playerId, string[] tables, params EM_QFunction[] open)
 		{
 			LoadShipped(tables);
@@ -34,10 +31,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(playerId);
 			Close(EM_WinType.MainUIView);
-			foreach (EM_QFunction f in FUNCTIONS)
-			{
-				FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(f, false);
-			}
+			FunctionOpenMgr.GetInstance().V_Model.F_Init();
 			ResAllOpenFunctionMessage functions = new ResAllOpenFunctionMessage();
 			foreach (EM_QFunction f in open)
 			{
