@@ -86,6 +86,8 @@ namespace MU.Scence.Battle.Model
 
 		private void NotifyPages(EM_QFunction pFunc, bool pOpen)
 		{
+			// The function itself too: views bind the function id (CheckGuildStudyLevelUpView, MonthCardInvestBtn).
+			Refresh(pFunc, pFunc, pOpen);
 			List<EM_FunctionType> pages = DBMgr.GetInstance().V_FunctionOpenConfigDB.F_GetFucntionListByFunctionId(pFunc);
 			for (int i = 0; i < pages.Count; i++)
 			{
