@@ -490,7 +490,13 @@ namespace MU.Scence.Battle.Logic
 
 		private void OnRefreshStatue(Message msg)
 		{
-			Model.V_IsWorshipOpen = ((ResRefreshStatue)msg).statues.Count > 0;
+			List<WorshipStatueInfo> statues = ((ResRefreshStatue)msg).statues;
+			Model.V_IsWorshipOpen = statues.Count > 0;
+			// Each statue of the list takes its slot (its index): WorshipStatueListView builds its view.
+			for (int i = 0; i < statues.Count; i++)
+			{
+				BattleMgr.GetInstance().V_EntityModel.F_AddStatue(i, statues[i]);
+			}
 			Model.F_CheckStatueDeclaration();
 		}
 
@@ -504,6 +510,8 @@ namespace MU.Scence.Battle.Logic
 		{
 			ResWorshipStatusChange m = (ResWorshipStatusChange)msg;
 			Model.V_IsInWorshipArea = m.isInArea;
+			// The statues' list view shows or hides the main UI's worship panel and selects the nearest statue.
+			BattleMgr.GetInstance().V_EntityModel.F_IsStatueAreaChange(m.isInArea);
 		}
 
 		private void OnAllWorshipComments(Message msg)
