@@ -846,7 +846,7 @@ namespace Game.Tests
 
 		// Become stronger (issue 63): the main UI's button asks for the user's fight power report (103224), and its
 		// answer (103225) opens WinStrong on its strong page, whose rows of q_bianqiang read the report: strengthen
-		// levels 12 of 30 (its first step, 10, reached), 120 of the power.
+		// levels 12 of 30, 120 of the power (its first step, 100, reached).
 		[Fact]
 		public void BecomeStrongerAsksForTheReportAndListsTheGuideRowsWithIt()
 		{
@@ -868,35 +868,20 @@ namespace Game.Tests
 				Assert.Equal(new[] { "D" }, System.Array.FindAll(new[] { "A", "B", "C", "D", "S", "SS", "SSS" }, g => page.transform.Find(g).gameObject.activeSelf));
 				Assert.Equal("Next power step: 300", Text(page, "4/des (2)"));
 				Assert.Equal("Next power step: 50", Text(page, "10/des (2)"));
-			}
-			finally
-			{
-				Close(EM_WinType.WinStrong, EM_WinType.MainUIView);
-			}
-		}
-
-		// Issue 73 item 5: a power between two steps names the step above it, the last one too (350 of 100;300;800),
-		// and past the last step reads it reached (600 of 50;200;500).
-		[Fact]
-		public void BecomeStrongerNamesTheStepAboveThePower()
-		{
-			LoadShippedTables("q_global", "q_item", "q_bianqiang", "q_bianqiang_capacity");
-			DBMgr.GetInstance().V_CStrongConfigDB.F_InitConfigInfo();
-			Scene();
-			Deliver(new ResMyPlayerInfoMessage { personId = 5216, name = "hero", level = 12 });
-			ResFightPowerMessage report = new ResFightPowerMessage();
-			report.infos.Add(new FightPowerInfo { type = 4, value = 350, conditions = "12" });
-			report.infos.Add(new FightPowerInfo { type = 10, value = 600, conditions = "3" });
-			Deliver(report);
-			Panelstrong page = ActivityWindowTests.Page<Panelstrong>(WaitFor<Winstrong>(EM_WinType.WinStrong));
-			try
-			{
+				// Issues 73 and 80: the next report (the window opened anew); a power on a middle step names the step above it
+				// (300 of 100;300;800), and one on the last step reads it reached (500 of 50;200;500).
+				report = new ResFightPowerMessage();
+				report.infos.Add(new FightPowerInfo { type = 4, value = 300, conditions = "12" });
+				report.infos.Add(new FightPowerInfo { type = 10, value = 500, conditions = "3" });
+				Close(EM_WinType.WinStrong);
+				Deliver(report);
+				page = ActivityWindowTests.Page<Panelstrong>(WaitFor<Winstrong>(EM_WinType.WinStrong));
 				Assert.Equal("Next power step: 800", Text(page, "4/des (2)"));
 				Assert.Equal("Power step reached: 500", Text(page, "10/des (2)"));
 			}
 			finally
 			{
-				Close(EM_WinType.WinStrong);
+				Close(EM_WinType.WinStrong, EM_WinType.MainUIView);
 			}
 		}
 	}

@@ -139,8 +139,9 @@ namespace MU.UI
                         transform.FindChild("des (2)").gameObject.SetActive(true);
                         // The thresholds are ';'-separated ascending numbers, for example
                         // "1000;3000;8000". With powers 2000 the first entry is passed, 2000 lies
-                        // between 1000 and 3000, and the hint names 3000 and the loop stops; past
-                        // the last entry the hint names it as reached.
+                        // between 1000 and 3000, and the hint names 3000 and the loop stops (a power
+                        // equal to a step counts as past it); at or past the last entry the hint names
+                        // it as reached.
                         var levelstrs = levels.Split(';');
                         if(levelstrs!=null)
                             for (var i = 0; i < levelstrs.Length; i++)
@@ -161,7 +162,7 @@ namespace MU.UI
                                         break;
                                     }
                                     else
-                                        if (powers > int.Parse(levelstrs[i]) && powers < int.Parse(levelstrs[i + 1]))
+                                        if (powers >= int.Parse(levelstrs[i]) && powers < int.Parse(levelstrs[i + 1]))
                                     {
                                         _str = Localization.Get("script_Panelcellstrong_desc1") + levelstrs[i + 1];
                                         transform.FindChild("des (2)").GetComponent<UILabel>().color = new Color32(255, 210, 28, 255); ;
