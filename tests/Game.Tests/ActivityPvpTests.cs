@@ -318,6 +318,9 @@ namespace Game.Tests
 				UnityEngine.Transform rows = ((UIGrid)Field(panel, "m_Grid")).transform;
 				Assert.Equal(3, rows.childCount);
 				UnityEngine.Transform band = rows.GetChild(1);
+				// The row template stays hidden, and each row's reward icons are filled (issue 80): Rank 2-10's 3 Mana Potions.
+				Assert.False(panel.transform.Find("m_KaiFuItemPrefab").gameObject.activeSelf);
+				Assert.Equal("Mana Potion", band.Find("m_Grid/m_ItemIconPrefab(Clone)/m_NameLabel").GetComponent<UILabel>().text);
 				Assert.True(band.Find("m_CanGetMark").gameObject.activeSelf);
 				Assert.False(band.Find("m_HasGetMark").gameObject.activeSelf);
 				Assert.True(rows.GetChild(0).Find("m_NotReachMark").gameObject.activeSelf);

@@ -1262,6 +1262,8 @@ namespace Game.Tests
 					Assert.StartsWith(tips[i], Text(WaitFor<BaseWindow>(EM_WinType.WinKaiFuTip), "m_DescLabel"));
 					Close(EM_WinType.WinKaiFuTip);
 				}
+				// The guild page has no ranking list (no OnLookRankList): the base class's look-rank button stays hidden (issue 80).
+				Assert.False(win.transform.Find(KAIFU_TABS + "Guild/TabPanelObj/m_GoLookRankBtn").gameObject.activeSelf);
 				Transform rows = Page<MU.UI.kaifu.PanelKaiFuGem>(win).transform.Find("m_Grid");
 				Assert.Equal(3, rows.childCount);
 				Assert.Equal("Rank 2-10", Text(rows.GetChild(1), "m_TitleLabel"));

@@ -360,7 +360,7 @@ namespace Game.Tests
 			}
 		}
 
-		// The decompose window lists the bag's essences its material icon names (3 Beast Essences);
+		// The decompose window lists the bag's essences its material icon names (3 Beast Essences), its row template hidden;
 		// with none chosen decompose refuses with 126009, a chosen row shows its refine value (3 x 10)
 		// and decompose sends its id (600216).
 		[Fact]
@@ -372,6 +372,8 @@ namespace Game.Tests
 			try
 			{
 				Assert.Equal("Beast Essence", Text(win, "m_Grid/m_ItemPrefab(Clone)/m_NameLabel"));
+				// The row template the list copies stays hidden (issue 80).
+				Assert.False(win.transform.Find("m_ItemPrefab").gameObject.activeSelf);
 				Assert.Equal("3", Text(win, "m_DecomposeIcons/Essence/m_NumLabel"));
 				Assert.DoesNotContain(600216, SentIds(() => Click(win, "m_DecomposeBtn")));
 				Assert.True(Shown("Choose something first"));
