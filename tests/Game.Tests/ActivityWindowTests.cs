@@ -118,6 +118,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinPrivateBossItem);
 			WinMonsterBoss list = Open<WinMonsterBoss>(EM_WinType.WinMonsterBoss);
 			list.F_ShowIndexTab((int)EM_WinMonsterBossPage.OutdoorBoss);
+			System.IO.TextWriter console = Console.Error;
 			try
 			{
 				PanelPrivateBoss panel = Page<PanelPrivateBoss>(list);
@@ -129,10 +130,28 @@ namespace Game.Tests
 				Assert.Equal("Entering costs Lair Key", Text(win, "m_Desc"));
 				Assert.Equal("Lair Key", Text(win, "m_Icon/m_NameLabel"));
 				Assert.Equal("0/0", Text(win, "m_CostItemCount"));
+				// Issue 80: the bag's item-changed event reaches the window with the item id it reads: a whole bag list
+				// names none (0: no refresh), and the removal of an id the bag doesn't hold names that id, which
+				// refreshes the count from the list's 2 Lair Keys; neither logs a handler error.
+				System.IO.StringWriter log = new System.IO.StringWriter();
+				Console.SetError(log);
+				ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+				bag.items.Add(new ItemInfo { itemId = 940601, itemModelId = 201036, num = 2, gridId = 1 });
+				Deliver(bag);
+				Assert.Equal("0/0", Text(win, "m_CostItemCount"));
+				Deliver(new ResItemRemoveMessage { itemId = 999999 });
+				Console.SetError(console);
+				Assert.DoesNotContain("handler error", log.ToString());
+				Assert.Equal("2/0", Text(win, "m_CostItemCount"));
+				// The key's icon (OnLookItem) opens its tip.
+				Click(win, "m_Icon/m_Icon");
+				Assert.Equal("Lair Key", Text(WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip), "m_Head/m_nameLabel"));
 			}
 			finally
 			{
-				Close(EM_WinType.WinPrivateBossItem, EM_WinType.WinMonsterBoss);
+				Console.SetError(console);
+				Close(EM_WinType.WinEquipItemTip, EM_WinType.WinPrivateBossItem, EM_WinType.WinMonsterBoss);
+				Deliver(new ResItemInfosMessage { cellNum = 25 });
 				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
 				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
 				Frames(1);

@@ -784,7 +784,7 @@ namespace Game.Tests
 		}
 
 		// WinShieldSkill lists q_shield_skill's skills on its pages; at shield level 2 the Shield Bash is selected, and learning
-		// it (the bag holds its Shield Dust) sends 744005 with its id.
+		// it (the bag holds its Shield Dust, `4/1`) sends 744005 with its id; the dust used shows on the cost icon (`3/1`).
 		[Fact]
 		public void ShieldSkillWindowListsTheSkillsAndLearnsTheChosenOne()
 		{
@@ -805,8 +805,13 @@ namespace Game.Tests
 				Transform first = win.transform.Find("m_Grid/0/m_Grid").GetChild(0);
 				Assert.True(first.gameObject.activeInHierarchy);
 				Assert.Equal("Ready to learn (Lv.1)", first.Find("m_TipLabel").GetComponent<UILabel>().text);
+				Assert.Equal("4/1", Text(win, "m_CastGrid/m_CastItemPrefab(Clone)/m_NumLabel"));
 				ReqShieldSkillStudyMessage sent = Sent<ReqShieldSkillStudyMessage>(744005, () => Click(win, "m_LearnBtn"));
 				Assert.Equal(1, sent.skillId);
+				// The learn uses a dust: the bag's change (104103: 3 left) redraws the cost icon, whose CastItemIconBase
+				// reads the event's third argument as the changed item's model id.
+				Deliver(new ResItemChangeMessage { item = new ItemInfo { itemId = 900008, itemModelId = 8001, gridId = 1, num = 3 } });
+				Assert.Equal("3/1", Text(win, "m_CastGrid/m_CastItemPrefab(Clone)/m_NumLabel"));
 			}
 			finally
 			{

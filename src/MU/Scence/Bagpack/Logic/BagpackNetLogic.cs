@@ -53,12 +53,13 @@ namespace MU.Scence.Bagpack.Logic
         }
 
         /// <summary>
-        /// The views read the changed item's id (a long) first and its model id third; a whole new
-        /// bag list names no item.
+        /// The views read the changed item's id (a long) first and its model id third. With no item
+        /// (a whole new bag list: id 0; an id the bag or the slot doesn't hold) the id comes alone,
+        /// which the views that read a model id take as a change of the whole bag.
         /// </summary>
-        private void RaiseItemChanged(CItemBase item)
+        private void RaiseItemChanged(CItemBase item, long id = 0)
         {
-            EventMgr.GetInstance().RaiseEvent(EM_EventType.ItemChanged.ToString(), item == null ? new object[0] : new object[] { item.V_ID, item.V_Num, item.V_ModelID });
+            EventMgr.GetInstance().RaiseEvent(EM_EventType.ItemChanged.ToString(), item == null ? new object[] { id } : new object[] { item.V_ID, item.V_Num, item.V_ModelID });
         }
 
         private void ResItemInfos(Message pInfo)
@@ -109,7 +110,7 @@ namespace MU.Scence.Bagpack.Logic
             ResItemRemoveMessage msg = pInfo as ResItemRemoveMessage;
             CItemBase item = BagMgr.GetInstance().V_BagModel.F_GetPackItem(msg.itemId);
             BagMgr.GetInstance().V_BagModel.F_RemoveItem(msg.itemId);
-            RaiseItemChanged(item);
+            RaiseItemChanged(item, msg.itemId);
         }
 
         private void ResMoneyChange(Message pInfo)
@@ -198,7 +199,7 @@ namespace MU.Scence.Bagpack.Logic
                 BattleMgr.GetInstance().V_UserModel.F_ChangeWeapon(msg.pos, false);
             }
             BagMgr.GetInstance().V_BagModel.F_EquipChanged(equip);
-            RaiseItemChanged(equip);
+            RaiseItemChanged(equip, msg.itemId);
         }
 
         private void ResLockStateChange(Message pInfo)
