@@ -43,6 +43,20 @@ namespace Game.Tests
 			Deliver(msg);
 		}
 
+		/// <summary>
+		/// The server map opened on its lost-world tab (it opens on the tab shown last), once the default dungeon's page
+		/// has selected its boss (the Lost Titan's HP shows), whom the go reads.
+		/// </summary>
+		private static MU.UI.Boss.PanelLostWorld LostWorldPage()
+		{
+			MU.UI.Boss.WinServermap win = Open<MU.UI.Boss.WinServermap>(EM_WinType.WinServermap);
+			Until(() => win.V_IsEffectFinish);
+			Click(win, "m_TabBtnList/m_AllTabBtn/LostWorld/TabBtn");
+			MU.UI.Boss.PanelLostWorld page = ActivityWindowTests.Page<MU.UI.Boss.PanelLostWorld>(win);
+			Until(() => Text(page, "m_HPLabel") == "800000");
+			return page;
+		}
+
 		private static void Frames(int n)
 		{
 			for (int i = 0; i < n; i++)
@@ -201,10 +215,10 @@ namespace Game.Tests
 			EnterAs(9404);
 			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
 			Records(new RecordBean { q_group = 60003, count = 2 });
-			MU.UI.Boss.WinServermap win = Open<MU.UI.Boss.WinServermap>(EM_WinType.WinServermap);
+			MU.UI.Boss.PanelLostWorld first = LostWorldPage(), page = first;
+			MU.UI.Boss.WinServermap win = (MU.UI.Boss.WinServermap)UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinServermap);
 			try
 			{
-				MU.UI.Boss.PanelLostWorld first = ActivityWindowTests.Page<MU.UI.Boss.PanelLostWorld>(win), page = first;
 				Click(win, "m_TabBtnList/m_AllTabBtn/LostWorld/TabPanelObj/m_PanelGrid/m_AllTabBtn/60004/TabBtn");
 				Until(() => (page = win.GetComponentInChildren<MU.UI.Boss.PanelLostWorld>()) != first && page.transform.Find("m_Grid/2004") != null);
 				Assert.Equal("Frost Colossus", Text(page, "m_Grid/2004/m_LblName"));
@@ -232,6 +246,39 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 80: at the top VIP level (VIP 4, q_vip's last row: 5 entries) with no attempt left (`0/5`) the lost world's
+		// go can buy no more: it shows q_systemmessage 276010, sends nothing and opens no VIP window.
+		[Fact]
+		public void LostWorldWithNoAttemptLeftAtTheTopVipShowsTheRefusal()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_oblivion", "q_vip", "q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			EnterAs(9406);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 4, realLevel = 4, open = true, remain = 2000000000 } });
+			Records(new RecordBean { q_group = 60003, count = 0 });
+			MU.UI.Boss.PanelLostWorld page = LostWorldPage();
+			try
+			{
+				Until(() => Text(page, "m_RemainCount") == "0/5");
+				Assert.Equal("0/5", Text(page, "m_RemainCount"));
+				Assert.Empty(SentIds(() => Click(page, "GotoBtn")));
+				Assert.True(Shown("No lost world entries left today: your VIP level already gives the most"));
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinVipTip));
+			}
+			finally
+			{
+				Close(EM_WinType.WinServermap);
+				Records();
+				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+			}
+		}
+
 		// With 1 of the 3 attempts left the lost world's go isn't free: it opens WinLostWorldEnterTips on the ticket of
 		// q_dungeon_base 60003's tier 3 (3_201037_1). With no ticket and no gold the have/need is red and OK opens the
 		// buy-gold alert, sending nothing; with the ticket in the bag OK asks to enter (800019: gameId 7, dungeon 60003).
@@ -251,7 +298,7 @@ namespace Game.Tests
 			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
 			Deliver(new ResGoldChangeMessage());
 			Records(new RecordBean { q_group = 60003, count = 1 });
-			MU.UI.Boss.PanelLostWorld page = ActivityWindowTests.Page<MU.UI.Boss.PanelLostWorld>(Open<MU.UI.Boss.WinServermap>(EM_WinType.WinServermap));
+			MU.UI.Boss.PanelLostWorld page = LostWorldPage();
 			try
 			{
 				Until(() => Text(page, "m_RemainCount") == "1/3");
