@@ -316,6 +316,7 @@ namespace Game.Tests
 			finally
 			{
 				model.RemoveEventHandleEx(EM_ActivityEvent.KaiFuInfoChange, onChange);
+				model.V_KaiFuInfos.Remove(20003);
 			}
 		}
 
@@ -367,11 +368,14 @@ namespace Game.Tests
 		[Fact]
 		public void SpringFestivalPageShowsTheBlessingsAndAsksForTheTouchedBox()
 		{
-			LoadShipped("q_item", "q_bless_box", "q_bless_activities", "q_global");
+			LoadShipped("q_item", "q_bless_box", "q_bless_activities", "q_global", "q_active");
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SpringFestivalCfgDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			EnterAs(9305);
+			// The spring festival's icon shows once the server opens its function (q_active 5911).
+			Deliver(new ResAllOpenFunctionMessage { functionIds = new List<int> { (int)EM_QFunction.SpringActivity } });
 			ResSpringFestivalPanelMessage msg = new ResSpringFestivalPanelMessage { activityId = 20, open = true, bless = (100 << 16) | 20 };
 			msg.boxes.Add(new SpringFestivalBoxBean { qid = 1, bless = 100, items = "1_5;2_3", itemsAfterUpgrade = "", status = 1 });
 			msg.boxes.Add(new SpringFestivalBoxBean { qid = 2, bless = 300, items = "2_5", itemsAfterUpgrade = "2_10", canUpgrade = true });
@@ -405,6 +409,7 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinSpringFesActivity, EM_WinType.MainUIView);
+				FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(EM_QFunction.SpringActivity, false);
 			}
 		}
 

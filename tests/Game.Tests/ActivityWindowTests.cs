@@ -742,6 +742,8 @@ namespace Game.Tests
 			}
 			finally
 			{
+				// The window opens next time on the tab shown last: back to the lost world.
+				Click(win, "m_TabBtnList/m_AllTabBtn/LostWorld/TabBtn");
 				Close(EM_WinType.WinServermap);
 				Records();
 			}
@@ -1392,8 +1394,11 @@ namespace Game.Tests
 		[Fact]
 		public void KaiFuLaunchShopListsItsGoodsAndBuysARow()
 		{
-			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_shop");
+			// The window opens on the power ranking, whose rows q_activities gives (as the program loads it).
+			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_shop", "q_activities");
 			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9552);
 			int serverTime = BattleMgr.V_ServerTime;
 			BattleMgr.V_ServerTime = 1765756800;
@@ -1434,6 +1439,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseAllAlert();
 				Close(EM_WinType.WinKaiFuActivity);
 				BattleMgr.V_ServerTime = serverTime;
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
 	}

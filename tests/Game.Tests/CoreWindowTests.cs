@@ -28,6 +28,9 @@ namespace Game.Tests
 		public void WindowOpenedThroughUIManagerIsBoundToItsModelAndRefreshed()
 		{
 			CWinList winList = Scene();
+			// The main UI's magna bag tip (MagnaBagMainUIView) listens to the bag too: an earlier test's main UI is closed.
+			UIManager.GetInstance().F_CloseWin(EM_WinType.MainUIView);
+			RunFrames(2);
 			// An empty magna bag closes its window (WinMagnaBag.OnBagChange): it opens with one item.
 			FillMagnaBag(1);
 			BaseWindow opened = null;

@@ -48,7 +48,7 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Close(EM_WinType.WinAuction, EM_WinType.WinFindTreasure, EM_WinType.WinMail);
+				Close(EM_WinType.WinAuction, EM_WinType.WinFindTreasure, EM_WinType.WinMail, EM_WinType.MainUIView);
 			}
 		}
 

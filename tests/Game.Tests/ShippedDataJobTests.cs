@@ -96,14 +96,18 @@ namespace Game.Tests
 		[Fact]
 		public void WardrobeListsTheShippedArmorOutfits()
 		{
-			LoadTables(Shipped("q_item"), Shipped("q_fashion_attribute"), Shipped("q_systemsetting"), Shipped("q_system_screen"));
+			LoadTables(Shipped("q_item"), Shipped("q_fashion_attribute"), Shipped("q_fashion_wardrobe"), Shipped("q_systemsetting"), Shipped("q_system_screen"));
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			UtilItem.InitUtilItemData();
 			DBMgr.GetInstance().V_FashionAttributeDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_FashionAttributeDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_FashionWardrobeDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_FashionWardrobeDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
 			EnterAs(9802);
+			// A new wardrobe: no outfit active or worn (the list puts those first).
+			Deliver(new ResFashionDataMessage { wardrobeLevel = 1 });
 
 			FashionMgr.GetInstance().Model.StorageType = EM_EquWearType.Armor;
 			UIManager.GetInstance().F_ShowWin(EM_WinType.FashionStorage);
