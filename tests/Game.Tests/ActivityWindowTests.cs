@@ -118,6 +118,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinPrivateBossItem);
 			WinMonsterBoss list = Open<WinMonsterBoss>(EM_WinType.WinMonsterBoss);
 			list.F_ShowIndexTab((int)EM_WinMonsterBossPage.OutdoorBoss);
+			System.IO.TextWriter console = Console.Error;
 			try
 			{
 				PanelPrivateBoss panel = Page<PanelPrivateBoss>(list);
@@ -129,10 +130,28 @@ namespace Game.Tests
 				Assert.Equal("Entering costs Lair Key", Text(win, "m_Desc"));
 				Assert.Equal("Lair Key", Text(win, "m_Icon/m_NameLabel"));
 				Assert.Equal("0/0", Text(win, "m_CostItemCount"));
+				// Issue 80: the bag's item-changed event reaches the window with the item id it reads: a whole bag list
+				// names none (0: no refresh), and the removal of an id the bag doesn't hold names that id, which
+				// refreshes the count from the list's 2 Lair Keys; neither logs a handler error.
+				System.IO.StringWriter log = new System.IO.StringWriter();
+				Console.SetError(log);
+				ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+				bag.items.Add(new ItemInfo { itemId = 940601, itemModelId = 201036, num = 2, gridId = 1 });
+				Deliver(bag);
+				Assert.Equal("0/0", Text(win, "m_CostItemCount"));
+				Deliver(new ResItemRemoveMessage { itemId = 999999 });
+				Console.SetError(console);
+				Assert.DoesNotContain("handler error", log.ToString());
+				Assert.Equal("2/0", Text(win, "m_CostItemCount"));
+				// The key's icon (OnLookItem) opens its tip.
+				Click(win, "m_Icon/m_Icon");
+				Assert.Equal("Lair Key", Text(WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip), "m_Head/m_nameLabel"));
 			}
 			finally
 			{
-				Close(EM_WinType.WinPrivateBossItem, EM_WinType.WinMonsterBoss);
+				Console.SetError(console);
+				Close(EM_WinType.WinEquipItemTip, EM_WinType.WinPrivateBossItem, EM_WinType.WinMonsterBoss);
+				Deliver(new ResItemInfosMessage { cellNum = 25 });
 				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
 				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
 				Frames(1);
@@ -723,6 +742,8 @@ namespace Game.Tests
 			}
 			finally
 			{
+				// The window opens next time on the tab shown last: back to the lost world.
+				Click(win, "m_TabBtnList/m_AllTabBtn/LostWorld/TabBtn");
 				Close(EM_WinType.WinServermap);
 				Records();
 			}
@@ -1262,6 +1283,8 @@ namespace Game.Tests
 					Assert.StartsWith(tips[i], Text(WaitFor<BaseWindow>(EM_WinType.WinKaiFuTip), "m_DescLabel"));
 					Close(EM_WinType.WinKaiFuTip);
 				}
+				// The guild page has no ranking list (no OnLookRankList): the base class's look-rank button stays hidden (issue 80).
+				Assert.False(win.transform.Find(KAIFU_TABS + "Guild/TabPanelObj/m_GoLookRankBtn").gameObject.activeSelf);
 				Transform rows = Page<MU.UI.kaifu.PanelKaiFuGem>(win).transform.Find("m_Grid");
 				Assert.Equal(3, rows.childCount);
 				Assert.Equal("Rank 2-10", Text(rows.GetChild(1), "m_TitleLabel"));
@@ -1371,8 +1394,11 @@ namespace Game.Tests
 		[Fact]
 		public void KaiFuLaunchShopListsItsGoodsAndBuysARow()
 		{
-			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_shop");
+			// The window opens on the power ranking, whose rows q_activities gives (as the program loads it).
+			Init("q_global", "q_item", "q_systemmessage", "q_active_event", "q_shop", "q_activities");
 			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9552);
 			int serverTime = BattleMgr.V_ServerTime;
 			BattleMgr.V_ServerTime = 1765756800;
@@ -1413,6 +1439,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseAllAlert();
 				Close(EM_WinType.WinKaiFuActivity);
 				BattleMgr.V_ServerTime = serverTime;
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
 	}
