@@ -258,11 +258,14 @@ namespace Game.Tests
 			bag.items.Add(Item(900001, 1, 5));
 			bag.items.Add(Item(900002, 2, 3));
 			Deliver(bag);
-			Assert.True(OpenMain().transform.Find("m_BtnBag/BagFullDot/m_txt_Full").gameObject.activeSelf);
+			MainUIView main = OpenMain();
+			Assert.True(main.transform.Find("m_BtnBag/BagFullDot/m_txt_Full").gameObject.activeSelf);
+			Assert.True(Lit(main, "m_BtnBag/BagFullDot"));
 
-			bag.items.RemoveAt(1);
-			Deliver(bag);
-			Assert.False(OpenMain().transform.Find("m_BtnBag/BagFullDot/m_txt_Full").gameObject.activeSelf);
+			// A sale frees a fourth cell: the bag model's Btn_Bag tip clears the mark on the open main UI.
+			Deliver(new ResItemRemoveMessage { itemId = 900002 });
+			Assert.False(main.transform.Find("m_BtnBag/BagFullDot/m_txt_Full").gameObject.activeSelf);
+			Assert.False(Lit(main, "m_BtnBag/BagFullDot"));
 		}
 	}
 }

@@ -63,6 +63,7 @@ namespace MU.Scence.Battle.Model
             m_CellNum = cellNum;
             m_PackItems = pItems;
             Refresh(EM_BagEventType.BagItemInfos);
+            F_RefreshFullTip();
         }
 
         public void F_AddItem(int gridId, CItemBase item)
@@ -70,6 +71,7 @@ namespace MU.Scence.Battle.Model
             m_PackItems[gridId] = item;
             Refresh(EM_BagEventType.AddBagItem, gridId);
             Refresh(EM_BagEventType.AddBagItem2, gridId, item);
+            F_RefreshFullTip();
         }
 
         /// <summary>
@@ -102,12 +104,23 @@ namespace MU.Scence.Battle.Model
             }
             Refresh(EM_BagEventType.RemoveBagItem, grid);
             Refresh(EM_BagEventType.RemoveBagItem2, grid, item);
+            F_RefreshFullTip();
         }
 
         public void F_OpenCellResult(int cellNum)
         {
             m_CellNum = cellNum;
             Refresh(EM_BagEventType.OpenCellResult, cellNum);
+            F_RefreshFullTip();
+        }
+
+        /// <summary>
+        /// The bag button's tip (EM_FunctionType.Btn_Bag): three or fewer free cells. BagFullDot binds it, so
+        /// a bag that fills or empties shows or hides its "full" mark.
+        /// </summary>
+        private void F_RefreshFullTip()
+        {
+            FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(EM_FunctionType.Btn_Bag, F_GetPackSpace() <= 3);
         }
 
         public int F_GetGridById(long id)
