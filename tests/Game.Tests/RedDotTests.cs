@@ -89,10 +89,11 @@ namespace Game.Tests
 		public void SevenDayRewardsLeftShowTheirDotUntilTaken()
 		{
 			Enter(7902, new[] { "q_global", "q_item" }, EM_QFunction.SevenDays);
+			MainUIView main = Main();
+			// The login state arrives with the main UI up: its checker hears it.
 			ResSevenMessage seven = new ResSevenMessage { day = 3 };
 			seven.rewards.Add(1);
 			Deliver(seven);
-			MainUIView main = Main();
 			try
 			{
 				Click(main, "m_PanelActivityIcon/m_BtnReward");

@@ -353,6 +353,7 @@ namespace MU.Scence.Battle.Logic
 			ResSevenMessage m = (ResSevenMessage)msg;
 			Model.V_7LoginDays = m.day;
 			Model.V_7DaysRewards = new List<int>(m.rewards);
+			Model.Refresh(EM_ActivityEvent.SevenDaysRewardChange);
 		}
 
 		private void OnGetInvestReward(Message msg) { Model.F_SetInvestInfo(((ResGetInvestRewardMessage)msg).investInfo); }
