@@ -50,6 +50,23 @@ namespace Game.Tests
 			return msg;
 		}
 
+		// The bird bridge's opening (700110) reaches QixiActivityMgr through the function-open event, which asks its donate panel.
+		[Fact]
+		public void QixiBirdBridgeOpeningAsksItsDonatePanel()
+		{
+			Tables("q_global", "q_activities", "q_map");
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			MU.Scence.Battle.FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(EM_QFunction.QixiBirdBridge, false);
+			try
+			{
+				Sent<ReqQixiDonatePanelMessage>(() => Deliver(new ResOpenFunctionMessage { functionId = (int)EM_QFunction.QixiBirdBridge }));
+			}
+			finally
+			{
+				MU.Scence.Battle.FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(EM_QFunction.QixiBirdBridge, false);
+			}
+		}
+
 		// Issue 77 item 4: the bird bridge tab beside the shaking tree shows the donate panel's points and tiers and the
 		// diamond cost of VIP 0 (q_vip q_qixi_num 1|20); a diamond donate sends 141004 with that cost.
 		[Fact]

@@ -88,6 +88,8 @@ namespace MU.Scence.Battle.Model
 		{
 			// The function itself too: views bind the function id (CheckGuildStudyLevelUpView, MonthCardInvestBtn).
 			Refresh(pFunc, pFunc, pOpen);
+			// And the shared event, with the function id (QixiActivityMgr.F_FunctionOpenChanged).
+			EventMgr.GetInstance().RaiseEvent(EM_EventType.FunctionOpenChanged.ToString(), (int)pFunc);
 			List<EM_FunctionType> pages = DBMgr.GetInstance().V_FunctionOpenConfigDB.F_GetFucntionListByFunctionId(pFunc);
 			for (int i = 0; i < pages.Count; i++)
 			{
