@@ -18,6 +18,54 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class MainUiLeftoversTests
 	{
+		// Issue 78 item 11: in the worship area the panel counts down to the area's end (139554); the user's own
+		// give (139550) starts its button's cool-down and the panel's answer (139553) shows the counts given of
+		// q_global 1807/1808's most; another player's give starts no cool-down of the user's.
+		[Fact]
+		public void TheWorshipMessagesShowTheCountsTheCoolDownAndTheTimeLeft()
+		{
+			LoadShipped("q_global", "q_npc", "q_map");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			int map = SceneMgr.GetInstance().V_CurrentMapId;
+			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
+			GrowthActivityJobTests.EnterAs(7811);
+			Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = 1000, y = 1000 } });
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			MU.Scence.Battle.EntityView.WorshipStatueListView statues = BattleMgr.GetInstance().V_AllViewMgr.V_WorshipStatueListView;
+			const string PANEL = "m_WorshipBtn/";
+			try
+			{
+				ResRefreshStatue list = new ResRefreshStatue();
+				list.statues.Add(new WorshipStatueInfo { playerId = 20001, name = "s1.Ares", guildName = "Lions", declaration = "", job = 101 });
+				Deliver(list);
+				Deliver(new ResWorshipStatusChange { isInArea = true, endTime = 1861920000000 });
+				Until(() => Text(main, PANEL + "CdBg/m_cd") != string.Empty);
+				Assert.EndsWith("s", Text(main, PANEL + "CdBg/m_cd"));
+
+				Deliver(new ResGiveToStatue { type = 0, playerId = 7811, statueId = 20001 });
+				Deliver(new ResWorshipPanel { giveFlower = 1, giveBomb = 0 });
+				Deliver(new ResGiveToStatue { type = 1, playerId = 7899, statueId = 20001 });
+				Frames(2);
+				Assert.Equal("1/[1EFF00]10", Text(main, PANEL + "m_FlowerBtn/numLabel"));
+				Assert.Equal("0/[1EFF00]5", Text(main, PANEL + "m_RockBtn/numLabel"));
+				Assert.True(main.transform.Find(PANEL + "m_FlowerBtn").GetComponent<WorshipBtnView>().F_IsCoolDowning());
+				Assert.NotEqual(string.Empty, Text(main, PANEL + "m_FlowerBtn/coolDownLb"));
+				Assert.False(main.transform.Find(PANEL + "m_RockBtn").GetComponent<WorshipBtnView>().F_IsCoolDowning());
+			}
+			finally
+			{
+				Deliver(new ResWorshipStatusChange { isInArea = false });
+				Deliver(new ResRefreshStatue());
+				statues.F_RemoveAllStatues();
+				BattleMgr.GetInstance().V_EntityModel.RemoveAllWorshipModel();
+				Close(EM_WinType.MainUIView);
+				SceneMgr.GetInstance().F_SetCurrentMapId(map);
+			}
+		}
+
 		// Issue 78 item 7: a level-8 player in a team and a guild sees both voice buttons; the team line needs level
 		// 10 (q_global 641): its hold shows 108008 and sends nothing, while the guild line, which has no level gate,
 		// goes out on the guild channel (111205).

@@ -279,6 +279,12 @@ namespace MU.UI
             m_WorshipBtnState.spriteName = pCanWorship ? "worship_on" : "worship_off";
         }
 
+        /// <summary>The worship panel on the worship object: the worship messages' counts and times go to it.</summary>
+        public WorshipInfoUI V_WorshipInfo
+        {
+            get { return m_WorshipBtn.GetComponent<WorshipInfoUI>(); }
+        }
+
         public void CloseDungeonRoundInfoPanel()
         {
             m_DungeonRoundInfo.SetActive(false);

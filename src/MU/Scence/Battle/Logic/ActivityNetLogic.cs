@@ -78,6 +78,8 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(139552, typeof(ResRefreshStatue), OnRefreshStatue);
 			pool.F_Register(139551, typeof(ResSendComment), OnSendComment);
 			pool.F_Register(139554, typeof(ResWorshipStatusChange), OnWorshipStatusChange);
+			pool.F_Register(139553, typeof(ResWorshipPanel), OnWorshipPanel);
+			pool.F_Register(139550, typeof(ResGiveToStatue), OnGiveToStatue);
 			pool.F_Register(139556, typeof(ResAllWorshipComments), OnAllWorshipComments);
 			pool.F_Register(741101, typeof(ResMSGoodsListMessage), OnFlashSaleList);
 			pool.F_Register(741102, typeof(ResMSRefreshStockMessage), OnFlashSaleStock);
@@ -513,6 +515,38 @@ namespace MU.Scence.Battle.Logic
 			Model.V_IsInWorshipArea = m.isInArea;
 			// The statues' list view shows or hides the main UI's worship panel and selects the nearest statue.
 			BattleMgr.GetInstance().V_EntityModel.F_IsStatueAreaChange(m.isInArea);
+			// The worship panel shows the time left to the end (in ms) while in the area.
+			MU.UI.MainUIView mainUI = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MU.UI.MainUIView;
+			if (mainUI != null)
+			{
+				mainUI.V_WorshipInfo.F_RefreshTime(m.isInArea, m.endTime);
+			}
+		}
+
+		/// <summary>The flowers and bombs the player has given: the worship panel's counts.</summary>
+		private void OnWorshipPanel(Message msg)
+		{
+			ResWorshipPanel m = (ResWorshipPanel)msg;
+			MU.UI.MainUIView mainUI = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MU.UI.MainUIView;
+			if (mainUI != null)
+			{
+				mainUI.V_WorshipInfo.F_RefreshNum(m.giveFlower, m.giveBomb);
+			}
+		}
+
+		/// <summary>
+		/// A give (type 0 a flower, else a bomb) thrown at a statue: the statues' view throws it; the user's own
+		/// give starts the cool-down of its button on the worship panel.
+		/// </summary>
+		private void OnGiveToStatue(Message msg)
+		{
+			ResGiveToStatue m = (ResGiveToStatue)msg;
+			BattleMgr.GetInstance().V_AllViewMgr.V_WorshipStatueListView.F_ResWorshipGiveTo(m.playerId, m.statueId, m.type);
+			MU.UI.MainUIView mainUI = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MU.UI.MainUIView;
+			if (mainUI != null && m.playerId == BattleMgr.GetInstance().V_UserModel.V_ID)
+			{
+				mainUI.V_WorshipInfo.F_RefreshCountDown(m.type);
+			}
 		}
 
 		private void OnAllWorshipComments(Message msg)
