@@ -18,6 +18,32 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class MainUiLeftoversTests
 	{
+		// Issue 77 item 3: the mining tab's tip button opens WinMineTaskTips, whose OK closes it.
+		[Fact]
+		public void TheMiningTabsTipButtonOpensItsTipsWhoseOkClosesIt()
+		{
+			GrowthActivityJobTests.EnterAs(10001);
+			ActivityMgr.GetInstance().V_Model.V_MineTaskData = null;
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinActivity);
+			try
+			{
+				BaseWindow hub = WaitFor<BaseWindow>(EM_WinType.WinActivity);
+				Until(() => hub.V_IsEffectFinish);
+				Click(hub, "m_TabBtnList/m_AllTabBtn/Mine/TabBtn");
+				Frames(3);
+				Click(hub, "m_TabBtnList/m_AllTabBtn/Mine/TabPanelObj/m_btnTip");
+				BaseWindow tips = WaitFor<BaseWindow>(EM_WinType.WinMineTaskTips);
+				Click(tips, "m_btnOk");
+				Frames(2);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMineTaskTips));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinActivity)?.F_ShowIndexTab(0);
+				Close(EM_WinType.WinMineTaskTips, EM_WinType.WinActivity);
+			}
+		}
+
 		// Issue 78 item 11: in the worship area the panel counts down to the area's end (139554); the user's own
 		// give (139550) starts its button's cool-down and the panel's answer (139553) shows the counts given of
 		// q_global 1807/1808's most; another player's give starts no cool-down of the user's.
