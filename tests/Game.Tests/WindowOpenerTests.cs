@@ -107,11 +107,7 @@ namespace Game.Tests
 			WinQixiActivity win = WaitFor<WinQixiActivity>(EM_WinType.WinQixiActivity);
 			try
 			{
-				for (int i = 0; i < 100 && win.GetComponentInChildren<PanelShakeTree>() == null; i++)
-				{
-					Frames(1);
-				}
-				Frames(2);
+				ActivityWindowTests.Page<PanelShakeTree>(win);
 				Deliver(new ResQixiShakeTreeMessage { awardId = 1, leftTimes = 2 });
 				BaseTips tip = UIManager.GetInstance().F_GetTipsByType(EM_TipsType.QixiShakeRewardTip);
 				Assert.NotNull(tip);
