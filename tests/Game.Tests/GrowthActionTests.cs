@@ -457,10 +457,10 @@ namespace Game.Tests
 			const string SUIT = "m_TabBtnList/m_AllTabBtn/Suit/TabPanelObj/";
 			try
 			{
-				Until(() => win.transform.Find("m_TabBtnList/m_AllTabBtn/Strength/TabPanelObj").gameObject.activeSelf);
+				// The tabs answer once the window has slid in; the suit page picks its first row 0.05 s after it shows.
+				Until(() => win.V_IsEffectFinish);
 				Click(win, "m_TabBtnList/m_AllTabBtn/Suit/TabBtn");
-				Until(() => win.transform.Find(SUIT).gameObject.activeInHierarchy);
-				Frames(2);
+				Until(() => Text(win, SUIT + "m_NameLabel") != string.Empty);
 				Assert.Equal("[ff0000]Epic Knight Mail[-]", Text(win, SUIT + "m_NameLabel"));
 				Click(win, SUIT + "BtnPreview");
 				BaseWindow preview = WaitFor<BaseWindow>(EM_WinType.WinSuitPreview);
