@@ -433,7 +433,12 @@ namespace Game.Tests
 			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
 			SceneMgr.GetInstance().F_SetCurrentMapId(MAP);
 			BattleMgr.GetInstance().V_AllViewMgr.F_PreLoadMap(MAP);
-			Frames(10);
+			// The cut-scene's parts load on the loader's thread, after what earlier windows asked for.
+			for (int i = 0; i < 200 && PlotManager.GetInstance().V_CurRoot == null; i++)
+			{
+				System.Threading.Thread.Sleep(10);
+				Frames(1);
+			}
 			Assert.True(PlotManager.GetInstance().V_InPlot);
 			Assert.NotNull(UIManager.GetInstance().F_GetWindowByType(EM_WinType.PlotMainUI));
 			Assert.NotNull(PlotManager.GetInstance().V_CurRoot);

@@ -241,6 +241,9 @@ namespace MU.Scence.Plot
                 }
                 m_CurRootObj = go;
                 m_CurRoot = root;
+                // The plot ends its cut-scene itself (ClearRoot): one loaded at once, as the map's plot starts before
+                // the new scene replaces the old one, is not dropped with the old scene.
+                Object.DontDestroyOnLoad(go);
                 PlotFunction.F_PlotChangeLayer(go, "Plot");
                 if (V_PlotCamera != null)
                 {
