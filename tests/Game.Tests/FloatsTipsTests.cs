@@ -146,6 +146,8 @@ namespace Game.Tests
 		public void SheepSurgeryCastShowsItsTipWithTheSkillsName()
 		{
 			Scene();
+			// No main UI: its joystick, reset as the map is entered, reports a release at the next frame, which ends the cast's tip.
+			Close(EM_WinType.MainUIView);
 			LoadShipped("q_map", "q_monster", "q_skill_model", "q_global", "q_crossworld_global");
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();

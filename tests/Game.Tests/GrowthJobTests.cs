@@ -354,6 +354,10 @@ namespace Game.Tests
 		[Fact]
 		public void DragonDustAndTheShownDragonFollowTheAnswers()
 		{
+			// The info's arrival checks the dragons' grades and skills.
+			LoadShipped("q_dragon_grade", "q_dragon_skill");
+			DBMgr.GetInstance().V_EragonGradeDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_EragonSkillDB.F_InitConfigInfo();
 			EnterAs(9307);
 			ResGetGragonInfoMessage info = new ResGetGragonInfoMessage { level = 2, dragonExp = 30, dragonGradeExp = 10, showDragonId = 1 };
 			info.list.Add(new PlayerDragonInfo { dragonId = 1, grade = 1 });

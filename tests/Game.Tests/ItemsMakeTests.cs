@@ -51,14 +51,13 @@ namespace Game.Tests
 		private static T OpenTab<T>(BaseWindow pWin, string pTab) where T : Component
 		{
 			string tab = "m_TabBtnList/m_AllTabBtn/" + pTab;
-			// The first tab opens when the window's open effect has finished.
-			Transform first = pWin.transform.Find("m_TabBtnList/m_AllTabBtn/Strength/TabPanelObj");
-			for (int i = 0; i < 60 && !first.gameObject.activeSelf; i++)
+			// The tabs answer once the window's open effect has finished.
+			for (int i = 0; i < 60 && !pWin.V_IsEffectFinish; i++)
 			{
 				Thread.Sleep(30);
 				Frames(1);
 			}
-			Assert.True(first.gameObject.activeSelf);
+			Assert.True(pWin.V_IsEffectFinish);
 			Click(pWin, tab + "/TabBtn");
 			T panel = null;
 			for (int i = 0; i < 30 && panel == null; i++)

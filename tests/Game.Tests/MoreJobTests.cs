@@ -124,6 +124,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_EudemonCofigDB.F_InitConfigInfo();
 			EnterAs(9103);
+			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.MAGICBOOK_QUALITY, 0);    // no eudemon yet
 			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
 			Deliver(new ResChangeMagicbookShowMessage { playerId = 9103, type = 3 });
 

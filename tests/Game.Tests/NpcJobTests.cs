@@ -94,6 +94,7 @@ namespace Game.Tests
 			db.V_ItemConfigDB.F_UnLoadNoUseConfigInfo();
 			db.V_ItemConfigDB.F_InitConfigInfo();
 			db.V_CGlobalConfigDB.F_InitConfigInfo();
+			TaskMgr.GetInstance().v_model.F_Clear();    // no task an earlier list left (the shipped 10001 is this NPC's too)
 			UserView user = BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
 			// The map has loaded: its NPCs come into view (the NPC list view listens from its Start).
 			BattleMgr.GetInstance().V_EntityModel.F_ClearModelLeaveMap();

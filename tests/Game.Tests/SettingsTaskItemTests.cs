@@ -119,7 +119,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMinusAndTheKeypadSetTheCountTheWindowsSend()
 		{
-			Support.Scene();
+			GrowthActivityJobTests.EnterAs(7331);    // a player of the items' level
 			Support.LoadShipped("q_item", "q_item_strength");
 			DBMgr.GetInstance().V_ItemConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();

@@ -49,14 +49,14 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The player in the map, with the holders of the shipped tables that windows read as they open (q_global,
-		/// the screen settings, the puppet score tables, items and system messages; the attribute
+		/// the screen settings, the puppet score tables, items, system messages and the VIP levels; the attribute
 		/// and ring-activity holders, empty).
 		/// </summary>
 		private static void Enter()
 		{
 			GrowthActivityJobTests.EnterAs(1901);
 			List<string[]> tables = new List<string[]>();
-			foreach (string name in new[] { "q_global", "q_system_screen", "q_score_event", "q_score_reward", "q_item", "q_systemmessage" })
+			foreach (string name in new[] { "q_global", "q_system_screen", "q_score_event", "q_score_reward", "q_item", "q_systemmessage", "q_vip" })
 			{
 				List<string> table = new List<string> { name };
 				table.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", name + ".txt")));
@@ -70,6 +70,8 @@ namespace Game.Tests
 			db.V_PuppetConfigDB.F_InitConfigInfo();
 			db.V_ItemConfigDB.F_InitConfigInfo();
 			db.V_SystemmessageConfigDB.F_InitConfigInfo();
+			db.V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			db.V_CVIPConfigDB.F_InitConfigInfo();
 			db.V_BattleExpConfigDB.F_UnLoadNoUseConfigInfo();
 			db.V_BattleExpConfigDB.F_InitConfigInfo();
 			db.V_RingActivityConfigDB.F_InitConfigInfo();
