@@ -123,6 +123,7 @@ namespace Game.Tests
 		{
 			Scene();
 			BattleTables();
+			SceneMgr.GetInstance().F_ClearCurrentMapInfo();    // a login comes from no map (the same map again loads nothing)
 			ReqLoadFinishMessage load = Sent<ReqLoadFinishMessage>(100204, () =>
 			{
 				MU.Scence.GameSelCharacter.SelCharacterMgr.GetInstance().V_SelNetLogic.F_SelectChooseCharacter(ME);

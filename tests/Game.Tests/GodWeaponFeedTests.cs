@@ -29,7 +29,9 @@ namespace Game.Tests
 		[Fact]
 		public void GodWeaponIsFedFromItsMaterialSlotAndThenReleased()
 		{
-			LoadTables(Shipped("q_diamond_quality"), Shipped("q_item"));
+			// The ring window opens on the rings of the player's race (q_ring).
+			LoadTables(Shipped("q_diamond_quality"), Shipped("q_item"), Shipped("q_ring"));
+			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_DiamondConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_BattleExpConfigDB.F_InitConfigInfo();

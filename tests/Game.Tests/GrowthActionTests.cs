@@ -228,6 +228,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			EnterAs(9420);
+			Close(EM_WinType.WinEquipItemTip);    // an item tip left open takes no other item
 			Deliver(new ResPuppetEntrustPanelMessage { adoptName = "s1.Cara", endTime = 4102444800000, autoRestart = 0, progress = 3 });
 			BaseWindow hub = PuppetPage();
 			const string VIEW = PUPPET + "m_EntrustorRoot/";

@@ -64,6 +64,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
 			EnterAs(9301);
+			Close(EM_WinType.MainUIView);    // no main UI for the closing pray window to restore (it reads the map, and the tests have none)
 			WinPray win = Open<WinPray>(EM_WinType.WinPray);
 			ResPrayInfoMessage info = new ResPrayInfoMessage();
 			info.prayInfo = new PrayInfo { prayGold = 5000, prayGoldCost = 20, prayGoldRemainTimes = 3, prayExp = 8000, prayExpCost = 30, prayExpRemainTimes = 5, prayGoldCd = 0 };

@@ -269,7 +269,8 @@ namespace Game.Tests
 		[Fact]
 		public void TheHorsePageListsTheLearnedSkillAndOpensTheBook()
 		{
-			LoadShipped("q_horse", "q_horse_skill");
+			LoadShipped("q_horse", "q_horse_skill", "q_global");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();    // the open functions' answer reaches the main UI's icons, which read it
 			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();

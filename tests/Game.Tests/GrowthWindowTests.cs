@@ -40,6 +40,11 @@ namespace Game.Tests
 		private static BaseWindow FrostTotem()
 		{
 			LoadShippedTables("q_global", "q_item", "q_totem", "q_totem_equip", "q_totem_strength", "q_totem_skill", "q_systemmessage");
+			DBMgr.GetInstance().V_TotemConfigDB.F_UnLoadNoUseConfigInfo();
+			// The list of totem ids is built once (an unload keeps it): build it again from the q_totem loaded here.
+			typeof(MU.Data.Config.CTotemConfigDB).GetField("allTotemIds", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.SetValue(DBMgr.GetInstance().V_TotemConfigDB, null);
+			DBMgr.GetInstance().V_TotemConfigDB.F_InitConfigInfo();
 			EnterAs(5201);
 			FunctionOpenMgr.GetInstance().V_Model.F_AddOpenFunction(EM_QFunction.Totem, false);
 			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
@@ -411,6 +416,9 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			MU.Common.UtilItem.InitUtilItemData();
 			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
+			// The pack's size (q_global 2121) is read once: read it again from the q_global loaded here.
+			typeof(MU.Scence.Battle.Model.RuneModel).GetField("m_MaxNum", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.SetValue(RuneMgr.GetInstance().V_Model, -1);
 			EnterAs(playerId);
 			Close(EM_WinType.WinRuneList, EM_WinType.WinRune);
 			ResAllRuneInfoMessage all = new ResAllRuneInfoMessage { enabledHoles = 3, runeExp = 150 };
@@ -754,7 +762,9 @@ namespace Game.Tests
 		[Fact]
 		public void DiamondSkillIconOpensItsTip()
 		{
-			LoadTables(Shipped("q_diamond_quality"), Shipped("q_item"), Shipped("q_skill_model"));
+			// The ring window opens on the rings of the player's race (q_ring).
+			LoadTables(Shipped("q_diamond_quality"), Shipped("q_item"), Shipped("q_skill_model"), Shipped("q_ring"));
+			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_DiamondConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();

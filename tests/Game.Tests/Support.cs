@@ -121,11 +121,14 @@ namespace Game.Tests
 			return false;
 		}
 
-		/// <summary>Runs frames until the window of the type is up (at most 60), then four more for its Start.</summary>
+		/// <summary>
+		/// Runs frames until the window of the type is up (at most 600: the loader starts three loads every fifth frame,
+		/// after those earlier windows and icons asked for), then four more for its Start.
+		/// </summary>
 		internal static T WaitFor<T>(MU.Define.EM_WinType pType) where T : Core.Panel.BaseWindow
 		{
 			Core.Panel.BaseWindow win = null;
-			for (int i = 0; i < 60 && win == null; i++)
+			for (int i = 0; i < 600 && win == null; i++)
 			{
 				Frames(1);
 				win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(pType);

@@ -211,6 +211,7 @@ namespace Game.Tests
 			LoadShipped("q_systemmessage");
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(10001);
+			MU.Relation.RelationMgr.GetInstance().v_model.F_Release();    // no friends yet (a friend's row has no add button)
 			BaseWindow mail = null;
 			try
 			{
