@@ -64,6 +64,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
 			EnterAs(9301);
+			Close(EM_WinType.MainUIView);    // no main UI for the closing pray window to restore (it reads the map, and the tests have none)
 			WinPray win = Open<WinPray>(EM_WinType.WinPray);
 			ResPrayInfoMessage info = new ResPrayInfoMessage();
 			info.prayInfo = new PrayInfo { prayGold = 5000, prayGoldCost = 20, prayGoldRemainTimes = 3, prayExp = 8000, prayExpCost = 30, prayExpRemainTimes = 5, prayGoldCd = 0 };
@@ -354,6 +355,10 @@ namespace Game.Tests
 		[Fact]
 		public void DragonDustAndTheShownDragonFollowTheAnswers()
 		{
+			// The info's arrival checks the dragons' grades and skills.
+			LoadShipped("q_dragon_grade", "q_dragon_skill");
+			DBMgr.GetInstance().V_EragonGradeDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_EragonSkillDB.F_InitConfigInfo();
 			EnterAs(9307);
 			ResGetGragonInfoMessage info = new ResGetGragonInfoMessage { level = 2, dragonExp = 30, dragonGradeExp = 10, showDragonId = 1 };
 			info.list.Add(new PlayerDragonInfo { dragonId = 1, grade = 1 });
