@@ -437,6 +437,37 @@ namespace Game.Tests
 
 		// Boss home without VIP: the boss-home tip's button does not ask to enter; WinHomeBossAlert says the boss
 		// home is for VIP players only.
+		// The main UI's activity tips: an activity opened twice before its tip is made (the arena's tip and its window
+		// both ask 700009, each answered with the opening) gets one tip, and the next activity's tip still comes.
+		[Fact]
+		public void ActivityTipQueueSkipsARepeatAndShowsTheNext()
+		{
+			Scene();
+			AssetTables("q_global", "q_activities", "q_map");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			UnityEngine.GameObject holder = new UnityEngine.GameObject("PanelMainUITip");
+			holder.SetActive(false);
+			PanelMainUITip panel = holder.AddComponent<PanelMainUITip>();
+			System.Collections.Generic.Dictionary<int, MainUIShortCutTips> tips = (System.Collections.Generic.Dictionary<int, MainUIShortCutTips>)Field(panel, "m_DicActivityOpen");
+			try
+			{
+				panel.F_ShowActivityTip(10008, true);
+				panel.F_ShowActivityTip(10008, true);
+				panel.F_ShowActivityTip(10010, true);
+				Until(() => tips.ContainsKey(10010));
+				Assert.Equal(2, tips.Count);
+			}
+			finally
+			{
+				foreach (MainUIShortCutTips t in tips.Values) UnityEngine.Object.Destroy(t.gameObject);
+				UnityEngine.Object.Destroy(holder);
+				Frames(1);
+			}
+		}
+
 		[Fact]
 		public void BossHomeWithoutVipIsRefusedWithTheVipAlert()
 		{

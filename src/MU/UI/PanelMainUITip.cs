@@ -309,8 +309,8 @@ namespace MU.UI
         {
             if (pShow)
             {
-                // Any existing tip for this activity is removed first. The queue skips an id whose
-                // key is already in the dictionary, so a leftover entry would hold up the queue.
+                // Any existing tip for this activity is removed first: the queue skips an id whose
+                // key is already in the dictionary, so a leftover entry would drop the new tip.
                 if (m_DicActivityOpen.ContainsKey(pActivityId))
                 {
                     if (m_DicActivityOpen[pActivityId] != null && m_DicActivityOpen[pActivityId].gameObject != null)
@@ -354,10 +354,11 @@ namespace MU.UI
                 if (m_listId.Count > 0 && !m_block)
                 {
                     int _curId = m_listId[0];
-                    // While the head id already has a tip, this tick does nothing and the id stays
-                    // first in the queue.
+                    // An id that already has a tip (the same activity queued twice before its tip
+                    // was made) is skipped, so it doesn't hold up the ids behind it.
                     if(m_DicActivityOpen.ContainsKey(_curId))
                     {
+                        m_listId.RemoveAt(0);
                         return;
                     }
                     CActivities _active = DBMgr.GetInstance().V_ActivityOpenConfigDB.F_GetActivityOpenInfo(_curId);
