@@ -44,6 +44,22 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// The tables the server map's lost-world pages read: its dungeons, maps, bosses, VIP entries and the ticket's shop.
+		/// </summary>
+		private static void LoadLostWorld()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_oblivion", "q_vip", "q_item", "q_shop", "q_systemmessage");
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+		}
+
+		/// <summary>
 		/// The server map opened on its lost-world tab (it opens on the tab shown last), once the default dungeon's page
 		/// has selected its boss (the Lost Titan's HP shows), whom the go reads.
 		/// </summary>
@@ -204,14 +220,7 @@ namespace Game.Tests
 		[Fact]
 		public void SecondLostWorldTabShowsItsBossAndGoesToItsDungeon()
 		{
-			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_oblivion", "q_vip", "q_item", "q_systemmessage");
-			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			LoadLostWorld();
 			EnterAs(9404);
 			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
 			Records(new RecordBean { q_group = 60003, count = 2 });
@@ -251,14 +260,7 @@ namespace Game.Tests
 		[Fact]
 		public void LostWorldWithNoAttemptLeftAtTheTopVipShowsTheRefusal()
 		{
-			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_oblivion", "q_vip", "q_item", "q_systemmessage");
-			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			LoadLostWorld();
 			EnterAs(9406);
 			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 4, realLevel = 4, open = true, remain = 2000000000 } });
 			Records(new RecordBean { q_group = 60003, count = 0 });
@@ -285,15 +287,7 @@ namespace Game.Tests
 		[Fact]
 		public void LostWorldTicketStepWithOneAttemptLeft()
 		{
-			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_oblivion", "q_vip", "q_item", "q_shop", "q_systemmessage");
-			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			LoadLostWorld();
 			EnterAs(9405);
 			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
 			Deliver(new ResGoldChangeMessage());
