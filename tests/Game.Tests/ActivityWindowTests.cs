@@ -101,8 +101,8 @@ namespace Game.Tests
 
 		// The boss list's go at VIP 4 (btu_005; go first asks the user's entity on the map whether it is dead) opens
 		// WinPrivateBossItem on the selected boss (PanelPrivateBoss.OnGotoBtnDown): the Red Dragon's lair (dungeon 9202,
-		// no q_need_item) costs the window's default item, the Lair Key (q_item 201036), none needed and none in the bag;
-		// a missing one would cost the gold of q_shop 220001.
+		// q_need_item: 1 Lair Key, q_item 201036) costs a key, none in the bag; the missing one costs the gold of q_shop
+		// 220001.
 		[Fact]
 		public void PrivateBossEntryShowsTheItemItCosts()
 		{
@@ -129,20 +129,20 @@ namespace Game.Tests
 				WinPrivateBossItem win = WaitFor<WinPrivateBossItem>(EM_WinType.WinPrivateBossItem);
 				Assert.Equal("Entering costs Lair Key", Text(win, "m_Desc"));
 				Assert.Equal("Lair Key", Text(win, "m_Icon/m_NameLabel"));
-				Assert.Equal("0/0", Text(win, "m_CostItemCount"));
+				Assert.Equal("[ff0000]0[-]/1", Text(win, "m_CostItemCount"));
 				// Issue 80: the bag's item-changed event reaches the window with the item id it reads: a whole bag list
-				// names none (0: no refresh), and the removal of an id the bag doesn't hold names that id, which
-				// refreshes the count from the list's 2 Lair Keys; neither logs a handler error.
+				// names each of its items (issue 87: the count of the list's 2 Lair Keys), and the removal of an id the
+				// bag doesn't hold names that id; neither logs a handler error.
 				System.IO.StringWriter log = new System.IO.StringWriter();
 				Console.SetError(log);
 				ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
 				bag.items.Add(new ItemInfo { itemId = 940601, itemModelId = 201036, num = 2, gridId = 1 });
 				Deliver(bag);
-				Assert.Equal("0/0", Text(win, "m_CostItemCount"));
+				Assert.Equal("2/1", Text(win, "m_CostItemCount"));
 				Deliver(new ResItemRemoveMessage { itemId = 999999 });
 				Console.SetError(console);
 				Assert.DoesNotContain("handler error", log.ToString());
-				Assert.Equal("2/0", Text(win, "m_CostItemCount"));
+				Assert.Equal("2/1", Text(win, "m_CostItemCount"));
 				// The key's icon (OnLookItem) opens its tip.
 				Click(win, "m_Icon/m_Icon");
 				Assert.Equal("Lair Key", Text(WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip), "m_Head/m_nameLabel"));
@@ -278,8 +278,9 @@ namespace Game.Tests
 			}
 		}
 
-		// At VIP 4 the boss list's go opens WinPrivateBossItem on the Red Dragon; with the player dead by then (103101: HP 0)
-		// its OK is refused with q_systemmessage 134005 and asks to enter nothing (no 720211).
+		// At VIP 4 the boss list's go opens WinPrivateBossItem on the Red Dragon (with the gold for its missing key); with
+		// the player dead by then (103101: HP 0) its OK is refused with q_systemmessage 134005 and asks to enter nothing
+		// (no 720211).
 		[Fact]
 		public void PrivateBossEntryRefusesADeadPlayer()
 		{
@@ -291,6 +292,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9566);
 			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			Deliver(new ResGoldChangeMessage { gold = 100 });
 			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 4, realLevel = 4, open = true, remain = 2000000000 } });
 			WinMonsterBoss win = Open<WinMonsterBoss>(EM_WinType.WinMonsterBoss);
 			win.F_ShowIndexTab((int)EM_WinMonsterBossPage.OutdoorBoss);
@@ -309,6 +311,7 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.WinPrivateBossItem, EM_WinType.WinMonsterBoss);
 				Deliver(new ResHpChangeMessage { personId = 9566, currentHp = 1000 });
+				Deliver(new ResGoldChangeMessage { gold = 0 });
 				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
 				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
 			}

@@ -54,8 +54,7 @@ namespace MU.Scence.Bagpack.Logic
 
         /// <summary>
         /// The views read the changed item's id (a long) first and its model id third. With no item
-        /// (a whole new bag list: id 0; an id the bag or the slot doesn't hold) the id comes alone,
-        /// which the views that read a model id take as a change of the whole bag.
+        /// (an id the bag or the slot doesn't hold) the id comes alone.
         /// </summary>
         private void RaiseItemChanged(CItemBase item, long id = 0)
         {
@@ -72,8 +71,11 @@ namespace MU.Scence.Bagpack.Logic
                 // A later item on the same cell wins, as in the store list.
                 items[info.gridId] = CreatePackItem(info);
             }
+            // Each item the list drops or brings is a change of its own, so the views counting an item see it.
+            List<CItemBase> changed = new List<CItemBase>(BagMgr.GetInstance().V_BagModel.F_GetAllPackInfo().Values);
+            changed.AddRange(items.Values);
             BagMgr.GetInstance().V_BagModel.F_InitAllPackInfo(msg.cellNum, items);
-            RaiseItemChanged(null);
+            changed.ForEach(item => RaiseItemChanged(item));
         }
 
         private void ResItemAdd(Message pInfo)
