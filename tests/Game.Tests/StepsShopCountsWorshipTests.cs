@@ -18,6 +18,15 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class StepsShopCountsWorshipTests
 	{
+		private static ResActivityNationalShopMessage Shop(params int[] pBought)
+		{
+			ResActivityNationalShopMessage msg = new ResActivityNationalShopMessage { activityId = 10305, remain = 90060 };
+			msg.items.AddRange(new[] { 1, 2, 3, 4 });
+			msg.allLimitItems.AddRange(new[] { 3, 4 });
+			msg.limitItemsRecord.AddRange(pBought);
+			return msg;
+		}
+
 		private static ResItemInfosMessage Bag(int pKeys)
 		{
 			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
@@ -27,6 +36,52 @@ namespace Game.Tests
 				bag.items.Add(new ItemInfo { itemId = 940601, itemModelId = 201036, num = pKeys, gridId = 2 });
 			}
 			return bag;
+		}
+
+		// Item 1: a good's touch opens its tip as HaiShop, whose buy asks for one of the good of the shop's activity
+		// (700138: 10305, good 4, 1) and closes; the Apples it cost and the shop's answer (700141) show the points
+		// left and the good's new count.
+		[Fact]
+		public void TheNationalShopTipsBuyAsksForTheGoodAndTheAnswerShowsItsCount()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_shop", "q_nationalshop", "q_gem", "q_gem_equip");
+			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_GemStoneDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9871);
+			Deliver(Bag(0));
+			WinNationalDayActivity win = Open<WinNationalDayActivity>(EM_WinType.WinNationalDay);
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Shop/TabBtn");
+				Transform page = win.transform.Find("m_TabBtnList/m_AllTabBtn/Shop/TabPanelObj");
+				Until(() => page.gameObject.activeInHierarchy);
+				Frames(4);
+				Deliver(Shop(0, 1));
+				Until(() => Text(page, "m_RemainTimeLabel") != "");
+				Click(page, "m_ScrollItemList/m_Grid/00003/m_ItemObj(Clone)");
+				WinTipItem tip = WaitFor<WinTipItem>(EM_WinType.WinEquipItemTip);
+				Until(() => tip.V_IsEffectFinish);
+				ReqActivityNationalShopBuyMessage buy = Sent<ReqActivityNationalShopBuyMessage>(() => Click(tip, "m_BtnHaiShopBuy"));
+				Assert.Equal(10305, buy.activityId);
+				Assert.Equal(4, buy.id);
+				Assert.Equal(1, buy.num);
+				Frames(2);
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinEquipItemTip));
+				Deliver(new ResItemChangeMessage { item = new ItemInfo { itemId = 900001, itemModelId = 1, num = 1, gridId = 1 } });
+				Deliver(Shop(0, 2));
+				Frames(2);
+				Assert.Equal("1", Text(page, "m_CurrentItemCountLabel"));
+				Assert.Equal("1 left", Text(page, "m_RareGoods/2/m_Count"));
+			}
+			finally
+			{
+				Click(win, "m_TabBtnList/m_AllTabBtn/Hai/TabBtn");
+				Frames(2);
+				UIManager.GetInstance().F_CloseAllTips();
+				Close(EM_WinType.WinEquipItemTip, EM_WinType.WinNationalDay);
+				Deliver(new ResItemInfosMessage { cellNum = 25 });
+			}
 		}
 
 		// Item 2: WinPrivateBossItem on the Red Dragon's lair (q_dungeon_base 9202: 1 Lair Key) counts the keys anew

@@ -55,7 +55,11 @@ namespace MU.UI.Tip
 		/// <summary>Shop with a shop entry (ShopItemInfo, e.g. the guild shop's goods): buys one piece.</summary>
 		[SerializeField]
 		private UIButton m_BtnShopBuy;
+		/// <summary>HaiShop with a national-day shop entry: buys one of the good.</summary>
+		[SerializeField]
+		private UIButton m_BtnHaiShopBuy;
 		private ShopItemInfo m_ShopInfo;
+		private MU.UI.activity.NationalShopItemConfig m_HaiShopInfo;
 		private int m_StoreGrid;
 		private int m_AuctionPrice;
 
@@ -165,6 +169,7 @@ namespace MU.UI.Tip
 			}
 			Layout();
 			m_ShopInfo = shopInfo;
+			m_HaiShopInfo = haiShopInfo;
 			// FromBagEquip, true: the user's own worn equipment (another player's passes false).
 			m_AuctionPrice = m_TipType == EM_ItemTipType.AuctionBuy && args.Length > 1 && args[1] is int ? (int)args[1] : 0;
 			RefreshButtons(m_TipType == EM_ItemTipType.FromBagEquip && args.Length > 1 && args[1] is bool && (bool)args[1],
@@ -189,6 +194,7 @@ namespace MU.UI.Tip
 			ShowButton(m_BtnDonate, m_TipType == EM_ItemTipType.Donate, OnClickDonate);
 			ShowButton(m_BtnExchange, m_TipType == EM_ItemTipType.Exchange, OnClickExchange);
 			ShowButton(m_BtnShopBuy, m_TipType == EM_ItemTipType.Shop && m_ShopInfo != null, OnClickShopBuy);
+			ShowButton(m_BtnHaiShopBuy, m_TipType == EM_ItemTipType.HaiShop && m_HaiShopInfo != null, OnClickHaiShopBuy);
 		}
 
 		private static void ShowButton(UIButton pBtn, bool pShow, EventDelegate.Callback pClick)
@@ -292,6 +298,15 @@ namespace MU.UI.Tip
 			ShopItemInfo info = m_ShopInfo;
 			OnClickCloseBtn();
 			MU.Scence.Battle.BattleMgr.GetInstance().V_ShopNetLogic.F_ReqBuyItem(info, 1);
+		}
+
+		/// <summary>One of the good from the national-day shop of the activity shown (the server checks the price).</summary>
+		private void OnClickHaiShopBuy()
+		{
+			int id = m_HaiShopInfo.configId;
+			OnClickCloseBtn();
+			MU.Scence.Battle.ActivityMgr mgr = MU.Scence.Battle.ActivityMgr.GetInstance();
+			mgr.V_NetLogic.F_ReqActivityNationalShopBuyMessage(mgr.V_Model.V_NationalShopInfo.V_NationalShopInfo.activityId, id, 1);
 		}
 
 		/// <summary>As the talisman tip does: the listing window opens with the item and the tip closes.</summary>

@@ -718,6 +718,17 @@ namespace MU.Scence.Battle.Logic
 			Send(msg);
 		}
 
+		/// <summary>Buys a national-day shop good; the shop's tab waits for the buy (HaiShop with the activity id).</summary>
+		public void F_ReqActivityNationalShopBuyMessage(int activityId, int id, int num)
+		{
+			ReqActivityNationalShopBuyMessage msg = new ReqActivityNationalShopBuyMessage();
+			msg.activityId = activityId;
+			msg.id = id;
+			msg.num = num;
+			Send(msg);
+			Model.Refresh(EM_ItemTipType.HaiShop, activityId);
+		}
+
 		public void F_ReqActivityMagicianCeremondScoreAwardMessage(byte type)
 		{
 			ReqActivityMagicianCeremondScoreAwardMessage msg = new ReqActivityMagicianCeremondScoreAwardMessage();
