@@ -148,11 +148,12 @@ namespace Game.Tests
 		}
 
 		// Item 11: near a claimed statue of map 100001 (q_global 1801) the worship area's change shows the main UI's
-		// worship panel with the statue selected; its flower, rock and check buttons send their requests.
+		// worship panel with the statue selected; its flower, rock and check buttons send their requests (q_active's row
+		// keeps Island2, and with it the cross-hall rule, shut).
 		[Fact]
 		public void InTheWorshipAreaThePanelShowsAndItsButtonsSendTheirRequests()
 		{
-			LoadShipped("q_global", "q_npc", "q_map");
+			StepsShopCountsWorshipTests.WorshipTables();
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();

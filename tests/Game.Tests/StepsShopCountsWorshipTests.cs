@@ -27,6 +27,18 @@ namespace Game.Tests
 			return msg;
 		}
 
+		/// <summary>
+		/// The shipped q_active rows into the function table (which keeps them until it is unloaded), then the worship
+		/// map's tables alone: the map table keeps its q_global rows, whose texts are read from the loaded string table.
+		/// </summary>
+		internal static void WorshipTables()
+		{
+			LoadShipped("q_active");
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_GetQFuncByFuncType(EM_FunctionType.Island2);
+			LoadShipped("q_global", "q_npc", "q_map");
+		}
+
 		private static ResItemInfosMessage Bag(int pKeys)
 		{
 			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
@@ -114,6 +126,50 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.WinPrivateBossItem);
 				Deliver(new ResItemInfosMessage { cellNum = 25 });
+			}
+		}
+
+		// Item 7: the area flag reaches the panel's buttons (F_UpdateBtnState). With the shipped q_active row gating
+		// Island2 (function 3410) closed, the flower is given on the map; once 3410 opens, the area's change makes
+		// the flower wait for the cross hall (273003: nothing sent) while the check still goes.
+		[Fact]
+		public void TheWorshipFlowerWaitsForTheCrossHallOnlyOnceIsland2Opens()
+		{
+			WorshipTables();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			int map = SceneMgr.GetInstance().V_CurrentMapId;
+			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
+			GrowthActivityJobTests.EnterAs(7812);
+			Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = 1000, y = 1000 } });
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			MU.Scence.Battle.EntityView.WorshipStatueListView statues = BattleMgr.GetInstance().V_AllViewMgr.V_WorshipStatueListView;
+			try
+			{
+				ResRefreshStatue list = new ResRefreshStatue();
+				list.statues.Add(new WorshipStatueInfo { playerId = 20001, name = "s1.Ares", guildName = "Lions", declaration = "", job = 101 });
+				Deliver(list);
+				Until(() => statues.statues.Count == 1 && statues.statues[0].transform.localPosition != Vector3.zero);
+				Deliver(new ResWorshipStatusChange { isInArea = true });
+				Frames(2);
+				Assert.Equal(0, Sent<ReqGiveToStatue>(139500, () => Click(main, "m_WorshipBtn/m_FlowerBtn")).type);
+				Deliver(new ResAllOpenFunctionMessage { functionIds = new List<int> { (int)EM_QFunction.Island } });
+				Deliver(new ResWorshipStatusChange { isInArea = true });
+				Frames(2);
+				Assert.DoesNotContain(139500, SentIds(() => Click(main, "m_WorshipBtn/m_FlowerBtn")));
+				Assert.Equal(20001L, Sent<ReqStatueInfo>(139502, () => Click(main, "m_WorshipBtn/m_CheckBtn")).id);
+			}
+			finally
+			{
+				FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(EM_QFunction.Island, false);
+				Deliver(new ResWorshipStatusChange { isInArea = false });
+				Deliver(new ResRefreshStatue());
+				statues.F_RemoveAllStatues();
+				BattleMgr.GetInstance().V_EntityModel.RemoveAllWorshipModel();
+				Close(EM_WinType.MainUIView);
+				SceneMgr.GetInstance().F_SetCurrentMapId(map);
 			}
 		}
 	}

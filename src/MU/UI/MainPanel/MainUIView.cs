@@ -277,6 +277,7 @@ namespace MU.UI
         public void F_UpdateWorshipBtnState(bool pCanWorship)
         {
             m_WorshipBtnState.spriteName = pCanWorship ? "worship_on" : "worship_off";
+            V_WorshipInfo.F_UpdateBtnState(pCanWorship);
         }
 
         /// <summary>The worship panel on the worship object: the worship messages' counts and times go to it.</summary>
