@@ -12,7 +12,7 @@ namespace MU.UI.eudemon
 	/// shows the local player's pet, read from its EudemonView's CUserEudemon: name, step and
 	/// star, level, exp and star exp, and the six EM_EudemonProp attributes. Opening asks the
 	/// server for the pet info; EudemonNetLogic calls F_RefreshAll when it arrives and
-	/// F_OnLvChange on a level-up, and the window follows the pet's level and exp changes. The
+	/// F_OnLvChange on a level-up, and the window follows the pet's level, exp and star exp changes. The
 	/// buttons send the level-up request and open the swallow and decompose windows.
 	/// </summary>
 	public class WinEudemon : BaseWindow
@@ -63,6 +63,7 @@ namespace MU.UI.eudemon
 				Init(eudemon);
 				BindModel(EM_EudemonEvent.LvChange, OnEudemonChange);
 				BindModel(EM_EudemonEvent.EudemoExpChange, OnEudemonChange);
+				BindModel(EM_EudemonEvent.StarExpChange, OnEudemonChange);
 			}
 			BattleMgr.GetInstance().V_EudemonNetLogic.F_ReqLookEudemonInfo();
 			F_RefreshAll();
@@ -89,15 +90,18 @@ namespace MU.UI.eudemon
 				return;
 			if (m_NameLabel != null && eudemon.V_QualityCfg != null)
 				m_NameLabel.text = eudemon.V_QualityCfg.q_name;
+			// A step's star is kept in the step infos (-1 while the step is locked).
+			int star = eudemon.F_GetStepLv(eudemon.V_StepLv);
 			if (m_StepLabel != null)
-				m_StepLabel.text = eudemon.V_StepLv + "-" + eudemon.V_Star;
+				m_StepLabel.text = eudemon.V_StepLv + "-" + (star < 0 ? 0 : star);
 			if (m_LvLabel != null)
 				m_LvLabel.text = "Lv." + eudemon.V_Lv;
 			if (m_ExpLabel != null)
 				m_ExpLabel.text = eudemon.V_Exp.ToString();
 			if (m_StarExpLabel != null)
 			{
-				int need = eudemon.V_NextQualityCfg != null ? eudemon.V_NextQualityCfg.q_exp : 0;
+				MU.Data.Config.CMagicbookQuality cfg = star < 0 ? null : MU.Manager.DBMgr.GetInstance().V_EudemonCofigDB.F_GetEudemonQualityInfo(eudemon.V_StepLv, star);
+				int need = cfg != null ? cfg.q_exp : 0;
 				m_StarExpLabel.text = need > 0 ? eudemon.V_StarExp + "/" + need : eudemon.V_StarExp.ToString();
 			}
 			if (m_AttrValList != null)

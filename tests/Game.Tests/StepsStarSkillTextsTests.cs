@@ -1,0 +1,63 @@
+// Issue 87 items 3-6 and 8: the eudemon window's star, a new mount skill kept off the bar, the daily tracker's
+// cool-down, the ring window of a ring with no skill, and the lock page's answer refusals.
+using System.Collections.Generic;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Property;
+using MU.Scence.Battle;
+using MU.Scence.Battle.Logic;
+using MU.Task;
+using MU.UI;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class StepsStarSkillTextsTests
+	{
+		private static void Tables(params string[] pNames)
+		{
+			LoadShipped(pNames);
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+		}
+
+		// Item 3: the eudemon window reads its step's star from the step infos (600028: step 1 at star 1, 120 star exp,
+		// q_magicbook_quality 1/1 needs 100), and the level-up's answer (600043: star 2, the step's top) shows at once.
+		[Fact]
+		public void TheEudemonWindowShowsTheStepsStarAndItsNeed()
+		{
+			Tables("q_global", "q_item", "q_magicbook_quality", "q_magicbook_level");
+			DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_EudemonCofigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(8701);
+			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.MAGICBOOK_QUALITY, 0);
+			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			try
+			{
+				Deliver(new ResChangeMagicbookShowMessage { playerId = 8701, type = 1 });
+				BaseWindow win = Open<BaseWindow>(EM_WinType.WinEudemon);
+				ResMagicbookMessage steps = new ResMagicbookMessage { starExp = 120 };
+				steps.infos.Add(new MagicbookStepInfo { type = 1, step = 1 });
+				Deliver(steps);
+				Assert.Equal("1-1", Text(win, "m_StepLabel"));
+				Assert.Equal("120/100", Text(win, "m_StarExpLabel"));
+
+				Deliver(new ResMagicPetUpStepMessage { type = 1, step = 2, stepExp = 20 });
+				Assert.Equal("1-2", Text(win, "m_StepLabel"));
+				Assert.Equal("20", Text(win, "m_StarExpLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinEudemon);
+				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
+				DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
+			}
+		}
+	}
+}
