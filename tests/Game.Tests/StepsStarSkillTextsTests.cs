@@ -59,5 +59,51 @@ namespace Game.Tests
 				DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
+
+		// Item 4: a mount skill learned for the first time (126113: Gallop, not learned before) floats PanelNewSkillTip
+		// with ZuoQiSkillTip_13, and at its end nothing goes on the bar: the mount skill has no q_skill_model row.
+		[Fact]
+		public void ANewMountSkillFloatsItsNameAndTakesNoBarSlot()
+		{
+			Tables("q_global", "q_item", "q_horse", "q_horse_skill", "q_skill_model");
+			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HorseSkillConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(8702);
+			MU.Skill.SkillMgr.GetInstance().V_SkillModel.ClearHorseSkillDataCache();
+			Deliver(new SkillInfosMessage());
+			Deliver(new ShortCutInfosMessage());
+			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = 8702, displayLayer = 1 };
+			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3 });
+			Deliver(horse);
+			Deliver(new ResHorseSkillMessage());
+			Open<BaseWindow>(EM_WinType.WinHorseSkill);
+			try
+			{
+				Deliver(new ResHorseSkillStudyMsg { info = new HorseSkillInfo { id = 1, level = 1 } });
+				Until(() => NewSkillFloat() != null);
+				Assert.Equal("New mount skill: Gallop", Text(NewSkillFloat(), "m_NameLabel"));
+				List<int> sent = SentIds(() =>
+				{
+					Click(NewSkillFloat(), "m_BtnSkip");
+					Until(() => NewSkillFloat() == null);
+				});
+				Assert.Null(NewSkillFloat());
+				Assert.DoesNotContain(108201, sent);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseFloatingPanel(EM_FloatGroupType.NewSkill);
+				Close(EM_WinType.WinHorseSkill);
+				MU.Skill.SkillMgr.GetInstance().V_SkillModel.ClearHorseSkillDataCache();
+			}
+		}
+
+		private static Transform NewSkillFloat()
+		{
+			return GameObject.Find("GameEnter/AllUIViewRoot/FloatRoot/NewSkill(Clone)")?.transform;
+		}
 	}
 }

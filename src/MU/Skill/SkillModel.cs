@@ -266,7 +266,7 @@ namespace MU.Skill
 
 		/// <summary>
 		/// Where a newly learned skill goes on the bar: the first empty skill grid; 0 when the skill
-		/// is already on the bar, cannot be put there (q_shortcut != 1) or the bar is full.
+		/// is already on the bar, cannot be put there (no q_skill_model row, or q_shortcut != 1) or the bar is full.
 		/// </summary>
 		public int F_GetNewSkillPos(int pModelId)
 		{
@@ -275,7 +275,7 @@ namespace MU.Skill
 				return 0;
 			}
 			CSkillModel cfg = DBMgr.GetInstance().V_SkillConfigDB.F_GetSkillInfo(pModelId, 1);
-			if (cfg != null && cfg.q_shortcut != 1)
+			if (cfg == null || cfg.q_shortcut != 1)
 			{
 				return 0;
 			}
