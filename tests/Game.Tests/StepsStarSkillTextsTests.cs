@@ -105,5 +105,39 @@ namespace Game.Tests
 		{
 			return GameObject.Find("GameEnter/AllUIViewRoot/FloatRoot/NewSkill(Clone)")?.transform;
 		}
+
+		// Item 5: the tracker's daily row in its ring's cool-down (the task list's cd, a server time 15 minutes on)
+		// reads the time left, not the cool-down's end.
+		[Fact]
+		public void TheDailyRowInItsCoolDownReadsTheTimeLeft()
+		{
+			Tables("q_task_daily", "q_task_main", "q_task_extra_rewards", "q_npc", "q_global", "q_item");
+			DBMgr.GetInstance().V_TaskConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TaskConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
+			Scene();
+			Close(EM_WinType.MainUIView, EM_WinType.WinTask);
+			Deliver(new ResMyPlayerInfoMessage { personId = 8703, name = "s1.Hero", job = 101, level = 12 });
+			TaskMgr.GetInstance().v_model.F_Clear();
+			int serverTime = BattleMgr.V_ServerTime;
+			BattleMgr.V_ServerTime = 1800000000;
+			try
+			{
+				ResTaskListMessage list = new ResTaskListMessage { ring = 2, currIndexInRing = 4, dailyTaskAcceptedCount = 4 };
+				list.dailyTask.Add(new DailyTaskInfo { type = TaskNetLogic.DailyType, taskModelId = 50001, progress = 3, cd = 1800000000 + 900 });
+				Deliver(list);
+				MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+				Transform grid = main.transform.Find("m_LeftCenterAnchor/TaskLead/m_Grid");
+				Until(() => grid.childCount > 0);
+				Assert.Matches("^00:1(5:00|4:5[0-9])$", Text(grid.GetChild(0), "m_TaskTarget"));
+			}
+			finally
+			{
+				Close(EM_WinType.MainUIView);
+				TaskMgr.GetInstance().v_model.F_Clear();
+				BattleMgr.V_ServerTime = serverTime;
+			}
+		}
 	}
 }

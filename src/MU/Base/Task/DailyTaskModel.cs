@@ -301,7 +301,8 @@ namespace MU.Base.Task
 		{
 			if (V_OpenCD)
 			{
-				return TaskStrParser.F_GetDailyCDTime(V_CD / 3600, V_CD % 3600 / 60, V_CD % 60);
+				int left = V_CD - BattleMgr.V_ServerTime;
+				return TaskStrParser.F_GetDailyCDTime(left / 3600, left % 3600 / 60, left % 60);
 			}
 			if (V_HasExtraReward && !V_bInit)
 			{
