@@ -139,5 +139,35 @@ namespace Game.Tests
 				BattleMgr.V_ServerTime = serverTime;
 			}
 		}
+
+		// Item 6: the Ring of Shadows got (733111: ring 3, no q_skill nor q_common_value) opens WinRingSkillOpen with
+		// the ring's own skill columns of q_ring.
+		[Fact]
+		public void ARingWithNoSkillShowsItsOwnSkillColumns()
+		{
+			Tables("q_ring", "q_map", "q_skill_model", "q_global", "q_item");
+			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			MU.Ring.RingMgr.GetInstance().v_model.F_Init();
+			GrowthActivityJobTests.EnterAs(8704);
+			int map = SceneMgr.GetInstance().V_CurrentMapId;
+			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
+			Open<MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				Deliver(new ResGainRingMessage { modelId = 3 });
+				BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinRingSkillOpen);
+				Assert.Equal("Ring of Shadows", Text(win, "m_RingNameLabel"));
+				Assert.Equal("Shadow", Text(win, "m_SkillNameLabel"));
+				Assert.Equal("Hides you from foes for a while.", Text(win, "m_SkillDescLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinRingSkillOpen, EM_WinType.MainUIView);
+				MU.Ring.RingMgr.GetInstance().v_model.F_Init();
+				SceneMgr.GetInstance().F_SetCurrentMapId(map);
+			}
+		}
 	}
 }

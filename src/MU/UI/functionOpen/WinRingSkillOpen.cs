@@ -9,7 +9,7 @@ namespace MU.UI.functionOpen
 {
     /// <summary>
     /// Announces the skill a newly obtained ring teaches: the ring's name, and the skill's icon,
-    /// name and description. The button (or the close button) closes it.
+    /// name and description (the ring's own skill columns for a ring that teaches no skill). The button (or the close button) closes it.
     /// </summary>
     public class WinRingSkillOpen : BaseWindow
     {
@@ -65,8 +65,11 @@ namespace MU.UI.functionOpen
             CSkillModel skill = DBMgr.GetInstance().V_SkillConfigDB.F_GetSkillInfo(pSkillId);
             if (skill == null)
             {
-                m_SkillNameLabel.text = string.Empty;
-                m_SkillDescLabel.text = string.Empty;
+                // A ring that teaches no skill shows its own skill columns (q_skill_name, q_describe, q_skill_icon).
+                m_SkillNameLabel.text = ring != null ? ring.q_skill_name : string.Empty;
+                m_SkillDescLabel.text = ring != null ? ring.q_describe : string.Empty;
+                if (ring != null && !string.IsNullOrEmpty(ring.q_skill_icon))
+                    AtlasHelper.GetInstance().F_ChangeImageAtlas(m_SkillIcon, PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.SkillIcon, ring.q_skill_icon), false);
                 return;
             }
             m_SkillNameLabel.text = skill.q_skillName;
