@@ -169,5 +169,43 @@ namespace Game.Tests
 				SceneMgr.GetInstance().F_SetCurrentMapId(map);
 			}
 		}
+
+		// Item 8: the lock page's set with the answer left empty is refused with 223002, and with an answer that holds a
+		// space and a '!' (password 123456 from the keypad) with 223018; neither sends the set (123001).
+		[Fact]
+		public void TheLockPagesEmptyAndWrongAnswersAreRefusedWithTheirTexts()
+		{
+			Tables("q_global", "q_item", "q_systemmessage");
+			GrowthActivityJobTests.EnterAs(8705);
+			Deliver(new ResLockStateChangeMessage { question = 0, enable = false });
+			WinBag bag = Open<WinBag>(EM_WinType.WinBag);
+			try
+			{
+				Until(() => bag.V_IsEffectFinish);
+				Click(bag, "m_TabBtnList/m_AllTabBtn/Lock/TabBtn");
+				Frames(4);
+				Click(bag, "PanelLock/m_GOSet/m_btnSetPassword");
+				WinPassword pass = WaitFor<WinPassword>(EM_WinType.WinPassword);
+				List<int> sent = SentIds(() => Click(pass, "m_SetPassword/m_btnSetPassword"));
+				Assert.True(Shown("Type the answer to the security question"));
+
+				Click(pass, "m_SetPassword/m_TriggerPassword_set");
+				Frames(2);
+				foreach (string key in new[] { "1", "2", "3", "4", "5", "6", "Ok" })
+				{
+					Click(pass, "m_SetPassword/m_TriggerPassword_set/KeyBordTips(Clone)/m_Btn" + key);
+				}
+				pass.transform.Find("m_SetPassword/m_InputAnswer_set").GetComponent<UIInput>().value = "Oak vale!";
+				sent.AddRange(SentIds(() => Click(pass, "m_SetPassword/m_btnSetPassword")));
+				Assert.True(Shown("The answer may hold only letters, digits and _"));
+				Assert.DoesNotContain(123001, sent);
+			}
+			finally
+			{
+				Click(bag, "m_TabBtnList/m_AllTabBtn/Bag/TabBtn");
+				Frames(2);
+				Close(EM_WinType.WinPassword, EM_WinType.WinBag);
+			}
+		}
 	}
 }
