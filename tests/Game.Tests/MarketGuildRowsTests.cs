@@ -1,0 +1,90 @@
+// Issue 85 items 1-3: parts of placed windows that only the placeholders now make: the auction market's
+// categories and types, the guild member list's sort headers, the alliance info rows and a red packet's takers.
+using System;
+using System.Linq;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Guild;
+using MU.Manager;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class MarketGuildRowsTests
+	{
+		/// <summary>The labels of a list's rows, in order (only the rows shown).</summary>
+		private static string[] Rows(Transform pList, string pLabel)
+		{
+			return Enumerable.Range(0, pList.childCount).Select(pList.GetChild).Where(t => t.gameObject.activeSelf).Select(t => Text(t, pLabel)).ToArray();
+		}
+
+		/// <summary>The player s1.Hero (10001, level 12, Dark Knight 101) in guild 77 with its members.</summary>
+		private static void Member(params MemberInfo[] pMembers)
+		{
+			LoadShipped("q_systemmessage", "q_guildbanner", "q_global", "q_red_packet");
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_GuildConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
+			GuildMgr.GetInstance().v_model.F_ClearUser();
+			Deliver(new ResGuildInfoMessage { guildInfo = new GuildInfo { guildId = 77, guildName = "Lions", guildLevel = 2, memberCount = pMembers.Length, maxMember = 30 } });
+			ResGetMemberListMessage members = new ResGetMemberListMessage();
+			members.memberList.AddRange(pMembers);
+			Deliver(members);
+		}
+
+		private static void Leave(params EM_WinType[] pWins)
+		{
+			Close(pWins);
+			GuildMgr.GetInstance().v_model.V_GuildId = 0;
+			GuildMgr.GetInstance().v_model.F_ClearUser();
+		}
+
+		// Item 1: the market lists q_marketing's categories the player's level reaches (Wings needs 50), opens
+		// the job's one (101: Equipment) on its types, and a type's touch searches by its key (1_1_0: 740204
+		// with type 1, kind 1); the answer's rows show on the market page.
+		[Fact]
+		public void TheMarketsCategoriesListTheirTypesAndATypeSearches()
+		{
+			LoadShipped("q_marketing", "q_item", "q_system_screen");
+			DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_AuctionConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
+			const string MARKET = "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/";
+			BaseWindow auction = Open<BaseWindow>(EM_WinType.WinAuction);
+			try
+			{
+				Until(() => auction.transform.Find(MARKET + "m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
+				Frames(2);
+				Assert.Equal(new[] { "Equipment", "Items" }, Rows(auction.transform.Find(MARKET + "m_nodeParentItemRoot"), "m_txt_activeName"));
+				Transform types = auction.transform.Find(MARKET + "m_typeChoose/m_typeParent");
+				Assert.Equal(new[] { "Weapons", "Helms" }, Rows(types, "m_txt_activeName"));
+				Assert.Equal("Equipment: choose a type", Text(auction, MARKET + "m_typeChoose/m_txt_title"));
+
+				ReqMarketingQueryMessage sent = Sent<ReqMarketingQueryMessage>(740204, () => UICamera.Notify(types.GetChild(0).gameObject, "OnClick", null));
+				Assert.Equal(1, sent.q_type);
+				Assert.Equal(1, sent.q_kind);
+				ResMarketingQueryMessage page = new ResMarketingQueryMessage { count = 1 };
+				page.list.Add(new MarketingSmallBean { itemId = 8802, unitPrice = 90, num = 1, totalPrice = 90, itemModelId = 3, quality = 1 });
+				Deliver(page);
+				Frames(2);
+				Assert.False(auction.transform.Find(MARKET + "m_typeChoose").gameObject.activeSelf);
+				Assert.Equal(new[] { "90" }, Rows(auction.transform.Find(MARKET + "m_MarketGrid"), "m_txt_UnitPrice"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinAuction);
+				Deliver(new ResMarketingQueryMessage());
+				DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
+			}
+		}
+	}
+}
