@@ -86,5 +86,37 @@ namespace Game.Tests
 				DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
+
+		// Item 2: the member list opens sorted by the online header (type 0, its down arrow); a touch on the
+		// level header sorts by level high to low with its down arrow, a second touch low to high with its up arrow.
+		[Fact]
+		public void TheMemberListsHeaderSortsTheListWithItsArrow()
+		{
+			Member(new MemberInfo { playerId = 10002, playerName = "s1.Ann", playerLevel = 30, guildPowerLevel = 1 },
+				new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 2 },
+				new MemberInfo { playerId = 10003, playerName = "s1.Bo", playerLevel = 20, guildPowerLevel = 4 });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				Transform grid = win.transform.Find("m_GuildBase/m_Grid");
+				Until(() => grid.childCount == 3);
+				Assert.Equal(new[] { "Bo", "Hero", "Ann" }, Rows(grid, "m_MemberName"));
+				Assert.True(win.transform.Find("m_GuildBase/m_TitleList/Online/m_DownMark").gameObject.activeSelf);
+
+				Click(win, "m_GuildBase/m_TitleList/Level");
+				Assert.Equal(new[] { "Ann", "Bo", "Hero" }, Rows(grid, "m_MemberName"));
+				Assert.True(win.transform.Find("m_GuildBase/m_TitleList/Level/m_DownMark").gameObject.activeSelf);
+				Assert.False(win.transform.Find("m_GuildBase/m_TitleList/Online/m_DownMark").gameObject.activeSelf);
+				Click(win, "m_GuildBase/m_TitleList/Level");
+				Assert.Equal(new[] { "Hero", "Bo", "Ann" }, Rows(grid, "m_MemberName"));
+				Assert.True(win.transform.Find("m_GuildBase/m_TitleList/Level/m_UpMark").gameObject.activeSelf);
+			}
+			finally
+			{
+				GuildMgr.GetInstance().v_model.V_SortType = 0;
+				GuildMgr.GetInstance().v_model.V_SortUp = false;
+				Leave(EM_WinType.Guild);
+			}
+		}
 	}
 }
