@@ -1,0 +1,188 @@
+// Issue 85 items 1-3: parts of placed windows that only the placeholders now make: the auction market's
+// categories and types, the guild member list's sort headers, the alliance info rows and a red packet's takers.
+using System;
+using System.Linq;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Guild;
+using MU.Manager;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class MarketGuildRowsTests
+	{
+		/// <summary>The labels of a list's rows, in order (only the rows shown).</summary>
+		private static string[] Rows(Transform pList, string pLabel)
+		{
+			return Enumerable.Range(0, pList.childCount).Select(pList.GetChild).Where(t => t.gameObject.activeSelf).Select(t => Text(t, pLabel)).ToArray();
+		}
+
+		/// <summary>The player s1.Hero (10001, level 12, Dark Knight 101) in guild 77 with its members.</summary>
+		private static void Member(params MemberInfo[] pMembers)
+		{
+			LoadShipped("q_systemmessage", "q_guildbanner", "q_global", "q_red_packet");
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_GuildConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
+			GuildMgr.GetInstance().v_model.F_ClearUser();
+			Deliver(new ResGuildInfoMessage { guildInfo = new GuildInfo { guildId = 77, guildName = "Lions", guildLevel = 2, memberCount = pMembers.Length, maxMember = 30 } });
+			ResGetMemberListMessage members = new ResGetMemberListMessage();
+			members.memberList.AddRange(pMembers);
+			Deliver(members);
+		}
+
+		private static void Leave(params EM_WinType[] pWins)
+		{
+			Close(pWins);
+			GuildMgr.GetInstance().v_model.V_GuildId = 0;
+			GuildMgr.GetInstance().v_model.F_ClearUser();
+		}
+
+		// Item 1: the market lists q_marketing's categories the player's level reaches (Wings needs 50), opens
+		// the job's one (101: Equipment) on its types, and a type's touch searches by its key (1_1_0: 740204
+		// with type 1, kind 1); the answer's rows show on the market page.
+		[Fact]
+		public void TheMarketsCategoriesListTheirTypesAndATypeSearches()
+		{
+			LoadShipped("q_marketing", "q_item", "q_system_screen");
+			DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_AuctionConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
+			const string MARKET = "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/";
+			BaseWindow auction = Open<BaseWindow>(EM_WinType.WinAuction);
+			try
+			{
+				Until(() => auction.transform.Find(MARKET + "m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
+				Frames(2);
+				Assert.Equal(new[] { "Equipment", "Items" }, Rows(auction.transform.Find(MARKET + "m_nodeParentItemRoot"), "m_txt_activeName"));
+				Transform types = auction.transform.Find(MARKET + "m_typeChoose/m_typeParent");
+				Assert.Equal(new[] { "Weapons", "Helms" }, Rows(types, "m_txt_activeName"));
+				Assert.Equal("Equipment: choose a type", Text(auction, MARKET + "m_typeChoose/m_txt_title"));
+
+				ReqMarketingQueryMessage sent = Sent<ReqMarketingQueryMessage>(740204, () => UICamera.Notify(types.GetChild(0).gameObject, "OnClick", null));
+				Assert.Equal(1, sent.q_type);
+				Assert.Equal(1, sent.q_kind);
+				ResMarketingQueryMessage page = new ResMarketingQueryMessage { count = 1 };
+				page.list.Add(new MarketingSmallBean { itemId = 8802, unitPrice = 90, num = 1, totalPrice = 90, itemModelId = 3, quality = 1 });
+				Deliver(page);
+				Frames(2);
+				Assert.False(auction.transform.Find(MARKET + "m_typeChoose").gameObject.activeSelf);
+				Assert.Equal(new[] { "90" }, Rows(auction.transform.Find(MARKET + "m_MarketGrid"), "m_txt_UnitPrice"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinAuction);
+				Deliver(new ResMarketingQueryMessage());
+				DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
+			}
+		}
+
+		// Item 2: the member list opens sorted by the online header (type 0, its down arrow); a touch on the
+		// level header sorts by level high to low with its down arrow, a second touch low to high with its up arrow.
+		[Fact]
+		public void TheMemberListsHeaderSortsTheListWithItsArrow()
+		{
+			Member(new MemberInfo { playerId = 10002, playerName = "s1.Ann", playerLevel = 30, guildPowerLevel = 1 },
+				new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 2 },
+				new MemberInfo { playerId = 10003, playerName = "s1.Bo", playerLevel = 20, guildPowerLevel = 4 });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				Transform grid = win.transform.Find("m_GuildBase/m_Grid");
+				Until(() => grid.childCount == 3);
+				Assert.Equal(new[] { "Bo", "Hero", "Ann" }, Rows(grid, "m_MemberName"));
+				Assert.True(win.transform.Find("m_GuildBase/m_TitleList/Online/m_DownMark").gameObject.activeSelf);
+
+				Click(win, "m_GuildBase/m_TitleList/Level");
+				Assert.Equal(new[] { "Ann", "Bo", "Hero" }, Rows(grid, "m_MemberName"));
+				Assert.True(win.transform.Find("m_GuildBase/m_TitleList/Level/m_DownMark").gameObject.activeSelf);
+				Assert.False(win.transform.Find("m_GuildBase/m_TitleList/Online/m_DownMark").gameObject.activeSelf);
+				Click(win, "m_GuildBase/m_TitleList/Level");
+				Assert.Equal(new[] { "Hero", "Bo", "Ann" }, Rows(grid, "m_MemberName"));
+				Assert.True(win.transform.Find("m_GuildBase/m_TitleList/Level/m_UpMark").gameObject.activeSelf);
+			}
+			finally
+			{
+				GuildMgr.GetInstance().v_model.V_SortType = 0;
+				GuildMgr.GetInstance().v_model.V_SortUp = false;
+				Leave(EM_WinType.Guild);
+			}
+		}
+
+		// Item 3: the allied guild's member list (730384) opens WinGuildAllianceInfo with a row a member: name,
+		// rank, level and battle power (none yet: its text).
+		[Fact]
+		public void TheAllianceMemberListShowsARowAMember()
+		{
+			Member();
+			ResGetAllianceMemberListMessage list = new ResGetAllianceMemberListMessage { guildId = 78 };
+			list.memberList.Add(new MemberInfo { playerId = 20001, playerName = "s2.Kai", playerLevel = 40, guildPowerLevel = 1, associationBattle = 1200 });
+			list.memberList.Add(new MemberInfo { playerId = 20002, playerName = "s2.Mia", playerLevel = 35, guildPowerLevel = 4 });
+			Deliver(list);
+			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinGuildAllianceInfo);
+			try
+			{
+				Transform grid = win.transform.Find("m_GuildShowList/m_Grid");
+				Assert.Equal(2, grid.childCount);
+				Assert.Equal(new[] { "Kai", "Leader", "40", "1200" }, new[] { "m_MemberName", "m_Place", "m_Level", "m_Power" }.Select(l => Text(grid.GetChild(0), "m_ItemObj(Clone)/" + l)));
+				Assert.Equal(new[] { "Mia", "Member", "35", "Not recorded" }, new[] { "m_MemberName", "m_Place", "m_Level", "m_Power" }.Select(l => Text(grid.GetChild(1), "m_ItemObj(Clone)/" + l)));
+			}
+			finally
+			{
+				GuildMgr.GetInstance().v_model.V_AllianceMemberList = null;
+				Leave(EM_WinType.WinGuildAllianceInfo);
+			}
+		}
+
+		// Item 3: a listed packet opened from its row (730136) and the server's result (730368) show the takers
+		// under the packet: Bo's 6 with the best-share mark, the player's own 4, and the player's share.
+		[Fact]
+		public void AnOpenedRedPacketListsItsTakers()
+		{
+			Member(new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 2 });
+			Deliver(new ResAllOpenFunctionMessage { functionIds = new System.Collections.Generic.List<int> { (int)EM_QFunction.GuildPacket } });
+			RedpacketInfo packet = new RedpacketInfo { id = 880001, typeId = 999, ownerPlayerId = 10002, ownerPlayerName = "s1.Ann", ownerPlayerJob = 102, ownerGuildId = 77, handOutNum = 2, message = "Happy hunting", total = 10 };
+			ResRadPacketInfoListMessage packets = new ResRadPacketInfoListMessage();
+			packets.infos.Add(packet);
+			Deliver(packets);
+			BaseWindow list = Open<BaseWindow>(EM_WinType.WinGuildPacket);
+			try
+			{
+				MU.UI.Guild.GuildPacketItem row = null;
+				Until(() => (row = Array.Find(list.GetComponentsInChildren<MU.UI.Guild.GuildPacketItem>(), r => Text(r, "m_Title") == "Happy hunting")) != null);
+				Click(row, "m_BtnOpen");
+				BaseWindow info = WaitFor<BaseWindow>(EM_WinType.WinGuildPacketInfo);
+				Assert.Equal(880001, Sent<ReqOpenRedPacketMessage>(730136, () => Click(info, "m_PacketOpen/m_BtnOpen")).id);
+				packet.state = 1;
+				packet.openedPlayerList.Add(new PlayerInfoforRedPacket { playerId = 10003, name = "s1.Bo", job = 101, money = 6, isBest = 1 });
+				packet.openedPlayerList.Add(new PlayerInfoforRedPacket { playerId = 10001, name = "s1.Hero", job = 101, money = 4 });
+				Deliver(new ResOpenRadPacketResultMessage { money = 4, info = packet });
+				Frames(2);
+				Transform grid = info.transform.Find("m_PacketInfo/m_Grid");
+				Assert.Equal(new[] { "Bo", "Hero" }, Rows(grid, "m_PlayerName"));
+				Assert.Equal(new[] { "6", "4" }, Rows(grid, "m_Num"));
+				Assert.True(grid.GetChild(0).Find("m_Optimal").gameObject.activeSelf);
+				Assert.False(grid.GetChild(1).Find("m_Optimal").gameObject.activeSelf);
+				Assert.Equal("All 2 shares taken of 10 diamonds", Text(info, "m_PacketInfo/m_PacketInfo"));
+				Assert.Equal("4", Text(info, "m_PacketInfo/m_Num"));
+				Assert.False(info.transform.Find("m_PacketInfo/m_PacketMemberItem").gameObject.activeSelf);
+			}
+			finally
+			{
+				Close(EM_WinType.WinGuildPacketInfo, EM_WinType.WinGuildPacket);
+				Deliver(new ResRadPacketInfoListMessage());
+				Leave();
+			}
+		}
+	}
+}
