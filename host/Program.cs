@@ -11,7 +11,7 @@
 //   drag PATH DX DY   a touch put down on that widget (the joystick) and moved DX, DY screen pixels,
 //                     held until "release PATH"
 //   screen            prints the active UI tree: object paths, each UILabel's text and UISprite's sprite
-//                     (a sprite switched off, as a hidden red dot is, is marked "(disabled)")
+//                     (a sprite switched off, as a hidden red dot is, is marked "(disabled)"), then the bars over the entities' heads
 //   wait SECONDS      lets the game run that long before the next line
 //   quit
 using System;
@@ -118,6 +118,9 @@ public static class Program
 				StringBuilder sb = new StringBuilder();
 				GameObject ui = GameObject.Find("GameEnter/AllUIViewRoot");
 				if (ui != null) Print(ui.transform, "GameEnter/AllUIViewRoot", sb);
+				// The bars over the entities' heads (names, a eudemon's line, a statue's owner) are on the screen too.
+				GameObject heads = GameObject.Find("GameEnter/AllViewMgr/HeadTextRoot");
+				if (heads != null && heads.transform.childCount > 0) Print(heads.transform, "GameEnter/AllViewMgr/HeadTextRoot", sb);
 				Console.Write(sb.ToString());
 				break;
 			case "wait":

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using MU.Base.Eudemon;
 using MU.Define;
+using MU.UI.EudemonTalk;
 using UnityEngine;
 
 namespace MU.Scence.Battle.EntityView
@@ -33,6 +34,11 @@ namespace MU.Scence.Battle.EntityView
 			eudemon.V_ID = id;
 			eudemon.V_Type = EM_EntityType.Eudemon;
 			view.F_InitEudemonView(pOwner, eudemon);
+			if (pOwner is UserView)
+			{
+				view.V_UserEudemonTalk = go.AddComponent<UserEudemonTalk>();
+				view.V_UserEudemonTalk.F_SetOwner(view);
+			}
 			return view;
 		}
 

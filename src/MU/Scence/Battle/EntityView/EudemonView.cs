@@ -78,6 +78,15 @@ namespace MU.Scence.Battle.EntityView
 		}
 
 		/// <summary>
+		/// The head bar that shows the lines (EudemonHeadUI), as the element spirit's.
+		/// </summary>
+		protected override void CreateHeadUI()
+		{
+			HeadUIPath = MU.Tool.PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.WordEffect, "HeadUI/headui_eudemon");
+			base.CreateHeadUI();
+		}
+
+		/// <summary>
 		/// The user's eudemon got exp (the model tells its bound views).
 		/// </summary>
 		public void F_OnEudemonExpChange(int pExp)
