@@ -93,7 +93,8 @@ public class PanelAllianceThree : MonoBehaviour
 
     /// <summary>
     /// Enabling also swaps which of the paired active/inactive labels is shown and the sprite on
-    /// both buttons, so label, sprite and clickability always change together.
+    /// both buttons, so label, sprite and clickability always change together. The button the
+    /// page's status hides is searched too (includeInactive), or the next panel answer throws.
     /// </summary>
     private void F_BtnEnable(bool isEnable)
     {
@@ -106,8 +107,8 @@ public class PanelAllianceThree : MonoBehaviour
             NGUITools.SetActive(m_dateDisAcive.gameObject, false);
             NGUITools.SetActive(m_openAcive.gameObject, true);
             NGUITools.SetActive(m_openDisAcive.gameObject, false);
-            m_OpenFightBtn.gameObject.GetComponentInChildren<UISprite>().spriteName = "tongyong_0004";
-            m_DateFightBtn.gameObject.GetComponentInChildren<UISprite>().spriteName = "tongyong_0004";
+            m_OpenFightBtn.gameObject.GetComponentInChildren<UISprite>(true).spriteName = "tongyong_0004";
+            m_DateFightBtn.gameObject.GetComponentInChildren<UISprite>(true).spriteName = "tongyong_0004";
 
         }
         else
@@ -116,8 +117,8 @@ public class PanelAllianceThree : MonoBehaviour
             NGUITools.SetActive(m_dateDisAcive.gameObject, true);
             NGUITools.SetActive(m_openAcive.gameObject, false);
             NGUITools.SetActive(m_openDisAcive.gameObject, true);
-            m_OpenFightBtn.gameObject.GetComponentInChildren<UISprite>().spriteName = "tongyong_0001";
-            m_DateFightBtn.gameObject.GetComponentInChildren<UISprite>().spriteName = "tongyong_0001";
+            m_OpenFightBtn.gameObject.GetComponentInChildren<UISprite>(true).spriteName = "tongyong_0001";
+            m_DateFightBtn.gameObject.GetComponentInChildren<UISprite>(true).spriteName = "tongyong_0001";
         }
     }
 
