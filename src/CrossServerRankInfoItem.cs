@@ -6,7 +6,8 @@ using UnityEngine;
 /// One row of a season ranking list (cross-server ladder, rank type 1, or titans war, rank
 /// type 2), filled from the rank service's CrossServerRankInfo: place (top three by medal
 /// sprite), name, server, level, fight power, wins and losses, and the season score. The
-/// player's own row is highlighted. V_SessionId is the season the list was asked for.
+/// player's own row is highlighted. V_SessionId is the season the list was asked for; a touch on a
+/// row shows that player's worn equipment of that season.
 /// </summary>
 public class CrossServerRankInfoItem : BaseMonoBehaviour
 {
@@ -88,6 +89,18 @@ public class CrossServerRankInfoItem : BaseMonoBehaviour
 		if (m_SelfMark != null)
 		{
 			m_SelfMark.SetActive(info.personId == BattleMgr.GetInstance().V_UserModel.V_ID);
+		}
+	}
+
+	/// <summary>
+	/// A touch on the row asks the rank service for that player's worn equipment in the list's season
+	/// (V_SessionId); its answer opens WinOtherBagEquip (CrossServerModel.F_InitOtherPlayerInfo).
+	/// </summary>
+	private void OnClick()
+	{
+		if (m_Info != null)
+		{
+			TitansWarMgr.GetInstance().V_NetLogic.F_ToReqOtherPlayerInfo(V_SessionId, m_Info.personId);
 		}
 	}
 }

@@ -1,5 +1,6 @@
-// Issue 85 item 4: rows that nothing made before their placeholder lines: the cross-server alliance's declare
-// page rows and its score ranking.
+// Issue 85 items 4 and 7: rows and slots that nothing made before their placeholder lines: the cross-server
+// alliance's declare page rows and its score ranking, another player's worn equipment slots (from the titans
+// rank list), the Qixi tree's reward slots, the worship area's bullet comments and the plot's auto-fight button.
 using System;
 using System.IO;
 using Core.Panel;
@@ -20,6 +21,23 @@ namespace Game.Tests
 	{
 		private const string THREE = "m_TabBtnList/m_AllTabBtn/Alliance/TabPanelObj/m_panelThree/";
 		private const string ROW = THREE + "m_AlianceOpenFightScrollItemList/m_Grid/0000";
+
+		/// <summary>What pAct logs to standard error (the handler errors the events log).</summary>
+		private static string Errors(Action pAct)
+		{
+			TextWriter console = Console.Error;
+			StringWriter log = new StringWriter();
+			Console.SetError(log);
+			try
+			{
+				pAct();
+			}
+			finally
+			{
+				Console.SetError(console);
+			}
+			return log.ToString();
+		}
 
 		/// <summary>A warrior (job 101) entered the game.</summary>
 		private static void EnterWarrior(long pId)
@@ -140,6 +158,161 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinIntegrationRewardAndRank, EM_WinType.WinCrossServer);
+			}
+		}
+
+		// Item 7: a touch on a titans rank row asks the rank service for that player's worn equipment in the list's
+		// season; its answer opens WinOtherBagEquip with each item in the slot of its wear type, the expired helm marked.
+		[Fact]
+		public void ATitansRankRowShowsThatPlayersWornEquipmentInItsSlots()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "titans-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(dir, "getInfo"));
+			File.WriteAllText(Path.Combine(dir, "seasonListInfo"), "{\"code\":0,\"data\":[{\"sessionId\":1,\"sessionEndTime\":1798761600000}]}");
+			File.WriteAllText(Path.Combine(dir, "getInfo", "seasonRankListInfo?seasonId=1&startIndex=0&endIndex=10&roleid=8502"), "{\"code\":0,\"ranknum\":1,\"data\":[{\"personId\":30002,\"name\":\"s3.Orm\",\"rank\":1,\"ladderPoint\":360}]}");
+			File.WriteAllText(Path.Combine(dir, "getInfo", "seasonRankEquipInfo?roleid=30002&seasonId=1"), "{\"code\":0,\"rankinfo\":{\"personId\":30002,\"name\":\"s3.Orm\",\"job\":101,\"level\":80,\"power\":52000},\"data\":[{\"itemId\":70001,\"itemModelId\":3,\"itemLostTime\":2000000000},{\"itemId\":70003,\"itemModelId\":4,\"itemLostTime\":1}]}");
+			LoadTables(Shipped("q_global"), Shipped("q_item"), Shipped("q_systemmessage"), new[] { "q_crossworld_global", "q_id:int\tq_int_value:int\tq_string_value:str", "98\t0\tfile://" + dir });
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			EnterWarrior(8502);
+			BattleMgr.V_ServerTime = 1800000000;
+			Deliver(new ResMobaMainPanelMessage { season = 1, score = 120, seasonEndTime = 1798761600000 });
+			MU.UI.TitansWar.WinTitans win = Open<MU.UI.TitansWar.WinTitans>(EM_WinType.WinTitans);
+			try
+			{
+				ActivityWindowTests.Page<MU.UI.TitansWar.PanelTitansWar>(win);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Rank/TabBtn");
+				MU.UI.TitansWar.PanelTitansRank page = ActivityWindowTests.Page<MU.UI.TitansWar.PanelTitansRank>(win);
+				Until(() => page.transform.Find("m_scrollList/m_Grid/00000/m_ItemObj(Clone)") != null);
+				Click(page, "m_scrollList/m_Grid/00000/m_ItemObj(Clone)");
+				Until(() => UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinOtherBagEquip) != null);
+				BaseWindow equip = WaitFor<BaseWindow>(EM_WinType.WinOtherBagEquip);
+				Assert.Equal("Orm", Text(equip, "m_nameLabel"));
+				Assert.Equal("Short Sword", Text(equip, "m_equipPartList/MainHand/m_NameLabel"));
+				Assert.False(equip.transform.Find("m_equipPartList/MainHand/m_sp_OverDue").gameObject.activeSelf);
+				Assert.Equal("Guard Helm", Text(equip, "m_equipPartList/Helmet/m_NameLabel"));
+				Assert.True(equip.transform.Find("m_equipPartList/Helmet/m_sp_OverDue").gameObject.activeSelf);
+				Assert.Equal(string.Empty, Text(equip, "m_equipPartList/Armor/m_NameLabel"));
+			}
+			finally
+			{
+				win.F_ShowIndexTab(0);
+				Close(EM_WinType.WinOtherBagEquip, EM_WinType.WinTitans);
+				TitansWarMgr.GetInstance().V_Model.V_TitansWarPanelInfo = null;
+				TitansWarMgr.GetInstance().V_Model.V_SessionList = new System.Collections.Generic.List<MU.Scence.Battle.Model.SessionInfo>();
+				Directory.Delete(dir, true);
+			}
+		}
+
+		// Item 7: the Qixi tree's slots show the awards of the world range (q_tree_awards: 2 Apples; a Mana Potion,
+		// rare), the slots left over hidden; a shake's award lights its slot with the drop effect.
+		[Fact]
+		public void TheTreesSlotsShowTheAwardsAndTheWonOneLights()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_tree_awards");
+			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(8503);
+			Deliver(new ResQixiShakingPanelMessage { shakeCloseTime = 4102444800, leftTimes = 2, maxTimes = 5, worldRange = "1" });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinQixiActivity);
+			try
+			{
+				const string SLOTS = "m_TabBtnList/PanelShakeTree/m_Rewards/";
+				Until(() => win.transform.Find(SLOTS + "1/m_NameLabel").GetComponent<UILabel>().text != string.Empty);
+				Assert.Equal("Apple", Text(win, SLOTS + "1/m_NameLabel"));
+				Assert.Equal("2", Text(win, SLOTS + "1/m_NumLabel"));
+				Assert.False(win.transform.Find(SLOTS + "1/m_speSprite").gameObject.activeSelf);
+				Assert.Equal("Mana Potion", Text(win, SLOTS + "2/m_NameLabel"));
+				Assert.True(win.transform.Find(SLOTS + "2/m_speSprite").gameObject.activeSelf);
+				Assert.False(win.transform.Find(SLOTS + "3").gameObject.activeSelf);
+
+				Assert.DoesNotContain("handler error", Errors(() => Deliver(new ResQixiShakeTreeMessage { awardId = 1, leftTimes = 1 })));
+				Assert.NotNull(win.transform.Find(SLOTS + "1/m_RewardDropEffect(Clone)"));
+				Assert.Null(win.transform.Find(SLOTS + "2/m_RewardDropEffect(Clone)"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAllTips();
+				Close(EM_WinType.WinQixiActivity);
+			}
+		}
+
+		// Item 7: in the worship area the statues' comments (139556) drift over the main UI as bullet comments
+		// ("To" the statue's player), and no comment layer's handler fails on them.
+		[Fact]
+		public void TheWorshipAreasCommentsDriftOverTheMainUi()
+		{
+			LoadShipped("q_global", "q_npc", "q_map");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			int map = SceneMgr.GetInstance().V_CurrentMapId;
+			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
+			GrowthActivityJobTests.EnterAs(8504);
+			Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = 1000, y = 1000 } });
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				ResRefreshStatue list = new ResRefreshStatue();
+				list.statues.Add(new WorshipStatueInfo { playerId = 20001, name = "s1.Ares", guildName = "Lions", declaration = "", job = 101 });
+				Deliver(list);
+				Deliver(new ResWorshipStatusChange { isInArea = true, endTime = 1861920000000 });
+				Frames(2);
+				ResAllWorshipComments comments = new ResAllWorshipComments();
+				comments.worshipComment.Add(new WorshipCommentInfo { statueId = 20001, comments = { "First!" } });
+				Assert.DoesNotContain("handler error", Errors(() => Deliver(comments)));
+				// The layer takes the waiting comments every 5-10 s of game time (q_global 1825), here sped up twenty times.
+				Transform layer = main.transform.Find("m_WorshipBtn/m_DanmuPanel/m_danmuParent");
+				Time.timeScale = 20f;
+				Until(() => layer.GetComponentInChildren<DanmuItem>() != null);
+				DanmuItem item = layer.GetComponentInChildren<DanmuItem>();
+				Assert.NotNull(item);
+				Assert.Equal("[00c0ff]To s1.Ares:", Text(item, "titleLb"));
+				Assert.Equal("First!", Text(item, "contentLb"));
+			}
+			finally
+			{
+				Time.timeScale = 1f;
+				Deliver(new ResWorshipStatusChange { isInArea = false });
+				Deliver(new ResRefreshStatue());
+				BattleMgr.GetInstance().V_AllViewMgr.V_WorshipStatueListView.F_RemoveAllStatues();
+				BattleMgr.GetInstance().V_EntityModel.RemoveAllWorshipModel();
+				Close(EM_WinType.MainUIView);
+				SceneMgr.GetInstance().F_SetCurrentMapId(map);
+			}
+		}
+
+		// Item 7: Tarkan's plot (9002) is a fight: the plot window shows its auto-fight button (open from level 1,
+		// q_active 4301), whose touch turns the plot's auto-fight on and shows the auto-fight banner (WinUserFightState).
+		[Fact]
+		public void ThePlotsFightShowsTheAutoFightButtonWhoseTouchShowsTheBanner()
+		{
+			LoadShipped("q_global", "q_map", "q_director", "q_active", "q_monster");
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_PlotConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_PlotConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			GrowthActivityJobTests.EnterAs(8505);
+			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
+			SceneMgr.GetInstance().F_SetCurrentMapId(100003);
+			EventMgr.GetInstance().RaiseEvent(EM_EventType.MapAllLoadingFinish.ToString(), new object[] { 100003 });
+			try
+			{
+				BaseWindow plot = WaitFor<BaseWindow>(EM_WinType.PlotMainUI);
+				Until(() => plot.transform.Find("m_autoBtnParent/m_TogAutoFight").gameObject.activeInHierarchy);
+				Assert.True(plot.transform.Find("m_autoBtnParent/m_TogAutoFight").gameObject.activeInHierarchy);
+				Click(plot, "m_autoBtnParent/m_TogAutoFight");
+				WinUserFightState banner = WaitFor<WinUserFightState>(EM_WinType.WinUserFightState);
+				Assert.True(PlotManager.GetInstance().V_AutoFightState);
+				Assert.True(banner.transform.Find("m_AutoFight").gameObject.activeSelf);
+			}
+			finally
+			{
+				PlotManager.GetInstance().F_Skip();
+				Close(EM_WinType.WinUserFightState, EM_WinType.PlotMainUI);
+				SceneMgr.GetInstance().F_ClearCurrentMapInfo();
 			}
 		}
 	}

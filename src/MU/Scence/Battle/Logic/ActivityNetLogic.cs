@@ -549,6 +549,11 @@ namespace MU.Scence.Battle.Logic
 			}
 		}
 
+		/// <summary>
+		/// The statues' comments: each is queued as a bullet comment, which the worship panel's comment layer
+		/// (DanmuSystem) takes in its next batch (QuickAddNewComment is one comment shown at once, with its type,
+		/// title and text).
+		/// </summary>
 		private void OnAllWorshipComments(Message msg)
 		{
 			foreach (WorshipCommentInfo info in ((ResAllWorshipComments)msg).worshipComment)
@@ -558,7 +563,6 @@ namespace MU.Scence.Battle.Logic
 					Model.F_AddComment(info.statueId, 0, 0, c);
 				}
 			}
-			Model.Refresh(EM_ActivityEvent.QuickAddNewComment);
 		}
 		#endregion
 
