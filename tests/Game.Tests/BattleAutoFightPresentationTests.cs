@@ -468,6 +468,39 @@ namespace Game.Tests
 			LeaveMap();
 		}
 
+		// The map's plot again once its cut-scene is loaded: the cut-scene comes at once, before the new scene
+		// replaces the old one, and outlives that scene load, so the plot still plays out and is reported.
+		[Fact]
+		public void TheMapsPlotWithItsCutSceneLoadedOutlivesTheSceneLoad()
+		{
+			EnterMap(2, 2, 9001);
+			Time.timeScale = 20f;
+			try
+			{
+				for (int round = 0; round < 2; round++)
+				{
+					SceneMgr.GetInstance().F_ClearCurrentMapInfo();
+					SceneMgr.GetInstance().F_SetCurrentMapId(MAP);
+					BattleMgr.GetInstance().V_AllViewMgr.F_PreLoadMap(MAP);
+					ReqPlotFinishMessage end = Support.Sent<ReqPlotFinishMessage>(700246, () =>
+					{
+						for (int i = 0; i < 300 && PlotManager.GetInstance().V_InPlot; i++)
+						{
+							System.Threading.Thread.Sleep(10);
+							Frames(1);
+						}
+					});
+					Assert.Equal("9001", end.movieId);
+				}
+			}
+			finally
+			{
+				Time.timeScale = 1f;
+				PlotManager.GetInstance().F_Skip();
+				LeaveMap();
+			}
+		}
+
 		// A share: the share button of an open window shoots the window and hands the picture to the
 		// SDK's share (the file it names is written); the share buttons then cool down.
 		[Fact]
