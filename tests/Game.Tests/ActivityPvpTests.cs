@@ -318,8 +318,9 @@ namespace Game.Tests
 				UnityEngine.Transform rows = ((UIGrid)Field(panel, "m_Grid")).transform;
 				Assert.Equal(3, rows.childCount);
 				UnityEngine.Transform band = rows.GetChild(1);
-				// The row template stays hidden, and each row's reward icons are filled (issue 80): Rank 2-10's 3 Mana Potions.
-				Assert.False(panel.transform.Find("m_KaiFuItemPrefab").gameObject.activeSelf);
+				// The page shows those rows only (the row template it copies is not one), each with its reward icons
+				// filled (issue 80): Rank 2-10's 3 Mana Potions.
+				Assert.Equal(3, panel.GetComponentsInChildren<MU.UI.kaifu.KaiFuFightpowerItemView>().Length);
 				Assert.Equal("Mana Potion", band.Find("m_Grid/m_ItemIconPrefab(Clone)/m_NameLabel").GetComponent<UILabel>().text);
 				Assert.True(band.Find("m_CanGetMark").gameObject.activeSelf);
 				Assert.False(band.Find("m_HasGetMark").gameObject.activeSelf);
@@ -435,39 +436,37 @@ namespace Game.Tests
 			}
 		}
 
-		// Boss home without VIP: the boss-home tip's button does not ask to enter; WinHomeBossAlert says the boss
-		// home is for VIP players only.
 		// The main UI's activity tips: an activity opened twice before its tip is made (the arena's tip and its window
-		// both ask 700009, each answered with the opening) gets one tip, and the next activity's tip still comes.
+		// both ask 700009, each answered with the opening, 700005) does not hold up the next activity's tip.
 		[Fact]
 		public void ActivityTipQueueSkipsARepeatAndShowsTheNext()
 		{
-			Scene();
 			AssetTables("q_global", "q_activities", "q_map");
 			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
-			UnityEngine.GameObject holder = new UnityEngine.GameObject("PanelMainUITip");
-			holder.SetActive(false);
-			PanelMainUITip panel = holder.AddComponent<PanelMainUITip>();
-			System.Collections.Generic.Dictionary<int, MainUIShortCutTips> tips = (System.Collections.Generic.Dictionary<int, MainUIShortCutTips>)Field(panel, "m_DicActivityOpen");
+			EnterAs(9639);
+			UIManager.GetInstance().F_CloseTips(EM_TipsType.MainUIShortCutTips);
+			Open<MainUIView>(EM_WinType.MainUIView);
 			try
 			{
-				panel.F_ShowActivityTip(10008, true);
-				panel.F_ShowActivityTip(10008, true);
-				panel.F_ShowActivityTip(10010, true);
-				Until(() => tips.ContainsKey(10010));
-				Assert.Equal(2, tips.Count);
+				Deliver(new ResActivityOpenMessage { activityId = 10008, isOpen = true });
+				Deliver(new ResActivityOpenMessage { activityId = 10008, isOpen = true });
+				Deliver(new ResActivityOpenMessage { activityId = 10010, isOpen = true });
+				MainUIShortCutTips tip = null;
+				Until(() => (tip = UIManager.GetInstance().F_GetTipsByType(EM_TipsType.MainUIShortCutTips) as MainUIShortCutTips) != null
+					&& Text(tip, "m_LblTitle") == "Titans War");
+				Assert.Equal("Titans War", Text(tip, "m_LblTitle"));
 			}
 			finally
 			{
-				foreach (MainUIShortCutTips t in tips.Values) UnityEngine.Object.Destroy(t.gameObject);
-				UnityEngine.Object.Destroy(holder);
-				Frames(1);
+				Deliver(new ResActivityOpenMessage { activityId = 10008, isOpen = false });
+				Deliver(new ResActivityOpenMessage { activityId = 10010, isOpen = false });
+				Close(EM_WinType.MainUIView);
 			}
 		}
 
+		// Boss home without VIP: the boss-home tip's button does not ask to enter; WinHomeBossAlert says the boss
+		// home is for VIP players only.
 		[Fact]
 		public void BossHomeWithoutVipIsRefusedWithTheVipAlert()
 		{

@@ -1252,9 +1252,10 @@ namespace Game.Tests
 
 		// WinKaiFuActivity's ranking pages (PanelKaiFuRewardBase): each tab asks for the activity its function type
 		// names in q_active_event (700014, type 16: gem 20001, recharge 20002, guild 20004, level 20005, mount 20007)
-		// and the help button's tip then reads that page (KaiFuTip_N). With the gem ranking ended (700015: rank 2, the
-		// band's reward claimable, the value's taken) the gem page lists q_activities 20001's rows with their marks,
-		// and the band's mark claims it (700014: 20001, type Rank).
+		// and the help button's tip then reads that page (KaiFuTip_N); a look-rank button the page shows opens the ranking
+		// list (not the guild race's, which has none, nor the ended gem ranking's). With the gem ranking ended (700015:
+		// rank 2, the band's reward claimable, the value's taken) the gem page lists q_activities 20001's rows with their
+		// marks, and the band's mark claims it (700014: 20001, type Rank).
 		[Fact]
 		public void KaiFuRankingPagesAskForTheirActivityAndTheBandClaimsItsReward()
 		{
@@ -1270,6 +1271,7 @@ namespace Game.Tests
 				string[] tabs = { "Recharge", "Guild", "LvRank", "Horse", "Gem" };
 				int[] ids = { 20002, 20004, 20005, 20007, 20001 };
 				string[] tips = { "Recharge ranking", "Guild race", "Level ranking", "Mount ranking", "Gem ranking" };
+				int lists = 0;
 				for (int i = 0; i < tabs.Length; i++)
 				{
 					ReqActivityReceiveAwardMessage ask = Sent<ReqActivityReceiveAwardMessage>(700014, () =>
@@ -1282,9 +1284,18 @@ namespace Game.Tests
 					Click(win, "m_BtnTip");
 					Assert.StartsWith(tips[i], Text(WaitFor<BaseWindow>(EM_WinType.WinKaiFuTip), "m_DescLabel"));
 					Close(EM_WinType.WinKaiFuTip);
+					// A look-rank button the page shows opens its ranking list. The guild page has none to open (no
+					// OnLookRankList) and shows no such button (issue 80); the ended gem ranking hides its own.
+					Transform look = win.transform.Find(KAIFU_TABS + tabs[i] + "/TabPanelObj/m_GoLookRankBtn");
+					if (look.gameObject.activeInHierarchy)
+					{
+						UICamera.Notify(look.gameObject, "OnClick", null);
+						WaitFor<WinSingleRank>(EM_WinType.WinSingleRank);
+						Close(EM_WinType.WinSingleRank);
+						lists++;
+					}
 				}
-				// The guild page has no ranking list (no OnLookRankList): the base class's look-rank button stays hidden (issue 80).
-				Assert.False(win.transform.Find(KAIFU_TABS + "Guild/TabPanelObj/m_GoLookRankBtn").gameObject.activeSelf);
+				Assert.Equal(3, lists);
 				Transform rows = Page<MU.UI.kaifu.PanelKaiFuGem>(win).transform.Find("m_Grid");
 				Assert.Equal(3, rows.childCount);
 				Assert.Equal("Rank 2-10", Text(rows.GetChild(1), "m_TitleLabel"));

@@ -60,7 +60,8 @@ namespace Game.Tests
 				Assert.Equal("Mana Potion", Text(grid.GetChild(1), "m_txt_Name"));
 				Assert.Equal("Sold", Text(grid.GetChild(1), "m_txt_playerName"));
 				Assert.Equal("6", Text(grid.GetChild(1), "m_txt_tax"));
-				Assert.False(Active(auction, REC + "m_recordItem"));
+				// The tab shows those two rows only: the row template it copies is not one.
+				Assert.Equal(2, grid.parent.GetComponentsInChildren<MU.UI.Auction.AuctionRecordItem>().Length);
 			}
 			finally
 			{

@@ -361,7 +361,7 @@ namespace Game.Tests
 			}
 		}
 
-		// The decompose window lists the bag's essences its material icon names (3 Beast Essences), its row template hidden;
+		// The decompose window lists the bag's essences its material icon names (3 Beast Essences), in one row;
 		// with none chosen decompose refuses with 126009, a chosen row shows its refine value (3 x 10)
 		// and decompose sends its id (600216).
 		[Fact]
@@ -373,8 +373,8 @@ namespace Game.Tests
 			try
 			{
 				Assert.Equal("Beast Essence", Text(win, "m_Grid/m_ItemPrefab(Clone)/m_NameLabel"));
-				// The row template the list copies stays hidden (issue 80).
-				Assert.False(win.transform.Find("m_ItemPrefab").gameObject.activeSelf);
+				// That row is the only one the window shows: the row template it copies is not one (issue 80).
+				Assert.Single(win.GetComponentsInChildren<MU.UI.eudemon.EudemonPowerUpItemView>());
 				Assert.Equal("3", Text(win, "m_DecomposeIcons/Essence/m_NumLabel"));
 				Assert.DoesNotContain(600216, SentIds(() => Click(win, "m_DecomposeBtn")));
 				Assert.True(Shown("Choose something first"));

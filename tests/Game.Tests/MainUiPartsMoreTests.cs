@@ -190,7 +190,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 12: the SDK's live message (PhoneMsgReceiver, "1" on, "0" off) switches the live button's icon.
+		// Item 12: the SDK's live message to the game's root (PhoneMsgReceiver, "1" on, "0" off) switches the live button's icon.
 		[Fact]
 		public void TheSdksLiveMessageSwitchesTheLiveIcon()
 		{
@@ -200,20 +200,18 @@ namespace Game.Tests
 			}
 			EnterAs(7806);
 			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
-			GameObject go = new GameObject("PhoneMsgReceiver");
+			GameObject root = GameObject.Find("GameEnter");
 			try
 			{
-				go.AddComponent<MU.Tool.PhoneMsgReceiver>();
 				UISprite icon = main.transform.Find("m_PanelActivityIcon/m_BtnFBLive/m_Icon").GetComponent<UISprite>();
 				Assert.Equal("mainui_haiwai_0106", icon.spriteName);
-				go.SendMessage("OnReceiveSqliveServiceState", "1");
+				root.SendMessage("OnReceiveSqliveServiceState", "1");
 				Assert.Equal("mainui_haiwai_0107", icon.spriteName);
-				go.SendMessage("OnReceiveSqliveServiceState", "0");
+				root.SendMessage("OnReceiveSqliveServiceState", "0");
 				Assert.Equal("mainui_haiwai_0106", icon.spriteName);
 			}
 			finally
 			{
-				Object.DestroyImmediate(go);
 				Close(EM_WinType.MainUIView);
 			}
 		}
