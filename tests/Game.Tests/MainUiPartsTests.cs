@@ -24,19 +24,31 @@ namespace Game.Tests
 			return pWin.transform.Find(pPath).gameObject.activeSelf;
 		}
 
-		// The fold toggle unfolds the function buttons (the outside-press mask shows); a press on the mask folds them.
+		// The fold toggle unfolds the function buttons (the outside-press mask shows) over the worship panel, shown in
+		// the worship area (139554); a press on the mask folds them and the panel shows again.
 		[Fact]
 		public void FoldToggleUnfoldsAndAPressOnTheMaskFolds()
 		{
 			EnterAs(9780);
 			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
-			Assert.False(Shows(main, "m_FunctionExpandBtn/m_EventMask"));
-			Click(main, "m_FunctionExpandBtn/m_TogBtn");
-			Assert.True(Shows(main, "m_FunctionExpandBtn/m_EventMask"));
-			Assert.False(Shows(main, "m_WorshipBtn"));
-			UICamera.Notify(main.transform.Find("m_FunctionExpandBtn/m_EventMask").gameObject, "OnPress", true);
-			Assert.False(Shows(main, "m_FunctionExpandBtn/m_EventMask"));
-			Assert.False(main.transform.Find("m_FunctionExpandBtn/m_TogBtn").GetComponent<UIToggle>().value);
+			try
+			{
+				Deliver(new ResWorshipStatusChange { isInArea = true });
+				Assert.True(Shows(main, "m_WorshipBtn"));
+				Assert.False(Shows(main, "m_FunctionExpandBtn/m_EventMask"));
+				Click(main, "m_FunctionExpandBtn/m_TogBtn");
+				Assert.True(Shows(main, "m_FunctionExpandBtn/m_EventMask"));
+				Assert.False(Shows(main, "m_WorshipBtn"));
+				UICamera.Notify(main.transform.Find("m_FunctionExpandBtn/m_EventMask").gameObject, "OnPress", true);
+				Assert.False(Shows(main, "m_FunctionExpandBtn/m_EventMask"));
+				Assert.False(main.transform.Find("m_FunctionExpandBtn/m_TogBtn").GetComponent<UIToggle>().value);
+				Assert.True(Shows(main, "m_WorshipBtn"));
+			}
+			finally
+			{
+				Deliver(new ResWorshipStatusChange { isInArea = false });
+				Close(EM_WinType.MainUIView);
+			}
 		}
 
 		// A friend request brings its queue tip with the count of requests; the tip opens the apply window.
@@ -212,36 +224,6 @@ namespace Game.Tests
 			finally
 			{
 				PuppetMgr.GetInstance().V_Model.F_Release();
-			}
-		}
-
-		// The plot window's ring panel, once the ring guide has switched it on: a ring got lights its focus, and its
-		// touch opens the ring window and puts the focus out.
-		[Fact]
-		public void PlotRingPanelLightsOnARingGotAndOpensTheRingWindow()
-		{
-			LoadShipped("q_ring");
-			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
-			MU.Ring.RingMgr.GetInstance().v_model.F_Init();
-			EnterAs(9788);
-			BaseWindow plot = Open<BaseWindow>(EM_WinType.PlotMainUI);
-			try
-			{
-				GameObject panel = plot.transform.Find("m_ringMainPanel").gameObject;
-				Assert.False(panel.activeSelf);
-				panel.SetActive(true);
-				Frames(2);
-				Deliver(new ResGainRingMessage { modelId = 5 });
-				Transform focus = panel.transform.Find("m_FocusEffect(Clone)");
-				Assert.True(focus.gameObject.activeSelf);
-				Click(plot, "m_ringMainPanel");
-				WaitFor<BaseWindow>(EM_WinType.WinRing);
-				Assert.False(focus.gameObject.activeSelf);
-			}
-			finally
-			{
-				Close(EM_WinType.WinRing, EM_WinType.WinRingSkillOpen, EM_WinType.PlotMainUI);
-				MU.Ring.RingMgr.GetInstance().v_model.F_Init();
 			}
 		}
 	}

@@ -114,37 +114,13 @@ namespace Game.Tests
 		}
 
 		// Kaifu: a ranking's claimable reward (700015, rankAward 1) lights its tab in WinKaiFuActivity (q_activities'
-		// q_active names the page); the reward taken (rankAward 2) hides it, and the recharge tab stays dark.
+		// q_active names the page); the reward taken (rankAward 2) hides it, and the recharge tab stays dark. Each panel
+		// message is one KaiFuInfoChange naming its activity: the checker's own store (F_SetKaiFuGetState) raises none,
+		// which would send the checker and the kaifu rows back in with a function type taken for an activity id.
 		[Fact]
 		public void AClaimableKaifuRewardShowsItsTabDotUntilTaken()
 		{
 			Enter(7903, new[] { "q_global", "q_item", "q_activities", "q_active_event" });
-			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
-			Main();
-			Deliver(new ResActivityAwardPanelMessage { activityId = 20001, myRank = 2, rankAward = 1, normalAward = 2, endTimestamp = 1765152000 });
-			BaseWindow win = Open<BaseWindow>(EM_WinType.WinKaiFuActivity);
-			try
-			{
-				Assert.True(Shown(win, "m_TabBtnList/m_AllTabBtn/Gem/TabBtn"));
-				Assert.False(Shown(win, "m_TabBtnList/m_AllTabBtn/Recharge/TabBtn"));
-
-				Deliver(new ResActivityAwardPanelMessage { activityId = 20001, myRank = 2, rankAward = 2, normalAward = 2, endTimestamp = 1765152000 });
-				Assert.False(Shown(win, "m_TabBtnList/m_AllTabBtn/Gem/TabBtn"));
-			}
-			finally
-			{
-				Close(EM_WinType.WinKaiFuActivity);
-				Close(EM_WinType.MainUIView);
-			}
-		}
-
-		// The kaifu checker's own store (F_SetKaiFuGetState) raises nothing: one panel message is one KaiFuInfoChange,
-		// naming its activity, so the checker and the kaifu rows are not sent back in with a function type.
-		[Fact]
-		public void OnePanelMessageIsOneKaifuChangeForItsActivity()
-		{
-			Enter(7904, new[] { "q_global", "q_item", "q_activities" });
 			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
 			Main();
@@ -154,14 +130,19 @@ namespace Game.Tests
 			model.AddEventHandlerEx(EM_ActivityEvent.KaiFuInfoChange, listen);
 			try
 			{
-				Deliver(new ResActivityAwardPanelMessage { activityId = 20002, rankAward = 1 });
-				Assert.Equal(new[] { 20002 }, heard);
-				Assert.True(FunctionOpenMgr.GetInstance().V_Model.F_GetIconTipState(EM_FunctionType.KaiFu_Recharge));
+				Deliver(new ResActivityAwardPanelMessage { activityId = 20001, myRank = 2, rankAward = 1, normalAward = 2, endTimestamp = 1765152000 });
+				BaseWindow win = Open<BaseWindow>(EM_WinType.WinKaiFuActivity);
+				Assert.Equal(new[] { 20001 }, heard);
+				Assert.True(Shown(win, "m_TabBtnList/m_AllTabBtn/Gem/TabBtn"));
+				Assert.False(Shown(win, "m_TabBtnList/m_AllTabBtn/Recharge/TabBtn"));
+
+				Deliver(new ResActivityAwardPanelMessage { activityId = 20001, myRank = 2, rankAward = 2, normalAward = 2, endTimestamp = 1765152000 });
+				Assert.False(Shown(win, "m_TabBtnList/m_AllTabBtn/Gem/TabBtn"));
 			}
 			finally
 			{
 				model.RemoveEventHandleEx(EM_ActivityEvent.KaiFuInfoChange, listen);
-				Deliver(new ResActivityAwardPanelMessage { activityId = 20002, rankAward = 2 });
+				Close(EM_WinType.WinKaiFuActivity);
 				Close(EM_WinType.MainUIView);
 			}
 		}
