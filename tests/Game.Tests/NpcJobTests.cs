@@ -96,6 +96,8 @@ namespace Game.Tests
 			db.V_CGlobalConfigDB.F_InitConfigInfo();
 			TaskMgr.GetInstance().v_model.F_Clear();    // no task an earlier list left (the shipped 10001 is this NPC's too)
 			UserView user = BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			// The view kept from an earlier test's map entry stands where that left it: back beside the NPCs.
+			user.V_EntityPos.V_Grid = at;
 			// The map has loaded: its NPCs come into view (the NPC list view listens from its Start).
 			BattleMgr.GetInstance().V_EntityModel.F_ClearModelLeaveMap();
 			BattleMgr.GetInstance().V_AllViewMgr.V_NpcListView.F_Clear();
