@@ -437,8 +437,8 @@ namespace Core.Panel
 
         /// <summary>
         /// Shows a tip of a type with its parameters (F_InitTipsInfo). One object per type:
-        /// Notice and CheckLive tips queue the new text into the open one, Replace tips refill it,
-        /// ShowNew tips replace it by a new one.
+        /// Notice and CheckLive tips queue the new text into the open one, Replace tips refill it.
+        /// ShowNew tips get a new one beside the open ones (each closes itself); the type keeps the latest.
         /// </summary>
         public void F_ShowTips(EM_TipsType pTipsType, params object[] pPar)
         {
@@ -448,19 +448,11 @@ namespace Core.Panel
         public void F_ShowTips(EM_TipsType pTipsType, object[] pPar, bool isAsync, bool usePool = false)
         {
             BaseTips tips;
-            if (m_TipsDic.TryGetValue(pTipsType, out tips) && tips != null)
+            if (m_TipsDic.TryGetValue(pTipsType, out tips) && tips != null && tips.F_GetShowTipsType() != EM_NewTipsShowType.ShowNew)
             {
-                if (tips.F_GetShowTipsType() == EM_NewTipsShowType.ShowNew)
-                {
-                    m_TipsDic.Remove(pTipsType);
-                    UnityEngine.Object.Destroy(tips.gameObject);
-                }
-                else
-                {
-                    tips.gameObject.SetActive(true);
-                    tips.F_InitTipsInfo(pPar);
-                    return;
-                }
+                tips.gameObject.SetActive(true);
+                tips.F_InitTipsInfo(pPar);
+                return;
             }
             List<object[]> waiting;
             if (m_LoadingTips.TryGetValue(pTipsType, out waiting))
