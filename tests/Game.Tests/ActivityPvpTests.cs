@@ -437,7 +437,8 @@ namespace Game.Tests
 		}
 
 		// The main UI's activity tips: an activity opened twice before its tip is made (the arena's tip and its window
-		// both ask 700009, each answered with the opening, 700005) does not hold up the next activity's tip.
+		// both ask 700009, each answered with the opening, 700005) does not hold up the next activity's tip, and the
+		// next one's tip shows beside the first's (a ShowNew tip leaves the open ones).
 		[Fact]
 		public void ActivityTipQueueSkipsARepeatAndShowsTheNext()
 		{
@@ -445,6 +446,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
 			EnterAs(9639);
+			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
 			UIManager.GetInstance().F_CloseTips(EM_TipsType.MainUIShortCutTips);
 			Open<MainUIView>(EM_WinType.MainUIView);
 			try
@@ -455,7 +457,14 @@ namespace Game.Tests
 				MainUIShortCutTips tip = null;
 				Until(() => (tip = UIManager.GetInstance().F_GetTipsByType(EM_TipsType.MainUIShortCutTips) as MainUIShortCutTips) != null
 					&& Text(tip, "m_LblTitle") == "Titans War");
-				Assert.Equal("Titans War", Text(tip, "m_LblTitle"));
+				Frames(1);
+				List<string> shown = new List<string>();
+				foreach (MainUIShortCutTips t in UnityEngine.Object.FindObjectsOfType(typeof(MainUIShortCutTips)))
+				{
+					if (t.gameObject.activeInHierarchy) shown.Add(Text(t, "m_LblTitle"));
+				}
+				Assert.Contains("Truth or Dare", shown);
+				Assert.Contains("Titans War", shown);
 			}
 			finally
 			{
