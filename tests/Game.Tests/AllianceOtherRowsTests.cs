@@ -244,13 +244,7 @@ namespace Game.Tests
 		public void TheWorshipAreasCommentsDriftOverTheMainUi()
 		{
 			LoadShipped("q_global", "q_npc", "q_map");
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
-			int map = SceneMgr.GetInstance().V_CurrentMapId;
-			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
-			GrowthActivityJobTests.EnterAs(8504);
+			int map = MainUiLeftoversTests.EnterWorshipMap(8504);
 			Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = 1000, y = 1000 } });
 			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
 			try

@@ -76,13 +76,7 @@ namespace Game.Tests
 		public void AStatuesHeadShowsItsOwnerOrTheNoneText()
 		{
 			LoadShipped("q_global", "q_npc", "q_map");
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
-			int map = SceneMgr.GetInstance().V_CurrentMapId;
-			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
-			GrowthActivityJobTests.EnterAs(8602);
+			int map = MainUiLeftoversTests.EnterWorshipMap(8602);
 			MU.Scence.Battle.EntityView.WorshipStatueListView statues = BattleMgr.GetInstance().V_AllViewMgr.V_WorshipStatueListView;
 			try
 			{

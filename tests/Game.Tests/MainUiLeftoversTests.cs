@@ -44,6 +44,20 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>The worship map 100001 entered as that player, with the globals, NPCs and maps read again;
+		/// returns the map before, for the test to set back.</summary>
+		internal static int EnterWorshipMap(long playerId)
+		{
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			int map = SceneMgr.GetInstance().V_CurrentMapId;
+			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
+			GrowthActivityJobTests.EnterAs(playerId);
+			return map;
+		}
+
 		// Issue 78 item 11: in the worship area the panel counts down to the area's end (139554); the user's own
 		// give (139550) starts its button's cool-down and the panel's answer (139553) shows the counts given of
 		// q_global 1807/1808's most; another player's give starts no cool-down of the user's.
@@ -51,13 +65,7 @@ namespace Game.Tests
 		public void TheWorshipMessagesShowTheCountsTheCoolDownAndTheTimeLeft()
 		{
 			LoadShipped("q_global", "q_npc", "q_map");
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
-			int map = SceneMgr.GetInstance().V_CurrentMapId;
-			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
-			GrowthActivityJobTests.EnterAs(7811);
+			int map = EnterWorshipMap(7811);
 			Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = 1000, y = 1000 } });
 			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
 			MU.Scence.Battle.EntityView.WorshipStatueListView statues = BattleMgr.GetInstance().V_AllViewMgr.V_WorshipStatueListView;

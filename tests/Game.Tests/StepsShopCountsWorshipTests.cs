@@ -136,13 +136,7 @@ namespace Game.Tests
 		public void TheWorshipFlowerWaitsForTheCrossHallOnlyOnceIsland2Opens()
 		{
 			WorshipTables();
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_NpcConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_NpcConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
-			int map = SceneMgr.GetInstance().V_CurrentMapId;
-			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
-			GrowthActivityJobTests.EnterAs(7812);
+			int map = MainUiLeftoversTests.EnterWorshipMap(7812);
 			Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = 1000, y = 1000 } });
 			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
 			MU.Scence.Battle.EntityView.WorshipStatueListView statues = BattleMgr.GetInstance().V_AllViewMgr.V_WorshipStatueListView;
