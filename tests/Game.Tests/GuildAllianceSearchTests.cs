@@ -1,0 +1,180 @@
+// Issue 91 items 1 and 4, issue 92 item 4 (its guild texts): the guild window's alliance page, the guild name
+// search's rows, and the member list's elite rank and last-online texts.
+using System;
+using System.Linq;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Guild;
+using MU.Manager;
+using MU.Scence.Battle;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class GuildAllianceSearchTests
+	{
+		private const string ALLIANCE = "m_GuildAlliance/";
+
+		/// <summary>The player s1.Hero (10001) of guild 77, Lions, at the given rank, with the guild's war grade and ally (0: none).</summary>
+		private static void Member(byte pPowerLevel, int pWarGrade, long pAllyId)
+		{
+			LoadShipped("q_systemmessage", "q_guildbanner", "q_global");
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_GuildConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10001);
+			GuildMgr.GetInstance().v_model.F_ClearUser();
+			Deliver(new ResGuildInfoMessage { guildInfo = new GuildInfo { guildId = 77, guildName = "Lions", guildLevel = 2, memberCount = 3, maxMember = 30, presidentName = "s1.Ann",
+				warGrade = pWarGrade, allianceGuildId = pAllyId, allianceGuildName = "s2.Tigers", allianceServerName = "s2", allianceGuildPresident = "s2.Kai", allianceGuildLevel = 3, allianceMemberCount = 2, allianceMaxMember = 40 } });
+			ResGetMemberListMessage members = new ResGetMemberListMessage();
+			members.memberList.Add(new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = pPowerLevel });
+			Deliver(members);
+		}
+
+		/// <summary>The alliance list's answer: s3.Wolves (no ally) and the ally s2.Tigers (78).</summary>
+		private static void AllianceList()
+		{
+			ResGetAllianceGuildListMessage list = new ResGetAllianceGuildListMessage();
+			list.guildList.Add(new GuildShortInfo { guildId = 79, guildName = "s3.Wolves", presidentName = "s3.Rex", memberCount = 5, maxMember = 30, guildLevel = 1, serverName = "s3" });
+			list.guildList.Add(new GuildShortInfo { guildId = 78, guildName = "s2.Tigers", presidentName = "s2.Kai", memberCount = 2, maxMember = 40, guildLevel = 3, serverName = "s2", allianceGuildId = 77 });
+			Deliver(list);
+		}
+
+		private static Transform Row(BaseWindow pWin, string pList, int pIndex)
+		{
+			return pWin.transform.Find(pList + "/m_Grid").GetChild(pIndex).Find("m_ItemObj(Clone)");
+		}
+
+		private static void Leave()
+		{
+			Close(EM_WinType.WinGuildAllianceInfo, EM_WinType.Guild);
+			GuildMgr.GetInstance().v_model.V_GuildId = 0;
+			GuildMgr.GetInstance().v_model.F_ClearUser();
+		}
+
+		// Item 1: the guild window's alliance page asks for the guilds to ally with (730182) and lists them, the
+		// ally first; the ally row's touch opens the operate menu, whose info button asks for its members (730184).
+		[Fact]
+		public void TheAlliancePageListsTheGuildsAndItsInfoButtonAsksForTheAllysMembers()
+		{
+			Member(2, 0, 78);
+			BaseWindow win = null;
+			Sent<ReqGetAllianceListMessage>(730182, () => win = Open<BaseWindow>(EM_WinType.Guild));
+			try
+			{
+				AllianceList();
+				Until(() => win.transform.Find(ALLIANCE + "m_GuildShowList/m_Grid").childCount == 2);
+				Assert.Equal(new[] { "Tigers", "Wolves" }, new[] { 0, 1 }.Select(i => Text(Row(win, ALLIANCE + "m_GuildShowList", i), "m_GuildName")));
+				Assert.Equal("Tigers", Text(win, ALLIANCE + "m_Alliance_GuildName"));
+				Assert.Equal("Not ranked", Text(win, ALLIANCE + "m_Self_Grade"));
+
+				UICamera.Notify(Row(win, ALLIANCE + "m_GuildShowList", 0).gameObject, "OnClick", null);
+				Until(() => win.transform.Find(ALLIANCE + "m_OperateView").gameObject.activeSelf);
+				Assert.Equal("Tigers", Text(win, ALLIANCE + "m_OperateView/m_PalyerName"));
+				Assert.Equal(78, Sent<ReqGetAllianceMemberListMessage>(730184, () => Click(win, ALLIANCE + "m_OperateView/m_Btn_Info")).guildId);
+				Assert.False(win.transform.Find(ALLIANCE + "m_OperateView").gameObject.activeSelf);
+			}
+			finally
+			{
+				Leave();
+			}
+		}
+
+		// Item 1: the operate menu is the chief's and deputy chief's: a plain member's touch shows 101132 and no
+		// menu; a guild that is not the ally gets no info button.
+		[Fact]
+		public void TheOperateMenuIsTheOfficersAndOnlyTheAllysRowHasTheInfoButton()
+		{
+			Member(4, 0, 78);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				AllianceList();
+				Until(() => win.transform.Find(ALLIANCE + "m_GuildShowList/m_Grid").childCount == 2);
+				UICamera.Notify(Row(win, ALLIANCE + "m_GuildShowList", 0).gameObject, "OnClick", null);
+				Assert.True(Shown("Only the chief and the deputy chief can manage the alliance"));
+				Assert.False(win.transform.Find(ALLIANCE + "m_OperateView").gameObject.activeSelf);
+
+				Deliver(new ResGetMemberListMessage { memberList = { new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 2 } } });
+				UICamera.Notify(Row(win, ALLIANCE + "m_GuildShowList", 1).gameObject, "OnClick", null);
+				Until(() => win.transform.Find(ALLIANCE + "m_OperateView").gameObject.activeSelf);
+				Assert.Equal("Wolves", Text(win, ALLIANCE + "m_OperateView/m_PalyerName"));
+				Assert.False(win.transform.Find(ALLIANCE + "m_OperateView/m_Btn_Info").gameObject.activeSelf);
+				Assert.True(win.transform.Find(ALLIANCE + "m_OperateView/m_Btn_Contact").gameObject.activeSelf);
+			}
+			finally
+			{
+				Leave();
+			}
+		}
+
+		// Item 1: with no ally the page shows its tip by the guild's war grade: none (0) or one above q_global 905
+		// (3) reads desc1, a grade up to 3 desc2 beside the grade's text.
+		[Theory]
+		[InlineData(0, "Not ranked", "Only a guild with a war grade can join an alliance")]
+		[InlineData(2, "2nd", "No ally yet: invite a guild of another server")]
+		[InlineData(4, "", "Only a guild with a war grade can join an alliance")]
+		public void WithNoAllyThePagesTipFollowsTheWarGrade(int pWarGrade, string pGrade, string pTip)
+		{
+			Member(2, pWarGrade, 0);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				Assert.Equal(pTip, Text(win, ALLIANCE + "m_txt_Tips"));
+				Assert.True(win.transform.Find(ALLIANCE + "m_Tip_obj").gameObject.activeSelf);
+				Assert.False(win.transform.Find(ALLIANCE + "m_Alliance_Info_obj").gameObject.activeSelf);
+				if (pGrade != "")
+				{
+					Assert.Equal(pGrade, Text(win, ALLIANCE + "m_Self_Grade"));
+				}
+			}
+			finally
+			{
+				Leave();
+			}
+		}
+
+		// Issue 92 item 4: the member list's rank of an elite (3) and an offline member's last-online text, its
+		// largest unit only: years, hours, half an hour (30-60 min), minutes, just now (under 1 min).
+		[Fact]
+		public void TheMemberListShowsAnElitesRankAndEachOfflineMembersLastOnline()
+		{
+			Member(2, 0, 0);
+			int now = BattleMgr.V_ServerTime;
+			BattleMgr.V_ServerTime = 2000000000;
+			long Ago(int pSeconds) => (2000000000L - pSeconds) * 1000;
+			ResGetMemberListMessage members = new ResGetMemberListMessage();
+			members.memberList.Add(new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 2 });
+			members.memberList.Add(new MemberInfo { playerId = 10004, playerName = "s1.Cid", playerLevel = 25, guildPowerLevel = 3, lastOnlineTime = Ago(2 * 365 * 86400 + 5) });
+			members.memberList.Add(new MemberInfo { playerId = 10005, playerName = "s1.Dan", playerLevel = 24, guildPowerLevel = 4, lastOnlineTime = Ago(3 * 3600 + 120) });
+			members.memberList.Add(new MemberInfo { playerId = 10006, playerName = "s1.Eve", playerLevel = 23, guildPowerLevel = 4, lastOnlineTime = Ago(45 * 60) });
+			members.memberList.Add(new MemberInfo { playerId = 10007, playerName = "s1.Fay", playerLevel = 22, guildPowerLevel = 4, lastOnlineTime = Ago(10 * 60) });
+			members.memberList.Add(new MemberInfo { playerId = 10008, playerName = "s1.Gus", playerLevel = 21, guildPowerLevel = 4, lastOnlineTime = Ago(20) });
+			BaseWindow win = null;
+			try
+			{
+				Deliver(members);
+				win = Open<BaseWindow>(EM_WinType.Guild);
+				Transform grid = win.transform.Find("m_GuildBase/m_Grid");
+				Until(() => grid.childCount == 6);
+				Transform[] rows = Enumerable.Range(0, grid.childCount).Select(grid.GetChild).ToArray();
+				Func<string, Transform> named = n => Array.Find(rows, r => Text(r, "m_MemberName") == n);
+				Assert.Equal("Elite", Text(named("Cid"), "m_Work"));
+				Assert.Equal("2 yr ago", Text(named("Cid"), "m_OfflineTime"));
+				Assert.Equal("3 h ago", Text(named("Dan"), "m_OfflineTime"));
+				Assert.Equal("Half an hour ago", Text(named("Eve"), "m_OfflineTime"));
+				Assert.Equal("10 min ago", Text(named("Fay"), "m_OfflineTime"));
+				Assert.Equal("Just now", Text(named("Gus"), "m_OfflineTime"));
+			}
+			finally
+			{
+				BattleMgr.V_ServerTime = now;
+				Leave();
+			}
+		}
+	}
+}
