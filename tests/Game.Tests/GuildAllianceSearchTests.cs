@@ -138,6 +138,50 @@ namespace Game.Tests
 			}
 		}
 
+		// Item 4: a name search (730101, page 0) lists the found guild in the search list, and its row can be
+		// applied to (730105); a later search drops the old rows, and one that finds none lists nothing.
+		[Fact]
+		public void ANameSearchListsTheFoundGuildWhoseRowCanBeAppliedTo()
+		{
+			LoadShipped("q_systemmessage", "q_global");
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10001);
+			GuildMgr.GetInstance().v_model.F_ClearUser();
+			GuildMgr.GetInstance().v_model.V_GuildId = 0;
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				win.transform.Find("m_GuildList/m_GuildFindName").GetComponent<UIInput>().value = "Lions";
+				ReqGetGuildListMessage sent = Sent<ReqGetGuildListMessage>(730101, () => Click(win, "m_GuildList/m_BtnFind"));
+				Assert.Equal(0, sent.page);
+				Assert.Equal("Lions", sent.name);
+				ResGetGuildListMessage found = new ResGetGuildListMessage();
+				found.guildList.Add(new GuildShortInfo { guildId = 77, guildName = "s1.Lions", presidentName = "s1.Ann", memberCount = 2, maxMember = 30, guildLevel = 2 });
+				Deliver(found);
+				Transform grid = win.transform.Find("m_GuildList/m_GuildFindList/m_Grid");
+				Until(() => grid.childCount == 1);
+				Assert.True(grid.parent.gameObject.activeSelf);
+				Assert.False(win.transform.Find("m_GuildList/m_GuildShowList").gameObject.activeSelf);
+				Assert.Equal("Lions", Text(Row(win, "m_GuildList/m_GuildFindList", 0), "m_GuildName_a"));
+
+				UICamera.Notify(Row(win, "m_GuildList/m_GuildFindList", 0).gameObject, "OnClick", null);
+				Assert.Equal(77, Sent<ReqApplyJoinGuildMessage>(730105, () => Click(win, "m_GuildList/m_OpeateBtn")).guildId);
+
+				win.transform.Find("m_GuildList/m_GuildFindName").GetComponent<UIInput>().value = "Wolves";
+				Click(win, "m_GuildList/m_BtnFind");
+				Deliver(new ResGetGuildListMessage());
+				Frames(2);
+				Assert.Equal(0, grid.childCount);
+			}
+			finally
+			{
+				GuildMgr.GetInstance().v_model.V_bFindGuildList = false;
+				GuildMgr.GetInstance().v_model.V_FindGuildList = null;
+				Leave();
+			}
+		}
+
 		// Issue 92 item 4: the member list's rank of an elite (3) and an offline member's last-online text, its
 		// largest unit only: years, hours, half an hour (30-60 min), minutes, just now (under 1 min).
 		[Fact]
