@@ -191,7 +191,8 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 12: the SDK's live message to the game's root (PhoneMsgReceiver, "1" on, "0" off) switches the live button's icon.
+		// Item 12: the SDK's live message to the game's root, in the first scene as the program builds it (the receiver
+		// HotGameStart adds, PhoneMsgReceiver: "1" on, "0" off), switches the live button's icon.
 		[Fact]
 		public void TheSdksLiveMessageSwitchesTheLiveIcon()
 		{
@@ -199,22 +200,18 @@ namespace Game.Tests
 			{
 				ActivityMgr.GetInstance().V_Model.F_StopLive();
 			}
-			EnterAs(7806);
-			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
-			GameObject root = GameObject.Find("GameEnter");
-			try
+			StartupFlowTests.RunToRoleWindow((roleWin, frames) =>
 			{
+				EnterAs(7806);
+				MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+				GameObject root = GameObject.Find("GameEnter");
 				UISprite icon = main.transform.Find("m_PanelActivityIcon/m_BtnFBLive/m_Icon").GetComponent<UISprite>();
 				Assert.Equal("mainui_haiwai_0106", icon.spriteName);
 				root.SendMessage("OnReceiveSqliveServiceState", "1");
 				Assert.Equal("mainui_haiwai_0107", icon.spriteName);
 				root.SendMessage("OnReceiveSqliveServiceState", "0");
 				Assert.Equal("mainui_haiwai_0106", icon.spriteName);
-			}
-			finally
-			{
-				Close(EM_WinType.MainUIView);
-			}
+			});
 		}
 	}
 }

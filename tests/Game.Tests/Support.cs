@@ -53,17 +53,12 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The scene GameEnter builds: the entity views (AllViewMgr) and the UI root (CWinList on
-		/// AllUIViewRoot) UIManager opens windows under, kept across scene loads as GameEnter keeps it;
-		/// on the root the SDK's message receiver HotGameStart adds beside GameEnter.
+		/// AllUIViewRoot) UIManager opens windows under, kept across scene loads as GameEnter keeps it.
 		/// </summary>
 		internal static Core.Panel.CWinList Scene()
 		{
 			UnityEngine.GameObject root = UnityEngine.GameObject.Find("GameEnter") ?? new UnityEngine.GameObject("GameEnter");
 			UnityEngine.Object.DontDestroyOnLoad(root);
-			if (root.GetComponent<MU.Tool.PhoneMsgReceiver>() == null)
-			{
-				root.AddComponent<MU.Tool.PhoneMsgReceiver>();
-			}
 			UnityEngine.Transform uiRootTrans = root.transform.Find("AllUIViewRoot");
 			UnityEngine.GameObject uiRoot = uiRootTrans != null ? uiRootTrans.gameObject : new UnityEngine.GameObject("AllUIViewRoot");
 			uiRoot.transform.parent = root.transform;
