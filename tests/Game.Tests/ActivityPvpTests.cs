@@ -438,7 +438,7 @@ namespace Game.Tests
 
 		// The main UI's activity tips: an activity opened twice before its tip is made (the arena's tip and its window
 		// both ask 700009, each answered with the opening, 700005) does not hold up the next activity's tip, and the
-		// next one's tip shows beside the first's (a ShowNew tip leaves the open ones).
+		// next one's tip shows beside the first's (a ShowNew tip leaves the open ones); neither shows the boss-home button.
 		[Fact]
 		public void ActivityTipQueueSkipsARepeatAndShowsTheNext()
 		{
@@ -461,7 +461,11 @@ namespace Game.Tests
 				List<string> shown = new List<string>();
 				foreach (MainUIShortCutTips t in UnityEngine.Object.FindObjectsOfType(typeof(MainUIShortCutTips)))
 				{
-					if (t.gameObject.activeInHierarchy) shown.Add(Text(t, "m_LblTitle"));
+					if (t.gameObject.activeInHierarchy)
+					{
+						shown.Add(Text(t, "m_LblTitle"));
+						Assert.False(t.transform.Find("m_BtnBossHome").gameObject.activeSelf);
+					}
 				}
 				Assert.Contains("Truth or Dare", shown);
 				Assert.Contains("Titans War", shown);

@@ -131,8 +131,8 @@ namespace Game.Tests
 				Assert.Equal("Lair Key", Text(win, "m_Icon/m_NameLabel"));
 				Assert.Equal("[ff0000]0[-]/1", Text(win, "m_CostItemCount"));
 				// Issue 80: the bag's item-changed event reaches the window with the item id it reads: a whole bag list
-				// names each of its items (issue 87: the count of the list's 2 Lair Keys), and the removal of an id the
-				// bag doesn't hold names that id; neither logs a handler error.
+				// names each of its items (issue 87: the count of the list's 2 Lair Keys, and of none once a list drops
+				// them), and the removal of an id the bag doesn't hold names that id; neither logs a handler error.
 				System.IO.StringWriter log = new System.IO.StringWriter();
 				Console.SetError(log);
 				ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
@@ -143,6 +143,10 @@ namespace Game.Tests
 				Console.SetError(console);
 				Assert.DoesNotContain("handler error", log.ToString());
 				Assert.Equal("2/1", Text(win, "m_CostItemCount"));
+				Deliver(new ResItemInfosMessage { cellNum = 25 });
+				Assert.Equal("[ff0000]0[-]/1", Text(win, "m_CostItemCount"));
+				Assert.True(win.transform.Find("m_CostTip").gameObject.activeSelf);
+				Assert.Equal("50 gold makes up what is missing", Text(win, "m_CostTip"));
 				// The key's icon (OnLookItem) opens its tip.
 				Click(win, "m_Icon/m_Icon");
 				Assert.Equal("Lair Key", Text(WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip), "m_Head/m_nameLabel"));

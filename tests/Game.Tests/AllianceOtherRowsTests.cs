@@ -46,7 +46,7 @@ namespace Game.Tests
 			Deliver(new ResMyPlayerInfoMessage { personId = pId, name = "hero", level = 120, job = 101 });
 		}
 
-		/// <summary>WinCrossServer opened on its alliance tab, once the tab shows.</summary>
+		/// <summary>WinCrossServer opened on its alliance tab, once the tab shows, for the chief of the player's guild (730303).</summary>
 		private static BaseWindow CrossServer()
 		{
 			LoadShipped("q_item", "q_systemmessage", "q_crossworld_game");
@@ -55,6 +55,9 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_CrossServerConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
 			EnterWarrior(8501);
+			ResGetMemberListMessage members = new ResGetMemberListMessage();
+			members.memberList.Add(new MemberInfo { playerId = 8501, playerName = "hero", guildPowerLevel = 1 });
+			Deliver(members);
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinCrossServer);
 			Until(() => win.V_Isloaded && win.transform.Find(THREE).gameObject.activeInHierarchy);
 			Frames(2);

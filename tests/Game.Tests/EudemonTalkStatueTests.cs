@@ -40,12 +40,14 @@ namespace Game.Tests
 		}
 
 		// The user's eudemon shown (600042) on Lorencia says the map's line (type 1, 100001), and at the user's
-		// level 13 (103104) that level's line (type 3).
+		// level 13 (103104) that level's line (type 3), which its bubble shows for q_global 516's time.
 		[Fact]
 		public void TheUsersEudemonSaysTheMapsLineAndThenTheLevelsLine()
 		{
-			LoadShipped("q_global", "q_magicbook_bubble", "q_magicbook_quality");
+			LoadShipped("q_global", "q_magicbook_bubble", "q_magicbook_quality", "q_map");
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_EudemonCofigDB.F_InitConfigInfo();
 			int map = SceneMgr.GetInstance().V_CurrentMapId;
@@ -62,9 +64,15 @@ namespace Game.Tests
 				Deliver(new ResPlayerLevelUpMessage { personId = 8601, currentLevel = 13 });
 				Frames(2);
 				Assert.Equal("Level 13! Your strength flows into me too.", Said());
+
+				// The bubble hides after q_global 516's 6 s (the engine's clock, sped up twenty times).
+				Time.timeScale = 20f;
+				Until(() => Said() == null);
+				Assert.Null(Said());
 			}
 			finally
 			{
+				Time.timeScale = 1f;
 				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
 				SceneMgr.GetInstance().F_SetCurrentMapId(map);
 			}

@@ -249,8 +249,10 @@ namespace Game.Tests
 		}
 
 		// 8. Boss window: its star soul page, opened as EM_WinMonsterBossPage.SoulStar (its tab's
-		// data, 13), shows the server's souls (720404); lighting sends the next soul (720402); with
-		// less soul than the next soul's 20 (q_soul q_nextlv_piece) it shows "Not enough soul" and sends nothing.
+		// data, 13), shows the server's souls (720404), and its stars only the effects each copies for itself (the
+		// lit first star its fire, the current third its back alone, the fourth its twinkle; the templates stay
+		// hidden); lighting sends the next soul (720402); with less soul than the next soul's 20 (q_soul
+		// q_nextlv_piece) it shows "Not enough soul" and sends nothing.
 		// A touch on the outdoor tab shows its page, the boss list, in place of the star soul page; a touch on
 		// the star soul tab hides the list again. The loot log shows under neither page, only under its own tab.
 		[Fact]
@@ -274,6 +276,20 @@ namespace Game.Tests
 
 			Assert.Equal("30", Text(win, PAGE + "TabPanelObj/m_totalSoulLabel"));
 			Assert.Equal("20", Text(win, PAGE + "TabPanelObj/m_costLabel"));
+			Frames(2);
+			Transform stars = win.transform.Find(PAGE + "TabPanelObj/m_starSoulList/0");
+			foreach (string star in new[] { "1", "3", "4", "Special" })
+			{
+				foreach (string effect in new[] { "m_fire", "m_normalBack", "m_kingBack", "m_twinkle" })
+				{
+					Assert.False(stars.Find(star + "/" + effect).gameObject.activeSelf);
+				}
+			}
+			Assert.True(stars.Find("1/m_fire(Clone)").gameObject.activeSelf);
+			Assert.False(stars.Find("3/m_fire(Clone)").gameObject.activeSelf);
+			Assert.True(stars.Find("3/m_normalBack(Clone)").gameObject.activeSelf);
+			Assert.False(stars.Find("4/m_normalBack(Clone)").gameObject.activeSelf);
+			Assert.True(stars.Find("4/m_twinkle(Clone)").gameObject.activeSelf);
 			ReqSoulLightMessage sent = Sent<ReqSoulLightMessage>(720402, () => Click(win, PAGE + "TabPanelObj/m_uplevelBtn"));
 			Assert.Equal(3, sent.soulId);
 

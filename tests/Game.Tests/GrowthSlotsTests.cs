@@ -1,6 +1,6 @@
 // Issue 85 items 5-6 (and issue 88 item 5 for these parts): the growth pages' rows, slots and templates that a placeholder
 // line now makes: the talisman page's worn seal slots, the fifth promotion's stage cells, a five-ring's masteries, the
-// mount guise's rising exp line, the wing refine tab's model view, the monster book's equip cards and the star soul's effects.
+// mount guise's rising exp line, the wing refine tab's model view and the monster book's equip cards.
 using System.Collections.Generic;
 using Core.Panel;
 using MU.Data.Net;
@@ -39,6 +39,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			EnterAs(8501);
 			ResTalismanInfo info = new ResTalismanInfo { dust = 250 };
 			info.talismanStorage.Add(new TalismanHole { available = true, level = 3, talisman = new Talisman { id = 11, itemId = 4001 } });
@@ -244,47 +245,6 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinMonsterBookEquipSecond, EM_WinType.WinMonsterBook);
-			}
-		}
-
-		// The star soul page's stars show only the effects each star copies for itself: the lit first star its fire, the
-		// current third its back alone, the fourth neither; the templates they copy (m_fire, m_normalBack, ...) stay hidden.
-		[Fact]
-		public void StarSoulStarsShowTheirOwnEffectsNotTheTemplates()
-		{
-			LoadShipped("q_soul");
-			DBMgr.GetInstance().V_SoulConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_SoulConfigDB.F_InitConfigInfo();
-			EnterAs(8507);
-			MU.UI.Boss.WinMonsterBoss win = Open<MU.UI.Boss.WinMonsterBoss>(EM_WinType.WinMonsterBoss);
-			try
-			{
-				const string PAGE = "m_TabBtnList/m_AllTabBtn/SoulStar/TabPanelObj";
-				win.F_ShowIndexTab((int)EM_WinMonsterBossPage.SoulStar);
-				Until(() => win.transform.Find(PAGE).gameObject.activeSelf);
-				Frames(2);
-				ResSoulInfoMessage souls = new ResSoulInfoMessage { soul = 30 };
-				souls.soulIds.AddRange(new[] { 1, 2 });
-				souls.attrbutes.AddRange(new[] { 20, 10, 100 });
-				Deliver(souls);
-				Frames(2);
-				Transform stars = win.transform.Find(PAGE + "/m_starSoulList/0");
-				foreach (string star in new[] { "1", "3", "4", "Special" })
-				{
-					foreach (string effect in new[] { "m_fire", "m_normalBack", "m_kingBack", "m_twinkle" })
-					{
-						Assert.False(stars.Find(star + "/" + effect).gameObject.activeSelf);
-					}
-				}
-				Assert.True(stars.Find("1/m_fire(Clone)").gameObject.activeSelf);
-				Assert.False(stars.Find("3/m_fire(Clone)").gameObject.activeSelf);
-				Assert.True(stars.Find("3/m_normalBack(Clone)").gameObject.activeSelf);
-				Assert.False(stars.Find("4/m_normalBack(Clone)").gameObject.activeSelf);
-				Assert.True(stars.Find("4/m_twinkle(Clone)").gameObject.activeSelf);
-			}
-			finally
-			{
-				Close(EM_WinType.WinMonsterBoss);
 			}
 		}
 	}

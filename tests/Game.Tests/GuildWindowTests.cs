@@ -286,14 +286,17 @@ namespace Game.Tests
 		}
 
 		// Item 4 and the member's red packet: a listed packet (730367) opens WinGuildPacketInfo, whose
-		// cover asks to open it (730136 with its id); the amount's keyboard sets the amount typed.
+		// cover asks to open it (730136 with its id); the server's result (730368) shows the takers under the
+		// packet (Bo's 6 with the best-share mark, the player's own 4) and the player's share. The amount's
+		// keyboard sets the amount typed.
 		[Fact]
-		public void AListedRedPacketOpensAndTheAmountTakesTheKeyboardsNumber()
+		public void AListedRedPacketOpensAndListsItsTakersAndTheAmountTakesTheKeyboardsNumber()
 		{
 			Officer();
 			Deliver(new ResAllOpenFunctionMessage { functionIds = new System.Collections.Generic.List<int> { (int)EM_QFunction.GuildPacket } });
 			ResRadPacketInfoListMessage packets = new ResRadPacketInfoListMessage();
-			packets.infos.Add(new RedpacketInfo { id = 880001, typeId = 999, ownerPlayerId = 10002, ownerPlayerName = "s1.Ann", ownerPlayerJob = 102, ownerGuildId = 77, message = "Happy hunting", total = 10 });
+			RedpacketInfo packet = new RedpacketInfo { id = 880001, typeId = 999, ownerPlayerId = 10002, ownerPlayerName = "s1.Ann", ownerPlayerJob = 102, ownerGuildId = 77, handOutNum = 2, message = "Happy hunting", total = 10 };
+			packets.infos.Add(packet);
 			Deliver(packets);
 			BaseWindow list = Open<BaseWindow>(EM_WinType.WinGuildPacket);
 			try
@@ -304,6 +307,19 @@ namespace Game.Tests
 				BaseWindow info = WaitFor<BaseWindow>(EM_WinType.WinGuildPacketInfo);
 				Assert.Equal("Ann", Text(info, "m_PacketOpen/m_PlayerName"));
 				Assert.Equal(880001, Sent<ReqOpenRedPacketMessage>(730136, () => Click(info, "m_PacketOpen/m_BtnOpen")).id);
+				packet.state = 1;
+				packet.openedPlayerList.Add(new PlayerInfoforRedPacket { playerId = 10003, name = "s1.Bo", job = 101, money = 6, isBest = 1 });
+				packet.openedPlayerList.Add(new PlayerInfoforRedPacket { playerId = 10001, name = "s1.Hero", job = 101, money = 4 });
+				Deliver(new ResOpenRadPacketResultMessage { money = 4, info = packet });
+				Frames(2);
+				Transform grid = info.transform.Find("m_PacketInfo/m_Grid");
+				Assert.Equal(2, grid.childCount);
+				Assert.Equal(new[] { "Bo", "6" }, new[] { Text(grid.GetChild(0), "m_PlayerName"), Text(grid.GetChild(0), "m_Num") });
+				Assert.Equal(new[] { "Hero", "4" }, new[] { Text(grid.GetChild(1), "m_PlayerName"), Text(grid.GetChild(1), "m_Num") });
+				Assert.True(grid.GetChild(0).Find("m_Optimal").gameObject.activeSelf);
+				Assert.False(grid.GetChild(1).Find("m_Optimal").gameObject.activeSelf);
+				Assert.Equal("All 2 shares taken of 10 diamonds", Text(info, "m_PacketInfo/m_PacketInfo"));
+				Assert.Equal("4", Text(info, "m_PacketInfo/m_Num"));
 
 				Deliver(new ResGoldChangeMessage { gold = 500 });
 				Deliver(new ResRadPacketExtraInfoMessage { credit = 700 });

@@ -1,6 +1,5 @@
 // Issue 85 items 1-3: parts of placed windows that only the placeholders now make: the auction market's
-// categories and types, the guild member list's sort headers, the alliance info rows and a red packet's takers.
-using System;
+// categories and types, the guild member list's sort headers and the alliance info rows.
 using System.Linq;
 using Core.Panel;
 using MU.Data.Net;
@@ -141,47 +140,6 @@ namespace Game.Tests
 			{
 				GuildMgr.GetInstance().v_model.V_AllianceMemberList = null;
 				Leave(EM_WinType.WinGuildAllianceInfo);
-			}
-		}
-
-		// Item 3: a listed packet opened from its row (730136) and the server's result (730368) show the takers
-		// under the packet: Bo's 6 with the best-share mark, the player's own 4, and the player's share.
-		[Fact]
-		public void AnOpenedRedPacketListsItsTakers()
-		{
-			Member(new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 2 });
-			Deliver(new ResAllOpenFunctionMessage { functionIds = new System.Collections.Generic.List<int> { (int)EM_QFunction.GuildPacket } });
-			RedpacketInfo packet = new RedpacketInfo { id = 880001, typeId = 999, ownerPlayerId = 10002, ownerPlayerName = "s1.Ann", ownerPlayerJob = 102, ownerGuildId = 77, handOutNum = 2, message = "Happy hunting", total = 10 };
-			ResRadPacketInfoListMessage packets = new ResRadPacketInfoListMessage();
-			packets.infos.Add(packet);
-			Deliver(packets);
-			BaseWindow list = Open<BaseWindow>(EM_WinType.WinGuildPacket);
-			try
-			{
-				MU.UI.Guild.GuildPacketItem row = null;
-				Until(() => (row = Array.Find(list.GetComponentsInChildren<MU.UI.Guild.GuildPacketItem>(), r => Text(r, "m_Title") == "Happy hunting")) != null);
-				Click(row, "m_BtnOpen");
-				BaseWindow info = WaitFor<BaseWindow>(EM_WinType.WinGuildPacketInfo);
-				Assert.Equal(880001, Sent<ReqOpenRedPacketMessage>(730136, () => Click(info, "m_PacketOpen/m_BtnOpen")).id);
-				packet.state = 1;
-				packet.openedPlayerList.Add(new PlayerInfoforRedPacket { playerId = 10003, name = "s1.Bo", job = 101, money = 6, isBest = 1 });
-				packet.openedPlayerList.Add(new PlayerInfoforRedPacket { playerId = 10001, name = "s1.Hero", job = 101, money = 4 });
-				Deliver(new ResOpenRadPacketResultMessage { money = 4, info = packet });
-				Frames(2);
-				Transform grid = info.transform.Find("m_PacketInfo/m_Grid");
-				Assert.Equal(new[] { "Bo", "Hero" }, Rows(grid, "m_PlayerName"));
-				Assert.Equal(new[] { "6", "4" }, Rows(grid, "m_Num"));
-				Assert.True(grid.GetChild(0).Find("m_Optimal").gameObject.activeSelf);
-				Assert.False(grid.GetChild(1).Find("m_Optimal").gameObject.activeSelf);
-				Assert.Equal("All 2 shares taken of 10 diamonds", Text(info, "m_PacketInfo/m_PacketInfo"));
-				Assert.Equal("4", Text(info, "m_PacketInfo/m_Num"));
-				Assert.False(info.transform.Find("m_PacketInfo/m_PacketMemberItem").gameObject.activeSelf);
-			}
-			finally
-			{
-				Close(EM_WinType.WinGuildPacketInfo, EM_WinType.WinGuildPacket);
-				Deliver(new ResRadPacketInfoListMessage());
-				Leave();
 			}
 		}
 	}

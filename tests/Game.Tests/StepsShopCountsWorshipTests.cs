@@ -1,5 +1,5 @@
-// Issue 87 items 1, 2 and 7: the national day shop's buy from its item tip, the counts of an item after a whole bag
-// list, and the worship panel's buttons following the area flag and the cross-hall rule.
+// Issue 87 items 1 and 7: the national day shop's buy from its item tip, and the worship panel's buttons following
+// the area flag and the cross-hall rule.
 using System.Collections.Generic;
 using Core.Panel;
 using MU.Data.Net;
@@ -39,17 +39,6 @@ namespace Game.Tests
 			LoadShipped("q_global", "q_npc", "q_map");
 		}
 
-		private static ResItemInfosMessage Bag(int pKeys)
-		{
-			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
-			bag.items.Add(new ItemInfo { itemId = 900001, itemModelId = 1, num = 5, gridId = 1 });
-			if (pKeys > 0)
-			{
-				bag.items.Add(new ItemInfo { itemId = 940601, itemModelId = 201036, num = pKeys, gridId = 2 });
-			}
-			return bag;
-		}
-
 		// Item 1: a good's touch opens its tip as HaiShop, whose buy asks for one of the good of the shop's activity
 		// (700138: 10305, good 4, 1) and closes; the Apples it cost and the shop's answer (700141) show the points
 		// left and the good's new count.
@@ -60,7 +49,9 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_GemStoneDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9871);
-			Deliver(Bag(0));
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 900001, itemModelId = 1, num = 5, gridId = 1 });
+			Deliver(bag);
 			WinNationalDayActivity win = Open<WinNationalDayActivity>(EM_WinType.WinNationalDay);
 			try
 			{
@@ -92,39 +83,6 @@ namespace Game.Tests
 				Frames(2);
 				UIManager.GetInstance().F_CloseAllTips();
 				Close(EM_WinType.WinEquipItemTip, EM_WinType.WinNationalDay);
-				Deliver(new ResItemInfosMessage { cellNum = 25 });
-			}
-		}
-
-		// Item 2: WinPrivateBossItem on the Red Dragon's lair (q_dungeon_base 9202: 1 Lair Key) counts the keys anew
-		// after each whole bag list (104101): `2/1`, `1/1`, then none (`0/1` in red) with the cost line of q_shop
-		// 220001's 50 gold.
-		[Fact]
-		public void ThePrivateBossEntryCountsTheKeysOfEachBagList()
-		{
-			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_shop", "q_dungeon_base", "q_monster_boss", "q_monster", "q_map");
-			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
-			GrowthActivityJobTests.EnterAs(9872);
-			Deliver(Bag(2));
-			Close(EM_WinType.WinPrivateBossItem);
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinPrivateBossItem, true, view => ((WinPrivateBossItem)view).F_Refresh(2002));
-			try
-			{
-				WinPrivateBossItem win = WaitFor<WinPrivateBossItem>(EM_WinType.WinPrivateBossItem);
-				Assert.Equal("2/1", Text(win, "m_CostItemCount"));
-				Deliver(Bag(1));
-				Assert.Equal("1/1", Text(win, "m_CostItemCount"));
-				Deliver(Bag(0));
-				Assert.Equal("[ff0000]0[-]/1", Text(win, "m_CostItemCount"));
-				Assert.True(win.transform.Find("m_CostTip").gameObject.activeSelf);
-				Assert.Equal("50 gold makes up what is missing", Text(win, "m_CostTip"));
-			}
-			finally
-			{
-				Close(EM_WinType.WinPrivateBossItem);
 				Deliver(new ResItemInfosMessage { cellNum = 25 });
 			}
 		}
