@@ -541,6 +541,9 @@ namespace Core.Panel
             m_LoadingTips.Remove(pTipsType);
         }
 
+        /// <summary>
+        /// Closes every open tip, the ShowNew tips beside the latest of their type too (the type keeps only that one).
+        /// </summary>
         public void F_CloseAllTips()
         {
             List<EM_TipsType> keys = new List<EM_TipsType>(m_TipsDic.Keys);
@@ -549,6 +552,11 @@ namespace Core.Panel
                 F_CloseTips(keys[i]);
             }
             m_LoadingTips.Clear();
+            BaseTips[] open = m_TipsRoot != null ? m_TipsRoot.GetComponentsInChildren<BaseTips>(true) : new BaseTips[0];
+            for (int i = 0; i < open.Length; i++)
+            {
+                UnityEngine.Object.Destroy(open[i].gameObject);
+            }
         }
 
         /// <summary>

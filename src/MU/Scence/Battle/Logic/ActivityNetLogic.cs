@@ -81,6 +81,7 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(139553, typeof(ResWorshipPanel), OnWorshipPanel);
 			pool.F_Register(139550, typeof(ResGiveToStatue), OnGiveToStatue);
 			pool.F_Register(139556, typeof(ResAllWorshipComments), OnAllWorshipComments);
+			pool.F_Register(139555, typeof(ResStatueInfo), OnStatueInfo);
 			pool.F_Register(741101, typeof(ResMSGoodsListMessage), OnFlashSaleList);
 			pool.F_Register(741102, typeof(ResMSRefreshStockMessage), OnFlashSaleStock);
 			pool.F_Register(741103, typeof(ResMSBuyGoodsMessage), OnFlashSaleBuy);
@@ -498,6 +499,12 @@ namespace MU.Scence.Battle.Logic
 			// Each statue of the list takes its slot (its index): WorshipStatueListView builds its view.
 			for (int i = 0; i < statues.Count; i++)
 			{
+				// A held slot whose owner or declaration the list changes takes them: its statue is made anew.
+				MU.Entity.WorshipStatueModel held = BattleMgr.GetInstance().V_EntityModel.F_GetStatueModel(i);
+				if (held != null && (held.V_ID != statues[i].playerId || held.V_Declaration != statues[i].declaration))
+				{
+					BattleMgr.GetInstance().V_EntityModel.F_RemoveStatue(i);
+				}
 				BattleMgr.GetInstance().V_EntityModel.F_AddStatue(i, statues[i]);
 			}
 			Model.F_CheckStatueDeclaration();
@@ -506,7 +513,24 @@ namespace MU.Scence.Battle.Logic
 		private void OnSendComment(Message msg)
 		{
 			ResSendComment m = (ResSendComment)msg;
+			if (m.type == 1)
+			{
+				// A type-1 comment is the owner's new declaration (WinChangeDeclaration): the statue's head label
+				// and the statue's info window take it.
+				BattleMgr.GetInstance().V_AllViewMgr.V_WorshipStatueListView.F_ChangeDeclaration(m.statueId, m.comment);
+				Model.F_CheckStatueDeclaration();
+			}
 			Model.F_AddComment(m.statueId, m.playerId, m.type, m.comment);
+		}
+
+		/// <summary>The answer to the worship panel's check (139502): the statue's info window.</summary>
+		private void OnStatueInfo(Message msg)
+		{
+			ResStatueInfo m = (ResStatueInfo)msg;
+			Core.Panel.UIManager.GetInstance().F_ShowWin(EM_WinType.WinWorshipStatueInfo, true, (Core.Panel.BaseWindow view) =>
+			{
+				((MU.UI.WinStatueInfo)view).F_Init(m);
+			});
 		}
 
 		private void OnWorshipStatusChange(Message msg)

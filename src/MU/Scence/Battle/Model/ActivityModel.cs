@@ -675,6 +675,7 @@ namespace MU.Scence.Battle.Model
 		public bool V_IsShowAlertWhenBoomMyGuild = true;
 		private Dictionary<long, List<string>> m_Comments = new Dictionary<long, List<string>>();
 		private List<Danmu> m_Danmus = new List<Danmu>();
+		private Dictionary<long, string> m_Declarations = new Dictionary<long, string>();
 
 		public void F_AddComment(long statueId, long playerId, int type, string comment)
 		{
@@ -709,9 +710,21 @@ namespace MU.Scence.Battle.Model
 			return list;
 		}
 
+		/// <summary>
+		/// A statue whose declaration is new since the last check raises ChanegDeclaration with its id (WinStatueInfo
+		/// shows its statue's, and restarts the owner's wait).
+		/// </summary>
 		public void F_CheckStatueDeclaration()
 		{
-			Refresh(EM_ActivityEvent.ChanegDeclaration);
+			foreach (MU.Entity.WorshipStatueModel statue in BattleMgr.GetInstance().V_EntityModel.V_WorshipModels.Values)
+			{
+				string shown;
+				if (!m_Declarations.TryGetValue(statue.V_ID, out shown) || shown != statue.V_Declaration)
+				{
+					m_Declarations[statue.V_ID] = statue.V_Declaration;
+					Refresh(EM_ActivityEvent.ChanegDeclaration, statue.V_ID);
+				}
+			}
 		}
 		#endregion
 
