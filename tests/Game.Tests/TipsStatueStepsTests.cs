@@ -1,0 +1,224 @@
+// Issue 92 items 1-4: the titans war's camps close every open tip (the ShowNew ones side by side too), the
+// worship check's answer (139555) opens the statue's info window, where a comment is sent and the owner's new
+// declaration (a type-1 comment) reaches the window, the head label and the bullet comments, and a second statue
+// list puts a slot's new owner on its head label.
+using System.Collections.Generic;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.Scence.Battle.Model;
+using MU.UI;
+using MU.UI.HeadUI;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class TipsStatueStepsTests
+	{
+		private static MU.Scence.Battle.EntityView.WorshipStatueListView Statues
+		{
+			get { return BattleMgr.GetInstance().V_AllViewMgr.V_WorshipStatueListView; }
+		}
+
+		private static List<string> ShownShortCutTips()
+		{
+			List<string> shown = new List<string>();
+			foreach (MainUIShortCutTips t in Object.FindObjectsOfType(typeof(MainUIShortCutTips)))
+			{
+				if (t.gameObject.activeInHierarchy) shown.Add(Text(t, "m_LblTitle"));
+			}
+			return shown;
+		}
+
+		/// <summary>The map's statues (139552): slot 0 held by this owner; the head label once it shows them.</summary>
+		private static StatueHeadUI StatueList(long pOwner, string pName, string pDeclaration)
+		{
+			Frames(2);
+			ResRefreshStatue list = new ResRefreshStatue();
+			list.statues.Add(new WorshipStatueInfo { playerId = pOwner, name = pName, guildName = "Lions", declaration = pDeclaration, job = 101 });
+			Deliver(list);
+			StatueHeadUI head = null;
+			Until(() => (head = BattleMgr.GetInstance().V_AllViewMgr.V_HeadTextRoot.GetComponentInChildren<StatueHeadUI>()) != null
+				&& Text(head, "textRoot/m_PlayerName") == pName);
+			return Assert.IsType<StatueHeadUI>(head);
+		}
+
+		/// <summary>The check's answer (139555) for the statue of pOwner, with its comments and no waits; the window it opens.</summary>
+		private static WinStatueInfo StatueInfo(long pOwner, params string[] pComments)
+		{
+			ResStatueInfo info = new ResStatueInfo { playerId = pOwner };
+			info.comments.AddRange(pComments);
+			info.playerInfo = new OtherPlayerInfo { personId = pOwner, name = "s1.Hero", job = 101, level = 12, otherGuildInfo = new OtherGuildInfo { guildName = "Lions" } };
+			Deliver(info);
+			WinStatueInfo win = WaitFor<WinStatueInfo>(EM_WinType.WinWorshipStatueInfo);
+			Frames(2);
+			return win;
+		}
+
+		private static List<string> Comments(WinStatueInfo pWin)
+		{
+			List<string> texts = new List<string>();
+			foreach (CommentItem c in pWin.transform.Find("m_Scroll").GetComponentsInChildren<CommentItem>())
+			{
+				texts.Add(c.F_GetString());
+			}
+			return texts;
+		}
+
+		private static void LeaveWorshipMap(int pMap)
+		{
+			Close(EM_WinType.WinChangeDeclaration, EM_WinType.WinWorshipStatueInfo);
+			Statues.F_RemoveAllStatues();
+			BattleMgr.GetInstance().V_EntityModel.RemoveAllWorshipModel();
+			ActivityMgr.GetInstance().V_Model.F_GetTenDanmu();
+			SceneMgr.GetInstance().F_SetCurrentMapId(pMap);
+		}
+
+		// Item 1: truth or dare's tip and the titans war's stand side by side (ShowNew), and the match server's camps
+		// (139244, TitansWarModel's F_CloseAllTips) close both, not only the latest of the type.
+		[Fact]
+		public void TheTitansCampsCloseEveryTipTheOnesSideBySideToo()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_activities", "q_map");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9921);
+			int map = SceneMgr.GetInstance().V_CurrentMapId;
+			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
+			UIManager.GetInstance().F_CloseTips(EM_TipsType.MainUIShortCutTips);
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				Deliver(new ResActivityOpenMessage { activityId = 10008, isOpen = true });
+				Deliver(new ResActivityOpenMessage { activityId = 10010, isOpen = true });
+				Until(() => ShownShortCutTips().Count == 2);
+				List<string> shown = ShownShortCutTips();
+				shown.Sort();
+				Assert.Equal(new[] { "Titans War", "Truth or Dare" }, shown);
+
+				ResMobaSimpleInfoMessage camps = new ResMobaSimpleInfoMessage();
+				camps.playerSimpleInfos.Add(new PlayerSimpleInfo { pid = 9921, playerName = "s1.hero", job = 101, camp = 1 });
+				Deliver(camps);
+				Frames(2);
+				Assert.Empty(ShownShortCutTips());
+				Assert.Null(UIManager.GetInstance().F_GetTipsByType(EM_TipsType.MainUIShortCutTips));
+			}
+			finally
+			{
+				main.F_ShowHideTitansWarPanel(false);
+				Deliver(new ResActivityOpenMessage { activityId = 10008, isOpen = false });
+				Deliver(new ResActivityOpenMessage { activityId = 10010, isOpen = false });
+				Close(EM_WinType.MainUIView);
+				SceneMgr.GetInstance().F_SetCurrentMapId(map);
+			}
+		}
+
+		// Item 2 (and 4): the check's answer opens WinWorshipStatueInfo with the statue's owner, guild, declaration and
+		// comments; an empty comment is refused (273011) and sends nothing, a written one goes out (139501, type 0)
+		// and, come back (139551), is listed; the owner's new declaration (WinChangeDeclaration: type 1) come back
+		// shows in the window and on the head label, and queues a bullet titled design_mobai_desc25.
+		[Fact]
+		public void TheCheckOpensTheStatuesInfoWhereACommentAndTheOwnersDeclarationShow()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_npc", "q_map", "q_systemmessage");
+			int map = MainUiLeftoversTests.EnterWorshipMap(9922);
+			try
+			{
+				StatueHeadUI head = StatueList(9922, "s1.Hero", "Bow to the champion");
+				WinStatueInfo win = StatueInfo(9922, "First!");
+				Assert.Equal("s1.Hero", Text(win, "m_NameLb"));
+				Assert.Equal("GuildLions", Text(win, "m_GuildLb"));
+				Assert.Equal("Bow to the champion", Text(win, "m_DeclarationLb"));
+				Assert.Equal(new[] { "· First!" }, Comments(win));
+
+				Assert.DoesNotContain(139501, SentIds(() => Click(win, "m_BtnSend")));
+				Assert.True(Shown("Write something first"));
+				win.transform.Find("m_Input").GetComponent<UIInput>().value = "Glory to Lions";
+				ReqSendComment comment = Sent<ReqSendComment>(139501, () => Click(win, "m_BtnSend"));
+				Assert.Equal(9922L, comment.playerId);
+				Assert.Equal(0, comment.type);
+				Deliver(new ResSendComment { statueId = 9922, playerId = 9922, type = 0, comment = "Glory to Lions" });
+				Assert.Equal(new[] { "· First!", "· Glory to Lions" }, Comments(win));
+
+				Click(win, "m_BtnChange");
+				WinChangeDeclaration change = WaitFor<WinChangeDeclaration>(EM_WinType.WinChangeDeclaration);
+				change.transform.Find("m_Input").GetComponent<UIInput>().value = "Lions never kneel";
+				ReqSendComment declaration = Sent<ReqSendComment>(139501, () => Click(change, "sureBtn"));
+				Assert.Equal(1, declaration.type);
+				Assert.Equal("Lions never kneel", declaration.comment);
+				ActivityMgr.GetInstance().V_Model.F_GetTenDanmu();
+				Deliver(new ResSendComment { statueId = 9922, playerId = 9922, type = 1, comment = "Lions never kneel" });
+				Frames(2);
+				Assert.Equal("Lions never kneel", Text(win, "m_DeclarationLb"));
+				Assert.Equal("Lions never kneel", Text(head, "textRoot/m_Declaration"));
+				Danmu bullet = Assert.Single(ActivityMgr.GetInstance().V_Model.F_GetTenDanmu());
+				Assert.Equal("Declaration of s1.Hero:", bullet.title);
+			}
+			finally
+			{
+				LeaveWorshipMap(map);
+			}
+		}
+
+		// Item 2's declaration check: the owner's new declaration (139551 type 1) starts the owner's wait, so the change
+		// window opens locked, while a statue list that repeats the declaration (139552) starts none.
+		[Fact]
+		public void OnlyANewDeclarationStartsTheOwnersWait()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_npc", "q_map", "q_systemmessage");
+			int map = MainUiLeftoversTests.EnterWorshipMap(9923);
+			try
+			{
+				StatueList(9923, "s1.Hero", "Bow to the champion");
+				WinStatueInfo win = StatueInfo(9923);
+				StatueList(9923, "s1.Hero", "Bow to the champion");
+				Click(win, "m_BtnChange");
+				WinChangeDeclaration change = WaitFor<WinChangeDeclaration>(EM_WinType.WinChangeDeclaration);
+				Assert.True(change.transform.Find("sureBtn").GetComponent<BoxCollider>().enabled);
+				Close(EM_WinType.WinChangeDeclaration);
+
+				Deliver(new ResSendComment { statueId = 9923, playerId = 9923, type = 1, comment = "Lions never kneel" });
+				Click(win, "m_BtnChange");
+				change = WaitFor<WinChangeDeclaration>(EM_WinType.WinChangeDeclaration);
+				Assert.False(change.transform.Find("sureBtn").GetComponent<BoxCollider>().enabled);
+			}
+			finally
+			{
+				LeaveWorshipMap(map);
+			}
+		}
+
+		// Item 3: a second statue list (139552) with slot 0's new owner and declaration shows them on its head label; one
+		// that repeats the slot's owner and declaration keeps its statue (and so its selection).
+		[Fact]
+		public void ASecondStatueListPutsTheNewOwnerOnTheHeadLabel()
+		{
+			LoadShipped("q_global", "q_npc", "q_map");
+			int map = MainUiLeftoversTests.EnterWorshipMap(9924);
+			try
+			{
+				StatueList(20001, "s1.Ares", "Bow to the champion");
+				MU.Entity.WorshipStatueModel ares = BattleMgr.GetInstance().V_EntityModel.F_GetStatueModel(0);
+				StatueList(20001, "s1.Ares", "Bow to the champion");
+				Assert.Same(ares, BattleMgr.GetInstance().V_EntityModel.F_GetStatueModel(0));
+
+				StatueHeadUI head = StatueList(20002, "s1.Orm", "Kneel before the new king");
+				Assert.Equal("Kneel before the new king", Text(head, "textRoot/m_Declaration"));
+				Assert.Equal(20002L, Assert.Single(BattleMgr.GetInstance().V_EntityModel.V_WorshipModels.Values).V_ID);
+				Frames(2);
+				Assert.Single(BattleMgr.GetInstance().V_AllViewMgr.V_HeadTextRoot.GetComponentsInChildren<StatueHeadUI>());
+			}
+			finally
+			{
+				LeaveWorshipMap(map);
+			}
+		}
+	}
+}
