@@ -10,7 +10,7 @@
 //                     monster, the ground): the widget under that point, else the world (UICamera.onClick)
 //   drag PATH DX DY   a touch put down on that widget (the joystick) and moved DX, DY screen pixels,
 //                     held until "release PATH"
-//   screen            prints the active UI tree: object paths, each UILabel's text and UISprite's sprite
+//   screen            prints the active UI tree: object paths, each UILabel's text and UISprite's sprite, a dragged model's turn
 //                     (a sprite switched off, as a hidden red dot is, is marked "(disabled)"), then the bars over the entities' heads
 //   wait SECONDS      lets the game run that long before the next line
 //   quit
@@ -106,7 +106,7 @@ public static class Program
 				Input.mousePosition = at;
 				UICamera.Notify(go, "OnPress", true);
 				Input.mousePosition = at + (Vector3)delta;
-				UICamera.Notify(go, "OnDrag", delta);
+				UICamera.Drag(go, at, delta);
 				break;
 			case "type":
 				UIInput input = go == null ? null : go.GetComponent<UIInput>();
@@ -166,6 +166,10 @@ public static class Program
 		if (label != null) sb.Append("  label=\"").Append(label.text).Append('"');
 		UISprite sprite = t.GetComponent<UISprite>();
 		if (sprite != null) sb.Append("  sprite=").Append(sprite.spriteName).Append(sprite.enabled ? "" : " (disabled)");
+		// A model's texture (TouchRotate, which a drag turns): the model and its turn about its Y axis.
+		Core.MVC.TouchRotate turn = t.GetComponent<Core.MVC.TouchRotate>();
+		GameObject model = turn == null ? null : (GameObject)typeof(Core.MVC.TouchRotate).GetField("m_TargetObj", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(turn);
+		if (model != null) sb.Append("  model=").Append(model.name).Append(" turned=").Append(Mathf.RoundToInt(model.transform.localEulerAngles.y));
 		sb.AppendLine();
 		for (int i = 0; i < t.childCount; i++)
 		{

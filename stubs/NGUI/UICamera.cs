@@ -1,7 +1,7 @@
 // Stand-in for the NGUI plug-in: UICamera, the event system of the UI. A touch reaches an object as NGUI sends it:
 // Notify calls the named method (OnClick, OnPress, ...) on every behaviour of the object by name (SendMessage),
 // and on the genericEventHandler. Raycast finds the top widget with a collider under a screen point; Tap is a touch
-// at a screen point (a widget's, or the world's through the static onClick).
+// at a screen point (a widget's, or the world's through the static onClick); Drag a held touch moved on a widget.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -111,6 +111,15 @@ public class UICamera : MonoBehaviour
 			if (onClick != null) onClick(go);
 			Notify(go, "OnClick", null);
 		}
+		finally { currentTouch = null; }
+	}
+
+	/// <summary>A finger held on a widget and moved by delta from a screen point, as NGUI's touch processing delivers a drag:
+	/// meanwhile it is currentTouch (pressed on and dragging that widget), and the widget gets OnDrag.</summary>
+	public static void Drag(GameObject go, Vector2 pos, Vector2 delta)
+	{
+		currentTouch = new MouseOrTouch { pos = pos + delta, lastPos = pos, delta = delta, totalDelta = delta, current = go, pressed = go, dragged = go, isOverUI = true };
+		try { Notify(go, "OnDrag", delta); }
 		finally { currentTouch = null; }
 	}
 
