@@ -1,10 +1,15 @@
 // Issue 91 item 8: a drag on a model's texture turns the model (TouchRotate, which reads NGUI's current touch).
+// Issue 92 item 4: the fifth promotion's stage texts, the mount items' part in their tips, one text a key.
+using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using Core.MVC;
 using Core.Panel;
+using MU.Bag;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
+using MU.UI;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Support;
@@ -46,6 +51,83 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinHorse);
+			}
+		}
+
+		// The fifth promotion's page names the stage of the player's promotion task (its q_chapter_changejob): stage 2
+		// on task 30002, and once that is done (120102) stage 3 on task 30003.
+		[Fact]
+		public void FifthPromotionPageNamesTheTasksStage()
+		{
+			LoadShipped("q_soul_awakening", "q_task_main", "q_item", "q_global");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SoulAwakeningDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TaskConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TaskConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9102);
+			Deliver(new ResMainTaskChangeMessage { task = new MainTaskInfo { modelId = 30002 } });
+			try
+			{
+				BaseWindow win = Open<BaseWindow>(EM_WinType.WinPromotionJob);
+				Assert.Equal("Stage 2: the wing scales", Text(win, "PanelFifthPromotionJob/m_StageLabel"));
+
+				Deliver(new ResTaskFinishMessage { type = 1, modelId = 30002 });
+				Deliver(new ResMainTaskChangeMessage { task = new MainTaskInfo { modelId = 30003 } });
+				win = Open<BaseWindow>(EM_WinType.WinPromotionJob);
+				Assert.Equal("Stage 3: the wing scales", Text(win, "PanelFifthPromotionJob/m_StageLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinPromotionJob);
+				MU.Task.TaskMgr.GetInstance().v_model.F_FinshTransTask(30002);
+				MU.Task.TaskMgr.GetInstance().v_model.F_FinshTransTask(30003);
+			}
+		}
+
+		// The mount's items are no equipment part: the tips of the Horse Fodder (q_item 3001) and the Mount Skill Book
+		// (3003) read the part of kind 0, as the other plain items do, not `Weapon`.
+		[Fact]
+		public void MountItemsTipsNameNoEquipmentPart()
+		{
+			LoadShipped("q_item", "q_global");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			Scene();
+			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
+			bag.items.Add(new ItemInfo { itemId = 910301, itemModelId = 3001, num = 5, gridId = 1 });
+			bag.items.Add(new ItemInfo { itemId = 910302, itemModelId = 3003, num = 3, gridId = 2 });
+			Deliver(bag);
+			try
+			{
+				foreach (long id in new[] { 910301L, 910302L })
+				{
+					UtilTip.F_ShowTip(BagMgr.GetInstance().V_BagModel.F_GetPackItem(id), EM_ItemTipType.ItemOnlyShow);
+					BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
+					Assert.Equal("None", Text(tip, "m_Tail/m_partLabel"));
+					UtilTip.F_CloseAllTip();
+					Frames(2);
+				}
+			}
+			finally
+			{
+				UtilTip.F_CloseAllTip();
+				Deliver(new ResItemInfosMessage { cellNum = 25 });
+			}
+		}
+
+		// The shipped texts hold each key once (the loader keeps the last of two, so a second text of a key hides the first).
+		[Fact]
+		public void ShippedTextsHoldEachKeyOnce()
+		{
+			HashSet<string> keys = new HashSet<string>();
+			foreach (string line in File.ReadAllLines(Path.Combine(Application.dataPath, "Resources", "Localization.txt")))
+			{
+				int comma = line.IndexOf(',');
+				if (comma > 0)
+				{
+					Assert.True(keys.Add(line.Substring(0, comma)), line.Substring(0, comma) + " twice");
+				}
 			}
 		}
 	}

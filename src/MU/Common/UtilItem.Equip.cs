@@ -99,7 +99,7 @@ namespace MU.Common
 
 		/// <summary>
 		/// An equipment's base attributes (q_equipshow_value before '#'), then what its strength
-		/// level adds (q_item_strength), each "name (strength +value)".
+		/// level adds (q_item_strength), each "name (+value)" in green (ItemTip_Common_Strength).
 		/// </summary>
 		public static string F_GetItemBase(CEquipItem pItem)
 		{
