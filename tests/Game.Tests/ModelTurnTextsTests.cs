@@ -1,5 +1,6 @@
 // Issue 91 item 8: a drag on a model's texture turns the model (TouchRotate, which reads NGUI's current touch).
-// Issue 92 item 4: the fifth promotion's stage texts, the mount items' part in their tips, one text a key.
+// Issue 92 items 4 and 5: the fifth promotion's stage texts, the mount items' part in their tips, one text a key,
+// and the eudemon's idle line once auto-fight stops.
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -9,7 +10,11 @@ using MU.Bag;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
+using MU.Scence.Battle;
 using MU.UI;
+using MU.UI.Boss;
+using MU.UI.HeadUI;
+using MU.UI.Tip;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Support;
@@ -128,6 +133,76 @@ namespace Game.Tests
 				{
 					Assert.True(keys.Add(line.Substring(0, comma)), line.Substring(0, comma) + " twice");
 				}
+			}
+		}
+
+		/// <summary>The line the user's eudemon's bubble shows now, or null.</summary>
+		private static string Said()
+		{
+			foreach (UILabel l in BattleMgr.GetInstance().V_AllViewMgr.V_HeadTextRoot.GetComponentsInChildren<UILabel>())
+			{
+				if (l.name == "m_DialogLabel" && l.GetComponentInParent<EudemonHeadUI>() != null) return l.text;
+			}
+			return null;
+		}
+
+		// With auto-fight on (as the tracker's daily task leaves it), the boss home's OK turns it off and asks to enter
+		// (720211); the user's eudemon says its idle line (q_magicbook_bubble type 5) about 20 s of game time later, not before.
+		[Fact]
+		public void TheEudemonSaysItsIdleLineAfterTheBossHomesOkStopsAutoFight()
+		{
+			LoadShipped("q_global", "q_item", "q_systemmessage", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_shop", "q_magicbook_bubble", "q_magicbook_quality");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ShopConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_EudemonCofigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9103);
+			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.MAGICBOOK_QUALITY, 0);
+			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			Deliver(new ResGoldChangeMessage { gold = 100 });
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 4, realLevel = 4, open = true, remain = 2000000000 } });
+			try
+			{
+				Deliver(new ResChangeMagicbookShowMessage { playerId = 9103, type = 1 });
+				Until(() => BattleMgr.GetInstance().V_AllViewMgr.V_HeadTextRoot.GetComponentInChildren<EudemonHeadUI>() != null);
+				BattleMgr.GetInstance().V_UserModel.V_AutoFightState = true;
+				WinMonsterBoss boss = Open<WinMonsterBoss>(EM_WinType.WinMonsterBoss);
+				boss.F_ShowIndexTab((int)EM_WinMonsterBossPage.OutdoorBoss);
+				PanelPrivateBoss panel = ActivityWindowTests.Page<PanelPrivateBoss>(boss);
+				UICamera.Notify(panel.transform.Find("m_Grid/2002").gameObject, "OnClick", null);
+				Frames(2);
+				Click(panel, "Container/btu_005");
+				WinPrivateBossItem item = WaitFor<WinPrivateBossItem>(EM_WinType.WinPrivateBossItem);
+				// The map's line of the entry has had its 6 s.
+				Time.timeScale = 20f;
+				Until(() => Said() == null);
+				Time.timeScale = 1f;
+
+				Assert.Contains(720211, SentIds(() => Click(item, "m_BtnOk")));
+				Assert.False(BattleMgr.GetInstance().V_UserModel.V_AutoFightState);
+				float stopped = Time.time;
+				// Ten times faster: a frame gap of over 2 s of game time would skip the line (it fires within a second
+				// of its whole second, 20 s on).
+				Time.timeScale = 10f;
+				Until(() => Said() != null);
+				Assert.Equal("Resting? The monsters are not.", Said());
+				Assert.True(Time.time - stopped >= 18, "said after " + (Time.time - stopped) + " s");
+			}
+			finally
+			{
+				Time.timeScale = 1f;
+				BattleMgr.GetInstance().V_UserModel.V_AutoFightState = false;
+				Close(EM_WinType.WinPrivateBossItem, EM_WinType.WinMonsterBoss);
+				Deliver(new ResGoldChangeMessage { gold = 0 });
+				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
+				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
 			}
 		}
 	}
