@@ -22,6 +22,12 @@ namespace MU.Scence.Plot
         [SerializeField]
         private GameObject m_GodGuide;
 
+        /// <summary>
+        /// The god form a tap on a button checks its skill against: no plot data names one, so no
+        /// skill of the bar is the god skill (id 0) and a tap casts the skill.
+        /// </summary>
+        private GodSkillInfo m_GodSkillInfo = new GodSkillInfo();
+
         private bool m_bVisible;
 
         public bool V_bVisible
@@ -55,12 +61,14 @@ namespace MU.Scence.Plot
             }
             if (m_NormalSkill != null)
             {
+                m_NormalSkill.F_SetGodSkillInfo(m_GodSkillInfo);
                 m_NormalSkill.F_Refresh(skills[0], EM_SkillBtnType.NormalSkill);
             }
             for (int i = 0; m_Skills != null && i < m_Skills.Length; i++)
             {
                 if (m_Skills[i] != null && i + 1 < skills.Count)
                 {
+                    m_Skills[i].F_SetGodSkillInfo(m_GodSkillInfo);
                     m_Skills[i].F_Refresh(skills[i + 1], EM_SkillBtnType.SkillOne + i);
                 }
             }

@@ -1,0 +1,66 @@
+// Issue 91 items 3, 5, 6 and 7: parts of placed windows that nothing made before their placeholder lines: the plot
+// fight's skill bar, a locked mount guise's skill preview, the Qixi tree's winners feed and the auction market page.
+using System;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Property;
+using MU.Scence.Battle;
+using MU.Scence.Plot;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class PlotGuiseQixiMarketTests
+	{
+		// Item 3: in Tarkan's plot fight (9002) the skill bar shows the job's skills (q_battleskill 10101: the Dark
+		// Knight's), one a button after the normal attack, and a touch on one casts it at the wolf beside the hero.
+		[Fact]
+		public void ThePlotFightsBarShowsTheJobsSkillsAndATouchCastsOne()
+		{
+			LoadShipped("q_global", "q_map", "q_director", "q_active", "q_monster", "q_skill_model", "q_battleskill");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_PlotConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_PlotConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SkillConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
+			Scene();
+			ResMyPlayerInfoMessage info = new ResMyPlayerInfoMessage { personId = 8506, name = "hero", level = 12, job = 101, x = 40, y = 40 };
+			info.attributes.Add(new PlayerAttributeItem { type = (int)EM_Property.HP, value = 850 });
+			Deliver(info);
+			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
+			SceneMgr.GetInstance().F_SetCurrentMapId(100003);
+			EventMgr.GetInstance().RaiseEvent(EM_EventType.MapAllLoadingFinish.ToString(), new object[] { 100003 });
+			try
+			{
+				BaseWindow plot = WaitFor<BaseWindow>(EM_WinType.PlotMainUI);
+				Until(() => plot.transform.Find("m_SkillUI").gameObject.activeInHierarchy);
+				Assert.Equal(1001, plot.transform.Find("m_SkillUI/m_NormalSkill").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				Assert.Equal(1002, plot.transform.Find("m_SkillUI/m_Skills/1").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				Assert.Equal(1003, plot.transform.Find("m_SkillUI/m_Skills/2").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				Assert.Equal(1004, plot.transform.Find("m_SkillUI/m_Skills/3").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				PlotMonsterView wolf = BattleMgr.GetInstance().V_AllViewMgr.V_PlotMonsterListView.V_DicMonsterView[PlotObjMgr.GetInstance().V_DeadMonsterId[0]];
+				// Cyclone's q_skill_attack 300 takes the wolf's 300 HP: the fight step, the plot's last, ends and is reported.
+				ReqPlotFinishMessage end = Sent<ReqPlotFinishMessage>(700246, () =>
+				{
+					Click(plot, "m_SkillUI/m_Skills/1");
+					Until(() => !PlotManager.GetInstance().V_InPlot);
+				});
+				Assert.Equal("9002", end.movieId);
+				Assert.Equal(0, wolf.F_GetEntityFightModel().F_GetProperty(EM_Property.HP));
+				Assert.False(PlotManager.GetInstance().V_InPlot);
+			}
+			finally
+			{
+				PlotManager.GetInstance().F_Skip();
+				Close(EM_WinType.PlotMainUI);
+				SceneMgr.GetInstance().F_ClearCurrentMapInfo();
+			}
+		}
+	}
+}
