@@ -62,5 +62,53 @@ namespace Game.Tests
 				SceneMgr.GetInstance().F_ClearCurrentMapInfo();
 			}
 		}
+
+		// Item 5: the mount guise previews a locked mount's skills (q_horse q_skill of its levels): the ridden Swift Steed
+		// lists none, the locked Storm Wolf Trample (level 1) and Gallop (level 3); a touch on Gallop's row opens its tip
+		// with its next level, and Trample's, at its top level, hides the next-level block.
+		[Fact]
+		public void ALockedGuiseListsItsSkillsWhoseTouchShowsTheTip()
+		{
+			LoadShipped("q_horse", "q_horse_skill", "q_item", "q_global");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HouseConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_HorseSkillConfigDB.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 8507, name = "hero", level = 12 });
+			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = 8507, displayLayer = 1 };
+			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3 });
+			Deliver(horse);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
+			try
+			{
+				Transform grid = win.transform.Find("PanelHorseGuise/m_SkillScrollItemList/m_Grid");
+				Assert.Equal(0, grid.childCount);
+				Click(win, "PanelHorseGuise/m_Grid/horse2");
+				Frames(2);
+				Assert.Equal(2, grid.childCount);
+				Assert.Equal("Trample", grid.GetChild(0).Find("m_ItemObj(Clone)/m_skillLabel").GetComponent<UILabel>().text);
+				Assert.Equal("Gallop", grid.GetChild(1).Find("m_ItemObj(Clone)/m_skillLabel").GetComponent<UILabel>().text);
+
+				Click(grid.GetChild(1), "m_ItemObj(Clone)");
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.HorseSkillTips);
+				Assert.Equal("Gallop", Text(tip, "m_skillName"));
+				Assert.Equal("1/3", Text(tip, "m_skillLevel"));
+				Assert.Equal("Move speed +8% for 5 s", Text(tip, "m_goNext/m_nextEffect"));
+				Close(EM_WinType.HorseSkillTips);
+
+				Click(grid.GetChild(0), "m_ItemObj(Clone)");
+				tip = WaitFor<BaseWindow>(EM_WinType.HorseSkillTips);
+				Assert.Equal("Trample", Text(tip, "m_skillName"));
+				Assert.True(tip.gameObject.activeSelf);
+				Assert.False(tip.transform.Find("m_goNext").gameObject.activeSelf);
+			}
+			finally
+			{
+				Close(EM_WinType.HorseSkillTips, EM_WinType.WinHorse);
+			}
+		}
 	}
 }
