@@ -8,6 +8,7 @@ using MU.Manager;
 using MU.Property;
 using MU.Scence.Battle;
 using MU.Scence.Plot;
+using Scence.Battle;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Support;
@@ -108,6 +109,49 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.HorseSkillTips, EM_WinType.WinHorse);
+			}
+		}
+
+		// Item 6: the Qixi tree's winners feed: the server's notices (141205) show a row each, the newest first, with the
+		// winner and the award's item (q_tree_awards); a notice the page already took (the polling's repeat) adds no row,
+		// and one of an award no row names keeps the text's {1}.
+		[Fact]
+		public void TheTreesWinnersFeedShowsANoticeARowNewestFirst()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_tree_awards");
+			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(8508);
+			QixiActivityMgr.F_GetInstance().V_Model.V_ShakeTreeRecord.Clear();
+			Deliver(new ResQixiShakingPanelMessage { shakeCloseTime = 4102444800, leftTimes = 2, maxTimes = 5, worldRange = "1" });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinQixiActivity);
+			try
+			{
+				Transform grid = win.transform.Find("m_TabBtnList/PanelShakeTree/m_ScrollItemList/m_Grid");
+				Until(() => grid.gameObject.activeInHierarchy);
+				Frames(2);
+				ResQixiShakeNoticeMessage feed = new ResQixiShakeNoticeMessage();
+				feed.notices.Add(new ShakingNotice { playerName = "Lia", reward = 1, recordTime = 4000000000000 });
+				feed.notices.Add(new ShakingNotice { playerName = "Bram", reward = 2, recordTime = 4000000060000 });
+				Deliver(feed);
+				Frames(2);
+				Assert.Equal(2, grid.childCount);
+				Assert.Equal("Bram shook the tree and won [fffffe]Mana Potion[-]", Text(grid.GetChild(0), "m_ItemObj(Clone)/Label"));
+				Assert.Equal("Lia shook the tree and won [fffffe]Apple[-]", Text(grid.GetChild(1), "m_ItemObj(Clone)/Label"));
+
+				Deliver(feed);
+				ResQixiShakeNoticeMessage later = new ResQixiShakeNoticeMessage();
+				later.notices.Add(new ShakingNotice { playerName = "Kai", reward = 9, recordTime = 4000000120000 });
+				Deliver(later);
+				Frames(2);
+				Assert.Equal(3, grid.childCount);
+				Assert.Equal("Kai shook the tree and won {1}", Text(grid.GetChild(0), "m_ItemObj(Clone)/Label"));
+				Assert.Equal("Lia shook the tree and won [fffffe]Apple[-]", Text(grid.GetChild(2), "m_ItemObj(Clone)/Label"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinQixiActivity);
+				QixiActivityMgr.F_GetInstance().V_Model.V_ShakeTreeRecord.Clear();
 			}
 		}
 	}
