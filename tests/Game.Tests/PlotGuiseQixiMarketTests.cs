@@ -18,6 +18,7 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class PlotGuiseQixiMarketTests
 	{
+		private const string MARKET = "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/";
 		// Item 3: in Tarkan's plot fight (9002) the skill bar shows the job's skills (q_battleskill 10101: the Dark
 		// Knight's), one a button after the normal attack, and a touch on one casts it at the wolf beside the hero.
 		[Fact]
@@ -152,6 +153,46 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.WinQixiActivity);
 				QixiActivityMgr.F_GetInstance().V_Model.V_ShakeTreeRecord.Clear();
+			}
+		}
+
+		// Item 7: the auction market page: its goods-row template stays hidden (no blank row), and the empty-result text
+		// (`No goods found`) shows only once a search finds nothing, and goes with the next page of goods.
+		[Fact]
+		public void TheMarketShowsNoBlankRowAndItsEmptyTextOnlyForAnEmptySearch()
+		{
+			LoadShipped("q_marketing", "q_item", "q_system_screen");
+			DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_AuctionConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
+			BaseWindow auction = Open<BaseWindow>(EM_WinType.WinAuction);
+			try
+			{
+				Until(() => auction.transform.Find(MARKET + "m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
+				Frames(2);
+				Assert.False(auction.transform.Find(MARKET + "m_MarketItem").gameObject.activeSelf);
+				Transform none = auction.transform.Find(MARKET + "m_Market/m_txt_canNotFind");
+				Assert.False(none.gameObject.activeInHierarchy);
+
+				Deliver(new ResMarketingQueryMessage());
+				Frames(2);
+				Assert.True(none.gameObject.activeInHierarchy);
+				Assert.Equal("No goods found", none.GetComponent<UILabel>().text);
+
+				ResMarketingQueryMessage page = new ResMarketingQueryMessage { count = 1 };
+				page.list.Add(new MarketingSmallBean { itemId = 8803, unitPrice = 15, num = 4, totalPrice = 60, itemModelId = 2, quality = 1 });
+				Deliver(page);
+				Frames(2);
+				Assert.False(none.gameObject.activeInHierarchy);
+			}
+			finally
+			{
+				Close(EM_WinType.WinAuction);
+				Deliver(new ResMarketingQueryMessage());
+				DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
 	}
