@@ -156,10 +156,11 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 7: the auction market page: its goods-row template stays hidden (no blank row), and the empty-result text
-		// (`No goods found`) shows only once a search finds nothing, and goes with the next page of goods.
+		// Item 7: the auction market page: its goods-row template stays hidden (no blank row), the empty-result text
+		// (`No goods found`) shows only once a search finds nothing and goes with the next page of goods, and a category
+		// with types shows its type page in the goods page's place, the goods rows with it gone.
 		[Fact]
-		public void TheMarketShowsNoBlankRowAndItsEmptyTextOnlyForAnEmptySearch()
+		public void TheMarketsGoodsPageShowsItsRowsOrEmptyTextAndGivesWayToTheTypePage()
 		{
 			LoadShipped("q_marketing", "q_item", "q_system_screen");
 			DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
@@ -187,6 +188,14 @@ namespace Game.Tests
 				Deliver(page);
 				Frames(2);
 				Assert.False(none.gameObject.activeInHierarchy);
+				Transform row = auction.transform.Find(MARKET + "m_Market/m_MarketScrollView/m_MarketGrid/m_MarketItem(Clone)");
+				Assert.True(row.gameObject.activeInHierarchy);
+
+				// The Equipment category, which has types, shows its type page in the goods page's place, the row with it gone.
+				Click(auction, MARKET + "m_nodeParentItemRoot/m_nodeParentItem1");
+				Frames(2);
+				Assert.True(auction.transform.Find(MARKET + "m_typeChoose").gameObject.activeSelf);
+				Assert.False(row.gameObject.activeInHierarchy);
 			}
 			finally
 			{
