@@ -176,7 +176,7 @@ namespace Game.Tests
 				Frames(2);
 				Assert.False(auction.transform.Find(MARKET + "m_MarketItem").gameObject.activeSelf);
 				Transform none = auction.transform.Find(MARKET + "m_Market/m_txt_canNotFind");
-				Assert.False(none.gameObject.activeInHierarchy);
+				Assert.False(none.gameObject.activeSelf);
 
 				Deliver(new ResMarketingQueryMessage());
 				Frames(2);
