@@ -76,7 +76,7 @@ namespace Game.Tests
 				Deliver(page);
 				Frames(2);
 				Assert.False(auction.transform.Find(MARKET + "m_typeChoose").gameObject.activeSelf);
-				Assert.Equal(new[] { "90" }, Rows(auction.transform.Find(MARKET + "m_MarketGrid"), "m_txt_UnitPrice"));
+				Assert.Equal(new[] { "90" }, Rows(auction.transform.Find(MARKET + "m_Market/m_MarketScrollView/m_MarketGrid"), "m_txt_UnitPrice"));
 			}
 			finally
 			{
