@@ -69,7 +69,7 @@ namespace Game.Tests
 				AllianceList();
 				Until(() => win.transform.Find(ALLIANCE + "m_GuildShowList/m_Grid").childCount == 2);
 				Assert.Equal(new[] { "Tigers", "Wolves" }, new[] { 0, 1 }.Select(i => Text(Row(win, ALLIANCE + "m_GuildShowList", i), "m_GuildName")));
-				Assert.Equal("Tigers", Text(win, ALLIANCE + "m_Alliance_GuildName"));
+				Assert.Equal("Tigers", Text(win, ALLIANCE + "m_Alliance_Info_obj/m_Alliance_GuildName"));
 				Assert.Equal("Not ranked", Text(win, ALLIANCE + "m_Self_Grade"));
 
 				UICamera.Notify(Row(win, ALLIANCE + "m_GuildShowList", 0).gameObject, "OnClick", null);
@@ -124,7 +124,7 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
-				Assert.Equal(pTip, Text(win, ALLIANCE + "m_txt_Tips"));
+				Assert.Equal(pTip, Text(win, ALLIANCE + "m_Tip_obj/m_txt_Tips"));
 				Assert.True(win.transform.Find(ALLIANCE + "m_Tip_obj").gameObject.activeSelf);
 				Assert.False(win.transform.Find(ALLIANCE + "m_Alliance_Info_obj").gameObject.activeSelf);
 				if (pGrade != "")
@@ -163,7 +163,7 @@ namespace Game.Tests
 				Until(() => grid.childCount == 1);
 				Assert.True(grid.parent.gameObject.activeSelf);
 				Assert.False(win.transform.Find("m_GuildList/m_GuildShowList").gameObject.activeSelf);
-				Assert.Equal("Lions", Text(Row(win, "m_GuildList/m_GuildFindList", 0), "m_GuildName_a"));
+				Assert.Equal("Lions", Text(Row(win, "m_GuildList/m_GuildFindList", 0), "m_ActiveObj/m_GuildName_a"));
 
 				UICamera.Notify(Row(win, "m_GuildList/m_GuildFindList", 0).gameObject, "OnClick", null);
 				Assert.Equal(77, Sent<ReqApplyJoinGuildMessage>(730105, () => Click(win, "m_GuildList/m_OpeateBtn")).guildId);

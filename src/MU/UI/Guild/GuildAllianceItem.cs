@@ -64,7 +64,7 @@ namespace MU.UI.Guild
 			SetText(m_Level, string.Empty + Info.guildLevel);
 			SetText(m_Sort, string.Empty + Scence.Battle.Model.GuildModel.F_GetAssociationSort(Info.associationSort, Info.associationBattle));
 			SetText(m_Battle, Info.associationBattle > 0 ? string.Empty + Info.associationBattle : Localization.Get("design_cross_server_alliance_dateOut"));
-			SetText(m_WarGrade, string.Empty + Info.warGrade);
+			SetText(m_WarGrade, Info.warGrade > 0 ? Scence.Battle.Model.GuildModel.F_GetWarGrade(Info.warGrade) : Localization.Get("design_cross_server_alliance_notRank"));
 			if (m_Back != null)
 			{
 				m_Back.spriteName = iIndex % 2 == 0 ? "tongyong_0062" : "tongyong_0061";
