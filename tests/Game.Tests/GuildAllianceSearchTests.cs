@@ -1,5 +1,5 @@
-// Issue 91 items 1 and 4, issue 92 item 4 (its guild texts): the guild window's alliance page, the guild name
-// search's rows, and the member list's elite rank and last-online texts.
+// Issue 91 items 1 and 4, issue 92 item 4 (its guild texts), issue 98 item 1 and issue 97 item 4: the guild window's
+// alliance page and its buttons, the guild name search's rows, and the member list's elite rank and last-online texts.
 using System;
 using System.Linq;
 using Core.Panel;
@@ -69,6 +69,7 @@ namespace Game.Tests
 				AllianceList();
 				Until(() => win.transform.Find(ALLIANCE + "m_GuildShowList/m_Grid").childCount == 2);
 				Assert.Equal(new[] { "Tigers", "Wolves" }, new[] { 0, 1 }.Select(i => Text(Row(win, ALLIANCE + "m_GuildShowList", i), "m_GuildName")));
+				Assert.Equal("Not ranked", Text(Row(win, ALLIANCE + "m_GuildShowList", 0), "m_WarGrade"));
 				Assert.Equal("Tigers", Text(win, ALLIANCE + "m_Alliance_Info_obj/m_Alliance_GuildName"));
 				Assert.Equal("Not ranked", Text(win, ALLIANCE + "m_Self_Grade"));
 
@@ -138,6 +139,34 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 98 item 1, issue 97 item 4: the page's search sends the typed name (730182); its disband asks first
+		// (101120) and OK sends 730183; once the ally is gone (730374) the tip block takes the ally block's place.
+		[Fact]
+		public void ThePagesSearchSendsTheNameAndItsDisbandAsksThenDismissesTheAlly()
+		{
+			Member(2, 0, 78);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				win.transform.Find(ALLIANCE + "m_Name_Input").GetComponent<UIInput>().value = "Wolves";
+				Assert.Equal("Wolves", Sent<ReqGetAllianceListMessage>(730182, () => Click(win, ALLIANCE + "m_BtnFind")).name);
+				Click(win, ALLIANCE + "m_Btn_Disband");
+				Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert) != null);
+				Frames(3);
+				BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert);
+				Assert.Equal("Break the alliance with Tigers (s2)?", Text(alert, "m_txt_desc"));
+				Sent<ReqDismissAllianceMessage>(730183, () => { Click(alert, "m_btn_sure"); Frames(2); });
+				Deliver(new ResGuildAllianceChangedMessage { allianceGuildId = 0 });
+				Assert.False(win.transform.Find(ALLIANCE + "m_Alliance_Info_obj/m_Alliance_GuildName").gameObject.activeInHierarchy);
+				Assert.Equal("Only a guild with a war grade can join an alliance", Text(win, ALLIANCE + "m_Tip_obj/m_txt_Tips"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemTwoAlert);
+				Leave();
+			}
+		}
+
 		// Item 4: a name search (730101, page 0) lists the found guild in the search list, and its row can be
 		// applied to (730105); a later search drops the old rows, and one that finds none lists nothing.
 		[Fact]
@@ -163,9 +192,12 @@ namespace Game.Tests
 				Until(() => grid.childCount == 1);
 				Assert.True(grid.parent.gameObject.activeSelf);
 				Assert.False(win.transform.Find("m_GuildList/m_GuildShowList").gameObject.activeSelf);
-				Assert.Equal("Lions", Text(Row(win, "m_GuildList/m_GuildFindList", 0), "m_ActiveObj/m_GuildName_a"));
+				Assert.Equal("Lions", Text(Row(win, "m_GuildList/m_GuildFindList", 0), "m_DisactiveObj/m_GuildName_d"));
+				Assert.False(Row(win, "m_GuildList/m_GuildFindList", 0).Find("m_ActiveObj").gameObject.activeSelf);
 
 				UICamera.Notify(Row(win, "m_GuildList/m_GuildFindList", 0).gameObject, "OnClick", null);
+				Assert.Equal("Lions", Text(Row(win, "m_GuildList/m_GuildFindList", 0), "m_ActiveObj/m_GuildName_a"));
+				Assert.False(Row(win, "m_GuildList/m_GuildFindList", 0).Find("m_DisactiveObj").gameObject.activeSelf);
 				Assert.Equal(77, Sent<ReqApplyJoinGuildMessage>(730105, () => Click(win, "m_GuildList/m_OpeateBtn")).guildId);
 
 				win.transform.Find("m_GuildList/m_GuildFindName").GetComponent<UIInput>().value = "Wolves";
