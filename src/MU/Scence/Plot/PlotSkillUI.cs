@@ -45,7 +45,8 @@ namespace MU.Scence.Plot
         }
 
         /// <summary>
-        /// Puts the job's skills (by job, from the skill table) on the buttons.
+        /// Puts the job's skills (by job, from the skill table) on the buttons; a button the job has no
+        /// skill for is hidden.
         /// </summary>
         public void F_Refresh()
         {
@@ -66,6 +67,10 @@ namespace MU.Scence.Plot
             }
             for (int i = 0; m_Skills != null && i < m_Skills.Length; i++)
             {
+                if (m_Skills[i] != null)
+                {
+                    m_Skills[i].gameObject.SetActive(i + 1 < skills.Count);
+                }
                 if (m_Skills[i] != null && i + 1 < skills.Count)
                 {
                     m_Skills[i].F_SetGodSkillInfo(m_GodSkillInfo);
