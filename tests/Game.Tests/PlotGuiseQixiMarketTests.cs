@@ -1,5 +1,5 @@
 // Issue 91 items 3, 5, 6 and 7: parts of placed windows that nothing made before their placeholder lines: the plot
-// fight's skill bar, a locked mount guise's skill preview, the Qixi tree's winners feed and the auction market page.
+// fight's skill bar, a locked mount guise's skill preview, the Qixi tree's winners feed and the auction market page; issue 98 item 2: the plot bar of the other classes.
 using System;
 using Core.Panel;
 using MU.Data.Net;
@@ -24,6 +24,38 @@ namespace Game.Tests
 		[Fact]
 		public void ThePlotFightsBarShowsTheJobsSkillsAndATouchCastsOne()
 		{
+			InTarkansPlotFight(101, plot =>
+			{
+				Assert.Equal(1001, plot.transform.Find("m_SkillUI/m_NormalSkill").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				Assert.Equal(1002, plot.transform.Find("m_SkillUI/m_Skills/1").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				Assert.Equal(1003, plot.transform.Find("m_SkillUI/m_Skills/2").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				Assert.Equal(1004, plot.transform.Find("m_SkillUI/m_Skills/3").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				// Cyclone's q_skill_attack 300 takes the wolf's 300 HP: the fight step, the plot's last, ends and is reported.
+				return "m_SkillUI/m_Skills/1";
+			});
+		}
+
+		// Issue 98 item 2: another class's bar is its row of q_battleskill (job + 10000): three skills, so the third
+		// button is hidden, and its attack skill (q_skill_attack 300) ends the fight as Cyclone does.
+		[Theory]
+		[InlineData(201, 2001, "m_SkillUI/m_Skills/1")]
+		[InlineData(301, 3001, "m_SkillUI/m_NormalSkill")]
+		[InlineData(401, 4001, "m_SkillUI/m_Skills/1")]
+		public void AnotherClasssPlotBarShowsItsThreeSkillsAndItsAttackEndsTheFight(int job, int first, string attack)
+		{
+			InTarkansPlotFight(job, plot =>
+			{
+				Assert.Equal(first, plot.transform.Find("m_SkillUI/m_NormalSkill").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				Assert.Equal(first + 1, plot.transform.Find("m_SkillUI/m_Skills/1").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				Assert.Equal(first + 2, plot.transform.Find("m_SkillUI/m_Skills/2").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				Assert.False(plot.transform.Find("m_SkillUI/m_Skills/3").gameObject.activeSelf);
+				return attack;
+			});
+		}
+
+		// Tarkan's plot fight for a player of pJob: pCheck looks at the bar and names the button whose touch ends the fight.
+		private static void InTarkansPlotFight(int pJob, Func<BaseWindow, string> pCheck)
+		{
 			LoadShipped("q_global", "q_map", "q_director", "q_active", "q_monster", "q_skill_model", "q_battleskill");
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
@@ -32,7 +64,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_SkillConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
 			Scene();
-			ResMyPlayerInfoMessage info = new ResMyPlayerInfoMessage { personId = 8506, name = "hero", level = 12, job = 101, x = 40, y = 40 };
+			ResMyPlayerInfoMessage info = new ResMyPlayerInfoMessage { personId = 8506, name = "hero", level = 12, job = pJob, x = 40, y = 40 };
 			info.attributes.Add(new PlayerAttributeItem { type = (int)EM_Property.HP, value = 850 });
 			Deliver(info);
 			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
@@ -42,15 +74,11 @@ namespace Game.Tests
 			{
 				BaseWindow plot = WaitFor<BaseWindow>(EM_WinType.PlotMainUI);
 				Until(() => plot.transform.Find("m_SkillUI").gameObject.activeInHierarchy);
-				Assert.Equal(1001, plot.transform.Find("m_SkillUI/m_NormalSkill").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
-				Assert.Equal(1002, plot.transform.Find("m_SkillUI/m_Skills/1").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
-				Assert.Equal(1003, plot.transform.Find("m_SkillUI/m_Skills/2").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
-				Assert.Equal(1004, plot.transform.Find("m_SkillUI/m_Skills/3").GetComponent<PlotNormalSkillUI>().V_SkillItem.V_ModelID);
+				string attack = pCheck(plot);
 				PlotMonsterView wolf = BattleMgr.GetInstance().V_AllViewMgr.V_PlotMonsterListView.V_DicMonsterView[PlotObjMgr.GetInstance().V_DeadMonsterId[0]];
-				// Cyclone's q_skill_attack 300 takes the wolf's 300 HP: the fight step, the plot's last, ends and is reported.
 				ReqPlotFinishMessage end = Sent<ReqPlotFinishMessage>(700246, () =>
 				{
-					Click(plot, "m_SkillUI/m_Skills/1");
+					Click(plot, attack);
 					Until(() => !PlotManager.GetInstance().V_InPlot);
 				});
 				Assert.Equal("9002", end.movieId);
