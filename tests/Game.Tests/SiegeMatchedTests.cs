@@ -1,6 +1,6 @@
 // Issue 91 item 2: the cross-server alliance page of the matched phase (PanelAllianceThour) with its two battle
 // cards; issue 92 items 4 and 5: a member below the deputy chief refused a declaration (220034), the ranking's
-// grades, and the own guild's colour (the player info's GUILDID) on the declare and ranking rows.
+// grades, and the own guild's colour (the player info's GUILDID) on the declare and ranking rows; issue 98 item 4: the enter button's level check.
 using Core.Panel;
 using MU.Data.Net;
 using MU.Guild;
@@ -26,8 +26,9 @@ namespace Game.Tests
 		/// <summary>A warrior (job 101, id 10001) of guild pGuild (the player info's GUILDID; 0: none) with WinCrossServer open on its alliance tab.</summary>
 		private static BaseWindow CrossServer(int pGuild)
 		{
-			LoadShipped("q_item", "q_systemmessage", "q_crossworld_game", "q_crossworld_global");
+			LoadShipped("q_item", "q_systemmessage", "q_crossworld_game", "q_crossworld_global", "q_dungeon_base");
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
 			Scene();
@@ -81,9 +82,9 @@ namespace Game.Tests
 
 		// Issue 91 item 2: the matched phase's answer shows the page with both cards (names, allies, the own side coloured,
 		// times, titles, the won card's mark, rewards: the message's and q_crossworld_global 65's) and the enter button
-		// greyed; the reward button opens the score ranking, which asks for it (117003).
+		// greyed.
 		[Fact]
-		public void TheMatchedPageShowsBothBattleCardsAndItsRewardButtonOpensTheRanking()
+		public void TheMatchedPageShowsBothBattleCards()
 		{
 			BaseWindow win = CrossServer(77);
 			try
@@ -113,19 +114,18 @@ namespace Game.Tests
 				Assert.Equal("Mana Potion", Text(win, FRIEND + "m_Rewards/1/m_NameLabel"));
 				Assert.Equal("Short Sword", Text(win, FRIEND + "m_Rewards/2/m_NameLabel"));
 				Assert.Equal("tongyong_0001", Sprite(win, FOUR + "m_EnterFightBtn/Background"));
-
-				Sent<ReqCrossGuildScoreRankMessage>(() => { Click(win, FOUR + "m_RewardBtn"); WaitFor<BaseWindow>(EM_WinType.WinIntegrationRewardAndRank); });
 			}
 			finally
 			{
-				Leave(EM_WinType.WinIntegrationRewardAndRank, EM_WinType.WinCrossServer);
+				Leave(EM_WinType.WinCrossServer);
 			}
 		}
 
 		// Issue 91 item 2: the enter button opens only while one of the battles is being fought; its touch then asks to
 		// enter the cross play (800019, game 4). A battle lost by its attackers lights the card's second mark.
+		// Issue 98 item 4: a player below q_dungeon_base 10018's level (10) gets 220041 instead and sends nothing.
 		[Fact]
-		public void ABattleBeingFoughtOpensTheEnterButtonWhoseTouchAsksToEnter()
+		public void ABattleBeingFoughtOpensTheEnterButtonWhoseTouchChecksTheLevelAndAsksToEnter()
 		{
 			BaseWindow win = CrossServer(77);
 			try
@@ -139,6 +139,10 @@ namespace Game.Tests
 				Assert.True(win.transform.Find(FRIEND + "m_WinMaskGo2").gameObject.activeSelf);
 				Assert.False(win.transform.Find(FRIEND + "m_winMaskGo1").gameObject.activeSelf);
 				Assert.Equal("tongyong_0002", Sprite(win, FOUR + "m_EnterFightBtn/Background"));
+				BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.LEVEL, 9);
+				Assert.DoesNotContain(800019, SentIds(() => Click(win, FOUR + "m_EnterFightBtn")));
+				Assert.True(Shown("Your level is too low to enter the war"));
+				BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.LEVEL, 10);
 				ReqEnterApplyMessage sent = Sent<ReqEnterApplyMessage>(() => Click(win, FOUR + "m_EnterFightBtn"));
 				Assert.Equal(4, sent.gameId);
 			}
@@ -206,8 +210,9 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 92 items 4 and 5: the score ranking names each grade (desc23 + warGrade: 3rd, 4th) and colours the own
-		// guild's row (rank, name, server and score; its grade stays plain).
+		// Issue 92 items 4 and 5: the matched page's reward button opens the score ranking, which asks for it (117003),
+		// names each grade (desc23 + warGrade: 3rd, 4th) and colours the own guild's row (rank, name, server and score;
+		// its grade stays plain).
 		[Fact]
 		public void TheRankingNamesEachGradeAndColoursTheOwnGuild()
 		{
@@ -216,8 +221,8 @@ namespace Game.Tests
 			{
 				Deliver(Matched());
 				Frames(2);
-				Click(win, FOUR + "m_RewardBtn");
-				BaseWindow rank = WaitFor<BaseWindow>(EM_WinType.WinIntegrationRewardAndRank);
+				BaseWindow rank = null;
+				Sent<ReqCrossGuildScoreRankMessage>(() => { Click(win, FOUR + "m_RewardBtn"); rank = WaitFor<BaseWindow>(EM_WinType.WinIntegrationRewardAndRank); });
 				ResCrossGuildScoreRankMessage msg = new ResCrossGuildScoreRankMessage();
 				msg.ranks.Add(new GuildScoreRankInfo { rank = 1, guildId = 9301, guildName = "s2.Tigers", serverName = "Cross-2", warGrade = 3, score = 700, rewards = "" });
 				msg.ranks.Add(new GuildScoreRankInfo { rank = 2, guildId = 77, guildName = "s1.Lions", serverName = "s1", warGrade = 4, score = 500, rewards = "" });
