@@ -668,5 +668,28 @@ namespace Game.Tests
 				Leave(EM_WinType.WinChat, EM_WinType.WinMail, EM_WinType.Guild);
 			}
 		}
+
+		// Issue 96: the apply list copies its row template for each applicant (730348), shows each copy and
+		// gives it the list's scroll view (the row carries a UIDragScrollView): one row an applicant.
+		[Fact]
+		public void TheApplyListShowsARowForEachApplicant()
+		{
+			Officer();
+			ResApproveApplyMessage list = new ResApproveApplyMessage();
+			list.applyList.Add(new ApplyInfo { applyId = 1, playerId = 10077, playerName = "s1.Cora", playerLevel = 33 });
+			list.applyList.Add(new ApplyInfo { applyId = 2, playerId = 10078, playerName = "s1.Dax", playerLevel = 41 });
+			Deliver(list);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.GuildApply);
+			try
+			{
+				Assert.Equal("Cora", Text(win, "m_Grid/Item0/m_ApplyName"));
+				Assert.Equal("41", Text(win, "m_Grid/Item1/m_ApplyLevel"));
+				Assert.Equal(2, win.transform.Find("m_Grid").childCount);
+			}
+			finally
+			{
+				Leave(EM_WinType.GuildApply);
+			}
+		}
 	}
 }
