@@ -340,6 +340,26 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 96: the member page's row template, which GuildBaseView copies and never switches on, stays
+		// off screen while its copies show, one a member.
+		[Fact]
+		public void TheMemberPageShowsARowAMemberAndNotItsTemplate()
+		{
+			Officer();
+			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			try
+			{
+				Func<string[]> shown = () => win.GetComponentsInChildren<GuildMemberItem>(true).Where(r => r.gameObject.activeInHierarchy).Select(r => Text(r, "m_MemberName")).OrderBy(n => n).ToArray();
+				Until(() => shown().Length >= 3);
+				Assert.Equal(new[] { "Ann", "Bo", "Hero" }, shown());
+				Assert.Contains(win.GetComponentsInChildren<GuildMemberItem>(true), r => !r.gameObject.activeInHierarchy);
+			}
+			finally
+			{
+				Leave(EM_WinType.Guild);
+			}
+		}
+
 		// Item 5: the member menu's rank change opens WinGuildChange with the deputy chief's options; OK
 		// with no rank chosen sends nothing (issue 62 item 3), the elite toggle and OK send the member
 		// and rank 3 (730111).
