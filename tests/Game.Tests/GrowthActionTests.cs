@@ -467,6 +467,8 @@ namespace Game.Tests
 				BaseWindow preview = WaitFor<BaseWindow>(EM_WinType.WinSuitPreview);
 				Assert.Equal("Knight Set", Text(preview, "m_NameLabel"));
 				Assert.Contains("2 pieces: Life +100", Text(preview, "m_AttLabel"));
+				// The preview's model turns with a drag (issue 97 item 3).
+				ModelShowTests.DragTurns(preview, "m_showTexture");
 				Close(EM_WinType.WinSuitPreview);
 
 				Click(win, SUIT + "m_Tog");

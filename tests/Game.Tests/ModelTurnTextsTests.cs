@@ -25,7 +25,7 @@ namespace Game.Tests
 	public class ModelTurnTextsTests
 	{
 		// The mount window's guise page shows the Swift Steed on its texture; a drag 60 px left turns it 30 degrees
-		// (half a degree a pixel, against the drag's direction).
+		// (half a degree a pixel, against the drag's direction); the horse page's texture turns its own (issue 97 item 3).
 		[Fact]
 		public void DraggingTheMountsTextureTurnsItsModel()
 		{
@@ -52,6 +52,7 @@ namespace Game.Tests
 
 				UICamera.Drag(turn.gameObject, Vector2.zero, new Vector2(-60, 0));
 				Assert.Equal((before + 30) % 360, model.transform.localEulerAngles.y, 3);
+				ModelShowTests.DragTurns(win, "PanelHorse/m_showTexture");
 			}
 			finally
 			{

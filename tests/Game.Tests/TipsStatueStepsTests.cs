@@ -137,6 +137,8 @@ namespace Game.Tests
 				Assert.Equal("GuildLions", Text(win, "m_GuildLb"));
 				Assert.Equal("Bow to the champion", Text(win, "m_DeclarationLb"));
 				Assert.Equal(new[] { "· First!" }, Comments(win));
+				// The owner's model turns with a drag (issue 97 item 3).
+				ModelShowTests.DragTurns(win, "m_Tex");
 
 				Assert.DoesNotContain(139501, SentIds(() => Click(win, "m_BtnSend")));
 				Assert.True(Shown("Write something first"));
