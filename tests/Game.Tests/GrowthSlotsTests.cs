@@ -28,7 +28,8 @@ namespace Game.Tests
 		}
 
 		// The talisman page's slots (m_TalismanSlots) show the server's slots: the worn Seal of Dawn, an empty slot and a locked
-		// one; the seal's touch opens its tip as worn (its slot `Slot: Attack`, q_global 7016), the locked slot's gives 70013.
+		// one; the seal's touch opens its tip as worn (its slot `Slot: Attack`, q_global 7016; its level 3's strength line in
+		// ItemTip_Common_Strength's one text), the locked slot's gives 70013.
 		[Fact]
 		public void TalismanSlotsShowTheWornSealAndTheLockedSlotRefuses()
 		{
@@ -60,6 +61,7 @@ namespace Game.Tests
 				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinTalismanTip);
 				Assert.Equal("[1eff00]Seal of Dawn[-]", Text(tip, "m_NameLabel"));
 				Assert.Equal("Slot: Attack", Text(tip, "m_PosLabel"));
+				Assert.Equal("Attack [1eff00]+50[-][1eff00](+60)[-]", Text(tip, "m_AttrLabel"));
 				Close(EM_WinType.WinTalismanTip);
 
 				Click(role, SLOTS + "2/m_ClickBtn");

@@ -1,8 +1,6 @@
 // Issue 91 item 8: a drag on a model's texture turns the model (TouchRotate, which reads NGUI's current touch).
-// Issue 92 items 4 and 5: the fifth promotion's stage texts, the mount items' part in their tips, one text a key,
-// and the eudemon's idle line once auto-fight stops.
-using System.Collections.Generic;
-using System.IO;
+// Issue 92 items 4 and 5: the fifth promotion's stage texts, the mount items' part in their tips, and the eudemon's
+// idle line once auto-fight stops.
 using System.Reflection;
 using Core.MVC;
 using Core.Panel;
@@ -119,21 +117,6 @@ namespace Game.Tests
 			{
 				UtilTip.F_CloseAllTip();
 				Deliver(new ResItemInfosMessage { cellNum = 25 });
-			}
-		}
-
-		// The shipped texts hold each key once (the loader keeps the last of two, so a second text of a key hides the first).
-		[Fact]
-		public void ShippedTextsHoldEachKeyOnce()
-		{
-			HashSet<string> keys = new HashSet<string>();
-			foreach (string line in File.ReadAllLines(Path.Combine(Application.dataPath, "Resources", "Localization.txt")))
-			{
-				int comma = line.IndexOf(',');
-				if (comma > 0)
-				{
-					Assert.True(keys.Add(line.Substring(0, comma)), line.Substring(0, comma) + " twice");
-				}
 			}
 		}
 

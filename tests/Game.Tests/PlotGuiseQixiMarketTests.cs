@@ -104,7 +104,7 @@ namespace Game.Tests
 				Click(grid.GetChild(0), "m_ItemObj(Clone)");
 				tip = WaitFor<BaseWindow>(EM_WinType.HorseSkillTips);
 				Assert.Equal("Trample", Text(tip, "m_skillName"));
-				Assert.True(tip.gameObject.activeSelf);
+				Assert.Equal("1/1", Text(tip, "m_skillLevel"));
 				Assert.False(tip.transform.Find("m_goNext").gameObject.activeSelf);
 			}
 			finally
