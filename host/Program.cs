@@ -95,6 +95,8 @@ public static class Program
 				UICamera.Notify(go, "OnPress", parts[0] == "press");
 				break;
 			case "tap":
+				// An entity's object is named after it, which may hold spaces ("20002-Statue of the Champion").
+				if (go == null && parts.Length > 2) go = Find(parts[1] + " " + parts[2]);
 				if (go == null || Camera.main == null) { Console.WriteLine("no object or no main camera " + (parts.Length > 1 ? parts[1] : "")); return; }
 				UICamera.Tap(Camera.main.WorldToScreenPoint(go.transform.position));
 				break;
