@@ -499,11 +499,20 @@ namespace MU.Scence.Battle.Logic
 			// Each statue of the list takes its slot (its index): WorshipStatueListView builds its view.
 			for (int i = 0; i < statues.Count; i++)
 			{
-				// A held slot whose owner or declaration the list changes takes them: its statue is made anew.
+				// A held slot whose owner or declaration the list changes (as the model reads the list) takes them in place, as
+				// a new declaration does (WorshipStatueModel.F_ChangeDeclaration: its head label), so its view and selection stay.
 				MU.Entity.WorshipStatueModel held = BattleMgr.GetInstance().V_EntityModel.F_GetStatueModel(i);
-				if (held != null && (held.V_ID != statues[i].playerId || held.V_Declaration != statues[i].declaration))
+				MU.Entity.WorshipStatueModel listed = new MU.Entity.WorshipStatueModel(i, statues[i]);
+				if (held != null && (held.V_ID != listed.V_ID || held.V_Declaration != listed.V_Declaration))
 				{
-					BattleMgr.GetInstance().V_EntityModel.F_RemoveStatue(i);
+					held.V_ID = listed.V_ID;
+					held.V_BelongJob = listed.V_BelongJob;
+					held.V_PlayerName = listed.V_PlayerName;
+					held.V_GuideName = listed.V_GuideName;
+					held.V_RealGuildName = listed.V_RealGuildName;
+					held.V_Declaration = listed.V_Declaration;
+					held.F_InitMonsterConfig();
+					held.F_ChangeDeclaration();
 				}
 				BattleMgr.GetInstance().V_EntityModel.F_AddStatue(i, statues[i]);
 			}
