@@ -439,6 +439,7 @@ namespace Game.Tests
 		// The main UI's activity tips: an activity opened twice before its tip is made (the arena's tip and its window
 		// both ask 700009, each answered with the opening, 700005) does not hold up the next activity's tip, and the
 		// next one's tip shows beside the first's (a ShowNew tip leaves the open ones); neither shows the boss-home button.
+		// The titans war's camps (139244, TitansWarModel's F_CloseAllTips; issue 92 item 1) close both, not only the latest.
 		[Fact]
 		public void ActivityTipQueueSkipsARepeatAndShowsTheNext()
 		{
@@ -448,7 +449,7 @@ namespace Game.Tests
 			EnterAs(9639);
 			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
 			UIManager.GetInstance().F_CloseTips(EM_TipsType.MainUIShortCutTips);
-			Open<MainUIView>(EM_WinType.MainUIView);
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
 			try
 			{
 				Deliver(new ResActivityOpenMessage { activityId = 10008, isOpen = true });
@@ -469,9 +470,20 @@ namespace Game.Tests
 				}
 				Assert.Contains("Truth or Dare", shown);
 				Assert.Contains("Titans War", shown);
+
+				ResMobaSimpleInfoMessage camps = new ResMobaSimpleInfoMessage();
+				camps.playerSimpleInfos.Add(new PlayerSimpleInfo { pid = 9639, playerName = "s1.hero", job = 101, camp = 1 });
+				Deliver(camps);
+				Frames(2);
+				foreach (MainUIShortCutTips t in UnityEngine.Object.FindObjectsOfType(typeof(MainUIShortCutTips)))
+				{
+					Assert.False(t.gameObject.activeInHierarchy, Text(t, "m_LblTitle"));
+				}
+				Assert.Null(UIManager.GetInstance().F_GetTipsByType(EM_TipsType.MainUIShortCutTips));
 			}
 			finally
 			{
+				main.F_ShowHideTitansWarPanel(false);
 				Deliver(new ResActivityOpenMessage { activityId = 10008, isOpen = false });
 				Deliver(new ResActivityOpenMessage { activityId = 10010, isOpen = false });
 				Close(EM_WinType.MainUIView);

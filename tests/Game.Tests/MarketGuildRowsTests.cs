@@ -1,5 +1,5 @@
 // Issue 85 items 1-3: parts of placed windows that only the placeholders now make: the auction market's
-// categories and types, the guild member list's sort headers and the alliance info rows.
+// categories and types (and, issue 97 item 5, its goods pager), the guild member list's sort headers and the alliance info rows.
 using System.Linq;
 using Core.Panel;
 using MU.Data.Net;
@@ -77,6 +77,67 @@ namespace Game.Tests
 				Frames(2);
 				Assert.False(auction.transform.Find(MARKET + "m_typeChoose").gameObject.activeSelf);
 				Assert.Equal(new[] { "90" }, Rows(auction.transform.Find(MARKET + "m_Market/m_MarketScrollView/m_MarketGrid"), "m_txt_UnitPrice"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinAuction);
+				Deliver(new ResMarketingQueryMessage());
+				DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
+			}
+		}
+
+		/// <summary>A market page (740004) of 22 goods from pStart: Mana Potions and, as goods pStart and pEnd, two Apples.</summary>
+		private static ResMarketingQueryMessage Page(short pStart, int pEnd)
+		{
+			ResMarketingQueryMessage page = new ResMarketingQueryMessage { count = 22, start = pStart };
+			page.list.Add(new MarketingSmallBean { itemId = pStart, unitPrice = 5, num = 1, totalPrice = 5, itemModelId = 1, quality = 1 });
+			for (int i = 1; i <= 8; i++)
+			{
+				page.list.Add(new MarketingSmallBean { itemId = 8800 + i, unitPrice = 15, num = 1, totalPrice = 15, itemModelId = 2, quality = 1 });
+			}
+			page.list.Add(new MarketingSmallBean { itemId = pEnd, unitPrice = 5, num = 1, totalPrice = 5, itemModelId = 1, quality = 1 });
+			return page;
+		}
+
+		// Issue 97 item 5: the goods pager. A page of 10 of 22 goods shows its rows; past the pager's wait (1.5 s), a drag of
+		// the goods list to its bottom (its ScrollViewFlag) asks for the next page (740204 from the goods held), whose goods
+		// join the rows; a new search's first page replaces them.
+		[Fact]
+		public void ADragToTheGoodsListsBottomAsksForTheNextPage()
+		{
+			LoadShipped("q_marketing", "q_item", "q_system_screen");
+			DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_AuctionConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
+			const string MARKET = "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/m_Market/m_MarketScrollView";
+			BaseWindow auction = Open<BaseWindow>(EM_WinType.WinAuction);
+			try
+			{
+				Until(() => auction.transform.Find("m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
+				Deliver(Page(0, 9));
+				for (int i = 0; i < 20; i++)
+				{
+					System.Threading.Thread.Sleep(100);
+					Frames(1);
+				}
+				Transform list = auction.transform.Find(MARKET);
+				Assert.Equal(10, Rows(list.Find("m_MarketGrid"), "m_txt_UnitPrice").Length);
+				ReqMarketingQueryMessage next = Sent<ReqMarketingQueryMessage>(740204, () =>
+				{
+					UICamera.Notify(list.gameObject, "OnPress", true);
+					UICamera.Notify(list.gameObject, "OnDrag", new Vector2(0, -300));
+					UICamera.Notify(list.gameObject, "OnDrag", new Vector2(0, 2000));
+				});
+				Assert.Equal(10, next.start);
+				Deliver(Page(10, 19));
+				Frames(2);
+				Assert.Equal(12, Rows(list.Find("m_MarketGrid"), "m_txt_UnitPrice").Length);
+				Deliver(Page(0, 9));
+				Frames(2);
+				Assert.Equal(10, Rows(list.Find("m_MarketGrid"), "m_txt_UnitPrice").Length);
 			}
 			finally
 			{

@@ -1,7 +1,7 @@
-// Issue 92 items 1-4: the titans war's camps close every open tip (the ShowNew ones side by side too), the
-// worship check's answer (139555) opens the statue's info window, where a comment is sent and the owner's new
-// declaration (a type-1 comment) reaches the window, the head label and the bullet comments, and a second statue
-// list puts a slot's new owner on its head label.
+// Issue 92 items 2-4: the worship check's answer (139555) opens the statue's info window, where a comment is sent
+// (one too long refused) and the owner's new declaration (a type-1 comment) reaches the window, the head label and the
+// bullet comments, and a second statue list puts a slot's new owner on its head label, the statue kept selected (issue
+// 98 item 3). (Item 1's camps step is in ActivityPvpTests.ActivityTipQueueSkipsARepeatAndShowsTheNext.)
 using System.Collections.Generic;
 using Core.Panel;
 using MU.Data.Net;
@@ -25,16 +25,6 @@ namespace Game.Tests
 			get { return BattleMgr.GetInstance().V_AllViewMgr.V_WorshipStatueListView; }
 		}
 
-		private static List<string> ShownShortCutTips()
-		{
-			List<string> shown = new List<string>();
-			foreach (MainUIShortCutTips t in Object.FindObjectsOfType(typeof(MainUIShortCutTips)))
-			{
-				if (t.gameObject.activeInHierarchy) shown.Add(Text(t, "m_LblTitle"));
-			}
-			return shown;
-		}
-
 		/// <summary>The map's statues (139552): slot 0 held by this owner; the head label once it shows them.</summary>
 		private static StatueHeadUI StatueList(long pOwner, string pName, string pDeclaration)
 		{
@@ -45,7 +35,9 @@ namespace Game.Tests
 			StatueHeadUI head = null;
 			Until(() => (head = BattleMgr.GetInstance().V_AllViewMgr.V_HeadTextRoot.GetComponentInChildren<StatueHeadUI>()) != null
 				&& Text(head, "textRoot/m_PlayerName") == pName);
-			return Assert.IsType<StatueHeadUI>(head);
+			Assert.NotNull(head);
+			Assert.Equal(pName, Text(head, "textRoot/m_PlayerName"));
+			return head;
 		}
 
 		/// <summary>The check's answer (139555) for the statue of pOwner, with its comments and no waits; the window it opens.</summary>
@@ -79,49 +71,9 @@ namespace Game.Tests
 			SceneMgr.GetInstance().F_SetCurrentMapId(pMap);
 		}
 
-		// Item 1: truth or dare's tip and the titans war's stand side by side (ShowNew), and the match server's camps
-		// (139244, TitansWarModel's F_CloseAllTips) close both, not only the latest of the type.
-		[Fact]
-		public void TheTitansCampsCloseEveryTipTheOnesSideBySideToo()
-		{
-			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_activities", "q_map");
-			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_ActivityOpenConfigDB.F_InitConfigInfo();
-			GrowthActivityJobTests.EnterAs(9921);
-			int map = SceneMgr.GetInstance().V_CurrentMapId;
-			SceneMgr.GetInstance().F_SetCurrentMapId(100001);
-			UIManager.GetInstance().F_CloseTips(EM_TipsType.MainUIShortCutTips);
-			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
-			try
-			{
-				Deliver(new ResActivityOpenMessage { activityId = 10008, isOpen = true });
-				Deliver(new ResActivityOpenMessage { activityId = 10010, isOpen = true });
-				Until(() => ShownShortCutTips().Count == 2);
-				List<string> shown = ShownShortCutTips();
-				shown.Sort();
-				Assert.Equal(new[] { "Titans War", "Truth or Dare" }, shown);
-
-				ResMobaSimpleInfoMessage camps = new ResMobaSimpleInfoMessage();
-				camps.playerSimpleInfos.Add(new PlayerSimpleInfo { pid = 9921, playerName = "s1.hero", job = 101, camp = 1 });
-				Deliver(camps);
-				Frames(2);
-				Assert.Empty(ShownShortCutTips());
-				Assert.Null(UIManager.GetInstance().F_GetTipsByType(EM_TipsType.MainUIShortCutTips));
-			}
-			finally
-			{
-				main.F_ShowHideTitansWarPanel(false);
-				Deliver(new ResActivityOpenMessage { activityId = 10008, isOpen = false });
-				Deliver(new ResActivityOpenMessage { activityId = 10010, isOpen = false });
-				Close(EM_WinType.MainUIView);
-				SceneMgr.GetInstance().F_SetCurrentMapId(map);
-			}
-		}
-
 		// Item 2 (and 4): the check's answer opens WinWorshipStatueInfo with the statue's owner, guild, declaration and
-		// comments; an empty comment is refused (273011) and sends nothing, a written one goes out (139501, type 0)
+		// comments; an empty comment is refused (273011) and sends nothing, as are a comment and a declaration longer than
+		// q_global 1830/1829 allow (273017, 273016; issue 99 item 5), a written one goes out (139501, type 0)
 		// and, come back (139551), is listed; the owner's new declaration (WinChangeDeclaration: type 1) come back
 		// shows in the window and on the head label, and queues a bullet titled design_mobai_desc25.
 		[Fact]
@@ -140,6 +92,9 @@ namespace Game.Tests
 
 				Assert.DoesNotContain(139501, SentIds(() => Click(win, "m_BtnSend")));
 				Assert.True(Shown("Write something first"));
+				win.transform.Find("m_Input").GetComponent<UIInput>().value = new string('a', 31);
+				Assert.DoesNotContain(139501, SentIds(() => Click(win, "m_BtnSend")));
+				Assert.True(Shown("A comment holds at most 30 characters"));
 				win.transform.Find("m_Input").GetComponent<UIInput>().value = "Glory to Lions";
 				ReqSendComment comment = Sent<ReqSendComment>(139501, () => Click(win, "m_BtnSend"));
 				Assert.Equal(9922L, comment.playerId);
@@ -149,6 +104,9 @@ namespace Game.Tests
 
 				Click(win, "m_BtnChange");
 				WinChangeDeclaration change = WaitFor<WinChangeDeclaration>(EM_WinType.WinChangeDeclaration);
+				change.transform.Find("m_Input").GetComponent<UIInput>().value = new string('a', 31);
+				Assert.DoesNotContain(139501, SentIds(() => Click(change, "sureBtn")));
+				Assert.True(Shown("A declaration holds at most 30 characters"));
 				change.transform.Find("m_Input").GetComponent<UIInput>().value = "Lions never kneel";
 				ReqSendComment declaration = Sent<ReqSendComment>(139501, () => Click(change, "sureBtn"));
 				Assert.Equal(1, declaration.type);
@@ -195,28 +153,37 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 3: a second statue list (139552) with slot 0's new owner and declaration shows them on its head label; one
-		// that repeats the slot's owner and declaration keeps its statue (and so its selection).
+		// Item 3 (issue 98 item 3): a statue list that repeats a slot (its empty declaration read as design_mobai_desc24)
+		// keeps its statue; one with the slot's new owner and declaration puts them on its head label in place, so the
+		// statue the area selected stays selected and the worship panel's check asks for the new owner (139502).
 		[Fact]
-		public void ASecondStatueListPutsTheNewOwnerOnTheHeadLabel()
+		public void ASecondStatueListChangesTheStatueInPlaceAndKeepsItSelected()
 		{
-			LoadShipped("q_global", "q_npc", "q_map");
+			LoadShipped("q_global", "q_npc", "q_map", "q_systemmessage");
 			int map = MainUiLeftoversTests.EnterWorshipMap(9924);
+			Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = 1000, y = 1000 } });
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
 			try
 			{
-				StatueList(20001, "s1.Ares", "Bow to the champion");
+				StatueList(20001, "s1.Ares", "");
 				MU.Entity.WorshipStatueModel ares = BattleMgr.GetInstance().V_EntityModel.F_GetStatueModel(0);
-				StatueList(20001, "s1.Ares", "Bow to the champion");
+				StatueList(20001, "s1.Ares", "");
 				Assert.Same(ares, BattleMgr.GetInstance().V_EntityModel.F_GetStatueModel(0));
+				Until(() => Statues.statues[0].transform.localPosition != Vector3.zero);
+				Deliver(new ResWorshipStatusChange { isInArea = true });
+				Frames(2);
 
 				StatueHeadUI head = StatueList(20002, "s1.Orm", "Kneel before the new king");
 				Assert.Equal("Kneel before the new king", Text(head, "textRoot/m_Declaration"));
-				Assert.Equal(20002L, Assert.Single(BattleMgr.GetInstance().V_EntityModel.V_WorshipModels.Values).V_ID);
+				Assert.Same(ares, Statues.F_CurSelectedStatue());
+				Assert.Equal(20002L, Sent<ReqStatueInfo>(139502, () => Click(main, "m_WorshipBtn/m_CheckBtn")).id);
 				Frames(2);
 				Assert.Single(BattleMgr.GetInstance().V_AllViewMgr.V_HeadTextRoot.GetComponentsInChildren<StatueHeadUI>());
 			}
 			finally
 			{
+				Deliver(new ResWorshipStatusChange { isInArea = false });
+				Close(EM_WinType.MainUIView);
 				LeaveWorshipMap(map);
 			}
 		}
