@@ -1,7 +1,8 @@
 // Issue 92 items 2-4: the worship check's answer (139555) opens the statue's info window, where a comment is sent
 // (one too long refused) and the owner's new declaration (a type-1 comment) reaches the window, the head label and the
 // bullet comments, and a second statue list puts a slot's new owner on its head label, the statue kept selected (issue
-// 98 item 3). (Item 1's camps step is in ActivityPvpTests.ActivityTipQueueSkipsARepeatAndShowsTheNext.)
+// 98 item 3), and a tap on a statue selects it for the worship panel's check (issue 97 item 6). (Item 1's camps step is
+// in ActivityPvpTests.ActivityTipQueueSkipsARepeatAndShowsTheNext.)
 using System.Collections.Generic;
 using Core.Panel;
 using MU.Data.Net;
@@ -179,6 +180,39 @@ namespace Game.Tests
 				Assert.Equal(20002L, Sent<ReqStatueInfo>(139502, () => Click(main, "m_WorshipBtn/m_CheckBtn")).id);
 				Frames(2);
 				Assert.Single(BattleMgr.GetInstance().V_AllViewMgr.V_HeadTextRoot.GetComponentsInChildren<StatueHeadUI>());
+			}
+			finally
+			{
+				Deliver(new ResWorshipStatusChange { isInArea = false });
+				Close(EM_WinType.MainUIView);
+				LeaveWorshipMap(map);
+			}
+		}
+
+		// Issue 97 item 6: a tap on a statue's model (npc_statue, with its collider) selects it over the one the area
+		// selected, and the worship panel's check then asks for it (139502).
+		[Fact]
+		public void ATapOnAStatueSelectsItForTheWorshipCheck()
+		{
+			LoadShipped("q_global", "q_npc", "q_map", "q_systemmessage");
+			int map = MainUiLeftoversTests.EnterWorshipMap(9925);
+			Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = 950, y = 950 } });
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				ResRefreshStatue list = new ResRefreshStatue();
+				list.statues.Add(new WorshipStatueInfo { playerId = 20001, name = "s1.Ares", guildName = "Lions", job = 101 });
+				list.statues.Add(new WorshipStatueInfo { playerId = 20002, name = "s1.Orm", guildName = "Wolves", job = 101 });
+				Deliver(list);
+				Until(() => Statues.statues.Count == 2 && Statues.statues[1].transform.localPosition != Vector3.zero);
+				BattleMgr.GetInstance().V_AllViewMgr.V_SceneCameraMgr.F_SetScenceCameraActive(true);
+				Deliver(new ResWorshipStatusChange { isInArea = true });
+				Frames(10);
+				Assert.Same(Statues.statues[0], Statues.CurSelected);
+				System.Threading.Thread.Sleep(120);
+				UICamera.Tap(Camera.main.WorldToScreenPoint(Statues.statues[1].transform.position));
+				Assert.Same(Statues.statues[1], Statues.CurSelected);
+				Assert.Equal(20002L, Sent<ReqStatueInfo>(139502, () => Click(main, "m_WorshipBtn/m_CheckBtn")).id);
 			}
 			finally
 			{
