@@ -50,18 +50,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheMarketsCategoriesListTheirTypesAndATypeSearches()
 		{
-			LoadShipped("q_marketing", "q_item", "q_system_screen");
-			DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_AuctionConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
-			Scene();
-			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
 			const string MARKET = "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/";
-			BaseWindow auction = Open<BaseWindow>(EM_WinType.WinAuction);
+			BaseWindow auction = OpenMarket();
 			try
 			{
-				Until(() => auction.transform.Find(MARKET + "m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
 				Frames(2);
 				Assert.Equal(new[] { "Equipment", "Items" }, Rows(auction.transform.Find(MARKET + "m_nodeParentItemRoot"), "m_txt_activeName"));
 				Transform types = auction.transform.Find(MARKET + "m_typeChoose/m_typeParent");
@@ -86,6 +78,21 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>The auction window opened by a level-12 Dark Knight, once its market types are listed.</summary>
+		private static BaseWindow OpenMarket()
+		{
+			LoadShipped("q_marketing", "q_item", "q_system_screen");
+			DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_AuctionConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
+			BaseWindow auction = Open<BaseWindow>(EM_WinType.WinAuction);
+			Until(() => auction.transform.Find("m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
+			return auction;
+		}
+
 		/// <summary>A market page (740004) of 22 goods from pStart: Mana Potions and, as goods pStart and pEnd, two Apples.</summary>
 		private static ResMarketingQueryMessage Page(short pStart, int pEnd)
 		{
@@ -105,18 +112,10 @@ namespace Game.Tests
 		[Fact]
 		public void ADragToTheGoodsListsBottomAsksForTheNextPage()
 		{
-			LoadShipped("q_marketing", "q_item", "q_system_screen");
-			DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_AuctionConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
-			Scene();
-			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
 			const string MARKET = "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/m_Market/m_MarketScrollView";
-			BaseWindow auction = Open<BaseWindow>(EM_WinType.WinAuction);
+			BaseWindow auction = OpenMarket();
 			try
 			{
-				Until(() => auction.transform.Find("m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
 				Deliver(Page(0, 9));
 				for (int i = 0; i < 20; i++)
 				{

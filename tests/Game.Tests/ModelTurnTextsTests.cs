@@ -1,7 +1,6 @@
 // Issue 91 item 8: a drag on a model's texture turns the model (TouchRotate, which reads NGUI's current touch).
 // Issue 92 items 4 and 5: the fifth promotion's stage texts, the mount items' part in their tips, and the eudemon's
 // idle line once auto-fight stops.
-using System.Reflection;
 using Core.MVC;
 using Core.Panel;
 using MU.Bag;
@@ -40,15 +39,11 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
 			try
 			{
-				TouchRotate turn = win.transform.Find("PanelHorseGuise/m_showTexture").GetComponent<TouchRotate>();
-				Assert.NotNull(turn);
-				FieldInfo target = typeof(TouchRotate).GetField("m_TargetObj", BindingFlags.Instance | BindingFlags.NonPublic);
-				GameObject model = null;
-				Until(() => (model = (GameObject)target.GetValue(turn)) != null);
+				GameObject model = ModelShowTests.Model(win, "PanelHorseGuise/m_showTexture");
 				Assert.Equal("zq_1", model.name);
 				float before = model.transform.localEulerAngles.y;
 
-				UICamera.Drag(turn.gameObject, Vector2.zero, new Vector2(-60, 0));
+				UICamera.Drag(win.transform.Find("PanelHorseGuise/m_showTexture").gameObject, Vector2.zero, new Vector2(-60, 0));
 				Assert.Equal((before + 30) % 360, model.transform.localEulerAngles.y, 3);
 				ModelShowTests.DragTurns(win, "PanelHorse/m_showTexture");
 			}
