@@ -50,8 +50,8 @@ namespace MU.UI.Guild
 			}
 			SetText(m_GuildName, GuildStrParser.F_FilterName(m_Info.guildName));
 			SetText(m_ServerName, m_Info.serverName);
-			SetText(m_Sort, string.Empty + m_Info.associationSort);
-			SetText(m_WarGrade, string.Empty + m_Info.warGrade);
+			SetText(m_Sort, Scence.Battle.Model.GuildModel.F_GetAssociationSort(m_Info.associationSort, 0));
+			SetText(m_WarGrade, m_Info.warGrade > 0 ? Scence.Battle.Model.GuildModel.F_GetWarGrade(m_Info.warGrade) : Localization.Get("design_cross_server_alliance_notRank"));
 		}
 
 		private static void SetText(UILabel pLabel, string pText)
