@@ -115,7 +115,7 @@ namespace Game.Tests
 			}
 		}
 
-		// The guild invitations: a row's refuse answers it (730109 false); a row's agree answers it (true) and closes
+		// The guild invitations: a row's refuse answers it (730109 false) and the row leaves; a row's agree answers it (true) and closes
 		// the window; refuse-all refuses each and closes it.
 		[Fact]
 		public void TheGuildInvitationsAnswerARowOrRefuseEvery()
@@ -133,6 +133,8 @@ namespace Game.Tests
 			{
 				ReqProcessGuildInviteMessage one = Sent<ReqProcessGuildInviteMessage>(730109, () => Click(win, "m_Grid/Item1/m_BtnRefuse"));
 				Assert.Equal("2:79:False", one.inviteId + ":" + one.guildId + ":" + one.agree);
+				Frames(2);
+				Assert.Null(win.transform.Find("m_Grid/Item1"));
 				one = Sent<ReqProcessGuildInviteMessage>(730109, () => Click(win, "m_Grid/Item0/m_BtnAgree"));
 				Assert.Equal("1:77:True", one.inviteId + ":" + one.guildId + ":" + one.agree);
 				Assert.False(IsOpen(EM_WinType.WinGuildInvite));

@@ -306,6 +306,7 @@ namespace MU.Scence.Battle.Model
         public void F_RemoveInviteItem(ResInviteJoinGuildMessage msg)
         {
             V_InviteJoinGuildList.Remove(msg);
+            F_RefreshEvent(EM_GuildModelMsg.GuildInviteChange);
         }
         #endregion
 
