@@ -297,6 +297,9 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinGuildPacketSend, EM_WinType.WinGuildPacket);
+				GuildMgr.GetInstance().v_model.V_GuildPacket.m_PacketList.Clear();
+				GuildMgr.GetInstance().v_model.V_GuildPacket.m_ShowPacketTips = false;
+				FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(EM_QFunction.GuildPacket, false);
 				GuildMgr.GetInstance().v_model.F_ClearUser();
 			}
 		}
