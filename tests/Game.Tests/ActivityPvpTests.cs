@@ -792,6 +792,7 @@ namespace Game.Tests
 					win = TitansTab(9651, 4, "Rank");
 					page = ActivityWindowTests.Page<MU.UI.TitansWar.PanelTitansRank>(win);
 					Until(() => Text(page, "m_S") == "1");
+					Assert.Equal("1", Text(page, "m_S"));
 				});
 				Assert.Equal(1, asked.season);
 				Until(() => page.transform.Find("m_scrollList/m_Grid/00001/m_ItemObj(Clone)") != null);
@@ -826,6 +827,7 @@ namespace Game.Tests
 			{
 				MU.UI.TitansWar.PanelTitansRank page = ActivityWindowTests.Page<MU.UI.TitansWar.PanelTitansRank>(win);
 				Until(() => Text(page, "m_S") == "1");
+				Assert.Equal("1", Text(page, "m_S"));
 				Click(page, "m_TogSeason");
 				Assert.Equal("Season 2", Text(page, "SeasonList/2/Label"));
 				ReqSeasonMobaScoreMessage asked = Sent<ReqSeasonMobaScoreMessage>(139003, () => Support.Click(page, "SeasonList/2"));

@@ -173,6 +173,7 @@ namespace Game.Tests
 				StatueList(20001, "s1.Ares", "");
 				Assert.Same(ares, BattleMgr.GetInstance().V_EntityModel.F_GetStatueModel(0));
 				Until(() => Statues.statues[0].transform.localPosition != Vector3.zero);
+				Assert.NotEqual(Vector3.zero, Statues.statues[0].transform.localPosition);
 				Deliver(new ResWorshipStatusChange { isInArea = true });
 				Frames(2);
 
