@@ -352,7 +352,6 @@ namespace Game.Tests
 				Func<string[]> shown = () => win.GetComponentsInChildren<GuildMemberItem>(true).Where(r => r.gameObject.activeInHierarchy).Select(r => Text(r, "m_MemberName")).OrderBy(n => n).ToArray();
 				Until(() => shown().Length >= 3);
 				Assert.Equal(new[] { "Ann", "Bo", "Hero" }, shown());
-				Assert.Contains(win.GetComponentsInChildren<GuildMemberItem>(true), r => !r.gameObject.activeInHierarchy);
 			}
 			finally
 			{

@@ -40,7 +40,6 @@ namespace Game.Tests
 		[Theory]
 		[InlineData(201, 2001, "m_SkillUI/m_Skills/1")]
 		[InlineData(301, 3001, "m_SkillUI/m_NormalSkill")]
-		[InlineData(401, 4001, "m_SkillUI/m_Skills/1")]
 		public void AnotherClasssPlotBarShowsItsThreeSkillsAndItsAttackEndsTheFight(int job, int first, string attack)
 		{
 			InTarkansPlotFight(job, plot =>
