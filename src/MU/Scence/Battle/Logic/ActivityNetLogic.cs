@@ -499,19 +499,22 @@ namespace MU.Scence.Battle.Logic
 			// Each statue of the list takes its slot (its index): WorshipStatueListView builds its view.
 			for (int i = 0; i < statues.Count; i++)
 			{
-				// A held slot whose owner or declaration the list changes (as the model reads the list) takes them in place, as
-				// a new declaration does (WorshipStatueModel.F_ChangeDeclaration: its head label), so its view and selection stay.
+				// A held slot whose owner (as the model reads the list: an unowned slot's id is its index) or job the list changes
+				// is a new statue, made anew with the new owner's job's model, name and rank effect; the same owner's name, guild
+				// and declaration go onto the held model in place, as a new declaration does (WorshipStatueModel.F_ChangeDeclaration:
+				// its head label), so its view and selection stay.
 				MU.Entity.WorshipStatueModel held = BattleMgr.GetInstance().V_EntityModel.F_GetStatueModel(i);
 				MU.Entity.WorshipStatueModel listed = new MU.Entity.WorshipStatueModel(i, statues[i]);
-				if (held != null && (held.V_ID != listed.V_ID || held.V_Declaration != listed.V_Declaration))
+				if (held != null && (held.V_ID != listed.V_ID || held.V_BelongJob != listed.V_BelongJob))
 				{
-					held.V_ID = listed.V_ID;
-					held.V_BelongJob = listed.V_BelongJob;
+					BattleMgr.GetInstance().V_EntityModel.F_RemoveStatue(i);
+				}
+				else if (held != null)
+				{
 					held.V_PlayerName = listed.V_PlayerName;
 					held.V_GuideName = listed.V_GuideName;
 					held.V_RealGuildName = listed.V_RealGuildName;
 					held.V_Declaration = listed.V_Declaration;
-					held.F_InitMonsterConfig();
 					held.F_ChangeDeclaration();
 				}
 				BattleMgr.GetInstance().V_EntityModel.F_AddStatue(i, statues[i]);
