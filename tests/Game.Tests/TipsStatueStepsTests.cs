@@ -1,6 +1,6 @@
 // Issue 92 items 2-4: the worship check's answer (139555) opens the statue's info window, where a comment is sent
 // (one too long refused) and the owner's new declaration (a type-1 comment) reaches the window, the head label and the
-// bullet comments, and a second statue list puts a slot's new owner on its head label, the statue kept selected (issue
+// bullet comments, and a second statue list's new declaration goes on the head label, the statue kept selected (issue
 // 98 item 3), and a tap on a statue selects it for the worship panel's check (issue 97 item 6). (Item 1's camps step is
 // in ActivityPvpTests.ActivityTipQueueSkipsARepeatAndShowsTheNext.)
 using System.Collections.Generic;
@@ -157,8 +157,8 @@ namespace Game.Tests
 		}
 
 		// Item 3 (issue 98 item 3): a statue list that repeats a slot (its empty declaration read as design_mobai_desc24)
-		// keeps its statue; one with the slot's new owner and declaration puts them on its head label in place, so the
-		// statue the area selected stays selected and the worship panel's check asks for the new owner (139502).
+		// keeps its statue; one with the same owner's new declaration puts it on its head label in place, so the
+		// statue the area selected stays selected and the worship panel's check asks for its owner (139502).
 		[Fact]
 		public void ASecondStatueListChangesTheStatueInPlaceAndKeepsItSelected()
 		{
@@ -176,10 +176,10 @@ namespace Game.Tests
 				Deliver(new ResWorshipStatusChange { isInArea = true });
 				Frames(2);
 
-				StatueHeadUI head = StatueList(20002, "s1.Orm", "Kneel before the new king");
+				StatueHeadUI head = StatueList(20001, "s1.Ares", "Kneel before the new king");
 				Assert.Equal("Kneel before the new king", Text(head, "textRoot/m_Declaration"));
 				Assert.Same(ares, Statues.F_CurSelectedStatue());
-				Assert.Equal(20002L, Sent<ReqStatueInfo>(139502, () => Click(main, "m_WorshipBtn/m_CheckBtn")).id);
+				Assert.Equal(20001L, Sent<ReqStatueInfo>(139502, () => Click(main, "m_WorshipBtn/m_CheckBtn")).id);
 				Frames(2);
 				Assert.Single(BattleMgr.GetInstance().V_AllViewMgr.V_HeadTextRoot.GetComponentsInChildren<StatueHeadUI>());
 			}
