@@ -31,6 +31,8 @@ namespace MU.Scence.Plot
             IsPreviewMode = true;
             PlotMotor motor = gameObject.AddComponent<PlotMotor>();
             motor.F_InitEventCallBack();
+            // The walk's arrival runs the move's callback (F_Move's V_ReachAction), as the user's motor does.
+            motor.OnTraceReach += OnTraceReach;
             return motor;
         }
 

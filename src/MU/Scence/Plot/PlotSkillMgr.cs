@@ -61,7 +61,7 @@ namespace MU.Scence.Plot
 
         /// <summary>
         /// The hero uses pSkill on pTarget (null: on the monsters around). A target out of range makes
-        /// the hero walk up first with the skill kept for arrival; a skill in cool-down does nothing.
+        /// the hero walk up first with the skill kept for arrival; a skill in cool-down is refused.
         /// True when the skill was used.
         /// </summary>
         public bool F_UserUseSkill(CSkillModel pSkill, PlotPlayerView pUser, EntityFightView pTarget, bool pIsClick)
@@ -72,6 +72,8 @@ namespace MU.Scence.Plot
             }
             if (CoolDownMgr.GetInstance().F_IsUseSkillInCD(pSkill))
             {
+                // As on the map, the touch leaves nothing queued.
+                pUser.F_BreakAutoUseSkill();
                 return false;
             }
             float range = F_GetSkillRange(pSkill);
@@ -82,13 +84,24 @@ namespace MU.Scence.Plot
                 {
                     pUser.V_WantNextUseSkill = pSkill;
                     pUser.V_RunToUseSkill = true;
-                    pUser.F_Move(pTarget.V_EntityPos.V_World, (int)range, null);
+                    // On arrival the queued skill is used (a later touch on the way replaces it), as the map's SkillMgr does: on the
+                    // next tick, after the motor's stop, so that a target gone out of range is walked to again with its arrival.
+                    pUser.F_Move(pTarget.V_EntityPos.V_World, (int)range, delegate
+                    {
+                        Core.Timer.TimerHeap.AddTimer(0, 0, delegate
+                        {
+                            if (pUser != null && pUser.V_RunToUseSkill && pUser.V_WantNextUseSkill != null)
+                            {
+                                F_UserUseSkill(pUser.V_WantNextUseSkill, pUser, pTarget, pIsClick);
+                            }
+                        });
+                    });
                     return false;
                 }
             }
 
-            pUser.V_RunToUseSkill = false;
-            pUser.V_WantNextUseSkill = null;
+            // The use ends the hero's auto use, so a later touch uses its skill (PlotNormalSkillUI only queues one while it lasts).
+            pUser.F_BreakAutoUseSkill();
             pUser.F_ChangeToAttack(pSkill.q_attack_id, pSkill);
             CoolDownMgr.GetInstance().F_UseSkillToCoolDown(pSkill);
 

@@ -195,7 +195,7 @@ namespace MU.Scence.Battle.EntityView
 			}
 		}
 
-		private void OnTraceReach(bool pReach)
+		protected void OnTraceReach(bool pReach)
 		{
 			Action act = V_ReachAction;
 			V_ReachAction = null;
