@@ -364,9 +364,10 @@ namespace Game.Tests
 			Frames(8);
 			BaseWindow win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinSystemSet);
 			Assert.NotNull(win);
+			WindowPagesTests.Tab(win, "Private");
 			try
 			{
-				Transform row = win.transform.Find("PanelPrivateUI/m_Grid").GetChild(0);
+				Transform row = win.transform.Find("m_TabBtnList/m_AllTabBtn/Private/TabPanelObj/m_Grid").GetChild(0);
 				Assert.Equal("Boss Invasion", row.Find("m_Activity").GetComponent<UILabel>().text);
 				ReqSaveSystemSetMessage sent = Support.Sent<ReqSaveSystemSetMessage>(720220, () =>
 					UICamera.Notify(row.Find("m_UIToggle").gameObject, "OnClick", null));

@@ -92,15 +92,16 @@ namespace Game.Tests
 			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3 });
 			Deliver(horse);
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
-			Assert.Equal("Ride", Text(win, "PanelHorse/m_txt_ride"));
+			WindowPagesTests.Tab(win, "Horse");
+			Assert.Equal("Ride", Text(win, "m_TabBtnList/m_AllTabBtn/Horse/TabPanelObj/m_txt_ride"));
 
 			Deliver(new ResRidingStateMessage { playerId = 9411, layer = 1, status = 1 });
 			Frames(1);
 			Assert.True(BattleMgr.GetInstance().V_UserModel.F_GetHorseInfo().V_IsRideState);
-			Assert.Equal("Dismount", Text(win, "PanelHorse/m_txt_ride"));
+			Assert.Equal("Dismount", Text(win, "m_TabBtnList/m_AllTabBtn/Horse/TabPanelObj/m_txt_ride"));
 			Deliver(new ResRidingStateMessage { playerId = 9411, layer = 1, status = 0 });
 			Frames(1);
-			Assert.Equal("Ride", Text(win, "PanelHorse/m_txt_ride"));
+			Assert.Equal("Ride", Text(win, "m_TabBtnList/m_AllTabBtn/Horse/TabPanelObj/m_txt_ride"));
 			Close(EM_WinType.WinHorse);
 		}
 

@@ -91,12 +91,13 @@ namespace Game.Tests
 			EnterAs(9302);
 			Deliver(new ResShieldInfoMessage { maxShield = 1200, level = 2, stage = 1, exp = 250 });
 			WinRoleInfo win = Open<WinRoleInfo>(EM_WinType.WinRole);
-			Assert.Equal("2", Text(win, "PanelShield/m_LvLabel"));
+			WindowPagesTests.Tab(win, "Shield");
+			Assert.Equal("2", Text(win, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_LvLabel"));
 
 			Deliver(new ResShieldUpgradeMessage { maxShield = 1500, level = 3, exp = 50 });
-			Assert.Equal("3", Text(win, "PanelShield/m_LvLabel"));
-			Assert.Equal("1500", Text(win, "PanelShield/m_MaxShieldLabel"));
-			Assert.Equal("+300", Text(win, "PanelShield/m_UpLvAddLabel"));
+			Assert.Equal("3", Text(win, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_LvLabel"));
+			Assert.Equal("1500", Text(win, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_MaxShieldLabel"));
+			Assert.Equal("+300", Text(win, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_UpLvAddLabel"));
 			Close(EM_WinType.WinRole);
 		}
 
@@ -108,9 +109,10 @@ namespace Game.Tests
 			Scene();
 			Deliver(new ResMyPlayerInfoMessage { personId = 9304, name = "Gale", level = 12, job = 401 });
 			WinRoleInfo win = Open<WinRoleInfo>(EM_WinType.WinRole);
+			WindowPagesTests.Tab(win, "Role");
 			try
 			{
-				Assert.Equal("Gladiator", Text(win, "GuildfightView/m_JobName"));
+				Assert.Equal("Gladiator", Text(win, "m_TabBtnList/m_AllTabBtn/Role/TabPanelObj/m_JobName"));
 			}
 			finally
 			{

@@ -285,11 +285,12 @@ namespace Game.Tests
 			skills.infos.Add(new HorseSkillInfo { id = 1, level = 1 });
 			Deliver(skills);
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
+			WindowPagesTests.Tab(win, "Horse");
 			try
 			{
-				HorseSkillPanelItem[] rows = win.transform.Find("PanelHorse/m_SkillScrollItemList").GetComponentsInChildren<HorseSkillPanelItem>();
+				HorseSkillPanelItem[] rows = win.transform.Find("m_TabBtnList/m_AllTabBtn/Horse/TabPanelObj/m_SkillScrollItemList").GetComponentsInChildren<HorseSkillPanelItem>();
 				Assert.Equal("Gallop", Text(Assert.Single(rows), "m_skillLabel"));
-				Click(win, "PanelHorse/m_btn_Temp");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Horse/TabPanelObj/m_btn_Temp");
 				WaitWin<WinHorseSkill>(EM_WinType.WinHorseSkill);
 			}
 			finally

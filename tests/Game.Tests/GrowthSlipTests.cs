@@ -42,7 +42,9 @@ namespace Game.Tests
 			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = playerId, displayLayer = 1 };
 			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3, curExp = 20 });
 			Deliver(horse);
-			return Open<BaseWindow>(EM_WinType.WinHorse);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
+			WindowPagesTests.Tab(win, "Guise");
+			return win;
 		}
 
 		// 1. Auto-feed with no fodder asks (Horse_BuyHorseDanTip) before feeding with gold: nothing goes out until the
@@ -53,7 +55,7 @@ namespace Game.Tests
 			BaseWindow win = OpenHorse(7311, 0);
 			List<KeyValuePair<int, byte[]>> sent = SentAll(() =>
 			{
-				Click(win, "PanelHorseGuise/m_btn_autoFeed");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Guise/TabPanelObj/m_btn_autoFeed");
 				Frames(4);
 			});
 			Assert.DoesNotContain(sent, m => m.Key == 126205);
@@ -76,7 +78,7 @@ namespace Game.Tests
 		public void AutoFeedWithFodderSpendsNoGold()
 		{
 			BaseWindow win = OpenHorse(7312, 5);
-			ReqHorseAutoUpgradeStartMessage start = Sent<ReqHorseAutoUpgradeStartMessage>(126205, () => Click(win, "PanelHorseGuise/m_btn_autoFeed"));
+			ReqHorseAutoUpgradeStartMessage start = Sent<ReqHorseAutoUpgradeStartMessage>(126205, () => Click(win, "m_TabBtnList/m_AllTabBtn/Guise/TabPanelObj/m_btn_autoFeed"));
 			Assert.Equal(1, start.layer);
 			Assert.Equal(0, start.consumeDiamond);
 			Close(EM_WinType.WinHorse);
@@ -92,7 +94,9 @@ namespace Game.Tests
 			BaseWindow sets = Open<BaseWindow>(EM_WinType.WinTalismanCoordinate);
 			Click(sets, "m_GetWayBtn");
 			BaseWindow role = WaitFor<BaseWindow>(EM_WinType.WinRole);
-			Assert.True(role.transform.Find("PanelTalisman").gameObject.activeInHierarchy);
+			Until(() => role.V_IsEffectFinish);
+			Frames(2);
+			Assert.True(role.transform.Find("m_TabBtnList/m_AllTabBtn/Talisman/TabPanelObj").gameObject.activeInHierarchy);
 			Close(EM_WinType.WinTalismanCoordinate, EM_WinType.WinRole);
 		}
 

@@ -48,9 +48,10 @@ namespace Game.Tests
 			info.talismanStorage.Add(new TalismanHole { available = false, type = 2, talisman = new Talisman() });
 			Deliver(info);
 			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			WindowPagesTests.Tab(role, "Talisman");
 			try
 			{
-				const string SLOTS = "PanelTalisman/m_TalismanSlots/";
+				const string SLOTS = "m_TabBtnList/m_AllTabBtn/Talisman/TabPanelObj/m_TalismanSlots/";
 				Assert.Equal("Seal of Dawn", Text(role, SLOTS + "0/m_Icon/m_NameLabel"));
 				Assert.True(role.transform.Find(SLOTS + "0/m_Icon").gameObject.activeSelf);
 				Assert.False(role.transform.Find(SLOTS + "1/m_Icon").gameObject.activeSelf);
@@ -174,10 +175,11 @@ namespace Game.Tests
 			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3, curExp = 20 });
 			Deliver(horse);
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
+			WindowPagesTests.Tab(win, "Guise");
 			try
 			{
-				SentIds(() => Click(win, "PanelHorseGuise/m_btn_autoFeed"), 100);
-				Transform line = Shows(win, "PanelHorseGuise/m_horseExpTip/m_Parent/m_Item(Clone)");
+				SentIds(() => Click(win, "m_TabBtnList/m_AllTabBtn/Guise/TabPanelObj/m_btn_autoFeed"), 100);
+				Transform line = Shows(win, "m_TabBtnList/m_AllTabBtn/Guise/TabPanelObj/m_horseExpTip/m_Parent/m_Item(Clone)");
 				Assert.Equal("+10 exp", line.Find("m_Text").GetComponent<UILabel>().text);
 			}
 			finally

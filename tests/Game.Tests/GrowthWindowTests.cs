@@ -247,14 +247,15 @@ namespace Game.Tests
 			data.activeFashionLevelList.Add(1);
 			Deliver(data);
 			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			WindowPagesTests.Tab(role, "Fashion");
 			try
 			{
-				Click(role, "FashionInfo/_iconWeapon");
+				Click(role, "m_TabBtnList/m_AllTabBtn/Fashion/TabPanelObj/_iconWeapon");
 				BaseWindow storage = WaitFor<BaseWindow>(EM_WinType.FashionStorage);
 				Assert.Equal("Weapon outfits", Text(storage, "m_title"));
 				Close(EM_WinType.FashionStorage);
 
-				Click(role, "FashionInfo/_iconArmor/m_Icon");
+				Click(role, "m_TabBtnList/m_AllTabBtn/Fashion/TabPanelObj/_iconArmor/m_Icon");
 				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
 				Assert.Contains("Crimson Robe", Text(tip, "m_Head/m_nameLabel"));
 			}
@@ -285,9 +286,10 @@ namespace Game.Tests
 			bag.items.Add(new ItemInfo { itemId = 900301, itemModelId = 8101, gridId = 8, num = 1 });
 			Deliver(bag);
 			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			WindowPagesTests.Tab(role, "Fashion");
 			try
 			{
-				Click(role, "FashionInfo/m_BtnResolve");
+				Click(role, "m_TabBtnList/m_AllTabBtn/Fashion/TabPanelObj/m_BtnResolve");
 				BaseWindow win = WaitFor<BaseWindow>(EM_WinType.FashionResolve);
 				Assert.Equal("Crimson Robe", Text(win, "m_scrollList/m_Grid/00000/m_ItemObj(Clone)/_labelName"));
 				Assert.Equal("10", Text(win, "m_resolveExp"));
@@ -309,9 +311,10 @@ namespace Game.Tests
 			WardrobeData(2, 90, 1);
 			Deliver(new ResItemInfosMessage { cellNum = 25 });
 			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			WindowPagesTests.Tab(role, "Fashion");
 			try
 			{
-				Click(role, "FashionInfo/m_BtnResolve");
+				Click(role, "m_TabBtnList/m_AllTabBtn/Fashion/TabPanelObj/m_BtnResolve");
 				Assert.True(Shown("You have no outfit to break down"));
 				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
 				Frames(2);
@@ -319,7 +322,7 @@ namespace Game.Tests
 				ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
 				bag.items.Add(new ItemInfo { itemId = 900301, itemModelId = 8101, gridId = 8, num = 1 });
 				Deliver(bag);
-				Click(role, "FashionInfo/m_BtnResolve");
+				Click(role, "m_TabBtnList/m_AllTabBtn/Fashion/TabPanelObj/m_BtnResolve");
 				Assert.True(Shown("The wardrobe is at its top level"));
 				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.FashionResolve));
 			}
@@ -338,6 +341,7 @@ namespace Game.Tests
 			Wardrobe(5218);
 			WardrobeData(2, 90, 3);
 			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			WindowPagesTests.Tab(role, "Fashion");
 			try
 			{
 				Deliver(new ResFashionMiscChangeMessage { exp = 100, wardrobeLevel = 2 });
@@ -365,9 +369,10 @@ namespace Game.Tests
 			bag.items.Add(new ItemInfo { itemId = 900302, itemModelId = 8101, gridId = 9, num = 1 });
 			Deliver(bag);
 			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			WindowPagesTests.Tab(role, "Fashion");
 			try
 			{
-				Click(role, "FashionInfo/m_BtnResolve");
+				Click(role, "m_TabBtnList/m_AllTabBtn/Fashion/TabPanelObj/m_BtnResolve");
 				BaseWindow win = WaitFor<BaseWindow>(EM_WinType.FashionResolve);
 				Assert.Equal("20", Text(win, "m_resolveExp"));
 				Click(win, "m_scrollList/m_Grid/00000/m_ItemObj(Clone)");
@@ -697,21 +702,22 @@ namespace Game.Tests
 			info.talismanStorage.Add(new TalismanHole { available = true, type = 1, talisman = new Talisman() });
 			Deliver(info);
 			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			WindowPagesTests.Tab(role, "Talisman");
 			try
 			{
-				Click(role, "PanelTalisman/m_RuleBtn");
+				Click(role, "m_TabBtnList/m_AllTabBtn/Talisman/TabPanelObj/m_RuleBtn");
 				WinTotemStrengthTip rule = WaitFor<WinTotemStrengthTip>(EM_WinType.WinTotemStrengthTip);
 				Assert.Equal("Seal rules", Text(rule, "m_Title"));
 				Click(rule, "m_SureBtnT");
 				Frames(4);
 				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinTotemStrengthTip));
 
-				Click(role, "PanelTalisman/m_PillBtn");
+				Click(role, "m_TabBtnList/m_AllTabBtn/Talisman/TabPanelObj/m_PillBtn");
 				BaseWindow pills = WaitFor<BaseWindow>(EM_WinType.WinEudemonItemInfo);
 				Assert.Equal("Each Seal Pill used adds 0 attack in all", Text(pills, "m_Grid/m_ItemPrefab(Clone)/m_DescLabel"));
 				Close(EM_WinType.WinEudemonItemInfo);
 
-				Click(role, "PanelTalisman/m_ResolveBtn");
+				Click(role, "m_TabBtnList/m_AllTabBtn/Talisman/TabPanelObj/m_ResolveBtn");
 				BaseWindow resolve = WaitFor<BaseWindow>(EM_WinType.WinTalismanResolve);
 				Transform row = resolve.transform.Find("m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)");
 				Assert.Equal("Seal of Dusk", row.Find("m_NameLabel").GetComponent<UILabel>().text);
@@ -741,10 +747,11 @@ namespace Game.Tests
 			info.talismanPack.Add(new Talisman { id = 12, itemId = 4002 });
 			Deliver(info);
 			BaseWindow role = Open<BaseWindow>(EM_WinType.WinRole);
+			WindowPagesTests.Tab(role, "Talisman");
 			try
 			{
 				Transform row = null;
-				Until(() => (row = role.transform.Find("PanelTalisman/m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)")) != null);
+				Until(() => (row = role.transform.Find("m_TabBtnList/m_AllTabBtn/Talisman/TabPanelObj/m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)")) != null);
 				Assert.Equal("Seal of Dusk", row.Find("m_NameLabel").GetComponent<UILabel>().text);
 				UICamera.Notify(row.gameObject, "OnClick", null);
 				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinTalismanTip);

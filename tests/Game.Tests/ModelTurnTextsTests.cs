@@ -37,15 +37,17 @@ namespace Game.Tests
 			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3 });
 			Deliver(horse);
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
+			WindowPagesTests.Tab(win, "Guise");
 			try
 			{
-				GameObject model = ModelShowTests.Model(win, "PanelHorseGuise/m_showTexture");
+				GameObject model = ModelShowTests.Model(win, "m_TabBtnList/m_AllTabBtn/Guise/TabPanelObj/m_showTexture");
 				Assert.Equal("zq_1", model.name);
 				float before = model.transform.localEulerAngles.y;
 
-				UICamera.Drag(win.transform.Find("PanelHorseGuise/m_showTexture").gameObject, Vector2.zero, new Vector2(-60, 0));
+				UICamera.Drag(win.transform.Find("m_TabBtnList/m_AllTabBtn/Guise/TabPanelObj/m_showTexture").gameObject, Vector2.zero, new Vector2(-60, 0));
 				Assert.Equal((before + 30) % 360, model.transform.localEulerAngles.y, 3);
-				ModelShowTests.DragTurns(win, "PanelHorse/m_showTexture");
+				WindowPagesTests.Tab(win, "Horse");
+				ModelShowTests.DragTurns(win, "m_TabBtnList/m_AllTabBtn/Horse/TabPanelObj/m_showTexture");
 			}
 			finally
 			{

@@ -112,11 +112,12 @@ namespace Game.Tests
 			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3 });
 			Deliver(horse);
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
+			WindowPagesTests.Tab(win, "Guise");
 			try
 			{
-				Transform grid = win.transform.Find("PanelHorseGuise/m_SkillScrollItemList/m_Grid");
+				Transform grid = win.transform.Find("m_TabBtnList/m_AllTabBtn/Guise/TabPanelObj/m_SkillScrollItemList/m_Grid");
 				Assert.Equal(0, grid.childCount);
-				Click(win, "PanelHorseGuise/m_Grid/horse2");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Guise/TabPanelObj/m_Grid/horse2");
 				Frames(2);
 				Assert.Equal(2, grid.childCount);
 				Assert.Equal("Trample", grid.GetChild(0).Find("m_ItemObj(Clone)/m_skillLabel").GetComponent<UILabel>().text);

@@ -71,12 +71,13 @@ namespace Game.Tests
 			Deliver(horse);
 			MainUIView main = OpenMain();
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
+			WindowPagesTests.Tab(win, "Guise");
 			Assert.True(Lit(main, "m_MainUIBtns/m_HorseBtnObj/Dot"));
-			Assert.True(Lit(win, "PanelHorseGuise/m_btn_Feed/Dot"));
+			Assert.True(Lit(win, "m_TabBtnList/m_AllTabBtn/Guise/TabPanelObj/m_btn_Feed/Dot"));
 
 			Deliver(new ResItemRemoveMessage { itemId = 900003 });
 			Assert.False(Lit(main, "m_MainUIBtns/m_HorseBtnObj/Dot"));
-			Assert.False(Lit(win, "PanelHorseGuise/m_btn_Feed/Dot"));
+			Assert.False(Lit(win, "m_TabBtnList/m_AllTabBtn/Guise/TabPanelObj/m_btn_Feed/Dot"));
 		}
 
 		// The shield (CheckShieldView): 250 exp at level 2 (q_shield asks 200) lights the level-up button, and 4 Shield
@@ -92,16 +93,17 @@ namespace Game.Tests
 			Deliver(new ResShieldInfoMessage { maxShield = 1200, level = 2, stage = 1, exp = 250 });
 			OpenMain();
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinRole);
-			Assert.True(Lit(win, "PanelShield/m_UpLvBtn/Dot"));
-			Assert.True(Lit(win, "PanelShield/m_DustBtn/Dot"));
-			Assert.False(Lit(win, "PanelShield/m_UpStepBtn/Dot"));
+			WindowPagesTests.Tab(win, "Shield");
+			Assert.True(Lit(win, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_UpLvBtn/Dot"));
+			Assert.True(Lit(win, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_DustBtn/Dot"));
+			Assert.False(Lit(win, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_UpStepBtn/Dot"));
 
 			Deliver(new ResShieldUpgradeMessage { maxShield = 1500, level = 3, exp = 50 });
-			Assert.False(Lit(win, "PanelShield/m_UpLvBtn/Dot"));
+			Assert.False(Lit(win, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_UpLvBtn/Dot"));
 			Deliver(new ResItemRemoveMessage { itemId = 900008 });
 			Deliver(new ResShieldStarExpChangeMessage { starExp = 200 });
-			Assert.False(Lit(win, "PanelShield/m_DustBtn/Dot"));
-			Assert.True(Lit(win, "PanelShield/m_UpStepBtn/Dot"));
+			Assert.False(Lit(win, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_DustBtn/Dot"));
+			Assert.True(Lit(win, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_UpStepBtn/Dot"));
 		}
 
 		// The suit (CheckSuitView): with the Knight Mail worn (quality 6 with one rare star, q_global 2's list), 5 Apples

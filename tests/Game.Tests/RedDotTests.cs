@@ -192,12 +192,13 @@ namespace Game.Tests
 			Bag(new ItemInfo { itemId = 900012, itemModelId = 7102, num = 1, gridId = 3 });
 			Main();
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
+			WindowPagesTests.Tab(win, "Horse");
 			try
 			{
-				Assert.True(Shown(win, "PanelHorse/m_HorseAttrItemBtn"));
+				Assert.True(Shown(win, "m_TabBtnList/m_AllTabBtn/Horse/TabPanelObj/m_HorseAttrItemBtn"));
 
 				Deliver(new ResItemRemoveMessage { itemId = 900012 });
-				Assert.False(Shown(win, "PanelHorse/m_HorseAttrItemBtn"));
+				Assert.False(Shown(win, "m_TabBtnList/m_AllTabBtn/Horse/TabPanelObj/m_HorseAttrItemBtn"));
 			}
 			finally
 			{

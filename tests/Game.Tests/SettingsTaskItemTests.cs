@@ -186,7 +186,8 @@ namespace Game.Tests
 			try
 			{
 				BaseWindow settings = Support.Open<BaseWindow>(EM_WinType.WinSystemSet);
-				Support.Click(settings, "PanelAccountSet/m_BtnChangeAccount");
+				WindowPagesTests.Tab(settings, "Account");
+				Support.Click(settings, "m_TabBtnList/m_AllTabBtn/Account/TabPanelObj/m_BtnChangeAccount");
 				Support.Frames(4);
 				BaseAlert ask = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert);
 				Assert.Equal("This guest account is not bound and may be lost if you switch", Support.Text(ask, "m_txt_desc"));
@@ -198,7 +199,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseAllAlert();
 				Support.Frames(2);
 
-				Support.Click(settings, "PanelAccountSet/m_BtnChangeRole");
+				Support.Click(settings, "m_TabBtnList/m_AllTabBtn/Account/TabPanelObj/m_BtnChangeRole");
 				Support.Frames(4);
 				ask = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert);
 				Assert.Equal("Return to the role list?", Support.Text(ask, "m_txt_desc"));
@@ -379,13 +380,14 @@ namespace Game.Tests
 			try
 			{
 				BaseWindow settings = Support.Open<BaseWindow>(EM_WinType.WinSystemSet);
-				Support.Click(settings, "PanelPrivateUI/m_EndTimeBtn");
+				WindowPagesTests.Tab(settings, "Private");
+				Support.Click(settings, "m_TabBtnList/m_AllTabBtn/Private/TabPanelObj/m_EndTimeBtn");
 				Support.Frames(4);
 				Assert.Null(UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DataNumAlert));
-				ReqSaveSystemSetMessage sent = Support.Sent<ReqSaveSystemSetMessage>(720220, () => Support.Click(settings, "PanelPrivateUI/m_ConfigBtns/Btn_0"));
+				ReqSaveSystemSetMessage sent = Support.Sent<ReqSaveSystemSetMessage>(720220, () => Support.Click(settings, "m_TabBtnList/m_AllTabBtn/Private/TabPanelObj/m_ConfigBtns/Btn_0"));
 				Assert.Equal(1, sent.type);
 				Assert.Equal("1;1", sent.systemSet);
-				Support.Click(settings, "PanelPrivateUI/m_EndTimeBtn");
+				Support.Click(settings, "m_TabBtnList/m_AllTabBtn/Private/TabPanelObj/m_EndTimeBtn");
 				Support.Frames(6);
 				Assert.NotNull(UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DataNumAlert));
 			}
@@ -417,7 +419,8 @@ namespace Game.Tests
 			try
 			{
 				BaseWindow settings = Support.Open<BaseWindow>(EM_WinType.WinSystemSet);
-				Support.Click(settings, "PanelPrivateUI/m_EndTimeBtn");
+				WindowPagesTests.Tab(settings, "Private");
+				Support.Click(settings, "m_TabBtnList/m_AllTabBtn/Private/TabPanelObj/m_EndTimeBtn");
 				Support.Frames(6);
 				DateNumAlert wheel = (DateNumAlert)UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DataNumAlert);
 				Support.Until(() => wheel.m_LeftValue == 7 && wheel.m_RightValue == 30);
@@ -430,8 +433,8 @@ namespace Game.Tests
 				Assert.Equal(6, wheel.m_LeftValue);
 				Assert.Equal(32, wheel.m_RightValue);
 				Support.Click(wheel, "m_BtnOk");
-				Assert.Equal("06", Support.Text(settings, "PanelPrivateUI/m_TimeList/EndHour"));
-				Assert.Equal("32", Support.Text(settings, "PanelPrivateUI/m_TimeList/EndMinute"));
+				Assert.Equal("06", Support.Text(settings, "m_TabBtnList/m_AllTabBtn/Private/TabPanelObj/m_TimeList/EndHour"));
+				Assert.Equal("32", Support.Text(settings, "m_TabBtnList/m_AllTabBtn/Private/TabPanelObj/m_TimeList/EndMinute"));
 				ReqSaveSystemSetMessage sent = Support.Sent<ReqSaveSystemSetMessage>(720220, () => Support.Close(EM_WinType.WinSystemSet));
 				Assert.Equal(100, sent.type);
 				Assert.Equal("22:00;06:32", sent.systemSet);

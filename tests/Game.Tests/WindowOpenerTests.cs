@@ -46,10 +46,11 @@ namespace Game.Tests
 			{
 				UIManager.GetInstance().F_ShowWin(EM_WinType.WinSystemSet);
 				BaseWindow settings = WaitFor<BaseWindow>(EM_WinType.WinSystemSet);
-				Assert.Equal("Expired", Text(settings, "PanelPrivateUI/m_TimeLabel"));
+				WindowPagesTests.Tab(settings, "Private");
+				Assert.Equal("Expired", Text(settings, "m_TabBtnList/m_AllTabBtn/Private/TabPanelObj/m_TimeLabel"));
 				Close(EM_WinType.WinVipPrivate);
 
-				Transform row = settings.transform.Find("PanelPrivateUI/m_Grid").GetChild(0);
+				Transform row = settings.transform.Find("m_TabBtnList/m_AllTabBtn/Private/TabPanelObj/m_Grid").GetChild(0);
 				UICamera.Notify(row.Find("m_UIToggle").gameObject, "OnClick", null);
 				WinVipPrivate offer = WaitFor<WinVipPrivate>(EM_WinType.WinVipPrivate);
 
@@ -249,8 +250,8 @@ namespace Game.Tests
 				new object[] { ICON + "m_BtnKaiFu", EM_WinType.WinKaiFuActivity, "m_BtnTip", EM_WinType.WinKaiFuTip },
 				new object[] { ICON + "m_BtnRingActivity", EM_AlertType.AlertMainUIBtnList, LIST + "Btn_RingActivity/Btn_RingFind", EM_WinType.WinRingActivity },
 				new object[] { "m_MainUIBtns/m_RuneBtnObj", EM_WinType.WinRune, "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_BtnAllRunes", EM_WinType.WinAllRunes },
-				new object[] { "m_MainUIBtns/m_PlayerBtn", EM_WinType.WinRole, "PanelShield/m_SkillBtn", EM_WinType.WinShieldSkill },
-				new object[] { "m_MainUIBtns/m_PlayerBtn", EM_WinType.WinRole, "PanelShield/m_DustBtn", EM_WinType.WinShieldDustDecompose },
+				new object[] { "m_MainUIBtns/m_PlayerBtn", EM_WinType.WinRole, "m_TabBtnList/m_AllTabBtn/Shield/TabBtn", EM_WinType.WinRole, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_SkillBtn", EM_WinType.WinShieldSkill },
+				new object[] { "m_MainUIBtns/m_PlayerBtn", EM_WinType.WinRole, "m_TabBtnList/m_AllTabBtn/Shield/TabBtn", EM_WinType.WinRole, "m_TabBtnList/m_AllTabBtn/Shield/TabPanelObj/m_DustBtn", EM_WinType.WinShieldDustDecompose },
 				new object[] { "m_MainUIBtns/m_EudemonBtnObj", EM_WinType.WinEudemon, "m_SwallowBtn", EM_WinType.WinEudemonSwallow },
 				new object[] { "m_MainUIBtns/m_EudemonBtnObj", EM_WinType.WinEudemon, "m_DecomposeBtn", EM_WinType.WinEudemonDecompose },
 			};
@@ -265,7 +266,7 @@ namespace Game.Tests
 					for (int i = 0; i < row.Length; i += 2)
 					{
 						// A tab page opens once its window has slid in.
-						Until(() => at.transform.Find((string)row[i]) is Transform t && t.gameObject.activeInHierarchy);
+						Until(() => at.transform.Find((string)row[i]) is Transform t && t.gameObject.activeInHierarchy && (!(at is BaseWindow w) || w.V_IsEffectFinish));
 						Click(at, (string)row[i]);
 						at = Opened(row[i + 1]);
 					}
