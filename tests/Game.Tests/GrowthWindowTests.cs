@@ -812,7 +812,7 @@ namespace Game.Tests
 				Assert.Equal("Shield Bash", Text(win, "m_NameLabel"));
 				Assert.Equal("Needs shield level 2", Text(win, "m_DeblockLabel"));
 				// The rows sit on the window's own page list, shown (not under the hidden page template's).
-				Transform first = win.transform.Find("m_Grid/0/m_Grid").GetChild(0);
+				Transform first = win.transform.Find("m_ScrollView/m_Grid/0/m_Grid").GetChild(0);
 				Assert.True(first.gameObject.activeInHierarchy);
 				Assert.Equal("Ready to learn (Lv.1)", first.Find("m_TipLabel").GetComponent<UILabel>().text);
 				Assert.Equal("4/1", Text(win, "m_CastGrid/m_CastItemPrefab(Clone)/m_NumLabel"));
@@ -842,7 +842,7 @@ namespace Game.Tests
 			WinShieldSkill win = Open<WinShieldSkill>(EM_WinType.WinShieldSkill);
 			try
 			{
-				Transform rows = win.transform.Find("m_Grid/0/m_Grid");
+				Transform rows = win.transform.Find("m_ScrollView/m_Grid/0/m_Grid");
 				UICamera.Notify(rows.GetChild(1).gameObject, "OnClick", null);
 				Assert.Equal("Iron Wall", Text(win, "m_NameLabel"));
 				Assert.DoesNotContain(SentIds(() => Click(win, "m_LearnBtn")), id => id == 744005);

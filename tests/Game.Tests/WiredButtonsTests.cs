@@ -561,6 +561,7 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.FashionActivate);
+				MU.Scence.Battle.FashionMgr.GetInstance().Model.CacheActiveItem = null;
 				Deliver(new ResItemInfosMessage { cellNum = 25 });
 			}
 		}
