@@ -17,7 +17,7 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class GuildAllianceSearchTests
 	{
-		private const string ALLIANCE = "m_GuildAlliance/";
+		private const string ALLIANCE = "m_TabBtnList/m_AllTabBtn/Alliance/TabPanelObj/";
 
 		/// <summary>The player s1.Hero (10001) of guild 77, Lions, at the given rank, with the guild's war grade and ally (0: none).</summary>
 		private static void Member(byte pPowerLevel, int pWarGrade, long pAllyId)
@@ -63,7 +63,7 @@ namespace Game.Tests
 		{
 			Member(2, 0, 78);
 			BaseWindow win = null;
-			Sent<ReqGetAllianceListMessage>(730182, () => win = Open<BaseWindow>(EM_WinType.Guild));
+			Sent<ReqGetAllianceListMessage>(730182, () => { win = Open<BaseWindow>(EM_WinType.Guild); Until(() => win.V_IsEffectFinish); Click(win, "m_TabBtnList/m_AllTabBtn/Alliance/TabBtn"); Frames(2); });
 			try
 			{
 				AllianceList();
@@ -94,6 +94,9 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Alliance/TabBtn");
+				Frames(2);
 				AllianceList();
 				Until(() => win.transform.Find(ALLIANCE + "m_GuildShowList/m_Grid").childCount == 2);
 				UICamera.Notify(Row(win, ALLIANCE + "m_GuildShowList", 0).gameObject, "OnClick", null);
@@ -125,6 +128,9 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Alliance/TabBtn");
+				Frames(2);
 				Assert.Equal(pTip, Text(win, ALLIANCE + "m_Tip_obj/m_txt_Tips"));
 				Assert.True(win.transform.Find(ALLIANCE + "m_Tip_obj").gameObject.activeSelf);
 				Assert.False(win.transform.Find(ALLIANCE + "m_Alliance_Info_obj").gameObject.activeSelf);
@@ -148,6 +154,9 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Alliance/TabBtn");
+				Frames(2);
 				win.transform.Find(ALLIANCE + "m_Name_Input").GetComponent<UIInput>().value = "Wolves";
 				Assert.Equal("Wolves", Sent<ReqGetAllianceListMessage>(730182, () => Click(win, ALLIANCE + "m_BtnFind")).name);
 				Click(win, ALLIANCE + "m_Btn_Disband");
@@ -181,27 +190,30 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
-				win.transform.Find("m_GuildList/m_GuildFindName").GetComponent<UIInput>().value = "Lions";
-				ReqGetGuildListMessage sent = Sent<ReqGetGuildListMessage>(730101, () => Click(win, "m_GuildList/m_BtnFind"));
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Join/TabBtn");
+				Frames(2);
+				win.transform.Find("m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_GuildFindName").GetComponent<UIInput>().value = "Lions";
+				ReqGetGuildListMessage sent = Sent<ReqGetGuildListMessage>(730101, () => Click(win, "m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_BtnFind"));
 				Assert.Equal(0, sent.page);
 				Assert.Equal("Lions", sent.name);
 				ResGetGuildListMessage found = new ResGetGuildListMessage();
 				found.guildList.Add(new GuildShortInfo { guildId = 77, guildName = "s1.Lions", presidentName = "s1.Ann", memberCount = 2, maxMember = 30, guildLevel = 2 });
 				Deliver(found);
-				Transform grid = win.transform.Find("m_GuildList/m_GuildFindList/m_Grid");
+				Transform grid = win.transform.Find("m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_GuildFindList/m_Grid");
 				Until(() => grid.childCount == 1);
 				Assert.True(grid.parent.gameObject.activeSelf);
-				Assert.False(win.transform.Find("m_GuildList/m_GuildShowList").gameObject.activeSelf);
-				Assert.Equal("Lions", Text(Row(win, "m_GuildList/m_GuildFindList", 0), "m_DisactiveObj/m_GuildName_d"));
-				Assert.False(Row(win, "m_GuildList/m_GuildFindList", 0).Find("m_ActiveObj").gameObject.activeSelf);
+				Assert.False(win.transform.Find("m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_GuildShowList").gameObject.activeSelf);
+				Assert.Equal("Lions", Text(Row(win, "m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_GuildFindList", 0), "m_DisactiveObj/m_GuildName_d"));
+				Assert.False(Row(win, "m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_GuildFindList", 0).Find("m_ActiveObj").gameObject.activeSelf);
 
-				UICamera.Notify(Row(win, "m_GuildList/m_GuildFindList", 0).gameObject, "OnClick", null);
-				Assert.Equal("Lions", Text(Row(win, "m_GuildList/m_GuildFindList", 0), "m_ActiveObj/m_GuildName_a"));
-				Assert.False(Row(win, "m_GuildList/m_GuildFindList", 0).Find("m_DisactiveObj").gameObject.activeSelf);
-				Assert.Equal(77, Sent<ReqApplyJoinGuildMessage>(730105, () => Click(win, "m_GuildList/m_OpeateBtn")).guildId);
+				UICamera.Notify(Row(win, "m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_GuildFindList", 0).gameObject, "OnClick", null);
+				Assert.Equal("Lions", Text(Row(win, "m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_GuildFindList", 0), "m_ActiveObj/m_GuildName_a"));
+				Assert.False(Row(win, "m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_GuildFindList", 0).Find("m_DisactiveObj").gameObject.activeSelf);
+				Assert.Equal(77, Sent<ReqApplyJoinGuildMessage>(730105, () => Click(win, "m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_OpeateBtn")).guildId);
 
-				win.transform.Find("m_GuildList/m_GuildFindName").GetComponent<UIInput>().value = "Wolves";
-				Click(win, "m_GuildList/m_BtnFind");
+				win.transform.Find("m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_GuildFindName").GetComponent<UIInput>().value = "Wolves";
+				Click(win, "m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_BtnFind");
 				Deliver(new ResGetGuildListMessage());
 				Frames(2);
 				Assert.Equal(0, grid.childCount);
@@ -235,7 +247,9 @@ namespace Game.Tests
 			{
 				Deliver(members);
 				win = Open<BaseWindow>(EM_WinType.Guild);
-				Transform grid = win.transform.Find("m_GuildBase/m_Grid");
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabBtn");
+				Transform grid = win.transform.Find("m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_Grid");
 				Until(() => grid.childCount == 6);
 				Transform[] rows = Enumerable.Range(0, grid.childCount).Select(grid.GetChild).ToArray();
 				Func<string, Transform> named = n => Array.Find(rows, r => Text(r, "m_MemberName") == n);

@@ -90,15 +90,18 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
-				Assert.Empty(SentIds(() => Click(win, "m_GuildList/m_OpeateBtn")));
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Join/TabBtn");
+				Assert.Empty(SentIds(() => Click(win, "m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_OpeateBtn")));
 				GuildListItem row = null;
-				Until(() => (row = Array.Find(win.transform.Find("m_GuildList/m_GuildShowList").GetComponentsInChildren<GuildListItem>(), r => r.V_GuildInfo != null)) != null);
+				Until(() => (row = Array.Find(win.transform.Find("m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_GuildShowList").GetComponentsInChildren<GuildListItem>(), r => r.V_GuildInfo != null)) != null);
 				UICamera.Notify(row.gameObject, "OnClick", null);
-				Assert.Equal(77, Sent<ReqApplyJoinGuildMessage>(730105, () => Click(win, "m_GuildList/m_OpeateBtn")).guildId);
+				Assert.Equal(77, Sent<ReqApplyJoinGuildMessage>(730105, () => Click(win, "m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_OpeateBtn")).guildId);
 
 				Deliver(new ResGuildInfoMessage { guildInfo = new GuildInfo { guildId = 77, guildName = "s1.Lions" } });
 				win = Open<BaseWindow>(EM_WinType.Guild);
-				Click(win, "m_GuildList/m_ExitBtn");
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Join/TabPanelObj/m_ExitBtn");
 				BaseAlert alert = Alert("Leave the guild Lions?\nYour contribution stays with it.");
 				Sent<ReqQuitGuildMessage>(730114, () => Sure(alert));
 			}
@@ -117,9 +120,13 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
-				Sent<ReqDrawBannerSalaryMessage>(730131, () => Click(win, "m_GuildHall/m_GetPay_a"));
-				Assert.Equal(0, Sent<ReqChangeGuildAutoJoinFlagMessage>(730104, () => Click(win, "m_GuildBase/m_AutoBtn")).autoJoinFlag);
-				Click(win, "m_GuildBase/m_BtnApplyList");
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Build/TabBtn");
+				Sent<ReqDrawBannerSalaryMessage>(730131, () => Click(win, "m_TabBtnList/m_AllTabBtn/Build/TabPanelObj/m_GetPay_a"));
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabBtn");
+				Frames(2);
+				Assert.Equal(0, Sent<ReqChangeGuildAutoJoinFlagMessage>(730104, () => Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_AutoBtn")).autoJoinFlag);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_BtnApplyList");
 				WaitFor<BaseWindow>(EM_WinType.GuildApply);
 			}
 			finally
@@ -349,6 +356,8 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabBtn");
 				Func<string[]> shown = () => win.GetComponentsInChildren<GuildMemberItem>(true).Where(r => r.gameObject.activeInHierarchy).Select(r => Text(r, "m_MemberName")).OrderBy(n => n).ToArray();
 				Until(() => shown().Length >= 3);
 				Assert.Equal(new[] { "Ann", "Bo", "Hero" }, shown());
@@ -370,10 +379,12 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabBtn");
 				GuildMemberItem bo = null;
 				Until(() => (bo = Array.Find(win.GetComponentsInChildren<GuildMemberItem>(), r => Text(r, "m_MemberName") == "Bo")) != null);
 				UICamera.Notify(bo.gameObject, "OnClick", null);
-				Click(win, "m_GuildBase/m_OperateView/m_ChangeBtn");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_OperateView/m_ChangeBtn");
 				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
 				Assert.True(change.transform.Find("m_DeputyChiefUI").gameObject.activeSelf);
 				Assert.DoesNotContain(730111, SentIds(() => Click(change, "m_BtnOk")));
@@ -398,10 +409,12 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabBtn");
 				GuildMemberItem bo = null;
 				Until(() => (bo = Array.Find(win.GetComponentsInChildren<GuildMemberItem>(), r => Text(r, "m_MemberName") == "Bo")) != null);
 				UICamera.Notify(bo.gameObject, "OnClick", null);
-				Click(win, "m_GuildBase/m_OperateView/m_ChangeBtn");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_OperateView/m_ChangeBtn");
 				BaseWindow change = WaitFor<BaseWindow>(EM_WinType.GuildChange);
 				Click(change, "m_ChiefUI/ChiefToggle");
 				Click(change, "m_BtnOk");
@@ -506,7 +519,9 @@ namespace Game.Tests
 				Assert.Empty(SentIds(() => Click(hall, "m_LevelUpBtn")));
 				Assert.True(Shown("Only the chief and the deputy chief can level up the guild"));
 				Close(EM_WinType.GuildHall);
-				Click(win, "m_GuildBase/m_BtnApplyList");
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabBtn");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_BtnApplyList");
 				Assert.True(Shown("Only the chief and the deputy chief can do this"));
 				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.GuildApply));
 				WinGuildStoreView store = Open<WinGuildStoreView>(EM_WinType.WinGuildStore);
@@ -660,10 +675,12 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabBtn");
 				GuildMemberItem ann = null;
 				Until(() => (ann = Array.Find(win.GetComponentsInChildren<GuildMemberItem>(), r => Text(r, "m_MemberName") == "Ann")) != null);
 				UICamera.Notify(ann.gameObject, "OnClick", null);
-				Click(win, "m_GuildBase/m_OperateView/m_TalkBtn");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_OperateView/m_TalkBtn");
 				BaseWindow mail = WaitFor<BaseWindow>(EM_WinType.WinMail);
 				Until(() => Text(mail, "m_TabBtnList/m_AllTabBtn/Relation/TabPanelObj/m_ChatTitle") == "Talking with Ann");
 				Assert.Equal("Talking with Ann", Text(mail, "m_TabBtnList/m_AllTabBtn/Relation/TabPanelObj/m_ChatTitle"));
@@ -676,7 +693,8 @@ namespace Game.Tests
 				Close(EM_WinType.WinChat);
 
 				win = Open<BaseWindow>(EM_WinType.Guild);
-				Click(win, "m_GuildBase/m_BtnGuildChat");
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_BtnGuildChat");
 				chat = WaitFor<BaseWindow>(EM_WinType.WinChat);
 				Click(chat, "m_ChatPanel/m_PrivateBtn");
 				chat.transform.Find("m_ChatPanel/m_Input").GetComponent<UIInput>().value = "anyone there";

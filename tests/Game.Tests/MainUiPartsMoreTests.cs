@@ -110,7 +110,10 @@ namespace Game.Tests
 			BaseWindow guild = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
-				GameObject button = guild.transform.Find("m_GuildBase/m_PacketBtn").gameObject;
+				Until(() => guild.V_IsEffectFinish);
+				Click(guild, "m_TabBtnList/m_AllTabBtn/Info/TabBtn");
+				Frames(2);
+				GameObject button = guild.transform.Find("m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_PacketBtn").gameObject;
 				Assert.False(button.activeSelf);
 				Deliver(new ResOpenFunctionMessage { functionId = (int)EM_QFunction.GuildPacket });
 				Assert.True(button.activeSelf);

@@ -157,18 +157,20 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
-				Transform grid = win.transform.Find("m_GuildBase/m_Grid");
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabBtn");
+				Transform grid = win.transform.Find("m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_Grid");
 				Until(() => grid.childCount == 3);
 				Assert.Equal(new[] { "Bo", "Hero", "Ann" }, Rows(grid, "m_MemberName"));
-				Assert.True(win.transform.Find("m_GuildBase/m_TitleList/Online/m_DownMark").gameObject.activeSelf);
+				Assert.True(win.transform.Find("m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_TitleList/Online/m_DownMark").gameObject.activeSelf);
 
-				Click(win, "m_GuildBase/m_TitleList/Level");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_TitleList/Level");
 				Assert.Equal(new[] { "Ann", "Bo", "Hero" }, Rows(grid, "m_MemberName"));
-				Assert.True(win.transform.Find("m_GuildBase/m_TitleList/Level/m_DownMark").gameObject.activeSelf);
-				Assert.False(win.transform.Find("m_GuildBase/m_TitleList/Online/m_DownMark").gameObject.activeSelf);
-				Click(win, "m_GuildBase/m_TitleList/Level");
+				Assert.True(win.transform.Find("m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_TitleList/Level/m_DownMark").gameObject.activeSelf);
+				Assert.False(win.transform.Find("m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_TitleList/Online/m_DownMark").gameObject.activeSelf);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_TitleList/Level");
 				Assert.Equal(new[] { "Hero", "Bo", "Ann" }, Rows(grid, "m_MemberName"));
-				Assert.True(win.transform.Find("m_GuildBase/m_TitleList/Level/m_UpMark").gameObject.activeSelf);
+				Assert.True(win.transform.Find("m_TabBtnList/m_AllTabBtn/Info/TabPanelObj/m_TitleList/Level/m_UpMark").gameObject.activeSelf);
 			}
 			finally
 			{

@@ -74,6 +74,9 @@ namespace Game.Tests
 				{
 					UIManager.GetInstance().F_ShowWin(EM_WinType.Guild, false, null);
 					win = Opened(EM_WinType.Guild);
+					Until(() => win.V_IsEffectFinish);
+					Click(win, "m_TabBtnList/m_AllTabBtn/Info/TabBtn");
+					Frames(2);
 				});
 				ResGetMemberListMessage members = new ResGetMemberListMessage();
 				members.memberList.Add(new MemberInfo { playerId = 10002, playerName = "s1.Ann", playerLevel = 30, guildPowerLevel = 1 });
@@ -289,6 +292,9 @@ namespace Game.Tests
 			try
 			{
 				BaseWindow win = Opened(EM_WinType.Guild);
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Join/TabBtn");
+				Frames(2);
 				GuildListView search = win.GetComponentInChildren<GuildListView>(true);
 				search.F_FindGuild();
 				Until(() => Array.Exists(Tips(), l => l.text == "A guild name needs 2 to 12 characters"));
@@ -333,23 +339,26 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
 			try
 			{
-				Assert.Equal("Daily pay: 10 contribution after 30 min online", Label(win, "m_GuildHall/m_PayText"));
-				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnShop")));
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Build/TabBtn");
+				Frames(2);
+				Assert.Equal("Daily pay: 10 contribution after 30 min online", Label(win, "m_TabBtnList/m_AllTabBtn/Build/TabPanelObj/m_PayText"));
+				Assert.Empty(SentIds(() => Click(win, "m_TabBtnList/m_AllTabBtn/Build/TabPanelObj/m_BtnShop")));
 				Assert.True(Shown("The guild shop is not open yet"));
-				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnStudy")));
+				Assert.Empty(SentIds(() => Click(win, "m_TabBtnList/m_AllTabBtn/Build/TabPanelObj/m_BtnStudy")));
 				Assert.True(Shown("The guild study is not open yet"));
-				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnBoss")));
+				Assert.Empty(SentIds(() => Click(win, "m_TabBtnList/m_AllTabBtn/Build/TabPanelObj/m_BtnBoss")));
 				Assert.True(Shown("The guild boss is not open yet"));
-				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnTask")));
+				Assert.Empty(SentIds(() => Click(win, "m_TabBtnList/m_AllTabBtn/Build/TabPanelObj/m_BtnTask")));
 				Assert.True(Shown("Your level is too low for guild tasks"));
 				Deliver(new ResPlayerLevelUpMessage { personId = 10001, currentLevel = 160 });
-				Assert.Empty(SentIds(() => Click(win, "m_GuildHall/m_BtnTask")));
+				Assert.Empty(SentIds(() => Click(win, "m_TabBtnList/m_AllTabBtn/Build/TabPanelObj/m_BtnTask")));
 				Assert.True(Shown("The guild task is not open yet"));
 
 				ResTaskListMessage tasks = new ResTaskListMessage { bannerRing = 1, bannerTaskAcceptedCount = 1 };
 				tasks.dailyTask.Add(new DailyTaskInfo { type = MU.Scence.Battle.Logic.TaskNetLogic.GuildType, taskModelId = 60001 });
 				Deliver(tasks);
-				Click(win, "m_GuildHall/m_BtnTask");
+				Click(win, "m_TabBtnList/m_AllTabBtn/Build/TabPanelObj/m_BtnTask");
 				Assert.Equal("Guard the guild banner(0/5)", Label(Opened(EM_WinType.GuildTask), "m_DailyTaget"));
 			}
 			finally
