@@ -19,7 +19,7 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class AllianceOtherRowsTests
 	{
-		private const string THREE = "m_TabBtnList/m_AllTabBtn/Alliance/TabPanelObj/m_panelThree/";
+		private const string THREE = "m_TabBtnList/m_AllTabBtn/Alliance/TabPanelObj/m_BeginFightGo/m_panelThree/";
 		private const string ROW = THREE + "m_AlianceOpenFightScrollItemList/m_Grid/0000";
 
 		/// <summary>What pAct logs to standard error (the handler errors the events log).</summary>

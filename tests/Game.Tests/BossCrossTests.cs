@@ -107,7 +107,7 @@ namespace Game.Tests
 				UnityEngine.EngineLoop.RunFrame();
 
 				Assert.Equal(Localization.Get("design_crossServer_siege_title2"), tab.Find("m_TitleL").GetComponent<UILabel>().text);
-				UnityEngine.Transform grid = tab.Find("m_panelTwo/m_LvShowScrollItemList/m_Grid");
+				UnityEngine.Transform grid = tab.Find("m_UnionShowGo/m_panelTwo/m_LvShowScrollItemList/m_Grid");
 				Assert.Equal("Lions", grid.Find("00000/m_ItemObj(Clone)/m_AllianceNameL").GetComponent<UILabel>().text);
 				Assert.Equal("Dragons", grid.Find("00001/m_ItemObj(Clone)/m_AllianceNameL").GetComponent<UILabel>().text);
 				Assert.Equal("Wolves", grid.Find("00001/m_ItemObj(Clone)/m_FightValueL").GetComponent<UILabel>().text);

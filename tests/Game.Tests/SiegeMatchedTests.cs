@@ -17,8 +17,8 @@ namespace Game.Tests
 	public class SiegeMatchedTests
 	{
 		private const string PAGE = "m_TabBtnList/m_AllTabBtn/Alliance/TabPanelObj/";
-		private const string FOUR = PAGE + "m_panelThour/";
-		private const string THREE = PAGE + "m_panelThree/";
+		private const string FOUR = PAGE + "m_FightInfoGo/m_panelThour/";
+		private const string THREE = PAGE + "m_BeginFightGo/m_panelThree/";
 		private const string MY = FOUR + "m_MyFightInfo/";
 		private const string FRIEND = FOUR + "m_FriendFightInfo/";
 		private const string ROW = THREE + "m_AlianceOpenFightScrollItemList/m_Grid/0000";
@@ -93,24 +93,24 @@ namespace Game.Tests
 				Frames(2);
 				Assert.True(win.transform.Find(FOUR).gameObject.activeInHierarchy);
 				Assert.Equal("Matched for war", Text(win, PAGE + "m_TitleL"));
-				Assert.Equal("Battle of our server's first guild", Text(win, MY + "m_TilteL"));
+				Assert.Equal("Battle of our server's first guild", Text(win, MY + "m_FightGo/m_TilteL"));
 				Assert.Equal("Starts at 20:00", Text(win, MY + "m_FightTimeL"));
-				Assert.Equal("[1eff00]Lions", Text(win, MY + "m_MyAlinaceNameL"));
-				Assert.Equal("Ally: No ally", Text(win, MY + "m_FirendAlianceNameL"));
-				Assert.Equal("Dragons", Text(win, MY + "m_ToMyAlianceNameL"));
-				Assert.Equal("Ally: Wolves", Text(win, MY + "m_ToFirendAlianceNameL"));
+				Assert.Equal("[1eff00]Lions", Text(win, MY + "m_FightGo/m_MyAlinaceNameL"));
+				Assert.Equal("Ally: No ally", Text(win, MY + "m_FightGo/m_FirendAlianceNameL"));
+				Assert.Equal("Dragons", Text(win, MY + "m_FightGo/m_ToMyAlianceNameL"));
+				Assert.Equal("Ally: Wolves", Text(win, MY + "m_FightGo/m_ToFirendAlianceNameL"));
 				Assert.Equal("Apple", Text(win, MY + "m_Rewards/1/m_NameLabel"));
 				Assert.Equal("2", Text(win, MY + "m_Rewards/1/m_NumLabel"));
 				Assert.Equal("Alliance Score", Text(win, MY + "m_Rewards/2/m_NameLabel"));
 				Assert.Equal("30", Text(win, MY + "m_Rewards/2/m_NumLabel"));
 				Assert.False(win.transform.Find(MY + "m_winMaskGo1").gameObject.activeSelf);
 
-				Assert.Equal("Assisting the battle of our server's second guild", Text(win, FRIEND + "m_TilteL"));
+				Assert.Equal("Assisting the battle of our server's second guild", Text(win, FRIEND + "m_FightGo/m_TilteL"));
 				Assert.Equal("Finished", Text(win, FRIEND + "m_FightTimeL"));
 				Assert.True(win.transform.Find(FRIEND + "m_winMaskGo1").gameObject.activeSelf);
-				Assert.Equal("Bears", Text(win, FRIEND + "m_MyAlinaceNameL"));
-				Assert.Equal("Ally: [1eff00]Lions", Text(win, FRIEND + "m_FirendAlianceNameL"));
-				Assert.Equal("Tigers", Text(win, FRIEND + "m_ToMyAlianceNameL"));
+				Assert.Equal("Bears", Text(win, FRIEND + "m_FightGo/m_MyAlinaceNameL"));
+				Assert.Equal("Ally: [1eff00]Lions", Text(win, FRIEND + "m_FightGo/m_FirendAlianceNameL"));
+				Assert.Equal("Tigers", Text(win, FRIEND + "m_FightGo/m_ToMyAlianceNameL"));
 				Assert.Equal("Mana Potion", Text(win, FRIEND + "m_Rewards/1/m_NameLabel"));
 				Assert.Equal("Short Sword", Text(win, FRIEND + "m_Rewards/2/m_NameLabel"));
 				Assert.Equal("tongyong_0001", Sprite(win, FOUR + "m_EnterFightBtn/Background"));
