@@ -20,9 +20,9 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class GuardedMendsTests
 	{
-		private const string ALLIANCE = "m_GuildAlliance/";
+		private const string ALLIANCE = "m_TabBtnList/m_AllTabBtn/Alliance/TabPanelObj/";
 		private const string MENU = ALLIANCE + "m_OperateView/";
-		private const string THREE = "m_TabBtnList/m_AllTabBtn/Alliance/TabPanelObj/m_panelThree/";
+		private const string THREE = "m_TabBtnList/m_AllTabBtn/Alliance/TabPanelObj/m_BeginFightGo/m_panelThree/";
 
 		/// <summary>
 		/// The deputy chief s1.Hero (10001) of Lions (77, no ally) at war grade pWarGrade, with the guild window open on the
@@ -39,6 +39,7 @@ namespace Game.Tests
 			Deliver(new ResGuildInfoMessage { guildInfo = new GuildInfo { guildId = 77, guildName = "Lions", guildLevel = 2, memberCount = 3, maxMember = 30, presidentName = "s1.Ann", warGrade = pWarGrade } });
 			Deliver(new ResGetMemberListMessage { memberList = { new MemberInfo { playerId = 10001, playerName = "s1.Hero", playerLevel = 12, guildPowerLevel = 2 } } });
 			BaseWindow win = Open<BaseWindow>(EM_WinType.Guild);
+			WindowPagesTests.Tab(win, "Alliance");
 			ResGetAllianceGuildListMessage list = new ResGetAllianceGuildListMessage();
 			list.guildList.Add(new GuildShortInfo { guildId = 78, guildName = "s2.Tigers", presidentName = "s2.Kai", memberCount = 12, maxMember = 40, guildLevel = 3, serverName = "s2", warGrade = 2 });
 			list.guildList.Add(new GuildShortInfo { guildId = 79, guildName = "s3.Wolves", presidentName = "s3.Rex", memberCount = 5, maxMember = 30, guildLevel = 1, serverName = "s3", warGrade = 1 });
