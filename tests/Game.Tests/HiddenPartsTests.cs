@@ -131,19 +131,25 @@ namespace Game.Tests
 			}
 		}
 
-		// Reward rows: the Mordor window shows an icon per item of q_global 447 (Apple, Short Sword), and the result
-		// window's reward row the Forge Spirit of the success's zhuling (item 700011), each copy of a hidden template.
+		// Reward rows: the Mordor window shows an icon per item of q_global 447 (Apple, Short Sword), with no count (its
+		// attempts are its own label's), and the result window's reward row the Forge Spirit of the success's zhuling
+		// (item 700011), each copy of a hidden template.
 		[Fact]
 		public void TheDungeonWindowsRewardRowsShowTheirItems()
 		{
 			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_dungeon_base", "q_active_event");
 			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(10205);
+			ResLoadPlayerDungoenMessage records = new ResLoadPlayerDungoenMessage { fristRecord = "" };
+			records.beans.Add(new RecordBean { q_group = 8001, count = 2 });
+			Deliver(records);
 			WinMordor mordor = Open<WinMordor>(EM_WinType.WinMordor);
 			try
 			{
 				mordor.F_Refresh(8001, DBMgr.GetInstance().V_ActivityConfigDB.F_GetActivityEventInfo(10012));
 				Assert.Equal(new[] { "Apple", "Short Sword" }, ShownTexts<ItemIconBase>(mordor, i => Text(i, "m_NameLabel")));
+				Assert.Equal(new[] { "", "" }, ShownTexts<ItemIconBase>(mordor, i => Text(i, "m_NumLabel")));
+				Assert.Equal("2", Text(mordor, "m_NumLabel"));
 			}
 			finally
 			{
