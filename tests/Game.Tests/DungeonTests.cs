@@ -30,7 +30,9 @@ namespace Game.Tests
 			LoadTables(
 				new[] { "q_dungeon_base", DUNGEON_HEADER, "8001\tGate of Mordor\t1\t8001\t0\t10\t999\t\t600000\t\t\t\tThree rounds.\t0\t\t60_1;120_2;300_3\t\t10000\t2\t\t0\t\t0\t\t0\t0\t0" },
 				new[] { "q_active_event", EVENT_HEADER, "10012\t0\tMordor\t2\t\t0\tThe gate\t8001\t8001\t10012\t0\t0\t0\t0\t0\t10\t0\t\t-1\t-1" },
-				Shipped("q_systemmessage"));
+				Shipped("q_systemmessage"), Shipped("q_global"), Shipped("q_item"));
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			return DBMgr.GetInstance().V_ActivityConfigDB.F_GetActivityEventInfo(10012);

@@ -192,8 +192,9 @@ namespace Game.Tests
 		public void AchievementGoButtonOpensTheWindowItsRowNames()
 		{
 			Scene();
-			LoadShipped("q_achieve");
+			LoadShipped("q_achieve", "q_item");
 			DBMgr.GetInstance().V_AchieveConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			ResAchievementInfoMessage info = new ResAchievementInfoMessage { total = 10 };
 			info.infos.Add(new AchievementInfo { achievenmentId = 502, num = 40 });
 			Deliver(info);

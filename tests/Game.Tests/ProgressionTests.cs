@@ -354,8 +354,9 @@ namespace Game.Tests
 			Support.Scene();
 			List<string> achieve = new List<string> { "q_achieve" };
 			achieve.AddRange(File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "q_achieve.txt")));
-			Support.LoadTables(achieve.ToArray());
+			Support.LoadTables(achieve.ToArray(), Support.Shipped("q_item"));
 			DBMgr.GetInstance().V_AchieveConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			ResAchievementInfoMessage info = new ResAchievementInfoMessage { total = 10 };
 			info.infos.Add(new AchievementInfo { achievenmentId = 501, num = 1, complete = 1 });
 			info.infos.Add(new AchievementInfo { achievenmentId = 502, num = 40 });
