@@ -79,7 +79,8 @@ namespace Game.Tests
 		}
 
 		// The Angmar tip (activity 10018) opens WinAngmar on event 10018 and its dungeon 9001, asking for the panel
-		// (700247); the fight button, with the panel never opened, is refused (148007) and sends nothing.
+		// (700247); the fight button is refused (148007) and sends nothing until the panel's answer (700061) says it is
+		// open, and then asks for the dungeon (720211).
 		[Fact]
 		public void AngmarTipOpensItsWindowWithItsRows()
 		{
@@ -98,6 +99,8 @@ namespace Game.Tests
 				Assert.Equal(new List<string> { "Apple", "Mana Potion" }, rewards);
 				Assert.Empty(SentIds(() => Click(win, "m_fightBtn")));
 				Assert.True(Shown("Angmar is not open now"));
+				Deliver(new ResAngmarPanelMessage { bean = new AngmarPanelBean { open = true } });
+				Assert.Equal(9001, Sent<ReqEnterDungeonMessage>(720211, () => Click(win, "m_fightBtn")).dungeonId);
 			}
 			finally
 			{

@@ -11,7 +11,7 @@ namespace MU.Scence.Battle.Logic
 {
 	/// <summary>
 	/// The dungeon replies whose handling the project's files show, routed to them: the dungeon model (lost tower,
-	/// twilight temple, magic hollow), the user's cached dungeon/athena state plus the events the sacred-city
+	/// twilight temple, magic hollow, Angmar), the user's cached dungeon/athena state plus the events the sacred-city
 	/// panels listen to, the main UI's dungeon detail panel, the player's dungeon records, the temple result window
 	/// and the dungeon (floor) result window (WinMagicHollowDone: success 700063, failure 700065); the raid result
 	/// (700197, WinMopUpResult) and the grades and first clears the raid conditions read (700198).
@@ -37,6 +37,7 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(134201, typeof(ResTempleInfoMessage), m_Instance.OnTempleInfo);
 			pool.F_Register(134202, typeof(ResTempleWinMessage), m_Instance.OnTempleWin);
 			pool.F_Register(135203, typeof(ResWonderIslandPanelMessage), m_Instance.OnWonderIslandPanel);
+			pool.F_Register(700061, typeof(ResAngmarPanelMessage), m_Instance.OnAngmarPanel);
 			pool.F_Register(700023, typeof(ResDungeonMessage), m_Instance.OnDungeon);
 			pool.F_Register(700080, typeof(ResRingDungeonMessage), m_Instance.OnRingDungeon);
 			pool.F_Register(700082, typeof(ResEquipRefineMessage), m_Instance.OnEquipRefineDungeon);
@@ -187,6 +188,20 @@ namespace MU.Scence.Battle.Logic
 		private void OnWonderIslandPanel(Message msg)
 		{
 			DungeonMgr.GetInstance().V_Model.F_RefreshMagicHollowInfo((ResWonderIslandPanelMessage)msg);
+		}
+
+		/// <summary>
+		/// The Angmar panel (the answer to 700247): kept in the model's panel data, which WinAngmar reads when it refreshes.
+		/// </summary>
+		private void OnAngmarPanel(Message msg)
+		{
+			AngmarPanelBean bean = ((ResAngmarPanelMessage)msg).bean;
+			AngmarPanelData data = DungeonMgr.GetInstance().V_Model.v_angmarPanelData;
+			data.v_point = bean.point;
+			data.v_enter = bean.enter;
+			data.v_open = bean.open;
+			data.v_reward = bean.reward;
+			DungeonMgr.GetInstance().V_Model.F_RefreshAngmarPanel();
 		}
 
 		/// <summary>
