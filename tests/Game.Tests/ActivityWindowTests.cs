@@ -1098,7 +1098,7 @@ namespace Game.Tests
 
 				Click(win, "m_TabBtnList/m_AllTabBtn/Thanks/TabBtn");
 				PanelThanksOldFriends thanks = Page<PanelThanksOldFriends>(win);
-				Assert.Empty(SentIds(() => Click(thanks, "m_GetBtn")));
+				Assert.Empty(SentIds(() => Click(thanks, "m_AndriodObjs/m_GetBtn")));
 				Assert.True(Shown("Enter a recall code first"));
 				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
 				Click(thanks, "CodeListBtn");
@@ -1109,7 +1109,7 @@ namespace Game.Tests
 				Click(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallCodeList), "m_Grid/m_ItemPrefab(Clone)/PasteBtn");
 				Frames(4);
 				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRecallCodeList));
-				ReqActivityLoginCallBackInputSNMessage send = Sent<ReqActivityLoginCallBackInputSNMessage>(122206, () => Click(thanks, "m_GetBtn"));
+				ReqActivityLoginCallBackInputSNMessage send = Sent<ReqActivityLoginCallBackInputSNMessage>(122206, () => Click(thanks, "m_AndriodObjs/m_GetBtn"));
 				Assert.Equal(88001, send.sN);
 			}
 			finally

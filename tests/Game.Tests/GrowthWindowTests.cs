@@ -413,7 +413,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The rune page (its embed tab) on the shipped runes and recipes: 3 slots open, slot 1 holds Fire rune 501, the pack Ice 502 and Fire 503, 150 rune exp.</summary>
-		private static WinRune RunePage(long playerId)
+		internal static WinRune RunePage(long playerId)
 		{
 			LoadShippedTables("q_global", "q_item", "q_rune", "q_systemmessage", "q_equip_compose", "q_active");
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();

@@ -104,8 +104,8 @@ namespace Game.Tests
 			}
 		}
 
-		// The auction window's filter templates are its market page's, which InitView switches on: each shows once,
-		// with no blank copy of it beside the page.
+		// The auction window's filter templates are its market page's, each in the popup its filter button toggles
+		// (issue 111): each is there once, hidden with its popup on the page.
 		[Fact]
 		public void TheAuctionWindowShowsEachFilterTemplateOnce()
 		{
@@ -119,10 +119,11 @@ namespace Game.Tests
 			try
 			{
 				Until(() => auction.transform.Find("m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
-				foreach (string filter in new[] { "outStandBtn", "outStandAllBtn", "stageBtn", "wingStageBtn" })
+				foreach (string[] filter in new[] { new[] { "outStand", "outStandBtn" }, new[] { "m_OutStandAll", "outStandAllBtn" }, new[] { "stage", "stageBtn" }, new[] { "wingStage", "wingStageBtn" } })
 				{
-					Transform shown = Assert.Single(auction.GetComponentsInChildren<Transform>(), t => t.name == filter);
-					Assert.Equal("TabPanelObj", shown.parent.name);
+					Transform template = Assert.Single(auction.GetComponentsInChildren<Transform>(true), t => t.name == filter[1]);
+					Assert.Equal(filter[0], template.parent.name);
+					Assert.False(template.gameObject.activeInHierarchy);
 				}
 			}
 			finally
