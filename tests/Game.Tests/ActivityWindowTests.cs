@@ -637,6 +637,10 @@ namespace Game.Tests
 			try
 			{
 				const string ROW = "m_ScrollItemList/m_Grid/00001/m_ItemObj(Clone)/";
+				// Issue 109: the sign-in tab is the first; the level gifts' tab is touched first.
+				Until(() => win.V_IsEffectFinish);
+				Frames(2);
+				Click(win, "m_TabBtnList/m_AllTabBtn/LvGift/TabBtn");
 				PanelLvGift page = Page<PanelLvGift>(win);
 				Until(() => page.transform.Find(ROW + "m_LeftNumLabel") != null);
 				Assert.Equal("10", Text(page, ROW + "m_LvLabel"));

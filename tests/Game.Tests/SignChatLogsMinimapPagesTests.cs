@@ -1,0 +1,99 @@
+// Issue 109 items 6-9: pages no line placed, in the windows that open: the sign-in tab of WinLevelReward
+// (PanelSignView), the settings' chat tab (PanelChatSetUI), the guild red-packet and store logs
+// (GuildPacketDailyView, GuildStoreDailyView) and the titans war's minimap (PanelTitansMiniMap).
+using System.Collections.Generic;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Sign;
+using MU.UI.Sign;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class SignChatLogsMinimapPagesTests
+	{
+		private const string SIGN = "m_TabBtnList/m_AllTabBtn/Sign/TabPanelObj/";
+
+		/// <summary>Day pDay's touch area in the sign-in page's list (its SignItem's button).</summary>
+		private static string Day(int pDay)
+		{
+			return SIGN + "m_scrollLeft/m_Grid/" + (pDay - 1).ToString("D5") + "/m_ItemObj(Clone)/m_Btn";
+		}
+
+		/// <summary>The reward window opened on its first tab, the sign-in page, with the month of q_sign round 1.</summary>
+		private static BaseWindow OpenSign(int pFill, byte pToday, params byte[] pSigned)
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_grade_reward", "q_sign", "q_sign_total");
+			GrowthActivityJobTests.EnterAs(10901);
+			SignInfo info = new SignInfo { fillSignNum = pFill, signedToday = pToday };
+			info.signData.AddRange(pSigned);
+			Deliver(new ResSignInfoMessage { signInfo = info });
+			((Dictionary<EM_WinType, int>)typeof(MU.UI.Common.TabPanelGrid).GetField("m_LastOpenIdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Remove(EM_WinType.WinLevelReward);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinLevelReward);
+			Until(() => win.transform.Find(Day(pSigned.Length + 1)) != null);
+			Frames(3);
+			return win;
+		}
+
+		private static void LeaveSign()
+		{
+			UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemTwoAlert);
+			Close(EM_WinType.WinLevelReward);
+			Deliver(new ResSignInfoMessage { signInfo = new SignInfo { signedToday = 1 } });
+			SignMgr.GetInstance().v_model.F_Release();
+		}
+
+		// Item 6: the sign-in page (days 1-2 signed) lists the month's days and total rewards; a day out of reach sends
+		// nothing, today's day signs (735001), and the answer (735008) marks it signed and counts it.
+		[Fact]
+		public void TheSignInPageListsTheMonthAndSignsToday()
+		{
+			BaseWindow win = OpenSign(1, 0, 0, 0);
+			try
+			{
+				Assert.True(win.transform.Find(SIGN).gameObject.activeSelf);
+				Assert.Equal("3", Text(win, SIGN + "m_scrollLeft/m_Grid/00002/m_ItemObj(Clone)/m_DayLabel"));
+				Assert.Equal("Sign in on 5 days", Text(win, SIGN + "m_UIGrid_Reward/SignRewardItem1/m_Desc"));
+				Assert.Equal("Signed in on 2 days this month; make-up sign-ins left: 1", Text(win, SIGN + "m_BottomText"));
+				Assert.Empty(SentIds(() => Click(win, Day(5))));
+				Sent<ReqSignMessage>(() => Click(win, Day(3)));
+				SignInfo signed = new SignInfo { fillSignNum = 1, signedToday = 1 };
+				signed.signData.AddRange(new byte[] { 0, 0, 0 });
+				Deliver(new ResSignInfoMessage { signInfo = signed });
+				Frames(2);
+				Assert.True(win.transform.Find(SIGN + "m_scrollLeft/m_Grid/00002/m_ItemObj(Clone)/m_SignedMark").gameObject.activeSelf);
+				Assert.Equal("Signed in on 3 days this month; make-up sign-ins left: 1", Text(win, SIGN + "m_BottomText"));
+			}
+			finally
+			{
+				LeaveSign();
+			}
+		}
+
+		// Item 6: signed today with a make-up left, the missed day 4 asks for its price (q_sign's q_pay 2_10) and OK makes
+		// it up (735002).
+		[Fact]
+		public void AMissedDayIsMadeUpAfterItsPriceIsAsked()
+		{
+			BaseWindow win = OpenSign(1, 1, 0, 0, 0);
+			try
+			{
+				Click(win, Day(4));
+				Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert) != null);
+				BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert);
+				Frames(2);
+				Assert.Equal("10 gold to make up this missed day?", Text(alert, "m_txt_desc"));
+				Sent<ReqFillSignMessage>(() => { Click(alert, "m_btn_sure"); Frames(2); });
+			}
+			finally
+			{
+				LeaveSign();
+			}
+		}
+	}
+}
