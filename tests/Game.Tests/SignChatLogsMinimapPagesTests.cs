@@ -95,5 +95,68 @@ namespace Game.Tests
 				LeaveSign();
 			}
 		}
+
+		private static void GuildTables()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_system_screen", "q_red_packet");
+			DBMgr.GetInstance().V_GuildConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10001);
+		}
+
+		private static PlayerInfoParam Player(long pId, string pName)
+		{
+			return new PlayerInfoParam { playerId = pId, playerName = pName };
+		}
+
+		// Item 8: the packet list's log (GuildPacketDailyView) shows a line a 730370 entry (HongBaoTip_2 with q_red_packet's
+		// text and diamonds), and a line appended while it is open (730371) shows too.
+		[Fact]
+		public void ThePacketListsLogShowsItsLinesAndOneAppended()
+		{
+			GuildTables();
+			ResRadPacketLogListMessage logs = new ResRadPacketLogListMessage { maxLogSize = 20 };
+			logs.logList.Add(new RedpacketLog { time = 2000003600, typeId = 1, playerInfo = Player(10003, "s1.Bo") });
+			Deliver(logs);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinGuildPacket);
+			try
+			{
+				const string LOG = "GuildPacketDailyView/m_Grid/";
+				Assert.EndsWith(" Bo handed out A red packet for a charge (100 diamonds)", Text(win, LOG + "Item0/m_DailyText"));
+				Deliver(new ResRadPacketLogAppendMessage { log = new RedpacketLog { time = 2000007200, typeId = 1, playerInfo = Player(10001, "s1.Hero") } });
+				Frames(2);
+				Assert.EndsWith(" Hero handed out A red packet for a charge (100 diamonds)", Text(win, LOG + "Item1/m_DailyText"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinGuildPacket);
+				Deliver(new ResRadPacketLogListMessage { maxLogSize = 20 });
+			}
+		}
+
+		// Item 8: the store's log (GuildStoreDailyView) shows a line a 730364 entry, with the donor's rank and the goods,
+		// whose touch opens the goods' tip.
+		[Fact]
+		public void TheStoresLogShowsItsLinesAndALinesGoodsOpenTheirTip()
+		{
+			GuildTables();
+			ResGSLogListMessage logs = new ResGSLogListMessage { maxLogSize = 20 };
+			logs.logList.Add(new GSLog { time = 2000000000, type = 1, guildPower = 1, playerInfo = Player(10002, "s1.Ann"), goodsInfo = new GoodsInfoRes { ItemInfo = new ItemInfo { itemId = 950002, itemModelId = 2, num = 2 } } });
+			Deliver(logs);
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinGuildStore);
+			try
+			{
+				const string LINE = "GuildStoreDailyView/m_Grid/Item0/m_DailyText";
+				Assert.EndsWith(" Leader [1eff00]Ann[-] donated [fffffe]Mana Potion[-][-]", Text(win, LINE));
+				Click(win, LINE);
+				BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
+				Assert.Contains(tip.GetComponentsInChildren<UILabel>(), l => l.text == "Mana Potion");
+			}
+			finally
+			{
+				Close(EM_WinType.WinEquipItemTip, EM_WinType.WinGuildStore);
+				Deliver(new ResGSLogListMessage { maxLogSize = 20 });
+			}
+		}
 	}
 }

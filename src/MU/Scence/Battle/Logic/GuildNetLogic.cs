@@ -1479,6 +1479,7 @@ namespace MU.Scence.Battle.Logic
                 {
                     Guild.GuildMgr.GetInstance().v_model.V_GuildPacket.AddPacketDaily(msg.logList[i]);
                 }
+                Guild.GuildMgr.GetInstance().v_model.F_RefreshEvent(Define.EM_GuildModelMsg.GuildPacketLogList, new object[0]);
             }
         }
 
@@ -1488,6 +1489,7 @@ namespace MU.Scence.Battle.Logic
             {
                 ResRadPacketLogAppendMessage msg = (ResRadPacketLogAppendMessage)Info;
                 Guild.GuildMgr.GetInstance().v_model.V_GuildPacket.AddPacketDaily(msg.log);
+                Guild.GuildMgr.GetInstance().v_model.F_RefreshEvent(Define.EM_GuildModelMsg.GuildPacketLogAdd, new object[0]);
             }
         }
 
