@@ -79,6 +79,14 @@ public class EventDelegate
 				mCachedCallback = delegate { withName.Invoke(target, new object[] { UIToggle.current != null && UIToggle.current.value, UIToggle.current != null ? UIToggle.current.name : null }); };
 				return mCachedCallback;
 			}
+			// A method taking a flag and an object gets the toggle's state and its object (the editor binds the toggle's value and gameObject).
+			MethodInfo withObject = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { typeof(bool), typeof(GameObject) }, null);
+			if (withObject != null)
+			{
+				MonoBehaviour target = mTarget;
+				mCachedCallback = delegate { withObject.Invoke(target, new object[] { UIToggle.current != null && UIToggle.current.value, UIToggle.current != null ? UIToggle.current.gameObject : null }); };
+				return mCachedCallback;
+			}
 			// A method taking a number and a flag gets the toggle's data and its state (the editor binds the toggle's data field and value: a tab's index).
 			MethodInfo withData = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { typeof(int), typeof(bool) }, null);
 			if (withData != null)

@@ -96,6 +96,42 @@ namespace Game.Tests
 			}
 		}
 
+		// Item 7: the settings' chat tab (PanelChatSetUI): with no alliance its alliance filter and auto-plays are hidden;
+		// the world filter's touch turns the main-UI world lines off (ChatModel), the second voice type and the world
+		// voice auto-play are kept in the role's settings.
+		[Fact]
+		public void TheChatSettingsTabSetsTheFiltersAndTheVoiceSettings()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_systemsetting", "q_vip", "q_global", "q_systemmessage");
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10902);
+			MU.Guild.GuildMgr.GetInstance().v_model.F_ClearUser();
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinSystemSet);
+			MU.Scence.Battle.Model.ChatModel chat = MU.UI.Chat.ChatManager.GetInstance().V_ChatModel;
+			MU.Scence.Battle.SystemSettingMgr settings = MU.Scence.Battle.SystemSettingMgr.GetInstance();
+			try
+			{
+				const string PAGE = "m_TabBtnList/m_AllTabBtn/Chat/TabPanelObj/";
+				WindowPagesTests.Tab(win, "Chat");
+				Assert.True(win.transform.Find(PAGE + "m_Grid1/filter_2").gameObject.activeInHierarchy);
+				Assert.False(win.transform.Find(PAGE + "m_Grid1/filter_8").gameObject.activeSelf);
+				Assert.False(win.transform.Find(PAGE + "m_Grid2/AutoPlay_Alliance").gameObject.activeSelf);
+				Click(win, PAGE + "m_Grid1/filter_2");
+				Click(win, PAGE + "sound_2");
+				Click(win, PAGE + "m_Grid2/AutoPlay_World");
+				Assert.False(chat.F_IsShowInMain(EM_ChatType.WORLD));
+				Assert.Equal(1, settings.F_GetIntSettingVal(EM_RoleSettingType.VoiceType));
+				Assert.True(settings.F_GetBoolSettingVal(EM_RoleSettingType.AutoPlay_World));
+			}
+			finally
+			{
+				Close(EM_WinType.WinSystemSet);
+				chat.v_ShowWorld = true;
+				settings.F_SetIntSettingVal(EM_RoleSettingType.VoiceType, 0);
+				settings.F_SetBoolSettingVal(EM_RoleSettingType.AutoPlay_World, false);
+			}
+		}
+
 		private static void GuildTables()
 		{
 			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_system_screen", "q_red_packet");
