@@ -1,7 +1,7 @@
 // Does what the Unity player does for the game (PLAN §3): builds the first scene (the "GameEnter"
 // root with its UI root "AllUIViewRoot" and HotGameStart), runs the frame loop, and delivers the
 // user's touches, read from standard input one a line between frames:
-//   click PATH        a tap on that object as NGUI delivers it: OnPress(true), OnPress(false), OnClick
+//   click PATH        a tap on that object's middle as NGUI delivers it: OnPress(true), OnPress(false), OnClick
 //                     (in a PATH, "name#N" is the N-th active child of that name: rows of a list)
 //                     (none if its collider is off, as a disabled button's is)
 //   type PATH TEXT    sets the UIInput's text and submits it
@@ -84,6 +84,8 @@ public static class Program
 				Collider col = go.GetComponent<Collider>();
 				UIButton btn = go.GetComponent<UIButton>();
 				if ((col != null && !col.enabled) || (btn != null && !btn.isEnabled)) { Console.WriteLine("button is disabled " + parts[1]); return; }
+				// The touch is at the object's middle (a map widget reads where it was touched).
+				Input.mousePosition = UICamera.mainCamera.WorldToScreenPoint(go.transform.position);
 				UICamera.Notify(go, "OnPress", true);
 				UICamera.Notify(go, "OnPress", false);
 				UICamera.Notify(go, "OnClick", null);

@@ -132,6 +132,46 @@ namespace Game.Tests
 			}
 		}
 
+		// Item 9: the titans war panel's minimap (PanelTitansMiniMap), shown with the camps (139244), draws the positions
+		// of 139250: the other camp's s3.Orm with his job's head, the Blue Tower of camp 1 and the small wild boss's mark;
+		// the player's own entry is drawn by his own icon only.
+		[Fact]
+		public void TheTitansMinimapDrawsThePositionsOfTheWar()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_map", "q_monster", "q_titans_strength");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10903);
+			MU.UI.MainUIView main = Open<MU.UI.MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				ResMobaSimpleInfoMessage camps = new ResMobaSimpleInfoMessage();
+				camps.playerSimpleInfos.Add(new PlayerSimpleInfo { pid = 10903, playerName = "s1.hero", job = 101, camp = 1 });
+				camps.playerSimpleInfos.Add(new PlayerSimpleInfo { pid = 30001, playerName = "s3.Orm", job = 102, camp = 2 });
+				Deliver(camps);
+				Frames(2);
+				ResSmallMapMessage map = new ResSmallMapMessage();
+				map.positions.Add(new SmallMapPerson { pid = 10903, typeId = -1, position = new Position { x = 1000, y = 1000 } });
+				map.positions.Add(new SmallMapPerson { pid = 30001, typeId = -1, position = new Position { x = 2400, y = 2400 } });
+				map.positions.Add(new SmallMapPerson { pid = 60001, typeId = 130064101, position = new Position { x = 800, y = 800 } });
+				map.positions.Add(new SmallMapPerson { pid = 70001, typeId = 330064301, position = new Position { x = 1600, y = 1600 } });
+				Deliver(map);
+				Frames(2);
+				const string MAP = "m_TitansWarPanel/PanelTitansMiniMap/";
+				Transform icons = main.transform.Find(MAP + "m_IconInMapRoot");
+				Assert.Equal("head_102", icons.Find("enemyPlayerTemp(Clone)").GetComponent<UISprite>().spriteName);
+				Assert.Null(icons.Find("friendPlayerTemp(Clone)"));
+				Assert.True(icons.Find("friendTowerTemp(Clone)").gameObject.activeSelf);
+				Assert.True(main.transform.Find(MAP + "m_WildBossList/SmallBoss").gameObject.activeSelf);
+				Assert.False(main.transform.Find(MAP + "m_WildBossList/BigBoss").gameObject.activeSelf);
+			}
+			finally
+			{
+				main.F_ShowHideTitansWarPanel(false);
+				Close(EM_WinType.MainUIView);
+			}
+		}
+
 		private static void GuildTables()
 		{
 			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_system_screen", "q_red_packet");
