@@ -84,6 +84,7 @@ namespace GameServer
 			}
 			int socketPort = string.IsNullOrEmpty(port) ? 9100 : int.Parse(port);
 			int cdnPort = string.IsNullOrEmpty(httpPort) ? 9101 : int.Parse(httpPort);
+			Scenario.V_Port = socketPort;
 
 			Scenario scenario = Scenario.F_Load(scenarioPath);
 			Console.WriteLine("scenario " + Path.GetFullPath(scenarioPath));

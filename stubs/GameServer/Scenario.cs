@@ -14,7 +14,8 @@
 //       | { "cdn": { "NAME": "TEXT" }, "delayMs": 0 }  (the CDN serves TEXT as NAME from then on: files published during the run)
 // A field value is a JSON number, string, bool, object (a nested bean: its fields) or array (a
 // list or array). A string value "$now" is the Unix time in seconds, "$nowMs" in milliseconds,
-// "$ticks" DateTime.Now.Ticks, and "$req.NAME" the value of field NAME of the request answered.
+// "$ticks" DateTime.Now.Ticks, "$port" the game socket's own port (a cross server that is this one), and
+// "$req.NAME" the value of field NAME of the request answered.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,6 +37,8 @@ namespace GameServer
 
 	public class Scenario
 	{
+		/// <summary>The game socket's port, for "$port".</summary>
+		public static int V_Port = 9100;
 		public List<ScenarioReply> OnConnect = new List<ScenarioReply>();
 		public Dictionary<int, List<ScenarioReply>> Replies = new Dictionary<int, List<ScenarioReply>>();
 		public Dictionary<int, string> RequestClasses = new Dictionary<int, string>();
@@ -223,6 +226,8 @@ namespace GameServer
 					return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 				case "$ticks":
 					return DateTime.Now.Ticks;
+				case "$port":
+					return V_Port;
 			}
 			if (pName.StartsWith("$req.", StringComparison.Ordinal) && pRequest != null)
 			{
