@@ -61,11 +61,27 @@ namespace MU.Scence.Battle.Logic
 		public ResGuildWarRankInfo V_GuildWarRankInfo;
 		public ResLadderRoundVictoryMessage V_LastRoundVictory;
 
+		/// <summary>
+		/// The ladder's tasks (the answer to the ladder page's task button, 800001, and to a task's claim, 800002):
+		/// the task window shows them, opened by the first answer and refreshed by the next.
+		/// </summary>
 		private void OnLoadLadderTask(Message msg)
 		{
 			ResLoadLadderTaskMessage m = (ResLoadLadderTaskMessage)msg;
 			V_LadderTasks = m.tasks;
 			Model.F_UpdateLoadpointInfo(m.point);
+			MU.UI.Boss.WinGatherTarget win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinGatherTarget) as MU.UI.Boss.WinGatherTarget;
+			if (win != null)
+			{
+				win.Refresh(m.tasks);
+			}
+			else
+			{
+				Core.Panel.UIManager.GetInstance().F_ShowWin(EM_WinType.WinGatherTarget, true, delegate (Core.Panel.BaseWindow view)
+				{
+					((MU.UI.Boss.WinGatherTarget)view).Refresh(m.tasks);
+				});
+			}
 		}
 
 		private void OnLadderRank(Message msg)
@@ -75,10 +91,19 @@ namespace MU.Scence.Battle.Logic
 			Model.F_RefreshRank(start, start + m.ranks.Count, Model.V_CurrentRankType, -1, m.ranks, start + m.ranks.Count);
 		}
 
+		/// <summary>
+		/// An opponent is found (the answer to the ladder page's match, 800005): the ladder window shows him, and the
+		/// client goes to the cross server with the ticket.
+		/// </summary>
 		private void OnLadderApply(Message msg)
 		{
 			ResLadderApplyMessage m = (ResLadderApplyMessage)msg;
 			Model.V_CrossServerName = m.name;
+			MU.UI.Boss.WinCrossServer win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinCrossServer) as MU.UI.Boss.WinCrossServer;
+			if (win != null)
+			{
+				win.RefreshLadderApply(m);
+			}
 			CorssServerLogin(m.ip, m.prot, m.ticket, m.backPassword, true);
 		}
 
