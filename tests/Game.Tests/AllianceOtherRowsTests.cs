@@ -59,7 +59,7 @@ namespace Game.Tests
 			members.memberList.Add(new MemberInfo { playerId = 8501, playerName = "hero", guildPowerLevel = 1 });
 			Deliver(members);
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinCrossServer);
-			Until(() => win.V_Isloaded && win.transform.Find(THREE).gameObject.activeInHierarchy);
+			LadderPagesTests.ShowTab(win, "Alliance");
 			Frames(2);
 			return win;
 		}
@@ -142,6 +142,7 @@ namespace Game.Tests
 			try
 			{
 				Deliver(Declare(1800));
+				Frames(2);
 				Sent<ReqCrossGuildScoreRankMessage>(() => { Click(win, THREE + "m_RewardBtn"); WaitFor<BaseWindow>(EM_WinType.WinIntegrationRewardAndRank); });
 				BaseWindow rank = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinIntegrationRewardAndRank);
 				ResCrossGuildScoreRankMessage msg = new ResCrossGuildScoreRankMessage();

@@ -89,14 +89,8 @@ namespace Game.Tests
 				Core.Panel.BaseWindow win = WaitWin(EM_WinType.WinCrossServer);
 				Assert.NotNull(win);
 				UnityEngine.Transform tab = win.transform.Find("m_TabBtnList/m_AllTabBtn/Alliance/TabPanelObj");
-				// The tab opens once the window's open effect has run (real time: at most 3 s); a window
-				// made at once (its prefab loaded by an earlier opening) shows every tab's panel until its
-				// tab list starts.
-				for (int i = 0; i < 300 && !(win.V_Isloaded && tab.gameObject.activeInHierarchy); i++)
-				{
-					System.Threading.Thread.Sleep(10);
-					UnityEngine.EngineLoop.RunFrame();
-				}
+				// The alliance tab, after the ladder's tabs, is touched once the window's open effect has run.
+				LadderPagesTests.ShowTab(win, "Alliance");
 				Assert.True(tab.gameObject.activeInHierarchy);
 				UnityEngine.EngineLoop.RunFrame();
 

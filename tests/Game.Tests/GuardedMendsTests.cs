@@ -172,7 +172,7 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinCrossServer);
 			try
 			{
-				Until(() => win.V_Isloaded && win.transform.Find(THREE).gameObject.activeInHierarchy);
+				LadderPagesTests.ShowTab(win, "Alliance");
 				Frames(2);
 				Deliver(DatedFights(1800));
 				Frames(2);

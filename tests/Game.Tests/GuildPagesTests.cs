@@ -172,7 +172,7 @@ namespace Game.Tests
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinCrossServer);
 			try
 			{
-				Until(() => win.V_Isloaded && win.transform.Find(ALLIANCE).gameObject.activeInHierarchy);
+				LadderPagesTests.ShowTab(win, "Alliance");
 				Frames(2);
 				Deliver(new ResCrossGuildWarRoutinePanelMessage { beginTime = 0, hasReward = 0 });
 				Assert.Equal(new[] { "m_LvShowGo/m_PanelOne" }, Phases(win));

@@ -250,6 +250,8 @@ namespace Game.Tests
 			try
 			{
 				PanelAllianceTwo page = cross.GetComponentInChildren<PanelAllianceTwo>(true);
+				LadderPagesTests.ShowTab(cross, "Alliance");
+				Deliver(new ResCrossGuildWarGuildPanelMessage());
 				Until(() => page.gameObject.activeInHierarchy);
 				Frames(2);
 				Click(page, "m_LookAlianceBtn");

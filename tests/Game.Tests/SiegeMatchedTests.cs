@@ -37,7 +37,7 @@ namespace Game.Tests
 			Deliver(info);
 			GuildMgr.GetInstance().v_model.F_ClearUser();
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinCrossServer);
-			Until(() => win.V_Isloaded && win.transform.Find(PAGE).gameObject.activeInHierarchy);
+			LadderPagesTests.ShowTab(win, "Alliance");
 			Frames(2);
 			return win;
 		}
