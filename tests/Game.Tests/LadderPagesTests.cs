@@ -64,6 +64,7 @@ namespace Game.Tests
 			UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
 			Close(pWins);
 			CrossServerMgr.GetInstance().V_Model.CountDown = 0f;
+			CrossServerMgr.GetInstance().V_Model.V_loadPanelInfo = null;
 			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
 		}
 
@@ -195,6 +196,7 @@ namespace Game.Tests
 			try
 			{
 				Deliver(Panel(3, 2));
+				MU.Scence.Battle.TeamMgr.GetInstance().V_Model.F_RefreshTeamMember(new System.Collections.Generic.List<TeamMemberInfo>());
 				Sent<ReqLadderApplyMessage>(800005, () => Click(win, LADDER + "m_StartMatch"));
 				Assert.Equal("Looking for an opponent…", Text(win, LADDER + "state/m_state1"));
 				Assert.Equal("Cancel (29)", Text(win, LADDER + "m_CancelMatch/Label"));
@@ -223,6 +225,7 @@ namespace Game.Tests
 			finally
 			{
 				SocketManager.GetInstance().F_CloseSocketCon(false);
+				MU.Scence.GameLogin.LoginMgr.GetInstance().isCrossServerLogin = false;
 				cross.Stop();
 				Leave(EM_WinType.WinCrossServer);
 			}
