@@ -138,8 +138,7 @@ namespace Game.Tests
 		public void KingWorshipTipOpensItsWindowAndItsGoAsksForTheWorshipMap()
 		{
 			Enter(10403, 100002);
-			// MapConfigDB keeps the q_global row it read first, whose text comes from the string table loaded now.
-			typeof(MU.Data.Config.MapConfigDB).GetField("traceCfg", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(DBMgr.GetInstance().V_MapConfigDB, null);
+			FreshStatueRows();
 			try
 			{
 				WinKingWorship win = FromTip<WinKingWorship>(10020, "Worship the King", EM_WinType.WinKingWorship);
@@ -155,14 +154,30 @@ namespace Game.Tests
 			finally
 			{
 				Leave(10020, EM_WinType.WinKingWorship);
+				FreshStatueRows();
+			}
+		}
+
+		/// <summary>
+		/// MapConfigDB keeps the q_global rows of the worship statues it read first (1818, the worship map; 1820, each
+		/// job's statue), whose texts come from the string table loaded with them: a test that reads them after loading
+		/// its tables has them read anew.
+		/// </summary>
+		internal static void FreshStatueRows()
+		{
+			foreach (string row in new[] { "traceCfg", "jobCfg" })
+			{
+				typeof(MU.Data.Config.MapConfigDB).GetField(row, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(DBMgr.GetInstance().V_MapConfigDB, null);
 			}
 		}
 
 		// Item 4: on the map the player's view loads its job's model of q_roleresource (job 101: Role/Avatars/warrior).
+		// The user's motor reads its range of q_global 505.
 		[Fact]
 		public void ThePlayersViewLoadsItsJobsMapModel()
 		{
-			LoadShipped("q_roleresource");
+			LoadShipped("q_roleresource", "q_global");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
 			Scene();

@@ -247,6 +247,7 @@ namespace Game.Tests
 		public void TheWorshipAreasCommentsDriftOverTheMainUi()
 		{
 			LoadShipped("q_global", "q_npc", "q_map");
+			ActivityTipWindowsTests.FreshStatueRows();
 			int map = MainUiLeftoversTests.EnterWorshipMap(8504);
 			Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = 1000, y = 1000 } });
 			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);

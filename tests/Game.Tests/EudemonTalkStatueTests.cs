@@ -84,6 +84,7 @@ namespace Game.Tests
 		public void AStatuesHeadShowsItsOwnerOrTheNoneText()
 		{
 			LoadShipped("q_global", "q_npc", "q_map");
+			ActivityTipWindowsTests.FreshStatueRows();
 			int map = MainUiLeftoversTests.EnterWorshipMap(8602);
 			MU.Scence.Battle.EntityView.WorshipStatueListView statues = BattleMgr.GetInstance().V_AllViewMgr.V_WorshipStatueListView;
 			try

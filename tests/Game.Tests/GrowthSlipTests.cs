@@ -84,19 +84,23 @@ namespace Game.Tests
 			Close(EM_WinType.WinHorse);
 		}
 
-		// 2. The talisman sets' jump (the window's get-way button) opens the role window, whose placeholder holds the
-		// talisman page.
+		// 2. The talisman sets' jump (the window's get-way button) opens the role window on the talisman tab it asks for
+		// (EM_TalismanSubType.SUB_EXT), which shows alone, even after the shield tab was the last one open.
 		[Fact]
 		public void TalismanSetsJumpOpensTheRoleWindowsTalismanPage()
 		{
-			Scene();
+			const string TABS = "m_TabBtnList/m_AllTabBtn/";
+			GrowthActivityJobTests.EnterAs(7313);
+			WindowPagesTests.Tab(Open<BaseWindow>(EM_WinType.WinRole), "Shield");
 			Close(EM_WinType.WinRole);
 			BaseWindow sets = Open<BaseWindow>(EM_WinType.WinTalismanCoordinate);
 			Click(sets, "m_GetWayBtn");
 			BaseWindow role = WaitFor<BaseWindow>(EM_WinType.WinRole);
 			Until(() => role.V_IsEffectFinish);
 			Frames(2);
-			Assert.True(role.transform.Find("m_TabBtnList/m_AllTabBtn/Talisman/TabPanelObj").gameObject.activeInHierarchy);
+			Assert.True(role.transform.Find(TABS + "Talisman/TabPanelObj").gameObject.activeInHierarchy);
+			Assert.False(role.transform.Find(TABS + "Shield/TabPanelObj").gameObject.activeInHierarchy);
+			Assert.False(role.transform.Find(TABS + "Role/TabPanelObj").gameObject.activeInHierarchy);
 			Close(EM_WinType.WinTalismanCoordinate, EM_WinType.WinRole);
 		}
 

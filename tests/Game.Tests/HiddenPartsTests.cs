@@ -25,19 +25,30 @@ namespace Game.Tests
 			return win.GetComponentsInChildren<T>().Select(text).ToArray();
 		}
 
-		// The boss home's panel: no line of the client shows it, so the main UI of a map does not.
+		// The boss home's panel: no line of the client shows it, so the main UI that a map's loading opens (the server's
+		// map change, 101117) does not.
 		[Fact]
 		public void TheMainUiOfAMapShowsNoBossHomePanel()
 		{
+			LoadShipped("q_global", "q_map");
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(10201);
-			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			Close(EM_WinType.MainUIView);
+			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
+			Deliver(new ResChangeMapMessage { mapId = 100001 });
 			try
 			{
-				Assert.False(main.V_PanelHomeBossUI.gameObject.activeInHierarchy);
+				Until(() => UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) != null);
+				MainUIView main = WaitFor<MainUIView>(EM_WinType.MainUIView);
+				Assert.Equal(100001, SceneMgr.GetInstance().V_CurrentMapId);
+				Assert.Empty(main.GetComponentsInChildren<PanelHomeBossUI>());
 			}
 			finally
 			{
 				Close(EM_WinType.MainUIView);
+				SceneMgr.GetInstance().F_ClearCurrentMapInfo();
 			}
 		}
 
@@ -101,6 +112,7 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinSkillbook);
+				Deliver(new SkillInfosMessage());
 			}
 		}
 

@@ -52,8 +52,17 @@ namespace Game.Tests
 			});
 		}
 
-		// Tarkan's plot fight for a player of pJob: pCheck looks at the bar and names the button whose touch ends the fight.
-		private static void InTarkansPlotFight(int pJob, Func<BaseWindow, string> pCheck)
+		// Issue 104 item 3: a hero who enters away from the wolf (grid 24,24; the wolf stands at 40,40) walks up on Cyclone's
+		// touch and casts it on arrival: the wolf dies and the plot's end goes out.
+		[Fact]
+		public void AFarTargetIsWalkedToAndTheSkillCastOnArrival()
+		{
+			InTarkansPlotFight(101, plot => "m_SkillUI/m_Skills/1", 24);
+		}
+
+		// Tarkan's plot fight for a player of pJob standing at grid pAt,pAt with no skill learned (a learned skill takes the
+		// normal attack's button when ready): pCheck looks at the bar and names the button whose touch ends the fight.
+		private static void InTarkansPlotFight(int pJob, Func<BaseWindow, string> pCheck, int pAt = 40)
 		{
 			LoadShipped("q_global", "q_map", "q_director", "q_active", "q_monster", "q_skill_model", "q_battleskill");
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
@@ -63,12 +72,14 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_SkillConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
 			Scene();
-			ResMyPlayerInfoMessage info = new ResMyPlayerInfoMessage { personId = 8506, name = "hero", level = 12, job = pJob, x = 40, y = 40 };
+			ResMyPlayerInfoMessage info = new ResMyPlayerInfoMessage { personId = 8506, name = "hero", level = 12, job = pJob, x = pAt, y = pAt };
 			info.attributes.Add(new PlayerAttributeItem { type = (int)EM_Property.HP, value = 850 });
 			Deliver(info);
+			Deliver(new SkillInfosMessage());
 			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
 			SceneMgr.GetInstance().F_SetCurrentMapId(100003);
-			EventMgr.GetInstance().RaiseEvent(EM_EventType.MapAllLoadingFinish.ToString(), new object[] { 100003 });
+			// The map's load (its walking grid) ends with MapAllLoadingFinish, which starts the plot.
+			BattleMgr.GetInstance().V_AllViewMgr.F_PreLoadMap(100003);
 			try
 			{
 				BaseWindow plot = WaitFor<BaseWindow>(EM_WinType.PlotMainUI);

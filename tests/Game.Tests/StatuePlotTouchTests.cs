@@ -128,6 +128,31 @@ namespace Game.Tests
 			}
 		}
 
+		// Item 2: a statue list naming the held statue's owner with another class's job (101, then 201) makes a new statue
+		// of that class: the Wizard's model and name.
+		[Fact]
+		public void TheOwnersNewJobMakesANewStatueOfItsClass()
+		{
+			LoadShipped("q_global", "q_npc", "q_map");
+			ActivityTipWindowsTests.FreshStatueRows();
+			int map = MainUiLeftoversTests.EnterWorshipMap(9929);
+			try
+			{
+				StatueList(new WorshipStatueInfo { playerId = 20001, name = "s1.Ares", guildName = "Lions", declaration = "", job = 101 });
+				MU.Entity.WorshipStatueModel ares = BattleMgr.GetInstance().V_EntityModel.F_GetStatueModel(0);
+				Assert.Equal("npc_statue(Clone)", Model(0));
+				StatueList(new WorshipStatueInfo { playerId = 20001, name = "s1.Ares", guildName = "Lions", declaration = "", job = 201 });
+				Assert.NotSame(ares, BattleMgr.GetInstance().V_EntityModel.F_GetStatueModel(0));
+				Assert.StartsWith("npc_statue_wizard", Model(0));
+				Frames(2);
+				Assert.Equal("Statue of the Wizard", Text(Head("s1.Ares", "Lions"), "m_NameLabel"));
+			}
+			finally
+			{
+				LeaveWorshipMap(map);
+			}
+		}
+
 		// Item 3: a Magic Gladiator's Fire Slash (no q_skill_attack: 1 of the wolf's 300 HP) puts the hero in auto use
 		// at the wolf, and a later touch on Flame (q_skill_attack 300) is cast: the wolf dies and the plot's end goes out.
 		[Fact]

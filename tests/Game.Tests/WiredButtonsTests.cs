@@ -246,7 +246,8 @@ namespace Game.Tests
 		}
 
 		// The rune lottery's result: the end of the window's opening tween (StartAni) lets the reveal run, which shows each
-		// drawn rune's frame as it scales the rune in (a draw again hides the frames first).
+		// drawn rune's frame as it scales the rune in (a draw again hides the frames first; after the opening the reveal
+		// follows at once).
 		[Fact]
 		public void RuneLotteryResultsOpeningTweenRevealsTheRunes()
 		{
@@ -266,13 +267,14 @@ namespace Game.Tests
 				Deliver(drawn);
 				BaseWindow result = WaitFor<BaseWindow>(EM_WinType.WinRuneLotteryResult);
 				Transform rune = result.transform.Find("m_Grid/m_LotteryResultItem(Clone)");
-				// A result drawn again hides the rune's frame (alpha 0.01) until the reveal shows it.
+				// A result drawn again hides the rune's frame (alpha 0.01) until the reveal shows it: the frame shows only
+				// once the opening tween has ended, however long the frames took.
 				UIWidget frame = rune.Find("m_Frame").GetComponent<UIWidget>();
-				Frames(20);
+				UITweener opening = result.transform.Find("StartAni").GetComponent<UITweener>();
 				Deliver(drawn);
-				Assert.Equal(0.01f, frame.alpha);
 				Until(() => frame.alpha == 1f);
 				Assert.Equal(1f, frame.alpha);
+				Assert.False(opening.enabled);
 			}
 			finally
 			{
@@ -451,29 +453,40 @@ namespace Game.Tests
 			}
 		}
 
-		// The shadow battlefield (WinNargul, as the national-day row of q_open_ui 224 opens it for activity event 12):
-		// with attempts left its team and quick entries ask to enter dungeon 8201 with a team (720211, type 1); with none
+		// The shadow battlefield: the national-day row of q_nationalday 3 (q_open_ui 224) opens WinNargul for activity event
+		// 12; with attempts left its team and quick entries ask to enter dungeon 8201 with a team (720211, type 1); with none
 		// left they send nothing.
 		[Fact]
 		public void NargulEntriesAskToEnterWithATeamWhileAttemptsAreLeft()
 		{
-			LoadShipped("q_dungeon_base", "q_active_event", "q_systemmessage", "q_item");
+			LoadShipped("q_nationalday", "q_dungeon_base", "q_active_event", "q_systemmessage", "q_item");
+			DBMgr.GetInstance().V_HaiDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_DungeonConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ActivityConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_ActivityConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(10310);
+			Deliver(new ResAllOpenFunctionMessage { functionIds = new List<int> { (int)EM_QFunction.NationalDayHai } });
+			BaseWindow day = Open<BaseWindow>(EM_WinType.WinNationalDay);
 			try
 			{
+				const string ROW = "m_TabBtnList/m_AllTabBtn/Hai/TabPanelObj/m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)/";
+				Until(() => day.GetComponentInChildren<MU.UI.activity.PanelNationalDayHai>() != null);
+				Frames(2);
+				ResActivityNationalHaiPointMessage points = new ResActivityNationalHaiPointMessage { activityId = 10304, totalPoint = 20, remain = 60,
+					itemsShow = "[{\"id\":1,\"needPoint\":50,\"actId\":3,\"rewardItems\":[{\"ItemId\":2,\"bind\":0,\"num\":1,\"job\":0}]}]" };
+				points.pointList.Add(new NationalHaiPointInfo { id = 3, point = 10 });
+				Deliver(points);
+				Frames(3);
+				Assert.Equal("Shadow Battlefield(0/10)", Text(day, ROW + "m_activityNameL"));
 				foreach (int left in new[] { 2, 0 })
 				{
 					ResLoadPlayerDungoenMessage records = new ResLoadPlayerDungoenMessage();
 					records.beans.Add(new RecordBean { q_group = 8201, count = left });
 					Deliver(records);
 					Close(EM_WinType.WinNargul);
-					MU.Data.Config.CActiveEvent shadow = DBMgr.GetInstance().V_ActivityConfigDB.F_GetActivityEventInfo(12);
-					UIManager.GetInstance().F_ShowWin(EM_WinType.WinNargul, true, v => ((WinNargul)v).F_Refresh(shadow.q_dungeon_id, shadow));
+					Click(day, ROW + "m_gotoBtn");
 					BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinNargul);
 					foreach (string button in new[] { "BtnEnterTeam", "BtnAutoEnter" })
 					{
@@ -492,7 +505,7 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Close(EM_WinType.WinNargul);
+				Close(EM_WinType.WinNargul, EM_WinType.WinNationalDay);
 				Deliver(new ResLoadPlayerDungoenMessage());
 			}
 		}
@@ -546,6 +559,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_FashionWardrobeDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_FashionWardrobeDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(10311);
+			Deliver(new ResFashionDataMessage());    // no outfit activated yet
 			ResItemInfosMessage bag = new ResItemInfosMessage { cellNum = 25 };
 			bag.items.Add(new ItemInfo { itemId = 900301, itemModelId = 8101, num = 1, gridId = 1 });
 			Deliver(bag);
