@@ -37,6 +37,10 @@ namespace Game.Tests
 			GrowthActivityJobTests.EnterAs(10201);
 			Close(EM_WinType.MainUIView);
 			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
+			// The loading window reports the program's first map load as a login's (its static m_IsFirstEnter): kept for the
+			// tests after.
+			System.Reflection.FieldInfo first = typeof(WinLoadingView).GetField("m_IsFirstEnter", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+			object wasFirst = first.GetValue(null);
 			Deliver(new ResChangeMapMessage { mapId = 100001 });
 			try
 			{
@@ -49,6 +53,7 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.MainUIView);
 				SceneMgr.GetInstance().F_ClearCurrentMapInfo();
+				first.SetValue(null, wasFirst);
 			}
 		}
 
