@@ -237,7 +237,7 @@ namespace Game.Tests
 				lit.ids.Add(1);
 				Deliver(lit);
 
-				Assert.Equal("20", Text(win, "PanelFifthPromotionJob/m_curAttackLab"));
+				Assert.Equal("20", Text(win, "PanelFifthPromotionJob/m_AttributeRoot/m_curAttackLab"));
 				Assert.Equal(2, PromotionMgr.GetInstance().V_model.F_GetNextSoulGrid(false));
 				Close(EM_WinType.WinPromotionJob);
 			}

@@ -517,7 +517,7 @@ namespace Game.Tests
 					panel = win.GetComponentInChildren<MU.UI.EquipMake.PanelEquipStrength>();
 				}
 				Assert.NotNull(panel);
-				Assert.Equal("0", panel.transform.Find("m_CurLvLabel").GetComponent<UILabel>().text);
+				Assert.Equal("0", panel.transform.Find("m_NotFullPanel/m_CurLvLabel").GetComponent<UILabel>().text);
 				GameObject btn = panel.transform.Find("m_StrengthBtn").gameObject;
 				ReqStrengItemToServerMessage req = Sent<ReqStrengItemToServerMessage>(() =>
 				{
@@ -548,8 +548,8 @@ namespace Game.Tests
 
 				Deliver(new ResStrengItemToClientMessage { equipInfo = new EquipInfo { itemId = 35, itemModelId = 3, itemLevel = 1 } });
 				Assert.Equal(1, BattleMgr.GetInstance().V_UserModel.F_GetEquipItemByID(35).V_StrengLv);
-				Assert.Equal("1", panel.transform.Find("m_CurLvLabel").GetComponent<UILabel>().text);
-				Assert.Equal("2", panel.transform.Find("m_NextLvLabel").GetComponent<UILabel>().text);
+				Assert.Equal("1", panel.transform.Find("m_NotFullPanel/m_CurLvLabel").GetComponent<UILabel>().text);
+				Assert.Equal("2", panel.transform.Find("m_NotFullPanel/m_NextLvLabel").GetComponent<UILabel>().text);
 				// The row's name carries the level inside its quality colour tag.
 				Assert.Equal("[fffffe]Short Sword+1[-]", panel.GetComponentInChildren<EquipMakeItemView>().transform.Find("m_NameLabel").GetComponent<UILabel>().text);
 			}

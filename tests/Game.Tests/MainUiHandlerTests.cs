@@ -62,7 +62,7 @@ namespace Game.Tests
 			{
 				UICamera.Notify(roleWin.Find("ChooseRole_Panel/CreateRoleBtn").gameObject, "OnClick", null);
 				EngineLoop.RunFrame();
-				Transform skill = roleWin.Find("m_RoleSkillToggleList/Skill2");
+				Transform skill = roleWin.Find("CreateRole_Panel/m_RoleSkillToggleList/Skill2");
 				UICamera.Notify(skill.gameObject, "OnClick", null);
 				Transform desc = roleWin.Find("CreateRole_Panel/m_SkillDescpTween");
 				Assert.True(desc.gameObject.activeSelf);

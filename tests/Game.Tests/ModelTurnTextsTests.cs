@@ -71,12 +71,12 @@ namespace Game.Tests
 			try
 			{
 				BaseWindow win = Open<BaseWindow>(EM_WinType.WinPromotionJob);
-				Assert.Equal("Stage 2: the wing scales", Text(win, "PanelFifthPromotionJob/m_StageLabel"));
+				Assert.Equal("Stage 2: the wing scales", Text(win, "PanelFifthPromotionJob/m_ShowTaskRoot/m_StageLabel"));
 
 				Deliver(new ResTaskFinishMessage { type = 1, modelId = 30002 });
 				Deliver(new ResMainTaskChangeMessage { task = new MainTaskInfo { modelId = 30003 } });
 				win = Open<BaseWindow>(EM_WinType.WinPromotionJob);
-				Assert.Equal("Stage 3: the wing scales", Text(win, "PanelFifthPromotionJob/m_StageLabel"));
+				Assert.Equal("Stage 3: the wing scales", Text(win, "PanelFifthPromotionJob/m_ShowTaskRoot/m_StageLabel"));
 			}
 			finally
 			{
