@@ -113,6 +113,10 @@ namespace MU.Scence.Battle.Logic
 			for (int i = 0; i < msg.attributeChangeList.Count; i++)
 			{
 				user.F_SetPropertyAndNotify((EM_Property)msg.attributeChangeList[i].type, msg.attributeChangeList[i].value);
+				if (msg.attributeChangeList[i].type == (int)EM_Property.INNATEPOINT)
+				{
+					MU.Ring.RingMgr.GetInstance().v_model.F_UpdateHasSp();
+				}
 			}
 		}
 

@@ -1,0 +1,59 @@
+// Issue 110 items 5-9 and 12: the ring's potential answer and SP, the team invitation's tip, the VIP privileges, and
+// the data the activity windows and the find-treasure result read, each through the program's own path.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class RingTeamVipDataTests
+	{
+		static ResPlayerAttributeChangeMessage Points(int pValue)
+		{
+			ResPlayerAttributeChangeMessage msg = new ResPlayerAttributeChangeMessage();
+			msg.attributeChangeList.Add(new PlayerAttributeItem { type = (int)EM_Property.INNATEPOINT, value = pValue });
+			return msg;
+		}
+
+		// Item 5: the talent points (103119, type 4) are the ring's SP on the Hunter's Ring's potential, and the answer
+		// to its study (770006 status 0) plays the level-up effect on the skill's icon.
+		[Fact]
+		public void RingPotentialShowsTheTalentPointsAndPlaysTheStudysEffect()
+		{
+			LoadShipped("q_ring", "q_ringmastery", "q_systemmessage", "q_innate_skill", "q_skill_model");
+			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 10312, name = "hero", level = 12, job = 101 });
+			ResRingDataMessage rings = new ResRingDataMessage();
+			rings.enabledRings.AddRange(new[] { 0, 0, 0, 0, 0 });
+			rings.ownedRings.Add(40);
+			Deliver(rings);
+			Deliver(new ResDrogonRingInfoMessage());
+			Deliver(Points(150));
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinRing, false, view => ((MU.UI.Ring.WinRingView)view).F_ShowRingBase(40));
+			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinRing);
+			try
+			{
+				Assert.Equal("[1eff00]150[-]/0", Text(win, "m_PotentialAdd/m_UpSP"));
+				Deliver(new ResStudySkillMessage { status = 0 });
+				Assert.True(win.transform.Find("m_PotentialAdd/m_SkillIcon/m_LevelUpEffect(Clone)").gameObject.activeSelf);
+			}
+			finally
+			{
+				Close(EM_WinType.WinRing);
+				Deliver(Points(0));
+			}
+		}
+	}
+}
