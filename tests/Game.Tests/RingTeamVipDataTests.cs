@@ -8,6 +8,7 @@ using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
+using MU.UI;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Support;
@@ -53,6 +54,29 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.WinRing);
 				Deliver(Points(0));
+			}
+		}
+
+		// Item 6: a team invitation (118103) puts up the main UI's invitation tip, whose touch lists the inviter in
+		// WinTeamInvite, whose agree answers the team (118205, select 0).
+		[Fact]
+		public void TeamInvitationShowsTheTipThatListsTheInviterToAgree()
+		{
+			GrowthActivityJobTests.EnterAs(10001);
+			MainUIView main = Open<MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				Deliver(new ResInviteClientMessage { teamid = 501, captaininfo = new TeamMemberInfo { memberid = 10002, membername = "s1.Ann", memberlevel = 30, job = 102 } });
+				Frames(2);
+				Click(main, "m_QueueTip/m_TeamInviteTip");
+				BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinTeamInvite);
+				Assert.Equal("Ann", Text(win, "m_goCellItem(Clone)/Table/Lbl_Name"));
+				ReqInviteGameSelectMessage sent = Sent<ReqInviteGameSelectMessage>(118205, () => Click(win, "m_BtnAgree"));
+				Assert.Equal("501:0", sent.teamid + ":" + sent.select);
+			}
+			finally
+			{
+				Close(EM_WinType.WinTeamInvite, EM_WinType.MainUIView);
 			}
 		}
 	}

@@ -7,8 +7,8 @@ namespace MU.UI
     /// <summary>
     /// The main UI's message tip queue (team apply/invite, friend request, guild invite and packet,
     /// entrust apply, eragon gift): tips are shown one at a time in the order they came; clearing
-    /// the shown one brings up the next. F_InsertTip hands its arguments to the tip object's own
-    /// F_InsertTip (e.g. TeamMessageTip).
+    /// the shown one brings up the next. F_InsertTip hands its arguments to the team tip's own
+    /// F_InsertTip (TeamMessageTip), whether that tip is shown yet or not.
     /// </summary>
     public class MainUIQueueTip : MonoBehaviour
     {
@@ -58,10 +58,10 @@ namespace MU.UI
             {
                 m_Queue.Add(pType);
             }
-            GameObject tip = GetTip(pType);
-            if (tip != null && pArgs != null && pArgs.Length > 0)
+            TeamMessageTip teamTip = GetTip(pType) != null ? GetTip(pType).GetComponent<TeamMessageTip>() : null;
+            if (teamTip != null && pArgs != null && pArgs.Length > 0)
             {
-                tip.SendMessage("F_InsertTip", pArgs, SendMessageOptions.DontRequireReceiver);
+                teamTip.F_InsertTip(pArgs);
             }
             Refresh();
         }

@@ -268,7 +268,11 @@ namespace MU.Scence.Battle.Model
 
         public void F_InsertTeamInvitePlayer(long pTeamId, TeamMemberInfo pCaptainInfo)
         {
-          
+            MainUIView mainView = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MainUIView;
+            if (mainView != null && mainView.V_QueueTip != null)
+            {
+                mainView.V_QueueTip.F_InsertTip(EM_QueueTip.TeamInviteMsg, new object[] { pTeamId, pCaptainInfo, false });
+            }
         }
 
         public void F_RemoveTeamInvite(long pId)
