@@ -114,5 +114,38 @@ namespace Game.Tests
 				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
 			}
 		}
+
+		// Item 8: the Eragon activity's rise-up page previews the Eragon (job 400) with its model of q_roleresource, the
+		// Gladiator's, without the missing-job error.
+		[Fact]
+		public void EragonRiseUpPreviewFindsJob400sModel()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_drop_activity", "q_roleresource");
+			DBMgr.GetInstance().V_CollectActivityDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9550);
+			Deliver(new ResPlayerLevelActivityPanelMessage { activityId = 10043, awardConfig = "", remain = 90000 });
+			BaseWindow win = Open<BaseWindow>(EM_WinType.WinEragonActivity);
+			System.IO.TextWriter console = Console.Error;
+			System.IO.StringWriter log = new System.IO.StringWriter();
+			try
+			{
+				Until(() => win.V_IsEffectFinish);
+				Console.SetError(log);
+				Click(win, "m_TabBtnList/m_AllTabBtn/RiseUp/TabBtn");
+				MU.Scence.Battle.EntityView.PlayerUIView preview = null;
+				Until(() => (preview = UnityEngine.Object.FindObjectOfType<MU.Scence.Battle.EntityView.PlayerUIView>()) != null && preview.F_GetEntityAvatar() != null);
+				Console.SetError(console);
+				Assert.StartsWith("gladiator", preview.F_GetEntityAvatar().name);
+				Assert.DoesNotContain("职业为：400", log.ToString());
+				Click(win, "m_TabBtnList/m_AllTabBtn/GiftExchange/TabBtn");
+			}
+			finally
+			{
+				Console.SetError(console);
+				Close(EM_WinType.WinEragonActivity);
+			}
+		}
 	}
 }
