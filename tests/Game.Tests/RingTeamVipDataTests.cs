@@ -147,5 +147,29 @@ namespace Game.Tests
 				Close(EM_WinType.WinEragonActivity);
 			}
 		}
+
+		// Item 9: WinAngmar on an event open every day at a time (q_active_event 10018 in a copy with -1_19:30) shows
+		// Activity_Tip_3's text with that time.
+		[Fact]
+		public void AngmarWindowShowsTheEveryDayTimeText()
+		{
+			string[] events = Shipped("q_active_event").Select(l => l.StartsWith("10018\t") ? l.Replace("\t-1\t-1", "\t-1_19:30\t-1_20:30") : l).ToArray();
+			LoadTables(events, Shipped("q_dungeon_base"), Shipped("q_item"), Shipped("q_global"));
+			DBMgr.GetInstance().V_DungeonConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10501);
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinAngmar, false, view => ((WinAngmar)view).F_Init(9001, 10018));
+			WinAngmar win = WaitFor<WinAngmar>(EM_WinType.WinAngmar);
+			try
+			{
+				Assert.Equal("Every day at 19:30", Text(win, "m_timeLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinAngmar);
+				LoadShipped("q_active_event");
+			}
+		}
 	}
 }
