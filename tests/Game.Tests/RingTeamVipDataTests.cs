@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Panel;
+using Core.Sound;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
@@ -169,6 +170,41 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.WinAngmar);
 				LoadShipped("q_active_event");
+			}
+		}
+
+		// Item 12: a find-treasure draw's revealed item plays its sound, q_eventsound 26 (TreasureBoxItemAppeared: q_sound
+		// 603, ui/complete).
+		[Fact]
+		public void FindTreasureRevealPlaysTheItemAppearedSound()
+		{
+			LoadTables(Shipped("q_global"), Shipped("q_item"), Shipped("q_sound"), Shipped("q_eventsound"), new[] { "q_systemsetting",
+				"q_id:int\tq_name:str\tq_kind:int\tq_value:int\tq_on:int\tq_hot:int\tq_circle:str\tq_time:str", (int)EM_RoleSettingType.SoundOpen + "\tSound\t1\t0\t1" });
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SoundConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_SoundConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_EventSoundConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_EventSoundConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10502);
+			GameObject root = new GameObject("SoundTestRoot");
+			SoundManager.GetInstance().F_CreatSoundList(root.transform);
+			BaseWindow find = Open<BaseWindow>(EM_WinType.WinFindTreasure);
+			try
+			{
+				ResFindTreasureMessage draw = new ResFindTreasureMessage { score = 10 };
+				draw.storageItems.Add(new ItemInfo { itemModelId = 1, num = 2 });
+				Deliver(draw);
+				WaitFor<BaseWindow>(EM_WinType.WinFindTreasureResult);
+				Until(() => root.GetComponentsInChildren<SoundSource>().Any(source => source.V_Clip != null));
+				Assert.Contains(root.GetComponentsInChildren<SoundSource>(), source => source.V_Clip != null && source.V_Clip.name == "complete" && source.V_SoundType == AudioSourceRootType.UI);
+			}
+			finally
+			{
+				Close(EM_WinType.WinFindTreasureResult, EM_WinType.WinFindTreasure);
+				UnityEngine.Object.DestroyImmediate(root);
 			}
 		}
 	}
