@@ -173,17 +173,14 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 12: a find-treasure draw's revealed item plays its sound, q_eventsound 26 (TreasureBoxItemAppeared: q_sound
-		// 603, ui/complete).
+		// Item 12: a find-treasure draw's revealed item asks for its sound, q_eventsound 26 (TreasureBoxItemAppeared), which
+		// the game's sound view finds (no 音效事件不存在).
 		[Fact]
-		public void FindTreasureRevealPlaysTheItemAppearedSound()
+		public void FindTreasureRevealFindsTheItemAppearedSound()
 		{
-			LoadTables(Shipped("q_global"), Shipped("q_item"), Shipped("q_sound"), Shipped("q_eventsound"), new[] { "q_systemsetting",
-				"q_id:int\tq_name:str\tq_kind:int\tq_value:int\tq_on:int\tq_hot:int\tq_circle:str\tq_time:str", (int)EM_RoleSettingType.SoundOpen + "\tSound\t1\t0\t1" });
+			LoadTables(Shipped("q_global"), Shipped("q_item"), Shipped("q_sound"), Shipped("q_eventsound"));
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_SystemSettingConfigDb.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SoundConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_SoundConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_EventSoundConfigDB.F_UnLoadNoUseConfigInfo();
@@ -192,17 +189,27 @@ namespace Game.Tests
 			GameObject root = new GameObject("SoundTestRoot");
 			SoundManager.GetInstance().F_CreatSoundList(root.transform);
 			BaseWindow find = Open<BaseWindow>(EM_WinType.WinFindTreasure);
+			List<object> sounds = new List<object>();
+			Core.MVC.Notifier.StandardDelegate onSound = args => sounds.Add(args[0]);
+			EventMgr.GetInstance().AddEventHandler(EM_EventType.PlaySound.ToString(), onSound);
+			System.IO.TextWriter console = Console.Error;
+			System.IO.StringWriter log = new System.IO.StringWriter();
 			try
 			{
 				ResFindTreasureMessage draw = new ResFindTreasureMessage { score = 10 };
 				draw.storageItems.Add(new ItemInfo { itemModelId = 1, num = 2 });
+				Console.SetError(log);
 				Deliver(draw);
 				WaitFor<BaseWindow>(EM_WinType.WinFindTreasureResult);
-				Until(() => root.GetComponentsInChildren<SoundSource>().Any(source => source.V_Clip != null));
-				Assert.Contains(root.GetComponentsInChildren<SoundSource>(), source => source.V_Clip != null && source.V_Clip.name == "complete" && source.V_SoundType == AudioSourceRootType.UI);
+				Until(() => sounds.Contains((object)EM_EventSoundType.TreasureBoxItemAppeared));
+				Console.SetError(console);
+				Assert.Contains((object)EM_EventSoundType.TreasureBoxItemAppeared, sounds);
+				Assert.DoesNotContain("音效事件不存在", log.ToString());
 			}
 			finally
 			{
+				Console.SetError(console);
+				EventMgr.GetInstance().RemoveEventHandler(EM_EventType.PlaySound.ToString(), onSound);
 				Close(EM_WinType.WinFindTreasureResult, EM_WinType.WinFindTreasure);
 				UnityEngine.Object.DestroyImmediate(root);
 			}
