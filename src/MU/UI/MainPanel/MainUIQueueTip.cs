@@ -58,7 +58,8 @@ namespace MU.UI
             {
                 m_Queue.Add(pType);
             }
-            TeamMessageTip teamTip = GetTip(pType) != null ? GetTip(pType).GetComponent<TeamMessageTip>() : null;
+            GameObject tip = GetTip(pType);
+            TeamMessageTip teamTip = tip != null ? tip.GetComponent<TeamMessageTip>() : null;
             if (teamTip != null && pArgs != null && pArgs.Length > 0)
             {
                 teamTip.F_InsertTip(pArgs);
