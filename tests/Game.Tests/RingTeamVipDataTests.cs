@@ -74,6 +74,13 @@ namespace Game.Tests
 				Assert.Equal("Ann", Text(win, "m_goCellItem(Clone)/Table/Lbl_Name"));
 				ReqInviteGameSelectMessage sent = Sent<ReqInviteGameSelectMessage>(118205, () => Click(win, "m_BtnAgree"));
 				Assert.Equal("501:0", sent.teamid + ":" + sent.select);
+				// The answered invitation is gone from the tip: the next one lists its inviter alone.
+				Deliver(new ResInviteClientMessage { teamid = 502, captaininfo = new TeamMemberInfo { memberid = 10003, membername = "s1.Bo", memberlevel = 20, job = 201 } });
+				Frames(2);
+				Click(main, "m_QueueTip/m_TeamInviteTip");
+				win = WaitFor<BaseWindow>(EM_WinType.WinTeamInvite);
+				Frames(2);
+				Assert.Equal(new[] { "Bo" }, win.GetComponentsInChildren<UILabel>(true).Where(l => l.name == "Lbl_Name" && l.gameObject.activeInHierarchy).Select(l => l.text).ToArray());
 			}
 			finally
 			{

@@ -67,6 +67,17 @@ namespace MU.UI
             Refresh();
         }
 
+        /// <summary>Drops one answered entry (an invitation's team id) from a team tip's list.</summary>
+        public void F_RemoveTipEntry(EM_QueueTip pType, long pId)
+        {
+            GameObject tip = GetTip(pType);
+            TeamMessageTip teamTip = tip != null ? tip.GetComponent<TeamMessageTip>() : null;
+            if (teamTip != null)
+            {
+                teamTip.m_DicMessage.Remove(pId);
+            }
+        }
+
         public void F_ClearTip(EM_QueueTip pType)
         {
             m_Queue.Remove(pType);

@@ -277,7 +277,11 @@ namespace MU.Scence.Battle.Model
 
         public void F_RemoveTeamInvite(long pId)
         {
-           
+            MainUIView mainView = Core.Panel.UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MainUIView;
+            if (mainView != null && mainView.V_QueueTip != null)
+            {
+                mainView.V_QueueTip.F_RemoveTipEntry(EM_QueueTip.TeamInviteMsg, pId);
+            }
         }
 
         public void F_GetPlayerInfoId(long playerId, int iLevel, int iJob, long pTeamId, long guildId,int TitleId, bool OnLine)
