@@ -37,7 +37,7 @@ namespace MU.Data.Net {
         }
 
         protected override bool reading() {
-            _type = readInt();
+            _type = (int)readLong();
             return true;
         }
     }

@@ -30,6 +30,14 @@ namespace MU.Data.Net {
         }
 
         protected override bool writing() {
+            writeShort(guildInfos.Count);
+            for(int i=0;i<guildInfos.Count;i++){
+                writeBean(guildInfos[i]);
+            }
+            writeShort(playerInfos.Count);
+            for(int i=0;i<playerInfos.Count;i++){
+                writeBean(playerInfos[i]);
+            }
             return true;
         }
 

@@ -39,6 +39,9 @@ namespace MU.Data.Net {
         }
 
         protected override bool writing() {
+            writeInt(_guildHonorReward);
+            writeInt(_playerHonorReward);
+            writeInt(_dailyHonorReward);
             return true;
         }
 

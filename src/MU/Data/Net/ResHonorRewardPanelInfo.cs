@@ -30,6 +30,11 @@ namespace MU.Data.Net {
         }
 
         protected override bool writing() {
+            writeShort(_infos.Count);
+            for(int i=0;i<_infos.Count;i++){
+                writeBean(_infos[i]);
+            }
+            writeInt(_myRank);
             return true;
         }
 

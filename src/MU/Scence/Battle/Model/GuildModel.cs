@@ -60,13 +60,54 @@ namespace MU.Scence.Battle.Model
         public ResGetAllianceMemberListMessage V_AllianceMemberList;
 
         /// <summary>
-        /// 荣耀排行 and reward states (1 taken, 2 can take, 3 cannot take)
+        /// 荣耀排行 (600111; its views follow HonorRankList) and reward states (600112, 1 taken,
+        /// 2 can take, 3 cannot take; HonorAward on each)
         /// </summary>
-        public ResHonorRankList V_HonorRankList;
-        public int V_GuildAwardGet;
-        public int V_MemberAwardGet;
-        public int V_DailyAwardGet;
+        private ResHonorRankList m_HonorRankList;
+        private int m_GuildAwardGet;
+        private int m_MemberAwardGet;
+        private int m_DailyAwardGet;
         public bool V_ShowGuildAward;
+
+        public ResHonorRankList V_HonorRankList
+        {
+            get { return m_HonorRankList; }
+            set
+            {
+                m_HonorRankList = value;
+                F_RefreshEvent(EM_GuildModelMsg.HonorRankList);
+            }
+        }
+
+        public int V_GuildAwardGet
+        {
+            get { return m_GuildAwardGet; }
+            set
+            {
+                m_GuildAwardGet = value;
+                F_RefreshEvent(EM_GuildModelMsg.HonorAward);
+            }
+        }
+
+        public int V_MemberAwardGet
+        {
+            get { return m_MemberAwardGet; }
+            set
+            {
+                m_MemberAwardGet = value;
+                F_RefreshEvent(EM_GuildModelMsg.HonorAward);
+            }
+        }
+
+        public int V_DailyAwardGet
+        {
+            get { return m_DailyAwardGet; }
+            set
+            {
+                m_DailyAwardGet = value;
+                F_RefreshEvent(EM_GuildModelMsg.HonorAward);
+            }
+        }
 
         /// <summary>
         /// 公会科技
