@@ -3,8 +3,8 @@
 // files made when requested (the config file packed from the text tables) and files a scenario publishes
 // during the run (a new version list). "translate?q=TEXT" answers
 // TEXT unchanged (TranslateMgr's service); voice recognition is the files under voice/ (no text recognised).
-// A POST (a form: the feedback page's, to the address of q_global 849) is logged with its fields and taken
-// ({"status":0}, the form service's answer).
+// A POST to no file of the folder (a form: the feedback page's, to the address of q_global 849) is logged with its
+// fields and taken ({"status":0}, the form service's answer).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -97,14 +97,7 @@ namespace GameServer
 				Func<byte[]> make;
 				byte[] data;
 				byte[] published;
-				if (pCtx.Request.HttpMethod == "POST")
-				{
-					// A form posted to the stand-in (the feedback of q_global 849): logged and taken.
-					string form = new StreamReader(pCtx.Request.InputStream, System.Text.Encoding.UTF8).ReadToEnd();
-					Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " [cdn] POST " + rel + " " + Uri.UnescapeDataString(form.Replace('+', ' ')));
-					data = System.Text.Encoding.UTF8.GetBytes("{\"status\":0}");
-				}
-				else if (s_Published.TryGetValue(rel, out published))
+				if (s_Published.TryGetValue(rel, out published))
 				{
 					data = published;
 				}
@@ -119,6 +112,13 @@ namespace GameServer
 				else if (rel == "translate")
 				{
 					data = F_Translate(pCtx.Request.QueryString["q"]);
+				}
+				else if (pCtx.Request.HttpMethod == "POST")
+				{
+					// A form posted to no file of the folder (the feedback of q_global 849): logged and taken.
+					string form = new StreamReader(pCtx.Request.InputStream, System.Text.Encoding.UTF8).ReadToEnd();
+					Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " [cdn] POST " + rel + " " + Uri.UnescapeDataString(form.Replace('+', ' ')));
+					data = System.Text.Encoding.UTF8.GetBytes("{\"status\":0}");
 				}
 				else
 				{
