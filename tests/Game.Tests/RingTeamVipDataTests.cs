@@ -50,9 +50,13 @@ namespace Game.Tests
 				Assert.Equal("[1eff00]150[-]/0", Text(win, "m_PotentialAdd/m_UpSP"));
 				Deliver(new ResStudySkillMessage { status = 0 });
 				Assert.True(win.transform.Find("m_PotentialAdd/m_SkillIcon/m_LevelUpEffect(Clone)").gameObject.activeSelf);
+				// The skill's new level reaches the potential through the skill messages.
+				Deliver(new SkillChangeMessage { skills = new SkillInfo { skillModelId = 9201, skillLevel = 1 } });
+				Assert.Equal("[00c0ff]Keen Hunt([ffd21c]1[-]/2)[-]", Text(win, "m_PotentialAdd/m_SkillLevel"));
 			}
 			finally
 			{
+				Deliver(new SkillRemoveMessage { skillModelId = 9201 });
 				Close(EM_WinType.WinRing);
 				Deliver(Points(0));
 			}

@@ -48,6 +48,7 @@ namespace MU.Scence.Battle.Logic
 			CSkillItem item = V_Model.F_AddSkill(msg.skill);
 			V_Model.F_AddNewSkill(item.V_ModelID);
 			V_Model.Refresh(Define.EM_SkillEvent.HasSkillChange, item.V_ModelID);
+			Ring.RingMgr.GetInstance().v_model.F_UpdateRingSkillLevel(item.V_ModelID);
 			SkillMgr.GetInstance().F_ShowNewSkill(item);
 		}
 
@@ -60,13 +61,14 @@ namespace MU.Scence.Battle.Logic
 
 		/// <summary>
 		/// A learned skill changed (level, cd): a new item replaces it, so its config is read
-		/// again at the new level.
+		/// again at the new level; a ring's potential that is this skill shows the new level.
 		/// </summary>
 		private void OnSkillChange(Message pInfo)
 		{
 			SkillChangeMessage msg = (SkillChangeMessage)pInfo;
 			CSkillItem item = V_Model.F_AddSkill(msg.skills);
 			V_Model.Refresh(Define.EM_SkillEvent.HasSkillChange, item.V_ModelID);
+			Ring.RingMgr.GetInstance().v_model.F_UpdateRingSkillLevel(item.V_ModelID);
 		}
 
 		private void OnShortCutInfos(Message pInfo)
