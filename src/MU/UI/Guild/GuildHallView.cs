@@ -81,8 +81,15 @@ namespace MU.UI.Guild
             {
                 WinGuildView guildwindow = (WinGuildView)window;
                 // The task window can open by itself only after the guild window's effect has
-                // finished, through CheckOpenWin.
-                EventDelegate.Add(guildwindow.V_OnEffectFinish, CheckOpenWin);
+                // finished, through CheckOpenWin: at once if it has already finished.
+                if (guildwindow.V_Isloaded)
+                {
+                    CheckOpenWin();
+                }
+                else
+                {
+                    EventDelegate.Add(guildwindow.V_OnEffectFinish, CheckOpenWin);
+                }
             }            
         }
 

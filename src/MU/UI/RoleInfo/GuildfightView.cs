@@ -153,7 +153,14 @@ namespace MU.UI.RoleInfo
                 m_showTexture.gameObject.SetActive(false);
                 WinRoleInfo roleInfo = (WinRoleInfo)tempWin;
                 // The add-point guide waits until the role window's opening effect has finished.
-                EventDelegate.Add(roleInfo.V_OnEffectFinish, F_OnAnimFinish);
+                if (roleInfo.V_Isloaded)
+                {
+                    F_OnAnimFinish();
+                }
+                else
+                {
+                    EventDelegate.Add(roleInfo.V_OnEffectFinish, F_OnAnimFinish);
+                }
             }
 
             ShowRoleView();
