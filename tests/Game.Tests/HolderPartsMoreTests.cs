@@ -48,7 +48,7 @@ namespace Game.Tests
 			WinMagicHollowDone done = WaitFor<WinMagicHollowDone>(EM_WinType.WinMagicHollowDone);
 			try
 			{
-				Assert.True(Shows(done, "m_SuccessObj/m_LblSuccessExit") && Shows(done, "m_SuccessEff"));
+				Assert.True(Shows(done, "m_SuccessObj/m_LblSuccessExit") && Shows(done, "m_SuccessEff") && Shows(done, "m_SuccessObj/m_TitleLabel") && Shows(done, "m_SuccessObj/m_EvaluatSpr"));
 				Assert.False(Shows(done, "m_FailObj/m_LblFailExit") || Shows(done, "m_FailEff"));
 			}
 			finally
@@ -110,7 +110,7 @@ namespace Game.Tests
 				Deliver(drawn);
 				WinRuneLotteryResult result = WaitFor<WinRuneLotteryResult>(EM_WinType.WinRuneLotteryResult);
 				Assert.True(Shows(result, "m_FreeObjs"));
-				Assert.False(Shows(result, "m_NotFreeObjs/m_CastLabel") || Shows(result, "m_CDObjs/m_CDLabel"));
+				Assert.False(Shows(result, "m_NotFreeObjs/m_CastLabel") || Shows(result, "m_CDObjs/m_CDLabel") || Shows(result, "m_NotLotteryObjs/m_ItemIcon"));
 
 				Deliver(new ResRuneMiscChangedMessage { enabledHoles = 3, runeExp = 300, runeFragmentNum = 110, crystal = 40, lotteryCd = 600 });
 				Frames(2);
