@@ -1,5 +1,5 @@
-// Issue 110 items 5-9 and 12: the ring's potential answer and SP, the team invitation's tip, the VIP privileges, and
-// the data the activity windows and the find-treasure result read, each through the program's own path.
+// Issue 110 items 5, 6, 8, 9 and 12: the ring's potential answer and SP, the team invitation's tip, and the data
+// the activity windows and the find-treasure result read, each through the program's own path (item 7 in WiredButtonsTests).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -89,41 +89,6 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinTeamInvite, EM_WinType.MainUIView);
-			}
-		}
-
-		// Item 7: the VIP page shows the picked level's privileges (q_vip's q_title names a title: its pane, title text and
-		// this and the next level's texts), and WinRenew's offers show their renew text and card.
-		[Fact]
-		public void VipPageShowsThePrivilegesAndTheRenewOffersTheirCards()
-		{
-			Scene();
-			LoadShipped("q_vip", "q_global", "q_title", "q_item");
-			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_TitleConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_TitleConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 3, realLevel = 3, open = true, exp = 120 } });
-			const string VIP = "m_TabBtnList/m_AllTabBtn/Vip/TabPanelObj/m_PanelVipList/";
-			BaseWindow win = Open<BaseWindow>(EM_WinType.WinChargeActivity);
-			try
-			{
-				Until(() => win.V_IsEffectFinish);
-				Click(win, "m_TabBtnList/m_AllTabBtn/Vip/TabBtn");
-				Frames(2);
-				Assert.True(win.transform.Find(VIP + "m_DescObj").gameObject.activeSelf);
-				Assert.Equal("Title: Gold Patron|VIP3: more daily tasks|VIP4: more daily tasks", Text(win, VIP + "m_Title") + "|" + Text(win, VIP + "m_Desc") + "|" + Text(win, VIP + "m_RightDesc"));
-				Click(win, VIP + "m_BtnRenew");
-				BaseWindow renew = WaitFor<BaseWindow>(EM_WinType.WinRenew);
-				Assert.Equal("Renew VIP 4 for 30 days with a VIP 4 Card", Text(renew, "m_Grid/VipRenewItem0/m_Desc"));
-				Assert.Equal("VIP 4 Card", Text(renew, "m_Grid/VipRenewItem0/m_Item/m_NameLabel"));
-			}
-			finally
-			{
-				Close(EM_WinType.WinRenew, EM_WinType.WinChargeActivity);
-				Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo() });
 			}
 		}
 

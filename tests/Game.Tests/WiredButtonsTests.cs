@@ -283,16 +283,20 @@ namespace Game.Tests
 			}
 		}
 
-		// The charge window's VIP page: renew opens WinRenew with its offers (VIP4, VIP2, VIP1 of q_vip); charge shows
-		// the window's charge page.
+		// The charge window's VIP page: it shows the picked level's privileges (q_vip's q_title names a title: its pane,
+		// title text and this and the next level's texts, issue 110 item 7); renew opens WinRenew with its offers (VIP4,
+		// VIP2, VIP1 of q_vip), each with its renew text and card; charge shows the window's charge page.
 		[Fact]
 		public void VipPageRenewOpensTheRenewWindowAndChargeShowsTheChargePage()
 		{
 			Scene();
-			LoadShipped("q_vip", "q_global");
+			LoadShipped("q_vip", "q_global", "q_title", "q_item");
 			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
 			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TitleConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TitleConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
 			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 3, realLevel = 3, open = true, exp = 120 } });
 			const string VIP = "m_TabBtnList/m_AllTabBtn/Vip/TabPanelObj/m_PanelVipList/";
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinChargeActivity);
@@ -301,9 +305,13 @@ namespace Game.Tests
 				Until(() => win.V_IsEffectFinish);
 				Click(win, "m_TabBtnList/m_AllTabBtn/Vip/TabBtn");
 				Frames(2);
+				Assert.True(win.transform.Find(VIP + "m_DescObj").gameObject.activeSelf);
+				Assert.Equal("Title: Gold Patron|VIP3: more daily tasks|VIP4: more daily tasks", Text(win, VIP + "m_Title") + "|" + Text(win, VIP + "m_Desc") + "|" + Text(win, VIP + "m_RightDesc"));
 				Click(win, VIP + "m_BtnRenew");
 				BaseWindow renew = WaitFor<BaseWindow>(EM_WinType.WinRenew);
 				Assert.Equal("VIP4", Text(renew, "m_Grid/VipRenewItem0/m_Name"));
+				Assert.Equal("Renew VIP 4 for 30 days with a VIP 4 Card", Text(renew, "m_Grid/VipRenewItem0/m_Desc"));
+				Assert.Equal("VIP 4 Card", Text(renew, "m_Grid/VipRenewItem0/m_Item/m_NameLabel"));
 				Close(EM_WinType.WinRenew);
 				win = WaitFor<BaseWindow>(EM_WinType.WinChargeActivity);
 				Click(win, VIP + "m_BtnCharge");
