@@ -107,8 +107,8 @@ namespace Game.Tests
 			Transform page = ForgeTab(9601, out BaseWindow win);
 			try
 			{
-				Assert.Equal("Rank 一(Lv.2)", Text(page, "m_Grid/0/m_OpennedRank"));
-				Assert.Equal("Forge slot: Off-hand", Text(page, "m_Grid/100/m_CanOpenName"));
+				Assert.Equal("Rank 一(Lv.2)", Text(page, "m_Grid/0/m_ItemShow/m_OpennedRank"));
+				Assert.Equal("Forge slot: Off-hand", Text(page, "m_Grid/100/m_CanOpen/m_CanOpenName"));
 				Assert.Equal("100", Text(page, "m_ForgeMoney"));
 				Assert.Equal("1.5%", Text(page, "m_ForgeCurrentAttr"));
 				Assert.Equal("2.0%", Text(page, "m_ForgeNextAttr"));
