@@ -145,7 +145,7 @@ namespace Game.Tests
 
 				Deliver(new ResWingRefineMessage { equipInfo = new EquipInfo { itemId = 11104, itemModelId = 5, refineHp = 1000, destiny = 500, vampirePercent = 500 } });
 				Assert.True(Shows(panel, "m_AllFullObj"));
-				Assert.False(Shows(panel, "m_HPFullObj"));
+				Assert.False(Shows(panel, "m_InfoObj/m_HPFullObj"));
 			}
 			finally
 			{

@@ -92,14 +92,14 @@ namespace Game.Tests
 			try
 			{
 				PanelWingRefine panel = OpenTab<PanelWingRefine>(win, "WingRefine");
-				Assert.Equal("20%", Text(panel, "m_RefineValLabel"));
+				Assert.Equal("20%", Text(panel, "m_InfoObj/m_RefineValLabel"));
 				Assert.Equal("3/3", Text(panel, "m_CastItems/Cast1/m_NumLabel"));
 
 				ReqWingRefineMessage req = Sent<ReqWingRefineMessage>(() => Click(panel, "m_RefineBtn"));
 				Assert.Equal(36, req.equipId);
 				Deliver(new ResItemRemoveMessage { itemId = 37 });
 				Deliver(new ResWingRefineMessage { equipInfo = new EquipInfo { itemId = 36, itemModelId = 5, refineHp = 300 } });
-				Assert.Equal("30%", Text(panel, "m_RefineValLabel"));
+				Assert.Equal("30%", Text(panel, "m_InfoObj/m_RefineValLabel"));
 				Assert.Equal("[ff0000]0[-]/3", Text(panel, "m_CastItems/Cast1/m_NumLabel"));
 
 				string refusal = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig((int)ESystemMessageType.Normal_RefineWing3).q_system_message;
