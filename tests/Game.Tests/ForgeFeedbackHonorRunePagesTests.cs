@@ -215,10 +215,12 @@ namespace Game.Tests
 		}
 
 		// Issue 109 item 4: the rank window's guild honour tab asks for the guild ranking (600101, type 1);
-		// the answer (600111) lists its rows and the player's guild's place; the guild award button asks for
-		// its panel (600103, type 1), whose answer (600113) opens WinGuildHonorAward with the guild's rank.
+		// the answer (600111) lists its rows and the player's guild's place, the award states (600112) mark the
+		// awards to take; the guild award button asks for its panel (600103, type 1), whose answer (600113) opens
+		// WinGuildHonorAward with the guild's rank; its claim asks for the guild award (600102, type 1), and the
+		// answer (600112: taken) shows the taken mark and takes the page's marks away (issue 118 item 2).
 		[Fact]
-		public void GuildHonorTabListsTheRankingAndOpensTheGuildAward()
+		public void GuildHonorTabListsTheRankingAndClaimsTheGuildAward()
 		{
 			bool had = LastTabs.TryGetValue(EM_WinType.WinRank, out int was);
 			GrowthActivityJobTests.EnterAs(9604);
@@ -237,6 +239,8 @@ namespace Game.Tests
 				Frames(2);
 				Assert.Equal("Dragons", Text(page, "m_RankList/m_RankNode(Clone)/m_nameLabel"));
 				Assert.Equal("My guild: rank 2, honour 640", Text(page, "m_myselfRankLabel"));
+				Deliver(new ResHonorReward { guildHonorReward = 2, playerHonorReward = 3, dailyHonorReward = 2 });
+				Assert.True(page.Find("m_btn_award1/redIcon").gameObject.activeSelf);
 
 				ReqHonorRewardPanelInfo award = Sent<ReqHonorRewardPanelInfo>(600103, () => Click(page, "m_btn_award1"));
 				Assert.Equal(1, award.type);
@@ -246,10 +250,19 @@ namespace Game.Tests
 				BaseWindow awardWin = WaitFor<BaseWindow>(EM_WinType.WinGuildHonorAward);
 				Assert.Equal("Your guild's rank: 2", Text(awardWin, "m_RankTip"));
 				Assert.Equal("Dragons", Text(awardWin, "m_NodeItem(Clone)/m_name"));
+
+				ReqHonorReward claim = Sent<ReqHonorReward>(600102, () => Click(awardWin, "m_BtnGetAward"));
+				Assert.Equal(1, claim.type);
+				Deliver(new ResHonorReward { guildHonorReward = 1, playerHonorReward = 3, dailyHonorReward = 1 });
+				Assert.True(awardWin.transform.Find("m_BtnHaveGetAward").gameObject.activeSelf);
+				Assert.False(awardWin.transform.Find("m_BtnGetAward").gameObject.activeSelf);
+				Assert.False(page.Find("m_btn_award1/redIcon").gameObject.activeSelf);
+				Assert.False(page.Find("m_btn_award3/redIcon").gameObject.activeSelf);
 			}
 			finally
 			{
 				CloseTabbed(EM_WinType.WinRank, had, was, EM_WinType.WinGuildHonorAward, EM_WinType.Guild);
+				Deliver(new ResHonorReward());
 				GuildMgr.GetInstance().v_model.V_HonorRankList = null;
 				GuildMgr.GetInstance().v_model.V_GuildId = guildId;
 			}
