@@ -27,13 +27,13 @@ namespace Game.Tests
 		private const string FORGE = "m_TabBtnList/m_AllTabBtn/Forge/TabPanelObj/";
 
 		/// <summary>The tab each window type reopens on (TabPanelGrid keeps it across windows).</summary>
-		private static Dictionary<EM_WinType, int> LastTabs
+		internal static Dictionary<EM_WinType, int> LastTabs
 		{
 			get { return (Dictionary<EM_WinType, int>)typeof(TabPanelGrid).GetField("m_LastOpenIdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null); }
 		}
 
 		/// <summary>Opens the window, touches its tab once the open effect has finished and waits for the tab's page.</summary>
-		private static Transform OpenTab(EM_WinType pType, string pTab, out BaseWindow pWin)
+		internal static Transform OpenTab(EM_WinType pType, string pTab, out BaseWindow pWin)
 		{
 			Close(pType);
 			UIManager.GetInstance().F_ShowWin(pType);
@@ -48,7 +48,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Closes the windows and gives the tabbed one back the tab it reopened on before the test.</summary>
-		private static void CloseTabbed(EM_WinType pType, bool pHad, int pWas, params EM_WinType[] pOthers)
+		internal static void CloseTabbed(EM_WinType pType, bool pHad, int pWas, params EM_WinType[] pOthers)
 		{
 			Close(pOthers);
 			Close(pType);
