@@ -232,7 +232,7 @@ namespace Game.Tests
 		}
 
 		// The task button asks for the tasks (800001); the answer (810001) opens WinGatherTarget with q_ladder_task's text
-		// and reward, the progress, and a claim that asks for the claimable task (800002) alone.
+		// and reward, the progress, and a claim that asks for the claimable task (800002) alone; its answer (810001) marks it taken.
 		[Fact]
 		public void TheTaskButtonOpensTheTaskWindowWhoseClaimAsks()
 		{
@@ -252,6 +252,10 @@ namespace Game.Tests
 				Assert.False(target.transform.Find("Center/2/2").GetComponent<BoxCollider>().enabled);
 				ReqLadderTaskRewardMessage claim = Sent<ReqLadderTaskRewardMessage>(800002, () => Click(target, "Center/1/1"));
 				Assert.Equal(1, claim.qid);
+				tasks.tasks[0].status = 3;
+				Deliver(tasks);
+				Assert.Equal("Claimed", Text(target, "Center/1/1/Label"));
+				Assert.False(target.transform.Find("Center/1/1").GetComponent<BoxCollider>().enabled);
 			}
 			finally
 			{
