@@ -78,23 +78,37 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 2: the tracker's guild task (OpenGuildTask, tab 16) shows the hall after the window's opening effect has
-		// run; the hall then opens the guild task window at once.
+		// Item 2: a touch on the tracker's guild task row (its extra reward to take) opens the guild window on its task
+		// tab (OpenGuildTask, tab 16), which shows the hall after the window's opening effect has run; the hall then
+		// opens the guild task window at once.
 		[Fact]
 		public void TheTrackersGuildTaskOpensTheTaskWindowFromTheHallShownAfterTheEffect()
 		{
 			InGuild(2);
-			GuildTask(0);
+			ResTaskListMessage tasks = new ResTaskListMessage { bannerRing = 1, bannerTaskAcceptedCount = 1, hasBannerExtraReward = true };
+			tasks.dailyTask.Add(new DailyTaskInfo { type = MU.Scence.Battle.Logic.TaskNetLogic.GuildType, taskModelId = 60001 });
+			Deliver(tasks);
+			MU.UI.MainUIView main = Open<MU.UI.MainUIView>(EM_WinType.MainUIView);
 			try
 			{
-				MU.UI.Guild.WinGuildView win = (MU.UI.Guild.WinGuildView)Guild();
-				DBMgr.GetInstance().F_SetGlobalVal(EM_GlobalDataType.OpenGuildTask, "true");
-				win.F_ShowIndexTab((int)EM_GuildTab.Task);
+				Transform grid = main.transform.Find("m_LeftCenterAnchor/TaskLead/m_Grid");
+				Transform row = null;
+				for (int i = 0; i < grid.childCount && row == null; i++)
+				{
+					if (grid.GetChild(i).gameObject.activeSelf && Text(grid.GetChild(i), "m_TaskName") == "[ff66ff][Guild]Ring 1[-]")
+					{
+						row = grid.GetChild(i);
+					}
+				}
+				Assert.True(row.Find("m_TakeTenReward").gameObject.activeSelf);
+				Click(row, "m_Front");
+				BaseWindow guild = WaitFor<BaseWindow>(EM_WinType.Guild);
+				Until(() => guild.V_IsEffectFinish);
 				Assert.Equal("Guard the guild banner(0/5)", Text(WaitFor<BaseWindow>(EM_WinType.GuildTask), "m_DailyTaget"));
 			}
 			finally
 			{
-				Leave(EM_WinType.GuildTask, EM_WinType.Guild);
+				Leave(EM_WinType.GuildTask, EM_WinType.Guild, EM_WinType.MainUIView);
 			}
 		}
 
