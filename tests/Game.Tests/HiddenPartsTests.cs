@@ -1,6 +1,6 @@
 // Issue 102, second half: parts the placeholder showed where their code would not (the boss home's panel on
-// the main UI, an item tip's gem row, the skill book's detail pane, the auction window's leftover filter
-// labels) and reward templates with no component, so their copies showed no icon.
+// the main UI, an item tip's gem row, the skill book's detail pane; the auction window's leftover filter labels
+// are checked in HolderPartsMoreTests) and reward templates with no component, so their copies showed no icon.
 using System;
 using System.Linq;
 using Core.Panel;
@@ -118,34 +118,6 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.WinSkillbook);
 				Deliver(new SkillInfosMessage());
-			}
-		}
-
-		// The auction window's filter templates are its market page's, each in the popup its filter button toggles
-		// (issue 111): each is there once, hidden with its popup on the page.
-		[Fact]
-		public void TheAuctionWindowShowsEachFilterTemplateOnce()
-		{
-			LoadShipped("q_marketing", "q_item", "q_system_screen");
-			DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_AuctionConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
-			GrowthActivityJobTests.EnterAs(10204);
-			BaseWindow auction = Open<BaseWindow>(EM_WinType.WinAuction);
-			try
-			{
-				Until(() => auction.transform.Find("m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
-				foreach (string[] filter in new[] { new[] { "outStand", "outStandBtn" }, new[] { "m_OutStandAll", "outStandAllBtn" }, new[] { "stage", "stageBtn" }, new[] { "wingStage", "wingStageBtn" } })
-				{
-					Transform template = Assert.Single(auction.GetComponentsInChildren<Transform>(true), t => t.name == filter[1]);
-					Assert.Equal(filter[0], template.parent.name);
-					Assert.False(template.gameObject.activeInHierarchy);
-				}
-			}
-			finally
-			{
-				Close(EM_WinType.WinAuction);
 			}
 		}
 

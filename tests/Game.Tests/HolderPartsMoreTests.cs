@@ -217,7 +217,8 @@ namespace Game.Tests
 			}
 		}
 
-		// The auction market: its filter options show only in their popups: none on the page, the quality options
+		// The auction market: its filter options show only in their popups: none on the page (each template there once,
+		// in its popup, hidden with it; issue 102 dropped leftover copies beside the page), the quality options
 		// (the template and its copies `Blue`, `Purple`, `Orange`) once the quality button opens its popup, the stage
 		// options (`Step 4`, `Step 5`) once the stage button opens its own, which closes the quality one.
 		[Fact]
@@ -235,7 +236,12 @@ namespace Game.Tests
 			try
 			{
 				Until(() => auction.transform.Find(PAGE + "m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
-				Assert.False(Shows(auction, PAGE + "outStand/outStandBtn") || Shows(auction, PAGE + "stage/stageBtn"));
+				foreach (string[] filter in new[] { new[] { "outStand", "outStandBtn" }, new[] { "m_OutStandAll", "outStandAllBtn" }, new[] { "stage", "stageBtn" }, new[] { "wingStage", "wingStageBtn" } })
+				{
+					Transform template = Assert.Single(auction.GetComponentsInChildren<Transform>(true), t => t.name == filter[1]);
+					Assert.Equal(filter[0], template.parent.name);
+					Assert.False(template.gameObject.activeInHierarchy);
+				}
 				Click(auction, PAGE + "m_btn_OutStanding");
 				Assert.Equal(new[] { "", "Blue", "Purple", "Orange" }, options("outStand"));
 				Assert.False(Shows(auction, PAGE + "stage/stageBtn"));
