@@ -241,9 +241,9 @@ namespace Game.Tests
 			{
 				Transform group = page.transform.Find("m_Table/m_ParentItemPrefab(Clone)");
 				Assert.NotNull(group);
-				Assert.Equal("Potions", group.Find("m_NameLabel").GetComponent<UILabel>().text);
+				Assert.Equal("Potions", group.Find("m_DisactiveObjs/m_DisActiveName").GetComponent<UILabel>().text);
 				Transform recipe = group.Find("m_Grid/m_ExpandItemPrefab(Clone)");
-				Assert.Equal("Mana Potion", recipe.Find("m_ActiveNameLabel").GetComponent<UILabel>().text);
+				Assert.Equal("Mana Potion", recipe.Find("m_DisactiveObjs/m_DicactiveNameLabel").GetComponent<UILabel>().text);
 
 				UICamera.Notify(recipe.gameObject, "OnPress", true);
 				UILabel need = page.transform.Find("m_PosArray/1/m_NeedItemPrefab(Clone)/m_NumLabel").GetComponent<UILabel>();

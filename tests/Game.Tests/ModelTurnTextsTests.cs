@@ -105,7 +105,7 @@ namespace Game.Tests
 				{
 					UtilTip.F_ShowTip(BagMgr.GetInstance().V_BagModel.F_GetPackItem(id), EM_ItemTipType.ItemOnlyShow);
 					BaseWindow tip = WaitFor<BaseWindow>(EM_WinType.WinEquipItemTip);
-					Assert.Equal("None", Text(tip, "m_Tail/m_partLabel"));
+					Assert.Equal("None", Text(tip, "m_Tail/m_partParent/m_partLabel"));
 					UtilTip.F_CloseAllTip();
 					Frames(2);
 				}
