@@ -192,6 +192,8 @@ namespace Game.Tests
 				UtilTip.F_ShowTip(BagMgr.GetInstance().V_BagModel.F_GetPackItem(11705L), EM_ItemTipType.BagFashion);
 				WinTipItem tip = WaitFor<WinTipItem>(EM_WinType.WinEquipItemTip);
 				Assert.False(Shows(tip, JOB) || Shows(tip, PART));
+				// Its head names its kind: the robe's q_kind is the armor's slot, the body outfit (issue 116 item 7).
+				Assert.Equal("Body outfit", Text(tip, "m_Head/m_fashionType"));
 				UtilTip.F_CloseAllTip();
 				Frames(2);
 
