@@ -524,6 +524,9 @@ public class PresentationTests : IDisposable
 		DBMgr.GetInstance().V_SoundConfigDB.F_InitConfigInfo();
 		GameObject root = new GameObject("SoundTestRoot");
 		GameObject button = new GameObject("m_Btn");
+		// A fresh sound manager: an earlier test's UI layer root and UI sources are gone with its sound root.
+		System.Reflection.FieldInfo instance = typeof(Core.Sound.SoundManager).GetField("_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+		instance.SetValue(null, null);
 		try
 		{
 			Core.Sound.SoundManager.GetInstance().F_CreatSoundList(root.transform);
@@ -548,6 +551,7 @@ public class PresentationTests : IDisposable
 		{
 			UnityEngine.Object.DestroyImmediate(root);
 			UnityEngine.Object.DestroyImmediate(button);
+			instance.SetValue(null, null);
 		}
 	}
 
