@@ -1,0 +1,209 @@
+// Issue 116 items 5-7: the titans minimap's command and attacked-tower effects, the first page WinCrossServer opens on
+// with the panel it asks for, and the data the pages read: the rune lottery's ten-draw cost (q_global 1404), the fifth
+// promotion's stage tasks, the auction market's "all" excellence label and the ring potential's new-skill tip.
+using System.Collections.Generic;
+using Core.Panel;
+using MU.Data.Net;
+using MU.Define;
+using MU.Manager;
+using MU.Scence.Battle;
+using MU.UI.rune;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Support;
+
+namespace Game.Tests
+{
+	[Collection("socket")]
+	public class MinimapFirstPagesDataTests : System.IDisposable
+	{
+		public void Dispose()
+		{
+			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
+		}
+
+		// Item 5: the war panel's Belmeza button sends the camp command (139043: the player, command 1); its answer (139248)
+		// shows the command's effect on the minimap and the attacked tower's (139252) its own, both gone a moment later.
+		[Fact]
+		public void TheBelmezaCommandShowsItsEffectsOnTheMinimapAndTheyGo()
+		{
+			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage", "q_map", "q_monster", "q_titans_strength");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(10904);
+			Deliver(new ResEnterMapMessage { line = 1, pos = new Position { x = 1000, y = 1000 } });
+			MU.UI.MainUIView main = Open<MU.UI.MainUIView>(EM_WinType.MainUIView);
+			try
+			{
+				ResMobaSimpleInfoMessage camps = new ResMobaSimpleInfoMessage();
+				camps.playerSimpleInfos.Add(new PlayerSimpleInfo { pid = 10904, playerName = "s1.hero", job = 101, camp = 1 });
+				Deliver(camps);
+				Frames(2);
+				ReqMobaCommandMessage sent = Sent<ReqMobaCommandMessage>(139043, () => Click(main, "m_TitansWarPanel/m_BelmezaBtn"));
+				Assert.Equal(10904L, sent.pid);
+				Assert.Equal(1, sent.commandId);
+				Deliver(new ResMobaCommandMessage { pid = 10904, commandId = 1, value = string.Empty });
+				Deliver(new ResTowerBeBelmezaMessage { typeId = 130064101, position = new Position { x = 800, y = 800 } });
+				Frames(1);
+				Transform icons = main.transform.Find("m_TitansWarPanel/PanelTitansMiniMap/m_IconInMapRoot");
+				Assert.NotNull(icons.Find("Belmeza(Clone)"));
+				Assert.NotNull(icons.Find("yourCrystalTowerUnderBelmezaEff(Clone)"));
+				Until(() => icons.Find("Belmeza(Clone)") == null && icons.Find("yourCrystalTowerUnderBelmezaEff(Clone)") == null);
+				Assert.Null(icons.Find("Belmeza(Clone)"));
+				Assert.Null(icons.Find("yourCrystalTowerUnderBelmezaEff(Clone)"));
+			}
+			finally
+			{
+				main.F_ShowHideTitansWarPanel(false);
+				Close(EM_WinType.MainUIView);
+				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
+				Frames(1);
+			}
+		}
+
+		// Item 6: WinCrossServer asks for the ladder's panel as it opens (800009), and the answer (810009) shows on the
+		// ladder page it opens on, before any tab is touched.
+		[Fact]
+		public void TheCrossServerWindowAsksForItsPanelAndShowsItOnItsFirstPage()
+		{
+			LoadShipped("q_ladderconfig", "q_ladder_rank", "q_ladder_season_awards", "q_ladder_ring", "q_ring", "q_item", "q_map");
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CrossServerConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_RingConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
+			((Dictionary<EM_WinType, int>)typeof(MU.UI.Common.TabPanelGrid).GetField("m_LastOpenIdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Remove(EM_WinType.WinCrossServer);
+			BaseWindow win = null;
+			try
+			{
+				Sent<ReqLoadPanelMessage>(800009, () => win = Open<BaseWindow>(EM_WinType.WinCrossServer));
+				Deliver(new ResLoadPanelMessage { season = 1, rate = 60, fightCount = 10, winCCount = 6, score = 1200, point = 120, useCount = 3, buyUseCount = 2,
+					seasonEndTime = 1798761600000, cron = "0 0 20 * * ? *|0 0 22 * * ? *", status = true, curSeasonJoinCount = 4, openActivity = true });
+				const string LADDER = "m_TabBtnList/m_AllTabBtn/Ladder/TabPanelObj/";
+				Until(() => win.transform.Find(LADDER).gameObject.activeInHierarchy);
+				Frames(2);
+				Assert.True(win.transform.Find(LADDER).gameObject.activeInHierarchy);
+				Assert.Equal("3 attempts left", Text(win, LADDER + "m_winTimes"));
+				Assert.Equal("Silver", Text(win, LADDER + "m_nameTitle"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinCrossServer);
+				CrossServerMgr.GetInstance().V_Model.V_loadPanelInfo = null;
+			}
+		}
+
+		// Item 7: the rune lottery's result reads its ten-draw cost from q_global 1404 (3002_100: ten of 1403's single draw).
+		[Fact]
+		public void TheRuneLotteryResultShowsTheTenDrawCost()
+		{
+			WinRune win = GrowthWindowTests.RunePage(5216);
+			try
+			{
+				GrowthWindowTests.RuneTab(win, "Lottery");
+				ResRuneLotteryMessage drawn = new ResRuneLotteryMessage { lottery = true, runeExp = 300, runeFragmentNum = 110, crystal = 40 };
+				drawn.runeModelIds.Add(1003);
+				Deliver(drawn);
+				WinRuneLotteryResult result = WaitFor<WinRuneLotteryResult>(EM_WinType.WinRuneLotteryResult);
+				Assert.Equal("100", Text(result, "m_TenCostLabel"));
+			}
+			finally
+			{
+				GrowthWindowTests.RuneTab(win, "Embed");
+				Close(EM_WinType.WinRuneLotteryResult, EM_WinType.WinRune);
+			}
+		}
+
+		// Item 7: the fifth promotion's page lists its stage's tasks (design_changejob5_task1_1: task 30001's goal with
+		// the stage's lit scales, 0 of 6).
+		[Fact]
+		public void TheFifthPromotionPageListsItsStagesTasks()
+		{
+			LoadShipped("q_soul_awakening", "q_task_main", "q_item", "q_global");
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SoulAwakeningDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_TaskConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_TaskConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(11172);
+			Deliver(new ResOpenSoulGridsMessage());
+			Deliver(new ResMainTaskChangeMessage { task = new MainTaskInfo { modelId = 30001 } });
+			try
+			{
+				BaseWindow win = Open<BaseWindow>(EM_WinType.WinPromotionJob);
+				Assert.Equal("[f42200]Light the wing scales of stage 1 (0/6)[-]", Text(win, "PanelFifthPromotionJob/m_ShowTaskRoot/m_CurStageAllTasks"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinPromotionJob);
+				MU.Task.TaskMgr.GetInstance().v_model.F_FinshTransTask(30001);
+			}
+		}
+
+		// Item 7: the auction opened to buy gear of a stage (a task's break guide: stage 4, quality index 1) searches all
+		// equipment (740204: type 1, kind 0), and the answer shows the "all" filter's label (market_OutStandingAll-1).
+		[Fact]
+		public void TheAuctionOpenedForAStageShowsTheAllExcellenceLabel()
+		{
+			LoadShipped("q_marketing", "q_item", "q_system_screen");
+			DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_AuctionConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
+			try
+			{
+				((Dictionary<EM_WinType, int>)typeof(MU.UI.Common.TabPanelGrid).GetField("m_LastOpenIdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Remove(EM_WinType.WinAuction);
+				MU.UI.Auction.PanelAuctionMarket.F_SetFirstRequire(4, 1);
+				BaseWindow auction = null;
+				const string MARKET = "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/";
+				ReqMarketingQueryMessage sent = Sent<ReqMarketingQueryMessage>(740204, () =>
+				{
+					auction = Open<BaseWindow>(EM_WinType.WinAuction);
+					Until(() => auction.transform.Find(MARKET + "m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
+				});
+				Assert.Equal(1, sent.q_type);
+				Assert.Equal(0, sent.q_kind);
+				Assert.Equal(4, sent.steplv);
+				ResMarketingQueryMessage page = new ResMarketingQueryMessage { count = 1 };
+				page.list.Add(new MarketingSmallBean { itemId = 8801, unitPrice = 15, num = 4, totalPrice = 60, itemModelId = 2, quality = 1 });
+				Deliver(page);
+				Frames(2);
+				Assert.Equal("Any quality or excellence", Text(auction, MARKET + "m_txt_OutStanding"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinAuction);
+				Deliver(new ResMarketingQueryMessage());
+				AuctionMgr.GetInstance().V_Model.F_ClearAuctionCheckData();
+				AuctionMgr.GetInstance().V_Model.V_isAll = false;
+				DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
+			}
+		}
+
+		// Item 7: a ring potential's first level sent as a new skill (107102: 9201) floats its tip from q_skill_model's row.
+		[Fact]
+		public void ARingPotentialSentAsANewSkillFloatsItsTip()
+		{
+			Scene();
+			LoadShipped("q_skill_model");
+			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
+			Deliver(new SkillInfosMessage());
+			try
+			{
+				Deliver(new SkillAddMessage { skill = new SkillInfo { skillId = 920101, skillModelId = 9201, skillLevel = 1 } });
+				Until(() => GameObject.Find("GameEnter/AllUIViewRoot/FloatRoot/NewSkill(Clone)") != null);
+				Transform tip = GameObject.Find("GameEnter/AllUIViewRoot/FloatRoot/NewSkill(Clone)").transform;
+				Assert.Equal("New skill: Keen Hunt", Text(tip, "m_NameLabel"));
+				Assert.Equal("Hunt damage +5%", Text(tip, "m_DescLabel"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseFloatingPanel(EM_FloatGroupType.NewSkill);
+				Deliver(new SkillInfosMessage());
+			}
+		}
+	}
+}
