@@ -13,15 +13,6 @@ namespace MU.UI
             EventDelegate.Add(transform.FindChild("NearPlayerBtns/Btn_Invite").GetComponent<UIButton>().onClick, OnClickCloseBtn);
         }
 
-        public override void F_ShowIndexTab(int pTabIndex)
-        {
-        }
-
-        protected override void OnDestroy()
-        {
-            base.OnDestroy();
-        }
-
         public override bool F_CheckCanOpen()
         {
             ShowSecondLevelWindowEffect();
