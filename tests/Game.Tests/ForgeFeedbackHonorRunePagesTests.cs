@@ -110,8 +110,8 @@ namespace Game.Tests
 				Assert.Equal("Rank 一(Lv.2)", Text(page, "m_Grid/0/m_ItemShow/m_OpennedRank"));
 				Assert.Equal("Forge slot: Off-hand", Text(page, "m_Grid/100/m_CanOpen/m_CanOpenName"));
 				Assert.Equal("100", Text(page, "m_ForgeMoney"));
-				Assert.Equal("1.5%", Text(page, "m_ForgeCurrentAttr"));
-				Assert.Equal("2.0%", Text(page, "m_ForgeNextAttr"));
+				Assert.Equal("1.5%", Text(page, "m_PropertyArea/m_ForgeCurrentAttr"));
+				Assert.Equal("2.0%", Text(page, "m_PropertyArea/m_ForgeNextAttr"));
 				Assert.Equal("[00c0ffff]Life +5.0%[-]", Text(page, "m_PropertyGrid/m_PropertyItem(Clone)/m_AttributeName"));
 				ReqZhuLingMessage forge = Sent<ReqZhuLingMessage>(130219, () => Click(page, "m_ForgeBtn"));
 				Assert.Equal(1, forge.type);

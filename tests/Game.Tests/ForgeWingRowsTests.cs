@@ -92,7 +92,9 @@ namespace Game.Tests
 		}
 
 		// The worn armor's part open at rank 2 level 1: a touch on its row picks it and shows its page, the levels
-		// left to its top rank from q_equip_soul's rows of part 3 (rank 2, level 3): `Levels to the top: 2`.
+		// left to its top rank from q_equip_soul's rows of part 3 (rank 2, level 3): `Levels to the top: 2`; the
+		// helmet, open with nothing worn, the no-equipment view without the last part's labels, which sit under the
+		// holders it hides (issue 121 item 3).
 		[Fact]
 		public void TheArmorsRowShowsItsForgePage()
 		{
@@ -103,8 +105,12 @@ namespace Game.Tests
 				Frames(2);
 				Assert.True(Shows(page, "m_Grid/1/m_SelectBg"));
 				Assert.False(Shows(page, "m_Grid/0/m_SelectBg"));
-				Assert.Equal("3.0%", Text(page, "m_ForgeCurrentAttr"));
-				Assert.Equal("Levels to the top: 2", Text(page, "m_ForgeTip"));
+				Assert.Equal("3.0%", Text(page, "m_PropertyArea/m_ForgeCurrentAttr"));
+				Assert.Equal("Levels to the top: 2", Text(page, "m_PropertyArea/m_ForgeTip"));
+				Click(page, "m_Grid/1000");
+				Frames(2);
+				Assert.True(Shows(page, "m_NoEquip") && Shows(page, "m_ForgeBtn_d"));
+				Assert.False(Shows(page, "m_PropertyArea/m_ForgeTip") || Shows(page, "m_PropertyArea/m_ForgeCurrentRankLvl1") || Shows(page, "m_NeededGoldDescGO/m_NeededGold") || Shows(page, "m_ForgeBtn/m_ForgeBtnLabel"));
 			}
 			finally
 			{
