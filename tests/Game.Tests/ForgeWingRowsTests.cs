@@ -49,7 +49,8 @@ namespace Game.Tests
 			parts.list.Add(new ZhuLingTypeInfo { equipType = 2, open = -1 });
 			parts.list.Add(pArmor);
 			parts.list.Add(new ZhuLingTypeInfo { equipType = 4, open = 0 });
-			Deliver(new ResGetZhuLingMessage { equipZhuLingInfo = parts });
+			// Magic Hollow 1's mission (q_quality_lock 2 of the weapon's rank 1 level 3) cleared.
+			Deliver(new ResGetZhuLingMessage { maxMissionId = 2, equipZhuLingInfo = parts });
 			Frames(2);
 			return page;
 		}
@@ -93,8 +94,9 @@ namespace Game.Tests
 
 		// The worn armor's part open at rank 2 level 1: a touch on its row picks it and shows its page, the levels
 		// left to its top rank from q_equip_soul's rows of part 3 (rank 2, level 3): `Levels to the top: 2`; the
-		// helmet, open with nothing worn, the no-equipment view without the last part's labels, which sit under the
-		// holders it hides (issue 121 item 3).
+		// forge's answer (130115) at its top rank and level shows design_forge_24; the sword at its rank's last
+		// level, its mission cleared, design_forge_27; the helmet, open with nothing worn, the no-equipment view
+		// without the last part's labels, which sit under the holders it hides (issue 121 items 3 and 4).
 		[Fact]
 		public void TheArmorsRowShowsItsForgePage()
 		{
@@ -107,6 +109,14 @@ namespace Game.Tests
 				Assert.False(Shows(page, "m_Grid/0/m_SelectBg"));
 				Assert.Equal("3.0%", Text(page, "m_PropertyArea/m_ForgeCurrentAttr"));
 				Assert.Equal("Levels to the top: 2", Text(page, "m_PropertyArea/m_ForgeTip"));
+				Deliver(new ResZhuLingMessage { currentGoal = 80, zhuLingTypeInfo = new ZhuLingTypeInfo { equipType = 3, open = 0, need = 20, stage = 2, currLv = 3, currRate = 400, nextRate = 400, nextStage = 1 } });
+				Frames(2);
+				Assert.Equal("Top rank and level reached", Text(page, "m_PropertyArea/m_ForgeTip"));
+				Deliver(new ResZhuLingMessage { currentGoal = 80, zhuLingTypeInfo = new ZhuLingTypeInfo { equipType = 1, open = 0, need = 30, stage = 1, currLv = 3, currRate = 200, nextRate = 300, nextStage = 1 } });
+				Click(page, "m_Grid/0");
+				Frames(2);
+				Assert.Equal("Ready for the next rank", Text(page, "m_PropertyArea/m_ForgeTip"));
+				Assert.Equal("Rank up", Text(page, "m_ForgeBtn/m_ForgeBtnLabel"));
 				Click(page, "m_Grid/1000");
 				Frames(2);
 				Assert.True(Shows(page, "m_NoEquip") && Shows(page, "m_ForgeBtn_d"));

@@ -31,7 +31,8 @@ namespace Game.Tests
 
 		// The mount guise (PanelHorseGuise.SetBtnShow): the ridden Swift Steed shows the ride button's face
 		// (`tongyong_0003`) and the feed buttons' faces and texts, not the unlock button's face; the locked Storm Wolf
-		// the unlock button's face alone.
+		// the unlock button's face alone. The owned Flame Lion at its top stage (its layer's one level) reads
+		// horse_PanelHorseGuise_desc2 in its cell (issue 121 item 4).
 		[Fact]
 		public void TheGuiseShowsOnlyTheFacesOfTheButtonsItShows()
 		{
@@ -46,6 +47,7 @@ namespace Game.Tests
 			Deliver(new ResMyPlayerInfoMessage { personId = 11701, name = "hero", level = 12 });
 			ResHorseInfoMessage horse = new ResHorseInfoMessage { playerId = 11701, displayLayer = 1 };
 			horse.horseRecords.Add(new HorseInfo { layer = 1, level = 3 });
+			horse.horseRecords.Add(new HorseInfo { layer = 3, level = 1 });
 			Deliver(horse);
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinHorse);
 			WindowPagesTests.Tab(win, "Guise");
@@ -56,6 +58,7 @@ namespace Game.Tests
 				Assert.All(ridden, p => Assert.True(Shows(win, GUISE + p), p));
 				Assert.Equal("tongyong_0003", win.transform.Find(GUISE + ridden[0]).GetComponent<UISprite>().spriteName);
 				Assert.False(Shows(win, GUISE + "m_btn_UnLock/m_sp_UnLock"));
+				Assert.Equal("Top stage", Text(win, GUISE + "m_Grid/horse3/m_Layer"));
 
 				Click(win, GUISE + "m_Grid/horse2");
 				Frames(2);
