@@ -179,7 +179,8 @@ namespace Game.Tests
 		}
 
 		// 8. Fight: a monster comes into view, a skill is used on it, the attack goes out and the
-		// server's HP result reaches the monster.
+		// server's HP result reaches the monster; its death (114108) leaves it at 0 HP out of view,
+		// its view among the dead (F_OnMonsterDeadWorld's DeadMonster).
 		[Fact]
 		public void SkillOnAMonsterInViewSendsTheAttackAndTheResultSetsItsHp()
 		{
@@ -206,6 +207,11 @@ namespace Game.Tests
 			Monster model = BattleMgr.GetInstance().V_EntityModel.V_NearMonster[555];
 			Assert.Equal(120L, model.F_GetProperty(EM_Property.HP));
 			Assert.Same(model, target.F_GetEntityModel());
+			Frames(1);
+			Deliver(new ResMonsterDieMessage { monsterId = 555, die = 1, killer = ME });
+			Assert.Equal(0L, model.F_GetProperty(EM_Property.HP));
+			Assert.False(BattleMgr.GetInstance().V_EntityModel.V_NearMonster.ContainsKey(555));
+			Assert.Same(target, BattleMgr.GetInstance().V_AllViewMgr.V_MonsterListView.F_GetDeadMonsterById(555));
 			// The user's view goes with the map (still in its attack, it would walk nowhere in the tests after).
 			LeaveMap();
 		}

@@ -6,6 +6,7 @@ using Core.Panel;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
+using MU.Scence.Battle;
 using MU.Sign;
 using MU.UI.Sign;
 using UnityEngine;
@@ -133,8 +134,9 @@ namespace Game.Tests
 		}
 
 		// Item 9: the titans war panel's minimap (PanelTitansMiniMap), shown with the camps (139244), draws the positions
-		// of 139250: the other camp's s3.Orm with his job's head, the Blue Tower of camp 1 and the small wild boss's mark;
-		// the player's own entry is drawn by his own icon only.
+		// of 139250: the other camp's s3.Orm with his job's head, the Blue Tower of camp 1 and the wild bosses' marks;
+		// the player's own entry is drawn by his own icon only. The small boss's death (114108) shows no kill effect, the
+		// big dragon's (the pid the minimap kept), killed by s3.Orm, his camp's (2: the right one).
 		[Fact]
 		public void TheTitansMinimapDrawsThePositionsOfTheWar()
 		{
@@ -155,6 +157,7 @@ namespace Game.Tests
 				map.positions.Add(new SmallMapPerson { pid = 30001, typeId = -1, position = new Position { x = 2400, y = 2400 } });
 				map.positions.Add(new SmallMapPerson { pid = 60001, typeId = 130064101, position = new Position { x = 800, y = 800 } });
 				map.positions.Add(new SmallMapPerson { pid = 70001, typeId = 330064301, position = new Position { x = 1600, y = 1600 } });
+				map.positions.Add(new SmallMapPerson { pid = 70002, typeId = 330064302, position = new Position { x = 1600, y = 2400 } });
 				Deliver(map);
 				Frames(2);
 				const string MAP = "m_TitansWarPanel/PanelTitansMiniMap/";
@@ -163,10 +166,16 @@ namespace Game.Tests
 				Assert.Null(icons.Find("friendPlayerTemp(Clone)"));
 				Assert.True(icons.Find("friendTowerTemp(Clone)").gameObject.activeSelf);
 				Assert.True(main.transform.Find(MAP + "m_WildBossList/SmallBoss").gameObject.activeSelf);
-				Assert.False(main.transform.Find(MAP + "m_WildBossList/BigBoss").gameObject.activeSelf);
+				Assert.True(main.transform.Find(MAP + "m_WildBossList/BigBoss").gameObject.activeSelf);
+				Deliver(new ResMonsterDieMessage { monsterId = 70001, die = 1, killer = 30001 });
+				Assert.False(main.transform.Find(MAP + "m_RightKillDragonEff").gameObject.activeSelf);
+				Deliver(new ResMonsterDieMessage { monsterId = 70002, die = 1, killer = 30001 });
+				Assert.True(main.transform.Find(MAP + "m_RightKillDragonEff").gameObject.activeSelf);
+				Assert.False(main.transform.Find(MAP + "m_LeftKillDragonEff").gameObject.activeSelf);
 			}
 			finally
 			{
+				TitansWarMgr.GetInstance().V_Model.V_BigDragonID = -1;
 				main.F_ShowHideTitansWarPanel(false);
 				Close(EM_WinType.MainUIView);
 			}

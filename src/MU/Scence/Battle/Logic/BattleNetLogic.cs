@@ -121,7 +121,8 @@ namespace MU.Scence.Battle.Logic
 		}
 
 		/// <summary>
-		/// A dead monster leaves the entities in view.
+		/// A dead monster leaves the entities in view (F_OnMonsterDeadWorld); the titans war's big
+		/// dragon's death (the pid its minimap stored) goes to its killer's camp (F_BigDragonDead).
 		/// </summary>
 		private void F_ResMonsterDie(Message pInfo)
 		{
@@ -130,8 +131,11 @@ namespace MU.Scence.Battle.Logic
 			if (BattleMgr.GetInstance().V_EntityModel.V_NearMonster.TryGetValue(msg.monsterId, out monster))
 			{
 				monster.F_SetPropertyAndNotify(EM_Property.HP, 0);
-				BattleMgr.GetInstance().V_EntityModel.V_NearMonster.Remove(msg.monsterId);
-				BattleMgr.GetInstance().V_EntityModel.Refresh(EM_BattleEventType.DeadMonster, new object[] { msg.monsterId });
+				BattleMgr.GetInstance().V_EntityModel.F_OnMonsterDeadWorld(msg.monsterId);
+			}
+			if (msg.monsterId == TitansWarMgr.GetInstance().V_Model.V_BigDragonID)
+			{
+				TitansWarMgr.GetInstance().V_Model.F_BigDragonDead(msg.killer);
 			}
 		}
 
