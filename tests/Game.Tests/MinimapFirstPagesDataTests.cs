@@ -1,6 +1,6 @@
 // Issue 116 items 5-7: the titans minimap's command and attacked-tower effects, the first page WinCrossServer opens on
 // with the panel it asks for, and the data the pages read: the rune lottery's ten-draw cost (q_global 1404), the fifth
-// promotion's stage tasks, the auction market's "all" excellence label and the ring potential's new-skill tip.
+// promotion's stage tasks and the ring potential's new-skill tip (the auction market's "all" excellence label: TaskBreakGuideTests).
 using System.Collections.Generic;
 using Core.Panel;
 using MU.Data.Net;
@@ -138,48 +138,6 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.WinPromotionJob);
 				MU.Task.TaskMgr.GetInstance().v_model.F_FinshTransTask(30001);
-			}
-		}
-
-		// Item 7: the auction opened to buy gear of a stage (a task's break guide: stage 4, quality index 1) searches all
-		// equipment (740204: type 1, kind 0), and the answer shows the "all" filter's label (market_OutStandingAll-1).
-		[Fact]
-		public void TheAuctionOpenedForAStageShowsTheAllExcellenceLabel()
-		{
-			LoadShipped("q_marketing", "q_item", "q_system_screen");
-			DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_AuctionConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_SystemSettingConfigDb.F_InitConfigInfo();
-			Scene();
-			Deliver(new ResMyPlayerInfoMessage { personId = 10001, name = "s1.Hero", level = 12, job = 101 });
-			try
-			{
-				((Dictionary<EM_WinType, int>)typeof(MU.UI.Common.TabPanelGrid).GetField("m_LastOpenIdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Remove(EM_WinType.WinAuction);
-				MU.UI.Auction.PanelAuctionMarket.F_SetFirstRequire(4, 1);
-				BaseWindow auction = null;
-				const string MARKET = "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/";
-				ReqMarketingQueryMessage sent = Sent<ReqMarketingQueryMessage>(740204, () =>
-				{
-					auction = Open<BaseWindow>(EM_WinType.WinAuction);
-					Until(() => auction.transform.Find(MARKET + "m_typeChoose/m_typeParent/m_AuctionMaretType(Clone)") != null);
-				});
-				Assert.Equal(1, sent.q_type);
-				Assert.Equal(0, sent.q_kind);
-				Assert.Equal(4, sent.steplv);
-				ResMarketingQueryMessage page = new ResMarketingQueryMessage { count = 1 };
-				page.list.Add(new MarketingSmallBean { itemId = 8801, unitPrice = 15, num = 4, totalPrice = 60, itemModelId = 2, quality = 1 });
-				Deliver(page);
-				Frames(2);
-				Assert.Equal("Any quality or excellence", Text(auction, MARKET + "m_txt_OutStanding"));
-			}
-			finally
-			{
-				Close(EM_WinType.WinAuction);
-				Deliver(new ResMarketingQueryMessage());
-				AuctionMgr.GetInstance().V_Model.F_ClearAuctionCheckData();
-				AuctionMgr.GetInstance().V_Model.V_isAll = false;
-				DBMgr.GetInstance().V_AuctionConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
 
