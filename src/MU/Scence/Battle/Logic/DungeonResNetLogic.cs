@@ -11,7 +11,7 @@ namespace MU.Scence.Battle.Logic
 {
 	/// <summary>
 	/// The dungeon replies whose handling the project's files show, routed to them: the dungeon model (lost tower,
-	/// twilight temple, magic hollow, Angmar), the user's cached dungeon/athena state plus the events the sacred-city
+	/// twilight temple, magic hollow, Angmar, elite progress), the user's cached dungeon/athena state plus the events the sacred-city
 	/// panels listen to, the main UI's dungeon detail panel, the player's dungeon records, the temple result window
 	/// and the dungeon (floor) result window (WinMagicHollowDone: success 700063, failure 700065); the raid result
 	/// (700197, WinMopUpResult) and the grades and first clears the raid conditions read (700198).
@@ -45,6 +45,7 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(700195, typeof(ResAthenaMonsterInfoMessage), m_Instance.OnAthenaMonsterInfo);
 			pool.F_Register(700196, typeof(ResCommonTowerDefenseReady2CreateMonsterMessage), m_Instance.OnTowerDefenseCreateMonster);
 			pool.F_Register(701201, typeof(ResEndlessChallengePanelMessage), m_Instance.OnEndlessChallengePanel);
+			pool.F_Register(700038, typeof(ResElitePanelMessage), m_Instance.OnElitePanel);
 			pool.F_Register(700039, typeof(ResEliteSuccessMessage), m_Instance.OnEliteSuccess);
 			pool.F_Register(700028, typeof(ResLoadPlayerDungoenMessage), m_Instance.OnLoadPlayerDungeon);
 			pool.F_Register(142201, typeof(ResOblivionInfoMessage), m_Instance.OnOblivionInfo);
@@ -52,6 +53,16 @@ namespace MU.Scence.Battle.Logic
 			pool.F_Register(700065, typeof(ResDungeonFailedMessage), m_Instance.OnDungeonFailed);
 			pool.F_Register(700197, typeof(ResDungeonRaidMessage), m_Instance.OnDungeonRaid);
 			pool.F_Register(700198, typeof(ResDungeonAppraiseMessage), m_Instance.OnDungeonAppraise);
+		}
+
+		/// <summary>
+		/// The elite challenge's progress (asked for at every login): the model's cleared layer and the layer being
+		/// challenged, which the rune pages read.
+		/// </summary>
+		private void OnElitePanel(Message msg)
+		{
+			ResElitePanelMessage info = (ResElitePanelMessage)msg;
+			DungeonMgr.GetInstance().V_Model.F_RefreshEliteDungeonInfo(info.maxEliteId, info.challengingEliteId);
 		}
 
 		/// <summary>
