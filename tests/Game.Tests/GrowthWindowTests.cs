@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Core.Panel;
 using MU.Data.Net;
 using MU.Define;
@@ -412,10 +413,10 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>The rune page (its embed tab) on the shipped runes and recipes: 3 slots open, slot 1 holds Fire rune 501, the pack Ice 502 and Fire 503, 150 rune exp.</summary>
-		internal static WinRune RunePage(long playerId)
+		/// <summary>The rune page (its embed tab) on the shipped runes and recipes (and pTables): 3 slots open, slot 1 holds Fire rune 501, the pack Ice 502 and Fire 503, 150 rune exp.</summary>
+		internal static WinRune RunePage(long playerId, params string[] pTables)
 		{
-			LoadShippedTables("q_global", "q_item", "q_rune", "q_systemmessage", "q_equip_compose", "q_active");
+			LoadShippedTables(new[] { "q_global", "q_item", "q_rune", "q_systemmessage", "q_equip_compose", "q_active" }.Concat(pTables).ToArray());
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_CompoundDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_FunctionOpenConfigDB.F_UnLoadNoUseConfigInfo();
@@ -630,6 +631,52 @@ namespace Game.Tests
 				FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(EM_QFunction.RuneCompound, false);
 				RuneTab(win, "Embed");
 				Close(EM_WinType.WinRune);
+			}
+		}
+
+		// Issue 121 item 1: the elite progress the login asks for (700237, answered by 700038) reaches the dungeon model,
+		// which the rune recipes read: while Orthanc Floor 1 (q_dungeon_base 6001, the Frostfire recipe's q_dungeonid) is being
+		// challenged the recipe shows its lock look and text, and a touch shows how to unlock it and chooses nothing; with
+		// the floor cleared (6002 challenged) the recipe opens and a touch chooses it.
+		[Fact]
+		public void EliteProgressLocksTheRuneRecipeUntilItsFloorIsCleared()
+		{
+			const string NODE = "m_Table/m_ParentItemPrefab(Clone)/m_Grid/m_ExpandItemPrefab(Clone)";
+			FunctionOpenMgr.GetInstance().V_Model.F_AddOpenFunction(EM_QFunction.RuneCompound, false);
+			try
+			{
+				WinRune win = RunePage(5217, "q_dungeon_base");
+				DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+				Deliver(new ResElitePanelMessage { maxEliteId = 0, challengingEliteId = 6001 });
+				Transform page = RuneTab(win, "Compound");
+				Assert.True(page.Find(NODE + "/m_LockGo").gameObject.activeInHierarchy);
+				Assert.False(page.Find(NODE + "/m_DisactiveObjs/m_DicactiveNameLabel").gameObject.activeInHierarchy);
+				Assert.Equal("Unlocks once Orthanc Floor 1 is cleared", Text(page, NODE + "/m_LockGo/m_LockDesc"));
+				UICamera.Notify(page.Find(NODE).gameObject, "OnPress", true);
+				Assert.True(Shown("Clear Orthanc Floor 1 of the elite challenge to make this rune"));
+				Assert.Equal("", Text(page, "m_Icon/m_NameLabel"));
+				RuneTab(win, "Embed");
+
+				win = RunePage(5217, "q_dungeon_base");
+				DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+				Deliver(new ResElitePanelMessage { maxEliteId = 6001, challengingEliteId = 6002 });
+				page = RuneTab(win, "Compound");
+				Assert.False(page.Find(NODE + "/m_LockGo").gameObject.activeInHierarchy);
+				UICamera.Notify(page.Find(NODE).gameObject, "OnPress", true);
+				Assert.Equal("[00ff00]Rune of Frostfire lv.1[-]", Text(page, "m_Icon/m_NameLabel"));
+			}
+			finally
+			{
+				FunctionOpenMgr.GetInstance().V_Model.F_RemoveOpenFunction(EM_QFunction.RuneCompound, false);
+				WinRune win = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinRune) as WinRune;
+				if (win != null)
+				{
+					RuneTab(win, "Embed");
+				}
+				Close(EM_WinType.WinRune);
+				DungeonMgr.GetInstance().V_Model.V_EliteDungeonFightId = 0;
+				DungeonMgr.GetInstance().V_Model.V_EliteMaxLayer = 0;
+				DBMgr.GetInstance().V_DungeonConfigDB.F_UnLoadNoUseConfigInfo();
 			}
 		}
 

@@ -144,7 +144,7 @@ namespace Game.Tests
 			}
 		}
 
-		// The rune window's compound tab: the unlocked Frostfire recipe (q_dungeonid 0) shows no lock look's name,
+		// The rune window's compound tab: the unlocked Frostfire recipe (no elite progress told) shows no lock look's name,
 		// its unpicked name alone, and once touched its picked name alone.
 		[Fact]
 		public void TheRuneCompoundTreeShowsAnUnlockedNodesNameInItsCurrentLookAlone()
