@@ -62,6 +62,8 @@ namespace Game.Tests
 			Deliver(new ResActivityOpenMessage { activityId = pActivityId, isOpen = false });
 			Close(pType, EM_WinType.MainUIView);
 			SceneMgr.GetInstance().F_ClearCurrentMapInfo();
+			// The map's plot that entering it asked for (Devias: q_map_plot 9001) is not left for a later map's load.
+			MU.Scence.Plot.PlotManager.GetInstance().V_PlotConfig.F_Clear();
 			BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
 			Frames(1);
 			// Its rows go with their string table (a later test's F_InitConfigInfo adds its own).
