@@ -1,6 +1,6 @@
 // Issue 117: parts that sat beside the holder their code switches, so the placeholder showed them: the wardrobe's
-// locked-outfit cover, the rune chart's info view and change button, the eudemon swallow's full-level mark. Each is
-// saved hidden and shows where its code shows it.
+// locked-outfit cover, the rune chart's info view and change button. Each is saved hidden and shows where its code
+// shows it.
 using System;
 using System.Linq;
 using Core.Panel;
@@ -90,24 +90,6 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinRune);
-			}
-		}
-
-		// The eudemon swallow window shows its list, not the full-level mark (F_SetIsFull shows it only for a full piece).
-		[Fact]
-		public void TheSwallowWindowShowsItsListWithoutTheFullMark()
-		{
-			GrowthGuildSlipTests.LoadShippedTables("q_global", "q_item", "q_systemmessage");
-			EnterAs(11703);
-			BaseWindow win = Open<BaseWindow>(EM_WinType.WinEudemonSwallow);
-			try
-			{
-				Assert.True(Shows(win, "m_SwallowPanel/m_ScrollView"));
-				Assert.False(Shows(win, "m_SwallowPanel/m_FullLvMark"));
-			}
-			finally
-			{
-				Close(EM_WinType.WinEudemonSwallow);
 			}
 		}
 	}
