@@ -152,9 +152,9 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 109 item 3: the mail window's feedback tab (0/3 of q_global 840) posts the chosen title
-		// and the text to the address of q_global 849; the answer {"status":0} counts it (1/3), clears the
-		// text and shows 210003.
+		// Issue 109 item 3: the mail window's feedback tab (0/3 of q_global 840, its title starting on the
+		// Suggestion type's, app_feedback_select_1) posts the chosen title and the text to the address of
+		// q_global 849; the answer {"status":0} counts it (1/3), clears the text and shows 210003.
 		[Fact]
 		public async Task FeedbackTabPostsTheFormToItsAddress()
 		{
@@ -183,6 +183,7 @@ namespace Game.Tests
 			try
 			{
 				Assert.Equal("0/3", Text(page, "m_txt_SendCount"));
+				Assert.Equal("Suggestion", Text(page, "m_txt_Title"));
 				Click(page, "BtnTitle");
 				Click(page, "m_title_select/BtnBug");
 				page.Find("m_Input").GetComponent<UIInput>().value = "The map does not load";

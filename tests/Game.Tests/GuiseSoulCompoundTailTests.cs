@@ -1,6 +1,7 @@
 // Issue 117: parts that sat beside the holder their code switches: the mount guise's button faces and texts, the
-// soul slots' take-off button and stage line, the compound trees' names in their picked and unpicked looks, and the
-// item tip tail's job and part labels. Each is hidden where its code hides it and shown where its code shows it.
+// compound trees' names in their picked and unpicked looks, and the item tip tail's job and part labels (the soul
+// slots' take-off button and stage line are checked in ShippedDataJobTests' soul page test, which takes their path).
+// Each is hidden where its code hides it and shown where its code shows it.
 using Core.Panel;
 using MU.Bag;
 using MU.Data.Net;
@@ -10,7 +11,6 @@ using MU.Scence.Battle;
 using MU.UI;
 using MU.UI.Compound;
 using MU.UI.rune;
-using MU.UI.Soul;
 using MU.UI.Tip;
 using UnityEngine;
 using Xunit;
@@ -68,44 +68,6 @@ namespace Game.Tests
 				// The mount tables read here stay out of the tests that load none.
 				DBMgr.GetInstance().V_HouseConfigDB.F_UnLoadNoUseConfigInfo();
 				DBMgr.GetInstance().V_HorseSkillConfigDB.F_UnLoadNoUseConfigInfo();
-			}
-		}
-
-		// The soul page (SoulEquipItem): the helmet slot holding the Guard Helm shows its take-off button and
-		// `Stage 4 0 stars`, not its add button; the empty weapon slot its add button alone.
-		[Fact]
-		public void ASoulSlotShowsItsTakeOffButtonAndStageOnlyWhenFilled()
-		{
-			LoadShipped("q_item", "q_soul_equip", "q_systemmessage");
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
-			if (DBMgr.GetInstance().V_SoulEquipConfigDB.F_GetSoulEquip().Count == 0)
-			{
-				DBMgr.GetInstance().V_SoulEquipConfigDB.F_InitConfigInfo();
-			}
-			EnterAs(11702);
-			ResGetSoulEquipDataMessage msg = new ResGetSoulEquipDataMessage();
-			SoulEquipLabelInfo page = new SoulEquipLabelInfo { labelIndex = 0 };
-			page.equips.Add(new EquipInfo { itemId = 11702, itemModelId = 4 });
-			msg.labelsInfo.Add(page);
-			msg.labelsInfo.Add(new SoulEquipLabelInfo { labelIndex = 1 });
-			Deliver(msg);
-			UIManager.GetInstance().F_ShowWin(EM_WinType.WinSoulEquip, false, w => (w as WinSoulEquip).F_ShowIndexTab((int)EM_SoulEquipTap.SoulEquipType));
-			BaseWindow win = WaitFor<BaseWindow>(EM_WinType.WinSoulEquip);
-			try
-			{
-				PanelSoulEquip panel = win.GetComponentInChildren<PanelSoulEquip>(true);
-				Until(() => panel.V_Isloaded && panel.gameObject.activeInHierarchy);
-				Frames(3);
-				Assert.True(Shows(panel, "soulEquipItemList/4/m_btn_Remove") && Shows(panel, "soulEquipItemList/4/m_txt_stageAndStar"));
-				Assert.Equal("Stage 4 0 stars", Text(panel, "soulEquipItemList/4/m_txt_stageAndStar"));
-				Assert.False(Shows(panel, "soulEquipItemList/4/m_btn_Add"));
-				Assert.True(Shows(panel, "soulEquipItemList/1/m_btn_Add"));
-				Assert.False(Shows(panel, "soulEquipItemList/1/m_btn_Remove") || Shows(panel, "soulEquipItemList/1/m_txt_stageAndStar"));
-			}
-			finally
-			{
-				Close(EM_WinType.WinSoulEquip);
 			}
 		}
 

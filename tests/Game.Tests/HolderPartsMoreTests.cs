@@ -96,8 +96,9 @@ namespace Game.Tests
 			}
 		}
 
-		// The rune lottery result: a free draw shows the free mark alone; once the server starts the cool-down
-		// (731344 lotteryCd 600) the paid draw's cost (`10`) and the cool-down show, the free mark hidden.
+		// The rune lottery result: a free draw shows the free mark alone and the ten-draw cost (`100`, q_global 1404:
+		// 3002_100); once the server starts the cool-down (731344 lotteryCd 600) the paid draw's cost (`10`) and the
+		// cool-down show, the free mark hidden.
 		[Fact]
 		public void TheRuneLotteryResultShowsTheCostAndCoolDownOnlyWhenNotFree()
 		{
@@ -111,6 +112,7 @@ namespace Game.Tests
 				WinRuneLotteryResult result = WaitFor<WinRuneLotteryResult>(EM_WinType.WinRuneLotteryResult);
 				Assert.True(Shows(result, "m_FreeObjs"));
 				Assert.False(Shows(result, "m_NotFreeObjs/m_CastLabel") || Shows(result, "m_CDObjs/m_CDLabel") || Shows(result, "m_NotLotteryObjs/m_ItemIcon"));
+				Assert.Equal("100", Text(result, "m_TenCostLabel"));
 
 				Deliver(new ResRuneMiscChangedMessage { enabledHoles = 3, runeExp = 300, runeFragmentNum = 110, crystal = 40, lotteryCd = 600 });
 				Frames(2);

@@ -221,7 +221,8 @@ namespace Game.Tests
 			}
 		}
 
-		// The fifth promotion page: before a wing scale is lit its tips show, the attribute block (current, next and
+		// The fifth promotion page: before a wing scale is lit its tips show and its stage's tasks are listed
+		// (design_changejob5_task1_1: task 30001's goal, 0 of 6), the attribute block (current, next and
 		// final values) hidden; once one is lit (103219) the block shows with the next stage's values, the final ones
 		// and the tips hidden.
 		[Fact]
@@ -241,6 +242,7 @@ namespace Game.Tests
 			{
 				BaseWindow win = Open<BaseWindow>(EM_WinType.WinPromotionJob);
 				Assert.True(Seen(win, PAGE + "m_TipsRoot"));
+				Assert.Equal("[f42200]Light the wing scales of stage 1 (0/6)[-]", Text(win, PAGE + "m_ShowTaskRoot/m_CurStageAllTasks"));
 				Assert.False(Seen(win, PAGE + "m_AttributeRoot/m_curAttackLab"));
 				Assert.False(Seen(win, PAGE + "m_AttributeRoot/m_FinalAttriRoot/m_FinalAttackLab"));
 				Assert.False(Seen(win, PAGE + "m_AttributeRoot/m_HideFinalAttriRoot/m_NextAttackLab"));

@@ -1,10 +1,7 @@
-// Issue 116 items 2-4: the team invitation's pick, feedback's refusals and starting title, and the guild honour
-// page's help window, each through the program's own path.
-using System.IO;
+// Issue 116 items 2-4: the team invitation's pick, feedback's refusals and the guild honour page's help window, each
+// through the program's own path (feedback's starting title is checked in ForgeFeedbackHonorRunePagesTests' feedback
+// test, which takes its path).
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading.Tasks;
 using Core.Panel;
 using MU.Data.Net;
 using MU.Define;
@@ -51,18 +48,10 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>The shipped q_global and q_systemmessage (q_global 849 pointed at pPort), a player at level 120 and the mail window's feedback tab.</summary>
-		private static Transform FeedbackTab(int pPort)
+		/// <summary>The shipped q_global and q_systemmessage, a player at level 120 and the mail window's feedback tab.</summary>
+		private static Transform FeedbackTab()
 		{
-			string[] global = Shipped("q_global");
-			for (int i = 0; i < global.Length; i++)
-			{
-				if (global[i].StartsWith("849\t"))
-				{
-					global[i] = "849\t0\thttp://127.0.0.1:" + pPort + "/feedback";
-				}
-			}
-			LoadTables(global, Shipped("q_systemmessage"));
+			LoadTables(Shipped("q_global"), Shipped("q_systemmessage"));
 			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			GrowthActivityJobTests.EnterAs(9611);
@@ -76,45 +65,6 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_SettingConfigDB.F_WriteRoleSettingToFile();
 		}
 
-		// Item 3: the title starts on the Suggestion type's (app_feedback_select_1), so a send with no title picked
-		// posts it.
-		[Fact]
-		public async Task FeedbackWithNoTitlePickedPostsTheSuggestionTitle()
-		{
-			bool had = LastTabs.TryGetValue(EM_WinType.WinMail, out int was);
-			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-			free.Start();
-			int port = ((IPEndPoint)free.LocalEndpoint).Port;
-			free.Stop();
-			HttpListener service = new HttpListener();
-			service.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			service.Start();
-			FeedbackCount(0);
-			Transform page = FeedbackTab(port);
-			try
-			{
-				Assert.Equal("Suggestion", Text(page, "m_txt_Title"));
-				page.Find("m_Input").GetComponent<UIInput>().value = "The quest log does not scroll";
-				Task<HttpListenerContext> posted = service.GetContextAsync();
-				Click(page, "BtnSend");
-				Until(() => posted.IsCompleted);
-				Assert.True(posted.IsCompleted);
-				HttpListenerContext ctx = await posted;
-				string form = WebUtility.UrlDecode(new StreamReader(ctx.Request.InputStream).ReadToEnd());
-				byte[] ok = System.Text.Encoding.UTF8.GetBytes("{\"status\":0}");
-				ctx.Response.OutputStream.Write(ok, 0, ok.Length);
-				ctx.Response.Close();
-				Assert.Contains("title=Suggestion&content=The quest log does not scroll", form);
-				Until(() => Text(page, "m_txt_SendCount") == "1/3");
-			}
-			finally
-			{
-				service.Close();
-				CloseTabbed(EM_WinType.WinMail, had, was);
-				FeedbackCount(0);
-			}
-		}
-
 		// Item 3: a text above PanelFeedback's 160 characters shows 210005, and with today's sends used up (3/3 of
 		// q_global 840) a send shows 210002.
 		[Fact]
@@ -124,13 +74,13 @@ namespace Game.Tests
 			FeedbackCount(0);
 			try
 			{
-				Transform page = FeedbackTab(9101);
+				Transform page = FeedbackTab();
 				page.Find("m_Input").GetComponent<UIInput>().value = new string('a', 161);
 				Click(page, "BtnSend");
 				Assert.True(Shown("Feedback holds at most 160 characters"));
 				Close(EM_WinType.WinMail);
 				FeedbackCount(3);
-				page = FeedbackTab(9101);
+				page = FeedbackTab();
 				Assert.Equal("3/3", Text(page, "m_txt_SendCount"));
 				page.Find("m_Input").GetComponent<UIInput>().value = "The quest log does not scroll";
 				Click(page, "BtnSend");

@@ -1,13 +1,13 @@
 // Issue 116 items 5-7: the titans minimap's command and attacked-tower effects, the first page WinCrossServer opens on
-// with the panel it asks for, and the data the pages read: the rune lottery's ten-draw cost (q_global 1404), the fifth
-// promotion's stage tasks, the auction market's "all" excellence label and the ring potential's new-skill tip.
+// with the panel it asks for, and the data the pages read: the auction market's "all" excellence label and the ring
+// potential's new-skill tip (the rune lottery's ten-draw cost and the fifth promotion's stage tasks are checked in the
+// tests that take their paths, HolderPartsMoreTests' and HolderPartsTests').
 using System.Collections.Generic;
 using Core.Panel;
 using MU.Data.Net;
 using MU.Define;
 using MU.Manager;
 using MU.Scence.Battle;
-using MU.UI.rune;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Support;
@@ -15,13 +15,8 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	[Collection("socket")]
-	public class MinimapFirstPagesDataTests : System.IDisposable
+	public class MinimapFirstPagesDataTests
 	{
-		public void Dispose()
-		{
-			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
-		}
-
 		// Item 5: the war panel's Belmeza button sends the camp command (139043: the player, command 1); its answer (139248)
 		// shows the command's effect on the minimap and the attacked tower's (139252) its own, both gone a moment later.
 		[Fact]
@@ -91,53 +86,6 @@ namespace Game.Tests
 			{
 				Close(EM_WinType.WinCrossServer);
 				CrossServerMgr.GetInstance().V_Model.V_loadPanelInfo = null;
-			}
-		}
-
-		// Item 7: the rune lottery's result reads its ten-draw cost from q_global 1404 (3002_100: ten of 1403's single draw).
-		[Fact]
-		public void TheRuneLotteryResultShowsTheTenDrawCost()
-		{
-			WinRune win = GrowthWindowTests.RunePage(5216);
-			try
-			{
-				GrowthWindowTests.RuneTab(win, "Lottery");
-				ResRuneLotteryMessage drawn = new ResRuneLotteryMessage { lottery = true, runeExp = 300, runeFragmentNum = 110, crystal = 40 };
-				drawn.runeModelIds.Add(1003);
-				Deliver(drawn);
-				WinRuneLotteryResult result = WaitFor<WinRuneLotteryResult>(EM_WinType.WinRuneLotteryResult);
-				Assert.Equal("100", Text(result, "m_TenCostLabel"));
-			}
-			finally
-			{
-				GrowthWindowTests.RuneTab(win, "Embed");
-				Close(EM_WinType.WinRuneLotteryResult, EM_WinType.WinRune);
-			}
-		}
-
-		// Item 7: the fifth promotion's page lists its stage's tasks (design_changejob5_task1_1: task 30001's goal with
-		// the stage's lit scales, 0 of 6).
-		[Fact]
-		public void TheFifthPromotionPageListsItsStagesTasks()
-		{
-			LoadShipped("q_soul_awakening", "q_task_main", "q_item", "q_global");
-			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_SoulAwakeningDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_TaskConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_TaskConfigDB.F_InitConfigInfo();
-			GrowthActivityJobTests.EnterAs(11172);
-			Deliver(new ResOpenSoulGridsMessage());
-			Deliver(new ResMainTaskChangeMessage { task = new MainTaskInfo { modelId = 30001 } });
-			try
-			{
-				BaseWindow win = Open<BaseWindow>(EM_WinType.WinPromotionJob);
-				Assert.Equal("[f42200]Light the wing scales of stage 1 (0/6)[-]", Text(win, "PanelFifthPromotionJob/m_ShowTaskRoot/m_CurStageAllTasks"));
-			}
-			finally
-			{
-				Close(EM_WinType.WinPromotionJob);
-				MU.Task.TaskMgr.GetInstance().v_model.F_FinshTransTask(30001);
 			}
 		}
 

@@ -22,7 +22,9 @@ namespace Game.Tests
 
 		// The soul equipment page with a worn piece of a stage (the shipped Guard Helm: stage 4, worn
 		// in the helmet slot, kind 4) reads that stage's seven rows of q_soul_equip: with no stars yet
-		// it shows the stage in its title and lists the stage's bonuses (from row 22 on).
+		// it shows the stage in its title and lists the stage's bonuses (from row 22 on). The filled slot
+		// shows its take-off button and stage line (`Stage 4 0 stars`), not its add button; the empty
+		// weapon slot its add button alone (SoulEquipItem).
 		[Fact]
 		public void SoulPageOfAStagedHelmShowsItsStageAndItsBonuses()
 		{
@@ -58,6 +60,12 @@ namespace Game.Tests
 				}
 				Frames(3);
 				Assert.Equal("Guard Helm", Text(panel, "soulEquipItemList/4/m_NameLabel"));
+				Func<string, bool> shows = path => panel.transform.Find(path).gameObject.activeInHierarchy;
+				Assert.True(shows("soulEquipItemList/4/m_btn_Remove") && shows("soulEquipItemList/4/m_txt_stageAndStar"));
+				Assert.Equal("Stage 4 0 stars", Text(panel, "soulEquipItemList/4/m_txt_stageAndStar"));
+				Assert.False(shows("soulEquipItemList/4/m_btn_Add"));
+				Assert.True(shows("soulEquipItemList/1/m_btn_Add"));
+				Assert.False(shows("soulEquipItemList/1/m_btn_Remove") || shows("soulEquipItemList/1/m_txt_stageAndStar"));
 				Assert.StartsWith("Stage 四", Text(panel, "m_txt_detailTitle"));
 				SoulEquipAtributeShow[] rows = panel.GetComponentsInChildren<SoulEquipAtributeShow>();
 				Assert.Equal(7, rows.Length);
