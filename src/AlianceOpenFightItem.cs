@@ -103,9 +103,9 @@ public class AlianceOpenFightItem : MonoBehaviour
             {
                 //显示联盟道具奖励
                 string[] strRwards = m_guildInfo.rewards.Split(',');
-                // i indexes the reward entries and pos indexes the slots. pos never passes i, so
-                // slots cannot overflow.
-                for (int i = 0; i < strRwards.Length && m_rewards.Count > i; i++)
+                // i indexes the reward entries and pos indexes the slots. The loop stops once
+                // every slot is filled, so slots cannot overflow.
+                for (int i = 0; i < strRwards.Length && m_rewards.Count > pos; i++)
                 {
                     var singleRInfo = strRwards[i].Split('_');
                     //类似任务物品审核判断
