@@ -37,7 +37,7 @@ public class BuffDescInfo : View
     private void Update()
     {
         // A stale index past the end of the list leaves the panel as it is rather than throwing.
-        if (m_BuffIndex < BattleMgr.GetInstance().V_UserModel.V_BuffList.Count)
+        if (m_BuffIndex >= 0 && m_BuffIndex < BattleMgr.GetInstance().V_UserModel.V_BuffList.Count)
         {
             if (m_IsChange)
             {
