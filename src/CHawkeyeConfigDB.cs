@@ -232,10 +232,11 @@ public class CHawkeyeConfigDB : ConfigBase
             }
             int tmpRandom = 0;
             int tmpCount = 0;
+            if (tmpList.Count == 0) return pId;
             do
             {
-                // With an empty icon storage, Range(0, 0) returns 0 and indexing the empty list
-                // throws.
+                // With an empty icon storage, Range(0, 0) would return 0, so an empty list
+                // returns early above.
                 int tmpIndex = UnityEngine.Random.Range(0, tmpList.Count);
                 if (m_DicHawkeyeSource.ContainsKey(tmpList[tmpIndex]) && m_DicHawkeyeSource[tmpList[tmpIndex]].q_scale <= tmpScale)
                 {
