@@ -15,7 +15,7 @@ public class ConfigManager
         string path = string.Empty;
         for (int i = 0; i < names.Length - 1; i++)
             path += names[i] + "/";
-        if (!Directory.Exists(path))
+        if (path != string.Empty && !Directory.Exists(path))
             Directory.CreateDirectory(path);
     }
 
@@ -551,7 +551,7 @@ public class ConfigManager
     }
 
     /// <summary>
-    /// The first line is always skipped as a header. Repeated lines are kept once.
+    /// Every line is read as label text, since SaveArtLabelText writes no header. Repeated lines are kept once.
     /// </summary>
     public static void LoadArtLabelText(HashSet<string> LabelText, string strPath)
     {
@@ -560,7 +560,7 @@ public class ConfigManager
         if (File.Exists(strPath))
         {
             StreamReader sr = new StreamReader(strPath, Encoding.UTF8);
-            string str = sr.ReadLine();
+            string str;
             while ((str = sr.ReadLine()) != null)
             {
                 if (!string.IsNullOrEmpty(str) && !LabelText.Contains(str))
