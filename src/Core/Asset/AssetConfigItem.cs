@@ -417,7 +417,7 @@ namespace Core.Asset
                                 {
                                     yield return CoroutineManager.StartCoroutine(WaitForLoadEnd(strPath));
 
-                                    yield break;
+                                    continue;
                                 }
                                 else
                                     m_LoadDependPacket[strPath] = true;
