@@ -302,14 +302,18 @@ namespace Core.Asset {
 				return;
 			}
 
+			m_CommonLoadCallback = loadedCommonCallback;
 			m_NeedCommonLoadNum = vb.V_CommonAbList.Count;
-			for (int i = 0; i < m_NeedCommonLoadNum; i ++) {
+			for (int i = 0; i < vb.V_CommonAbList.Count; i ++) {
 				CoroutineManager.StartCoroutine(LoadCommon(vb.V_CommonAbList[i]));
 				m_CommonLoadedNum ++;
 			}
-			// Runs right after the coroutines start, before any common bundle has finished
-			// loading.
-			loadedCommonCallback();
+			// Runs once every common bundle has finished loading, or at once when the list is
+			// empty.
+			if (m_NeedCommonLoadNum == 0) {
+				m_CommonLoadCallback = null;
+				loadedCommonCallback();
+			}
 		}
 
 		// 资源清理.
@@ -446,6 +450,7 @@ namespace Core.Asset {
 				if (www != null) { www.Dispose (); }
 			} else 
 			{
+				filePath = PathHelper.GetInstance().F_PathCombineRes(assetPath);
 				if (PathHelper.GetInstance().F_CheckFileExists(filePath + ".bytes")) 
 				{
 					filePath += ".bytes";
@@ -468,6 +473,12 @@ namespace Core.Asset {
 				} else {
 					Debuger.LogError("公用资源包加载失败：" + assetPath);
 				}
+			}
+			m_NeedCommonLoadNum--;
+			if (m_NeedCommonLoadNum <= 0 && m_CommonLoadCallback != null) {
+				VoidDelegate cb = m_CommonLoadCallback;
+				m_CommonLoadCallback = null;
+				cb();
 			}
 		}
 
