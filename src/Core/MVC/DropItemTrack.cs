@@ -76,7 +76,7 @@ namespace Core.MVC
             // The trigger needs both a collider and a rigidbody to fire; radius 1 sets how near
             // the drop must come.
             gameObject.AddComponent<SphereCollider>().radius = 1;
-            gameObject.AddComponent<Rigidbody>();
+            gameObject.AddComponent<Rigidbody>().useGravity = false;
             m_startSeek = true;
         }
 
