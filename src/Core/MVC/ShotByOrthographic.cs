@@ -91,6 +91,12 @@ namespace Core.MVC
             {
                 if (null != m_DataList[pIndex].cameraObject)
                 {
+                    RenderTexture pTexture = m_DataList[pIndex].cameraObject.GetComponent<Camera>().targetTexture;
+                    if (pTexture != null)
+                    {
+                        pTexture.Release();
+                        UnityEngine.Object.Destroy(pTexture);
+                    }
                     UnityEngine.Object.Destroy(m_DataList[pIndex].cameraObject);
                 }
                 m_DataList.Remove(pIndex);
@@ -103,12 +109,18 @@ namespace Core.MVC
         /// </summary>
         public void F_DestroyAllCamera()
         {
-            // Destroys the camera objects but not their RenderTextures, then resets the index to
+            // Destroys the camera objects and their RenderTextures, then resets the index to
             // -1.
             foreach (KeyValuePair<int, CameraData> kvp in m_DataList)
             {
                 if (null != kvp.Value.cameraObject)
                 {
+                    RenderTexture pTexture = kvp.Value.cameraObject.GetComponent<Camera>().targetTexture;
+                    if (pTexture != null)
+                    {
+                        pTexture.Release();
+                        UnityEngine.Object.Destroy(pTexture);
+                    }
                     UnityEngine.Object.Destroy(kvp.Value.cameraObject);
                 }
             }
@@ -129,11 +141,11 @@ namespace Core.MVC
         /// </summary>
         private int F_AddCamera(float size)
         {            
-            // The next index; when it is already in use, the code jumps ahead by two.
+            // The next index; when it is already in use, the code moves ahead to a free one.
             m_Index++; 
-            if (m_DataList.ContainsKey(m_Index))
+            while (m_DataList.ContainsKey(m_Index))
             {
-                m_Index += 2;
+                m_Index++;
             }
 
             GameObject pCamGObj = new GameObject("cameraShot");
