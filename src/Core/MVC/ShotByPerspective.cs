@@ -58,7 +58,7 @@ namespace Core.MVC
             // x follows the camera slot, e.g. index 1 gives (1020, 1000.177, 5).
             data.actorPos = new Vector3((gameObjectInterval * index), 0.177f, 5f) + cameraPos;
             data.cameraObject.GetComponent<Camera>().targetTexture = new RenderTexture(512, 512, 24, RenderTextureFormat.ARGB32, RenderTextureReadWrite.Default);
-            // Throws on a duplicate index, which can follow F_RemoveCamera's decrement.
+            // index stays at or above every key, since F_RemoveCamera only decrements it for the highest slot.
             dataList.Add(index, data);
             return index;
         }
@@ -78,10 +78,13 @@ namespace Core.MVC
             {
                 if (null != dataList[pIndex].cameraObject)
                 {
-                    Object.Destroy(dataList[pIndex].cameraObject);
+                    DestroyCameraObject(dataList[pIndex].cameraObject);
                 }
                 dataList.Remove(pIndex);
-                index--;
+                if (pIndex == index)
+                {
+                    index--;
+                }
             }
         }
 
@@ -97,10 +100,23 @@ namespace Core.MVC
             {
                 if (null != kvp.Value.cameraObject)
                 {
-                    Object.Destroy(kvp.Value.cameraObject);
+                    DestroyCameraObject(kvp.Value.cameraObject);
                 }
             }
             F_ClearHistory();
+        }
+
+        private static void DestroyCameraObject(GameObject cameraObject)
+        {
+            Camera cam = cameraObject.GetComponent<Camera>();
+            if (cam != null && cam.targetTexture != null)
+            {
+                RenderTexture rt = cam.targetTexture;
+                cam.targetTexture = null;
+                rt.Release();
+                Object.Destroy(rt);
+            }
+            Object.Destroy(cameraObject);
         }
 
         public PerspectiveCameraData F_ShowNextTexture(UITexture showTexture, GameObject obj)
