@@ -1726,9 +1726,9 @@ namespace Core.Panel
 
             GameObject goScreenShot = null;
             // Full-screen setup runs before the load: scene camera culling and activity are turned
-            // off, the counter is raised and the main UI is hidden. Only F_RemoveWinType undoes
-            // this, and it keys on V_IsNeedToCloseMainCamera, which is set below from the same
-            // isFullScreen flag.
+            // off, the counter is raised and the main UI is hidden. F_RemoveWinType undoes
+            // this, keyed on V_IsNeedToCloseMainCamera, which is set below from the same
+            // isFullScreen flag; the load callback undoes it for a rejected window.
             if (isFullScreen)
             {
                 if (null != BattleMgr.GetInstance().V_AllViewMgr.V_SceneCameraMgr)
@@ -1771,10 +1771,10 @@ namespace Core.Panel
                                   // The path is stored so F_RemoveWinType can check the instance
                                   // back into the pool under the path it was loaded from. UsePool
                                   // decides between pooling and Destroy on close.
-                                  goWin.V_PrefabPath = winPath;
-                                  goWin.UsePool = usePool;
                                   if (goPanel != null && goWin != null)
                                   {
+                                      goWin.V_PrefabPath = winPath;
+                                      goWin.UsePool = usePool;
                                       // With useSelfDepth the prefab's own panel depths are kept;
                                       // otherwise the window is stacked above every open window.
                                       if (useSelfDepth)
@@ -1888,9 +1888,11 @@ namespace Core.Panel
                                       {
                                           // A rejected window is destroyed, not pooled, and never
                                           // enters m_WinDic; finishCallBack is not called. Any
-                                          // full-screen setup done before the load is not rolled
+                                          // full-screen setup done before the load is rolled
                                           // back here.
                                           Debuger.LogError(pWinType + "界面检查发现不满足开启条件");
+                                          if (isFullScreen)
+                                              UndoFullScreenOpen();
                                           Destroy(goObj);
                                           return;
                                       }
@@ -1900,6 +1902,8 @@ namespace Core.Panel
                                       // A window without both a UIPanel and a BaseWindow on its
                                       // root is destroyed the same way.
                                       Debuger.LogError(pWinType + "界面没有继承自baseWin或没有UIPanel");
+                                      if (isFullScreen)
+                                          UndoFullScreenOpen();
                                       Destroy(goObj);
                                       return;
                                   }
@@ -1914,6 +1918,21 @@ namespace Core.Panel
             if (m_WinDic.TryGetValue(winType, out win))
             {
                 win.F_ShowTopWindowEffect();
+            }
+        }
+
+        private void UndoFullScreenOpen()
+        {
+            m_FullScreenUICount--;
+            if (m_FullScreenUICount <= 0)
+            {
+                if (null != BattleMgr.GetInstance().V_AllViewMgr.V_SceneCameraMgr)
+                {
+                    BattleMgr.GetInstance().V_AllViewMgr.V_SceneCameraMgr.F_SetScenceCameraUICullingMask(true);
+                    BattleMgr.GetInstance().V_AllViewMgr.V_SceneCameraMgr.F_SetScenceCameraActive(true);
+                }
+                ShowMainUI(true);
+                m_FullScreenUICount = 0;
             }
         }
 
