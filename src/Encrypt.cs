@@ -22,8 +22,8 @@ public class Encrypt
         F_PackXor(data, index, key);
 
         fileStream.Close();
+        string targetpath = Path.ChangeExtension(sourcepath, ".bytes");
         File.Delete(sourcepath);
-        string targetpath = sourcepath.Substring(0, sourcepath.LastIndexOf('.')) + ".bytes";
 
         FileStream targetfileStream = new FileStream(targetpath, FileMode.Create);
         targetfileStream.Write(data, 0, data.Length);
