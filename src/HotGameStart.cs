@@ -140,12 +140,17 @@ public class HotGameStart : MonoBehaviour
 			// * 2400 / 1080 = 1600.
 			int designWidth = DesignHeight * maxResolutionWidth / maxResolutionHeight;
 
-			// Scales only when the screen exceeds the design size on both axes; otherwise both
-			// scale values stay 0 and no resolution is set.
+			// Scales only when the screen exceeds the design size on both axes; otherwise the
+			// screen's own size is used.
 			if (maxResolutionHeight > DesignHeight && maxResolutionWidth > designWidth)
 			{
 				scaleWidth = designWidth;
 				scaleHeight = DesignHeight;
+			}
+			else
+			{
+				scaleWidth = maxResolutionWidth;
+				scaleHeight = maxResolutionHeight;
 			}
 			// Screens wider than 16:9 get a 16:9 size unless F_IsPhoneX is true, for example 720
 			// high gives 1280 wide.
