@@ -156,8 +156,7 @@ namespace MU.Base.Eudemon
             {
                 if (m_LvCfg == null)
                 {
-                    // Level 0 is read as level 1 only on the first load; later reloads use m_Lv
-                    // unchanged.
+                    // Level 0 is read as level 1 on the first load and on every later reload.
                     int nDataLv = m_Lv;
                     if (nDataLv == 0)
                     {
@@ -167,11 +166,12 @@ namespace MU.Base.Eudemon
                 }
                 else
                 {
-                    // Reloads when the cached level differs, so with m_Lv 0 and a cached level-1
-                    // row this asks for level 0.
-                    if (m_LvCfg.level != m_Lv)
+                    // Reloads when the cached level differs from the level read, where level 0
+                    // is read as level 1.
+                    int nDataLv = m_Lv == 0 ? 1 : m_Lv;
+                    if (m_LvCfg.level != nDataLv)
                     {
-                        m_LvCfg = DBMgr.GetInstance().V_EudemonCofigDB.F_GetEudemonLvConfigInfo(m_Lv);
+                        m_LvCfg = DBMgr.GetInstance().V_EudemonCofigDB.F_GetEudemonLvConfigInfo(nDataLv);
                     }
                 }
                 return m_LvCfg;
