@@ -279,7 +279,7 @@ namespace MU.Base.Eudemon
 
         public void F_AddNewEudemon(int id)
         {
-            if (!m_NewEudemonList.Contains(id))
+            if (!V_NewEudemonList.Contains(id))
             {
                 // The whole list is written back on each add, e.g. [12, 30] plus 7 saves
                 // "12|30|7".
