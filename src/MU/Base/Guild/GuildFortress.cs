@@ -103,6 +103,14 @@ namespace MU.Base.Guild
             m_iListIndex = -1;          
             // Keeps the message's list itself, not a copy.
             m_bidList = msg.bidList;
+            for (int i = 0; m_bidList != null && i < m_bidList.Count; i++)
+            {
+                if (m_bidList[i].guildId == lGuildId)
+                {
+                    m_iListIndex = i;
+                    break;
+                }
+            }
             m_bidStatus = msg.bidStatus;
             m_fortressStatus = msg.fortressStatus;
             m_enermyStatus = msg.enermyStatus;
