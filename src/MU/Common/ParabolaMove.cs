@@ -32,7 +32,7 @@ namespace MU.Common
             //目的地与发射点的水平距离除以时间 获得水平方向速度  初速度 
             //目的地与发射点的垂直距离除以时间加下面的公式  获得垂直方向速度 
             speed = new Vector3((destTrans.position.x - srcTrans.position.x) / duration,
-                       (destTrans.position.y - srcTrans.position.y) / duration - 0.55f * G * duration,
+                       (destTrans.position.y - srcTrans.position.y) / duration - 0.5f * G * duration,
                        (destTrans.position.z - srcTrans.position.z) / duration);
 		}
 
