@@ -402,10 +402,15 @@ namespace MU.Data.Config
 			List<CCarnivalTask> reuslt = new List<CCarnivalTask>();
 			List<CCarnivalTask> lstCarnivalTasks = CfgManager.GetInstance().getAllCfgItems<CCarnivalTask>(CCarnivalTask.TableName);
 			for(int i = 0; i < lstCarnivalTasks.Count; i++){
-				// Tasks whose q_worldlevel has no '_' separator are skipped; the rest need q_level
-				// at or below rewardLevel.
+				// Tasks whose q_worldlevel has no '_' separator are skipped; the rest need worldLevel
+				// within that inclusive range and q_level at or below rewardLevel.
 				string[] strWorldlevel = lstCarnivalTasks[i].q_worldlevel.Split('_');
 				if(strWorldlevel.Length < 2){
+					continue;
+				}
+				int minWorldLevel, maxWorldLevel;
+				if(!int.TryParse(strWorldlevel[0], out minWorldLevel) || !int.TryParse(strWorldlevel[1], out maxWorldLevel)
+					|| worldLevel < minWorldLevel || worldLevel > maxWorldLevel){
 					continue;
 				}
 				
