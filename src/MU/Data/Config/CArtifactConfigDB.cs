@@ -30,9 +30,10 @@ namespace MU.Data.Config
             CArtifact temp = null;
             CfgManager.GetInstance().Foreach<CArtifact>(CArtifact.TableName, (obj)=>
             {
-                temp = (CArtifact)obj;
-                if (temp.q_level == lv)
+                CArtifact row = (CArtifact)obj;
+                if (row.q_level == lv)
                 {
+                    temp = row;
                     return true;
                 }
                 return false;
@@ -50,9 +51,10 @@ namespace MU.Data.Config
             CArtifactRemold temp = null;
             CfgManager.GetInstance().Foreach<CArtifactRemold>(CArtifactRemold.TableName, (obj) =>
             {
-                temp = (CArtifactRemold)obj;
-                if (temp.q_id == modelId)
+                CArtifactRemold row = (CArtifactRemold)obj;
+                if (row.q_id == modelId)
                 {
+                    temp = row;
                     return true;
                 }
                 return false;
@@ -84,9 +86,10 @@ namespace MU.Data.Config
             // Uses the same single-row search as F_GetAtrifactInfo, on the extract table.
             CfgManager.GetInstance().Foreach<CArtifactExtract>(CArtifactExtract.TableName, (obj)=>
             {
-                temp = (CArtifactExtract)obj;
-                if (temp.q_level == lv)
+                CArtifactExtract row = (CArtifactExtract)obj;
+                if (row.q_level == lv)
                 {
+                    temp = row;
                     return true;
                 }
                 return false;
