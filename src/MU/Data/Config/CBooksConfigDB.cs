@@ -103,9 +103,10 @@ namespace MU.Data.Config
 			// Each call walks the map table, since nothing is cached.
 			CfgManager.GetInstance().Foreach<CBooksMap>(CBooksMap.TableName, (obj)=>
 			{
-				info = (CBooksMap)obj;
-				if (info.q_map_id == mapId) 
+				CBooksMap row = (CBooksMap)obj;
+				if (row.q_map_id == mapId) 
 				{
+					info = row;
 					return true;
 				}
 				return false;
@@ -178,9 +179,10 @@ namespace MU.Data.Config
 			CBooksResolve info = null;
 			CfgManager.GetInstance().Foreach<CBooksResolve>(CBooksResolve.TableName, (obj)=>
 			{
-				info = (CBooksResolve)obj;
-				if (info.q_level == lv) 
+				CBooksResolve row = (CBooksResolve)obj;
+				if (row.q_level == lv) 
 				{
+					info = row;
 					return true;
 				}
 				return false;
