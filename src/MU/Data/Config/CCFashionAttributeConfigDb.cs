@@ -98,7 +98,7 @@ public class CCFashionAttributeConfigDb : MU.Base.DB.ConfigBase
                     continue;
                 }
                 // The default outfit is left out of every listing.
-                if (item.q_id == UtilItem.CommonItemIds[0])
+                if (item.q_need_item == UtilItem.CommonItemIds[0])
                 {
                     continue;
                 }
@@ -127,7 +127,7 @@ public class CCFashionAttributeConfigDb : MU.Base.DB.ConfigBase
                 {
                     continue;
                 }
-                if (item.q_id == UtilItem.CommonItemIds[0])
+                if (item.q_need_item == UtilItem.CommonItemIds[0])
                 {
                     continue;
                 }
