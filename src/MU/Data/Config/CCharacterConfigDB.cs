@@ -99,7 +99,7 @@ namespace MU.Data.Config
          public long getExpByLevel(int job, int lvl)
          {
              CCharacter chara = getInfoByLevel(job, lvl);
-             if (chara.q_level!=0)
+             if (chara != null && chara.q_level!=0)
              {
                  return chara.q_exp;
              }
