@@ -602,9 +602,10 @@ namespace MU.Data.Config
             CBackpackGrid info = null;
             CfgManager.GetInstance().Foreach<CBackpackGrid>(CBackpackGrid.TableName, delegate(Bean obj)
             {
-                info = (CBackpackGrid)obj;
-                if (info.q_backpack_q_grid == cfgId)
+                CBackpackGrid row = (CBackpackGrid)obj;
+                if (row.q_backpack_q_grid == cfgId)
                 {
+                    info = row;
                     return true;
                 }
                 return false;
@@ -636,9 +637,10 @@ namespace MU.Data.Config
             CItemAddAttribute info = null;
             CfgManager.GetInstance().Foreach<CItemAddAttribute>(CItemAddAttribute.TableName, delegate(Bean obj)
             {
-                info = (CItemAddAttribute)obj;
-                if (info.q_id == cfgId)
+                CItemAddAttribute row = (CItemAddAttribute)obj;
+                if (row.q_id == cfgId)
                 {
+                    info = row;
                     return true;
                 }
                 return false;
