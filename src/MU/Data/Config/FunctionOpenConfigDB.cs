@@ -106,8 +106,8 @@ namespace MU.Data.Config
 		}
         public CActive F_GetActiveInfoByFunctionPageId(EM_FunctionType pageID)
         {
-            // Unlike the other queries this one skips CheckFunctionData, so it returns null until
-            // some other query has filled the page table.
+            // Like the other queries this one fills the tables through CheckFunctionData first.
+            CheckFunctionData();
             if(m_FunctionPageDic.ContainsKey(pageID) )
             {
                 return F_GetActiveInfoByFunctionId(m_FunctionPageDic[pageID]);
