@@ -100,7 +100,7 @@ namespace MU.Data.Net
 		}
 	    public int speed {
 			get {
-				return 0;
+				return _speed;
 			}
 
 			set {
