@@ -184,6 +184,13 @@ namespace MU.Effect
          }
          public void F_Destroy()
          {
+             for (int i = 0; i < m_MatList.Count; i++)
+             {
+                 if (m_MatList[i] != null)
+                 {
+                     GameObject.Destroy(m_MatList[i]);
+                 }
+             }
              m_MatList.Clear();
              if (m_MeshObj != null)
              {
