@@ -51,7 +51,7 @@ namespace MU.Effect
         /// </summary>
         public bool F_SetFromEvent(IPlotEvent iEvent)
         {
-            IPlotEvent FromEvent = iEvent.v_FromEvent;
+            IPlotEvent FromEvent = iEvent;
             if (FromEvent == this)
             {
                 return false;
