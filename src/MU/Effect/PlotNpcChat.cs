@@ -76,9 +76,9 @@ namespace MU.Effect {
 							if ( m_ChatType == NpcChatType.Icon ) {
 								m_ChatInfo.v_IconList[i] = mStrList[6];
 							} else {
-								// Single.Parse follows the current culture, so a decimal written
-								// as "1.5" depends on the machine's separator.
-								m_ChatInfo.v_TimeList[i] = Single.Parse ( mStrList[6] );
+								// Single.Parse uses the invariant culture, so a decimal written
+								// as "1.5" reads the same on every machine.
+								m_ChatInfo.v_TimeList[i] = Single.Parse ( mStrList[6], System.Globalization.CultureInfo.InvariantCulture );
 							}
 						} else {
 							Debuger.LogError ( "任务剧情对话配置有问题" );
