@@ -38,7 +38,7 @@ namespace MU.Effect
                 // Two cross products project the camera direction onto the plane normal to
                 // forward.
                 Vector3 vT = Vector3.Cross(vDir, m_Trans.forward);
-                Vector3 vR = Vector3.Cross(vT, m_Trans.forward);
+                Vector3 vR = Vector3.Cross(m_Trans.forward, vT);
 
                 m_Trans.up = vR;
             }
