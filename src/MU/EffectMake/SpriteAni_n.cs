@@ -265,6 +265,7 @@ namespace MU.EffectMake
 						else
 						{
 							// A non-looping animation stops with the last frame still on screen.
+							m_iIndex = m_SpriteUv.Length - 1;
 							m_bStop = true;
 						}
 					}
