@@ -239,6 +239,7 @@ namespace MU.EffectMake
 						}
 						else
 						{
+							m_iIndex = 0;
 							m_bStop = true;
 						}
 					}
