@@ -110,11 +110,11 @@ namespace MU.EffectMake
                 m_LinkObj.gameObject.SetActive(m_bActive);
             }
         }
-        void OnDestory()
+        void OnDestroy()
         {
             if (m_LinkObj != m_Tran && m_LinkObj != null)
             {
-                Destroy(m_LinkObj);
+                Destroy(m_LinkObj.gameObject);
             }
         }
         public void F_Init(List<Transform> ParentList, Transform LinkObj)
