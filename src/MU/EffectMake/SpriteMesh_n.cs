@@ -127,8 +127,7 @@ namespace MU.EffectMake
         }
         protected void UpdateUvScale()
         {
-            // Changing the scale also moves the rect's offset, but the offset is only rewritten
-            // when the offset itself changes.
+            // Changing the scale also moves the rect's offset, so the offset is rewritten with it.
             if (m_OldUvScale != m_UvScale && m_Mat != null)
             {
                 m_OldUvScale = m_UvScale;
@@ -137,6 +136,9 @@ namespace MU.EffectMake
                     m_CurUvScale.x = m_UvRect.z * m_UvScale.x;
                     m_CurUvScale.y = m_UvRect.w * m_UvScale.y;
                     m_Mat.SetTextureScale(m_MainTexName, m_CurUvScale);
+                    m_CurUvOffset.x = m_UvRect.x * m_UvScale.x + m_UvOffset.x;
+                    m_CurUvOffset.y = m_UvRect.y * m_UvScale.y + m_UvOffset.y;
+                    m_Mat.SetTextureOffset(m_MainTexName, m_CurUvOffset);
                 }
                 else
                 {
