@@ -126,14 +126,14 @@ namespace MU.EffectMake
             }
 
             // The cycle time is shared evenly by the frames in range. For example, a 1 s cycle
-            // with m_from 2 and m_to 6 gives 0.25 s per frame.
+            // with m_from 2 and m_to 6 gives 0.2 s per frame.
             m_fIntervalTime = 0;
             if (m_SpriteUv != null && m_SpriteUv.Length > 0)
             {
                 int len = m_SpriteUv.Length;
                 if (m_to > m_from && m_to <= m_SpriteUv.Length)
                 {
-                    len = m_to - m_from;
+                    len = Mathf.Min(m_to + 1, m_SpriteUv.Length) - m_from;
                 }
 
                 m_fIntervalTime = v_CycleTime / len;
@@ -238,8 +238,8 @@ namespace MU.EffectMake
                             }
 
                             int iendIndex = 0;
-                            // m_to is inclusive here but exclusive in F_Init's frame count, so the
-                            // played range can hold one more frame than the interval was sized
+                            // m_to is inclusive here, as in F_Init's frame count, so the played
+                            // range holds as many frames as the interval was sized
                             // for.
                             if (m_to > m_from && m_to < m_SpriteUv.Length)
                             {
