@@ -309,7 +309,7 @@ namespace MU.Entity
 			{
 				for (int i = 0; i < pList.Count; i++)
 				{
-					if (pList[i].V_BuffInfo.q_swf_group == pInfo.V_BuffInfo.q_swf_group)
+					if (pList[i].V_BuffInfo != null && pList[i].V_BuffInfo.q_swf_group == pInfo.V_BuffInfo.q_swf_group)
 					{
 						pList.Add(pInfo);
 						pList.RemoveAt(i);
