@@ -481,10 +481,10 @@ namespace MU.Entity
         }
         public static Vector3 F_Pixel2World(Vector2 v2)
         {
-            // Half a cell is added after scaling, so pixel (0, 0) maps to world (0.25, 0, 0.25);
-            // F_World2Pixel does not subtract it back.
-            float x = ((float)((float)v2.x / (float)V_METER_PIXEL_LEN) + V_GRID_HALF_LEN);
-            float y = ((float)((float)v2.y / (float)V_METER_PIXEL_LEN) + V_GRID_HALF_LEN);
+            // Pixels are scaled straight to world units, so pixel (0, 0) maps to world (0, 0, 0)
+            // and F_World2Pixel reads the same pixel back.
+            float x = ((float)((float)v2.x / (float)V_METER_PIXEL_LEN));
+            float y = ((float)((float)v2.y / (float)V_METER_PIXEL_LEN));
             return new Vector3(x, 0, y);
         }
         public static Vector3 F_Pixel2World(Position v2)
