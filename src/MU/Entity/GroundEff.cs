@@ -19,7 +19,10 @@ namespace MU.Entity
             CSkillModel model = DBMgr.GetInstance().V_SkillConfigDB.F_GetSkillInfo(this.V_SkillModelId, 1);
             if (base.V_Type == EM_EntityType.Trap)
             {
-                this.m_ResPath = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.GameEff, model.q_hit_effect);
+                if (model != null)
+                {
+                    this.m_ResPath = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.GameEff, model.q_hit_effect);
+                }
             }
             else if ((model != null) && (model.q_skill_type == 1))
             {
