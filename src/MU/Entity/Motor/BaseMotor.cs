@@ -31,7 +31,7 @@ namespace MU.Entity.Motor
         /// Field initializers run outside the main thread in Unity, where Time.time cannot be read;
         /// the value is always overwritten before a move starts.
         /// </summary>
-        private float m_time8 = Time.time;
+        private float m_time8 = 0f;
 
 
         public Vector3 V_FTarge = Vector3.zero;
@@ -213,10 +213,11 @@ namespace MU.Entity.Motor
 			Pathfinding.GridNode endNode = (Pathfinding.GridNode)AstarPath.active.GetNearest(p.vectorPath[lenth-1]).node;
 
 			// A path ending on an unwalkable node loses that last point; if it was the only point,
-			// lenth becomes 0 and the loop below adds nothing after the first cell.
+			// the result is treated as empty.
 			if(!endNode.Walkable) {
 				p.vectorPath.RemoveAt(lenth-1);
 				lenth--;
+				if (lenth <= 0) return;
 			}
 
 			List<Vector2> mList = new List<Vector2>();
