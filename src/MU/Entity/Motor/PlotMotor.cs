@@ -29,7 +29,7 @@ namespace MU.Entity.Motor
         /// <summary>
         /// Holds a layer index, not a bit mask, so it is compared with GameObject.layer directly.
         /// </summary>
-        private int maskGround = LayerMask.NameToLayer("Ground");
+        private int maskGround = -1;
         private Vector3 m_MoveSpeed = Vector3.zero;
 
         /// <summary>
@@ -55,6 +55,7 @@ namespace MU.Entity.Motor
 
         private void Start()
         {
+            maskGround = LayerMask.NameToLayer("Ground");
             F_InitSeeker();
         }
 
