@@ -53,7 +53,7 @@ namespace MU.Entity.Motor
         /// Ground layer index, compared with the layer of a clicked object to tell a ground tap
         /// from an entity tap.
         /// </summary>
-        int mask = LayerMask.NameToLayer("Ground");
+        int mask;
         Vector3 m_MoveSpeed = Vector3.zero;
         public event BoolDelegate OnTraceReach;
         private float m_Time2;
@@ -99,6 +99,7 @@ namespace MU.Entity.Motor
         void Start()
         {
             F_InitSeeker();
+            mask = LayerMask.NameToLayer("Ground");
         }
 
         public Seeker GetSeeker()
@@ -431,7 +432,7 @@ namespace MU.Entity.Motor
                             {
                                 n = 1;
                                 Vector2 dir = worldDir.WorldDirToInt2();
-                                while (EntityPos.F_IsMapBlock(destPoint) && n < 100 && !CheckCanMoveForTrickPkValue(EntityPos.F_World2Grid(destPoint), false))
+                                while (EntityPos.F_IsMapBlock(destPoint) && n < 100 && CheckCanMoveForTrickPkValue(EntityPos.F_World2Grid(destPoint), false))
                                 {
                                     n++;
                                     destPoint = this.transform.position + new Vector3(dir.x * n * 0.25f * 2, 0, dir.y * n * 0.25f * 2);
@@ -557,7 +558,7 @@ namespace MU.Entity.Motor
         protected override void CheckGridReach()
         {
             // Counts grid cells changed while dragging; after m_Range cells, a repeating 300 ms
-            // timer keeps asking to mount until the player is riding.
+            // timer keeps asking to mount until the player is riding or the drag ends.
             if (m_IsDragMove && m_ride && FunctionOpenMgr.GetInstance().V_Model.F_IsFunctionOpen(EM_FunctionType.Horse))
             {
                 Vector2 grid = GetCurrGrid();
@@ -572,6 +573,12 @@ namespace MU.Entity.Motor
                          // is running.
                          m_TimerId2 = TimerHeap.AddTimer(0, 300, () =>
                         {
+                            if (this == null || !m_IsDragMove)
+                            {
+                                TimerHeap.DelTimer(m_TimerId2);
+                                m_TimerId2 = 0;
+                                return;
+                            }
                             if (SceneMgr.GetInstance().V_CurrentMapCannotRide && m_UserView.F_CanRideHorse())
                             {
                                 if (!m_UserView.F_GetUserModel().F_IsRideHorse())
