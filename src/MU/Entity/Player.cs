@@ -365,7 +365,7 @@ namespace MU.Entity
 
 		public void F_SetSuitFormEquip()
 		{
-			// With no equipment, V_SuitEffIds keeps its previous contents.
+			// With no equipment, V_SuitEffIds is reset to an empty list.
 			if (this.m_DicEquip != null && this.m_DicEquip.Count > 0)
 			{
 				Dictionary<int, int> dictionary = new Dictionary<int, int>();
@@ -406,6 +406,10 @@ namespace MU.Entity
 					}
 				}
 				this.V_SuitEffIds = list;
+			}
+			else
+			{
+				this.V_SuitEffIds = new List<int>();
 			}
 		}
 
