@@ -88,11 +88,11 @@ namespace MU.Entity
             V_MapId = Manager.SceneMgr.GetInstance().V_CurrentMapId;
             V_Idx = idx;
             V_Type = EM_EntityType.Statue;
-            // data is read here before the null check below. The label is prepended only for
+            // data may be null here, so each read is guarded. The label is prepended only for
             // display, and V_RealGuildName keeps the bare name.
-            V_GuideName = Localization.Get("design_mission_union") + data.guildName;
-            V_RealGuildName = data.guildName;
-            V_PlayerName = data.name;
+            V_GuideName = Localization.Get("design_mission_union") + (data != null ? data.guildName : null);
+            V_RealGuildName = data != null ? data.guildName : null;
+            V_PlayerName = data != null ? data.name : null;
 
             V_WorshipEffPath = Tool.PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.GameEff, "tx_mobai_aperture");
 
@@ -163,7 +163,7 @@ namespace MU.Entity
         {
             // Does not reload m_NpcConfig. Call F_InitMonsterConfig afterwards to show the
             // unclaimed statue.
-            V_ID = 0;
+            V_ID = V_Idx;
             V_BelongJob = 0;
         }
 
