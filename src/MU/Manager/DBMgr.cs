@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using MU.Define;
 using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
@@ -447,10 +448,10 @@ namespace MU.Manager
         /// </summary>
         public float F_GetFloatGlobalVal(EM_GlobalDataType pType)
         {
-            // A missing key or text that cannot be parsed gives 0. Parsing uses the current
-            // culture, so on a device that uses comma decimals, "1.5" can read differently.
+            // A missing key or text that cannot be parsed gives 0. Parsing uses the invariant
+            // culture, so "1.5" reads the same on every device.
             float val = 0;
-            float.TryParse(F_GetGlobalVal(pType),out val);
+            float.TryParse(F_GetGlobalVal(pType), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val);
             return val;
         }
         /// <summary>
