@@ -605,11 +605,9 @@ namespace MU.Property
                 string addAttr = string.Empty;
                 if (V_IsEquip)
                 {
-                    // addAttr was just set to string.Empty, so it is never null here. Text is
-                    // built only while the cached upgrade level differs from m_AddLv. Once
-                    // V_AddCfg has been read at the current level, this property returns an empty
-                    // string.
-                    if (m_CfgAddLv != m_AddLv || addAttr == null)
+                    // addAttr was just set to string.Empty, so the text is built on every read,
+                    // whatever the cached upgrade level.
+                    if (m_CfgAddLv != m_AddLv || string.IsNullOrEmpty(addAttr))
                     {
                         addAttr = UtilItem.F_GetItemAdd(this);
                     }
@@ -1519,6 +1517,11 @@ namespace MU.Property
             foreach (int key in pItem.V_GemInfo.Keys)
             {
                 V_GemInfo[key] = pItem.V_GemInfo[key];
+            }
+            V_NewRefineProperty.Clear();
+            foreach (int key in pItem.V_NewRefineProperty.Keys)
+            {
+                V_NewRefineProperty[key] = pItem.V_NewRefineProperty[key];
             }
 
             V_OpenGrid.Clear();
