@@ -35,8 +35,8 @@ namespace MU.Property
         }
 
         /// <summary>
-        /// This cache is never invalidated. If V_Level changes after the first read, this still
-        /// returns the config for the old level.
+        /// This cache is cleared by UpdateAllAttrs, so a level change is picked up on the next
+        /// read.
         /// </summary>
         public CSkillModel V_SkillModelCfg
         {
@@ -54,7 +54,7 @@ namespace MU.Property
         {
             get
             {
-                // Unlike CInnateSkillItem, this does not refresh on a level change. The key format
+                // This refreshes after UpdateAllAttrs clears the cache. The key format
                 // is the same "<modelId>_<level>".
                 if (m_InnateSkillCfg == null)
                 {
@@ -83,6 +83,9 @@ namespace MU.Property
             V_Level = pInfo.skillLevel;
             V_CurCD = pInfo.skillCDTime;
             V_Type = pInfo.type;
+            m_SkillModelCfg = null;
+            m_SkillSourceCfg = null;
+            m_InnateSkillCfg = null;
         }
 
         public string F_GetIconPath()
