@@ -310,7 +310,8 @@ namespace MU.Scence.Bagpack.Logic
         {
             // Both ids are forwarded in order, the first as the old equipment and the second as
             // the new one.
-            F_ReqExchangeRefineAttr(equipId1, equipId2);
+            if (isAgree)
+                F_ReqExchangeRefineAttr(equipId1, equipId2);
         }
 
         public void F_ReqExchangeRefineAttr(long old, long newEquip)
