@@ -124,7 +124,7 @@ namespace MU.Scence.Battle.Logic
                 if (qFunc == EM_QFunction.FirstChargeActivity)
                 {
                     MU.UI.MainUIView view = Core.Panel.UIManager.GetInstance().F_GetWindowByType(MU.Define.EM_WinType.MainUIView) as MU.UI.MainUIView;
-                    if (view != null)
+                    if ((view != null) && (view.V_PanelActivityIcon != null))
                     {
                         view.V_PanelActivityIcon.F_ShowChargeEff();
                     }
