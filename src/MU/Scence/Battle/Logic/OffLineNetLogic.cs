@@ -213,8 +213,6 @@ namespace MU.Scence.Battle.Logic
                     string[] sArray = sEqu.Split('_');
                     if (int.Parse(sArray[0]) == 1)
                     {
-                        V_OffLineGetInfo.V_GetItem4 = int.Parse(sArray[1]);
-
                         EM_EquQuality emQua = (EM_EquQuality)int.Parse(sArray[0]);
                         if (emQua == EM_EquQuality.White)
                         {
