@@ -112,13 +112,13 @@ namespace MU.Scence.Battle.Logic
             }
             else
             {
-                // This path copies the model id exactly as sent, without the ReplaceRuneId mapping
-                // that CrateRuneDataObj applies.
+                // This path applies the same ReplaceRuneId mapping to the model id that
+                // CrateRuneDataObj applies.
                 MU.Base.Rune.CRuneDataObj runeObj = new MU.Base.Rune.CRuneDataObj
                 {
                     V_ID = msgBody.id,
                     V_Pos = msgBody.position,    
-                    V_ModelID = msgBody.modelId,
+                    V_ModelID = UtilItem.ReplaceRuneId(msgBody.modelId),
                 };
 
                 RuneMgr.GetInstance().V_Model.F_EmbedRuneChange(msgBody.position, runeObj);
