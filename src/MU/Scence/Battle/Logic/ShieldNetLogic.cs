@@ -128,7 +128,10 @@ namespace MU.Scence.Battle.Logic
         {
             ResShieldSkillInfoMessage msgbody = pInfo as ResShieldSkillInfoMessage;
             // The whole skill list from the message is handed to the user model.
-            BattleMgr.GetInstance().V_UserModel.F_UpdateShieldSkills(msgbody.infos);
+            User user = BattleMgr.GetInstance().V_UserModel;
+            if (user == null)
+                return;
+            user.F_UpdateShieldSkills(msgbody.infos);
 
         }
 
