@@ -136,7 +136,7 @@ namespace MU.Scence.Battle.Logic{
         public int F_GetTotalScore()
         {
             // The total is cached until a slot update sets the flag again. A full info message
-            // does not set this flag, and F_RleaseCachData is the other place that forces
+            // also sets this flag, and F_RleaseCachData is the other place that forces
             // recomputation.
             if (needCalculateTotalScore)
             {
@@ -268,6 +268,7 @@ namespace MU.Scence.Battle.Logic{
                 // The whole slot list is replaced here, so suit counts are marked dirty before the
                 // model is updated.
                 needRecalculateSuits = true;
+                needCalculateTotalScore = true;
 
                 TalismanMgr.GetInstance().V_Model.V_TalismanPack = info.talismanPack;
                 TalismanMgr.GetInstance().V_Model.V_Dust = info.dust;
