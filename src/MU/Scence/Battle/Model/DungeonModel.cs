@@ -458,10 +458,10 @@ namespace MU.Scence.Battle.Model
             }
             // The table is built only after V_CurTwDungeonId is set above, because InitDict reads
             // it.
-            if (num2PriceDict.Count == 0)
-            {
-                InitDict();
-            }
+            num2PriceDict.Clear();
+            num2BonusPer.Clear();
+            num2CurrencyType.Clear();
+            InitDict();
             this.Refresh(EM_DungeonEventType.UpdateTwEncourageNum);
         }
 
@@ -509,7 +509,7 @@ namespace MU.Scence.Battle.Model
         /// </summary>
         public int F_GetCurrencyType()
         {
-            if (F_IsTwEncourageNumMax())
+            if (F_IsTwEncourageNumMax() && num2CurrencyType.ContainsKey(this.V_CurEncourageNum))
             {
                 return num2CurrencyType[this.V_CurEncourageNum];
             }
@@ -534,7 +534,7 @@ namespace MU.Scence.Battle.Model
                 InitDict();
             }
 
-            if (F_IsTwEncourageNumMax())
+            if (F_IsTwEncourageNumMax() && num2PriceDict.ContainsKey(this.V_CurEncourageNum))
             {
                 return num2PriceDict[this.V_CurEncourageNum];
             }
@@ -634,7 +634,7 @@ namespace MU.Scence.Battle.Model
                     var splits = pGlobal.q_string_value.Split(';');
                     for (int i = 0; i < splits.Length; i++)
                     {
-                        if (int.Parse(splits[i]) == 35)
+                        if (int.Parse(splits[i]) == dungeonId)
                         {
                             return true;
                         }
