@@ -184,7 +184,7 @@ namespace MU.Scence.Battle.Model {
             if (type == EM_EquWearType.SecondHand) {
                 Item = _weaponOtherFashon;
             }
-            return BattleMgr.GetInstance().V_UserModel.FashionInfo.Show;
+            return Item != null && BattleMgr.GetInstance().V_UserModel.FashionInfo.Show;
         }
         public List<CItemBase> GetCanResolveItems() {
             // Picks bag items of q_type 68 that either do not fit the player's job or already sit
