@@ -288,9 +288,11 @@ namespace MU.Scence.Battle.Model
         /// </summary>
         public void F_Release()
         {
-            // The refresh flags, the alert flag and the cached warehouse capacity are left as they
-            // are. Clear also empties any list that was passed in by reference.
+            // The alert flag and the cached warehouse capacity are left as they are. The refresh
+            // flags are set again. Clear also empties any list that was passed in by reference.
             m_bInit = false;
+            m_isRefreshPersonalLog = true;
+            m_isRefreshPersonalRuneLog = true;
             m_bOpenProps = false;
             m_bFindTreasure = false;
             m_iScore = 0;
