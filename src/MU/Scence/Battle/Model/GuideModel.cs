@@ -100,7 +100,7 @@ namespace MU.Scence.Battle.Model
         {
             // Adding an existing id saves nothing; otherwise the whole set is rewritten, so the
             // cost grows with the number of finished guides.
-            if (!m_ObsoleteGuide.Contains(pId))
+            if (!F_IsGuideObsolete(pId))
             {
                 m_ObsoleteGuide.Add(pId);
 
@@ -122,7 +122,7 @@ namespace MU.Scence.Battle.Model
         public void F_AddObsoleteGuideGroup(int pGroup)
         {
             // Same rewrite-all save as F_AddObsoleteGuide, stored under the group record key.
-            if (!m_ObsoleteGuideGroup.Contains(pGroup))
+            if (!F_IsGroupObsolete(pGroup))
             {
                 m_ObsoleteGuideGroup.Add(pGroup);
 
