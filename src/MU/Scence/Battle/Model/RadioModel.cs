@@ -147,8 +147,8 @@ namespace MU.Scence.Battle.Model
                 m_timeoutId = TimerHeap.AddTimer(Time_Out, 0, delegate()
                 {
                     // Both timeout callbacks set V_state directly instead of calling SetState.
-                    // This avoids re-arming a timer and raising another StateChange, so listeners
-                    // are not told about a timeout reset.
+                    // This avoids re-arming a timer. The connecting timeout still raises
+                    // StateChange so listeners leave the connecting display.
                     if (this == null)
                     {
                         return;
@@ -161,6 +161,7 @@ namespace MU.Scence.Battle.Model
                     UIManager.GetInstance().F_ShowSystemTips(274002);
                     m_timeoutId = 0;
                     V_state = RadioModel.enState.none;
+                    Refresh(EM_RadioType.StateChange);
                     
                     // Tells the native side to abandon the connection attempt, so a late success
                     // is not left playing.
