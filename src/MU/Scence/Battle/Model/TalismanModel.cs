@@ -259,7 +259,7 @@ namespace MU.Scence.Battle.Model
                 if (taliA.q_quality != taliB.q_quality)
                     return taliB.q_quality.CompareTo(taliA.q_quality);
                 else if (taliA.q_attribute_type != taliB.q_attribute_type)
-                    return taliB.q_level.CompareTo(taliA.q_level);
+                    return taliB.q_attribute_type.CompareTo(taliA.q_attribute_type);
                 else
                     return taliA.q_id.CompareTo(taliB.q_id);
             });
