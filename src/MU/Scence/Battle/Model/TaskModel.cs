@@ -2669,7 +2669,7 @@ namespace MU.Scence.Battle.Model
                 m_iShowShoeGuideTaskId = tmpShoeiModelid;
                 if (m_iShowShoeGuideTaskId > 0)
                 {
-                    if (gModel != null)
+                    if (gModel != null && gModel.V_ModelId == m_iShowShoeGuideTaskId)
                     {
                         gModel.V_iOrder = F_AddOrder();
                     }
