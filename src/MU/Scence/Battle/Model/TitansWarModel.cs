@@ -136,13 +136,12 @@ namespace MU.Scence.Battle.Model
             }
             if (code == 0)
             {
-                List<SessionInfo> ret = null;
+                List<SessionInfo> ret = new List<SessionInfo>();
                 if (json.Contains("data"))
                 {
                     ret = LitJson.JsonMapper.ToObject<List<SessionInfo>>(od["data"].ToJson());
                 }
-                // A successful response without "data" stores null in V_SessionList, and
-                // F_Release's Clear on it would then throw.
+                // A successful response without "data" stores an empty list in V_SessionList.
                 V_SessionList = ret;
             }
             else if (json.Contains("errorString"))
