@@ -55,11 +55,7 @@ namespace MU.Scence.GameResDownLoad
             {
                 if (this.m_CurLoader.V_ResloadState == EM_ResloadStateType.Done)
                 {
-                    this.m_CurLoader.Dispose();
-                    if (this.V_ErrorCallback != null)
-                    {
-                        this.V_ErrorCallback(Localization.Get("design_ArtLoader_desc0"));
-                    }
+                    return;
                 }
                 if ((this.m_CurLoader.V_ResloadState == EM_ResloadStateType.HttpError) || (this.m_CurLoader.V_ResloadState == EM_ResloadStateType.HttpStop))
                 {
