@@ -49,7 +49,10 @@ namespace MU.Scence.GameResDownLoad {
 			m_CurCopyingCount = 0;
 
 			// Fills the pool. After that, each finished copy calls copyNext to take the next path.
-			while (m_CurCopyingCount < m_MaxCopyCount && m_CurFileCount < m_FileCount) {
+			while (m_CurCopyingCount < m_MaxCopyCount && m_CopyPathQue.Count > 0) {
+				copyNext();
+			}
+			if (m_FileCount == 0) {
 				copyNext();
 			}
 		}
