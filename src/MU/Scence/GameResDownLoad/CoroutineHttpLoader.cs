@@ -97,6 +97,12 @@ namespace MU.Scence.GameResDownLoad
                 }
                 yield break;
             }
+            if ((this.mStartPos > 0L) && (myrp.StatusCode != HttpStatusCode.PartialContent))
+            {
+                fileStream.SetLength(0L);
+                fileStream.Seek(0L, SeekOrigin.Begin);
+                this.mStartPos = 0L;
+            }
             // With a range request ContentLength only covers the remaining bytes, so the bytes
             // already on disk are added, e.g. 300 on disk plus 700 left gives 1000.
             long totalBytes = myrp.ContentLength + this.mStartPos;
@@ -120,10 +126,32 @@ namespace MU.Scence.GameResDownLoad
             while (osize > 0)
             {
                 totalDownloadedByte = osize + totalDownloadedByte;
-                fileStream.Write(by, 0, osize);
-                // Flushing each chunk keeps what was written on disk, so a later resume picks up
-                // the right length.
-                fileStream.Flush();
+                try
+                {
+                    fileStream.Write(by, 0, osize);
+                    // Flushing each chunk keeps what was written on disk, so a later resume picks up
+                    // the right length.
+                    fileStream.Flush();
+                }
+                catch
+                {
+                    st.Close();
+                    myrp.Close();
+                    requset.Abort();
+                    try
+                    {
+                        fileStream.Close();
+                    }
+                    catch
+                    {
+                    }
+                    Debuger.Log("下载失败，执行回调");
+                    if (this.V_ErrorCallback != null)
+                    {
+                        this.V_ErrorCallback(string.Format(Localization.Get("download_error"), Path.GetFileName(this.m_ServerPath)));
+                    }
+                    yield break;
+                }
                 curSize += osize;
                 base.F_CountProgress(curSize, totalBytes);
                 try
