@@ -57,6 +57,21 @@ namespace MU.Scence.GameResDownLoad
             return string.Equals(full, root, StringComparison.Ordinal) || full.StartsWith(root + sep, StringComparison.Ordinal);
         }
 
+        /// <summary>
+        /// Reads the next chunk of the current entry; returns -1 when the archive cannot be read.
+        /// </summary>
+        private int ReadChunk(ZipInputStream zipStream, byte[] data)
+        {
+            try
+            {
+                return zipStream.Read(data, 0, data.Length);
+            }
+            catch (Exception)
+            {
+                return -1;
+            }
+        }
+
         private IEnumerator Uncompress()
         {
             yield return new WaitForEndOfFrame();
@@ -104,7 +119,8 @@ namespace MU.Scence.GameResDownLoad
                             File.Delete(path);
                         }
                         FileStream streamWriter = File.Create(path);
-                        for (int size = zipStream.Read(m_data, 0, m_data.Length); size > 0; size = zipStream.Read(m_data, 0, m_data.Length))
+                        int size;
+                        for (size = this.ReadChunk(zipStream, m_data); size > 0; size = this.ReadChunk(zipStream, m_data))
                         {
                             streamWriter.Write(m_data, 0, size);
                             readNum++;
@@ -116,6 +132,13 @@ namespace MU.Scence.GameResDownLoad
                                 streamWriter.Flush();
                                 yield return 1;
                             }
+                        }
+                        if (size < 0)
+                        {
+                            streamWriter.Close();
+                            zipStream.Close();
+                            this.CallErrorBack(fileStream);
+                            yield break;
                         }
                         streamWriter.Flush();
                         streamWriter.Close();
