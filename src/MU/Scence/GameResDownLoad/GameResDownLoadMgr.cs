@@ -38,6 +38,11 @@ namespace MU.Scence.GameResDownLoad
         /// </summary>
         private bool m_IsUpdateDll;
 
+        /// <summary>
+        /// 当前下载队列是否为非强制更新
+        /// </summary>
+        private bool m_IsNeedUpdateRes;
+
         public GameResDownLoadNetLogic V_NetLogic = new GameResDownLoadNetLogic();
 
         public GameResDownLoadModel V_DownLoadModel = new GameResDownLoadModel();
@@ -406,6 +411,7 @@ namespace MU.Scence.GameResDownLoad
         /// <returns></returns>
         private IEnumerator CheckUpdateRes()
         {
+            m_IsNeedUpdateRes = false;
             yield return new WaitForEndOfFrame();
             V_DownLoadModel.V_ResLoaderQueue = new Queue<CoroutineBaseLoader>();
             if (V_DownLoadModel.F_CheckDownLoadDll(true))
@@ -609,6 +615,7 @@ namespace MU.Scence.GameResDownLoad
         /// <returns></returns>
         private IEnumerator CheckNeedUpdateRes()
         {
+            m_IsNeedUpdateRes = true;
             yield return new WaitForEndOfFrame();
             V_DownLoadModel.V_ResLoaderQueue = new Queue<CoroutineBaseLoader>();
             if (V_DownLoadModel.F_CheckDownLoadDll(false))
@@ -876,7 +883,7 @@ namespace MU.Scence.GameResDownLoad
             F_ShowAlert((sender) =>
             {
                 V_DownLoadModel.ClearLoader();
-                CoroutineManager.StartCoroutine(CheckUpdateRes());
+                CoroutineManager.StartCoroutine(m_IsNeedUpdateRes ? CheckNeedUpdateRes() : CheckUpdateRes());
             }, error, null, null, EM_AlertType.SystemOneAlert);
         }
 
