@@ -203,9 +203,10 @@ namespace MU.Scence.GameResDownLoad.Logic
                     {
                         GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_WebXmlConfig = new WebXmlConfig(www.text);
 
-                        if (GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_WebXmlConfig.V_Config == null &&
+                        if ((GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_WebXmlConfig.V_Config == null &&
                             GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_WebXmlConfig.V_Ab == null &&
-                            GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_WebXmlConfig.V_ApkList == null)
+                            GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_WebXmlConfig.V_ApkList == null) ||
+                            string.IsNullOrEmpty(GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_WebXmlConfig.V_Ab.V_Path))
                         {
                             if (m_errorCallback != null)
                             {
@@ -215,7 +216,7 @@ namespace MU.Scence.GameResDownLoad.Logic
                         }
 
                         // The file is saved only after the parse check above passes, so a response
-                        // with none of the three sections is never cached.
+                        // with no ab section is never cached.
                         FileUtil.F_SaveFile(verinfoPath, www.bytes);
 
                         LoadAbVerinfo(GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_WebXmlConfig.V_Ab.V_Path);
@@ -349,7 +350,13 @@ namespace MU.Scence.GameResDownLoad.Logic
             UpdateUI(80);
             MutilLanguageConfig m = GameResDownLoadMgr.GetInstance().V_DownLoadModel.V_WebXmlConfig.F_GetCurMutiLanguage();
             if (m == null)
+            {
+                if (m_errorCallback != null)
+                {
+                    m_errorCallback(Localization.Get("download_error"));
+                }
                 return;
+            }
             // With no language path there is no language list, and the chain goes straight to the
             // ResGid step.
             if (string.IsNullOrEmpty(m.V_Multilanguage.V_Path))
