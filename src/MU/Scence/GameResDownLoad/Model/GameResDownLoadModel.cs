@@ -315,6 +315,10 @@ namespace MU.Scence.GameResDownLoad.Model
         {
             string phoneVersion = PhoneHelper.GetInstance().F_GetPhoneVersion();
             
+            if (V_WebXmlConfig == null)
+            {
+                return false;
+            }
             DllVerConfig dllInfo=F_GetDllInfoByVersion(isForce);
             string serVersion=dllInfo.V_VerSion;
             string serDllMD5 = dllInfo.V_Md5;
