@@ -93,6 +93,10 @@ namespace MU.Scence.GameResDownLoad
             else
             {
                 UnityEngine.Debug.LogError("没有获取到服务器上的那个啥");
+                if (V_CompleteCallback != null)
+                {
+                    V_CompleteCallback();
+                }
             }
         }
 
