@@ -110,7 +110,7 @@ namespace MU.Scence.GameResDownLoad
             }
             catch (Exception e)
             {
-                V_ResloadState = EM_ResloadStateType.Done;
+                V_ResloadState = EM_ResloadStateType.UncomplessError;
                 return;
             }
             V_ResloadState = EM_ResloadStateType.Done;
