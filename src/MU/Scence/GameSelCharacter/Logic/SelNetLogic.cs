@@ -181,6 +181,7 @@ namespace MU.Scence.GameSelCharacter.Logic
 
             if (m_IsReLinke) //重连
             {
+                m_IsReLinke = false;
                 // On a relink to the same map, the loaded scene is kept and only the loading steps
                 // are completed. A different map is cleaned up and entered anew.
                 if (msg.mapId == SceneMgr.GetInstance().V_CurrentMapId)
