@@ -180,7 +180,7 @@ namespace MU.Scence.Plot
             {
                 // The icon check tests "User" on the icon list but "user" on the name list, so
                 // either marker selects the player's own portrait.
-                if(m_IconList[m_iCurChatIndex] == "User" || m_NameList[m_iCurChatIndex] == "user")
+                if(m_IconList[m_iCurChatIndex] == "User" || (m_iCurChatIndex < m_NameList.Count && m_NameList[m_iCurChatIndex] == "user"))
                 {
                     MU.Define.EM_JobType job = (MU.Define.EM_JobType)(int)MU.Scence.Battle.BattleMgr.GetInstance().V_UserModel.F_GetProperty(MU.Define.EM_Property.JOB);
                     // Portrait and voice are chosen by base job, so advanced jobs share their base
