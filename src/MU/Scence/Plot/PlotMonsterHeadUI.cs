@@ -73,7 +73,7 @@ namespace MU.Scence.Plot
             {
                 gameObject.SetActive(true);
             }
-            if (m_Entity.V_Type == EM_EntityType.Monster)
+            if (m_Entity != null && m_Entity.V_Type == EM_EntityType.Monster)
             {
                 // Event calls pass the new HP as pParam[0] and the old HP as pParam[1]. A direct
                 // call with only the new value, as in F_Init, hides the shadow.
