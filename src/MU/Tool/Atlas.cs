@@ -276,7 +276,7 @@ namespace MU.Tool
                     // in m_skillAtlas. The GetSprite check below then moves the sprite to
                     // V_RuneAtlas if that atlas lacks the name.
                     if (!m_skillSpriteIdx.TryGetValue(realName, out ret))
-                        ret = m_skillAtlas.Values[0];
+                        ret = m_skillAtlas.Count > 0 ? m_skillAtlas.Values[0] : V_RuneAtlas;
 
                     Image.atlas = ret;
                 }
@@ -504,12 +504,15 @@ namespace MU.Tool
                     if (bFlag1)
                     {
                         bFlag2 = true;
-                        for (int y = 0; y < Node.V_iColLen; ++y)
+                        for (int y = 0; y < Node.V_iColLen && bFlag2; ++y)
                         {
-                            if (m_vGrid[r, c + y])
+                            for (int x = 0; x < Node.V_iRowLen; ++x)
                             {
-                                bFlag2 = false;
-                                break;
+                                if (m_vGrid[r + x, c + y])
+                                {
+                                    bFlag2 = false;
+                                    break;
+                                }
                             }
                         }
 
