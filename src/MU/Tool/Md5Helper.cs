@@ -60,7 +60,7 @@ public class Md5Helper
 	/// </summary>
 	public static string GetFileMd5(string path)
 	{
-		FileStream fileStream = new FileStream(path, FileMode.Open);
+		FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read);
 		if (fileStream == null)
 		{
 			Debug.Log("Error file:" + path);
