@@ -399,6 +399,11 @@ namespace MU.Tool
 				{
 					url = url.Replace(this.m_euGlobalmgameWebUrl[l], text4);
 				}
+				string text5 = this.m_weGlobalmgameWebUrl[this.m_resUrlIndex % this.m_weGlobalmgameWebUrl.Length];
+				for (int m = 0; m < this.m_weGlobalmgameWebUrl.Length; m++)
+				{
+					url = url.Replace(this.m_weGlobalmgameWebUrl[m], text5);
+				}
 			}
 			catch
 			{
