@@ -204,15 +204,17 @@ namespace MU.UI.Achievement
         public void F_RefreshData()
         {
             m_Data = AchievementMgr.GetInstance().V_Model.F_GetAchieveData(m_AchieveId);
-            // With no server data the marks keep their previous state and only the description is
-            // refreshed.
-            if (null == m_Data)
+            // With no server data the achievement is shown as not reached; without a config only
+            // the description is refreshed.
+            if (null == m_Data && null == m_Cfg)
             {
+                m_HasGetMark.SetActive(false);
+                m_CanGetMark.SetActive(false);
                 RefreshDesc();
                 return;
             }
 
-            if(m_Data.V_Complete)
+            if(null != m_Data && m_Data.V_Complete)
             {
                 m_HasGetMark.SetActive(m_Data.V_HasGet);
                 m_CanGetMark.SetActive(!m_Data.V_HasGet);
