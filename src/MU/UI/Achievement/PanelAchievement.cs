@@ -746,6 +746,8 @@ namespace MU.UI.Achievement
                     if (null != m_SelectParentNode) m_SelectParentNode.F_SetSelect(false);
 
                     m_SelectParentNode = node;
+                    if (null != m_SelectChildNode) m_SelectChildNode.F_SetSelect(false);
+                    m_SelectChildNode = null;
                     // Chapter 0 switches to the achievement-point view; every other chapter shows
                     // the typed list.
                     if (m_SelectParentNode.F_GetPart() == 0)
