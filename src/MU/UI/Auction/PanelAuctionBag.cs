@@ -378,14 +378,13 @@ namespace MU.UI.Auction
         }
 
         /// <summary>
-        /// Finds the changed item's row by V_ID. If no row matches, num2 stays 0 and row 0 is the
-        /// one replaced.
+        /// Finds the changed item's row by V_ID. If no row matches, no row is replaced.
         /// </summary>
         private void OnChangeItemMessage(params object[] pArgs)
         {
             int key = (int) pArgs[0];
             CItemBase packItem = BagMgr.GetInstance().V_BagModel.F_GetPackItem(key);
-            int num2 = 0;
+            int num2 = -1;
             for (int j = 0; j < this.m_PackList.Count; j++)
             {
                 if (this.m_PackList[j].V_ID == packItem.V_ID)
@@ -394,9 +393,14 @@ namespace MU.UI.Auction
                     break;
                 }
             }
-            // This writes only the snapshot list. The target list that the scroll rows read from
-            // is left unchanged.
+            if (num2 < 0)
+            {
+                return;
+            }
+            // This writes both the snapshot list and the target list that the scroll rows read
+            // from.
             this.m_PackList[num2] = packItem;
+            this.m_TargetPackList[num2] = packItem;
             if (this.m_PackDict.ContainsKey(num2))
             {
                 this.m_PackDict[num2].F_Refresh(packItem);
