@@ -213,8 +213,8 @@ namespace MU.UI.Auction
                     AuctionMgr.GetInstance().V_Model.V_startIndex = 0;
                     AuctionMgr.GetInstance().V_Model.V_searchStageLv = m_preState;
                     // Stored quality is one higher than the model's quality, so a stored 3 becomes
-                    // 2. A stored 0 or -1 casts to byte as 255.
-                    AuctionMgr.GetInstance().V_Model.V_Quality = (byte)(m_preQuality - 1);
+                    // 2. A stored 0 or -1 becomes 0, no quality filter.
+                    AuctionMgr.GetInstance().V_Model.V_Quality = (byte)(m_preQuality > 0 ? m_preQuality - 1 : 0);
                     AuctionMgr.GetInstance().V_NetLogic.F_ReqMarketingQuery();//发送请求
 
                     // Both values are static and outlive this panel, so they are reset here to
@@ -646,9 +646,9 @@ namespace MU.UI.Auction
 
             startY = -38;
             firstPos = stageBtn.transform.localPosition;
-            // The stage "all" entry sets outstanding to -1 and stage to 0, and leaves quality
+            // The stage "all" entry sets stage to 0, and leaves outstanding and quality
             // unchanged.
-            BindClickFunToItem(EM_BTNTYPE.OutStage, stageBtn, Localization.Get("market_Stage0"), -1, -2, 0);
+            BindClickFunToItem(EM_BTNTYPE.OutStage, stageBtn, Localization.Get("market_Stage0"), -2, -2, 0);
             stageBtn.gameObject.SetActive(true);
             stageBtn.transform.localPosition = firstPos + new Vector3(0, startY - firstPos.y, 0);
             systemSettingItem = DBMgr.GetInstance().V_SystemSettingConfigDb.F_GetOneScreenSetting(1002);
