@@ -601,7 +601,7 @@ namespace MU.UI.Bag
 		public void F_ShowHorseWin()
 		{
 			bool isOpen = FunctionOpenMgr.GetInstance().V_Model.F_CheckMainUIBtnOpenAndShowTips(
-			EM_FunctionType.Horse);
+			EM_FunctionType.Btn_Horse);
 			
 			if (isOpen)
 			{
