@@ -34,11 +34,15 @@ namespace MU.UI.Bag
                 if (m_sp_OverDue)
                 {
                     // Negative or zero remaining time means the item has expired; a positive value
-                    // leaves the marker as it was, so it is only ever switched on here.
+                    // turns the marker off.
                     int lostTime = pItem.V_LostTime - BattleMgr.V_ServerTime;
                     if (lostTime <= 0)
                     {
                         m_sp_OverDue.gameObject.SetActive(true);
+                    }
+                    else
+                    {
+                        m_sp_OverDue.gameObject.SetActive(false);
                     }
                 }
             }
