@@ -96,6 +96,11 @@ namespace MU.UI.Base
                 AssetManager.GetInstance().F_GetAsset(BackPath, delegate (UnityEngine.Object go) {
                     if (go != null)
                     {
+                        if (this == null)
+                        {
+                            UnityEngine.Object.Destroy(go);
+                            return;
+                        }
                         this.m_BackObj = go as GameObject;
                         if (this.m_BackObj != null)
                         {
@@ -162,7 +167,7 @@ namespace MU.UI.Base
             if (this.m_UITexture != null)
             {
                 TouchRotate component = this.m_UITexture.GetComponent<TouchRotate>();
-                if (component != null)
+                if (component != null && this.m_UITexture != Tex)
                 {
                     UnityEngine.Object.Destroy(component);
                 }
