@@ -264,6 +264,9 @@ namespace MU.UI.Boss
             {
                 TimerHeap.DelTimer(m_TimerId);
             }
+            m_TimerId = 0;
+            if (TotemCountDonwTime <= 0)
+                return;
 
             // This fires at once and then every 1000 ms, so each tick takes one second off the
             // countdown.
