@@ -93,9 +93,12 @@ void SetDefalutSelected ()
 			V_CurSelectedDungeonId = pair.Key;
 		}
 	}
-	// Throws KeyNotFoundException if the selected id has no tab, as when no dungeon matched or the
+	// No start tab is set if the selected id has no tab, as when no dungeon matched or the
 	// config was missing.
-	m_PanelGrid.F_SetStartToShowTab(m_Dungeon2Idx[V_CurSelectedDungeonId], -1);
+	int tabIdx;
+	if (m_Dungeon2Idx.TryGetValue(V_CurSelectedDungeonId, out tabIdx)) {
+		m_PanelGrid.F_SetStartToShowTab(tabIdx, -1);
+	}
 }
 
 public bool F_IsOk ()
