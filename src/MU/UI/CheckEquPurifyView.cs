@@ -100,6 +100,7 @@ namespace MU.UI
                     return;
                 }
             }
+            SetCanPurify(false);
         }
 
         private void OnFunctionOpen(params object[] args)
