@@ -17,8 +17,8 @@ namespace MU.UI
         {
             bool val = BagMgr.GetInstance().V_BagModel.F_IsCanExchangeEquip();
             DBMgr.GetInstance().F_SetGlobalVal(EM_GlobalDataType.EquipExchange, val.ToString());
-            // The effect event is raised only when no exchange is possible.
-            if (!val)
+            // The effect event is raised only when an exchange is possible.
+            if (val)
             {
                 EventMgr.GetInstance().RaiseEvent(EM_EventType.ShowUpGradeEf.ToString(), null);
             }
