@@ -25,7 +25,7 @@ namespace MU.UI
             else
             {
                 Init(FunctionOpenMgr.GetInstance().V_Model);
-                BindModel(EM_QFunction.MonthCardInvest, OnFunctionOpen);
+                BindModel(EM_QFunction.TreasuresInvest, OnFunctionOpen);
             }
         }
 
