@@ -54,8 +54,8 @@ namespace MU.UI
             else
             {
                 Init(FunctionOpenMgr.GetInstance().V_Model);
-                // Binds on MonthCardInvest, while OnFunctionOpen checks and unbinds VIPInvest.
-                BindModel(EM_QFunction.MonthCardInvest, OnFunctionOpen);
+                // Binds on VIPInvest, which OnFunctionOpen checks and unbinds.
+                BindModel(EM_QFunction.VIPInvest, OnFunctionOpen);
             }
         }
 
