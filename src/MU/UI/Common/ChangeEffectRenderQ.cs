@@ -21,6 +21,14 @@ namespace MU.UI.Common
             m_Target.onRender += new UIDrawCall.OnRenderCallback(onTargetRender);
         }
 
+        void OnDestroy()
+        {
+            if (m_Target != null)
+            {
+                m_Target.onRender -= new UIDrawCall.OnRenderCallback(onTargetRender);
+            }
+        }
+
         void onTargetRender(Material mat)
         {
             Renderer render= gameObject.GetComponent<Renderer>();
