@@ -21,8 +21,7 @@ namespace MU.UI.Common
             m_Img = base.gameObject.GetComponent<UISprite>();
 
             base.Init(FunctionOpenMgr.GetInstance().V_Model);
-            // Binds only the type set at Start; Change later refreshes with the new type but keeps
-            // this binding.
+            // Binds the type set at Start; Change later binds the new type in its place.
             base.BindModel(m_funType, Refresh);
 
             // Sets the first visible state without waiting for a model push.
@@ -54,6 +53,8 @@ namespace MU.UI.Common
         /// <param name="funType"></param>
         public void Change(EM_FunctionType funType)
         {
+            base.UnBindModel(m_funType, Refresh);
+            base.BindModel(funType, Refresh);
             m_funType = funType;
             Refresh();
         }
