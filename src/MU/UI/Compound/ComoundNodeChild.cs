@@ -120,6 +120,7 @@ namespace MU.UI.Compound
         }
 
         public void F_AddItemCallback() {
+            m_CastItems.Clear();
             if (m_CompoundID>0)
             {
                 CEquipCompose composeConfig = DBMgr.GetInstance().V_CompoundDB.F_GetComposeInfo(m_CompoundID);
@@ -135,8 +136,7 @@ namespace MU.UI.Compound
                         {
                             int itemId = int.Parse(item[0]);
                             int count = int.Parse(item[1]);
-                            // A repeated id keeps the last count; earlier entries are never
-                            // cleared.
+                            // A repeated id keeps the last count.
                             m_CastItems[itemId]= count;
                         }
                         else
