@@ -20,6 +20,8 @@ namespace MU.UI.Compound
 
         private CEquipItem selectedPet;  //保存剩余时间最长的物品
 
+        private List<CEquipItem> m_MatchedPets = new List<CEquipItem>();
+
         private void RefreshEnoughMark()
         {
             if (V_Num < V_NeedNum)
@@ -75,6 +77,7 @@ namespace MU.UI.Compound
 
             // The count is the number of matching companions, not the sum of their stack sizes.
             V_Num = itemList.Count;
+            m_MatchedPets = itemList;
             if (itemList.Count < 1)
                 return;
             // Keeps the largest V_LostTime; on a tie the earlier item in the list wins.
@@ -188,7 +191,7 @@ namespace MU.UI.Compound
         /// </summary>
         public int F_CheckBind()
         {
-            List<CItemBase> lst = BagMgr.GetInstance().V_BagModel.F_GetItemsByModelID(V_ModelId);
+            List<CEquipItem> lst = m_MatchedPets;
             int num = 0;
             int bindnum = 0;
             if (lst.Count > 0)
