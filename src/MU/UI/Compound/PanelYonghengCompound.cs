@@ -169,12 +169,21 @@ namespace MU.UI.Compound
         void CreateNeedItemIcon(int idx, int modelId, int num)
         {
             // Icons are pooled by slot index and only hidden between recipes, so an existing icon
-            // is reused in place and is not re-parented.
+            // is reused and moved under the current open position, keeping its local layout.
             if (idx < m_NeedItemIconList.Count)
             {
                 CompoundNeedItemIcon icon = m_NeedItemIconList[idx];
                 if (icon != null)
                 {
+                    Transform pos = FindOpenPosTrans(idx);
+                    if (pos != null)
+                    {
+                        Vector3 localpos = icon.transform.localPosition;
+                        Vector3 localscale = icon.transform.localScale;
+                        icon.transform.parent = pos;
+                        icon.transform.localScale = localscale;
+                        icon.transform.localPosition = localpos;
+                    }
                     icon.F_Refresh(modelId);
                     icon.F_SetNeedNum(num);
                     icon.V_IsShow = true;
