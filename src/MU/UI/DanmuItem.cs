@@ -96,8 +96,8 @@ namespace MU.UI
                 fSpeed = m_MidX/ fTimer;
                 sSpeed = Random.Range(speed1, speed2);
                 sTimer = Random.Range(speed1_t, speed2_t);
-                // totalTimer is not reset here, so a reused item starts its stage timing with
-                // whatever is left over.
+                // totalTimer is reset here, so a reused item starts its stage timing from zero.
+                totalTimer = 0;
                 CurStage = MoveStage.First;
             }   
         }
