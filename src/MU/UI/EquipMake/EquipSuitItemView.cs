@@ -129,6 +129,7 @@ namespace MU.UI.EquipMake
                     string txt = Localization.Get(m_SuitType == EM_EquipSuitType.BaseSuit ? "design_suit_type3" : "design_suit_type4");
                     if (!m_Item.F_IsSuitMaxStepLv(m_SuitType))
                     {
+                        m_TipLabel.text = string.Empty;
                         if (m_SuitType == EM_EquipSuitType.StrengthSuit)
                         {
                             if (m_Item.V_NewSuitEpicId > 0)
