@@ -35,6 +35,10 @@ namespace MU.UI.EquipMake
                 // Runs when loading finishes; the object is renamed to modelName so the check
                 // above can match it on the next call.
                 Action<UnityEngine.Object> action = delegate (UnityEngine.Object obj) {
+                    if ((this.m_ModelObj != null) && (this.m_ModelObj != obj))
+                    {
+                        UnityEngine.Object.Destroy(this.m_ModelObj);
+                    }
                     this.m_ModelObj = obj as GameObject;
                     this.m_ModelObj.transform.parent = this.m_ModelTrans;
                     this.m_ModelObj.name = modelName;
