@@ -161,7 +161,7 @@ namespace MU.UI.EquipMake
 				// Plays an effect only when the refreshed part is the one selected. Level 1 right
 				// after an upgrade means a new rank was reached, and a higher level means an
 				// ordinary level-up.
-				if (isRefreshed && iEquipID == m_SelEquipItem.V_iKindId)
+				if (isRefreshed && m_SelEquipItem != null && iEquipID == m_SelEquipItem.V_iKindId)
 				{
 					if (m_SelEquipItem.V_CurrentLevel == 1 && m_RankUpEffect != null)
 					{
@@ -446,6 +446,10 @@ namespace MU.UI.EquipMake
             else
             {
                 EquipForgeItem retItem = F_GetEquipItemById(item.V_ID);                                
+                if (retItem == null)
+                {
+                    retItem = F_GetEquipItemByKind(iKind);
+                }
                 if (retItem != null)
                 {
                     retItem.F_RefreshState(BagMgr.GetInstance().V_BagModel.GetForgePartInfo(iKind));
