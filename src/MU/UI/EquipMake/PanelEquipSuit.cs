@@ -1071,6 +1071,8 @@ namespace MU.UI.EquipMake
 
                 // The icon shows the next tier when there is one, and otherwise the current tier.
                 m_EquipIcon.F_SetSuitId(m_NextSuitId > 0 ? m_NextSuitId : m_CurSuitId, (int)m_CurType);
+                HideAllCastItem();
+                m_ConsumElemNum = 0;
                 
                 // A maxed item shows the finished label and mark, and its cost slots are left
                 // cleared.
