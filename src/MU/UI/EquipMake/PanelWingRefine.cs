@@ -157,7 +157,7 @@ namespace MU.UI.EquipMake
                 m_AttAddLabel.UpdateAnchors();
                 // q_add_injure is "min_max" in hundredths of a percent, so "150_300" shows as
                 // +(1.5%-3.0%). A value with no '_' leaves the previous label text.
-                string[] valDef = cfg.q_add_injure.Split('_');
+                string[] valDef = null != cfg ? cfg.q_add_injure.Split('_') : new string[0];
                 if(valDef.Length > 1)
                 {
                     float minVal = float.Parse(valDef[0]);
@@ -186,7 +186,7 @@ namespace MU.UI.EquipMake
             {
                 m_HPFullObj.SetActive(false);
                 m_HPAddLabel.gameObject.SetActive(true);
-                string[] valDef = cfg.q_hp.Split('_');
+                string[] valDef = null != cfg ? cfg.q_hp.Split('_') : new string[0];
                 if (valDef.Length > 1)
                 {
                     m_HPAddLabel.text = string.Format("+({0}-{1}{2})", valDef[0], valDef[1], Localization.Get("equipmake_Random"));
@@ -230,7 +230,7 @@ namespace MU.UI.EquipMake
 
                 // q_attribute is "attrId_min_max;..." in hundredths of a percent. Entries with
                 // fewer than three parts are skipped, and the first entry matching the id wins.
-                string[] arrAttributes = cfg.q_attribute.Split(';');
+                string[] arrAttributes = null != cfg ? cfg.q_attribute.Split(';') : new string[0];
                 for (int i = 0; i < arrAttributes.Length; ++i)
                 {
                     string[] arrVs = arrAttributes[i].Split('_');
@@ -276,7 +276,7 @@ namespace MU.UI.EquipMake
                 m_VampireFullObj.SetActive(false);
                 m_VampireAddLabel.gameObject.SetActive(true);
 
-                string[] arrAttributes = cfg.q_attribute.Split(';');
+                string[] arrAttributes = null != cfg ? cfg.q_attribute.Split(';') : new string[0];
                 for (int i = 0; i < arrAttributes.Length; ++i)
                 {
                     string[] arrVs = arrAttributes[i].Split('_');
@@ -460,6 +460,10 @@ namespace MU.UI.EquipMake
                 m_AllFullObj.SetActive(true);
 
                 SetShowWingRefineVal(false);
+            }
+            else
+            {
+                m_AllFullObj.SetActive(false);
             }
 
             // Rows were toggled above, so the grid is repositioned last to close the gaps.
