@@ -147,6 +147,7 @@ namespace MU.UI.EquipMake
         {
             m_iIndex = iIndex;
             m_AttrId = 0;
+            m_attType = 0;
             m_ObjUp.SetActive(false);
             m_goEffect.SetActive(false);
             m_LockUI.SetActive(false);
@@ -155,6 +156,7 @@ namespace MU.UI.EquipMake
             if (att != null)
             {
                 m_AttrId = att.q_attr;
+                m_attType = att.q_attr;
                 m_lblName.text = FormatColor(-1, Localization.Get("design_refine_xiou_attr_" + att.q_attr.ToString()));
                 // The placeholder value is attrmax scaled by initratio in ten-thousandths: attrmax
                 // 2000 with initratio 5000 gives 1000.
