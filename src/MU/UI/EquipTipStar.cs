@@ -17,11 +17,10 @@ namespace MU.UI
         /// </summary>
         public void F_FreshStarLev(int pStarScore) 
         {
-            // Only turns stars on: slots at or above pStarScore keep their previous state, and a
-            // score above the list size throws.
-            for (int i = 0; i < pStarScore; i++)
+            // Slots below pStarScore are shown and the rest are hidden.
+            for (int i = 0; i < m_sp_unLockList.Count; i++)
             {
-                m_sp_unLockList[i].gameObject.SetActive(true);
+                m_sp_unLockList[i].gameObject.SetActive(i < pStarScore);
             }
         }
     }
