@@ -107,7 +107,7 @@ namespace MU.UI
         //收缩callback
         void OnPressMask()
         {
-            m_PlayTween.Play(false);
+            m_PlayTween.Play(true);
             m_TogBtn.value = false;
         }
         //开关按钮
