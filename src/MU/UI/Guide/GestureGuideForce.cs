@@ -171,6 +171,19 @@ namespace MU.UI.Guide
             // Resets timeScale even when the guide is removed before the button is pressed, so the
             // game never stays paused.
             Time.timeScale = 1;
+            m_storyAction = null;
+            for (int i = 0; i < m_hasGetList.Count; i++)
+            {
+                if (m_hasGetList[i] != null)
+                {
+                    UIButton button = m_hasGetList[i].GetComponent<UIButton>();
+                    if (button != null)
+                    {
+                        EventDelegate.Remove(button.onClick, StoryEnd);
+                    }
+                }
+            }
+            m_hasGetList.Clear();
             if(m_BtnObj != null)
             {
                 IWindowBase wnd = UIManager.GetInstance().F_GetWindowByType(EM_WinType.PlotMainUI);
@@ -179,8 +192,7 @@ namespace MU.UI.Guide
                 {
                     plotUI.F_CloseAllAuto();
                 }
-                // Only the FinishToDo handler is removed here; StoryEnd handlers are removed in
-                // StoryEnd.
+                // The FinishToDo handler is removed here; StoryEnd handlers are removed above.
                 EventDelegate.Remove(m_BtnObj.onClick, FinishToDo);
             }
         }
