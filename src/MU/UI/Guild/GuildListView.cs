@@ -214,6 +214,7 @@ namespace MU.UI.Guild
                 GuildList = MU.Guild.GuildMgr.GetInstance().v_model.V_GuildList;
                 ListView = m_GuildShowList;
             }
+            int iPrevNum = MU.Guild.GuildMgr.GetInstance().v_model.V_bFindGuildList ? m_iFindGuildNum : m_iGuildNum;
             if (GuildList != null)
             {
                 for (int i = 0; i < GuildList.guildList.Count; ++i)
@@ -223,15 +224,14 @@ namespace MU.UI.Guild
                 int iTemp = GuildList.guildList.Count;
                 // Removes the surplus rows by deleting at index iTemp once per surplus row; 5 rows
                 // before and 3 guilds now means two deletions at index 3.
-                for (int i = GuildList.guildList.Count; i < m_iGuildNum; ++i)
+                for (int i = GuildList.guildList.Count; i < iPrevNum; ++i)
                 {
                     ListView.F_DelItem(iTemp);
                 }
-                m_iGuildNum = GuildList.guildList.Count;
             }
             else
             {
-                for (int i = 0; i < m_iGuildNum; ++i)
+                for (int i = 0; i < iPrevNum; ++i)
                 {
                     ListView.F_DelItem(0);
                 }
