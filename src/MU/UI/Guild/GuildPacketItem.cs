@@ -59,6 +59,7 @@ namespace MU.UI.Guild
 
         private bool m_bVisible = false;
         private GuildPacketData m_PacketInfo = null;
+        private string m_RandomKey = null;
 
         /// <summary>
         /// The setter also activates or deactivates the whole entry object.
@@ -146,6 +147,14 @@ namespace MU.UI.Guild
             // stays visible.
             if(Info.m_State == 0)
             {
+                UILocalize randomLocalize = m_Random.GetComponent<UILocalize>();
+
+                if(randomLocalize != null && m_RandomKey != null)
+                {
+                    randomLocalize.key = m_RandomKey;
+                    randomLocalize.value = Localization.Get(m_RandomKey);
+                }
+
                 m_BtnOpen.SetActive(true);
                 m_BtnSend.SetActive(false);
                 m_BtnShowOther.SetActive(false);
@@ -204,6 +213,10 @@ namespace MU.UI.Guild
 
                     if(localize != null)
                     {
+                        if(m_RandomKey == null)
+                        {
+                            m_RandomKey = localize.key;
+                        }
                         localize.key = "HongBaoTip_28";
                     }
                 }
