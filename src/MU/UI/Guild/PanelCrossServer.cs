@@ -514,6 +514,8 @@ namespace MU.UI.Guild
                 TimerHeap.DelTimer(this.timer);
                 this.timer = 0;
             }
+            this.CancelMatch();
+            this.m_state1.transform.parent.gameObject.SetActive(true);
             this.m_state1.text = Localization.Get("design_CrossServer_9");
             this.m_state2.text = Localization.Get("design_CrossServer_10");
             this.m_state1.transform.localPosition = new Vector3(0f, 13f, 0f);
@@ -546,9 +548,7 @@ namespace MU.UI.Guild
             {
                 transform2.gameObject.SetActive(true);
             }
-            // CancelMatch shows the start button again, so both buttons must be hidden after this
-            // call.
-            this.CancelMatch();
+            // CancelMatch above shows the start button again, so both buttons are hidden here.
             this.m_CancelMatch.gameObject.SetActive(false);
             this.m_StartMatch.gameObject.SetActive(false);
         }
