@@ -449,7 +449,7 @@ namespace MU.UI.Guild
                             }
                             if (a.allianceGuildId != b.allianceGuildId)
                             {
-                                return (int) (b.allianceGuildId - a.allianceGuildId);
+                                return b.allianceGuildId.CompareTo(a.allianceGuildId);
                             }
                             int num = GuildMgr.GetInstance().v_model.F_IsCanAlliance(a) ? 1 : 0;
                             int num2 = GuildMgr.GetInstance().v_model.F_IsCanAlliance(b) ? 1 : 0;
@@ -466,7 +466,7 @@ namespace MU.UI.Guild
                             {
                                 return (b.memberCount - a.memberCount);
                             }
-                            return (int) (a.guildId - b.guildId);
+                            return a.guildId.CompareTo(b.guildId);
                         });
                         break;
                 }
