@@ -76,7 +76,7 @@ namespace MU.UI.Guild
             MU.Base.Guild.GuildFortress fortress = MU.Guild.GuildMgr.GetInstance().v_model.V_GuildFortress;
             // The model gives the same level for current and next once the top level is reached,
             // which shows the full-level marker in place of the upgrade controls.
-            if (MU.Guild.GuildMgr.GetInstance().v_model.V_Guildbanner.guildbannerlv == MU.Guild.GuildMgr.GetInstance().v_model.V_GuildbannerNext.guildbannerlv)
+            if (info != null && info.guildbannerlv == infoNext.guildbannerlv)
             {
                 m_FullLevel.SetActive(true);
                 m_LevelUpBtn.SetActive(false);
@@ -90,7 +90,7 @@ namespace MU.UI.Guild
             }
 
             // A tip appears only when a later refresh sees a higher level than the last one drawn.
-            if (m_gLevel >= 0)
+            if (m_gLevel >= 0 && info != null)
             {
                 int level = info.guildbannerlv;
                 if (level > m_gLevel)
@@ -99,7 +99,7 @@ namespace MU.UI.Guild
                 }
             }
     
-            m_gLevel = info.guildbannerlv;
+            m_gLevel = info != null ? info.guildbannerlv : m_gLevel;
 
             Data.Net.GuildInfo userInfo = MU.Guild.GuildMgr.GetInstance().v_model.V_UserGuildInfo;
             if (info != null && userInfo != null)
