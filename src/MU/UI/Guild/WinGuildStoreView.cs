@@ -114,8 +114,8 @@ namespace MU.UI.Guild
                 int iStartIndex = gs.v_StoreItemList.Count;
                 for (int i = gs.v_StoreItemList.Count; i < m_iItemNum; ++i)
                 {
-                    // The index passed is iStartIndex on every pass, not i.
-                    m_ScrollItemList.F_ResetItem(iStartIndex, false);
+                    // Each pass hides slot i, starting from iStartIndex.
+                    m_ScrollItemList.F_ResetItem(i, false);
                 }
             }
             m_ScrollItemList.F_UpdateItemList();
