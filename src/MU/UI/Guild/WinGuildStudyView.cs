@@ -166,11 +166,11 @@ namespace MU.UI.Guild
                         m_bEnoughStudyLevel = true;
                         m_LastAdd_Next.text = GuildStrParser.F_GetGuildStudyLastAdd(m_StudyType, nextTecInfoSelected, true, true);
                     }
-                    else if (nextTecInfoSelected.q_playerlevel > level)
+                    else if (tecInfoSelected.q_playerlevel > level)
                     {
                         m_bEnoughStudyLevel = false;
-                        // The message is formatted with the current entry's q_playerlevel, though
-                        // the check above uses the next entry's.
+                        // The message is formatted with the current entry's q_playerlevel, the
+                        // same value the check above uses.
                         m_LastAdd_Next.text = string.Format(Localization.Get("design_Guild_LearnLevel"), tecInfoSelected.q_playerlevel);
                     }
                     else
