@@ -549,6 +549,7 @@ namespace MU.UI.Guild
 
         void ResDailyClearCd(params object[] p)
         {
+            F_DailyTaskChange();
             F_HideCD();
         }
 
