@@ -40,7 +40,8 @@ namespace Game.Tests
 		}
 
 		// The user's eudemon shown (600042) on Lorencia says the map's line (type 1, 100001), and at the user's
-		// level 13 (103104) that level's line (type 3), which its bubble shows for q_global 516's time.
+		// level 13 (103104) that level's line (type 3) once the map's line has had q_global 516's time; its bubble
+		// shows each line for that time.
 		[Fact]
 		public void TheUsersEudemonSaysTheMapsLineAndThenTheLevelsLine()
 		{
@@ -63,10 +64,11 @@ namespace Game.Tests
 
 				Deliver(new ResPlayerLevelUpMessage { personId = 8601, currentLevel = 13 });
 				Frames(2);
-				Assert.Equal("Level 13! Your strength flows into me too.", Said());
+				Assert.Equal("Lorencia again. Stay close and I will guard you.", Said());
 
 				// The bubble hides after q_global 516's 6 s (the engine's clock, sped up twenty times).
 				Time.timeScale = 20f;
+				Until(() => Said() == "Level 13! Your strength flows into me too.");
 				Until(() => Said() == null);
 				Assert.Null(Said());
 			}

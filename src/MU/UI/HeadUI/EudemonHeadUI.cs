@@ -64,6 +64,7 @@ namespace MU.UI.HeadUI
             txt = txt.Replace("\\n", "\n");
             m_DialogLabel.text = txt;
             m_DialogObj.SetActive(true);
+            m_IsTalking = true;
             // Size the background after setting the text, so it follows the label's new
             // dimensions.
             m_Bg.width = m_DialogLabel.width + 20;
