@@ -424,8 +424,8 @@ namespace MU.UI.Horcrux
                         for (int i = 0; i < attrAll.Length; ++i)
                         {
                             string[] attrOne = attrAll[i].Split('_');
-                            // A q_attr with a single entry never produces locked rows.
-                            if (attrAll.Length > 1 && !HorcruxMgr.F_GetInstance().V_model.F_HasAttrById(int.Parse(attrOne[0]), hbData.enchantAttrs))
+                            // Every configured attribute not yet unlocked produces a locked row.
+                            if (!HorcruxMgr.F_GetInstance().V_model.F_HasAttrById(int.Parse(attrOne[0]), hbData.enchantAttrs))
                             {
                                 hasMax = false;
                                 logoIndex = nextSlot;
