@@ -171,7 +171,7 @@ namespace MU.UI.Horse
 
             UpdateLockAndUnlockVisable();
 
-            Refresh(m_horseInfo.V_HorseCurCfg, 0, true);
+            Refresh(m_horseInfo.V_HorseCurCfg, -1, true);
 
             InitItem();
 
@@ -242,6 +242,7 @@ namespace MU.UI.Horse
         private float m_pressTime = 0;                      //长按喂食时间
         private int m_FeedCount = 0;                        //长按喂食次数
         private bool UseDiamondOnly;
+        private Coroutine m_pressCoroutine;
         #region 面板刷新
 
         private void UpdateLockAndUnlockVisable()
@@ -260,7 +261,7 @@ namespace MU.UI.Horse
         /// <param name="pHorse">马的配置</param>
         /// <param name="pCurExp">马的当前经验</param>
         /// <param name="isFirstRefresh">是刚进入界面刷新</param>
-        private void Refresh(CHorse pHorse, int pCurExp = 0, bool isFirstRefresh = false)
+        private void Refresh(CHorse pHorse, int pCurExp = -1, bool isFirstRefresh = false)
         {
             // Refresh order matters: SetCurSelectHorse fills every m_curSelectHorse* field that
             // the later steps read.
@@ -356,7 +357,7 @@ namespace MU.UI.Horse
             m_curSelectHorseIsUnLock = m_horseInfo.F_IsUnLockHorse(pLayer);
             m_curSelectHorseLayer = pLayer;
             m_curSelectHorseLevel = cqCHorseQuality.q_level;
-            if(pCurExp == 0)
+            if(pCurExp < 0)
             {
                 m_curSelectHorseExp = m_horseInfo.F_GetCurHorseExp(pLayer);
             }
@@ -458,7 +459,7 @@ namespace MU.UI.Horse
             m_curSelectHorseItemIndex = layer;
             curGuise.F_ChangeChooseBg(true);
 
-            Refresh(horseGuiseDict[layer].V_HorseInfo, 0, true);
+            Refresh(horseGuiseDict[layer].V_HorseInfo, -1, true);
             UpdateLockAndUnlockVisable();
             InitItem();
             InitSkillItem();
@@ -601,10 +602,10 @@ namespace MU.UI.Horse
                     {
                         var itemIdTemp = itemId;
                         // The item config is refetched only when the item id changes. The needed
-                        // count is stored only at that moment too.
+                        // count is stored for every layer.
+                        m_curSelectHorseUnLockNeedItemNum = needItemCount;
                         if (m_unLockItem == null || m_unLockItem.q_id != itemIdTemp)
                         {
-                            m_curSelectHorseUnLockNeedItemNum = needItemCount;
                             m_unLockItem = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(itemIdTemp);
                         }
                         m_horseUnlock.F_Refresh(m_unLockItem);
@@ -869,7 +870,7 @@ namespace MU.UI.Horse
             // The hold batch size is the number of feeds the current level still needs. Once it is
             // passed, OnClickBtn sends that batch.
             m_TotalFeedCount = this.GetFeedTotalCount();
-            StartCoroutine(OnPressHorseBtn(new EventDelegate.Callback(OnClickBtn)));
+            m_pressCoroutine = StartCoroutine(OnPressHorseBtn(new EventDelegate.Callback(OnClickBtn)));
         }
 
         /// <summary>
@@ -974,7 +975,13 @@ namespace MU.UI.Horse
             this.isPress = false;
             this.m_isPressFeed = false;
             m_RepeateTime = 0f;
-            StopCoroutine(OnPressHorseBtn(new EventDelegate.Callback(OnClickBtn)));
+            m_pressTime = 0;
+            m_FeedCount = 0;
+            if (m_pressCoroutine != null)
+            {
+                StopCoroutine(m_pressCoroutine);
+                m_pressCoroutine = null;
+            }
         }
 
         /// <summary>
@@ -1231,7 +1238,7 @@ namespace MU.UI.Horse
             CHorse nowHorseCfg = m_horseInfo.F_GetHorseCfg(m_curSelectHorseLayer);
             if (nowHorseCfg != null)
             {
-                SetCurSelectHorse(nowHorseCfg, m_curSelectHorseLayer,0);
+                SetCurSelectHorse(nowHorseCfg, m_curSelectHorseLayer,-1);
             }
         }
 
