@@ -54,6 +54,10 @@ namespace MU.UI.Horse
 			// method returns.
 			AssetManager.GetInstance().F_GetAsset(resPathId, delegate(UnityEngine.Object obj)
 			{
+				if (null != this.m_cloneObj && this.m_cloneObj != obj)
+				{
+					UnityEngine.Object.Destroy(this.m_cloneObj);
+				}
 				this.m_cloneObj = (obj as GameObject);
 				this.m_cloneObj.name = pHorse.horse_id;
 				this.m_cloneObj.transform.localPosition = Vector3.zero;
