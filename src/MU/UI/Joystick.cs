@@ -254,6 +254,7 @@ namespace MU.UI
                 this.fingerId = -1;
                 // On release, the touch point, the knob and the centre all reset to the resting
                 // position, so the end event reports a zero axis.
+                this.joystickPosition = this.initPos;
                 this.touchPosition = this.initPos;
                 this.touchButtonPosition = this.initPos;
 
