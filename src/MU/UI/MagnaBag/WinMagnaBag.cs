@@ -63,6 +63,13 @@ namespace MU.UI.MagnaBag
 			}
 
 			List<CItemBase> packItemList = BagMgr.GetInstance().V_MagnaBagModel.F_GetAllPackInfo();
+			foreach (Transform child in m_Grid.transform)
+			{
+				if (child.gameObject != m_listObj)
+				{
+					Destroy(child.gameObject);
+				}
+			}
 			bagDic.Clear();
 			//每页物品显示
 			for(int i = 0; i < 15; ++i)
