@@ -209,10 +209,11 @@ namespace MU.UI.MonsterBook
             for (i = 0; i < 4; i++)
             {
                 string rpath = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.UI, "monsterbook/bookEquipItem");
+                int slot = i;
                 AssetManager.GetInstance().F_GetAsset(rpath, (o) =>
                 {
                     GameObject item = o as GameObject;
-                    item.name = i + string.Empty;
+                    item.name = slot + string.Empty;
 
                     Transform tran = item.transform;
                     tran.parent = this.m_grid.transform;
@@ -232,27 +233,27 @@ namespace MU.UI.MonsterBook
                     // A slot beyond the length of the equipped list is shown empty with id 0. The
                     // fourth slot gets type 0, and the others get their position plus one, giving
                     // types 1 to 3.
-                    if (user.V_EquipMonsterBookIdList.Count > i)
+                    if (user.V_EquipMonsterBookIdList.Count > slot)
                     {
-                        if ((i + 1) == 4)
+                        if ((slot + 1) == 4)
                         {
-                            subItem.F_InitEquipSubItem(user.V_EquipMonsterBookIdList[i], 0);
+                            subItem.F_InitEquipSubItem(user.V_EquipMonsterBookIdList[slot], 0);
                         }
                         else
                         {
-                            subItem.F_InitEquipSubItem(user.V_EquipMonsterBookIdList[i], i + 1);
+                            subItem.F_InitEquipSubItem(user.V_EquipMonsterBookIdList[slot], slot + 1);
                         }
 
                     }
                     else
                     {
-                        if ((i + 1) == 4)
+                        if ((slot + 1) == 4)
                         {
                             subItem.F_InitEquipSubItem( 0, 0);
                         }
                         else
                         {
-                            subItem.F_InitEquipSubItem(0, i + 1);
+                            subItem.F_InitEquipSubItem(0, slot + 1);
                         }
                     }
                 }, false, true, false, false, false, false);
