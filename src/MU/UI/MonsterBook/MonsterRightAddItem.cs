@@ -194,6 +194,10 @@ namespace MU.UI.MonsterBook
             {
                 bookMapCfg = DBMgr.GetInstance().V_BookConfigDB.GetBooksMapConfig(bossList[i].q_map_id);
                 book = bossList[i];
+                // Earlier bosses' totals are held aside while this book's stats are worked out.
+                float prevHp = bossHp;
+                float prevDe = bossDe;
+                float prevAtt = bossAtt;
                 // Boss base stats come from the boss book's own q_attr in health, defence, attack
                 // order.
                 bossHp = int.Parse(book.q_attr.Split(';')[0].Split('_')[1]);
@@ -235,6 +239,9 @@ namespace MU.UI.MonsterBook
                     de = de + int.Parse(strs[1].Split('_')[1]);
                     attac = attac + int.Parse(strs[2].Split('_')[1]);
                 }
+                bossHp += prevHp;
+                bossDe += prevDe;
+                bossAtt += prevAtt;
             }
             // The boss part is a float, so the sum is rounded up. For example, 1050.2 becomes
             // 1051.
