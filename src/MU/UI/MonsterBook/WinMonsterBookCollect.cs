@@ -64,8 +64,11 @@ namespace MU.UI.MonsterBook
 
         void OnEnable()
         {
-            // A fresh list on each enable, so ClearAll only destroys items created since then.
-            m_itemList = new List<GameObject>();
+            // Created once, so ClearAll also destroys items created before an earlier disable.
+            if (m_itemList == null)
+            {
+                m_itemList = new List<GameObject>();
+            }
         }
 
         public void F_InitInfo(int mapId)
@@ -82,10 +85,20 @@ namespace MU.UI.MonsterBook
                 m_normal.SetActive(false);
                 m_normalBoss.SetActive(true);
             }
+            else
+            {
+                m_normal.SetActive(true);
+                m_normalBoss.SetActive(false);
+            }
             if (bookMapConfig.q_special_num <= 0)
             {
                 m_better.SetActive(false);
                 m_betterBoss.SetActive(true);
+            }
+            else
+            {
+                m_better.SetActive(true);
+                m_betterBoss.SetActive(false);
             }
             List<int> normalHasList = new List<int>();
             for (int i = 0; i < me.V_MonsterBookIdList.Count; i++)
@@ -150,6 +163,7 @@ namespace MU.UI.MonsterBook
             for (int i = 0; i < totalList.Count; i++)
             {
                 string path = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.UI, "monsterbook/collectSubBookItem");
+                int bookId = totalList[i];
                 // The asset arrives through a callback. Each instance is tracked in m_itemList so
                 // ClearAll can remove it later.
                 AssetManager.GetInstance().F_GetAsset(path, (obj) =>
@@ -161,7 +175,7 @@ namespace MU.UI.MonsterBook
                     trans.localScale = Vector3.one;
                     trans.localRotation = Quaternion.identity;
                     CollectSubBookItem item = itemInstance.GetComponent<CollectSubBookItem>();
-                    item.F_InitItems(totalList[i]);
+                    item.F_InitItems(bookId);
                     m_itemList.Add(itemInstance);
                 }, false, true);
             }
