@@ -83,6 +83,7 @@ namespace MU.UI.MonsterBook
 
             for (int i = 0; i < tempIds.Count; i++)
             {
+                int bookId = tempIds[i];
                 string path = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.UI, "monsterbook/equipSecondSubBookItem");
                 AssetManager.GetInstance().F_GetAsset(path, (obj) =>
                 {//on asset load finished call back
@@ -93,7 +94,7 @@ namespace MU.UI.MonsterBook
                     trans.localScale = Vector3.one;
                     trans.localRotation = Quaternion.identity;
                     EquipSecondSubBookItem item = itemInstance.GetComponent<EquipSecondSubBookItem>();
-                    item.F_InitItems(tempIds[i]);
+                    item.F_InitItems(bookId);
                     m_itemList.Add(itemInstance);
                 }, false, true);
             }
