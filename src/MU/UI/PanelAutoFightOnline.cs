@@ -104,8 +104,8 @@ namespace MU.UI
 		}
 
 		/// <summary>
-		/// False until the first OnAutoFunctionChange, which then takes the current auto-sell state
-		/// as m_prePick.
+		/// False until the auto-sell state is first recorded as m_prePick, by F_RefreshUIByConfig or
+		/// the first OnAutoFunctionChange.
 		/// </summary>
 		private bool m_inited;
 
@@ -474,6 +474,8 @@ namespace MU.UI
 				// Set is used here instead of value; the pickup toggles below use value.
 				this.m_TogAutoPickUp.Set(v_Model.V_FunctionConfig.m_AutoPickUp);
 				this.m_TogAutoSell.Set(v_Model.V_FunctionConfig.m_AutoSell);
+				this.m_prePick = v_Model.V_FunctionConfig.m_AutoSell;
+				this.m_inited = true;
 				this.m_TogAutoBuyMedic.Set(v_Model.V_FunctionConfig.m_AutoBuyMedic);
 				this.m_TogAutoTeam.Set(v_Model.V_FunctionConfig.m_AutoTeam);
 				this.m_TogAutoSwallow.Set(v_Model.V_FunctionConfig.m_AutoSwallow);
