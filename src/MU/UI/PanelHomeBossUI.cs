@@ -265,6 +265,10 @@ namespace MU.UI
                 this.m_RageIcon.SetActive(false);
                 this.m_CurTStep = 0;
                 this.m_IsShow = false;
+                if (this.m_TimerId != 0)
+                {
+                    TimerHeap.DelTimer(this.m_TimerId);
+                }
                 this.m_TimerId = 0;
                 this.F_SetDialogObjActive(false, false);
                 // After 2.5 s the progress effect is shown and the stored rage is applied again.
