@@ -453,8 +453,8 @@ namespace MU.UI
         {
             if (pShow)
             {
-                // Any old tip for this guard is dropped before the request, so the Add in the
-                // callback does not meet an existing key.
+                // Any old tip for this guard is dropped before the request, and the callback
+                // replaces any tip that arrived meanwhile for the same key.
                 if(m_DicGuardOverTips.ContainsKey(pGuardId))
                 {
                     if (m_DicGuardOverTips[pGuardId] != null && m_DicGuardOverTips[pGuardId].gameObject != null)
@@ -470,7 +470,12 @@ namespace MU.UI
                     if (_tips != null)
                     {
                         _tips.F_RefreshGuardOverDue(pGuardId);
-                        m_DicGuardOverTips.Add(pGuardId, _tips);
+                        MainUIShortCutTips _old;
+                        if (m_DicGuardOverTips.TryGetValue(pGuardId, out _old) && _old != null && _old.gameObject != null)
+                        {
+                            GameObject.Destroy(_old.gameObject);
+                        }
+                        m_DicGuardOverTips[pGuardId] = _tips;
                     }
                 };
                 UIManager.GetInstance().F_ShowTips(EM_TipsType.MainUIShortCutTips, new object[] { _callback }, false, true);
