@@ -277,6 +277,7 @@ namespace MU.UI
         { 
             m_bFirst = true;
             m_EvaEff.SetActive(false);
+            m_goCountDown.SetActive(true);
             m_PassObj.transform.localPosition = endPos;
             m_PassObj.transform.localScale = Vector3.one;
         }
