@@ -91,6 +91,12 @@ namespace MU.UI
         {
             MU.Manager.EventMgr.GetInstance().RemoveEventHandler(MU.Define.EM_EventType.ShowUIGuide.ToString(), ShowUIGuide);
         }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            Destroy();
+        }
         #endregion
 
         #region Method
@@ -205,6 +211,7 @@ namespace MU.UI
                 {
                     m_OldProgress = m_CurpProgress;
                     m_DelayShowIncrease = false;
+                    m_costTime = 0;
                 }
 
                 // Each frame adds the remaining gap times elapsed/0.7 s, truncated to int. For
