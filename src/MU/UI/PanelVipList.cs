@@ -261,7 +261,7 @@ namespace MU.UI {
 			UIManager.GetInstance().F_ShowWin(EM_WinType.WinRenew, true, null, true, false, false);
 		}
 		
-		private void OnDestory()
+		private void OnDestroy()
 		{
 			TimerHeap.DelTimer(m_TimerId);
 		}
