@@ -28,7 +28,7 @@ namespace MU.UI
         private void Start()
         {
             List<CBianqiang> configs = DBMgr.GetInstance().V_CStrongConfigDB.getResource();
-            configs.Sort((a, b) => a.q_order >= b.q_order ? 1 : -1);
+            configs.Sort((a, b) => a.q_order.CompareTo(b.q_order));
             int index = 0;
             foreach (CBianqiang config in configs)
             {
