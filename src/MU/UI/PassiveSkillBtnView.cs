@@ -35,6 +35,11 @@ namespace MU.UI
 		protected override void OnDestroy()
 		{
 			UnBindModel(EM_PlayerEvent.FightStateChange, OnFightStateChange);
+			if (m_Timer != 0)
+			{
+				TimerHeap.DelTimer(m_Timer);
+				m_Timer = 0;
+			}
 		}
 
         private void OnFightStateChange(params object[] args)
@@ -50,6 +55,10 @@ namespace MU.UI
 			m_CountDown = pTime / 1000;
 			// The first tick fires right away, so the label starts at total minus one; a 3000 ms
 			// cooldown shows 2, 1, 0.
+			if (m_Timer != 0)
+			{
+				TimerHeap.DelTimer(m_Timer);
+			}
 			m_Timer = TimerHeap.AddTimer(0,1000,OnTimer);
             m_obj_Container.gameObject.SetActive(true);
 		}
@@ -81,6 +90,7 @@ namespace MU.UI
 			if(m_CountDown <= 0)
 			{
 				TimerHeap.DelTimer(m_Timer);
+				m_Timer = 0;
 				HideCDNum();
 			}
 		}
