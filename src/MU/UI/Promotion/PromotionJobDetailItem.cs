@@ -44,11 +44,15 @@ namespace MU.UI.Promotion
                     m_txt_state.gameObject.SetActive(false);
                 }
 
-                // Reward slots are filled only when the prefab has any; extra slots keep their
-                // previous content.
+                // Reward slots are filled only when the prefab has any; extra slots are hidden.
                 if (m_MainGoodItemList.Count > 0)
                 {
                     ItemInfo[] _rewards = TaskStrParser.F_GetItemList(pInfo.q_rewards_goods);
+                    int _count = _rewards != null ? _rewards.Length : 0;
+                    for (int k = 0; k < m_MainGoodItemList.Count; k++)
+                    {
+                        m_MainGoodItemList[k].gameObject.SetActive(k < _count);
+                    }
                     if (_rewards != null && _rewards.Length > 0)
                     {
                         // Assumes there are at least as many reward slots as parsed rewards; more
