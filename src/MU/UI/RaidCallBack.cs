@@ -96,7 +96,7 @@ namespace MU.UI
                                 // Grades are stored as numbers where 1 is S, so a smaller
                                 // conditionType is the stricter need. Needing 2 (A) passes with a
                                 // stored 1 or 2.
-                                if (_list[i].dungeonId == conditionDID && conditionType <= _list[i].appraise) {
+                                if (_list[i].dungeonId == conditionDID && _list[i].appraise <= conditionType) {
                                     ShowRaidWindow(winType, curDungeonId);
                                     isCanRaid = true;
                                     break;
