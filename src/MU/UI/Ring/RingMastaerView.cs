@@ -198,7 +198,7 @@ namespace MU.UI.Ring
             // Switching rings hides all pooled items and clears the selection; refreshing the same
             // ring keeps the current selection. Data must not be null here when a ring is already
             // set.
-            if (null != m_SelectRing && m_SelectRing.v_RingConfig.q_id != Data.v_RingConfig.q_id)
+            if (null == m_SelectRing || m_SelectRing.v_RingConfig.q_id != Data.v_RingConfig.q_id)
             {
                 for (int i = 0; i < m_MasteryItemGoList.Count; i++)
                 {
