@@ -621,7 +621,7 @@ namespace MU.UI.RoleInfo
                 OnTypeFilterTitleChange(m_typeFilterContents[id]);
                 for (int i = 0; i < m_fashionAttributes.Count; ++i)
                 {
-                    if (F_typeFilterCheck(id, i) && F_levelFilterCheck(m_currentLevelID, i))
+                    if (F_typeFilterCheck(id, i) && m_items.ContainsKey(m_fashionAttributes[i].q_need_item) && F_levelFilterCheck(m_currentLevelID, i))
                     {
                         m_showIdSet.Add(i);
                     }
@@ -632,7 +632,7 @@ namespace MU.UI.RoleInfo
                 OnLevelFilterTitleChange(m_levelFilterContents[id]);
                 for (int i = 0; i < m_fashionAttributes.Count; ++i)
                 {
-                    if (F_typeFilterCheck(m_currentTypeID, i) && F_levelFilterCheck(id, i))
+                    if (F_typeFilterCheck(m_currentTypeID, i) && m_items.ContainsKey(m_fashionAttributes[i].q_need_item) && F_levelFilterCheck(id, i))
                     {
                         m_showIdSet.Add(i);
                     }
@@ -653,7 +653,12 @@ namespace MU.UI.RoleInfo
 
                 for (int i = 0; i < m_fashionAttributes.Count; ++i)
                 {
-                    string name = m_items[m_fashionAttributes[i].q_need_item].q_name;
+                    CItem item;
+                    if (!m_items.TryGetValue(m_fashionAttributes[i].q_need_item, out item))
+                    {
+                        continue;
+                    }
+                    string name = item.q_name;
                     // string.Contains is an ordinal, case-sensitive match.
                     if (name.Contains(msg))
                     {
