@@ -297,13 +297,14 @@ namespace MU.UI.SelRole
 
                 FashionMgr.GetInstance().Model.F_RefreshPlayerInfo(pInfo.armorFashion, pInfo.weaponFashion, pInfo.weaponOtherFashion);
                 BattleMgr.GetInstance().V_UserModel.InitFashion(pInfo.armorFashion, pInfo.weaponFashion, pInfo.weaponOtherFashion, pInfo.showFashion);
-                con.F_AddEquip(EM_EquWearType.Armor, pInfo.equips[2].itemModelId, pInfo.equips[2].itemLevel);
-                con.F_AddEquip(EM_EquWearType.MainHand, pInfo.equips[0].itemModelId, pInfo.equips[0].itemLevel); 
-                con.F_AddEquip(EM_EquWearType.SecondHand, pInfo.equips[1].itemModelId, pInfo.equips[1].itemLevel);
+                int equipCount = pInfo.equips != null ? pInfo.equips.Count : 0;
+                if (equipCount > 2) con.F_AddEquip(EM_EquWearType.Armor, pInfo.equips[2].itemModelId, pInfo.equips[2].itemLevel);
+                if (equipCount > 0) con.F_AddEquip(EM_EquWearType.MainHand, pInfo.equips[0].itemModelId, pInfo.equips[0].itemLevel); 
+                if (equipCount > 1) con.F_AddEquip(EM_EquWearType.SecondHand, pInfo.equips[1].itemModelId, pInfo.equips[1].itemLevel);
                 // Wing comes from slot 11, after armor from slot 2 and the two hands from slots 0
-                // and 1. The preview assumes a full, fixed-index equipment list, so a list shorter
-                // than 12 throws here even though the loop above checked equips for null.
-                con.F_AddEquip(EM_EquWearType.Wing, pInfo.equips[11].itemModelId, pInfo.equips[11].itemLevel);
+                // and 1. The preview reads fixed indices, so a slot missing from a null or short
+                // equipment list is simply not added.
+                if (equipCount > 11) con.F_AddEquip(EM_EquWearType.Wing, pInfo.equips[11].itemModelId, pInfo.equips[11].itemLevel);
                 // This runs later, once the view has built its body as child 0. That is why the
                 // action component goes on that child rather than on m_RoleObj, and why F_Sel
                 // falls back to a child search.
