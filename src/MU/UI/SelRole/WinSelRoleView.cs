@@ -259,8 +259,7 @@ namespace MU.UI.SelRole
                 for (int i = 0; i < infos.Count; i++)
                 {
                     // When there are more characters than slots, the extra characters are not
-                    // shown, but they still count toward picking the most recent one. If that one
-                    // lies past the slots, the indexing at line 258 throws.
+                    // shown, and they do not count toward picking the most recent one.
                     if (i < m_SelRoleList.Count)
                     {
                         m_SelRoleList[i].F_Init(infos[i], ChooseRole_Model);
@@ -268,7 +267,7 @@ namespace MU.UI.SelRole
                     // This keeps the character with the largest loginTime, and the first one wins
                     // on a tie. If every loginTime is 0 or less, m_preIndex stays 0 and
                     // m_CreateRoleType keeps its previous value.
-                    if (infos[i].loginTime > loginTime)
+                    if (i < m_SelRoleList.Count && infos[i].loginTime > loginTime)
                     {
                         loginTime = infos[i].loginTime;
                         m_preIndex = i;
@@ -341,12 +340,11 @@ namespace MU.UI.SelRole
         }
 
         /// <summary>
-        /// Any edit clears m_bUserInput, so RandomName still overwrites the field. As the code
-        /// stands, a typed name is replaced on the next class switch.
+        /// Any edit sets m_bUserInput, so RandomName keeps a typed name on the next class switch.
         /// </summary>
         private void OnInputChange()
         {
-            m_bUserInput = false;
+            m_bUserInput = true;
         }
 
         private void F_SetVisibel(bool pB)
@@ -959,6 +957,7 @@ namespace MU.UI.SelRole
                         break;
                 }
                 m_Input.value = firstName;
+                m_bUserInput = false;
             }
 
         }
