@@ -40,7 +40,11 @@ namespace MU.UI
       else
       {
         m_Cfg = DBMgr.GetInstance().V_ShieldConfigDB.F_GetShieldSkillCfg(id, 1);
-        // m_Cfg is read before the null check below, so a missing level 1 config fails here.
+        // A missing level 1 config leaves nothing to show.
+        if (null == m_Cfg)
+        {
+          return;
+        }
         m_HasUnlock = BattleMgr.GetInstance().V_UserModel.V_ShieldLv >= m_Cfg.q_shield_level;
         if (m_HasUnlock)
         {
