@@ -61,8 +61,7 @@ namespace MU.UI
             data.actorPos = new Vector3((gameObjectInterval * index), 0.177f, 5f) + cameraPos;
             // A fixed 512x512 texture with a 24-bit depth buffer, whatever the screen size.
             data.cameraObject.GetComponent<Camera>().targetTexture = new RenderTexture(512, 512, 24, RenderTextureFormat.ARGB32, RenderTextureReadWrite.Default);
-            // Add throws if the index is already present, for example after removals followed by
-            // new additions.
+            // Add throws if the index is already present.
             dataList.Add(index, data);
             return index;
         }
@@ -85,9 +84,11 @@ namespace MU.UI
                     Object.Destroy(dataList[pIndex].cameraObject);
                 }
                 dataList.Remove(pIndex);
-                // Decrementing can hand out an index that is still in use, if a lower one was
-                // removed.
-                index--;
+                // Only the highest index is handed back, so a reused index is never still in use.
+                if (pIndex == index)
+                {
+                    index--;
+                }
             }
         }
 
