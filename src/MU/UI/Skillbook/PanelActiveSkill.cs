@@ -84,8 +84,8 @@ namespace MU.UI.Skillbook
                             CSkillModel lastinMod = inOnGroup[groupid];
                             string[] s2 = lastinMod.q_second_group.Split('_');
                             int cindex = int.Parse(s2[1]);
-                            if (cindex > index)
-                                inOnGroup[groupid] = lastinMod;
+                            if (cindex < index)
+                                inOnGroup[groupid] = csModel;
                         }
                         else
                             inOnGroup[groupid] = csModel;
@@ -99,8 +99,8 @@ namespace MU.UI.Skillbook
                             CSkillModel lastinMod = notInOnGroup[groupid];
                             string[] s2 = lastinMod.q_second_group.Split('_');
                             int cindex = int.Parse(s2[1]);
-                            if (cindex < index)
-                                notInOnGroup[groupid] = lastinMod;
+                            if (cindex > index)
+                                notInOnGroup[groupid] = csModel;
                         }
                         else
                             notInOnGroup[groupid] = csModel;
