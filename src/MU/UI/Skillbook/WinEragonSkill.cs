@@ -139,8 +139,8 @@ namespace MU.UI.Skillbook
                     m_CurCommonSkillId = m_CommonList[0].q_id;
                 }
                 // Unlocked skills are created first and paged by their index in the unlock list.
-                // Locked skills then go on pages by their index in the full sorted list. The two
-                // sets of page indices are computed independently.
+                // Locked skills then continue the paging after the last unlocked skill, in sorted
+                // order.
                 for (int i = 0; i < commonUnLockSkillList.Count; i++)
                 {
                     int page = (int)i / m_pageCapacity;
@@ -153,13 +153,14 @@ namespace MU.UI.Skillbook
                     }
                 }
 
+                int lockedIndex = commonUnLockSkillList.Count;
                 for (int i = 0; i < m_CommonList.Count; i++)
                 {
                     if (commonUnLockSkillList.Contains(m_CommonList[i].q_id))
                     {
                         continue;
                     }
-                    int page = (int)i / m_pageCapacity;
+                    int page = lockedIndex++ / m_pageCapacity;
                     m_CommonskillPanel.F_CreateSkillItem(m_CommonList[i], page);
                     // The page is only taken from here if the selected skill was not found among
                     // the unlocked skills.
@@ -229,13 +230,14 @@ namespace MU.UI.Skillbook
                     }
                 }
 
+                int lockedIndex = zsUnLockSkillList.Count;
                 for (int i = 0; i < mZSList.Count; i++)
                 {
                     if (zsUnLockSkillList.Contains(mZSList[i].q_id))
                     {
                         continue;
                     }
-                    int page = (int)i / m_pageCapacity;
+                    int page = lockedIndex++ / m_pageCapacity;
                     m_ZSskillPanel.F_CreateSkillItem(mZSList[i], page);
                     if (m_SpIndex == -1 && m_CurSkillId == mZSList[i].q_id)
                     {
