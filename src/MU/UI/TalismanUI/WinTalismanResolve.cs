@@ -138,9 +138,8 @@ namespace MU.UI.TalismanUI
 
         private void RefreshGetExp()
         {
-            // Loops up to the larger of the old and new sizes while indexing soulList, so this
-            // relies on soulList being at least as long as the count just before.
-            int max = m_LastItemCnt > soulList.size ? m_LastItemCnt : soulList.size;
+            // Loops over the current entries of soulList only.
+            int max = soulList.size;
             int get = 0;
             CTalisman cInfo = null;
             for (int j = 0; j < max; j++)
