@@ -170,10 +170,9 @@ public class FightInfoItem : MonoBehaviour
             if (!string.IsNullOrEmpty(vo.rewards))
             {
                 string[] rewards = vo.rewards.Split(',');
-                // The loop is bounded by the number of icon slots as well as by the entries.
-                // Entries past m_Rewards.Count are never looked at, even when earlier ones were
-                // skipped for the wrong job.
-                for (; i < rewards.Length && m_Rewards.Count > i; ++i)
+                // The loop is bounded by the number of icon slots as well as by the entries;
+                // it stops once every slot is filled.
+                for (; i < rewards.Length && m_Rewards.Count > index; ++i)
                 {
                     reward = rewards[i].Split('_');
                     if (UtilJob.F_JudgeCurJobProfession(reward[3],job))
@@ -460,7 +459,7 @@ public class ItegrationRewardItem:MonoBehaviour
                 string[] rewards = m_info.rewards.Split(',');
                 // Same itemId_count_bind_jobs format and job filter as the battle card, limited to
                 // the number of icon slots.
-                for (; i < rewards.Length && m_RewardItem.Count > i; ++i)
+                for (; i < rewards.Length && m_RewardItem.Count > index2; ++i)
                 {
                     reward = rewards[i].Split('_');
                     if (UtilJob.F_JudgeCurJobProfession(reward[3], job))
