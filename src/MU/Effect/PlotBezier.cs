@@ -389,6 +389,8 @@ namespace MU.Effect
             {
                 m_iPointIndex = iIndex;
                 m_CurPathPoint = v_PathPointList[m_iPointIndex];
+                m_CurPos = m_CurPathPoint.transform.position;
+                m_CurRot = m_CurPathPoint.transform.eulerAngles;
             }
         }
 
