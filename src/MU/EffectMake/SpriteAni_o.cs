@@ -100,10 +100,10 @@ namespace MU.EffectMake
 				{
 					int iLength = m_SpriteUv.Length;
 					// A valid range times only its frames; for example from 2 to 6 over 1 second
-					// gives 0.25 seconds each.
+					// gives 0.2 seconds each.
 					if(m_to > m_from && m_to <= m_SpriteUv.Length)
 					{
-						iLength = m_to - m_from;
+						iLength = Mathf.Min(m_to + 1, m_SpriteUv.Length) - m_from;
 					}
 
 					m_fIntervalTime = v_CycleTime / iLength;
