@@ -273,6 +273,7 @@ namespace MU.EffectMake
                                     }
                                     else
                                     {
+                                        m_iIndex = (m_to < m_SpriteUv.Length && m_to > 0) ? m_to : m_SpriteUv.Length - 1;
                                         m_bStop = true;
                                     }
                                 }
@@ -294,6 +295,7 @@ namespace MU.EffectMake
                                     }
                                     else
                                     {
+                                        m_iIndex = m_from < m_SpriteUv.Length ? m_from : 0;
                                         m_bStop = true;
                                     }
                                 }
