@@ -26,7 +26,7 @@ namespace MU.UI
                 // Until purify opens, the check waits for a change on this function model and
                 // retries in OnFunctionOpen.
                 Init(FunctionOpenMgr.GetInstance().V_Model);
-                BindModel(EM_QFunction.NewEquipSuit, OnFunctionOpen);
+                BindModel(EM_QFunction.EquipPurify, OnFunctionOpen);
             }
         }
 
