@@ -21,6 +21,14 @@ public class SetRenderQueueOnUI : BaseMonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        if (m_UpSprite != null)
+        {
+            m_UpSprite.onRender -= onBgRender;
+        }
+    }
+
     void onBgRender(Material mat)
     {
         if (m_MatList.Count > 0)
