@@ -197,7 +197,7 @@ namespace MU.Scence.Plot
             {
                 // The "User" portrait is replaced by the player's base job picture; the text
                 // placeholders below stand for the player's name and job.
-                if (m_IconList[m_iCurChatIndex] == "User" || m_NameList[m_iCurChatIndex] == "user")
+                if (m_IconList[m_iCurChatIndex] == "User" || (m_iCurChatIndex < m_NameList.Count && m_NameList[m_iCurChatIndex] == "user"))
                 {
                     EM_JobType tJobType = (EM_JobType)BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.JOB);
                     EM_JobType baseJobType = (EM_JobType)UtilJob.F_GetBaseJobId((int)tJobType);
