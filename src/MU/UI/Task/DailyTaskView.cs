@@ -535,6 +535,7 @@ namespace MU.UI.Task
 
         private void ResDailyClearCd(params object[] p)
         {
+            this.F_DailyTaskChange();
             F_HideCD();
         }
 
