@@ -96,9 +96,8 @@ namespace MU.UI
         private void refresh2()
         {
             List<CBianqiang> configs = DBMgr.GetInstance().V_CStrongConfigDB.getStrong();
-            // Ascending q_order. The comparer never returns 0, so configs with equal q_order have
-            // no fixed relative order.
-            configs.Sort((a, b) => a.q_order >= b.q_order ? 1 : -1);
+            // Ascending q_order.
+            configs.Sort((a, b) => a.q_order.CompareTo(b.q_order));
             int index = 0;
             // First pass adds only unfinished goals, second pass only finished ones. index carries
             // over between the passes, so with 3 unfinished goals the first finished row lands at
