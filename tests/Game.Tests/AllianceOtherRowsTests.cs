@@ -109,6 +109,29 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 125: a reward for another class ahead of the player's leaves its slot to the next one: with two
+		// slots and a wizard's reward first, the warrior's row shows the Apple and the Mana Potion after it.
+		[Fact]
+		public void TheDeclareRowFillsItsRewardSlotsPastAnotherClasssReward()
+		{
+			BaseWindow win = CrossServer();
+			try
+			{
+				ResCrossGuildWarDeclarePanelMessage msg = Declare(1800);
+				msg.guilds[0].rewards = "2_5_0_2,1_2_0_0,2_3_0_0";
+				Deliver(msg);
+				Frames(2);
+				Assert.Equal("Apple", Text(win, ROW + "0/m_ItemObj(Clone)/m_rewards/1/m_NameLabel"));
+				Assert.True(win.transform.Find(ROW + "0/m_ItemObj(Clone)/m_rewards/2").gameObject.activeSelf);
+				Assert.Equal("Mana Potion", Text(win, ROW + "0/m_ItemObj(Clone)/m_rewards/2/m_NameLabel"));
+				Assert.Equal("3", Text(win, ROW + "0/m_ItemObj(Clone)/m_rewards/2/m_NumLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinCrossServer);
+			}
+		}
+
 		// Item 4: the page asks for the panel every 2 s; the next answer, with the dated-fight button hidden by the
 		// first, still refreshes the page (its fight buttons' sprites are found on the hidden one too). A guild
 		// already declared on is refused (220038) and nothing is sent.
