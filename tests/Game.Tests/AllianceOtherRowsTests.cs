@@ -188,6 +188,33 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 125: the score ranking's row, too, fills its two reward slots past a wizard's reward listed first.
+		[Fact]
+		public void TheScoreRankingRowFillsItsRewardSlotsPastAnotherClasssReward()
+		{
+			BaseWindow win = CrossServer();
+			try
+			{
+				Deliver(Declare(1800));
+				Frames(2);
+				Sent<ReqCrossGuildScoreRankMessage>(() => { Click(win, THREE + "m_RewardBtn"); WaitFor<BaseWindow>(EM_WinType.WinIntegrationRewardAndRank); });
+				BaseWindow rank = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinIntegrationRewardAndRank);
+				ResCrossGuildScoreRankMessage msg = new ResCrossGuildScoreRankMessage();
+				msg.ranks.Add(new GuildScoreRankInfo { rank = 1, guildId = 9201, guildName = "s3.Dragons", serverName = "Cross-3", warGrade = 2, score = 900, rewards = "2_5_0_2,1_2_0_0,2_3_0_0" });
+				Deliver(msg);
+				Frames(2);
+				const string R = "m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)/";
+				Assert.Equal("Apple", Text(rank, R + "m_RewardItem/1/m_NameLabel"));
+				Assert.True(rank.transform.Find(R + "m_RewardItem/2").gameObject.activeSelf);
+				Assert.Equal("Mana Potion", Text(rank, R + "m_RewardItem/2/m_NameLabel"));
+				Assert.Equal("3", Text(rank, R + "m_RewardItem/2/m_NumLabel"));
+			}
+			finally
+			{
+				Close(EM_WinType.WinIntegrationRewardAndRank, EM_WinType.WinCrossServer);
+			}
+		}
+
 		// Item 7: a touch on a titans rank row asks the rank service for that player's worn equipment in the list's
 		// season; its answer opens WinOtherBagEquip with each item in the slot of its wear type, the expired helm marked.
 		[Fact]
