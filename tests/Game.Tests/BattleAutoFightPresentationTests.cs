@@ -32,9 +32,9 @@ namespace Game.Tests
 		private const string BUFF_HEADER = "q_buff_id:int\tq_buff_name:str\tq_buff_describe:str\tq_effect_prompt:str\tq_effect_vanish:str\tq_cast_type:int\tq_action_type_client:str\tq_type_key:str\tq_effect_ratio:int\tq_overlay:int\tq_overlay_maxcount:int\tq_conflict:int\tq_replace_level:int\tq_buff_shape:int\tq_swf_over:str\tq_swf_over_target:int\tq_swf_over_time:int\tq_swf_obtain:str\tq_swf_obtain_target:int\tq_swf:str\tq_swf_group:int\tq_buffswf_location:int\tq_ico:str\tq_client_memory:int\tq_type:int\tq_effect_type:int\tq_buff_limit:str\tq_hurt_type:int\tq_prification_clean:int\tq_models:str";
 		private const string MAP_HEADER = "q_id:int\tq_is_compatible:int\tq_map_height:int\tq_map_min_level:int\tq_map_name:str\tq_map_pk:int\tq_map_plot:int\tq_map_prefabs:str\tq_map_ride:int\tq_map_width:int\tq_map_zones:int\tq_mapresid:str\tq_vip:int\tq_cost_gold:str";
 
-		private static string Buff(int pId, string pEffect)
+		private static string Buff(int pId, string pEffect, int pGroup = 0)
 		{
-			return pId + "\tBuff" + pId + "\t\t\t\t0\t\t\t0\t1\t0\t0\t0\t0\t\t0\t0\t\t0\t" + pEffect + "\t0\t4\t" + pEffect + "\t0\t0\t0\t\t0\t0\t";
+			return pId + "\tBuff" + pId + "\t\t\t\t0\t\t\t0\t1\t0\t0\t0\t0\t\t0\t0\t\t0\t" + pEffect + "\t" + pGroup + "\t4\t" + pEffect + "\t0\t0\t0\t\t0\t0\t";
 		}
 
 
@@ -51,7 +51,7 @@ namespace Game.Tests
 				Support.Shipped("q_monster"),
 				Support.Shipped("q_skill_model"),
 				Support.Shipped("q_npc"),
-				new[] { "q_buff", BUFF_HEADER, Buff(2001, "buff_poison"), Buff(2002, "buff_rage") },
+				new[] { "q_buff", BUFF_HEADER, Buff(2001, "buff_poison"), Buff(2002, "buff_rage"), Buff(2003, "buff_shield", 1) },
 				new[] { "q_task_daily", daily[1], "50001\t1\t\t2\t1\t99\t\t3001\t\t" + MAP + "\t3\t2\t10\t\tHunt the wolves\t\t\t\t\t" },
 				new[] { "q_director", "q_id:int\tq_director:int\tq_mapid:int\tq_implement_num:int\tq_director_type:int\tq_director_trigger:str\tq_cartoon_camera:str\tq_fight_camera:str\tq_fight_position:str\tq_fight_number:int\tq_fight_endkey:str\tq_task_complete:int\tq_end_director:int\tq_start_black:int\tq_end_black:int\tq_skill_type:str\tq_ring_function:int\tq_ring_start:int\tq_half_dead:int\tq_transfer_mapid:int\tq_pause:int\tq_settlement:str\tq_object_information:str\tq_global:int\tq_waiting:int",
 					"1\t9001\t" + MAP + "\t1\t1\t\tplot_9001\t\t\t0\t\t0\t0\t0\t0\t\t0\t0\t0\t0\t0\t\t\t0\t0" },
@@ -218,6 +218,20 @@ namespace Game.Tests
 			Frames(2);
 			Assert.Empty(wolf.F_GetEntityFightModel().V_BuffList);
 			Assert.False(HasChild(wolf, "buff_poison(Clone)"));
+			LeaveMap();
+		}
+
+		// A buff the table lacks (2999) beside one of an effect group (2003, group 1): the wolf comes into
+		// view with both, and the grouped buff's effect shows.
+		[Fact]
+		public void ABuffTheTableLacksLeavesTheGroupedBuffsEffectShowing()
+		{
+			EnterMap(2, 2);
+			MonsterView wolf = Wolf(559, 3, 2, new BuffInfo { buffId = 91, modelId = 2999, remain = 30, overlay = 1 },
+				new BuffInfo { buffId = 92, modelId = 2003, remain = 30, overlay = 1 });
+			Frames(8);
+			Assert.Equal(2, wolf.F_GetEntityFightModel().V_BuffList.Count);
+			Assert.True(HasChild(wolf, "buff_shield(Clone)"));
 			LeaveMap();
 		}
 
