@@ -270,6 +270,37 @@ namespace Game.Tests
 			}
 		}
 
+		// Equipment making, refine: the server's question whether to move the refine to the new
+		// equipment (130107) asks in a two-button alert; cancel sends no exchange (600202), OK sends it
+		// with the old equipment first.
+		[Fact]
+		public void ReplaceRefineQuestionExchangesOnlyWhenThePlayerAgrees()
+		{
+			LoadMakeTables();
+			Scene();
+			try
+			{
+				Deliver(new ResQueryReplaceRefineMessage { equipId1 = 44, equipId2 = 45 });
+				Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert) != null);
+				Frames(3);
+				BaseAlert alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert);
+				Assert.DoesNotContain(SentIds(() => { Click(alert, "m_btn_cancel"); Frames(3); }), id => id == 600202);
+
+				Deliver(new ResQueryReplaceRefineMessage { equipId1 = 44, equipId2 = 45 });
+				Until(() => UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert) != null);
+				Frames(3);
+				alert = UIManager.GetInstance().F_GetAlertByType(EM_AlertType.SystemTwoAlert);
+				ReqExchangeRefineAttr req = Sent<ReqExchangeRefineAttr>(() => { Click(alert, "m_btn_sure"); Frames(3); });
+				Assert.Equal(44, req.oldEquipId);
+				Assert.Equal(45, req.newEequipId);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemTwoAlert);
+				Frames(2);
+			}
+		}
+
 		// Bag split: the tip's split button opens the split window on the stack; the slider (its
 		// onChange tells the window) starts at one piece, the + button moves it up one, and OK sends
 		// ReqSplitGoods (104206) with the count the window shows.
