@@ -760,6 +760,42 @@ namespace Game.Tests
 			}
 		}
 
+		// The lost world's panel answered with no buff time (both 0, as when no buff is due) starts no countdown: it
+		// doesn't ask for the panel again (142001), which an answer alike would answer again, without end.
+		[Fact]
+		public void LostWorldPanelWithNoBuffTimeAsksForItNoMore()
+		{
+			Init("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_oblivion", "q_vip", "q_item", "q_systemmessage");
+			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(9584);
+			Records(new RecordBean { q_group = 60003, count = 2 });
+			WinServermap win = Open<WinServermap>(EM_WinType.WinServermap);
+			try
+			{
+				PanelLostWorld page = Page<PanelLostWorld>(win);
+				Until(() => Text(page, "m_HPLabel") == "800000");
+				Assert.DoesNotContain(142001, SentIds(() =>
+				{
+					Deliver(new ResOblivionInfoMessage());
+					for (int i = 0; i < 3; i++)
+					{
+						Frames(1);
+						Core.Timer.TimerHeap.Tick();
+					}
+				}));
+			}
+			finally
+			{
+				Close(EM_WinType.WinServermap);
+				Records();
+			}
+		}
+
 		// The round dungeon's raid window offers as many rounds as the record has attempts left (2 here, which the
 		// plus button doesn't pass), and its OK asks for the rounds chosen (700257: one, after the minus button).
 		[Fact]
