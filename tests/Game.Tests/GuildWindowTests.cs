@@ -665,6 +665,27 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 125: for a level-12 player the unlearned Vitality (q_banner_tec 101: player level 10; its next level,
+		// 102, asks for 20) is learned from its own row: its study asks for it (730120 with type 1), no level text.
+		[Fact]
+		public void AnUnlearnedSkillIsLearnedAtItsOwnRowsPlayerLevel()
+		{
+			Officer();
+			Deliver(new ResPlayerLevelUpMessage { personId = 10001, currentLevel = 12 });
+			BaseWindow study = Open<BaseWindow>(EM_WinType.WinGuildStudy);
+			try
+			{
+				Assert.Equal("Vitality1 level", Text(study, "m_SkillName"));
+				Assert.NotEqual("Learn at level 10", Text(study, "m_LastAdd_Next"));
+				Assert.Equal(1, Sent<ReqStudyGuildTecMessage>(730120, () => Click(study, "m_StudyBtn")).guildSkillType);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Leave(EM_WinType.WinGuildStudy);
+			}
+		}
+
 		// Item 6: a member's talk button chooses him (the mail window's private page selects him), and
 		// the chat window's private line goes to his id (111201); once the guild chat button has
 		// cleared that choice (its name emptied, his id kept) the private channel sends nothing.
