@@ -232,6 +232,33 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 125: a store list (730360) of three items followed by one of a single item (two gone at once) shows that
+		// item alone: the rows past it are hidden.
+		[Fact]
+		public void TheStoreHidesEveryRowItsNewListNoLongerHolds()
+		{
+			Officer();
+			ResGSItemInfosMessage infos = new ResGSItemInfosMessage { cellnum = 100 };
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950001, itemModelId = 6, num = 1 }, donator = "s1.Ann", point = 30 });
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950002, itemModelId = 2, num = 2 }, donator = "s1.Ann", point = 5 });
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950003, itemModelId = 2, num = 1 }, donator = "s1.Ann", point = 5 });
+			Deliver(infos);
+			WinGuildStoreView store = Open<WinGuildStoreView>(EM_WinType.WinGuildStore);
+			try
+			{
+				Frames(2);
+				Assert.Equal(3, Array.FindAll(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName") != "").Length);
+				infos.infos.RemoveRange(1, 2);
+				Deliver(infos);
+				Frames(2);
+				Assert.Single(Array.FindAll(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName") != ""));
+			}
+			finally
+			{
+				Leave(EM_WinType.WinGuildStore);
+			}
+		}
+
 		// Issue 57 item 4: a member whose guild and own member info came at load (730302, 730342), before
 		// any member list, is taken by the cross-server alliance page's look to the guild window, not
 		// told to join a guild first (220066); another member's info (Ann's) is not taken as the user's.
