@@ -749,6 +749,31 @@ namespace Game.Tests
 			Records();
 		}
 
+		// Grades count 1 for S down to 5 for D: a grade C (4) there is worse than the S the condition needs, so the raid
+		// is refused as well.
+		[Fact]
+		public void RaidWithAWorseGradeThanItsConditionNeedsIsRefused()
+		{
+			VaultTables();
+			EnterAs(9607);
+			Records(new RecordBean { q_group = 9101, count = 2, isComplete = true });
+			ResDungeonAppraiseMessage grades = new ResDungeonAppraiseMessage();
+			grades.appraiseInfo.Add(new RaidAppraiseBean { dungeonId = 9101, appraise = 4 });
+			Deliver(grades);
+			try
+			{
+				RaidCallBack.OnRaidButtonClick(EM_WinType.WinMopUp, 9101);
+				Assert.True(Shown("A raid needs grade S in Hero Spirit Vault first"));
+				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMopUp));
+			}
+			finally
+			{
+				Close(EM_WinType.WinMopUp);
+				Deliver(new ResDungeonAppraiseMessage());
+				Records();
+			}
+		}
+
 		/// <summary>WinTitans opened on its war page with the server's panel (season 1), its tab toggle pTab then touched.</summary>
 		private static MU.UI.TitansWar.WinTitans TitansTab(long pPlayer, int pJoined, string pTab)
 		{
