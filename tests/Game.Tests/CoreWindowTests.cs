@@ -76,6 +76,28 @@ namespace Game.Tests
 			}
 		}
 
+		// A bag change while the window is open lays the page out afresh: the grid keeps one page of 15 slots.
+		[Fact]
+		public void MagnaBagChangeWhileOpenKeepsOnePageOfSlots()
+		{
+			Scene();
+			FillMagnaBag(1);
+			BaseWindow opened = null;
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinMagnaBag, false, win => opened = win, false);
+			RunFrames(3);
+			try
+			{
+				FillMagnaBag(2);
+				RunFrames(2);
+				Assert.Equal(15, opened.transform.Find("m_Grid").childCount);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinMagnaBag);
+				RunFrames(2);
+			}
+		}
+
 		[Fact]
 		public void SecondOpenOfAnOpenWindowIsRefused()
 		{
