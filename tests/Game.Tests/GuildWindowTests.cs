@@ -232,6 +232,33 @@ namespace Game.Tests
 			}
 		}
 
+		// Issue 125: a store list (730360) of three items followed by one of a single item (two gone at once) shows that
+		// item alone: the rows past it are hidden.
+		[Fact]
+		public void TheStoreHidesEveryRowItsNewListNoLongerHolds()
+		{
+			Officer();
+			ResGSItemInfosMessage infos = new ResGSItemInfosMessage { cellnum = 100 };
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950001, itemModelId = 6, num = 1 }, donator = "s1.Ann", point = 30 });
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950002, itemModelId = 2, num = 2 }, donator = "s1.Ann", point = 5 });
+			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950003, itemModelId = 2, num = 1 }, donator = "s1.Ann", point = 5 });
+			Deliver(infos);
+			WinGuildStoreView store = Open<WinGuildStoreView>(EM_WinType.WinGuildStore);
+			try
+			{
+				Frames(2);
+				Assert.Equal(3, Array.FindAll(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName") != "").Length);
+				infos.infos.RemoveRange(1, 2);
+				Deliver(infos);
+				Frames(2);
+				Assert.Single(Array.FindAll(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName") != ""));
+			}
+			finally
+			{
+				Leave(EM_WinType.WinGuildStore);
+			}
+		}
+
 		// Issue 57 item 4: a member whose guild and own member info came at load (730302, 730342), before
 		// any member list, is taken by the cross-server alliance page's look to the guild window, not
 		// told to join a guild first (220066); another member's info (Ann's) is not taken as the user's.
@@ -657,6 +684,27 @@ namespace Game.Tests
 				Assert.Equal("Learn at level 30", Text(study, "m_LastAdd_Next"));
 				Assert.Empty(SentIds(() => Click(study, "m_StudyBtn")));
 				Assert.True(Shown("Your level is too low to learn this skill"));
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseTips(EM_TipsType.SystemTips);
+				Leave(EM_WinType.WinGuildStudy);
+			}
+		}
+
+		// Issue 125: for a level-12 player the unlearned Vitality (q_banner_tec 101: player level 10; its next level,
+		// 102, asks for 20) is learned from its own row: its study asks for it (730120 with type 1), no level text.
+		[Fact]
+		public void AnUnlearnedSkillIsLearnedAtItsOwnRowsPlayerLevel()
+		{
+			Officer();
+			Deliver(new ResPlayerLevelUpMessage { personId = 10001, currentLevel = 12 });
+			BaseWindow study = Open<BaseWindow>(EM_WinType.WinGuildStudy);
+			try
+			{
+				Assert.Equal("Vitality1 level", Text(study, "m_SkillName"));
+				Assert.NotEqual("Learn at level 10", Text(study, "m_LastAdd_Next"));
+				Assert.Equal(1, Sent<ReqStudyGuildTecMessage>(730120, () => Click(study, "m_StudyBtn")).guildSkillType);
 			}
 			finally
 			{
