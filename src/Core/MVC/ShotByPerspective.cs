@@ -106,7 +106,7 @@ namespace Core.MVC
             F_ClearHistory();
         }
 
-        private static void DestroyCameraObject(GameObject cameraObject)
+        internal static void DestroyCameraObject(GameObject cameraObject)
         {
             Camera cam = cameraObject.GetComponent<Camera>();
             if (cam != null && cam.targetTexture != null)

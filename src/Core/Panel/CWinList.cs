@@ -1950,18 +1950,7 @@ namespace Core.Panel
                 // so a surplus close cannot leave it negative.
                 if (needToCloseWin.V_IsNeedToCloseMainCamera)
                 { 
-                    m_FullScreenUICount--;  
-                    if (m_FullScreenUICount <= 0)
-                    {
-                        if (null != BattleMgr.GetInstance().V_AllViewMgr.V_SceneCameraMgr)
-                        {
-                            BattleMgr.GetInstance().V_AllViewMgr.V_SceneCameraMgr.F_SetScenceCameraUICullingMask(true);
-                            BattleMgr.GetInstance().V_AllViewMgr.V_SceneCameraMgr.F_SetScenceCameraActive(true);
-                        }
-                        ShowMainUI(true);
-                        m_FullScreenUICount = 0;
-                    }
-                        
+                    UndoFullScreenOpen();
                 }
                 // The entry is removed before F_OnCloseToDo. During the close hook, F_GetWinByType
                 // returns null for this type and a new F_ShowWin for it is accepted.

@@ -81,7 +81,7 @@ namespace MU.UI
             {
                 if (null != dataList[pIndex].cameraObject)
                 {
-                    DestroyCameraObject(dataList[pIndex].cameraObject);
+                    Core.MVC.ShotByPerspective.DestroyCameraObject(dataList[pIndex].cameraObject);
                 }
                 dataList.Remove(pIndex);
                 // Only the highest index is handed back, so a reused index is never still in use.
@@ -107,23 +107,10 @@ namespace MU.UI
             {
                 if (null != kvp.Value.cameraObject)
                 {
-                    DestroyCameraObject(kvp.Value.cameraObject);
+                    Core.MVC.ShotByPerspective.DestroyCameraObject(kvp.Value.cameraObject);
                 }
             }
             F_ClearHistory();
-        }
-
-        private static void DestroyCameraObject(GameObject cameraObject)
-        {
-            Camera cam = cameraObject.GetComponent<Camera>();
-            if (cam != null && cam.targetTexture != null)
-            {
-                RenderTexture rt = cam.targetTexture;
-                cam.targetTexture = null;
-                rt.Release();
-                Object.Destroy(rt);
-            }
-            Object.Destroy(cameraObject);
         }
 
         public ShotByPerWithHorseCameraData F_ShowNextTexture(UITexture showTexture, GameObject obj)

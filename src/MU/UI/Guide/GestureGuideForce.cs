@@ -149,29 +149,14 @@ namespace MU.UI.Guide
                 m_storyAction();
                 m_storyAction = null;
 
-                for (int i = 0; i < m_hasGetList.Count; i++)
-                {
-                    if (m_hasGetList[i] != null)
-                    {
-                        UIButton button = m_hasGetList[i].GetComponent<UIButton>();
-                        if (button != null)
-                        {
-                            EventDelegate.Remove(button.onClick, StoryEnd);
-                        }
-                    }
-                }
-                m_hasGetList.Clear();
+                RemoveStoryEnd();
                 // Destroying this object also runs OnDestroy, which sets timeScale to 1 again.
                 Destroy(this.gameObject);
             }
         }
         
-        protected void OnDestroy()
+        void RemoveStoryEnd()
         {
-            // Resets timeScale even when the guide is removed before the button is pressed, so the
-            // game never stays paused.
-            Time.timeScale = 1;
-            m_storyAction = null;
             for (int i = 0; i < m_hasGetList.Count; i++)
             {
                 if (m_hasGetList[i] != null)
@@ -184,6 +169,15 @@ namespace MU.UI.Guide
                 }
             }
             m_hasGetList.Clear();
+        }
+
+        protected void OnDestroy()
+        {
+            // Resets timeScale even when the guide is removed before the button is pressed, so the
+            // game never stays paused.
+            Time.timeScale = 1;
+            m_storyAction = null;
+            RemoveStoryEnd();
             if(m_BtnObj != null)
             {
                 IWindowBase wnd = UIManager.GetInstance().F_GetWindowByType(EM_WinType.PlotMainUI);
