@@ -716,7 +716,7 @@ namespace Game.Tests
 		// The server map (issue 63): WinServermap's lost-world page has a tab for the dungeon of q_oblivion (60003), which
 		// lists its boss of q_monster_boss, the Lost Titan, with its q_monster stats and the attempts left of the player's
 		// record of a VIP 0 player's q_vip 3 (2/3), and the buff's countdown of the server's panel (142201); the island
-		// loot log tab shows the server's log (144227).
+		// loot log tab shows the server's log (144227). An answer with no buff time asks for the panel no more.
 		[Fact]
 		public void ServerMapShowsTheLostWorldsBossAndTheIslandLootLog()
 		{
@@ -737,6 +737,16 @@ namespace Game.Tests
 				Assert.Equal("Lost Titan", Text(page, "m_Grid/2003/m_LblName"));
 				Assert.Equal("800000", Text(page, "m_HPLabel"));
 				Assert.Equal("2/3", Text(page, "m_RemainCount"));
+				// An answer with no buff time (issue 125) starts no countdown, so it asks for the panel (142001) no more.
+				Assert.DoesNotContain(142001, SentIds(() =>
+				{
+					Deliver(new ResOblivionInfoMessage());
+					for (int i = 0; i < 3; i++)
+					{
+						Frames(1);
+						Core.Timer.TimerHeap.Tick();
+					}
+				}));
 				Deliver(new ResOblivionInfoMessage { buffEndTime = (BattleMgr.V_ServerTime + 90) * 1000L });
 				Until(() => Text(page, "m_TimeLabel").StartsWith("Buff ends in 1m"));
 				Assert.StartsWith("Buff ends in 1m", Text(page, "m_TimeLabel"));
@@ -755,42 +765,6 @@ namespace Game.Tests
 			{
 				// The window opens next time on the tab shown last: back to the lost world.
 				Click(win, "m_TabBtnList/m_AllTabBtn/LostWorld/TabBtn");
-				Close(EM_WinType.WinServermap);
-				Records();
-			}
-		}
-
-		// The lost world's panel answered with no buff time (both 0, as when no buff is due) starts no countdown: it
-		// doesn't ask for the panel again (142001), which an answer alike would answer again, without end.
-		[Fact]
-		public void LostWorldPanelWithNoBuffTimeAsksForItNoMore()
-		{
-			Init("q_global", "q_map", "q_monster", "q_monster_boss", "q_dungeon_base", "q_oblivion", "q_vip", "q_item", "q_systemmessage");
-			DBMgr.GetInstance().V_MapConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_MonsterBossConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_MonsterBossConfigDB.F_InitConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_UnLoadNoUseConfigInfo();
-			DBMgr.GetInstance().V_CVIPConfigDB.F_InitConfigInfo();
-			GrowthActivityJobTests.EnterAs(9584);
-			Records(new RecordBean { q_group = 60003, count = 2 });
-			WinServermap win = Open<WinServermap>(EM_WinType.WinServermap);
-			try
-			{
-				PanelLostWorld page = Page<PanelLostWorld>(win);
-				Until(() => Text(page, "m_HPLabel") == "800000");
-				Assert.DoesNotContain(142001, SentIds(() =>
-				{
-					Deliver(new ResOblivionInfoMessage());
-					for (int i = 0; i < 3; i++)
-					{
-						Frames(1);
-						Core.Timer.TimerHeap.Tick();
-					}
-				}));
-			}
-			finally
-			{
 				Close(EM_WinType.WinServermap);
 				Records();
 			}

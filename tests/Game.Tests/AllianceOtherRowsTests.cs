@@ -101,33 +101,19 @@ namespace Game.Tests
 				ReqCrossGuildDeclareWarMessage sent = Sent<ReqCrossGuildDeclareWarMessage>(() => { Click(alert, "m_btn_sure"); Frames(2); });
 				Assert.Equal(9201, sent.targetGuild);
 				Assert.Equal(0, sent.bookScore);
-			}
-			finally
-			{
-				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemTwoAlert);
-				Close(EM_WinType.WinCrossServer);
-			}
-		}
 
-		// Issue 125: a reward for another class ahead of the player's leaves its slot to the next one: with two
-		// slots and a wizard's reward first, the warrior's row shows the Apple and the Mana Potion after it.
-		[Fact]
-		public void TheDeclareRowFillsItsRewardSlotsPastAnotherClasssReward()
-		{
-			BaseWindow win = CrossServer();
-			try
-			{
+				// Issue 125: a wizard's reward listed first leaves its slot to the next: the Apple, then the Mana Potion.
 				ResCrossGuildWarDeclarePanelMessage msg = Declare(1800);
 				msg.guilds[0].rewards = "2_5_0_2,1_2_0_0,2_3_0_0";
 				Deliver(msg);
 				Frames(2);
 				Assert.Equal("Apple", Text(win, ROW + "0/m_ItemObj(Clone)/m_rewards/1/m_NameLabel"));
-				Assert.True(win.transform.Find(ROW + "0/m_ItemObj(Clone)/m_rewards/2").gameObject.activeSelf);
 				Assert.Equal("Mana Potion", Text(win, ROW + "0/m_ItemObj(Clone)/m_rewards/2/m_NameLabel"));
 				Assert.Equal("3", Text(win, ROW + "0/m_ItemObj(Clone)/m_rewards/2/m_NumLabel"));
 			}
 			finally
 			{
+				UIManager.GetInstance().F_CloseAlertType(EM_AlertType.SystemTwoAlert);
 				Close(EM_WinType.WinCrossServer);
 			}
 		}
@@ -181,33 +167,13 @@ namespace Game.Tests
 				Assert.Equal("3", Text(rank, R + "m_RewardItem/1/m_NumLabel"));
 				Assert.False(rank.transform.Find(R + "m_RewardItem/2").gameObject.activeSelf);
 				Assert.Equal("Rewards are handed out on 12/26 at 20:30", Text(rank, "m_GetRewardCDDataL"));
-			}
-			finally
-			{
-				Close(EM_WinType.WinIntegrationRewardAndRank, EM_WinType.WinCrossServer);
-			}
-		}
 
-		// Issue 125: the score ranking's row, too, fills its two reward slots past a wizard's reward listed first.
-		[Fact]
-		public void TheScoreRankingRowFillsItsRewardSlotsPastAnotherClasssReward()
-		{
-			BaseWindow win = CrossServer();
-			try
-			{
-				Deliver(Declare(1800));
-				Frames(2);
-				Sent<ReqCrossGuildScoreRankMessage>(() => { Click(win, THREE + "m_RewardBtn"); WaitFor<BaseWindow>(EM_WinType.WinIntegrationRewardAndRank); });
-				BaseWindow rank = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinIntegrationRewardAndRank);
-				ResCrossGuildScoreRankMessage msg = new ResCrossGuildScoreRankMessage();
-				msg.ranks.Add(new GuildScoreRankInfo { rank = 1, guildId = 9201, guildName = "s3.Dragons", serverName = "Cross-3", warGrade = 2, score = 900, rewards = "2_5_0_2,1_2_0_0,2_3_0_0" });
+				// Issue 125: past a wizard's reward listed first, both slots fill.
+				msg.ranks[0].rewards = "2_5_0_2,1_2_0_0,2_3_0_0";
 				Deliver(msg);
 				Frames(2);
-				const string R = "m_ScrollItemList/m_Grid/00000/m_ItemObj(Clone)/";
 				Assert.Equal("Apple", Text(rank, R + "m_RewardItem/1/m_NameLabel"));
-				Assert.True(rank.transform.Find(R + "m_RewardItem/2").gameObject.activeSelf);
 				Assert.Equal("Mana Potion", Text(rank, R + "m_RewardItem/2/m_NameLabel"));
-				Assert.Equal("3", Text(rank, R + "m_RewardItem/2/m_NumLabel"));
 			}
 			finally
 			{

@@ -198,6 +198,12 @@ namespace Game.Tests
 				Click(store, "m_ManagerUI/m_BtnDestroy");
 				BaseAlert alert = Alert("Destroy the selected items? They cannot be recovered.");
 				Assert.Equal(new long[] { 950001 }, Sent<ReqDestroyItemMessage>(730130, () => Sure(alert)).itemIdList);
+
+				// Issue 125: a list two items shorter (both gone at once) hides both their rows.
+				infos.infos.Clear();
+				Deliver(infos);
+				Frames(2);
+				Assert.Empty(Array.FindAll(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName") != ""));
 			}
 			finally
 			{
@@ -228,33 +234,6 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinEquipItemTip);
-				Leave(EM_WinType.WinGuildStore);
-			}
-		}
-
-		// Issue 125: a store list (730360) of three items followed by one of a single item (two gone at once) shows that
-		// item alone: the rows past it are hidden.
-		[Fact]
-		public void TheStoreHidesEveryRowItsNewListNoLongerHolds()
-		{
-			Officer();
-			ResGSItemInfosMessage infos = new ResGSItemInfosMessage { cellnum = 100 };
-			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950001, itemModelId = 6, num = 1 }, donator = "s1.Ann", point = 30 });
-			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950002, itemModelId = 2, num = 2 }, donator = "s1.Ann", point = 5 });
-			infos.infos.Add(new StoreItemInfo { item = new ItemInfo { itemId = 950003, itemModelId = 2, num = 1 }, donator = "s1.Ann", point = 5 });
-			Deliver(infos);
-			WinGuildStoreView store = Open<WinGuildStoreView>(EM_WinType.WinGuildStore);
-			try
-			{
-				Frames(2);
-				Assert.Equal(3, Array.FindAll(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName") != "").Length);
-				infos.infos.RemoveRange(1, 2);
-				Deliver(infos);
-				Frames(2);
-				Assert.Single(Array.FindAll(store.GetComponentsInChildren<GuildStoreItem>(), r => Text(r, "m_ItemName") != ""));
-			}
-			finally
-			{
 				Leave(EM_WinType.WinGuildStore);
 			}
 		}
