@@ -89,9 +89,9 @@ namespace MU.UI.Tip {
         #region function
 
         /// <summary>
-        /// Null pItem returns with every label left as the previous item set it. m_equipItem and
-        /// m_packItem are only overwritten, never cleared, so one of them can still hold the item
-        /// from an earlier refresh.
+        /// Null pItem returns with every label left as the previous item set it. m_packItem is
+        /// only overwritten, never cleared, so it can still hold the item from an earlier refresh;
+        /// m_equipItem, read first, is cleared for a non-equip.
         /// </summary>
         public void F_Refresh( CItemBase pItem ,EM_ItemTipType pType)
         {
@@ -103,6 +103,7 @@ namespace MU.UI.Tip {
             }
             else
             {
+                m_equipItem = null;
                 m_packItem = pItem as CPackItem;
             }
 
@@ -211,7 +212,7 @@ namespace MU.UI.Tip {
                     }
                     else
                     {
-                        NGUITools.SetActive( m_ArtifactNeedFubenL.gameObject, true);
+                        NGUITools.SetActive( m_ArtifactNeedFubenL.gameObject, false);
                     }
                     // Artifacts show their own score row, so the generic score rows are hidden
                     // even for owned artifacts.
@@ -233,12 +234,14 @@ namespace MU.UI.Tip {
                     }
                     m_ArtifactPosParent.SetActive( false );
                     m_ArtifactScoreParent.SetActive(false);
+                    NGUITools.SetActive( m_ArtifactNeedFubenL.gameObject, false );
                 }
             }
             else
             {
                 m_ArtifactPosParent.SetActive( false );
                 m_ArtifactScoreParent.SetActive(false);
+                NGUITools.SetActive( m_ArtifactNeedFubenL.gameObject, false );
                 m_baseScoreParent.SetActive( false );
                 m_ScoreParent.SetActive( false );
                 //宝石或坐骑属性
