@@ -581,9 +581,9 @@ namespace MU.UI.TitansWar
                 }
                 else
                 {
-                    // Tower and crystal templates are picked by q_camp == 1, not by comparing with
+                    // Tower and crystal templates are picked by comparing q_camp with
                     // UserCamp. The icon is created once per pid and reused after that.
-                    bool isFriend = (towerCrystal.q_camp == 1);
+                    bool isFriend = (towerCrystal.q_camp == UserCamp);
                     GameObject obj = null;
                     if (iconType == MapIconItemType.Crystal)
                     {
