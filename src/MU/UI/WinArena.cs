@@ -339,7 +339,8 @@ namespace MU.UI {
             {
                 List<int> pAllDay2 = new List<int>();
                 Dictionary<int, string> pDicTime2 = new Dictionary<int, string>();
-                parse(pEndTime, ref pDicTime2, ref pAllDay2);
+                if (!string.IsNullOrEmpty(pEndTime))
+                    parse(pEndTime, ref pDicTime2, ref pAllDay2);
                 // Falls back to the raw open-time text when the end time has no entry for today.
                 if(pDicTime2.ContainsKey(iCurDay)&&pAllDay2.Contains(iCurDay))
                     content = pDicTime[iCurDay] + "-" + pDicTime2[iCurDay];
