@@ -89,12 +89,12 @@ namespace MU.UI
                 if (m_DeclarationTimerId != 0)
                 {
                     TimerHeap.DelTimer(m_DeclarationTimerId);
-                    // The id returned by AddTimer is not stored, so m_DeclarationTimerId stays 0.
-                    TimerHeap.AddTimer(0, 1000, DeclarationTimer);
+                    // The id returned by AddTimer is stored so the timer can be removed later.
+                    m_DeclarationTimerId = TimerHeap.AddTimer(0, 1000, DeclarationTimer);
                 }
                 else
                 {
-                    TimerHeap.AddTimer(0, 1000, DeclarationTimer);
+                    m_DeclarationTimerId = TimerHeap.AddTimer(0, 1000, DeclarationTimer);
                 }
                 m_SendBtnSprite.spriteName = btnSprite[0];
                 m_btnLb.gameObject.SetActive(false);
@@ -106,6 +106,7 @@ namespace MU.UI
                 if (m_DeclarationTimerId != 0)
                 {
                     TimerHeap.DelTimer(m_DeclarationTimerId);
+                    m_DeclarationTimerId = 0;
                 }
                 m_SendBtnSprite.spriteName = btnSprite[1];
                 m_btnLb.gameObject.SetActive(true);
