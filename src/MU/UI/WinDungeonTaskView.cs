@@ -467,12 +467,11 @@ namespace MU.UI
             {
                 m_fOpenTime += Time.deltaTime;
             }
-            else
+            else if (m_NpcView != null)
             {
                 float dis = Vector2.Distance(BattleMgr.GetInstance().V_AllViewMgr.V_UserView.V_EntityPos.V_Grid, m_NpcPos);
                 // The window closes once the player is more than 8.5 grid units from the NPC. If
-                // no NPC view was found, m_NpcPos stays Vector2.zero and the distance is measured
-                // to that point.
+                // no NPC view was found, the distance is not checked.
                 if (dis > 8.5f)
                 {
                     UIManager.GetInstance().F_CloseWin(EM_WinType.WinDungeonTaskView);
