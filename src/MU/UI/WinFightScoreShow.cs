@@ -125,6 +125,7 @@ namespace MU.UI
                 tranBG.gameObject.SetActive(false);
             }
             TweenTransform m_UITween = pGo.GetComponent<TweenTransform>();
+            bool started = false;
             MainUIView mainUI = UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MainUIView;
             if (mainUI != null)
             {
@@ -145,7 +146,19 @@ namespace MU.UI
                     // Set after the flight starts so that clones finishing their count while this
                     // one flies take the drop path above.
                     m_IsFlying = true;
+                    started = true;
                 }
+            }
+            if (!started)
+            {
+                m_Count--;
+                Destroy(pGo);
+                if (m_Count==0)
+                {
+                    OnClickCloseBtn();
+                }
+                EventMgr.GetInstance().RaiseEvent(EM_EventType.RingFightScoreAnimationEnd.ToString(), new object[] { m_OldValue });
+                yield break;
             }
             // The digits shrink to 65% over the same 0.5 seconds as the flight.
             UIGrid m_grid = pGo.transform.FindChild("SpBG/UIGrid").GetComponent<UIGrid>();
