@@ -107,6 +107,7 @@ namespace MU.UI
         public void F_RefreshTransfer(NpcView _NpcView)
         {
             m_NpcView = _NpcView;
+            m_NpcPos = m_NpcView.V_EntityPos.V_Grid;
             m_TaskName.text = Localization.Get("script_WinHomeBossTransfer_desc0");
             m_NpcName.text = (m_NpcView.F_GetEntityModel() as Entity.Npc).V_NpcConfigInfo.q_name;
             m_TaskDes.text = (m_NpcView.F_GetEntityModel() as Entity.Npc).V_NpcConfigInfo.q_dialog;
@@ -164,7 +165,7 @@ namespace MU.UI
                 float _distance = Vector2.Distance(BattleMgr.GetInstance().V_AllViewMgr.V_UserView.V_EntityPos.V_Grid, m_NpcPos);
                 if (_distance > 8.5f)
                 {
-                    UIManager.GetInstance().F_CloseWin(EM_WinType.WinDungeonTaskView);
+                    UIManager.GetInstance().F_CloseWin(EM_WinType.WinHomeBossTransfer);
                 }
             }
         }
