@@ -57,7 +57,7 @@ namespace MU.UI
         
         /// <summary>
         /// This holds the rating index from RefreshEvaluate, where 0 is the best rating. Going on
-        /// to the next floor is allowed only when the index is 1.
+        /// to the next floor is allowed only when the index is 1 or better.
         /// </summary>
         private int m_CurEvaluate = 5;
         private bool m_IsSuccess;
@@ -385,7 +385,7 @@ namespace MU.UI
             m_SuccessEff.SetActive(true);
 
             // SetCurLayer must run first, because this check reads m_CurLayer and m_MaxLayer.
-            if (m_CurEvaluate == 1 && m_CurLayer < m_MaxLayer)
+            if (m_CurEvaluate <= 1 && m_CurLayer < m_MaxLayer)
             {
                 m_CanGoOn = true;
             }
