@@ -273,11 +273,14 @@ namespace MU.UI
             }
             else
             {
-                // Tier filtering does not check the item type, so fashion entries with a matching
-                // tier are included too.
+                // Only equipment entries are listed: those of the chosen tier, or after the
+                // ranked list, every one not listed yet.
                 foreach (var keyValue in data_dic)
                 {
                     CEquipExchange curItemData = keyValue.Value;
+
+                    if (curItemData.q_type != (int)EM_EchangeItemType.equip)
+                        continue;
 
                     if (tempList.Contains(curItemData))
                         continue;
