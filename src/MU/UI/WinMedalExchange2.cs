@@ -59,13 +59,11 @@ namespace MU.UI
                     continue;
                 tempList.Add(cata.Value);
             }
-            // The comparer never returns 0, so entries with equal q_index end up in unspecified
+            // The sort is not stable, so entries with equal q_index end up in unspecified
             // order.
             tempList.Sort((CEquipExchange a, CEquipExchange b) =>
             {
-                if (a.q_index > b.q_index)
-                    return 1;
-                return -1;
+                return a.q_index.CompareTo(b.q_index);
             });
 
             foreach (CEquipExchange data in tempList)
