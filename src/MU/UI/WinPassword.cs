@@ -395,6 +395,11 @@ namespace MU.UI
                 }
                 return;
             }
+            // Nothing is sent until a question has been picked from the drop-down.
+            if (!m_dicQuestion.ContainsKey(m_SelectQuestion_Id))
+            {
+                return;
+            }
             // Sends the question picked from the drop-down. The window closes straight after
             // sending, without waiting for a reply.
             BagMgr.GetInstance().V_BagpackNetLogic.F_ReqSetLockMessage(password, m_SelectQuestion_Id, txt);
