@@ -299,6 +299,8 @@ namespace MU.UI
         void AllEffectFinish()
         {
             OnSuccessEffectFinish();
+            m_goKillNum.SetActive(true);
+            m_goExp.SetActive(true);
             // m_startExpEffect is cleared after the finish so that Update stops stepping the
             // count-up. If the count-up never started, OnExpEffectFinish is not called here, and a
             // pending new-record highlight stays hidden.
