@@ -166,12 +166,11 @@ namespace MU.UI
             // m_cameraData is only set when equipment data was non-null, so this assumes
             // F_InitEquipData built a model.
             Destroy(m_cameraData.cameraObject);
-            ShotByPerspective.GetInstance().F_DestroyAllCamera();
             if (m_player != null)
             {
                 Destroy(m_player.gameObject);
             }
-            ShotByPerspective.GetInstance().F_RemoveCamera(m_cameraData.index);
+            ShotByOrthographic.GetInstance().F_RemoveCamera(m_cameraData.index);
             if (m_CommentTimerId != 0)
             {
                 TimerHeap.DelTimer(m_CommentTimerId);
