@@ -292,6 +292,11 @@ namespace MU.UI
                 // Entry is requested only when a record exists for the selected group.
                 if (rec != null)
                 {
+                    if (rec.count <= 0)
+                    {
+                        OnBuyTwCount();
+                        return;
+                    }
                     DungeonMgr.GetInstance().V_NetLogic.F_ReqEnterDungeon(m_SelectCfg.q_dungeonid, 1);
                 }
             }
