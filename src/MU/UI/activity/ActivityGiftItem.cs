@@ -101,11 +101,14 @@ namespace MU.UI.activity
                 // Reaching the threshold exactly counts as claimable.
                 if (ActivityMgr.GetInstance().V_Model.V_CurActiveVal >= m_ActiveVal)
                 {
+                    m_HasGetMark.SetActive(false);
                     m_CanGetMark.SetActive(true);
                     m_State = EM_GetState.CanGet;
                 }
                 else
                 {
+                    m_HasGetMark.SetActive(false);
+                    m_CanGetMark.SetActive(false);
                     m_State = EM_GetState.CanNotGet;
                 }
             }
