@@ -80,6 +80,8 @@ namespace MU.UI.activity
                 {
                     m_btn.isEnabled = false;
                     m_timesLabel.text = "0";
+                    m_enableLabel.gameObject.SetActive(false);
+                    m_disableLabel.gameObject.SetActive(true);
                 }
                 else
                 {
@@ -122,6 +124,7 @@ namespace MU.UI.activity
                 {
                     for (int i = 0; i < m_itemList.Count; i++)
                     {
+                        m_itemList[i].transform.parent = null;
                         GameObject.Destroy(m_itemList[i].gameObject);
                     }
                 }
