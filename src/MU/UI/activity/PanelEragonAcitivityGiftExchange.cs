@@ -99,9 +99,9 @@ namespace MU.UI.activity
             l = DBMgr.GetInstance().V_CollectActivityDB.F_GetActivityInfoByActivityId(msg.activityId);
 
             CDropActivity firstCanExchangeActivity = null;
-            // Scans from the end and keeps the last-seen match, so the result is the lowest-index
+            // Scans from the start and keeps the first match, so the result is the lowest-index
             // offer that is under its limit and affordable; the list then scrolls to it.
-            for (int i=l.Count-1; i >= 0; i--) {
+            for (int i=0; i < l.Count; i++) {
                 var cfg = l[i];
                 var data = msg.exchange.Find(_d => _d.type == cfg.q_type);
                 if (firstCanExchangeActivity != null)
