@@ -48,7 +48,7 @@ namespace MU.UI.activity
 		protected override void OnDestroy()
 		{
 			base.OnDestroy();
-			base.UnBindModel(EM_ActivityEvent.HaiInfoChangeEvent, new StandardDelegate(this.F_UpdateHaiInfo));
+			base.UnBindModel(EM_ActivityEvent.MageAll, new StandardDelegate(this.F_UpdateHaiInfo));
 		}
 		private void OnInitShowAcItem(GameObject Obj, int iIndex)
 		{
