@@ -177,15 +177,15 @@ namespace MU.UI.activity
                     for (int itemi = 0; itemi < itemList.Count; itemi++)
                     {
 
-                        // Items for another job are counted and skipped, so the pooled index j +
-                        // itemi - differenceJobNumber only counts the items shown.
+                        // Items for another job are counted and skipped, so the pooled index j
+                        // only counts the items shown.
                         if (!UtilJob.F_JudgeCurJobProfession(itemList[itemi].job.ToString(), job))
                         {
                             differenceJobNumber++;
                             continue;
                         }
                         NationalDayRewardItem item = null;
-                        if (m_RewardItemList.Count <= j + itemi - differenceJobNumber)
+                        if (m_RewardItemList.Count <= j)
                         {
                             GameObject go = GameObject.Instantiate(m_RewardItemTemplate) as GameObject ;
                             go.transform.parent = m_RewardParent.transform;
@@ -200,13 +200,13 @@ namespace MU.UI.activity
                         }
                         else
                         {
-                            item = m_RewardItemList[j + itemi - differenceJobNumber];
+                            item = m_RewardItemList[j];
                             item.F_Init(itemList[itemi], id, state, config.needPoint);
                         }
                         Transform tf = item.transform;
                         // Spaces icons evenly between the start and end markers by reward count,
                         // for example with 4 rewards the second lands halfway.
-                        tf.localPosition = m_StartPos.localPosition + (m_EndPos.localPosition - m_StartPos.localPosition) / m_haiInfo.rewardList.Count * (j + 1);
+                        tf.localPosition = m_StartPos.localPosition + (m_EndPos.localPosition - m_StartPos.localPosition) / m_haiInfo.rewardList.Count * (i + 1);
                         tf.gameObject.SetActive(true);
                         j++;
                     }
