@@ -235,6 +235,7 @@ namespace MU.UI.activity
 			// Repeat only while time remains; SetTimeTxt cancels the repeat once it runs out.
 			if (MU.Scence.Battle.BattleMgr.V_ServerTime < m_EndTime)
 			{
+				CancelInvoke("RefreshLastTime");
 				InvokeRepeating("RefreshLastTime", 0, 1);
 			}
 
@@ -331,7 +332,7 @@ namespace MU.UI.activity
 
 		void OnRecallInfo(params object[] args)
 		{
-			F_RefreshInfo();
+			F_Refresh();
 		}
 	}
 
