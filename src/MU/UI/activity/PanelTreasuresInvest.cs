@@ -78,7 +78,7 @@ namespace MU.UI.activity
         }
 
         /// <summary>
-        /// Reuses a cached view when the id is already known; otherwise the row's
+        /// Reuses a cached view when the id is already known on this row's object; otherwise the row's
         /// TreasuresInvestItemView is refreshed and cached. Indexes past the key count are ignored.
         /// </summary>
         void OnInitItem(GameObject go, int iIndex)
@@ -89,7 +89,7 @@ namespace MU.UI.activity
                 InvMonthGoodInfo info = ActivityMgr.GetInstance().V_Model.F_GetTreasuresInvestInfo(investId);
                 if (info != null)
                 {
-                    if (m_Items.ContainsKey(investId))
+                    if (m_Items.ContainsKey(investId) && m_Items[investId].gameObject == go)
                     {
                         m_Items[investId].F_Refresh(info);
                     }
