@@ -68,12 +68,16 @@ namespace MU.UI.activity{
 				}
 				int iCircleDate = vipInvestData.q_circle_date ;
 				
-				// A recycled scroll slot whose day is already cached refreshes the stored view,
-				// not the component on go.
+				// A recycled scroll slot whose day is already cached refreshes the component on go,
+				// which then replaces the stored view for that day.
 				if (m_Items.ContainsKey(iCircleDate))
 				{
-				
-					m_Items[iCircleDate].F_Refresh(vipInvestData);
+					VIPInvestItemView recycledView = go.GetComponent<VIPInvestItemView>();
+					if (null != recycledView)
+					{
+						recycledView.F_Refresh(vipInvestData);
+						m_Items[iCircleDate] = recycledView;
+					}
 				}
 				else
 				{
