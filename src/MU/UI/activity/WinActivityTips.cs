@@ -78,7 +78,12 @@ namespace MU.UI.activity
                 m_RewardObj.gameObject.SetActive(false);
                 return;
             }
+            m_RewardObj.gameObject.SetActive(true);
             var tmp = txt.Split(';');
+            for (var i = tmp.Length; i < m_IconList.Count; ++i)
+            {
+                m_IconList[i].V_IsShow = false;
+            }
             for (var i = 0; i < tmp.Length; ++i)
             {
                 if (string.IsNullOrEmpty(tmp[i]))
@@ -182,11 +187,11 @@ namespace MU.UI.activity
                                 curTime = dtStart.AddSeconds(newOpenArr[i] * 60 + sec);
                                 // Keys are DayOfWeek + 1, so Sunday becomes 1 and Saturday 7.
                                 startDic[(int)curTime.DayOfWeek + 1] = string.Format("{0:D2}:{1:D2}", curTime.Hour, curTime.Minute);
-                               curTime = DateTime.MinValue;
-                               curTime = dtStart.AddSeconds(newEndArr[i] * 60 + sec);
-                                endDic[(int)curTime.DayOfWeek +1] = string.Format("{0:D2}:{1:D2}", curTime.Hour, curTime.Minute);
                                 if (i < newEndArr.Count)
                                 {
+                                    curTime = DateTime.MinValue;
+                                    curTime = dtStart.AddSeconds(newEndArr[i] * 60 + sec);
+                                    endDic[(int)curTime.DayOfWeek +1] = string.Format("{0:D2}:{1:D2}", curTime.Hour, curTime.Minute);
                                     // If any limited window has not ended yet, the limited
                                     // schedule is shown instead of the regular one.
                                     if (minute <= newEndArr[i] * 60)
