@@ -124,9 +124,12 @@ namespace MU.UI.eudemon
         {
             if (cfg != null)
             {
-                // Every refresh instantiates a new show object, and OnDestroy only destroys the
-                // most recent one held in m_ModelShow.
-                InitModelShow();
+                // The show object is instantiated on the first refresh and reused afterwards;
+                // OnDestroy destroys the one held in m_ModelShow.
+                if (null == m_ModelShow)
+                {
+                    InitModelShow();
+                }
                 // 模型
                 var path = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.RoleEudemon, cfg.q_resmodel);
                 SetModel(path, cfg.q_resmodel_ui);
