@@ -26,6 +26,7 @@ namespace MU.UI.kaifu
         private UILabel m_MyRankLabel;
 
         private List<KaiFuFightpowerItemView> m_ItemList = new List<KaiFuFightpowerItemView>();
+        private bool m_IsInitingItems = false;
 
         protected override int ACTIVITY_ID
         {
@@ -99,15 +100,17 @@ namespace MU.UI.kaifu
             }
             m_Grid.Reposition();
 
-            // This can call InitItems again from RefreshData if no entry component was found, and
-            // that repeats while the list stays empty.
+            // RefreshData does not call InitItems again from here, even if no entry component was
+            // found.
+            m_IsInitingItems = true;
             RefreshData(data);
+            m_IsInitingItems = false;
         }
 
         protected override void RefreshData(ResActivityAwardPanelMessage data)
         {
             // Lazy build for when Start ran before the server data arrived.
-            if (m_ItemList.Count == 0)
+            if (m_ItemList.Count == 0 && !m_IsInitingItems)
             {
                 InitItems();
             }
