@@ -25,6 +25,7 @@ namespace MU.UI.kaifu
         private UILabel m_GemRankLabel;
 
         private List<KaiFuGemItemView> m_ItemList = new List<KaiFuGemItemView>();
+        private bool m_IsInitingItems = false;
 
         protected override int ACTIVITY_ID
         {
@@ -96,14 +97,22 @@ namespace MU.UI.kaifu
             }
             m_Grid.Reposition();
 
-            // If no entry component was found, RefreshData calls InitItems again.
-            RefreshData(data);
+            // If no entry component was found, RefreshData does not call InitItems again from here.
+            m_IsInitingItems = true;
+            try
+            {
+                RefreshData(data);
+            }
+            finally
+            {
+                m_IsInitingItems = false;
+            }
         }
 
         protected override void RefreshData(ResActivityAwardPanelMessage data)
         {
             // Rebuilds the list once the data is present, when Start found none.
-            if (m_ItemList.Count == 0)
+            if (m_ItemList.Count == 0 && !m_IsInitingItems)
             {
                 InitItems();
             }
