@@ -26,6 +26,7 @@ namespace MU.UI.kaifu
         private UILabel m_MyGuildNameLabel;
 
         private List<KaiFuGuildItemView> m_ItemList = new List<KaiFuGuildItemView>();
+        private bool m_IsInitingItems = false;
 
         protected override int ACTIVITY_ID
         {
@@ -95,14 +96,16 @@ namespace MU.UI.kaifu
             }
             m_Grid.Reposition();
 
-            // Can call InitItems again through RefreshData if no entry component was found.
+            // RefreshData does not call InitItems again from here, even if no entry component was found.
+            m_IsInitingItems = true;
             RefreshData(data);
+            m_IsInitingItems = false;
         }
 
         protected override void RefreshData(ResActivityAwardPanelMessage data)
         {
             // Lazy build for data that arrived after Start.
-            if (m_ItemList.Count == 0)
+            if (m_ItemList.Count == 0 && !m_IsInitingItems)
             {
                 InitItems();
             }
