@@ -130,14 +130,15 @@ namespace MU.UI.kaifu
         }
 
         /// <summary>
-        /// Does nothing until the activity info is cached; it runs only from Start, so info that
-        /// arrives later does not update the label.
+        /// Does nothing until the activity info is cached; it runs from Start and checks again
+        /// every second until the info arrives.
         /// </summary>
         private void RefreshData()
         {
             ResActivityAwardPanelMessage info = ActivityMgr.GetInstance().V_Model.F_GetKaiFuInfo(ACTIVITY_ID);
             if (info == null)
             {
+                this.Invoke("RefreshData", 1f);
                 return;
             }
 
