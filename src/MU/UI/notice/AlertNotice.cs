@@ -25,6 +25,7 @@ namespace MU.UI.notice
         [SerializeField] private GameObject m_Mask;
 
         private string noticedata = string.Empty;
+        private int m_BaseBgHeight = -1;
 
         public override EM_AlertType F_GetAlertType()
         {
@@ -147,10 +148,14 @@ namespace MU.UI.notice
             {
                 m_TitleLabel.text = itemData["title"].ToString();
                 m_DescLabel.text = itemData["desc"].ToString();
-                // The background grows by the description's height, so each Refresh call makes it
-                // taller. The collider is resized to match and moved down by half the height,
+                // The background is its original height plus the description's height, so repeated
+                // Refresh calls give the same size. The collider is resized to match and moved down by half the height,
                 // keeping its top edge in place.
-                var height = m_DescLabel.height + m_BgBox.height;
+                if (m_BaseBgHeight < 0)
+                {
+                    m_BaseBgHeight = m_BgBox.height;
+                }
+                var height = m_DescLabel.height + m_BaseBgHeight;
                 m_BgBox.height = height;
                 var box = m_BgBox.gameObject.GetComponent<BoxCollider>();
                 if (null != box)
