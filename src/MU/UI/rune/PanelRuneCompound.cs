@@ -385,6 +385,7 @@ namespace MU.UI.rune
                 {
                     return;
                 }
+                HideAllNeedIcon();
                 SetNeedItems(m_Cfg.use_item);
                 int modelId = int.Parse(items[0]);
                 modelId = GetRealModelId(modelId);
