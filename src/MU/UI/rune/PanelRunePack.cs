@@ -189,7 +189,7 @@ namespace MU.UI.rune
 
         /// <summary>
         /// Scroll list load callback. Slots past the end of m_KeyList are left untouched, and a
-        /// recycled view is re-keyed to its new id and keeps its selected state.
+        /// recycled view is re-keyed to its new id and shows that id's selected state.
         /// </summary>
         private void OnInitItem(GameObject go, int idx)
         {
@@ -202,16 +202,33 @@ namespace MU.UI.rune
                     itemView.F_SetParent(this);
                     itemView.F_RefreshInfo(id);
 
-                    if (m_ScreenRuneList.Contains(id))
-                    {
-                        itemView.F_SetSelect(true);
-                    }
+                    itemView.F_SetSelect(m_ScreenRuneList.Contains(id));
 
+                    UnbindView(itemView);
                     m_RuneItems[id] = itemView;
                 }
             }
         }
 
+
+        /// <summary>
+        /// Drops every map entry that still points to the given view.
+        /// </summary>
+        private void UnbindView(PackRuneItemView view)
+        {
+            List<long> staleIds = new List<long>();
+            foreach (KeyValuePair<long, PackRuneItemView> pair in m_RuneItems)
+            {
+                if (pair.Value == view)
+                {
+                    staleIds.Add(pair.Key);
+                }
+            }
+            for (int i = 0; i < staleIds.Count; i++)
+            {
+                m_RuneItems.Remove(staleIds[i]);
+            }
+        }
 
         /// <summary>
         /// 刷新符文背包
@@ -629,7 +646,7 @@ namespace MU.UI.rune
                 }
             }
 
-            if (m_RuneItems.Count < 1)
+            if (m_KeyList.Count < 1)
             {
                 m_NoneMark.SetActive(true);
             }
@@ -663,9 +680,8 @@ namespace MU.UI.rune
                 return;
             }
             m_ScrollItemList.F_AddItem(true);//添加的时候或让滚动列表UpdateItemList 这个时候会刷新所有已有的item
-            // The new slot index is the count of bound views. This equals the new key's position
-            // only while every key has a bound view.
-            m_ScrollItemList.F_ResetItem(m_RuneItems.Count, true);
+            // The new slot index is the new key's position in m_KeyList.
+            m_ScrollItemList.F_ResetItem(m_KeyList.IndexOf(id), true);
             m_ScrollItemList.F_UpdateItemList();
             m_NoneMark.SetActive(false);
         }
@@ -682,7 +698,7 @@ namespace MU.UI.rune
                 //溶解的时候   这里会先触发 所以还需要保存一下容器  用来播放动画
                 return;
             }
-            if (m_RuneItems.ContainsKey(id))
+            if (m_RuneItems.ContainsKey(id) || (null != m_KeyList && m_KeyList.Contains(id)))
             {
                 m_RuneItems.Remove(id);
 
