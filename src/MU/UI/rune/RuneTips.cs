@@ -181,7 +181,7 @@ namespace MU.UI.rune
         }
 
         /// <summary>
-        /// The obtain list is built only on the first call, so later runes reuse the first list.
+        /// The obtain list is built for the current rune; the same rune again keeps its list.
         /// </summary>
         public void OnShowRuneTower()
         {

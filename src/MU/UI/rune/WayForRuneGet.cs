@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace MU.UI.rune
@@ -13,6 +14,8 @@ namespace MU.UI.rune
         private GameObject m_WayGetItemPrefab;
 
         private bool m_IsInit = false;
+        private string m_Txt = null;
+        private List<GameObject> m_Items = new List<GameObject>();
 
         private void CreateGetItemView(string txt)
         {
@@ -20,6 +23,7 @@ namespace MU.UI.rune
             if (null != item)
             {
                 item.SetActive(true);
+                m_Items.Add(item);
                 // The grid is not repositioned here; entries stay at local zero until the grid
                 // lays them out.
                 item.transform.parent = m_Grid.transform;
@@ -35,9 +39,18 @@ namespace MU.UI.rune
 
         public void F_Refresh(string txt)
         {
-            // Later calls are ignored even with different text, so entries never duplicate.
-            if (!m_IsInit)
+            // Later calls with the same text are ignored; new text replaces the old entries.
+            if (!m_IsInit || m_Txt != txt)
             {
+                for (int i = 0; i < m_Items.Count; i++)
+                {
+                    if (null != m_Items[i])
+                    {
+                        GameObject.Destroy(m_Items[i]);
+                    }
+                }
+                m_Items.Clear();
+                m_Txt = txt;
                 if (!string.IsNullOrEmpty(txt))
                 {
                     string[] txtArr = txt.Split(';');
@@ -46,6 +59,8 @@ namespace MU.UI.rune
                         CreateGetItemView(txtArr[i]);
                     }
                 }
+                // The grid lays the new entries out on its next update, after the old ones are gone.
+                m_Grid.repositionNow = true;
                 m_IsInit = true;
             }
         }
