@@ -156,7 +156,7 @@ namespace MU.UI.rune
                             bgIdx += 1;
                             // A partial row is padded to 8 cells, filling it and leaving one empty
                             // row for the next title, e.g. 2 left over adds 6 blanks.
-                            leftNum += 8 - leftNum;
+                            leftNum = 8 - leftNum;
                         }
                         else
                         {
