@@ -177,7 +177,7 @@ namespace MU.UI.rune
                 {
                     allIdx++;
                     //补足占位的个数
-                    left = left + (NUM_PER_ROW * 2 - left);
+                    left = NUM_PER_ROW * 2 - left;
                 }
                 else
                 {
