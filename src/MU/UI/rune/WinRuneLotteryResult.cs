@@ -399,10 +399,11 @@ namespace MU.UI.rune
 
         void _OnAnim(int idx)
         {
-            // Past the last rune, the per-rune evaluation runs; the return below stops the chain.
+            // Past the last rune, the per-rune evaluation runs once and the chain stops.
             if (m_RuneModeIdList.Count <= idx)
             {
                 CheckRune();
+                return;
             }
 
             if (m_LotteryResultItemList.Count <= idx)
