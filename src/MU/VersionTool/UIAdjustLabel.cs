@@ -30,7 +30,7 @@ public class UIAdjustLabel : MonoBehaviour {
         m_AdjustInfoDic_SVN.Clear();
         m_CurAdjustInfo.Clear();
         m_OldAdjustInfo.Clear();
-        
+        LoadAdjustInfo();
     }
 
     public static List<AdjustInfo> GetCurAdjustInfo() { return m_CurAdjustInfo; }
@@ -665,7 +665,6 @@ public class AdjustInfo {
     /// </summary>
     public void F_Copy(AdjustInfo Info,bool bPos,bool bDepth) {
         Info.m_Text = m_Text;
-        Info.m_Config = m_Config;
 
         Info.m_AdjustProperty.m_FontSize = m_AdjustProperty.m_FontSize;
         Info.m_AdjustProperty.m_Overflow = m_AdjustProperty.m_Overflow;
@@ -682,6 +681,7 @@ public class AdjustInfo {
             Info.m_AdjustProperty.m_Depth = m_AdjustProperty.m_Depth;
         }
         Info.F_Set();
+        Info.m_Config = Info.m_AdjustProperty.F_GetConfig();
     }
 
     public void F_Set() {
@@ -713,6 +713,10 @@ public class AdjustInfo {
     public void F_Reset() {
         //恢复初始
         F_Init(true);
+        if (!string.IsNullOrEmpty(m_StaticKey)) {
+            if (m_Label != null) m_Label.text = m_Text;
+            if (m_LabelExt != null) m_LabelExt.text = m_Text;
+        }
         F_Set();
     }
 
