@@ -116,17 +116,17 @@ public class UIChangeLabel : MonoBehaviour
                 if (strlist.Length > 4)
                 {
                     int iId = int.Parse(strlist[0]);
-                    string strChinese = strlist[1];
+                    string strChinese = string.Join(",", strlist, 1, strlist.Length - 4);
                     bool bAdd = false;
                     // Only the three listed spellings count as true; anything else, such as "yes"
                     // or "1", reads as false.
-                    if (strlist[2] == "true" || strlist[2] == "TRUE" || strlist[2] == "True")
+                    if (strlist[strlist.Length - 3] == "true" || strlist[strlist.Length - 3] == "TRUE" || strlist[strlist.Length - 3] == "True")
                         bAdd = true;
                     bool bLook = false;
-                    if (strlist[3] == "true" || strlist[3] == "TRUE" || strlist[3] == "True")
+                    if (strlist[strlist.Length - 2] == "true" || strlist[strlist.Length - 2] == "TRUE" || strlist[strlist.Length - 2] == "True")
                         bLook = true;
                     bool bNdd = false;
-                    if (strlist[4] == "true" || strlist[4] == "TRUE" || strlist[4] == "True")
+                    if (strlist[strlist.Length - 1] == "true" || strlist[strlist.Length - 1] == "TRUE" || strlist[strlist.Length - 1] == "True")
                         bNdd = true;
                     NoAddNode node = new NoAddNode();
                     node.id = iId;
@@ -173,8 +173,8 @@ public class UIChangeLabel : MonoBehaviour
                 string strIsNeedAdd = "FALSE";
                 if (node.Value.isNeedAdd)
                     strIsNeedAdd = "TRUE";
-                // Fields are not quoted, so text that contains a comma shifts the columns when the
-                // file is read back.
+                // Fields are not quoted; the reader takes the flags from the last three columns, so
+                // text that contains a comma is read back whole.
                 fwriter.WriteLine(string.Empty + node.Value.id + "," + node.Value.chinese + "," + strIsAdd + "," + strIsLook + "," + strIsNeedAdd);
                 if (!node.Value.isLook)
                 {
