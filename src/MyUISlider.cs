@@ -87,6 +87,14 @@ public class MyUISlider : MonoBehaviour
         // without animation.
         if (m_MaxVal == 0) //什么都没设过
         {
+            if (t1 != null)
+            {
+                t1.enabled = false;
+                if (t1.onFinished != null)
+                {
+                    t1.onFinished.Clear();
+                }
+            }
             m_FG.width=w1;
             if (val > 0)
             {
