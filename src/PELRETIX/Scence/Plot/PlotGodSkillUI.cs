@@ -164,7 +164,7 @@ namespace MU.Scence.Plot
 		private void ShowCDNum()
 		{
 			//自己人走CD转计时控件
-			if (Mathf.Ceil(m_CurLeftCD) <= Mathf.Floor(m_MaxCD))
+			if (Mathf.Ceil(m_CurLeftCD) <= Mathf.Ceil(m_MaxCD))
 			{
 
 				F_CheckNeedCoolDown();
