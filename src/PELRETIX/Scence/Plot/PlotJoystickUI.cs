@@ -192,8 +192,8 @@ namespace MU.Scence.Plot
             {
                 joystickPosition = initPos;
             }
-            // Axis in knob radii, each part in -1..1; a zero radius gives infinite or NaN values.
-            Vector2 joystickAxis = new Vector2((touchButtonPosition.x - joystickPosition.x) / touchRadius, (touchButtonPosition.y - joystickPosition.y) / touchRadius);
+            // Axis in knob radii, each part in -1..1; zero until Start has set the radius.
+            Vector2 joystickAxis = touchRadius > 0 ? new Vector2((touchButtonPosition.x - joystickPosition.x) / touchRadius, (touchButtonPosition.y - joystickPosition.y) / touchRadius) : Vector2.zero;
             JoystickMoving joy = new JoystickMoving(name, joystickAxis);
             return joy;
         }
