@@ -181,6 +181,7 @@ namespace MU.UI.EquipMake
             {
                 CEquipItem equip = equips[iPart];
                 AddEquipItem(equip, (int)iPart, true);
+                SortEquipList();
 
                 if (m_SelEquipItem != null &&
                     m_SelEquipItem.V_EquipId == equip.V_ID)
@@ -452,6 +453,10 @@ namespace MU.UI.EquipMake
             {
                 // 检查装备是否已经存在
                 EquipRefineItem temp = F_GetEquipItemById(item.V_ID);
+                if (temp == null)
+                {
+                    temp = F_GetEquipItemByKind(iKind);
+                }
                 if (temp != null)
                 {
                     temp.F_RefreshState(BagMgr.GetInstance().V_BagModel.GetRefinePartInfo(iKind));
