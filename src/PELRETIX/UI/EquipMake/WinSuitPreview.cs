@@ -39,7 +39,7 @@ namespace MU.UI.EquipMake
 
             if (m_PlayerView != null)
                 GameObject.Destroy(m_PlayerView.gameObject);
-            Core.MVC.ShotByPerspective.GetInstance().F_RemoveCamera(m_cameraData.index);
+            Core.MVC.ShotByOrthographic.GetInstance().F_RemoveCamera(m_cameraData.index);
             base.OnDestroy();
         }
 
