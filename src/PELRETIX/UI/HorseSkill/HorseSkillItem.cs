@@ -82,7 +82,7 @@ namespace MU.UI.HorseSkill
             SetName(cfg.cfg.q_name);
 
             // The mount tier and level needed by this skill; this may be null, and every use of
-            // needCfg below except one checks for that.
+            // needCfg below checks for that.
             CHorse needCfg = DBMgr.GetInstance().V_HouseConfigDB.GetHouseConfig(cfg.V_NeedLayer, cfg.V_NeedLevel, 0, false);
 
             if (cfg.V_IsLock)
@@ -111,11 +111,11 @@ namespace MU.UI.HorseSkill
                 else
                 {
                                 
-                    // Fetched with the same arguments as needCfg, so it can also be null, but it
-                    // is used here without a check.
+                    // Fetched with the same arguments as needCfg, so it can also be null, and it
+                    // is checked before use.
                     CHorse curNeedCfg = DBMgr.GetInstance().V_HouseConfigDB.GetHouseConfig(cfg.V_NeedLayer, cfg.V_NeedLevel, 0, false);
                     string tip = Localization.Get("ZuoQiSkillTip_12");
-                    if (cfg.V_IsLearn)
+                    if (cfg.V_IsLearn && curNeedCfg != null)
                     {
                                  
                         m_unLockLabel.text = curNeedCfg.q_name;
@@ -132,7 +132,7 @@ namespace MU.UI.HorseSkill
                             m_unLockLabel2.text = F_SetHorseLayer(curNeedCfg.q_level) + tip;
                         }
                     }
-                    else
+                    else if (needCfg != null)
                     {
                                
                         m_unLockLabel.text = needCfg.q_name;
