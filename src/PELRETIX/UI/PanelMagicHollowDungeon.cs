@@ -437,7 +437,7 @@ namespace MU.UI
                 // 不在副本中
                 var record = DungeonMgr.GetInstance().V_Model.F_GetDungeonRecordByGroupId(info.q_group);
                 // A zero count left for the group blocks the sweep with config message 104040.
-                if (record.count == 0)
+                if (record == null || record.count == 0)
                 {
                     CSystemmessage msg = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig(104040);
                     UIManager.GetInstance().F_ShowTips(EM_TipsType.SystemTips, new object[] { msg.q_system_message }, false, true);
