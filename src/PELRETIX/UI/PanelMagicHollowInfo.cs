@@ -295,7 +295,7 @@ namespace MU.UI
             m_PassEval1.spriteName = string.Format("moduo_000{0}", m_CurAppraise + 2);
             var parts = m_Cfg.q_evaluate_desc.Split(';');
             int index = m_CurAppraise;
-            if (index < parts.Length)
+            if (index >= 0 && index < parts.Length)
             { 
                 m_PassDesc1.text = parts[m_CurAppraise];
             }
