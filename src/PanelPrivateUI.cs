@@ -223,6 +223,7 @@ public class PanelPrivateUI : BaseTabPanel
             }
             else
             {
+                m_ItemList[i].SetActive(true);
                 item = m_ItemList[i].GetComponent<RemindItem>();
 
                 item.F_Init(m_remindList[i].q_id, m_remindList[i].q_name, m_remindList[i].q_circle, m_remindList[i].q_time);
