@@ -59,10 +59,12 @@ public class RemindItem : BaseMonoBehaviour
     public void F_OpenChange(bool value)
     {
         // While the free notice period is used up, any toggle change opens the VIP window instead
-        // and nothing else runs, so the toggle is not reset here.
+        // and nothing else runs, so the toggle is put back off: the reminders have run out, and the
+        // list shows every row off then.
         if (MU.Scence.Battle.BattleMgr.GetInstance().V_VipNetLogic.V_Model.F_FreeNoticeTimeLost())
         {
             Core.Panel.UIManager.GetInstance().F_ShowWin(MU.Define.EM_WinType.WinVipPrivate);
+            m_UIToggle.Set(false);
             return;
         }
 
