@@ -119,6 +119,7 @@ public class Screenshot
         }
     }
     static uint m_TimeId = 0;
+    static System.Action m_Restore = null;
     /// <summary>
     /// 指定窗口截图
     /// </summary>
@@ -130,7 +131,27 @@ public class Screenshot
             BaseWindow bs = UIManager.GetInstance().F_GetWindowByType(win);
             if (bs != null)
             {
+                // A pending capture is cancelled first and its changes are restored, so only the
+                // latest request fires.
+                if (m_TimeId > 0)
+                {
+                    TimerHeap.DelTimer(m_TimeId);
+                    m_TimeId = 0;
+                }
+                if (m_Restore != null)
+                {
+                    System.Action kPrev = m_Restore;
+                    m_Restore = null;
+                    kPrev();
+                }
+
                 int iMask = uCamera.GetComponent<Camera>().cullingMask;
+
+                //隐藏指定对象
+                if (IgnoreObj != null)
+                {
+                    IgnoreObj.SetActive(false);
+                }
 
                 //修改显示层
                 F_ShotChangeLayer(bs.gameObject, "Plot");
@@ -142,34 +163,10 @@ public class Screenshot
                     F_ShotChangeLayer(ScreenShotBg, "Plot");
                 }
 
-                //隐藏指定对象
-                if (IgnoreObj != null)
-                {
-                    IgnoreObj.SetActive(false);
-                }
                 //显示指定层
                 uCamera.GetComponent<Camera>().cullingMask = LayerMask.GetMask("Plot");
-                // A pending capture is cancelled first, so only the latest request fires. Layers
-                // changed by the cancelled request are not restored by it.
-                if (m_TimeId > 0)
+                System.Action kRestore = () =>
                 {
-                    TimerHeap.DelTimer(m_TimeId);
-                }
-                // The capture waits on the timer, presumably so the layer and visibility changes
-                // show up in a rendered frame before it is taken.
-                m_TimeId = TimerHeap.AddTimer(100, 0, () =>
-                {
-                    // The scene camera is excluded, so the image holds UI content only.
-                    byte[] kTex = F_CreateScreenshotTex(1280, 720, 1.0f, true, false);
-
-                    //显示
-                    if (kTex != null && iType >= 0)
-                    {
-                        string Path = ImageManager.F_SaveShareImage("ShareImage" + iType + ".jpg", kTex);
-
-                        PhoneHelper.GetInstance().F_FaceBookShare(iType, Path);
-                    }
-
                     uCamera.GetComponent<Camera>().cullingMask = iMask;
 
                     //还原显示层 
@@ -186,6 +183,26 @@ public class Screenshot
                         //恢复显示
                         IgnoreObj.SetActive(true);
                     }
+                };
+                m_Restore = kRestore;
+                // The capture waits on the timer, presumably so the layer and visibility changes
+                // show up in a rendered frame before it is taken.
+                m_TimeId = TimerHeap.AddTimer(100, 0, () =>
+                {
+                    // The scene camera is excluded, so the image holds UI content only.
+                    byte[] kTex = F_CreateScreenshotTex(1280, 720, 1.0f, true, false);
+
+                    //显示
+                    if (kTex != null && iType >= 0)
+                    {
+                        string Path = ImageManager.F_SaveShareImage("ShareImage" + iType + ".jpg", kTex);
+
+                        PhoneHelper.GetInstance().F_FaceBookShare(iType, Path);
+                    }
+
+                    m_Restore = null;
+                    m_TimeId = 0;
+                    kRestore();
                 });
             }
         }
