@@ -237,7 +237,7 @@ public class SpriteParticleSystem : MonoBehaviour
             }
         }
         //检测是否需要增加新的粒子
-        while (m_runingParticles.Count < m_maxParticles && (m_maxRound <= 0 || m_curRound < m_maxRound - 1) && m_intervalOfRound > 0 && (m_lastRoundTime <= 0 || m_lastRoundTime + m_intervalOfRound <= cur))
+        while ((m_maxParticles < 0 || m_runingParticles.Count < m_maxParticles) && (m_maxRound <= 0 || m_curRound < m_maxRound - 1) && m_intervalOfRound > 0 && (m_lastRoundTime <= 0 || m_lastRoundTime + m_intervalOfRound <= cur))
         {
             DoRound();
             if (m_maxRound > 0) ++m_curRound;
@@ -248,7 +248,7 @@ public class SpriteParticleSystem : MonoBehaviour
         }
         // At most one distance round per frame however far the object moved; the reference
         // position only updates when a round fires.
-        if (m_runingParticles.Count < m_maxParticles && (m_maxRound <= 0 || m_curRound < m_maxRound - 1) && m_distanceOfRound > 0 && Vector3.Distance(m_lastRoundPos, transform.localPosition) > m_distanceOfRound)
+        if ((m_maxParticles < 0 || m_runingParticles.Count < m_maxParticles) && (m_maxRound <= 0 || m_curRound < m_maxRound - 1) && m_distanceOfRound > 0 && Vector3.Distance(m_lastRoundPos, transform.localPosition) > m_distanceOfRound)
         {
             DoRound();
             if (m_maxRound > 0) ++m_curRound;
@@ -341,7 +341,7 @@ public class SpriteParticleSystem : MonoBehaviour
         float num = m_numOfRound.x >= m_numOfRound.y ? m_numOfRound.x : UnityEngine.Random.Range(m_numOfRound.x, m_numOfRound.y);
         for (int i = 0; i < num; i++)
         {
-            if (m_runingParticles.Count >= m_maxParticles) return;
+            if (m_maxParticles >= 0 && m_runingParticles.Count >= m_maxParticles) return;
             Particle p = Get();
             m_runingParticles.AddLast(p);
         }
