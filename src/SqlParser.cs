@@ -39,8 +39,7 @@ public class SqlParser
     private void parseTables()
     {
         string regex = string.Empty;
-        // This check is case-insensitive only through the regex defaults, which are
-        // case-sensitive, so "WHERE" takes the no-where branch.
+        // This check is case-insensitive, so "WHERE" takes the where branch.
         if (isContains(sql, "where"))
         {
             regex = "(from)(.+)(where)";
@@ -124,7 +123,7 @@ public class SqlParser
 
     private static bool isContains(string lineText, string word)
     {
-        return Regex.IsMatch(lineText, word);
+        return Regex.IsMatch(lineText, word, RegexOptions.IgnoreCase);
     }
 
     public static void setSingleLine(bool isSingleLine)
