@@ -105,7 +105,12 @@ public class UITextureBlurEffect : BaseMonoBehaviour {
 			RenderTexture.ReleaseTemporary (RT);
 			RT = buffer2;
 		}
-        // A new full-size texture is made on every call and the previous one is not released here.
+        // A new full-size texture is made on every call; the previous one is released first.
+        if (m_Texture != null)
+        {
+            m_Texture.Release();
+            Destroy(m_Texture);
+        }
         m_Texture = new RenderTexture(source.width, source.height, 0);
         Graphics.Blit(RT, m_Texture);
         RenderTexture.ReleaseTemporary(RT);
