@@ -221,12 +221,12 @@ public class UtilPathFind
 		List<Vector3> ret = new List<Vector3> ();
 		Vector3 pre = Vector3.zero;
 		for (int i = 0; i < pGridPath.Count; ++i) {
-			// The last point is always kept; other points are kept only when both x and z differ
-			// from the previous point, and pre starts at the origin.
-			if (i == pGridPath.Count - 1) {
-				// add end
+			// The first and last points are always kept; other points are kept only where the
+			// step into them differs in direction from the step out of them.
+			if (i == 0 || i == pGridPath.Count - 1) {
+				// add start and end
 				ret.Add (pGridPath [i]);
-			} else if(pGridPath[i].x != pre.x && pGridPath[i].z != pre.z){
+			} else if((pGridPath[i] - pre).normalized != (pGridPath[i + 1] - pGridPath[i]).normalized){
 				// zip unused path
 				ret.Add (pGridPath [i]);
 			}
