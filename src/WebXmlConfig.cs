@@ -443,6 +443,20 @@ public class WebXmlConfig
         attr.Value = V_GameVer.V_compaVer;
         gameVer.Attributes.Append(attr);
         verinfonode.AppendChild(gameVer);
+        //平台列表
+        XmlElement platlistnode = xmlDoc.CreateElement("plat_list");
+        for (int i = 0; i < V_PlatList.Count; i++)
+        {
+            XmlElement platitemnode = xmlDoc.CreateElement("plat_item");
+            attr = xmlDoc.CreateAttribute("pid");
+            attr.Value = V_PlatList[i].V_PId.ToString();
+            platitemnode.Attributes.Append(attr);
+            attr = xmlDoc.CreateAttribute("gameid");
+            attr.Value = V_PlatList[i].V_PlatForm;
+            platitemnode.Attributes.Append(attr);
+            platlistnode.AppendChild(platitemnode);
+        }
+        verinfonode.AppendChild(platlistnode);
 
         //多语言数据
         try
