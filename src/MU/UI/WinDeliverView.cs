@@ -406,8 +406,8 @@ namespace MU.UI
             {
                 m_NpcName.text = npcConfig.q_name;
             }
-            // m_NpcPos changes only when an NPC view is found. Otherwise the earlier value is kept
-            // for the distance check in Update.
+            // m_NpcPos changes only when an NPC view is found. Otherwise Update does not check the
+            // distance.
             m_NpcView = BattleMgr.GetInstance().V_AllViewMgr.V_NpcListView.F_GetNpcByModelId(iEndNpcId);
             if (m_NpcView != null)
             {
@@ -699,7 +699,7 @@ namespace MU.UI
             {
                 m_fOpenTime += Time.deltaTime;
             }
-            else
+            else if (m_NpcView != null)
             {
                 float distance = Vector2.Distance(BattleMgr.GetInstance().V_AllViewMgr.V_UserView.V_EntityPos.V_Grid, m_NpcPos);
                 // Distance is in grid units, measured from the player to the NPC position that
