@@ -91,7 +91,7 @@ namespace MU.UI
             string[] txtArr = txt.Split('|');
             Dictionary<int, string> sToTDic = new Dictionary<int, string>();
             Dictionary<int, string> sToEndTDic = new Dictionary<int, string>();
-            string[] endTxtArr = endTxt.Split('|');
+            string[] endTxtArr = string.IsNullOrEmpty(endTxt) ? new string[0] : endTxt.Split('|');
             List<int> allDayList = new List<int>();
             for (int i=0; i<txtArr.Length ; i++)
             {

@@ -96,7 +96,7 @@ namespace MU.UI
             string[] tArry = txt.Split('|');
             Dictionary<int, string> tTempDic = new Dictionary<int, string>();
             Dictionary<int, string> tTempEndDic = new Dictionary<int, string>();
-            string[] tArry2 = endTxt.Split('|');
+            string[] tArry2 = string.IsNullOrEmpty(endTxt) ? new string[0] : endTxt.Split('|');
             List<int> tDayList = new List<int>();
             for (int i = 0; i < tArry.Length; i++)
             {

@@ -64,7 +64,7 @@ namespace MU.UI
             string[] txt1 = txt.Split('|');
             Dictionary<int, string> dictionary1 = new Dictionary<int, string>();
             Dictionary<int, string> dictionary2 = new Dictionary<int, string>();
-            string[] txt2 = endTxt.Split('|');
+            string[] txt2 = string.IsNullOrEmpty(endTxt) ? new string[0] : endTxt.Split('|');
             List<int> list = new List<int>();
             for (int index = 0; index < txt1.Length; ++index)
             {

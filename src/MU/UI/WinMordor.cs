@@ -61,7 +61,7 @@ namespace MU.UI
             string[] times = txt.Split('|');
             var timeDict = new Dictionary<int, string>();
             var endTimeDict = new Dictionary<int, string>();
-            var endTimes = endTxt.Split('|');
+            var endTimes = string.IsNullOrEmpty(endTxt) ? new string[0] : endTxt.Split('|');
             // Keys keep first-seen order: start-time keys first, then keys that appear only in the
             // end times. This order sets how the day names are listed.
             List<int> keys = new List<int>();
