@@ -102,7 +102,7 @@ namespace MU.UI.Bag
                 GameObject.Destroy(m_player.gameObject);
             }
 
-            ShotByPerspective.GetInstance().F_RemoveCamera(m_cameraData.index);
+            ShotByOrthographic.GetInstance().F_RemoveCamera(m_cameraData.index);
 
             base.OnDestroy();
         }
