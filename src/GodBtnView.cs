@@ -118,9 +118,7 @@ public class GodBtnView : BaseMonoBehaviour
     }
     void ShowCDNum()
     {
-        // Example: with a max of 13.5 the floor is 13, so the count refreshes only once the time
-        // left rounds up to 13 or less, that is from 13.0 s down.
-        if (Mathf.Ceil(m_CurLeftCD) <= Mathf.Floor(m_MaxCD)) //向上取整，当倒计时走完了 就隐藏 策划要求的   13.5的时候1 之后会扣到 0.5s 之后就直接隐藏了
+        if (Mathf.Ceil(m_CurLeftCD) <= Mathf.Ceil(m_MaxCD)) //向上取整，当倒计时走完了 就隐藏 策划要求的   13.5的时候1 之后会扣到 0.5s 之后就直接隐藏了
         {
             //实时CD
             F_CheckNeedCoolDown();

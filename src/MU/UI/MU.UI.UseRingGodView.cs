@@ -139,9 +139,7 @@ namespace MU.UI
 		/// </summary>
 		private void ShowCDNum()
 		{
-			// Skips frames where the remaining time, rounded up, is more than the whole seconds of
-			// max. For example, max 10.5 and 10.2 left gives 11 > 10.
-			if (Mathf.Ceil (m_CurLeftCD) <= Mathf.Floor (m_MaxCD)) {
+			if (Mathf.Ceil (m_CurLeftCD) <= Mathf.Ceil (m_MaxCD)) {
 				F_CheckNeedCoolDown();
 				// Redraws only when the fraction has dropped since it was last shown, so the
 				// overlay only shrinks. HideCDNum resets the last value to 1 for the next

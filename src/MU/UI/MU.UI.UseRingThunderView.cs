@@ -135,9 +135,7 @@ namespace MU.UI
 		/// </summary>
 		private void ShowCDNum()
 		{
-			// Skips frames where the remaining time, rounded up, is more than the whole seconds of
-			// max. For example, max 8.5 and 8.3 left gives 9 > 8.
-			if (Mathf.Ceil (m_CurLeftCD) <= Mathf.Floor (m_MaxCD)) {
+			if (Mathf.Ceil (m_CurLeftCD) <= Mathf.Ceil (m_MaxCD)) {
 				F_CheckNeedCoolDown();
 				// Updates only when the fraction has fallen since it was last shown. The last
 				// value starts at 1, and HideCDNum resets it.

@@ -324,7 +324,7 @@ namespace MU.Scence.Plot
         {
             // Recomputes the cooldown state before drawing. For example, 4.2 s left shows "5", and
             // the fill is left over max.
-            if (Mathf.Ceil(m_CurLeftCD) <= Mathf.Floor(m_MaxCD))
+            if (Mathf.Ceil(m_CurLeftCD) <= Mathf.Ceil(m_MaxCD))
             {
                 F_CheckNeedCoolDown();
                 m_CoolDownMark.fillAmount = m_CurCDPercent;
