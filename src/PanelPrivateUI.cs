@@ -279,10 +279,12 @@ public class PanelPrivateUI : BaseTabPanel
     //buttonUI
     public void OnConfigTogBtnClick(bool val, MyUIToggle Toggle)
     {
-        // While the free notice time has run out, the VIP window opens and no setting changes.
+        // While the free notice time has run out, the VIP window opens, no setting changes and the
+        // toggle shows the stored state again.
         if (BattleMgr.GetInstance().V_VipNetLogic.V_Model.F_FreeNoticeTimeLost())
         {
             UIManager.GetInstance().F_ShowWin(EM_WinType.WinVipPrivate, false, null, true, false, false);
+            Toggle.Set(SystemSettingMgr.GetInstance().V_Model.F_GetRemindState(GetButtonConfigId(Toggle.gameObject)));
             return;
         }
 
