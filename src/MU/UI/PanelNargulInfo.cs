@@ -362,7 +362,7 @@ namespace MU.UI
             // the old text.
             string[] str = m_Cfg.q_evaluate_desc.Split(';');
             int curIndex = m_CurAppraise;
-            if (curIndex < str.Length)
+            if (curIndex >= 0 && curIndex < str.Length)
             {
                 m_PassDesc1.text = str[curIndex];
             }
