@@ -71,9 +71,8 @@ namespace MU.Effect
         }
 
         /// <summary>
-        /// Same as the chat panel, plus TimeList, which gives each line's display time in seconds.
-        /// TimeList needs an entry for every line in ChatList, because Update indexes it without a
-        /// bounds check.
+        /// Same as the chat panel, plus TimeList, which gives each line's display time in seconds;
+        /// a line with no entry in TimeList does not advance on its own.
         /// </summary>
         public void F_Init(PlotRoot Plot, bool[] LeftList, float[] TimeList, string[] NameList, string[] ChatList, string[] IconList, bool[] FlipList, string[] ColorList, string[] SoundList)
         {
@@ -354,7 +353,7 @@ namespace MU.Effect
                     m_fCurTime += Time.deltaTime;
                     // A duration of 0 or less advances on the first frame after opening. When the
                     // last line expires, the panel hides and the plot resumes.
-                    if (m_fCurTime >= m_TimeList[m_iCurChatIndex])
+                    if (m_iCurChatIndex < m_TimeList.Count && m_fCurTime >= m_TimeList[m_iCurChatIndex])
                     {
                         F_NextChat();
                     }

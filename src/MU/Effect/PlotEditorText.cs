@@ -170,9 +170,8 @@ namespace MU.Effect
             if (m_iCurChatIndex < m_ChatList.Count)
             {
                 m_fCurTime = m_fCurTime + Time.deltaTime;
-                // TimeList must have at least as many entries as ChatList or this index fails; a
-                // time of 0 advances on the next frame.
-                if (m_fCurTime >= m_TimeList[m_iCurChatIndex])
+                // A missing entry in TimeList counts as 0; a time of 0 advances on the next frame.
+                if (m_iCurChatIndex >= m_TimeList.Count || m_fCurTime >= m_TimeList[m_iCurChatIndex])
                 {
                     F_NextChat();
                 }

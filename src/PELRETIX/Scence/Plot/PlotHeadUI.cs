@@ -485,8 +485,8 @@ namespace MU.Scence.Plot
             else if (m_iCurChatIndex < m_ChatList.Count)
             {
                 m_fCurTime += Time.deltaTime;
-                // Each line advances on its own once its time in the time list has passed.
-                if (m_fCurTime >= m_TimeList[m_iCurChatIndex])
+                // Each line with a time in the time list advances on its own once it has passed.
+                if (m_iCurChatIndex < m_TimeList.Count && m_fCurTime >= m_TimeList[m_iCurChatIndex])
                 {
                     F_NextChat();
                 }
