@@ -501,7 +501,8 @@ namespace Game.Tests
 		}
 
 		// The activity calendar (WinActivityDate) lists q_active_calendar a row a time, each day's activity in its column;
-		// a day's activity opens its tip.
+		// a day's activity opens its tip, without rewards (Mordor Patrol); the tip shown then for one with rewards (10050)
+		// shows the reward block again (issue 127).
 		[Fact]
 		public void ActivityCalendarListsTheRowsAndADayOpensItsActivitysTip()
 		{
@@ -518,8 +519,11 @@ namespace Game.Tests
 				Assert.Equal(7, patrol.childCount);
 				Assert.Equal("Mordor Patrol", Text(patrol, "m_DateItemPrefab(Clone)/m_NameLabel"));
 				UICamera.Notify(patrol.GetChild(2).gameObject, "OnClick", null);
-				WaitFor<WinActivityTips>(EM_WinType.WinActivityTips);
+				WinActivityTips tips = WaitFor<WinActivityTips>(EM_WinType.WinActivityTips);
 				Assert.True(Shown("Clear the gate of Mordor"));
+				Assert.False(tips.transform.Find("m_RewardObj").gameObject.activeSelf);
+				tips.F_Refresh(10050);
+				Assert.True(tips.transform.Find("m_RewardObj").gameObject.activeSelf);
 			}
 			finally
 			{
@@ -681,7 +685,8 @@ namespace Game.Tests
 
 		// The reward list's collect page (issue 63): WinColectReward's page asks for its panel (736011) and lists the
 		// exchanges of q_collect_word; with 5 Apples and 3 Mana Potions in the bag the first (2 Apples and a Mana Potion
-		// for a Short Sword) can be made, and its button asks for it (736008: exchange 1).
+		// for a Short Sword) can be made, and its button asks for it (736008: exchange 1). Its answer with no use left
+		// (736110) greys the button and swaps its enabled label for the disabled one (issue 127).
 		[Fact]
 		public void CollectPageAsksForItsPanelAndMakesAnExchangeTheBagHolds()
 		{
@@ -705,11 +710,16 @@ namespace Game.Tests
 				Assert.Equal("Short Sword", Text(first, "m_reward/m_NameLabel"));
 				Assert.True(first.Find("m_btn").GetComponent<UIButton>().isEnabled);
 				Assert.Equal(1, Sent<ReqCollectWordExchangeMessage>(() => UICamera.Notify(first.Find("m_btn").gameObject, "OnClick", null)).exchangeId);
+				Deliver(new ResCollectWordExchangeMessage { exchangeId = 1, canExchangeNum = 0 });
+				Assert.False(first.Find("m_btn").GetComponent<UIButton>().isEnabled);
+				Assert.False(first.Find("m_enableLabel").gameObject.activeSelf);
+				Assert.True(first.Find("m_disableLabel").gameObject.activeSelf);
 			}
 			finally
 			{
 				Close(EM_WinType.WinColectReward);
 				Deliver(new ResItemInfosMessage { cellNum = 25 });
+				Deliver(new ResCollectWordMessage());
 			}
 		}
 
@@ -1276,7 +1286,9 @@ namespace Game.Tests
 		// and the help button's tip then reads that page (KaiFuTip_N); a look-rank button the page shows opens the ranking
 		// list (not the guild race's, which has none, nor the ended gem ranking's). With the gem ranking ended (700015:
 		// rank 2, the band's reward claimable, the value's taken) the gem page lists q_activities 20001's rows with their
-		// marks, and the band's mark claims it (700014: 20001, type Rank).
+		// marks, and the band's mark claims it (700014: 20001, type Rank). Opened again without q_activities' rows, the
+		// power, gem and guild pages build none and still show the player's place (issue 127: they built their rows
+		// again and again until the stack ran out).
 		[Fact]
 		public void KaiFuRankingPagesAskForTheirActivityAndTheBandClaimsItsReward()
 		{
@@ -1326,12 +1338,27 @@ namespace Game.Tests
 				ReqActivityReceiveAwardMessage claim = Sent<ReqActivityReceiveAwardMessage>(700014, () => Click(rows.GetChild(1), "m_CanGetMark"));
 				Assert.Equal(20001, claim.activityId);
 				Assert.Equal((byte)EM_KaiFuRewardType.Rank, claim.type);
+
+				Click(win, KAIFU_TABS + "Fightpower/TabBtn");
+				Close(EM_WinType.WinKaiFuActivity);
+				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+				Deliver(new ResActivityAwardPanelMessage { activityId = 20003, myRank = 3, myRankValue = 52000, endTimestamp = 0, guildName = "" });
+				Deliver(new ResActivityAwardPanelMessage { activityId = 20004, myRankValue = 3, endTimestamp = 0, guildName = "s1.Knights" });
+				win = Open<BaseWindow>(EM_WinType.WinKaiFuActivity);
+				Until(() => win.V_IsEffectFinish);
+				Assert.Equal("My rank: 3", Text(Page<MU.UI.kaifu.PanelKaiFuFightpower>(win), "m_MyRankLabel"));
+				Click(win, KAIFU_TABS + "Gem/TabBtn");
+				Assert.Equal("My rank: 2", Text(Page<MU.UI.kaifu.PanelKaiFuGem>(win), "m_GemRankLabel"));
+				Click(win, KAIFU_TABS + "Guild/TabBtn");
+				Assert.Equal("Knights", Text(Page<MU.UI.kaifu.PanelKaiFuGuild>(win), "m_MyGuildNameLabel"));
 			}
 			finally
 			{
 				// The window opens next time on the tab shown last: back to the power ranking.
 				Click(win, KAIFU_TABS + "Fightpower/TabBtn");
 				Close(EM_WinType.WinKaiFuTip, EM_WinType.WinKaiFuActivity);
+				ActivityMgr.GetInstance().V_Model.V_KaiFuInfos.Remove(20003);
+				ActivityMgr.GetInstance().V_Model.V_KaiFuInfos.Remove(20004);
 				// Other tests load their own q_activities into it.
 				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
 			}
@@ -1422,7 +1449,8 @@ namespace Game.Tests
 		// The launch shop page (PanelNewServerOpen) asks for shop list 307 (105206) and lists q_shop's launch-shop rows
 		// (type 7) with the server's prices and what is left (105105); a row's touch opens its shop tip, whose buy asks
 		// for that row (105201: 30701 at 10 gold); the Mana Potion, above the player's 500 gold, sends nothing. The server time lies
-		// inside the activity (q_active_event 9106's 20006), whose end a row's buy checks.
+		// inside the activity (q_active_event 9106's 20006), whose end a row's buy checks; the page, shown before the
+		// activity is known, shows its dates and time left once the answer comes (issue 127).
 		[Fact]
 		public void KaiFuLaunchShopListsItsGoodsAndBuysARow()
 		{
@@ -1436,7 +1464,7 @@ namespace Game.Tests
 			BattleMgr.V_ServerTime = 1765756800;
 			Deliver(new ResItemInfosMessage { cellNum = 25 });
 			Deliver(new ResGoldChangeMessage { gold = 500 });
-			Deliver(new ResActivityAwardPanelMessage { activityId = 20006, startTimestamp = 1765670400, endTimestamp = 2000000000, guildName = "" });
+			ActivityMgr.GetInstance().V_Model.V_KaiFuInfos.Remove(20006);
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinKaiFuActivity);
 			try
 			{
@@ -1451,7 +1479,11 @@ namespace Game.Tests
 				list.shopItemList.Add(new ShopItemInfo { sellId = 30701, modelId = 1, moneyType = "2", gold = 10, originalGold = 20, limit_count = 5, buy_count = 1, append = "", lostTime = "" });
 				list.shopItemList.Add(new ShopItemInfo { sellId = 30702, modelId = 2, moneyType = "2", gold = 600, originalGold = 1200, limit_count = 2, append = "", lostTime = "" });
 				Deliver(list);
-				Transform rows = Page<MU.UI.kaifu.PanelNewServerOpen>(win).transform.Find("m_Grid");
+				MU.UI.kaifu.PanelNewServerOpen page = Page<MU.UI.kaifu.PanelNewServerOpen>(win);
+				Deliver(new ResActivityAwardPanelMessage { activityId = 20006, startTimestamp = 1765670400, endTimestamp = 2000000000, guildName = "" });
+				Until(() => (Text(page, "m_TimeLabel") ?? "").Contains("left"));
+				Assert.EndsWith(" left)", Text(page, "m_TimeLabel"));
+				Transform rows = page.transform.Find("m_Grid");
 				Assert.Equal(2, rows.childCount);
 				Assert.Equal("10", Text(rows.GetChild(0), "m_PriceLabel"));
 				Assert.Equal("4", Text(rows.GetChild(0), "m_NumLabel"));
@@ -1472,6 +1504,7 @@ namespace Game.Tests
 				Close(EM_WinType.WinKaiFuActivity);
 				BattleMgr.V_ServerTime = serverTime;
 				DBMgr.GetInstance().V_ActivityOpenConfigDB.F_UnLoadNoUseConfigInfo();
+				ActivityMgr.GetInstance().V_Model.V_KaiFuInfos.Remove(20006);
 			}
 		}
 	}

@@ -530,6 +530,8 @@ namespace Game.Tests
 			Frames(8);
 			Assert.NotNull(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinChatShare));
 			GameObject go = new GameObject("m_ShareBtn");
+			go.transform.parent = UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinChatShare).transform;
+			go.layer = LayerMask.NameToLayer("UI");
 			try
 			{
 				MU.UI.Share.ShareButton share = go.AddComponent<MU.UI.Share.ShareButton>();
@@ -543,6 +545,7 @@ namespace Game.Tests
 				share.F_Share();
 				Frames(3);
 				Assert.True(File.Exists(file));
+				Assert.Equal(LayerMask.NameToLayer("UI"), go.layer);
 				Assert.True(CoolDownMgr.GetInstance().F_GetBtnGroupCDInfo(EM_BtnCDGroup.ShareCD).F_GetLastCDTime() > 0f);
 			}
 			finally

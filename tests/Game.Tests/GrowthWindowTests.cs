@@ -709,11 +709,17 @@ namespace Game.Tests
 		}
 
 		// The all-runes window (the rune chart's all-runes button) lists q_rune_opentime's runes (RuneLotteryItem rows) under
-		// their layer's title: the runes open from the start (dungeon -1), after the title's row of padding cells.
+		// their layer's title: the runes open from the start (dungeon -1), after the title's row of padding cells. A second
+		// layer of one rune: the first layer's part row is filled up and the next title row left empty, so its rune starts
+		// the row under its title (cell 12; issue 127).
 		[Fact]
 		public void AllRunesWindowListsTheOpenTimesRunesUnderTheirTitle()
 		{
-			LoadShippedTables("q_global", "q_item", "q_rune", "q_rune_opentime", "q_systemmessage");
+			LoadTables(Shipped("q_global"), Shipped("q_item"), Shipped("q_rune"), Shipped("q_systemmessage"),
+				Shipped("q_rune_opentime").Append("2\t-1\t2002").ToArray());
+			DBMgr.GetInstance().V_CGlobalConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_ItemConfigDB.F_InitConfigInfo();
+			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 			DBMgr.GetInstance().V_RuneConfigDB.F_UnLoadNoUseConfigInfo();
 			EnterAs(5221);
 			BaseWindow win = Open<BaseWindow>(EM_WinType.WinAllRunes);
@@ -723,6 +729,8 @@ namespace Game.Tests
 				Assert.Equal("Unlocked from the start", Text(win, "m_BgParent/m_BgPrefab(Clone)/m_NameLabel"));
 				Assert.Equal("[ffffff]Rune of Fire lv.1[-]", Text(win, "m_ScrollItemList/m_Grid/00004/m_ItemObj(Clone)/m_NameLabel"));
 				Assert.Equal("[00ff00]Rune of Frostfire lv.1[-]", Text(win, "m_ScrollItemList/m_Grid/00006/m_ItemObj(Clone)/m_NameLabel"));
+				Until(() => win.transform.Find("m_ScrollItemList/m_Grid/00012/m_ItemObj(Clone)") != null);
+				Assert.Equal("[00ff00]Rune of Ice lv.2[-]", Text(win, "m_ScrollItemList/m_Grid/00012/m_ItemObj(Clone)/m_NameLabel"));
 			}
 			finally
 			{

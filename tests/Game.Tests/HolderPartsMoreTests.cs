@@ -88,6 +88,18 @@ namespace Game.Tests
 				PanelThanksOldFriends thanks = ActivityWindowTests.Page<PanelThanksOldFriends>(win);
 				Assert.True(Shows(thanks, "m_AndriodObjs/m_GetBtn"));
 				Assert.False(Shows(thanks, "m_IosObjs/m_IosGetBtn"));
+
+				// Issue 127: opened before the recall state is there, the page shows what the answer to its request
+				// brings: the reward of q_activities 10030 (item 3) and the time left, not `Ended`.
+				Close(EM_WinType.WinReturnActivity);
+				Deliver(new ResActivityLoginCallBackPanelMessage());
+				win = Open<BaseWindow>(EM_WinType.WinReturnActivity);
+				Until(() => win.V_IsEffectFinish);
+				Click(win, "m_TabBtnList/m_AllTabBtn/Thanks/TabBtn");
+				thanks = ActivityWindowTests.Page<PanelThanksOldFriends>(win);
+				Deliver(new ResActivityLoginCallBackPanelMessage { activityId = 10030, endTimestamp = 2000000000, hasCalledNum = 1, callBackSN = 77001, activeDays = 2, needActiveDays = 5, activeDayLimit = 60, worldLevel = 100 });
+				Assert.Single(thanks.transform.Find("m_Grid").GetComponentsInChildren<MU.UI.Base.ItemIconBase>());
+				Assert.NotEqual("Ended", Text(thanks, "m_TimeLabel"));
 			}
 			finally
 			{

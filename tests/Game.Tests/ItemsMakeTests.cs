@@ -231,7 +231,8 @@ namespace Game.Tests
 		// the tab lists the worn sword with its material (3 Apples, global 9378) and its first refine
 		// property not yet rolled; the refine button sends ReqNewRefineEquip (600201) for the sword; the
 		// sword worn again with its roll (106101: attribute 67 at 25%) shows the roll. With 2 Apples the
-		// button refuses: the Apple's where-to-get tip opens.
+		// button refuses: the Apple's where-to-get tip opens. Another sword worn in the main hand (a new
+		// equip id) takes over the part's row: no second row is made and the old sword's row goes (issue 127).
 		[Fact]
 		public void RefineSendsTheSelectedPartAndRefusesWithoutTheMaterial()
 		{
@@ -258,6 +259,14 @@ namespace Game.Tests
 				Click(panel, "m_RefineBtn");
 				MU.UI.Tip.WinTipItem tip = OpenWin<MU.UI.Tip.WinTipItem>(EM_WinType.WinEquipItemTip);
 				Assert.Contains(tip.GetComponentsInChildren<UILabel>(), l => l.text.Contains("Apple"));
+
+				int rows = panel.GetComponentsInChildren<EquipRefineItem>().Length;
+				Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 45, itemModelId = 3 }, posite = (int)EM_EquWearType.MainHand });
+				Frames(2);
+				EquipRefineItem[] after = panel.GetComponentsInChildren<EquipRefineItem>();
+				Assert.Equal(rows, after.Length);
+				Assert.Contains(after, r => r.V_EquipId == 45);
+				Assert.DoesNotContain(after, r => r.V_EquipId == 44);
 			}
 			finally
 			{
@@ -266,6 +275,7 @@ namespace Game.Tests
 				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
 				// Its part empty again: the tabs select the worn equipment they list first.
 				TakeOff(44, EM_EquWearType.MainHand);
+				TakeOff(45, EM_EquWearType.MainHand);
 				Frames(2);
 			}
 		}

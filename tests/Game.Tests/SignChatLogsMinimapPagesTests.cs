@@ -172,6 +172,18 @@ namespace Game.Tests
 				Deliver(new ResMonsterDieMessage { monsterId = 70002, die = 1, killer = 30001 });
 				Assert.True(main.transform.Find(MAP + "m_RightKillDragonEff").gameObject.activeSelf);
 				Assert.False(main.transform.Find(MAP + "m_LeftKillDragonEff").gameObject.activeSelf);
+
+				// In camp 2, the player sees camp 1's tower as the enemy's.
+				Close(EM_WinType.MainUIView);
+				main = Open<MU.UI.MainUIView>(EM_WinType.MainUIView);
+				camps.playerSimpleInfos[0].camp = 2;
+				Deliver(camps);
+				Frames(2);
+				ResSmallMapMessage tower = new ResSmallMapMessage();
+				tower.positions.Add(new SmallMapPerson { pid = 60002, typeId = 130064101, position = new Position { x = 800, y = 800 } });
+				Deliver(tower);
+				Frames(2);
+				Assert.NotNull(main.transform.Find(MAP + "m_IconInMapRoot/enemyTowerTemp(Clone)"));
 			}
 			finally
 			{

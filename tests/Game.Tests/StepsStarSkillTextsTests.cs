@@ -171,7 +171,8 @@ namespace Game.Tests
 		}
 
 		// Item 8: the lock page's set with the answer left empty is refused with 223002, and with an answer that holds a
-		// space and a '!' (password 123456 from the keypad) with 223018; neither sends the set (123001).
+		// space and a '!' (password 123456 from the keypad) with 223018; neither sends the set (123001), nor does a
+		// right answer while no question is picked from the drop-down (issue 127: it went with question id 0).
 		[Fact]
 		public void TheLockPagesEmptyAndWrongAnswersAreRefusedWithTheirTexts()
 		{
@@ -198,6 +199,8 @@ namespace Game.Tests
 				pass.transform.Find("m_SetPassword/m_InputAnswer_set").GetComponent<UIInput>().value = "Oak vale!";
 				sent.AddRange(SentIds(() => Click(pass, "m_SetPassword/m_btnSetPassword")));
 				Assert.True(Shown("The answer may hold only letters, digits and _"));
+				pass.transform.Find("m_SetPassword/m_InputAnswer_set").GetComponent<UIInput>().value = "Oakvale";
+				sent.AddRange(SentIds(() => Click(pass, "m_SetPassword/m_btnSetPassword")));
 				Assert.DoesNotContain(123001, sent);
 			}
 			finally

@@ -53,6 +53,7 @@ namespace Game.Tests
 				Transform row = settings.transform.Find("m_TabBtnList/m_AllTabBtn/Private/TabPanelObj/m_Grid").GetChild(0);
 				UICamera.Notify(row.Find("m_UIToggle").gameObject, "OnClick", null);
 				WinVipPrivate offer = WaitFor<WinVipPrivate>(EM_WinType.WinVipPrivate);
+				Assert.False(row.Find("m_UIToggle").GetComponent<UIToggle>().value);
 
 				Click(offer, "m_BuyVipBtn");
 				WinChargeActivity charge = WaitFor<WinChargeActivity>(EM_WinType.WinChargeActivity);

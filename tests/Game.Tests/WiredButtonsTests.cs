@@ -445,6 +445,12 @@ namespace Game.Tests
 				Frames(2);
 				Assert.Null(UIManager.GetInstance().F_GetWindowByType(EM_WinType.WinMagicHollowDone));
 
+				// The best rating (within 60 s) goes on too.
+				Deliver(new ResDungeonSuccessMessage { dungeonId = 8101, time = 45, exp = 45000 });
+				done = WaitFor<BaseWindow>(EM_WinType.WinMagicHollowDone);
+				Assert.Equal(8102, Sent<ReqEnterCrossDungeonMessage>(() => Click(done, "m_SuccessObj/m_BtnExit")).dungeonId);
+				Frames(2);
+
 				Deliver(new ResDungeonSuccessMessage { dungeonId = 8001, time = 95, exp = 45000 });
 				done = WaitFor<BaseWindow>(EM_WinType.WinMagicHollowDone);
 				Assert.NotNull(Sent<ReqQuitDungeonMessage>(() => Click(done, "m_SuccessObj/m_BtnExit")));
