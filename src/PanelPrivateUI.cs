@@ -223,6 +223,7 @@ public class PanelPrivateUI : BaseTabPanel
             }
             else
             {
+                m_ItemList[i].SetActive(true);
                 item = m_ItemList[i].GetComponent<RemindItem>();
 
                 item.F_Init(m_remindList[i].q_id, m_remindList[i].q_name, m_remindList[i].q_circle, m_remindList[i].q_time);
@@ -278,10 +279,12 @@ public class PanelPrivateUI : BaseTabPanel
     //buttonUI
     public void OnConfigTogBtnClick(bool val, MyUIToggle Toggle)
     {
-        // While the free notice time has run out, the VIP window opens and no setting changes.
+        // While the free notice time has run out, the VIP window opens, no setting changes and the
+        // toggle shows the stored state again.
         if (BattleMgr.GetInstance().V_VipNetLogic.V_Model.F_FreeNoticeTimeLost())
         {
             UIManager.GetInstance().F_ShowWin(EM_WinType.WinVipPrivate, false, null, true, false, false);
+            Toggle.Set(SystemSettingMgr.GetInstance().V_Model.F_GetRemindState(GetButtonConfigId(Toggle.gameObject)));
             return;
         }
 
