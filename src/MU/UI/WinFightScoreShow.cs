@@ -107,16 +107,7 @@ namespace MU.UI
             // clone is dropped here instead of flying, and the end event is still raised.
             if (m_IsFlying || (win != null && (!win.gameObject.activeSelf || win.GetComponent<UIPanel>().alpha < 0.99f)))
             {
-                m_Count--;
-                Destroy(pGo);
-                // The window closes only after the last open clone is gone.
-                if (m_Count==0)
-                {
-                    OnClickCloseBtn();
-                }
-                // m_OldValue holds the start value of the most recent call, so overlapping effects
-                // all report that one.
-                EventMgr.GetInstance().RaiseEvent(EM_EventType.RingFightScoreAnimationEnd.ToString(), new object[] { m_OldValue });
+                DropClone(pGo);
                 yield break;
             }
             Transform tranBG = pGo.transform.FindChild("SpBG");
@@ -151,13 +142,7 @@ namespace MU.UI
             }
             if (!started)
             {
-                m_Count--;
-                Destroy(pGo);
-                if (m_Count==0)
-                {
-                    OnClickCloseBtn();
-                }
-                EventMgr.GetInstance().RaiseEvent(EM_EventType.RingFightScoreAnimationEnd.ToString(), new object[] { m_OldValue });
+                DropClone(pGo);
                 yield break;
             }
             // The digits shrink to 65% over the same 0.5 seconds as the flight.
@@ -171,6 +156,23 @@ namespace MU.UI
                 tweenScale.duration = 0.5f;
             }
             yield return null;
+        }
+
+        /// <summary>
+        /// A clone that does not fly is destroyed; the end event is still raised.
+        /// </summary>
+        private void DropClone(GameObject pGo)
+        {
+            m_Count--;
+            Destroy(pGo);
+            // The window closes only after the last open clone is gone.
+            if (m_Count==0)
+            {
+                OnClickCloseBtn();
+            }
+            // m_OldValue holds the start value of the most recent call, so overlapping effects
+            // all report that one.
+            EventMgr.GetInstance().RaiseEvent(EM_EventType.RingFightScoreAnimationEnd.ToString(), new object[] { m_OldValue });
         }
 
         private void SetFightScore(GameObject pGo, long curScore,long maxScore)
