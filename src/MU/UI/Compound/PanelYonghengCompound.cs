@@ -178,11 +178,7 @@ namespace MU.UI.Compound
                     Transform pos = FindOpenPosTrans(idx);
                     if (pos != null)
                     {
-                        Vector3 localpos = icon.transform.localPosition;
-                        Vector3 localscale = icon.transform.localScale;
-                        icon.transform.parent = pos;
-                        icon.transform.localScale = localscale;
-                        icon.transform.localPosition = localpos;
+                        icon.transform.SetParent(pos, false);
                     }
                     icon.F_Refresh(modelId);
                     icon.F_SetNeedNum(num);
