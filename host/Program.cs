@@ -1,4 +1,4 @@
-// Does what the Unity player does for the game (PLAN §3): builds the first scene (the "GameEnter"
+// Does what the Unity player does for the game: builds the first scene (the "GameEnter"
 // root with its UI root "AllUIViewRoot" and HotGameStart), runs the frame loop, and delivers the
 // user's touches, read from standard input one a line between frames:
 //   click PATH        a tap on that object's middle as NGUI delivers it: OnPress(true), OnPress(false), OnClick

@@ -1,4 +1,4 @@
-// Stands in for the game server and the resource CDN (PLAN §4). A console program on 127.0.0.1:
+// Stands in for the game server and the resource CDN. A console program on 127.0.0.1:
 // the game socket, framed by the game's own ByteSocket code with its own Message classes, answered
 // from a scenario file; and the CDN folder served over HTTP. It holds no game rules.
 //
