@@ -1,4 +1,4 @@
-// Pages and tabs that the prefabs place (issue 77 items 4-6) and their tabs' red dots (issue 79 item 2): the Qixi
+// Pages and tabs that the prefabs place and their tabs' red dots: the Qixi
 // window's bird bridge, the national day window's shop, the bag window's portable shop and lock pages.
 using System.Collections.Generic;
 using Core.Panel;
@@ -67,7 +67,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 77 item 4: the bird bridge tab beside the shaking tree shows the donate panel's points and tiers and the
+		// The bird bridge tab beside the shaking tree shows the donate panel's points and tiers and the
 		// diamond cost of VIP 0 (q_vip q_qixi_num 1|20); a diamond donate sends 141004 with that cost.
 		[Fact]
 		public void QixiBirdBridgeTabShowsTheDonatePageAndADonateSendsItsCost()
@@ -97,7 +97,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 79 item 2: the tree tab's dot is on while shakes are left and off once the last is used; the bird
+		// The tree tab's dot is on while shakes are left and off once the last is used; the bird
 		// bridge tab's dot is on once a donate reaches an untaken tier and off once that tier is taken.
 		[Fact]
 		public void QixiTabDotsFollowTheShakesLeftAndTheTierToTake()
@@ -137,7 +137,7 @@ namespace Game.Tests
 			return msg;
 		}
 
-		// Issue 77 item 5: the shop tab beside the points tab asks for activity 10305 (700014, type 16) and shows the
+		// The shop tab beside the points tab asks for activity 10305 (700014, type 16) and shows the
 		// time left, the goods (a rare one with purchases left among them) and the rare slots; the free refresh sends
 		// 700142 and the refreshed shop drops the sold-out rare good from the list.
 		[Fact]
@@ -177,7 +177,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 79 item 2: the shop tab's dot is on while a free refresh waits and off while the next one counts down
+		// The shop tab's dot is on while a free refresh waits and off while the next one counts down
 		// (the page shows that countdown and keeps the tip off).
 		[Fact]
 		public void NationalDayShopTabDotIsOnWhileAFreeRefreshWaits()
@@ -206,7 +206,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 77 item 6: the bag's portable shop page asks for shop list 100 and lists its goods (q_shop type 0) with
+		// The bag's portable shop page asks for shop list 100 and lists its goods (q_shop type 0) with
 		// the price of a stack and the purchases made of a limited one, the bag's pack hidden.
 		[Fact]
 		public void BagPortableShopPageListsShopHundred()
@@ -238,7 +238,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 77 item 6: the lock page's set opens WinPassword on its set page; the server's lock state (123201)
+		// The lock page's set opens WinPassword on its set page; the server's lock state (123201)
 		// shows on the page: password set, locked, the lock group with its unlock button.
 		[Fact]
 		public void BagLockPageSetOpensThePasswordWindowAndTheAnswerShowsTheLockState()

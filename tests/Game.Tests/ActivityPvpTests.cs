@@ -15,7 +15,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Activities and PvP, round 2 (issue 26): mop-up, the daily hub, collect-fu, the arena result, the
+	/// Activities and PvP: mop-up, the daily hub, collect-fu, the arena result, the
 	/// treasure warehouse and score shop, boss details, find your sister and truth or dare, through the
 	/// project's own handlers and windows.
 	/// </summary>
@@ -319,7 +319,7 @@ namespace Game.Tests
 				Assert.Equal(3, rows.childCount);
 				UnityEngine.Transform band = rows.GetChild(1);
 				// The page shows those rows only (the row template it copies is not one), each with its reward icons
-				// filled (issue 80): Rank 2-10's 3 Mana Potions.
+				// filled: Rank 2-10's 3 Mana Potions.
 				Assert.Equal(3, panel.GetComponentsInChildren<MU.UI.kaifu.KaiFuFightpowerItemView>().Length);
 				Assert.Equal("Mana Potion", band.Find("m_Grid/m_ItemIconPrefab(Clone)/m_NameLabel").GetComponent<UILabel>().text);
 				Assert.True(band.Find("m_CanGetMark").gameObject.activeSelf);
@@ -439,7 +439,7 @@ namespace Game.Tests
 		// The main UI's activity tips: an activity opened twice before its tip is made (the arena's tip and its window
 		// both ask 700009, each answered with the opening, 700005) does not hold up the next activity's tip, and the
 		// next one's tip shows beside the first's (a ShowNew tip leaves the open ones); neither shows the boss-home button.
-		// The titans war's camps (139244, TitansWarModel's F_CloseAllTips; issue 92 item 1) close both, not only the latest.
+		// The titans war's camps (139244, TitansWarModel's F_CloseAllTips) close both, not only the latest.
 		[Fact]
 		public void ActivityTipQueueSkipsARepeatAndShowsTheNext()
 		{
@@ -797,7 +797,7 @@ namespace Game.Tests
 			TitansWarMgr.GetInstance().V_Model.V_TitansWarPanelInfo = null;
 		}
 
-		// Issue 68: WinTitans' rank tab (PanelTitansRank) asks the rank service of q_crossworld_global 98 for the seasons,
+		// WinTitans' rank tab (PanelTitansRank) asks the rank service of q_crossworld_global 98 for the seasons,
 		// picks the panel's season (1, not the list's last), asks for its score (139003: season 1) and its first ten ranks
 		// for the player (the file of that exact query), and shows the rows, the player's own rank and the score (139203).
 		[Fact]
@@ -838,7 +838,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 73: the rank page's season drop-down: its toggle lists the seasons, and a touch on another season asks
+		// The rank page's season drop-down: its toggle lists the seasons, and a touch on another season asks
 		// for that season's score (139003: season 2) and shows its end.
 		[Fact]
 		public void TitansRankSeasonDropDownPicksAnotherSeason()
@@ -867,7 +867,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 68: the season-reward tab (PanelTitansSeasonReward) lists q_titans_season_awards' rows of the panel's season
+		// The season-reward tab (PanelTitansSeasonReward) lists q_titans_season_awards' rows of the panel's season
 		// with their rewards, and counts the season's wars (4) against q_crossworld_global 94 (10).
 		[Fact]
 		public void TitansSeasonRewardTabListsTheSeasonsRewardsAndTheWarsCounted()
@@ -905,7 +905,7 @@ namespace Game.Tests
 			return log.ToString();
 		}
 
-		// Issue 68: with the guess platform's function (q_active: 6126) closed, WinTitans' guess toggle opens the web page of
+		// With the guess platform's function (q_active: 6126) closed, WinTitans' guess toggle opens the web page of
 		// q_crossworld_global 118 filled with the account's pid, gid, uid and token and the player's server, id and name,
 		// and the war page stays shown.
 		[Fact]
@@ -935,7 +935,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 68: with the guess platform's function open, the guess tab shows PanelTitansGuess, whose guess button opens
+		// With the guess platform's function open, the guess tab shows PanelTitansGuess, whose guess button opens
 		// q_crossworld_global 116 filled as 118 is and whose live button opens 117.
 		[Fact]
 		public void TitansGuessTabWithThePlatformOpenShowsItsPageAndItsPages()

@@ -362,7 +362,7 @@ namespace Game.Tests
 			}
 		}
 
-		// The spring festival (issue 68): WinSpringFesActivity, opened by the main UI's spring icon, has a blessing page that
+		// The spring festival: WinSpringFesActivity, opened by the main UI's spring icon, has a blessing page that
 		// shows the server's panel (110200) with the boxes of q_bless_box and the tasks of q_bless_activities, and its box
 		// buttons ask for the touched box: take the silver one (110003) and upgrade the golden one (110001) of activity 20.
 		[Fact]

@@ -1,5 +1,5 @@
-// Issue 104 item 1: the three windows only the main UI's activity tip opens (q_open_tips 127, 253, 415), each on its
-// shipped q_activities, q_active_event and q_dungeon_base rows, and their enter buttons. Item 4: the job's map model
+// The three windows only the main UI's activity tip opens (q_open_tips 127, 253, 415), each on its
+// shipped q_activities, q_active_event and q_dungeon_base rows, and their enter buttons; the job's map model
 // (q_roleresource).
 using System.Collections.Generic;
 using System.Reflection;

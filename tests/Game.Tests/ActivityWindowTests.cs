@@ -1,4 +1,4 @@
-// Actions of shown activity, boss and dungeon windows that the prefab binds (issue 53): the boss list's buttons, the
+// Actions of shown activity, boss and dungeon windows that the prefab binds: the boss list's buttons, the
 // challenge window's drop list, find treasure's draw again, the hero-spirit and Mordor entries, the titans page's
 // buttons, the welfare hall's claims, the special activities' browsing, the seven-day claim and the data the pages read.
 using System;
@@ -130,8 +130,8 @@ namespace Game.Tests
 				Assert.Equal("Entering costs Lair Key", Text(win, "m_Desc"));
 				Assert.Equal("Lair Key", Text(win, "m_Icon/m_NameLabel"));
 				Assert.Equal("[ff0000]0[-]/1", Text(win, "m_CostItemCount"));
-				// Issue 80: the bag's item-changed event reaches the window with the item id it reads: a whole bag list
-				// names each of its items (issue 87: the count of the list's 2 Lair Keys, and of none once a list drops
+				// The bag's item-changed event reaches the window with the item id it reads: a whole bag list
+				// names each of its items (the count of the list's 2 Lair Keys, and of none once a list drops
 				// them), and the removal of an id the bag doesn't hold names that id; neither logs a handler error.
 				System.IO.StringWriter log = new System.IO.StringWriter();
 				Console.SetError(log);
@@ -502,7 +502,7 @@ namespace Game.Tests
 
 		// The activity calendar (WinActivityDate) lists q_active_calendar a row a time, each day's activity in its column;
 		// a day's activity opens its tip, without rewards (Mordor Patrol); the tip shown then for one with rewards (10050)
-		// shows the reward block again (issue 127).
+		// shows the reward block again.
 		[Fact]
 		public void ActivityCalendarListsTheRowsAndADayOpensItsActivitysTip()
 		{
@@ -627,7 +627,7 @@ namespace Game.Tests
 			}
 		}
 
-		// The reward list's level gifts (issue 63): WinLevelReward's page lists the grades of q_grade_reward with the
+		// The reward list's level gifts: WinLevelReward's page lists the grades of q_grade_reward with the
 		// server's states (125105: grade 10 claimable, 95 of its 100 left), and that grade's claim asks for it (125205).
 		[Fact]
 		public void LevelRewardListsTheGradesAndClaimsTheClaimableOne()
@@ -641,7 +641,7 @@ namespace Game.Tests
 			try
 			{
 				const string ROW = "m_ScrollItemList/m_Grid/00001/m_ItemObj(Clone)/";
-				// Issue 109: the sign-in tab is the first; the level gifts' tab is touched first.
+				// The sign-in tab is the first; the level gifts' tab is touched first.
 				Until(() => win.V_IsEffectFinish);
 				Frames(2);
 				Click(win, "m_TabBtnList/m_AllTabBtn/LvGift/TabBtn");
@@ -659,7 +659,7 @@ namespace Game.Tests
 			}
 		}
 
-		// The reward list's gift code page (issue 63): a code of the wrong length shows 173002 and sends nothing; one of
+		// The reward list's gift code page: a code of the wrong length shows 173002 and sends nothing; one of
 		// 8 to 32 characters asks for its gift (125206 with the code).
 		[Fact]
 		public void GiftCodeOfTheWrongLengthIsRefusedAndARightOneAsked()
@@ -683,10 +683,10 @@ namespace Game.Tests
 			}
 		}
 
-		// The reward list's collect page (issue 63): WinColectReward's page asks for its panel (736011) and lists the
+		// The reward list's collect page: WinColectReward's page asks for its panel (736011) and lists the
 		// exchanges of q_collect_word; with 5 Apples and 3 Mana Potions in the bag the first (2 Apples and a Mana Potion
 		// for a Short Sword) can be made, and its button asks for it (736008: exchange 1). Its answer with no use left
-		// (736110) greys the button and swaps its enabled label for the disabled one (issue 127).
+		// (736110) greys the button and swaps its enabled label for the disabled one.
 		[Fact]
 		public void CollectPageAsksForItsPanelAndMakesAnExchangeTheBagHolds()
 		{
@@ -723,7 +723,7 @@ namespace Game.Tests
 			}
 		}
 
-		// The server map (issue 63): WinServermap's lost-world page has a tab for the dungeon of q_oblivion (60003), which
+		// The server map: WinServermap's lost-world page has a tab for the dungeon of q_oblivion (60003), which
 		// lists its boss of q_monster_boss, the Lost Titan, with its q_monster stats and the attempts left of the player's
 		// record of a VIP 0 player's q_vip 3 (2/3), and the buff's countdown of the server's panel (142201); the island
 		// loot log tab shows the server's log (144227). An answer with no buff time asks for the panel no more.
@@ -747,7 +747,7 @@ namespace Game.Tests
 				Assert.Equal("Lost Titan", Text(page, "m_Grid/2003/m_LblName"));
 				Assert.Equal("800000", Text(page, "m_HPLabel"));
 				Assert.Equal("2/3", Text(page, "m_RemainCount"));
-				// An answer with no buff time (issue 125) starts no countdown, so it asks for the panel (142001) no more.
+				// An answer with no buff time starts no countdown, so it asks for the panel (142001) no more.
 				Assert.DoesNotContain(142001, SentIds(() =>
 				{
 					Deliver(new ResOblivionInfoMessage());
@@ -932,7 +932,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 62 item 2: the SVIP window asks for its activity's details at its Start (700014 for 10031), and
+		// The SVIP window asks for its activity's details at its Start (700014 for 10031), and
 		// the answer (700098) shows the contact's name and QQ in the window's own labels, not in its reward
 		// icon template's.
 		[Fact]
@@ -949,7 +949,7 @@ namespace Game.Tests
 				Assert.Equal("Lia", Text(svip, "m_NameLabel"));
 				Assert.Equal("QQ 800123", Text(svip, "m_QQLabel"));
 				Assert.Equal(string.Empty, Text(svip, "m_ItemPrefab/m_NameLabel"));
-				// Issue 69 items 2 and 6: its reward icons are q_global 87's items, the icon template hidden.
+				// Its reward icons are q_global 87's items, the icon template hidden.
 				Assert.Equal(new[] { "Mana Potion", "Ruby" }, Array.ConvertAll(svip.GetComponentsInChildren<ItemIconBase>(), i => Text(i, "m_NameLabel")));
 			}
 			finally
@@ -1287,7 +1287,7 @@ namespace Game.Tests
 		// list (not the guild race's, which has none, nor the ended gem ranking's). With the gem ranking ended (700015:
 		// rank 2, the band's reward claimable, the value's taken) the gem page lists q_activities 20001's rows with their
 		// marks, and the band's mark claims it (700014: 20001, type Rank). Opened again without q_activities' rows, the
-		// power, gem and guild pages build none and still show the player's place (issue 127: they built their rows
+		// power, gem and guild pages build none and still show the player's place (they built their rows
 		// again and again until the stack ran out).
 		[Fact]
 		public void KaiFuRankingPagesAskForTheirActivityAndTheBandClaimsItsReward()
@@ -1318,7 +1318,7 @@ namespace Game.Tests
 					Assert.StartsWith(tips[i], Text(WaitFor<BaseWindow>(EM_WinType.WinKaiFuTip), "m_DescLabel"));
 					Close(EM_WinType.WinKaiFuTip);
 					// A look-rank button the page shows opens its ranking list. The guild page has none to open (no
-					// OnLookRankList) and shows no such button (issue 80); the ended gem ranking hides its own.
+					// OnLookRankList) and shows no such button; the ended gem ranking hides its own.
 					Transform look = win.transform.Find(KAIFU_TABS + tabs[i] + "/TabPanelObj/m_GoLookRankBtn");
 					if (look.gameObject.activeInHierarchy)
 					{
@@ -1450,7 +1450,7 @@ namespace Game.Tests
 		// (type 7) with the server's prices and what is left (105105); a row's touch opens its shop tip, whose buy asks
 		// for that row (105201: 30701 at 10 gold); the Mana Potion, above the player's 500 gold, sends nothing. The server time lies
 		// inside the activity (q_active_event 9106's 20006), whose end a row's buy checks; the page, shown before the
-		// activity is known, shows its dates and time left once the answer comes (issue 127).
+		// activity is known, shows its dates and time left once the answer comes.
 		[Fact]
 		public void KaiFuLaunchShopListsItsGoodsAndBuysARow()
 		{

@@ -1,4 +1,4 @@
-// Issue 85 items 4 and 7: rows and slots that nothing made before their placeholder lines: the cross-server
+// Rows and slots that nothing made before their placeholder lines: the cross-server
 // alliance's declare page rows and its score ranking, another player's worn equipment slots (from the titans
 // rank list), the Qixi tree's reward slots, the worship area's bullet comments and the plot's auto-fight button.
 using System;
@@ -102,7 +102,7 @@ namespace Game.Tests
 				Assert.Equal(9201, sent.targetGuild);
 				Assert.Equal(0, sent.bookScore);
 
-				// Issue 125: a wizard's reward listed first leaves its slot to the next: the Apple, then the Mana Potion.
+				// A wizard's reward listed first leaves its slot to the next: the Apple, then the Mana Potion.
 				ResCrossGuildWarDeclarePanelMessage msg = Declare(1800);
 				msg.guilds[0].rewards = "2_5_0_2,1_2_0_0,2_3_0_0";
 				Deliver(msg);
@@ -168,7 +168,7 @@ namespace Game.Tests
 				Assert.False(rank.transform.Find(R + "m_RewardItem/2").gameObject.activeSelf);
 				Assert.Equal("Rewards are handed out on 12/26 at 20:30", Text(rank, "m_GetRewardCDDataL"));
 
-				// Issue 125: past a wizard's reward listed first, both slots fill.
+				// Past a wizard's reward listed first, both slots fill.
 				msg.ranks[0].rewards = "2_5_0_2,1_2_0_0,2_3_0_0";
 				Deliver(msg);
 				Frames(2);

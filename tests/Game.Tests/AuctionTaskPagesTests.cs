@@ -1,4 +1,4 @@
-// Pages that first-commit code offers and the placeholders now place (issue 77, items 1-3): the auction window's
+// Pages that first-commit code offers and the placeholders now place: the auction window's
 // records tab, WinTask's daily task tab opened from the tracker's daily row, and the daily hub's mining task tab.
 using Core.Panel;
 using MU.Data.Net;

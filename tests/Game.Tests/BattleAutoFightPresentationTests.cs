@@ -19,7 +19,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Issue 22 through the game's own classes: a monster at 0 HP, buffs and skill effects on the
+	/// Through the game's own classes: a monster at 0 HP, buffs and skill effects on the
 	/// entities, the daily kill task that turns auto-fight on and auto-fight's pace, the settings the
 	/// auto-fight tab and a reminder row send, the map's music and plot, and a share.
 	/// </summary>

@@ -18,7 +18,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The battle jobs of issue 9 through the game's own classes: entering the map from the login
+	/// The battle jobs through the game's own classes: entering the map from the login
 	/// reply, a path move, a skill on a monster in view, a learned skill, the auto-fight settings
 	/// and the offline-hook report.
 	/// </summary>

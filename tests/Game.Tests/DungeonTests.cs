@@ -15,7 +15,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Dungeons (issue 14, job 22): the player's dungeon records, a dungeon window's entry request and the
+	/// Dungeons: the player's dungeon records, a dungeon window's entry request and the
 	/// server's result shown in the floor result window, through the project's own handlers and windows.
 	/// </summary>
 	[Collection("socket")]
@@ -257,7 +257,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 80: at the top VIP level (VIP 4, q_vip's last row: 5 entries) with no attempt left (`0/5`) the lost world's
+		// At the top VIP level (VIP 4, q_vip's last row: 5 entries) with no attempt left (`0/5`) the lost world's
 		// go can buy no more: it shows q_systemmessage 276010, sends nothing and opens no VIP window.
 		[Fact]
 		public void LostWorldWithNoAttemptLeftAtTheTopVipShowsTheRefusal()

@@ -1,4 +1,4 @@
-// Issue 86: the user's eudemon says q_magicbook_bubble's lines over its head (UserEudemonTalk on the view
+// The user's eudemon says q_magicbook_bubble's lines over its head (UserEudemonTalk on the view
 // EudemonListView makes, EudemonHeadUI), and a worship statue's head label (StatueHeadUI) shows its owner or
 // the none text.
 using MU.Data.Net;

@@ -1,4 +1,4 @@
-// Issue 88 item 1: faults of the last round that no test caught, each through the program's own path: a fallen
+// Faults that no test caught, each through the program's own path: a fallen
 // puppet's summon button, the lock page's refusal of a short password.
 using Core.Panel;
 using MU.Data.Net;

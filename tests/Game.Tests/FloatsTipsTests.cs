@@ -1,4 +1,4 @@
-// The floats and tips that issue 77 placed (items 7 to 10): the twilight temple's panel on the main UI, the
+// The placed floats and tips: the twilight temple's panel on the main UI, the
 // new-skill float, the got-title float, the titans war's scrolling notice and the sheep-surgery cast's tip.
 using Core.Panel;
 using MU.Data.Net;

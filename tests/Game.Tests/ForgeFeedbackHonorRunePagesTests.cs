@@ -17,7 +17,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The tab pages of issue 109 items 2-5, as their windows place them: the equip-make window's forge tab
+	/// The tab pages, as their windows place them: the equip-make window's forge tab
 	/// and its huling preview, the mail window's feedback tab, the rank window's guild honour tab and the
 	/// rune window's exchange tab.
 	/// </summary>
@@ -96,7 +96,7 @@ namespace Game.Tests
 			Frames(2);
 		}
 
-		// Issue 109 item 2: the forge tab lists the parts of the server's answer (130114): the worn sword
+		// The forge tab lists the parts of the server's answer (130114): the worn sword
 		// first with its rank and level, the off-hand to open; its page shows the sword's level and rate
 		// and the unlocked special property; forge asks for the sword's part (130219, type 1), the rule
 		// button opens WinEquipForgeTip.
@@ -124,7 +124,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 109 item 2: the forge tab's huling button opens WinHuLingPreview on the huling's level
+		// The forge tab's huling button opens WinHuLingPreview on the huling's level
 		// (130116: huling 1, q_equip_soul_normal's rows 1 and 2), whose button asks for the next level
 		// (130221); the answer (huling 2, the last row) shows the top level's values alone.
 		[Fact]
@@ -152,7 +152,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 109 item 3: the mail window's feedback tab (0/3 of q_global 840, its title starting on the
+		// The mail window's feedback tab (0/3 of q_global 840, its title starting on the
 		// Suggestion type's, app_feedback_select_1) posts the chosen title and the text to the address of
 		// q_global 849; the answer {"status":0} counts it (1/3), clears the text and shows 210003.
 		[Fact]
@@ -215,11 +215,11 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 109 item 4: the rank window's guild honour tab asks for the guild ranking (600101, type 1);
+		// The rank window's guild honour tab asks for the guild ranking (600101, type 1);
 		// the answer (600111) lists its rows and the player's guild's place, the award states (600112) mark the
 		// awards to take; the guild award button asks for its panel (600103, type 1), whose answer (600113) opens
 		// WinGuildHonorAward with the guild's rank; its claim asks for the guild award (600102, type 1), and the
-		// answer (600112: taken) shows the taken mark and takes the page's marks away (issue 118 item 2).
+		// answer (600112: taken) shows the taken mark and takes the page's marks away.
 		[Fact]
 		public void GuildHonorTabListsTheRankingAndClaimsTheGuildAward()
 		{
@@ -269,7 +269,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 109 item 5: the rune window's exchange tab lists q_rune_exchange's runes with their cost
+		// The rune window's exchange tab lists q_rune_exchange's runes with their cost
 		// (red above the 120 fragments); a row's exchange asks for its rune (731105) and the fragment count
 		// follows the server's counters (731344).
 		[Fact]

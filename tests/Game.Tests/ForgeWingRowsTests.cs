@@ -1,4 +1,4 @@
-// Issues 116 item 1 and 117: the forge tab's part rows (their labels and icon in the state holder F_RefreshState
+// The forge tab's part rows (their labels and icon in the state holder F_RefreshState
 // shows, their pick, worn and open marks saved hidden), the forge page of a part other than the weapon (q_equip_soul's
 // rows of each part), and the wing refine tab's info block and stat rows under their holders.
 using System;
@@ -96,7 +96,7 @@ namespace Game.Tests
 		// left to its top rank from q_equip_soul's rows of part 3 (rank 2, level 3): `Levels to the top: 2`; the
 		// forge's answer (130115) at its top rank and level shows design_forge_24; the sword at its rank's last
 		// level, its mission cleared, design_forge_27; the helmet, open with nothing worn, the no-equipment view
-		// without the last part's labels, which sit under the holders it hides (issue 121 items 3 and 4).
+		// without the last part's labels, which sit under the holders it hides.
 		[Fact]
 		public void TheArmorsRowShowsItsForgePage()
 		{

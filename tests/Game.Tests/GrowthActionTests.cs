@@ -14,7 +14,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Growth actions that the windows' prefabs bind (issue 52, items 6-11): the artifact bag's
+	/// Growth actions that the windows' prefabs bind: the artifact bag's
 	/// filters, the eudemon swallow and decompose, the ride reply, the puppet page's buttons, the
 	/// suit preview, the bag's sell-all and the gem's next level.
 	/// </summary>
@@ -374,7 +374,7 @@ namespace Game.Tests
 			try
 			{
 				Assert.Equal("Beast Essence", Text(win, "m_Grid/m_ItemPrefab(Clone)/m_NameLabel"));
-				// That row is the only one the window shows: the row template it copies is not one (issue 80).
+				// That row is the only one the window shows: the row template it copies is not one.
 				Assert.Single(win.GetComponentsInChildren<MU.UI.eudemon.EudemonPowerUpItemView>());
 				Assert.Equal("3", Text(win, "m_DecomposeIcons/Essence/m_NumLabel"));
 				Assert.DoesNotContain(600216, SentIds(() => Click(win, "m_DecomposeBtn")));
@@ -468,7 +468,7 @@ namespace Game.Tests
 				BaseWindow preview = WaitFor<BaseWindow>(EM_WinType.WinSuitPreview);
 				Assert.Equal("Knight Set", Text(preview, "m_NameLabel"));
 				Assert.Contains("2 pieces: Life +100", Text(preview, "m_AttLabel"));
-				// The preview's model turns with a drag (issue 97 item 3).
+				// The preview's model turns with a drag.
 				ModelShowTests.DragTurns(preview, "m_showTexture");
 				Close(EM_WinType.WinSuitPreview);
 

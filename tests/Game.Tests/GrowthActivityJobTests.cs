@@ -193,7 +193,7 @@ namespace Game.Tests
 
 		// 34. Soul equip: the labels' equipment fills the soul-equip model by kind; a piece's stars are its
 		// attributes' stars (the server's params), and the page totals its pieces' stars, the count
-		// q_soul_equip's q_star_num is reached by (issue 36); an unload empties that kind.
+		// q_soul_equip's q_star_num is reached by; an unload empties that kind.
 		[Fact]
 		public void SoulEquipLabelsFillTheModelAndUnloadEmptiesAKind()
 		{

@@ -16,7 +16,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Character growth (issue 25) as the player meets it: the eudemon window on opening, the
+	/// Character growth as the player meets it: the eudemon window on opening, the
 	/// player's gold from the player info, talisman strengthening with the shipped table, totem
 	/// activation and strengthening, the fifth promotion's wing
 	/// scales, the ring window's god-weapon tab and the boss window's star soul page.
@@ -310,7 +310,7 @@ namespace Game.Tests
 			Assert.True(win.transform.Find(PAGE + "TabPanelObj").gameObject.activeSelf);
 			Assert.Null(win.GetComponentInChildren<MU.UI.Boss.PanelBossDropLogs>());
 
-			// Issue 46: the loot log is the DropRecord tab's page (12), shown by its tab only.
+			// The loot log is the DropRecord tab's page (12), shown by its tab only.
 			const string LOG = "m_TabBtnList/m_AllTabBtn/DropRecord/";
 			MonsterBossMgr.GetInstance().F_SetBossDropList(new List<CBossDropInfo> { new CBossDropInfo { V_Log = "Ares defeated the Golden Dragon" } });
 			Click(win, LOG + "TabBtn");

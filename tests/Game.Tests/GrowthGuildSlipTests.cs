@@ -1,4 +1,4 @@
-// Issue 31, parts 5-7: the dragon window at its top stage, the shield dust's decompose and the member's red packet,
+// The dragon window at its top stage, the shield dust's decompose and the member's red packet,
 // through their placeholders (Assets/prefabs.txt) and the shipped tables.
 using System.Collections.Generic;
 using Core.Panel;

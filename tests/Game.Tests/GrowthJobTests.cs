@@ -16,7 +16,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Growth jobs 38-40 as the player does them (issue 13, second half): the window a button opens,
+	/// Growth jobs as the player does them: the window a button opens,
 	/// the request its main action sends (read back from the socket as the server gets it), the
 	/// server's answer through the registered handler, and what the window then shows; a refusal
 	/// shows its message and sends nothing.
@@ -251,7 +251,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinMonsterBook);
 		}
 
-		// Issue 63 item 5: the album's summary tab adds the collected map's bonus (q_books_map 100001: all three
+		// The album's summary tab adds the collected map's bonus (q_books_map 100001: all three
 		// cards owned) and raises the totals by the album level's q_books_resolve (level 3: +15%); its collection
 		// tab lists the map's row (UI/monsterbook/collectSubItem) with the cards owned of the map's three.
 		[Fact]

@@ -16,7 +16,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Growth jobs as the player does them (issue 13): a class change card used from the bag
+	/// Growth jobs as the player does them: a class change card used from the bag
 	/// (the server's 104107 through the bag's handler into JobChangeMgr) and an artifact
 	/// strengthened from the artifact window (the request its button sends, the answer on the windows).
 	/// </summary>

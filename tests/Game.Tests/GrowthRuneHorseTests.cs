@@ -15,7 +15,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Growth jobs from their windows (issue 13, growthb): the rune chart's embed (a slot chosen, the
+	/// Growth jobs from their windows: the rune chart's embed (a slot chosen, the
 	/// rune list, the request, the server's slot change and pack removal on the chart) and the mount
 	/// skill book (the chosen skill's details, learning it, the next level shown) and the eragon's
 	/// dragon window (the server's dragon info, an upgrade and its answer).
@@ -264,7 +264,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinHorseSkill);
 		}
 
-		// Issue 70 item 1: with mount skills open (function 1113) the horse page lists the learned skill
+		// With mount skills open (function 1113) the horse page lists the learned skill
 		// (the shipped Gallop in a HorseSkillPanelItem row), and its skill button opens the book.
 		[Fact]
 		public void TheHorsePageListsTheLearnedSkillAndOpensTheBook()

@@ -1,4 +1,4 @@
-// Issue 31 (1-4): the mount's auto-feed asks before it spends gold, the talisman sets' jump opens the role window's
+// The mount's auto-feed asks before it spends gold, the talisman sets' jump opens the role window's
 // talisman page, and the server's red-pack rain brings the main UI's gift tip that opens the red-pack window (the
 // mount skill book's top level is checked in GrowthRuneHorseTests).
 using System.Collections.Generic;
@@ -137,7 +137,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinEragonActivityGift, EM_WinType.MainUIView);
 		}
 
-		// Issue 62 item 2: the server's auto-swallow results (600040) bring the main UI's shortcut tip
+		// The server's auto-swallow results (600040) bring the main UI's shortcut tip
 		// (`Auto swallow`), whose button opens WinAutoSwallowInfo with the results' totals; with no level
 		// gained its attack and level rows hide and the window stays shown.
 		[Fact]

@@ -1,4 +1,4 @@
-// Issue 85 items 5-6 (and issue 88 item 5 for these parts): the growth pages' rows, slots and templates that a placeholder
+// The growth pages' rows, slots and templates that a placeholder
 // line now makes: the talisman page's worn seal slots, the fifth promotion's stage cells, a five-ring's masteries, the
 // mount guise's rising exp line, the wing refine tab's model view and the monster book's equip cards.
 using System.Collections.Generic;

@@ -18,7 +18,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Growth windows that the game's prefabs join (issue 52): the totem page's equip window and its
+	/// Growth windows that the game's prefabs join: the totem page's equip window and its
 	/// add-count window, the talisman page's rule, pill and resolve windows, the diamond skill tip, the
 	/// title kinds, the outfit page, wardrobe and preview, the rune windows' buttons, and the shield skill
 	/// window's learning.
@@ -575,7 +575,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 62 item 10: the compound tab is tied to rune compound (function 1507, q_active's page RuneCompound) as
+		// The compound tab is tied to rune compound (function 1507, q_active's page RuneCompound) as
 		// TabPanelGrid ties a tab to its feature: while 1507 is closed a touch on it leaves the lottery page shown.
 		[Fact]
 		public void RuneCompoundTabStaysShutWhileItsFunctionIsClosed()
@@ -634,7 +634,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 121 item 1: the elite progress the login asks for (700237, answered by 700038) reaches the dungeon model,
+		// The elite progress the login asks for (700237, answered by 700038) reaches the dungeon model,
 		// which the rune recipes read: while Orthanc Floor 1 (q_dungeon_base 6001, the Frostfire recipe's q_dungeonid) is being
 		// challenged the recipe shows its lock look and text, and a touch shows how to unlock it and chooses nothing; with
 		// the floor cleared (6002 challenged) the recipe opens and a touch chooses it.
@@ -711,7 +711,7 @@ namespace Game.Tests
 		// The all-runes window (the rune chart's all-runes button) lists q_rune_opentime's runes (RuneLotteryItem rows) under
 		// their layer's title: the runes open from the start (dungeon -1), after the title's row of padding cells. A second
 		// layer of one rune: the first layer's part row is filled up and the next title row left empty, so its rune starts
-		// the row under its title (cell 12; issue 127).
+		// the row under its title (cell 12).
 		[Fact]
 		public void AllRunesWindowListsTheOpenTimesRunesUnderTheirTitle()
 		{
@@ -921,7 +921,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Become stronger (issue 63): the main UI's button asks for the user's fight power report (103224), and its
+		// Become stronger: the main UI's button asks for the user's fight power report (103224), and its
 		// answer (103225) opens WinStrong on its strong page, whose rows of q_bianqiang read the report: strengthen
 		// levels 12 of 30, 120 of the power (its first step, 100, reached).
 		[Fact]
@@ -941,11 +941,11 @@ namespace Game.Tests
 				Panelstrong page = ActivityWindowTests.Page<Panelstrong>(WaitFor<Winstrong>(EM_WinType.WinStrong));
 				Assert.Equal("12/30", Text(page, "4/m_protxt"));
 				Assert.Equal("Power from this: [00c0ff]120[-]", Text(page, "4/des (1)"));
-				// Issue 69 item 5: q_bianqiang_capacity's row for level 12 gives the grade of the score (0: D) and each row's next power step.
+				// q_bianqiang_capacity's row for level 12 gives the grade of the score (0: D) and each row's next power step.
 				Assert.Equal(new[] { "D" }, System.Array.FindAll(new[] { "A", "B", "C", "D", "S", "SS", "SSS" }, g => page.transform.Find(g).gameObject.activeSelf));
 				Assert.Equal("Next power step: 300", Text(page, "4/des (2)"));
 				Assert.Equal("Next power step: 50", Text(page, "10/des (2)"));
-				// Issues 73 and 80: the next report (the window opened anew); a power on a middle step names the step above it
+				// The next report (the window opened anew); a power on a middle step names the step above it
 				// (300 of 100;300;800), and one on the last step reads it reached (500 of 50;200;500).
 				report = new ResFightPowerMessage();
 				report.infos.Add(new FightPowerInfo { type = 4, value = 300, conditions = "12" });

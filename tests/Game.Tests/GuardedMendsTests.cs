@@ -1,4 +1,4 @@
-// Issue 105 item 5: mends of issue 98 that no test guarded: a graded alliance row's grade (GuildAllianceItem), the
+// Mends that no test guarded: a graded alliance row's grade (GuildAllianceItem), the
 // alliance operate menu's invite (730139) and contact (730185) and their refusals (101111, 101113, 101114, 101127,
 // 101128), booking a dated cross-server fight (220037, 220045, q_crossworld_global 45) and the worship check with no
 // statue selected (273018).

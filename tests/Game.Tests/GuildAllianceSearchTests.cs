@@ -1,4 +1,4 @@
-// Issue 91 items 1 and 4, issue 92 item 4 (its guild texts), issue 98 item 1 and issue 97 item 4: the guild window's
+// The guild window's
 // alliance page and its buttons, the guild name search's rows, and the member list's elite rank and last-online texts.
 using System;
 using System.Linq;
@@ -145,7 +145,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 98 item 1, issue 97 item 4: the page's search sends the typed name (730182); its disband asks first
+		// The page's search sends the typed name (730182); its disband asks first
 		// (101120) and OK sends 730183; once the ally is gone (730374) the tip block takes the ally block's place.
 		[Fact]
 		public void ThePagesSearchSendsTheNameAndItsDisbandAsksThenDismissesTheAlly()
@@ -226,7 +226,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 92 item 4: the member list's rank of an elite (3) and an offline member's last-online text, its
+		// The member list's rank of an elite (3) and an offline member's last-online text, its
 		// largest unit only: years, hours, half an hour (30-60 min), minutes, just now (under 1 min).
 		[Fact]
 		public void TheMemberListShowsAnElitesRankAndEachOfflineMembersLastOnline()

@@ -1,5 +1,5 @@
-// Issue 102: the guild window's pages under its tabs (one shown at a time, the one a caller asks for) and the
-// cross-server alliance tab's phase panels under their holders (one phase at a time); issue 103: the guild member
+// The guild window's pages under its tabs (one shown at a time, the one a caller asks for) and the
+// cross-server alliance tab's phase panels under their holders (one phase at a time); the guild member
 // menu's look, join-team, expel and blacklist buttons and a member row's red packet mark.
 using System;
 using System.Collections.Generic;
@@ -104,7 +104,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 103: the member menu's buttons, each from its row's touch: look asks for Bo's info (103203) and closes
+		// The member menu's buttons, each from its row's touch: look asks for Bo's info (103203) and closes
 		// the menu; join team asks to join Ann's team (118202); expel asks first (101033) and OK expels Bo (730118);
 		// the blacklist's add and, once Bo is on it (739106), remove (739002, 739007: type 3). Ann's row's red packet
 		// mark (her open packet, 730367) opens WinGuildPacketInfo.

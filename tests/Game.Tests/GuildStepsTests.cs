@@ -1,4 +1,4 @@
-// Issue 110 items 1-4 and 10: the guild window's steps as a player takes them from the host, each through the
+// The guild window's steps as a player takes them from the host, each through the
 // first commit's code with the data the runs ship (Assets/Config, Assets/prefabs.txt).
 using System;
 using Core.Panel;

@@ -14,7 +14,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Issue 51: the guild windows' touches that the prefab binds (Assets/prefabs.txt), each pressed
+	/// The guild windows' touches that the prefab binds (Assets/prefabs.txt), each pressed
 	/// as the host presses it, with the request it sends or the window it opens.
 	/// </summary>
 	[Collection("socket")]
@@ -135,7 +135,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 63 item 7: the hall's level-up (730116) of a level-2 guild (q_guildbanner ships level 3);
+		// The hall's level-up (730116) of a level-2 guild (q_guildbanner ships level 3);
 		// the answer (the guild info at level 3, then 730316) shows the level-up tip and the new level.
 		[Fact]
 		public void TheHallsLevelUpShowsTheTipAndTheNewLevel()
@@ -199,7 +199,7 @@ namespace Game.Tests
 				BaseAlert alert = Alert("Destroy the selected items? They cannot be recovered.");
 				Assert.Equal(new long[] { 950001 }, Sent<ReqDestroyItemMessage>(730130, () => Sure(alert)).itemIdList);
 
-				// Issue 125: a list two items shorter (both gone at once) hides both their rows.
+				// A list two items shorter (both gone at once) hides both their rows.
 				infos.infos.Clear();
 				Deliver(infos);
 				Frames(2);
@@ -211,9 +211,9 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 57 item 3: a store row touched outside manage mode opens its exchange tip, whose
+		// A store row touched outside manage mode opens its exchange tip, whose
 		// exchange button asks for the whole row (730129 with its item id and count): the stack of 2
-		// Mana Potions, a bag item (issue 62 item 4), is asked for with its count.
+		// Mana Potions, a bag item, is asked for with its count.
 		[Fact]
 		public void TheStoreRowsExchangeTipAsksForTheRow()
 		{
@@ -238,7 +238,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 57 item 4: a member whose guild and own member info came at load (730302, 730342), before
+		// A member whose guild and own member info came at load (730302, 730342), before
 		// any member list, is taken by the cross-server alliance page's look to the guild window, not
 		// told to join a guild first (220066); another member's info (Ann's) is not taken as the user's.
 		[Fact]
@@ -355,7 +355,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 96: the member page's row template, which GuildBaseView copies and never switches on, stays
+		// The member page's row template, which GuildBaseView copies and never switches on, stays
 		// off screen while its copies show, one a member.
 		[Fact]
 		public void TheMemberPageShowsARowAMemberAndNotItsTemplate()
@@ -377,7 +377,7 @@ namespace Game.Tests
 		}
 
 		// Item 5: the member menu's rank change opens WinGuildChange with the deputy chief's options; OK
-		// with no rank chosen sends nothing (issue 62 item 3), the elite toggle and OK send the member
+		// with no rank chosen sends nothing, the elite toggle and OK send the member
 		// and rank 3 (730111).
 		[Fact]
 		public void TheRankChangeSendsTheToggledRank()
@@ -406,7 +406,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 58 item 3: a chief handing his rank over (the chief toggle) is asked first
+		// A chief handing his rank over (the chief toggle) is asked first
 		// (v_QueRenZhuanRangZhiWei); OK sends the member and rank 1 (730111).
 		[Fact]
 		public void TheChiefsRankIsHandedOverAfterItsAlert()
@@ -457,7 +457,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 57 item 12: with the boss dungeon open (730321 dungeonOpen 1) the window shows the join
+		// With the boss dungeon open (730321 dungeonOpen 1) the window shows the join
 		// button and the challenge under way instead of the start; join asks to enter (730124) and
 		// closes the boss window.
 		[Fact]
@@ -481,7 +481,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 58 items 2-3: the boss start is refused, nothing sent, with the text of the first check
+		// The boss start is refused, nothing sent, with the text of the first check
 		// that fails: no challenge can start now (101104), the week's challenges used (101060), too
 		// little food (design_guild_v_ZhanMengShouLiangBuZu), and a member may not start (101059).
 		[Fact]
@@ -511,9 +511,9 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 58 item 2: a member (power level 4) is refused the officers' touches with their texts:
+		// A member (power level 4) is refused the officers' touches with their texts:
 		// the apply list (101085), the store's manage mode (162006) and the hall's level-up (101039,
-		// nothing sent; issue 70 item 1).
+		// nothing sent).
 		[Fact]
 		public void AMemberIsRefusedTheApplyListAndTheStoresManageMode()
 		{
@@ -543,7 +543,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 62 item 1: a server notice (109120) shows its q_systemmessage text with its values as a tip
+		// A server notice (109120) shows its q_systemmessage text with its values as a tip
 		// (the store's exchange refused: 162005 with the item's points); a notice that q_global 928 lists
 		// is kept for the one-button alert instead, and closing the alert over the out-of-jail notice
 		// (q_global 929) sends its transfer (101206 with the transfer id of 929).
@@ -576,9 +576,9 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 62 item 2: the cross guild war's rewards (117205, the answer to the alliance page's reward
+		// The cross guild war's rewards (117205, the answer to the alliance page's reward
 		// button) open the award window with a row a reward and a row a member with the rank's text; the
-		// deputy's OK is refused (220048, nothing sent; issue 70 item 1), the chief's hands the touched
+		// deputy's OK is refused (220048, nothing sent), the chief's hands the touched
 		// reward to the touched member (117005).
 		[Fact]
 		public void TheAllianceWarsRewardsAreHandedToTheTouchedMember()
@@ -637,7 +637,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 58 item 4: the study window's other five tabs show their shipped skills (q_banner_tec types
+		// The study window's other five tabs show their shipped skills (q_banner_tec types
 		// 3-7) with their texts, Might's study asks for type 3; for a level-12 player Elemental Ward
 		// (player level 30) reads its level (design_Guild_LearnLevel) and its study is refused (101110).
 		[Fact]
@@ -671,7 +671,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 125: for a level-12 player the unlearned Vitality (q_banner_tec 101: player level 10; its next level,
+		// For a level-12 player the unlearned Vitality (q_banner_tec 101: player level 10; its next level,
 		// 102, asks for 20) is learned from its own row: its study asks for it (730120 with type 1), no level text.
 		[Fact]
 		public void AnUnlearnedSkillIsLearnedAtItsOwnRowsPlayerLevel()
@@ -735,7 +735,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 96: the apply list copies its row template for each applicant (730348), shows each copy and
+		// The apply list copies its row template for each applicant (730348), shows each copy and
 		// gives it the list's scroll view (the row carries a UIDragScrollView): one row an applicant.
 		[Fact]
 		public void TheApplyListShowsARowForEachApplicant()

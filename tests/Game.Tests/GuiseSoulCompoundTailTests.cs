@@ -1,4 +1,4 @@
-// Issue 117: parts that sat beside the holder their code switches: the mount guise's button faces and texts, the
+// Parts that sat beside the holder their code switches: the mount guise's button faces and texts, the
 // compound trees' names in their picked and unpicked looks, and the item tip tail's job and part labels (the soul
 // slots' take-off button and stage line are checked in ShippedDataJobTests' soul page test, which takes their path).
 // Each is hidden where its code hides it and shown where its code shows it.
@@ -32,7 +32,7 @@ namespace Game.Tests
 		// The mount guise (PanelHorseGuise.SetBtnShow): the ridden Swift Steed shows the ride button's face
 		// (`tongyong_0003`) and the feed buttons' faces and texts, not the unlock button's face; the locked Storm Wolf
 		// the unlock button's face alone. The owned Flame Lion at its top stage (its layer's one level) reads
-		// horse_PanelHorseGuise_desc2 in its cell (issue 121 item 4).
+		// horse_PanelHorseGuise_desc2 in its cell.
 		[Fact]
 		public void TheGuiseShowsOnlyTheFacesOfTheButtonsItShows()
 		{
@@ -157,7 +157,7 @@ namespace Game.Tests
 				UtilTip.F_ShowTip(BagMgr.GetInstance().V_BagModel.F_GetPackItem(11705L), EM_ItemTipType.BagFashion);
 				WinTipItem tip = WaitFor<WinTipItem>(EM_WinType.WinEquipItemTip);
 				Assert.False(Shows(tip, JOB) || Shows(tip, PART));
-				// Its head names its kind: the robe's q_kind is the armor's slot, the body outfit (issue 116 item 7).
+				// Its head names its kind: the robe's q_kind is the armor's slot, the body outfit.
 				Assert.Equal("Body outfit", Text(tip, "m_Head/m_fashionType"));
 				UtilTip.F_CloseAllTip();
 				Frames(2);

@@ -1,4 +1,4 @@
-// Issue 102, second half: parts the placeholder showed where their code would not (the boss home's panel on
+// Parts the placeholder showed where their code would not (the boss home's panel on
 // the main UI, an item tip's gem row, the skill book's detail pane; the auction window's leftover filter labels
 // are checked in HolderPartsMoreTests) and reward templates with no component, so their copies showed no icon.
 using System;

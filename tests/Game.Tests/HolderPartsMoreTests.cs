@@ -1,4 +1,4 @@
-// Issue 111, second half: parts that sat beside the holder their code switches (or had no line, so the placeholder
+// Parts that sat beside the holder their code switches (or had no line, so the placeholder
 // showed them): each is hidden where its code hides it and shown where its code shows it.
 using System;
 using System.Linq;
@@ -89,7 +89,7 @@ namespace Game.Tests
 				Assert.True(Shows(thanks, "m_AndriodObjs/m_GetBtn"));
 				Assert.False(Shows(thanks, "m_IosObjs/m_IosGetBtn"));
 
-				// Issue 127: opened before the recall state is there, the page shows what the answer to its request
+				// Opened before the recall state is there, the page shows what the answer to its request
 				// brings: the reward of q_activities 10030 (item 3) and the time left, not `Ended`.
 				Close(EM_WinType.WinReturnActivity);
 				Deliver(new ResActivityLoginCallBackPanelMessage());
@@ -232,7 +232,7 @@ namespace Game.Tests
 		}
 
 		// The auction market: its filter options show only in their popups: none on the page (each template there once,
-		// in its popup, hidden with it; issue 102 dropped leftover copies beside the page), the quality options
+		// in its popup, hidden with it; no leftover copies beside the page), the quality options
 		// (the template and its copies `Blue`, `Purple`, `Orange`) once the quality button opens its popup, the stage
 		// options (`Step 4`, `Step 5`) once the stage button opens its own, which closes the quality one.
 		[Fact]

@@ -1,4 +1,4 @@
-// Issue 111, first half: parts that showed beside the holder their code switches, now under it (or saved hidden
+// Parts that showed beside the holder their code switches, now under it (or saved hidden
 // where their code shows them): each hidden where its code hides it and shown where its code shows it.
 using System.Collections.Generic;
 using Core.Panel;

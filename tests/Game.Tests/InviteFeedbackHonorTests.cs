@@ -1,4 +1,4 @@
-// Issue 116 items 2-4: the team invitation's pick, feedback's refusals and the guild honour page's help window, each
+// The team invitation's pick, feedback's refusals and the guild honour page's help window, each
 // through the program's own path (feedback's starting title is checked in ForgeFeedbackHonorRunePagesTests' feedback
 // test, which takes its path).
 using System.Linq;

@@ -232,7 +232,7 @@ namespace Game.Tests
 		// property not yet rolled; the refine button sends ReqNewRefineEquip (600201) for the sword; the
 		// sword worn again with its roll (106101: attribute 67 at 25%) shows the roll. With 2 Apples the
 		// button refuses: the Apple's where-to-get tip opens. Another sword worn in the main hand (a new
-		// equip id) takes over the part's row: no second row is made and the old sword's row goes (issue 127).
+		// equip id) takes over the part's row: no second row is made and the old sword's row goes.
 		[Fact]
 		public void RefineSendsTheSelectedPartAndRefusesWithoutTheMaterial()
 		{

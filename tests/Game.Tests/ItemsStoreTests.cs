@@ -248,7 +248,7 @@ namespace Game.Tests
 				UICamera.Notify(recipe.gameObject, "OnPress", true);
 				UILabel need = page.transform.Find("m_PosArray/1/m_NeedItemPrefab(Clone)/m_NumLabel").GetComponent<UILabel>();
 				Assert.Equal("5/3", need.text);
-				// Only the copy shows, not the template it is copied from (issue 80).
+				// Only the copy shows, not the template it is copied from.
 				Assert.True(need.gameObject.activeInHierarchy);
 				Assert.Single(page.GetComponentsInChildren<MU.UI.Compound.CompoundNeedItemIcon>());
 				Assert.Equal("100%", page.transform.Find("m_SuccessLabel").GetComponent<UILabel>().text);

@@ -1,5 +1,5 @@
-// Issue 109 item 1: the cross-server ladder's pages in WinCrossServer (the ladder page PanelCrossServer, its point and
-// season rewards) and its task window WinGatherTarget; issue 110 item 11: the alliance tab's phase holders saved hidden.
+// The cross-server ladder's pages in WinCrossServer (the ladder page PanelCrossServer, its point and
+// season rewards) and its task window WinGatherTarget; the alliance tab's phase holders saved hidden.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -281,7 +281,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 110 item 11: before the war's first answer the alliance tab shows none of its four phase pages; the first
+		// Before the war's first answer the alliance tab shows none of its four phase pages; the first
 		// answer (117202) shows its page, filled: the guild's row and the declare buttons lit (canDeclecare 1).
 		[Fact]
 		public void TheAllianceTabShowsNoPhaseBeforeItsAnswerAndTheFirstFillsItsPage()

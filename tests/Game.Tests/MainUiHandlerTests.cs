@@ -1,4 +1,4 @@
-// Issue 54 item 5: handlers no code calls, bound in Assets/prefabs.txt as the game's prefabs bound them: the main
+// Handlers no code calls, bound in Assets/prefabs.txt as the game's prefabs bound them: the main
 // UI's bottom-bar auction, find-treasure and mail buttons, the role window's create-page skill toggles, description
 // and back button, the GM window's cross-server buttons, the magna bag's take-all, the compound page's one-key, an
 // achievement row's go button, an attribute item row's use button and the dragon window's dragon and decompose buttons.

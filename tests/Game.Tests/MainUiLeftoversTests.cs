@@ -1,4 +1,4 @@
-// What issues 77 and 78 left: the mining tab's tip window, the worship panel's counts and cool-downs from the
+// The mining tab's tip window, the worship panel's counts and cool-downs from the
 // server's worship messages, and the chat strip's guild voice button and the team button's level refusal.
 using System.Collections.Generic;
 using System.Threading;
@@ -18,7 +18,7 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class MainUiLeftoversTests
 	{
-		// Issue 77 item 3: the mining tab's tip button opens WinMineTaskTips, whose OK closes it.
+		// The mining tab's tip button opens WinMineTaskTips, whose OK closes it.
 		[Fact]
 		public void TheMiningTabsTipButtonOpensItsTipsWhoseOkClosesIt()
 		{
@@ -58,7 +58,7 @@ namespace Game.Tests
 			return map;
 		}
 
-		// Issue 78 item 11: in the worship area the panel counts down to the area's end (139554); the user's own
+		// In the worship area the panel counts down to the area's end (139554); the user's own
 		// give (139550) starts its button's cool-down and the panel's answer (139553) shows the counts given of
 		// q_global 1807/1808's most; another player's give starts no cool-down of the user's.
 		[Fact]
@@ -100,7 +100,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 78 item 7: a level-8 player in a team and a guild sees both voice buttons; the team line needs level
+		// A level-8 player in a team and a guild sees both voice buttons; the team line needs level
 		// 10 (q_global 641): its hold shows 108008 and sends nothing, while the guild line, which has no level gate,
 		// goes out on the guild channel (111205).
 		[Fact]

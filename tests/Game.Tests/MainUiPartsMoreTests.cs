@@ -1,4 +1,4 @@
-// Issue 78 items 7-12 and issue 79's star soul dot: main UI parts that start themselves, placed in
+// Main UI parts that start themselves (and the star soul dot), placed in
 // Assets/prefabs.txt on WinMainUI (the chat strip's voice buttons, the star soul checker, the guild study
 // checker, the promotion entrance, the worship panel, the live icon), each through the main UI opened by UIManager.
 using System.Collections.Generic;
@@ -63,7 +63,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 8 and issue 79: the main UI asks the star soul info (720401); with enough soul for the next soul
+		// The main UI asks the star soul info (720401); with enough soul for the next soul
 		// the boss window's star soul tab shows its red dot, and a lighting that leaves too little hides it.
 		[Fact]
 		public void TheStarSoulTipShowsTheStarSoulTabsDotUntilALightingSpendsIt()

@@ -1,4 +1,4 @@
-// Issue 78 items 1-6: main UI parts that start themselves, placed on WinMainUI (Assets/prefabs.txt): the function
+// Main UI parts that start themselves, placed on WinMainUI (Assets/prefabs.txt): the function
 // buttons' fold toggle, the friend, guild invite and guild packet queue tips, the next-function preview, the
 // phone-verify check, the ring skill buttons and the ring chapter's entrance, the puppet summon button.
 using Core.Panel;

@@ -1,5 +1,5 @@
-// Issue 85 items 1-3: parts of placed windows that only the placeholders now make: the auction market's
-// categories and types (and, issue 97 item 5, its goods pager), the guild member list's sort headers and the alliance info rows.
+// Parts of placed windows that only the placeholders now make: the auction market's
+// categories and types (and its goods pager), the guild member list's sort headers and the alliance info rows.
 using System.Linq;
 using Core.Panel;
 using MU.Data.Net;
@@ -106,7 +106,7 @@ namespace Game.Tests
 			return page;
 		}
 
-		// Issue 97 item 5: the goods pager. A page of 10 of 22 goods shows its rows; past the pager's wait (1.5 s), a drag of
+		// The goods pager. A page of 10 of 22 goods shows its rows; past the pager's wait (1.5 s), a drag of
 		// the goods list to its bottom (its ScrollViewFlag) asks for the next page (740204 from the goods held), whose goods
 		// join the rows; a new search's first page replaces them.
 		[Fact]

@@ -1,4 +1,4 @@
-// Issue 116 items 5-7: the titans minimap's command and attacked-tower effects, the first page WinCrossServer opens on
+// The titans minimap's command and attacked-tower effects, the first page WinCrossServer opens on
 // with the panel it asks for, and the ring potential's new-skill tip (the rune lottery's ten-draw cost and the fifth
 // promotion's stage tasks are checked in HolderPartsMoreTests' and HolderPartsTests', the auction market's "all"
 // excellence label in TaskBreakGuideTests').

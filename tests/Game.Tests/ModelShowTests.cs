@@ -1,5 +1,5 @@
-// Issue 97 items 1-2 (issue 99 item 6): the boss list's model (PanelPrivateBoss.m_bossmodel_show's UI3DModelShow) and the
-// job-change preview's model (q_convert_show, q_convert_model), each on its texture's TouchRotate; item 3's textures
+// The boss list's model (PanelPrivateBoss.m_bossmodel_show's UI3DModelShow) and the
+// job-change preview's model (q_convert_show, q_convert_model), each on its texture's TouchRotate; the other textures
 // (the mount window's horse page, the suit preview, the statue's info) are turned in their windows' tests.
 using System;
 using System.Reflection;

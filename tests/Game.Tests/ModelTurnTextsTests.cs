@@ -1,5 +1,5 @@
-// Issue 91 item 8: a drag on a model's texture turns the model (TouchRotate, which reads NGUI's current touch).
-// Issue 92 items 4 and 5: the fifth promotion's stage texts, the mount items' part in their tips, and the eudemon's
+// A drag on a model's texture turns the model (TouchRotate, which reads NGUI's current touch).
+// The fifth promotion's stage texts, the mount items' part in their tips, and the eudemon's
 // idle line once auto-fight stops.
 using Core.MVC;
 using Core.Panel;
@@ -22,7 +22,7 @@ namespace Game.Tests
 	public class ModelTurnTextsTests
 	{
 		// The mount window's guise page shows the Swift Steed on its texture; a drag 60 px left turns it 30 degrees
-		// (half a degree a pixel, against the drag's direction); the horse page's texture turns its own (issue 97 item 3).
+		// (half a degree a pixel, against the drag's direction); the horse page's texture turns its own.
 		[Fact]
 		public void DraggingTheMountsTextureTurnsItsModel()
 		{

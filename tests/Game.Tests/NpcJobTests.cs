@@ -15,7 +15,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Talking to an NPC (issues 12 and 10): the map's NPCs come into view from the npc table when the
+	/// Talking to an NPC: the map's NPCs come into view from the npc table when the
 	/// map has loaded; selecting one the user stands at talks to it — a task NPC opens the task dialog
 	/// (WinDeliverView, whose accept and hand-in buttons send ReqTaskAccept 120203 / ReqTaskFinish
 	/// 120202), a shop NPC's dialog asks for its shop's goods (ReqShopList 105206) and the NPC shop refuses a

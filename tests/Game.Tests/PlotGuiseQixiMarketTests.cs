@@ -1,5 +1,5 @@
-// Issue 91 items 3, 5, 6 and 7: parts of placed windows that nothing made before their placeholder lines: the plot
-// fight's skill bar, a locked mount guise's skill preview, the Qixi tree's winners feed and the auction market page; issue 98 item 2: the plot bar of the other classes.
+// Parts of placed windows that nothing made before their placeholder lines: the plot
+// fight's skill bar, a locked mount guise's skill preview, the Qixi tree's winners feed and the auction market page; the plot bar of the other classes.
 using System;
 using Core.Panel;
 using MU.Data.Net;
@@ -35,7 +35,7 @@ namespace Game.Tests
 			});
 		}
 
-		// Issue 98 item 2: another class's bar is its row of q_battleskill (job + 10000): three skills, so the third
+		// Another class's bar is its row of q_battleskill (job + 10000): three skills, so the third
 		// button is hidden, and its attack skill (q_skill_attack 300) ends the fight as Cyclone does.
 		[Theory]
 		[InlineData(201, 2001, "m_SkillUI/m_Skills/1")]
@@ -52,7 +52,7 @@ namespace Game.Tests
 			});
 		}
 
-		// Issue 104 item 3: a hero who enters away from the wolf (grid 24,24; the wolf stands at 40,40) walks up on Cyclone's
+		// A hero who enters away from the wolf (grid 24,24; the wolf stands at 40,40) walks up on Cyclone's
 		// touch and casts it on arrival: the wolf dies and the plot's end goes out.
 		[Fact]
 		public void AFarTargetIsWalkedToAndTheSkillCastOnArrival()

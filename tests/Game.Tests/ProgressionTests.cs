@@ -283,7 +283,7 @@ namespace Game.Tests
 			ReqRanksQueryMessage req = Support.Sent<ReqRanksQueryMessage>(720301, () =>
 			{
 				UIManager.GetInstance().F_ShowWin(EM_WinType.WinRank, false, w => opened = w, false);
-				// The ranking is the window's first tab (issue 109 item 4): its page shows once the window has opened.
+				// The ranking is the window's first tab: its page shows once the window has opened.
 				Support.Until(() => opened != null && opened.V_IsEffectFinish);
 				Frames(3);
 			});

@@ -1,4 +1,4 @@
-// Issue 79: the red-dot checkers the main UI carries (the mount's, the shield's, the suit's, the totem's, the soul
+// The red-dot checkers the main UI carries (the mount's, the shield's, the suit's, the totem's, the soul
 // equipment's, the level gift's, the ring hunt's and the rune lottery's) and the Dots that show their tips where each
 // is done, plus the bag button's full mark; each dot lit by its state and cleared by what changes it.
 using Core.Panel;

@@ -14,7 +14,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The red dots of issue 79: the checkers sit on the main UI (opened through UIManager as the
+	/// The red dots: the checkers sit on the main UI (opened through UIManager as the
 	/// loading does), the server's messages go through their handlers, and the Dot placed where
 	/// each tip's function is done shows while the tip is on.
 	/// </summary>

@@ -1,5 +1,5 @@
-// Issue 110 items 5, 6, 8, 9 and 12: the ring's potential answer and SP, the team invitation's tip, and the data
-// the activity windows and the find-treasure result read, each through the program's own path (item 7 in WiredButtonsTests).
+// The ring's potential answer and SP, the team invitation's tip, and the data
+// the activity windows and the find-treasure result read, each through the program's own path (the VIP page's title in WiredButtonsTests).
 using System;
 using System.Collections.Generic;
 using System.Linq;

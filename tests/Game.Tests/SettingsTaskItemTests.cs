@@ -15,7 +15,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Issue 54 (items 1-4): touches that the windows' prefabs bind — the task dialog's double-reward
+	/// Touches that the windows' prefabs bind — the task dialog's double-reward
 	/// hand-in, the plot's skip, the settings' account and reminder buttons, the split and batch-use
 	/// windows' minus and keypad, the auction market's password filter and a listing's cry-out, the VIP tab's
 	/// level pick and the task window's rows.
@@ -328,7 +328,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 63 item 8: the server's gather start (120111) for the shipped collect task 10003 (Gather Herbs,
+		// The server's gather start (120111) for the shipped collect task 10003 (Gather Herbs,
 		// q_collection the Healing Herb 20104) shows the gather bar (TaskCollectTips) with the task's name; as the
 		// bar fills it sends the gather (120211 with the herb and the task) and closes.
 		[Fact]

@@ -14,7 +14,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Jobs that read the data the project ships in Assets (issue 32): the windows opened through
+	/// Jobs that read the data the project ships in Assets: the windows opened through
 	/// UIManager with the shipped tables and localization, as the host shows them.
 	/// </summary>
 	public class ShippedDataJobTests
@@ -72,7 +72,7 @@ namespace Game.Tests
 				Assert.Equal(22, rows[0].V_CurSoulEquip.q_id);
 				Assert.Equal("[999999]Stage 四 [-]", rows[0].transform.Find("m_txt_attributeStage").GetComponent<UILabel>().text);
 
-				// Issue 41: the Guard Blade worn with 10 stars reaches row 22; taken off, row 22 is listed again and no row stays green.
+				// The Guard Blade worn with 10 stars reaches row 22; taken off, row 22 is listed again and no row stays green.
 				EquipInfo blade = new EquipInfo { itemId = 82, itemModelId = 8 };
 				blade.itemAttributes.Add(new EquipAttribute { attributeType = 1, param = 10 });
 				Deliver(new ResWearSoulEquipMessage { label = 0, equip = blade });
@@ -80,10 +80,10 @@ namespace Game.Tests
 				Deliver(new ResUnloadSoulEquipMessage { label = 0, kind = 1 });
 				Assert.Equal(22, panel.GetComponentsInChildren<SoulEquipAtributeShow>()[0].V_CurSoulEquip.q_id);
 				Assert.DoesNotContain(panel.transform.Find("m_parent").GetComponentsInChildren<UILabel>(), l => l.text.StartsWith("[1eff00]"));
-				// Issue 47: the add button of a kind the bag lacks (the off hand, 2) shows q_systemmessage 143001.
+				// The add button of a kind the bag lacks (the off hand, 2) shows q_systemmessage 143001.
 				UICamera.Notify(panel.transform.Find("soulEquipItemList/2/m_btn_Add").gameObject, "OnClick", null);
 				Assert.True(Shown("You have no equipment of that part in the bag"));
-				// Issue 46: with the blade in the bag and a Short Sword worn on the body, slot 1's add
+				// With the blade in the bag and a Short Sword worn on the body, slot 1's add
 				// button lists the bag's blade only, its row template hidden.
 				Deliver(new ResItemInfosMessage { cellNum = 25, items = { new ItemInfo { itemId = 82, itemModelId = 8, num = 1, gridId = 1 } } });
 				Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 83, itemModelId = 3 }, posite = 1 });
@@ -135,7 +135,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 69 item 4: the main UI's Christmas button opens the web page of q_global 2502 through the SDK's
+		// The main UI's Christmas button opens the web page of q_global 2502 through the SDK's
 		// web view, whose call the Android stand-in logs with the address.
 		[Fact]
 		public void TheMainUIsChristmasButtonOpensItsPageInTheWebView()
@@ -161,7 +161,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 69 item 2: a system tip (as the windows' refusals show it) is one line, a copy of the tip's line
+		// A system tip (as the windows' refusals show it) is one line, a copy of the tip's line
 		// template, which stays hidden beside it.
 		[Fact]
 		public void ASystemTipShowsOneLineBesideItsHiddenTemplate()

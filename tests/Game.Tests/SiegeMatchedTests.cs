@@ -1,6 +1,6 @@
-// Issue 91 item 2: the cross-server alliance page of the matched phase (PanelAllianceThour) with its two battle
-// cards; issue 92 items 4 and 5: a member below the deputy chief refused a declaration (220034), the ranking's
-// grades, and the own guild's colour (the player info's GUILDID) on the declare and ranking rows; issue 98 item 4: the enter button's level check.
+// The cross-server alliance page of the matched phase (PanelAllianceThour) with its two battle
+// cards; a member below the deputy chief refused a declaration (220034), the ranking's
+// grades, and the own guild's colour (the player info's GUILDID) on the declare and ranking rows; the enter button's level check.
 using Core.Panel;
 using MU.Data.Net;
 using MU.Guild;
@@ -80,7 +80,7 @@ namespace Game.Tests
 			return win.transform.Find(path).GetComponent<UISprite>().spriteName;
 		}
 
-		// Issue 91 item 2: the matched phase's answer shows the page with both cards (names, allies, the own side coloured,
+		// The matched phase's answer shows the page with both cards (names, allies, the own side coloured,
 		// times, titles, the won card's mark, rewards: the message's and q_crossworld_global 65's) and the enter button
 		// greyed.
 		[Fact]
@@ -121,9 +121,9 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 91 item 2: the enter button opens only while one of the battles is being fought; its touch then asks to
+		// The enter button opens only while one of the battles is being fought; its touch then asks to
 		// enter the cross play (800019, game 4). A battle lost by its attackers lights the card's second mark.
-		// Issue 98 item 4: a player below q_dungeon_base 10018's level (10) gets 220041 instead and sends nothing.
+		// A player below q_dungeon_base 10018's level (10) gets 220041 instead and sends nothing.
 		[Fact]
 		public void ABattleBeingFoughtOpensTheEnterButtonWhoseTouchChecksTheLevelAndAsksToEnter()
 		{
@@ -152,7 +152,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 92 item 4: a member of rank above 2 (below the deputy chief) is refused a declaration, from the open-fight
+		// A member of rank above 2 (below the deputy chief) is refused a declaration, from the open-fight
 		// and the dated-fight button alike (220034), and nothing is sent; the deputy chief (2) is asked to confirm.
 		[Fact]
 		public void AMemberBelowTheDeputyChiefIsRefusedADeclaration()
@@ -186,7 +186,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 92 item 5: the own guild (the player info's GUILDID) is coloured on the declare page's rows while
+		// The own guild (the player info's GUILDID) is coloured on the declare page's rows while
 		// declaring is closed to it, and plain while it is open; other guilds' rows stay plain.
 		[Fact]
 		public void TheDeclarePageColoursTheOwnGuildsRowWhileDeclaringIsClosed()
@@ -210,7 +210,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 92 items 4 and 5: the matched page's reward button opens the score ranking, which asks for it (117003),
+		// The matched page's reward button opens the score ranking, which asks for it (117003),
 		// names each grade (desc23 + warGrade: 3rd, 4th) and colours the own guild's row (rank, name, server and score;
 		// its grade stays plain).
 		[Fact]

@@ -1,4 +1,4 @@
-// Issue 109 items 6-9: pages no line placed, in the windows that open: the sign-in tab of WinLevelReward
+// Pages no line placed, in the windows that open: the sign-in tab of WinLevelReward
 // (PanelSignView), the settings' chat tab (PanelChatSetUI), the guild red-packet and store logs
 // (GuildPacketDailyView, GuildStoreDailyView) and the titans war's minimap (PanelTitansMiniMap).
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Issue 103: the buttons of the guild side-windows, the friend requests and the team invitations that only their
+// The buttons of the guild side-windows, the friend requests and the team invitations that only their
 // placeholder lines wire (Assets/prefabs.txt), each touched as the host touches it, with the request it sends.
 using System;
 using System.Collections.Generic;

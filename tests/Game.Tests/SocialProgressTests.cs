@@ -23,7 +23,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Social and progression jobs of issue 24, through the windows' placeholder prefabs: a joined
+	/// Social and progression jobs, through the windows' placeholder prefabs: a joined
 	/// guild's members, the function-open popup and the guide it leads to, the relation counts, a
 	/// mail's attachment, the guild refusals' texts and the national day's way to the welfare hall.
 	/// </summary>
@@ -426,7 +426,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 62 item 2, issue 69 item 1: a failed guild boss challenge's end (700033) opens its result, which shows its failure's labels alone
+		// A failed guild boss challenge's end (700033) opens its result, which shows its failure's labels alone
 		// (the countdown and the food back, 15), and its exit (WinGuildBossOverView.F_Exit) asks to leave the dungeon (700022) and closes the result.
 		[Fact]
 		public void TheGuildBossResultsExitLeavesTheDungeonAndClosesTheResult()
@@ -449,7 +449,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 69 items 2-3: the guild boss's reward window, opened by the boss window's reward button, lists the q_drop_show
+		// The guild boss's reward window, opened by the boss window's reward button, lists the q_drop_show
 		// of q_banner_boss's row for the boss's world level, one icon a reward, its row template hidden.
 		[Fact]
 		public void TheGuildBossRewardsListTheDropsOfTheBossesWorldLevel()

@@ -274,7 +274,7 @@ namespace Game.Tests
 			}
 			Assert.NotNull(tip);
 			Assert.False(tip.transform.Find("m_BtnSell").gameObject.activeSelf);
-			// Only a guild store row's tip exchanges (issue 65 item 2).
+			// Only a guild store row's tip exchanges.
 			Assert.False(tip.transform.Find("m_BtnExchange").gameObject.activeSelf);
 			GameObject button = tip.transform.Find(pButton).gameObject;
 			Assert.True(button.activeSelf, pButton + " is hidden");

@@ -1,4 +1,4 @@
-// Issue 104 items 2 and 3: a statue whose owner is of another class shows that class's statue (q_global 1820's pair,
+// A statue whose owner is of another class shows that class's statue (q_global 1820's pair,
 // its NPC's model and the head label); a statue list that names a slot's new owner makes a new statue, while the same
 // owner's new guild changes the held statue in place; the plot's later touch casts its skill.
 using MU.Data.Net;

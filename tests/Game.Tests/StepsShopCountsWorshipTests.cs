@@ -1,4 +1,4 @@
-// Issue 87 items 1 and 7: the national day shop's buy from its item tip, and the worship panel's buttons following
+// The national day shop's buy from its item tip, and the worship panel's buttons following
 // the area flag and the cross-hall rule.
 using System.Collections.Generic;
 using Core.Panel;

@@ -1,4 +1,4 @@
-// Issue 87 items 3-6 and 8: the eudemon window's star, a new mount skill kept off the bar, the daily tracker's
+// The eudemon window's star, a new mount skill kept off the bar, the daily tracker's
 // cool-down, the ring window of a ring with no skill, and the lock page's answer refusals.
 using System.Collections.Generic;
 using Core.Panel;
@@ -172,7 +172,7 @@ namespace Game.Tests
 
 		// Item 8: the lock page's set with the answer left empty is refused with 223002, and with an answer that holds a
 		// space and a '!' (password 123456 from the keypad) with 223018; neither sends the set (123001), nor does a
-		// right answer while no question is picked from the drop-down (issue 127: it went with question id 0).
+		// right answer while no question is picked from the drop-down (it went with question id 0).
 		[Fact]
 		public void TheLockPagesEmptyAndWrongAnswersAreRefusedWithTheirTexts()
 		{

@@ -1,7 +1,7 @@
-// Issue 92 items 2-4: the worship check's answer (139555) opens the statue's info window, where a comment is sent
+// The worship check's answer (139555) opens the statue's info window, where a comment is sent
 // (one too long refused) and the owner's new declaration (a type-1 comment) reaches the window, the head label and the
-// bullet comments, and a second statue list's new declaration goes on the head label, the statue kept selected (issue
-// 98 item 3), and a tap on a statue selects it for the worship panel's check (issue 97 item 6). (Item 1's camps step is
+// bullet comments, and a second statue list's new declaration goes on the head label, the statue kept selected,
+// and a tap on a statue selects it for the worship panel's check. (The titans war's camps step is
 // in ActivityPvpTests.ActivityTipQueueSkipsARepeatAndShowsTheNext.)
 using System.Collections.Generic;
 using Core.Panel;
@@ -74,7 +74,7 @@ namespace Game.Tests
 
 		// Item 2 (and 4): the check's answer opens WinWorshipStatueInfo with the statue's owner, guild, declaration and
 		// comments; an empty comment is refused (273011) and sends nothing, as are a comment and a declaration longer than
-		// q_global 1830/1829 allow (273017, 273016; issue 99 item 5), a written one goes out (139501, type 0)
+		// q_global 1830/1829 allow (273017, 273016), a written one goes out (139501, type 0)
 		// and, come back (139551), is listed; the owner's new declaration (WinChangeDeclaration: type 1) come back
 		// shows in the window and on the head label, and queues a bullet titled design_mobai_desc25.
 		[Fact]
@@ -90,7 +90,7 @@ namespace Game.Tests
 				Assert.Equal("GuildLions", Text(win, "m_GuildLb"));
 				Assert.Equal("Bow to the champion", Text(win, "m_DeclarationLb"));
 				Assert.Equal(new[] { "· First!" }, Comments(win));
-				// The owner's model turns with a drag (issue 97 item 3).
+				// The owner's model turns with a drag.
 				ModelShowTests.DragTurns(win, "m_Tex");
 
 				Assert.DoesNotContain(139501, SentIds(() => Click(win, "m_BtnSend")));
@@ -156,7 +156,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 3 (issue 98 item 3): a statue list that repeats a slot (its empty declaration read as design_mobai_desc24)
+		// Item 3: a statue list that repeats a slot (its empty declaration read as design_mobai_desc24)
 		// keeps its statue; one with the same owner's new declaration puts it on its head label in place, so the
 		// statue the area selected stays selected and the worship panel's check asks for its owner (139502).
 		[Fact]
@@ -192,7 +192,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 97 item 6: a tap on a statue's model (npc_statue, with its collider) selects it over the one the area
+		// A tap on a statue's model (npc_statue, with its collider) selects it over the one the area
 		// selected, and the worship panel's check then asks for it (139502).
 		[Fact]
 		public void ATapOnAStatueSelectsItForTheWorshipCheck()

@@ -1,4 +1,4 @@
-// Issue 117: parts that sat beside the holder their code switches, so the placeholder showed them: the wardrobe's
+// Parts that sat beside the holder their code switches, so the placeholder showed them: the wardrobe's
 // locked-outfit cover, the rune chart's info view and change button. Each is saved hidden and shows where its code
 // shows it.
 using System;

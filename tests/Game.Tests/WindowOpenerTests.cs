@@ -1,6 +1,6 @@
-// Windows and tips that first-commit openers open (issue 30): the reminders' VIP offer WinVipPrivate, a buy's
+// Windows and tips that first-commit openers open: the reminders' VIP offer WinVipPrivate, a buy's
 // result tip, the Qixi shake's reward tip and the artifact tab's jump to the challenge window; the main UI's icons
-// and buttons and those of the windows they open (issue 38).
+// and buttons and those of the windows they open.
 using System;
 using System.Threading;
 using Core.Panel;
@@ -186,7 +186,7 @@ namespace Game.Tests
 			return Assert.IsAssignableFrom<BaseAlert>(UIManager.GetInstance().F_GetAlertByType((EM_AlertType)pType));
 		}
 
-		// The main UI's icons of the windows with no class (issue 63): cloud buy, lucky turn, treasure appraisal and the
+		// The main UI's icons of the windows with no class: cloud buy, lucky turn, treasure appraisal and the
 		// spring festival's two stay hidden until the server opens their functions (q_active rows 4-8).
 		[Fact]
 		public void IconsOfWindowsWithNoClassShowOnlyOnceTheirFunctionsOpen()

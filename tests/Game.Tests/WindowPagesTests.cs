@@ -1,5 +1,5 @@
-// Issue 102: the windows whose pages showed together show one page at a time, the tab or phase a caller asks for;
-// issue 103: the mount page's skill row opens its tips.
+// The windows whose pages showed together show one page at a time, the tab or phase a caller asks for;
+// the mount page's skill row opens its tips.
 using Core.Panel;
 using MU.Data.Net;
 using MU.Define;
@@ -128,7 +128,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 103: a touch on the mount page's skill row opens its tips (PanelHorse.F_ShowSkillTips).
+		// A touch on the mount page's skill row opens its tips (PanelHorse.F_ShowSkillTips).
 		[Fact]
 		public void TheMountPagesSkillRowOpensItsTips()
 		{

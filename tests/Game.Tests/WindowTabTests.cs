@@ -1,4 +1,4 @@
-// Windows and tab pages that first-commit code opens (issue 30, parts 5-8), through their placeholders: the
+// Windows and tab pages that first-commit code opens, through their placeholders: the
 // national-day row that opens the exp round dungeon, the skill book's tabs, the mail window's add-friend page and
 // the daily hub's puppet page.
 using System;

@@ -1,4 +1,4 @@
-// Issue 103: buttons whose first-commit handler only a line of Assets/prefabs.txt wires (the editor's
+// Buttons whose first-commit handler only a line of Assets/prefabs.txt wires (the editor's
 // click, press and release, change and tween-end wiring), each touched on the window the program opens.
 using System;
 using System.Collections.Generic;
@@ -284,7 +284,7 @@ namespace Game.Tests
 		}
 
 		// The charge window's VIP page: it shows the picked level's privileges (q_vip's q_title names a title: its pane,
-		// title text and this and the next level's texts, issue 110 item 7); renew opens WinRenew with its offers (VIP4,
+		// title text and this and the next level's texts); renew opens WinRenew with its offers (VIP4,
 		// VIP2, VIP1 of q_vip), each with its renew text and card; charge shows the window's charge page.
 		[Fact]
 		public void VipPageRenewOpensTheRenewWindowAndChargeShowsTheChargePage()

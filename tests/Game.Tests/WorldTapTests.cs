@@ -19,7 +19,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Taps in the world and the joystick (issue 20, scenarios/world.json): a tap on the screen is cast
+	/// Taps in the world and the joystick (scenarios/world.json): a tap on the screen is cast
 	/// from the scene's main camera into the colliders of the models (UICamera.onClick → UserMotor's
 	/// scene click): an NPC is talked to (a shop or warehouse NPC opens its dialog, WinNpcChat), a
 	/// monster becomes the target, the ground is walked to; the main UI's joystick walks the user.
