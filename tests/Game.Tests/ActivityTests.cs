@@ -128,7 +128,7 @@ namespace Game.Tests
 			return msg;
 		}
 
-		// 44. Cross server: the server's "cross server ready" opens the second (light) connection at the address it
+		// Cross server: the server's "cross server ready" opens the second (light) connection at the address it
 		// names, which logs in with the key it gave; the listed requests then go over that connection.
 		[Fact]
 		public void CrossServerReadyOpensTheLightConnectionThatLogsInAndCarriesTheListedRequests()
@@ -160,7 +160,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 44. Cross guild war: each phase reply of the war panel reaches PanelCrossServerAliance's model event.
+		// Cross guild war: each phase reply of the war panel reaches PanelCrossServerAliance's model event.
 		[Fact]
 		public void CrossGuildWarPanelRepliesRaiseTheirPhaseEvents()
 		{
@@ -186,7 +186,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 23. World boss: a loot log is written from its system message template with the player and the boss.
+		// World boss: a loot log is written from its system message template with the player and the boss.
 		[Fact]
 		public void BossLootLogIsWrittenFromItsSystemMessage()
 		{
@@ -205,7 +205,7 @@ namespace Game.Tests
 			Assert.True(info.V_IsTop);
 		}
 
-		// 26. Qixi shaking tree: the panel reply opens the tree until its close time; a shake's reply lowers the
+		// Qixi shaking tree: the panel reply opens the tree until its close time; a shake's reply lowers the
 		// shakes left and hands back the award.
 		[Fact]
 		public void QixiShakingPanelOpensTheTreeAndAShakeLowersTheShakesLeft()
@@ -233,7 +233,7 @@ namespace Game.Tests
 			}
 		}
 	
-		// 43. Titans war: the server's "matching" reply opens the match window in its searching state.
+		// Titans war: the server's "matching" reply opens the match window in its searching state.
 		[Fact]
 		public void TitansMatchReplyOpensTheMatchWindowSearching()
 		{
@@ -254,7 +254,7 @@ namespace Game.Tests
 			UnityEngine.EngineLoop.RunFrame();
 		}
 	
-		// 25. Activities on the main UI: an opened activity's shortcut tip names it, and its button joins it (the
+		// Activities on the main UI: an opened activity's shortcut tip names it, and its button joins it (the
 		// arena's asks the server for the arena panel).
 		[Fact]
 		public void ActivityTipNamesTheActivityAndItsButtonJoinsIt()
@@ -289,7 +289,7 @@ namespace Game.Tests
 			Frames(2);
 		}
 
-		// 25. Opening-server events: the power-ranking tab asks for the panel of its activity (found by its feature in
+		// Opening-server events: the power-ranking tab asks for the panel of its activity (found by its feature in
 		// q_active_event) and the server's reply is kept per activity, which the tab's rank and power labels read.
 		[Fact]
 		public void KaiFuPowerRankingAsksForItsActivityAndKeepsTheReply()
@@ -330,7 +330,7 @@ namespace Game.Tests
 			Assert.Equal(UnityEngine.Vector2.zero, MU.UI.kaifu.WinKaiFuActivity.ParseLvRank(""));
 		}
 
-		// 25. Limited-time offers: the server's offer panel fills the open window (offer rows, the first one
+		// Limited-time offers: the server's offer panel fills the open window (offer rows, the first one
 		// selected with its price and rewards, the time left); buying is the platform's payment only.
 		[Fact]
 		public void LimitTimeOfferPanelFillsTheWindowAndSelectsTheFirstOffer()

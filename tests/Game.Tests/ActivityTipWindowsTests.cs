@@ -173,7 +173,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 4: on the map the player's view loads its job's model of q_roleresource (job 101: Role/Avatars/warrior).
+		// On the map the player's view loads its job's model of q_roleresource (job 101: Role/Avatars/warrior).
 		// The user's motor reads its range of q_global 505.
 		[Fact]
 		public void ThePlayersViewLoadsItsJobsMapModel()

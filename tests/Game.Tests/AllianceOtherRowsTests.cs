@@ -73,7 +73,7 @@ namespace Game.Tests
 			return msg;
 		}
 
-		// Item 4: the declare phase's guilds are the page's rows (name, score, ally, state, rewards); a row's touch
+		// The declare phase's guilds are the page's rows (name, score, ally, state, rewards); a row's touch
 		// selects it, and the open-fight button asks first and declares war on it (117004).
 		[Fact]
 		public void TheDeclarePageListsTheGuildsAndDeclaresWarOnTheTouchedOne()
@@ -118,7 +118,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 4: the page asks for the panel every 2 s; the next answer, with the dated-fight button hidden by the
+		// The page asks for the panel every 2 s; the next answer, with the dated-fight button hidden by the
 		// first, still refreshes the page (its fight buttons' sprites are found on the hidden one too). A guild
 		// already declared on is refused (220038) and nothing is sent.
 		[Fact]
@@ -142,7 +142,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 4: the page's reward button opens the score ranking, which asks for it (117003); the answer (117204)
+		// The page's reward button opens the score ranking, which asks for it (117003); the answer (117204)
 		// lists the guilds with their rank, server, grade, score and rewards, and the reward time (q_crossworld_game 4).
 		[Fact]
 		public void TheRewardButtonOpensTheScoreRankingWithItsRowsAndRewards()
@@ -181,7 +181,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 7: a touch on a titans rank row asks the rank service for that player's worn equipment in the list's
+		// A touch on a titans rank row asks the rank service for that player's worn equipment in the list's
 		// season; its answer opens WinOtherBagEquip with each item in the slot of its wear type, the expired helm marked.
 		[Fact]
 		public void ATitansRankRowShowsThatPlayersWornEquipmentInItsSlots()
@@ -225,7 +225,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 7: the Qixi tree's slots show the awards of the world range (q_tree_awards: 2 Apples; a Mana Potion,
+		// The Qixi tree's slots show the awards of the world range (q_tree_awards: 2 Apples; a Mana Potion,
 		// rare), the slots left over hidden; a shake's award lights its slot with the drop effect.
 		[Fact]
 		public void TheTreesSlotsShowTheAwardsAndTheWonOneLights()
@@ -258,7 +258,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 7: in the worship area the statues' comments (139556) drift over the main UI as bullet comments
+		// In the worship area the statues' comments (139556) drift over the main UI as bullet comments
 		// ("To" the statue's player), and no comment layer's handler fails on them.
 		[Fact]
 		public void TheWorshipAreasCommentsDriftOverTheMainUi()
@@ -299,7 +299,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 7: Tarkan's plot (9002) is a fight: the plot window shows its auto-fight button (open from level 1,
+		// Tarkan's plot (9002) is a fight: the plot window shows its auto-fight button (open from level 1,
 		// q_active 4301), whose touch turns the plot's auto-fight on and shows the auto-fight banner (WinUserFightState).
 		[Fact]
 		public void ThePlotsFightShowsTheAutoFightButtonWhoseTouchShowsTheBanner()

@@ -33,7 +33,7 @@ namespace Game.Tests
 			return pRoot.transform.Find(pPath).gameObject.activeSelf;
 		}
 
-		// 1. The records tab's Start asks for the trade log (740208); the answer (740008) lists a row a trade:
+		// The records tab's Start asks for the trade log (740208); the answer (740008) lists a row a trade:
 		// a bought Guard Helm for 120 and 4 sold Mana Potions for 54, 6 of tax.
 		[Fact]
 		public void TheAuctionRecordsTabAsksForTheTradeLogAndListsTheTrades()
@@ -100,7 +100,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinTask);
 		}
 
-		// 2. The tracker's daily row with the ring's extra reward waiting opens WinTask on tab 11 (DailyTaskView):
+		// The tracker's daily row with the ring's extra reward waiting opens WinTask on tab 11 (DailyTaskView):
 		// the target, ring count and rewards; only the reward button is live and claims the extra reward (120205),
 		// after which run is live and runs the daily task, closing the window.
 		[Fact]
@@ -170,7 +170,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 3. The daily hub's mining tab hides the gift window and asks for its panel (136000); the answer lists the
+		// The daily hub's mining tab hides the gift window and asks for its panel (136000); the answer lists the
 		// reward tiers in id order, the reached one with its claim, and the tasks, unfinished first.
 		[Fact]
 		public void TheMiningTaskTabAsksForItsPanelAndListsTiersAndTasks()

@@ -115,7 +115,7 @@ namespace Game.Tests
 			Deliver(new ResEnterMapMessage { line = 2, pos = new Position { x = pX, y = pY } });
 		}
 
-		// 7. Enter the map: the role chosen on the login connection, the login reply loads the map,
+		// Enter the map: the role chosen on the login connection, the login reply loads the map,
 		// the load is reported (100204), and the user's name, level and HP reach the user model the
 		// main UI reads.
 		[Fact]
@@ -149,7 +149,7 @@ namespace Game.Tests
 			Assert.Equal(new Vector2(5, 7), view.V_EntityPos.V_Grid);
 		}
 
-		// 8. Move: a path target is walked over the map's grid and the path goes to the server.
+		// Move: a path target is walked over the map's grid and the path goes to the server.
 		[Fact]
 		public void PathTargetSendsTheGridPathToTheServer()
 		{
@@ -178,7 +178,7 @@ namespace Game.Tests
 			Assert.DoesNotContain(cells, c => c.x == 5 && c.y > 0);
 		}
 
-		// 8. Fight: a monster comes into view, a skill is used on it, the attack goes out and the
+		// Fight: a monster comes into view, a skill is used on it, the attack goes out and the
 		// server's HP result reaches the monster; its death (114108) leaves it at 0 HP out of view,
 		// its view among the dead (F_OnMonsterDeadWorld's DeadMonster).
 		[Fact]
@@ -216,7 +216,7 @@ namespace Game.Tests
 			LeaveMap();
 		}
 
-		// 8. Skills: the study request goes out and the server's added skill is kept, flagged new.
+		// Skills: the study request goes out and the server's added skill is kept, flagged new.
 		[Fact]
 		public void StudiedSkillIsSentAndTheAddedSkillIsKeptAsNew()
 		{
@@ -233,7 +233,7 @@ namespace Game.Tests
 			Assert.Contains(1001, model.V_NewSkills);
 		}
 
-		// 9. Auto-fight: a settings change goes to the server (131201) and the server's settings
+		// Auto-fight: a settings change goes to the server (131201) and the server's settings
 		// (131101) come back into the model.
 		[Fact]
 		public void AutoFightTypeChangeIsSentAndTheServersSettingsAreKept()
@@ -251,7 +251,7 @@ namespace Game.Tests
 			Assert.Equal(40, AutoFightMgr.GetInstance().V_Model.V_HPScale);
 		}
 
-		// 9. Offline hook: the offline report is kept and opens its window once the map is loaded.
+		// Offline hook: the offline report is kept and opens its window once the map is loaded.
 		[Fact]
 		public void OfflineReportOpensItsWindowAfterTheMapLoads()
 		{
@@ -315,7 +315,7 @@ namespace Game.Tests
 			return btn;
 		}
 
-		// 8. Move and fight from the skill button: with no target, a tap on the skill button picks
+		// Move and fight from the skill button: with no target, a tap on the skill button picks
 		// the nearest monster in view; out of the skill's reach the user walks up to it (the path
 		// goes to the server) and the attack goes out on arrival.
 		[Fact]
@@ -349,7 +349,7 @@ namespace Game.Tests
 			LeaveMap();
 		}
 
-		// 8. Attack results (102xxx): the damage comes off the target's HP, a miss leaves it, a
+		// Attack results (102xxx): the damage comes off the target's HP, a miss leaves it, a
 		// kill (in the user's result or another's fight broadcast) drops it to 0.
 		[Fact]
 		public void AttackResultsTakeTheDamageOffTheTargetsHp()
@@ -380,7 +380,7 @@ namespace Game.Tests
 			LeaveMap();
 		}
 
-		// 8. Skill book: a skill chosen in the skill book and placed on a grid of the skill bar
+		// Skill book: a skill chosen in the skill book and placed on a grid of the skill bar
 		// goes to the server (108201); the server's ShortCutAdd puts it on that grid.
 		[Fact]
 		public void SkillBookPutsTheChosenSkillOnTheSkillBar()

@@ -45,7 +45,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_MapConfigDB.F_InitConfigInfo();
 		}
 
-		// 43. Titans war: the war's end (ResMobaFinish, no crystal scene) opens the result window and puts the
+		// Titans war: the war's end (ResMobaFinish, no crystal scene) opens the result window and puts the
 		// scene camera, which AllViewMgr now holds, back behind the user.
 		[Fact]
 		public void TitansFinishOpensTheResultAndPutsTheCameraBehindTheUser()
@@ -76,7 +76,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 44. Cross guild war: WinCrossServer's alliance tab asks for the war panel (117001) when shown, and the
+		// Cross guild war: WinCrossServer's alliance tab asks for the war panel (117001) when shown, and the
 		// cross server's alliance-guild phase (117201) fills its guild list, its own guild's rank first.
 		[Fact]
 		public void CrossGuildWarGuildPhaseFillsTheAllianceTabsGuildList()
@@ -145,7 +145,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 23. Boss home: the main UI's boss-home shortcut tip (PanelMainUITip.F_ShowHomeBoss, what the server's 700087
+		// Boss home: the main UI's boss-home shortcut tip (PanelMainUITip.F_ShowHomeBoss, what the server's 700087
 		// "a followed boss is up" shows) goes to the boss: the boss being on another map, the server is asked to let
 		// the user into that boss home (ReqEnterBossHome 101217 with the boss's map of q_monster_boss).
 		[Fact]

@@ -110,7 +110,7 @@ namespace Game.Tests
 			return (UILabel)win.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(win);
 		}
 
-		// 22. Dungeons: the Mordor window shows the attempts of the player's record, its single entry asks the
+		// Dungeons: the Mordor window shows the attempts of the player's record, its single entry asks the
 		// server for the dungeon (720211) while the activity is open (closed, it is refused with 151005), and the
 		// server's success opens the result window with the time and exp.
 		[Fact]

@@ -9,7 +9,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Jobs 21-50 of the program map (growth, activities, systems): the feature owners created as
+	/// Growth, activity and system jobs: the feature owners created as
 	/// BattleMgr.F_InitScenceMgr creates them, the server's reply delivered as ByteSocket delivers it
 	/// (id → registered class → its own bytes read back → handler), and the model a window shows.
 	/// </summary>
@@ -45,7 +45,7 @@ namespace Game.Tests
 			Deliver(new ResMyPlayerInfoMessage { personId = playerId, name = "hero", level = 120 });
 		}
 
-		// 31. Horse: the mount info of the player goes into the user's horse data.
+		// Horse: the mount info of the player goes into the user's horse data.
 		[Fact]
 		public void HorseInfoOfThePlayerBecomesTheUsersMount()
 		{
@@ -65,7 +65,7 @@ namespace Game.Tests
 			Assert.Equal(string.Empty, horse.F_GetCurAttribe(0));
 		}
 
-		// 32. Rune: the full rune state fills RuneModel's slots, pack and counters.
+		// Rune: the full rune state fills RuneModel's slots, pack and counters.
 		[Fact]
 		public void AllRuneInfoFillsTheRuneModel()
 		{
@@ -89,7 +89,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { 602L }, model.V_PackRuns.Keys);
 		}
 
-		// 33. Magic ring: the soul ring's state reaches RingModel; a higher level is a level-up.
+		// Magic ring: the soul ring's state reaches RingModel; a higher level is a level-up.
 		[Fact]
 		public void SoulRingReplyUpdatesTheRingModelAndFlagsALevelUp()
 		{
@@ -114,7 +114,7 @@ namespace Game.Tests
 			Assert.Equal(true, events[1][0]);
 		}
 
-		// 39. Title: the title list, the title in use and a time update reach the user.
+		// Title: the title list, the title in use and a time update reach the user.
 		[Fact]
 		public void TitlesFromServerAreTheUsersTitlesAndTheOneInUseIsShown()
 		{
@@ -133,7 +133,7 @@ namespace Game.Tests
 			Assert.Equal(32, user.F_TopTitleId());
 		}
 
-		// 28. Welfare hall: the hall's entries and exp multiplier, then one entry's reward reply.
+		// Welfare hall: the hall's entries and exp multiplier, then one entry's reward reply.
 		[Fact]
 		public void WelfareHallInfoListsTheOpenEntriesAndARewardReplacesOne()
 		{
@@ -153,7 +153,7 @@ namespace Game.Tests
 			Assert.Equal(2.0, model.V_ExpCoefficient, 3);
 		}
 
-		// 30. Rank: a rank page fills the rank list with its places; the next page follows it.
+		// Rank: a rank page fills the rank list with its places; the next page follows it.
 		[Fact]
 		public void RankPagesFillTheRankListInPlaceOrder()
 		{
@@ -173,7 +173,7 @@ namespace Game.Tests
 			Assert.Equal(3, model.V_MyRankInfo[7]);
 		}
 
-		// 43. Titans war: the battle's player list splits into the player's camp and the enemy's.
+		// Titans war: the battle's player list splits into the player's camp and the enemy's.
 		[Fact]
 		public void TitansWarPlayersSplitIntoFriendAndEnemyCamps()
 		{
@@ -191,7 +191,7 @@ namespace Game.Tests
 			Assert.DoesNotContain(model.V_EnemyCampPlayersInfo, p => p.playerName == "ally");
 		}
 
-		// 34. Soul equip: the labels' equipment fills the soul-equip model by kind; a piece's stars are its
+		// Soul equip: the labels' equipment fills the soul-equip model by kind; a piece's stars are its
 		// attributes' stars (the server's params), and the page totals its pieces' stars, the count
 		// q_soul_equip's q_star_num is reached by; an unload empties that kind.
 		[Fact]
@@ -223,7 +223,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { 2 }, page.V_EuipDict.Keys);
 		}
 
-		// 35. Talisman: the talisman state fills the model; a pack talisman fitting an open empty slot is offered.
+		// Talisman: the talisman state fills the model; a pack talisman fitting an open empty slot is offered.
 		[Fact]
 		public void TalismanInfoFillsSlotsAndOffersAFittingTalisman()
 		{
@@ -250,7 +250,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { 11L, 12L, 13L, 900L }, model.V_OldTalisman);
 		}
 
-		// 36. Totem: the totem labels set each totem's state; an action reply activates one.
+		// Totem: the totem labels set each totem's state; an action reply activates one.
 		[Fact]
 		public void TotemStatesFollowTheLabelsAndTheActionReply()
 		{
@@ -275,7 +275,7 @@ namespace Game.Tests
 		}
 
 
-		// 38. Monster book: the album and the equipped books reach the user; a new activation adds one once.
+		// Monster book: the album and the equipped books reach the user; a new activation adds one once.
 		[Fact]
 		public void MonsterBooksFromServerFillTheAlbumAndActivationAddsOnce()
 		{
@@ -304,7 +304,7 @@ namespace Game.Tests
 			Assert.Equal(3, user.V_MonsterBookLv);
 		}
 
-		// 38. Eragon: the dragon info is kept; a dragon change updates that dragon and adds a new one.
+		// Eragon: the dragon info is kept; a dragon change updates that dragon and adds a new one.
 		[Fact]
 		public void DragonInfoIsKeptAndADragonChangeUpdatesIt()
 		{
@@ -325,7 +325,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { 101, 102 }, kept.list[0].skillId);
 		}
 
-		// 38. Shield: the shield's level, stage, skills and maximum reach the user.
+		// Shield: the shield's level, stage, skills and maximum reach the user.
 		[Fact]
 		public void ShieldInfoReachesTheUser()
 		{
@@ -342,7 +342,7 @@ namespace Game.Tests
 			Assert.Equal(5000L, user.F_GetProperty(MU.Define.EM_Property.MAXSD));
 		}
 
-		// 39. Fashion: the wardrobe data names the worn outfit; an activation raises a fashion's level.
+		// Fashion: the wardrobe data names the worn outfit; an activation raises a fashion's level.
 		[Fact]
 		public void FashionDataNamesTheWornOutfitAndActivationRaisesALevel()
 		{
@@ -365,7 +365,7 @@ namespace Game.Tests
 			Assert.Equal(2, model.GetActiveFashionLevel(2));
 		}
 
-		// 40. Pray: the pray info sets the remaining prays; the red dot waits for the gold cooldown.
+		// Pray: the pray info sets the remaining prays; the red dot waits for the gold cooldown.
 		[Fact]
 		public void PrayInfoSetsRemainingPraysAndTheDotWaitsForTheCooldown()
 		{
@@ -381,7 +381,7 @@ namespace Game.Tests
 			Assert.True(open.F_GetIconTipState(MU.Define.EM_FunctionType.Pray));
 		}
 
-		// 40. Puppet: the puppet's status reply sets the summon state the puppet panel shows.
+		// Puppet: the puppet's status reply sets the summon state the puppet panel shows.
 		[Fact]
 		public void PuppetStatusSetsTheSummonState()
 		{
@@ -395,7 +395,7 @@ namespace Game.Tests
 		}
 
 
-		// 44. Cross server: ladder rank pages are kept in rank order, whichever page comes first.
+		// Cross server: ladder rank pages are kept in rank order, whichever page comes first.
 		[Fact]
 		public void LadderRankPagesAreKeptInRankOrder()
 		{
@@ -413,7 +413,7 @@ namespace Game.Tests
 			Assert.Equal(700, list[2].ladderPoint);
 		}
 
-		// 49. GM: a GM panel button sends its configured command as GmCommand 200201.
+		// GM: a GM panel button sends its configured command as GmCommand 200201.
 		[Fact]
 		public void GmButtonSendsItsConfiguredCommand()
 		{
@@ -432,7 +432,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 50. Anti-addiction: the account's adult status from the server is kept on the account.
+		// Anti-addiction: the account's adult status from the server is kept on the account.
 		[Fact]
 		public void AdultStatusFromServerIsKeptOnTheAccount()
 		{

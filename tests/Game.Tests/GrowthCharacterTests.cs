@@ -42,7 +42,7 @@ namespace Game.Tests
 		}
 
 
-		// 1. The eudemon window, open before the eudemon's level and exp arrive, shows them when
+		// The eudemon window, open before the eudemon's level and exp arrive, shows them when
 		// they come (600026, 600030).
 		[Fact]
 		public void EudemonWindowShowsTheServersLevelAndExp()
@@ -74,7 +74,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 2. The player info (103107) brings the money, gold, bound gold and titles; its gold is what
+		// The player info (103107) brings the money, gold, bound gold and titles; its gold is what
 		// the pray window's cost check counts.
 		[Fact]
 		public void PlayerInfoBringsGoldThatCountsInThePrayCheck()
@@ -91,7 +91,7 @@ namespace Game.Tests
 			Assert.False(MU.Bag.BagMgr.GetInstance().V_BagModel.F_ChechGoldEnough(101));
 		}
 
-		// 3. Talisman strengthen with the shipped table: the slot's level-up (139575) runs the bar to
+		// Talisman strengthen with the shipped table: the slot's level-up (139575) runs the bar to
 		// the next level, and the labels go from 3 -> 4 to 4 -> 5; the dust left (139578) is what the
 		// cost shows against the next level's 200 (red when short).
 		[Fact]
@@ -153,7 +153,7 @@ namespace Game.Tests
 			return TotemMgr.GetInstance().V_Model;
 		}
 
-		// 5. Totem: a totem with its five equipments worn can be activated (528301, status 1); once
+		// Totem: a totem with its five equipments worn can be activated (528301, status 1); once
 		// active its equipment is strengthened with the picked essence (528302) and the answer
 		// (528314) raises the equipment's level.
 		[Fact]
@@ -184,7 +184,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Attack +200 [1eff00](+70)[-]", "Defense +80 [1eff00](+20)[-]" }, model.GetTotemAttrs());
 		}
 
-		// 5. Totem pack: an item of type 74 is totem equipment (kept as equipment), any other item a
+		// Totem pack: an item of type 74 is totem equipment (kept as equipment), any other item a
 		// material; strengthening lists the materials first, then equipment of any quality.
 		[Fact]
 		public void TotemPackKeepsEquipmentApartFromMaterials()
@@ -209,7 +209,7 @@ namespace Game.Tests
 			return new[] { TASK_MAIN, shipped[0], Array.Find(shipped, l => l.StartsWith("30001\t")) };
 		}
 
-		// 6. Fifth promotion: with the stage's lighting task, the light button sends the first wing
+		// Fifth promotion: with the stage's lighting task, the light button sends the first wing
 		// scale of the stage (103218); the answer (103219) lights it and the panel shows its bonus.
 		[Fact]
 		public void FifthPromotionLightsTheNextWingScale()
@@ -248,7 +248,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 8. Boss window: its star soul page, opened as EM_WinMonsterBossPage.SoulStar (its tab's
+		// Boss window: its star soul page, opened as EM_WinMonsterBossPage.SoulStar (its tab's
 		// data, 13), shows the server's souls (720404), and its stars only the effects each copies for itself (the
 		// lit first star its fire, the current third its back alone, the fourth its twinkle; the templates stay
 		// hidden); lighting sends the next soul (720402); with less soul than the next soul's 20 (q_soul

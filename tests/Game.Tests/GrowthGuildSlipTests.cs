@@ -44,7 +44,7 @@ namespace Game.Tests
 			return texts;
 		}
 
-		// 5. The dragon window: the Azure Dragon at stage 2 shows its stage-2 and stage-3 rows; the upgrade's answer
+		// The dragon window: the Azure Dragon at stage 2 shows its stage-2 and stage-3 rows; the upgrade's answer
 		// (137203) at stage 3, its top stage, shows only the top stage's rows, none of stage 2's beside them.
 		[Fact]
 		public void TheDragonAtItsTopStageShowsOnlyItsMaxRows()
@@ -90,7 +90,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 6. Shield dust: the decompose window counts the bag's 4 Shield Dust (50 each); its button asks to break
+		// Shield dust: the decompose window counts the bag's 4 Shield Dust (50 each); its button asks to break
 		// them down (744007 with the dust's id); once the server took the dust away, the button is refused with
 		// q_systemmessage 219013 and asks nothing.
 		[Fact]
@@ -139,7 +139,7 @@ namespace Game.Tests
 			return Open<BaseWindow>(EM_WinType.WinGuildPlayerPacketSend);
 		}
 
-		// 7. The member's red packet: the amount raised twice (3 gold, one share) is sent with its send button (730137).
+		// The member's red packet: the amount raised twice (3 gold, one share) is sent with its send button (730137).
 		[Fact]
 		public void ARedPacketIsSentWithTheChosenAmount()
 		{
@@ -161,7 +161,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 7. With 1 gold of the day's credit left, the amount stops there (q_systemmessage 205015); two shares raise
+		// With 1 gold of the day's credit left, the amount stops there (q_systemmessage 205015); two shares raise
 		// it to 2, above the credit, and the send is refused with 205010 and asks nothing.
 		[Fact]
 		public void ARedPacketAboveTheDaysCreditIsRefusedWithItsText()

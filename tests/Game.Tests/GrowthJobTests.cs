@@ -55,7 +55,7 @@ namespace Game.Tests
 		private const string SYSMSG = "q_systemmessage";
 		private const string SYSMSG_HEADER = "q_id:int\tq_system_message:str\tq_min_level:int\tq_max_level:int\tq_screentype:int\tq_site:str";
 
-		// 40. Pray: the pray window shows the server's pray info; the free gold pray sends the pray
+		// Pray: the pray window shows the server's pray info; the free gold pray sends the pray
 		// and the answer's new info (one pray fewer, a cooldown) replaces what the window shows.
 		[Fact]
 		public void FreeGoldPraySendsThePrayAndTheAnswerCountsItDown()
@@ -83,7 +83,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinPray);
 		}
 
-		// 38. Shield: a level-up answer on the open role window shows the new level and what the
+		// Shield: a level-up answer on the open role window shows the new level and what the
 		// maximum gained over the one the shield info set (read back under MAXSHIELD).
 		[Fact]
 		public void ShieldLevelUpShowsTheMaximumGained()
@@ -122,7 +122,7 @@ namespace Game.Tests
 
 		private const string TITLE_HEADER = "q_titleid:int\tq_icon:str\tq_attribute_show:str\tq_light_show:str\tq_effective_time:str\tq_type:int\tq_type_index:int\tq_get_type:int\tq_get_value:int\tq_get_job:int\tq_show_job:str\tq_describe:str\tq_get_describe:str\tq_titlename:str\tq_broadcast:int\tq_wordtype:int\tq_upchange:str\tq_dowmchange:str\tq_upword:str\tq_dowbword:str";
 
-		// 39. Title: the title window lists a kind's titles, owned ones first; wearing the selected
+		// Title: the title window lists a kind's titles, owned ones first; wearing the selected
 		// owned title sends it and the answer marks it worn.
 		[Fact]
 		public void WearingAnOwnedTitleSendsItAndTheAnswerMarksItWorn()
@@ -155,7 +155,7 @@ namespace Game.Tests
 
 		private const string ROLE_CONVERT_HEADER = "q_id:int\tq_itemid:int\tq_role:str\tq_map:str\tq_level:str\tq_bag:int\tq_task:str\tq_back_item:str\tq_back_item2:str\tq_level_client:str\tq_convert_id_directly:int";
 
-		// 40. Job change: the change card's window lists the card's jobs with another than the
+		// Job change: the change card's window lists the card's jobs with another than the
 		// player's chosen; confirming sends the job with the card; a refused change closes the window
 		// and shows the refusal (system message 191004).
 		[Fact]
@@ -203,7 +203,7 @@ namespace Game.Tests
 			Until(() => pWin.transform.Find(ALBUM_TABS + pTab + "/TabPanelObj").gameObject.activeSelf);
 		}
 
-		// 38. Monster book: the album the server opens shows the equip slots; one-key equip sends the
+		// Monster book: the album the server opens shows the equip slots; one-key equip sends the
 		// best card of each kind, the answer fills the card's slot; a slot with no fitting card
 		// refuses (no second window).
 		[Fact]
@@ -283,7 +283,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 38. Horcrux: the panel reply sets the coins (low, middle, high, extra) and relics; resolving adds
+		// Horcrux: the panel reply sets the coins (low, middle, high, extra) and relics; resolving adds
 		// the coins gained; an upgrade answer replaces that relic's record, an activation adds one.
 		[Fact]
 		public void HorcruxPanelCoinsAndRelicsFollowResolveAndUpgrade()
@@ -309,7 +309,7 @@ namespace Game.Tests
 		}
 		private const string PUPPET_REWARD_HEADER = "q_id:int\tq_type:int\tq_value:str\tq_evaluate:int\tq_level_min:int\tq_level_max:int\tq_name:str\tq_desc:str\tq_rexp:int\tq_money:int\tq_remoney:int\tq_sp:int\tq_rune_num:int\tq_reward:str\tq_reward_client:str\tq_getreward:str\tq_is_senior_reward:int\tq_price:int\tq_rexp_senior:int\tq_money_senior:int\tq_remoney_senior:int\tq_sp_senior:int\tq_rune_num_senior:int\tq_reward_senior:str\tq_reward_client_senior:str\tq_explain:str\tq_score:int\tq_systemmessage:int";
 
-		// 40. Puppet gain: the gains the server reports are listed by name and amount; taking one
+		// Puppet gain: the gains the server reports are listed by name and amount; taking one
 		// with a full bag is refused (system message 162003), with room it sends the gain's index
 		// (the paid senior choice ticked off) and the answer's list replaces the shown one.
 		[Fact]
@@ -352,7 +352,7 @@ namespace Game.Tests
 			Assert.False(win.transform.Find("m_Grid/1").gameObject.activeSelf);
 			Close(EM_WinType.WinPuppetGain);
 		}
-		// 38. Eragon: the dust a decomposition gives replaces the dragon info's exp; the shown dragon
+		// Eragon: the dust a decomposition gives replaces the dragon info's exp; the shown dragon
 		// is the user's only when the answer names the user; a red-point push lights the level-up dot.
 		[Fact]
 		public void DragonDustAndTheShownDragonFollowTheAnswers()
@@ -377,7 +377,7 @@ namespace Game.Tests
 			Deliver(new ResDradgonRedPointMessage());
 			Assert.True(FunctionOpenMgr.GetInstance().V_Model.F_GetIconTipState(EM_FunctionType.Dot_EragonUpLv));
 		}
-		// 40. Promotion: with the fifth promotion open, the main UI's promotion button shows for a
+		// Promotion: with the fifth promotion open, the main UI's promotion button shows for a
 		// job below the fifth level (job 104 is level 4) and hides once the job has taken it (105).
 		[Fact]
 		public void PromotionButtonHidesOnceTheFifthPromotionIsTaken()

@@ -68,7 +68,7 @@ namespace Game.Tests
 			Deliver(bag);
 		}
 
-		// 40. Job change: a card used away from its map (the server's 104107 names the card's model)
+		// Job change: a card used away from its map (the server's 104107 names the card's model)
 		// waits for that map; once the map has loaded the change window opens with the card's jobs.
 		[Fact]
 		public void ChangeCardUsedAwayFromItsMapOpensTheWindowOnceThatMapHasLoaded()
@@ -141,7 +141,7 @@ namespace Game.Tests
 			return NewArtifactMgr.GetInstance().V_Model;
 		}
 
-		// 38. Artifact strength: the artifact window asks for the artifacts and shows the embedded
+		// Artifact strength: the artifact window asks for the artifacts and shows the embedded
 		// one; its strengthen window devours a picked bag artifact; the answer shows the new level
 		// on both windows and the devoured artifact leaves the bag.
 		[Fact]

@@ -89,7 +89,7 @@ namespace Game.Tests
 
 		private const string SLOTS = "m_TabBtnList/m_AllTabBtn/Embed/TabPanelObj/m_PosTransList/";
 
-		// 32. Rune embed: an empty slot chosen, the embed button lists the pack; a rune clicked sends
+		// Rune embed: an empty slot chosen, the embed button lists the pack; a rune clicked sends
 		// 731101 with its id and the slot; the server's slot change puts it on the chart, and its
 		// removal from the pack leaves the list.
 		[Fact]
@@ -123,7 +123,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinRune);
 		}
 
-		// 32. Rune list: a rune whose attribute an embedded rune already gives comes after the others
+		// Rune list: a rune whose attribute an embedded rune already gives comes after the others
 		// and is marked; for the slot being replaced its own attribute does not count.
 		[Fact]
 		public void RuneListPutsRunesOfAnEmbeddedAttributeLastAndMarked()
@@ -207,7 +207,7 @@ namespace Game.Tests
 
 		private const string DETAIL = "m_skillPanel/m_SelectInfoView/";
 
-		// 31. Horse skills: the book shows the learned skill chosen; learning sends 126114 with its
+		// Horse skills: the book shows the learned skill chosen; learning sends 126114 with its
 		// group; the answer (126113) raises it to the next level, whose details the book then shows; at
 		// the top level the learn button hides.
 		[Fact]
@@ -238,7 +238,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinHorseSkill);
 		}
 
-		// 31. Horse skills: a skill whose mount level is not reached is locked (the mount it needs is
+		// Horse skills: a skill whose mount level is not reached is locked (the mount it needs is
 		// shown) and is not counted among the unlocked skills.
 		[Fact]
 		public void AMountSkillAboveTheMountsLevelStaysLocked()
@@ -360,7 +360,7 @@ namespace Game.Tests
 			return n;
 		}
 
-		// 38. Eragon: the dragon window shows the owned dragon's stage, essence against the next
+		// Eragon: the dragon window shows the owned dragon's stage, essence against the next
 		// stage's cost and its skills; the upgrade button sends 137004 for it; the answer (137203)
 		// shows the new stage, the essence left and the skill it unlocked.
 		[Fact]
@@ -388,7 +388,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinDragon);
 		}
 
-		// 38. Eragon: a dragon not yet woken shows its waking cost; while the owned dragon's stage and
+		// Eragon: a dragon not yet woken shows its waking cost; while the owned dragon's stage and
 		// the scales fall short it can't be woken (the disabled button, the essence in red).
 		[Fact]
 		public void ADragonNotYetWokenCantBeUnlockedBelowItsCondition()

@@ -47,7 +47,7 @@ namespace Game.Tests
 			return win;
 		}
 
-		// 1. Auto-feed with no fodder asks (Horse_BuyHorseDanTip) before feeding with gold: nothing goes out until the
+		// Auto-feed with no fodder asks (Horse_BuyHorseDanTip) before feeding with gold: nothing goes out until the
 		// player answers, and cancelling sends nothing.
 		[Fact]
 		public void AutoFeedWithoutFodderAsksBeforeSpendingGoldAndCancelSendsNothing()
@@ -73,7 +73,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinHorse);
 		}
 
-		// 1. With fodder in the bag the auto-feed starts at once and asks for no gold (consumeDiamond 0).
+		// With fodder in the bag the auto-feed starts at once and asks for no gold (consumeDiamond 0).
 		[Fact]
 		public void AutoFeedWithFodderSpendsNoGold()
 		{
@@ -84,7 +84,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinHorse);
 		}
 
-		// 2. The talisman sets' jump (the window's get-way button) opens the role window on the talisman tab it asks for
+		// The talisman sets' jump (the window's get-way button) opens the role window on the talisman tab it asks for
 		// (EM_TalismanSubType.SUB_EXT), which shows alone, even after the shield tab was the last one open.
 		[Fact]
 		public void TalismanSetsJumpOpensTheRoleWindowsTalismanPage()
@@ -104,7 +104,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinTalismanCoordinate, EM_WinType.WinRole);
 		}
 
-		// 3. The server's red-pack rain (138202) queues the main UI's gift tip; the tip opens WinEragonActivityGift,
+		// The server's red-pack rain (138202) queues the main UI's gift tip; the tip opens WinEragonActivityGift,
 		// which shows the opened envelope's diamonds (as item 700071) ahead of its items, and the claim button of the others.
 		[Fact]
 		public void RedPackRainBringsTheGiftTipThatOpensTheEnvelopes()

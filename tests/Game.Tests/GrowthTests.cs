@@ -22,7 +22,7 @@ namespace Game.Tests
 			return "zq_" + layer + "\tSteed\t" + level + "\t0\t10\t\t5\t100\t" + exp + "\t0\t" + layer + "\t200\t0\t\t5\t2";
 		}
 
-		// 31. Horse step up: the upgrade result (126104) raises that layer's level and exp in the
+		// Horse step up: the upgrade result (126104) raises that layer's level and exp in the
 		// user's mount and tells the open panels.
 		[Fact]
 		public void HorseUpgradeResultRaisesThatLayersLevel()
@@ -43,7 +43,7 @@ namespace Game.Tests
 			Assert.Equal(1, told);
 		}
 
-		// 31. Horse: the exp still needed from a level is the sum of that level's and the higher
+		// Horse: the exp still needed from a level is the sum of that level's and the higher
 		// levels' exp; the top level and an unknown layer need none; an unknown pair reads layer 1 level 1.
 		[Fact]
 		public void HorseExpNeededSumsTheRemainingLevels()
@@ -59,7 +59,7 @@ namespace Game.Tests
 			Assert.Equal(1, db.GetHouseConfig(7, 7).q_level);
 		}
 
-		// 32. Rune lottery: the draw result (731307) is kept on the rune model for the result window.
+		// Rune lottery: the draw result (731307) is kept on the rune model for the result window.
 		[Fact]
 		public void RuneLotteryResultIsKeptForTheResultWindow()
 		{
@@ -97,7 +97,7 @@ namespace Game.Tests
 
 		private const string TALISMAN_STRENGTH_HEADER = "q_id:str\tq_streng_exp:int\tq_exp:int\tq_attribute:str\tq_nextlevel_id:str\tq_point:int";
 
-		// 35. Talisman strength refusal: a slot level is the top one when its row names no next
+		// Talisman strength refusal: a slot level is the top one when its row names no next
 		// level, or has no row at all (the window then shows system message 70006).
 		[Fact]
 		public void TalismanSlotIsAtTopLevelWithoutANextLevel()
@@ -112,7 +112,7 @@ namespace Game.Tests
 			Assert.Equal(100, MU.Manager.DBMgr.GetInstance().V_TalismanDB.F_GetTalismanStrength("1_3").q_streng_exp);
 		}
 
-		// 38. Artifact strength: the strengthen reply (813012) replaces the artifact in the bag with
+		// Artifact strength: the strengthen reply (813012) replaces the artifact in the bag with
 		// its new strength level and keeps the strengthen count left.
 		[Fact]
 		public void ArtifactStrengthReplyReplacesTheBagArtifact()
@@ -136,7 +136,7 @@ namespace Game.Tests
 			model.F_RemoveBagArtifact(new List<long> { 9301L });
 		}
 
-		// 37. Eudemon: the user's eudemon stays by the user; set far off (a jump), it is put beside
+		// Eudemon: the user's eudemon stays by the user; set far off (a jump), it is put beside
 		// the user on the next frame.
 		[Fact]
 		public void EudemonIsPutBesideTheUserWhenFarOff()
@@ -165,7 +165,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 37. Guard: another player's equipped guard (103895) comes into view beside that player with
+		// Guard: another player's equipped guard (103895) comes into view beside that player with
 		// its model; an unequip (id 0) takes it away; the user's own equip adds no second guard.
 		[Fact]
 		public void EquippedGuardOfAPlayerInViewComesAndGoes()
@@ -196,7 +196,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 38. Horcrux: the enchant progress's colour (white, green from 30, orange at 100).
+		// Horcrux: the enchant progress's colour (white, green from 30, orange at 100).
 		[Fact]
 		public void HorcruxEnchantColourFollowsProgress()
 		{

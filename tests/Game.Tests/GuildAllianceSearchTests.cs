@@ -56,7 +56,7 @@ namespace Game.Tests
 			GuildMgr.GetInstance().v_model.F_ClearUser();
 		}
 
-		// Item 1: the guild window's alliance page asks for the guilds to ally with (730182) and lists them, the
+		// The guild window's alliance page asks for the guilds to ally with (730182) and lists them, the
 		// ally first; the ally row's touch opens the operate menu, whose info button asks for its members (730184).
 		[Fact]
 		public void TheAlliancePageListsTheGuildsAndItsInfoButtonAsksForTheAllysMembers()
@@ -85,7 +85,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 1: the operate menu is the chief's and deputy chief's: a plain member's touch shows 101132 and no
+		// The operate menu is the chief's and deputy chief's: a plain member's touch shows 101132 and no
 		// menu; a guild that is not the ally gets no info button.
 		[Fact]
 		public void TheOperateMenuIsTheOfficersAndOnlyTheAllysRowHasTheInfoButton()
@@ -116,7 +116,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 1: with no ally the page shows its tip by the guild's war grade: none (0) or one above q_global 905
+		// With no ally the page shows its tip by the guild's war grade: none (0) or one above q_global 905
 		// (3) reads desc1, a grade up to 3 desc2 beside the grade's text.
 		[Theory]
 		[InlineData(0, "Not ranked", "Only a guild with a war grade can join an alliance")]
@@ -176,7 +176,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 4: a name search (730101, page 0) lists the found guild in the search list, and its row can be
+		// A name search (730101, page 0) lists the found guild in the search list, and its row can be
 		// applied to (730105); a later search drops the old rows, and one that finds none lists nothing.
 		[Fact]
 		public void ANameSearchListsTheFoundGuildWhoseRowCanBeAppliedTo()

@@ -60,7 +60,7 @@ namespace Game.Tests
 			return win;
 		}
 
-		// Item 1: the guild info (730133), whose answers bring the apply list, the red packets and the alliance
+		// The guild info (730133), whose answers bring the apply list, the red packets and the alliance
 		// invitations, is asked by the hall as it shows: the info tab asks nothing of it, the hall's tab does.
 		[Fact]
 		public void TheHallsTabAsksForTheGuildInfoThatTheOtherTabsWaitFor()
@@ -78,7 +78,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 2: a touch on the tracker's guild task row (its extra reward to take) opens the guild window on its task
+		// A touch on the tracker's guild task row (its extra reward to take) opens the guild window on its task
 		// tab (OpenGuildTask, tab 16), which shows the hall after the window's opening effect has run; the hall then
 		// opens the guild task window at once.
 		[Fact]
@@ -112,7 +112,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 2 (GuildfightView): the role page shown after the role window's effect (opened on its outfit page)
+		// GuildfightView: the role page shown after the role window's effect (opened on its outfit page)
 		// points at the add-point button at once.
 		[Fact]
 		public void TheRolePageShownAfterTheWindowsEffectPointsAtAddPoint()
@@ -136,7 +136,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 3: the guild contest's panel (752200, the answer to the window's 752100) fills the fight tab: the two
+		// The guild contest's panel (752200, the answer to the window's 752100) fills the fight tab: the two
 		// stages' times, the time left and a line a bracket, its winners in green.
 		[Fact]
 		public void TheFightTabShowsTheContestPanelsAnswer()
@@ -163,7 +163,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 4: a level-1 guild's hall names the levels its pages open at (q_guildbanner: the shop, study and boss
+		// A level-1 guild's hall names the levels its pages open at (q_guildbanner: the shop, study and boss
 		// at 2, the fortress at 3); a level-2 guild's hall shows the fortress's alone.
 		[Fact]
 		public void TheHallsHintsReadTheGuildLevelsThePagesOpenAt()
@@ -187,7 +187,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 10: the guild task's cool-down cleared (120201 for the guild task) hides its block with the time left in it.
+		// The guild task's cool-down cleared (120201 for the guild task) hides its block with the time left in it.
 		[Fact]
 		public void TheGuildTasksClearedCoolDownHidesItsTime()
 		{

@@ -74,7 +74,7 @@ namespace Game.Tests
 			Frames(2);
 		}
 
-		// Item 1: the list page's join asks to join the touched row's guild (nothing without a row);
+		// The list page's join asks to join the touched row's guild (nothing without a row);
 		// in a guild its quit asks first (101038 with the guild's name) and sends 730114 on OK.
 		[Fact]
 		public void TheGuildListJoinsTheTouchedRowsGuildAndQuitsAfterItsAlert()
@@ -111,7 +111,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 1: an officer's pages: the hall's daily pay (730131), the auto-agree toggle turned off
+		// An officer's pages: the hall's daily pay (730131), the auto-agree toggle turned off
 		// (730104 with 0) and the apply list's window.
 		[Fact]
 		public void AnOfficerDrawsThePaySwitchesAutoAgreeAndOpensTheApplyList()
@@ -161,7 +161,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 2: the store's quality toggle opens its options; Orange (5) marks the Knight Mail (quality
+		// The store's quality toggle opens its options; Orange (5) marks the Knight Mail (quality
 		// 5), the no-filter options (100) clear it and name the filters (script_GuildText_desc4/5); a row
 		// touched in manage mode is chosen, and destroy asks first (162009) and sends the chosen item
 		// (730130).
@@ -274,7 +274,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 3: the guild task window's give up (120209) and double reward (120206, 20 gold) go out
+		// The guild task window's give up (120209) and double reward (120206, 20 gold) go out
 		// after their alerts, with the task's id.
 		[Fact]
 		public void TheGuildTasksGiveUpAndDoubleRewardAskFirst()
@@ -300,7 +300,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 4 and the member's red packet: a listed packet (730367) opens WinGuildPacketInfo, whose
+		// The member's red packet: a listed packet (730367) opens WinGuildPacketInfo, whose
 		// cover asks to open it (730136 with its id); the server's result (730368) shows the takers under the
 		// packet (Bo's 6 with the best-share mark, the player's own 4) and the player's share. The amount's
 		// keyboard sets the amount typed.
@@ -376,7 +376,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 5: the member menu's rank change opens WinGuildChange with the deputy chief's options; OK
+		// The member menu's rank change opens WinGuildChange with the deputy chief's options; OK
 		// with no rank chosen sends nothing, the elite toggle and OK send the member
 		// and rank 3 (730111).
 		[Fact]
@@ -436,7 +436,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 5: the guild boss window donates the food item of q_global 508 (730122) and starts the
+		// The guild boss window donates the food item of q_global 508 (730122) and starts the
 		// challenge after its alert (101095 with q_global 570's food, 730124).
 		[Fact]
 		public void TheGuildBossTakesFoodAndStartsAfterItsAlert()
@@ -612,7 +612,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 5: the study window lists the shipped skills (q_banner_tec); Vitality, learned at level 1
+		// The study window lists the shipped skills (q_banner_tec); Vitality, learned at level 1
 		// (730373, the answer to the window's 730119), shows its next level and its study button asks for it (730120 with type 1); the
 		// Guard tab shows Guard, not learned, whose study button asks to learn it (type 2).
 		[Fact]
@@ -692,7 +692,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 6: a member's talk button chooses him (the mail window's private page selects him), and
+		// A member's talk button chooses him (the mail window's private page selects him), and
 		// the chat window's private line goes to his id (111201); once the guild chat button has
 		// cleared that choice (its name emptied, his id kept) the private channel sends nothing.
 		[Fact]

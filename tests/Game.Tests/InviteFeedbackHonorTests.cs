@@ -19,7 +19,7 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class InviteFeedbackHonorTests
 	{
-		// Item 2: with two invitations (Ann's team 501, Bo's 502) the rows are one toggle group, so a touch on Bo's
+		// With two invitations (Ann's team 501, Bo's 502) the rows are one toggle group, so a touch on Bo's
 		// row and then on Ann's picks Ann's, whose agree answers her team (118205: 501, select 0).
 		[Fact]
 		public void TheInvitationsAgreeAnswersTheTouchedRowsTeam()
@@ -65,7 +65,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_SettingConfigDB.F_WriteRoleSettingToFile();
 		}
 
-		// Item 3: a text above PanelFeedback's 160 characters shows 210005, and with today's sends used up (3/3 of
+		// A text above PanelFeedback's 160 characters shows 210005, and with today's sends used up (3/3 of
 		// q_global 840) a send shows 210002.
 		[Fact]
 		public void FeedbackRefusesATooLongTextAndASendOverTodaysCount()
@@ -93,7 +93,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 4: the guild honour page's help button opens WinGuildHonorInfor, whose button closes it.
+		// The guild honour page's help button opens WinGuildHonorInfor, whose button closes it.
 		[Fact]
 		public void GuildHonorHelpOpensItsWindow()
 		{

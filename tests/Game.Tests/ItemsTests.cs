@@ -21,7 +21,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Items and trade (jobs 10-15): server messages decoded and handled by the project's own
+	/// Items and trade: server messages decoded and handled by the project's own
 	/// NetLogics into BagModel / StoreModel, then the rules the windows rest on.
 	/// </summary>
 	public partial class ItemsTests

@@ -29,7 +29,7 @@ namespace Game.Tests
 			return msg;
 		}
 
-		// Item 7: in a team (the user's TEAMID) the chat strip shows its team button; held, it records with the
+		// In a team (the user's TEAMID) the chat strip shows its team button; held, it records with the
 		// microphone icon shown, and released after a second the line goes out on the team channel (111205).
 		[Fact]
 		public void TheTeamVoiceButtonShowsInATeamAndSendsItsHeldLine()
@@ -91,7 +91,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 9: the guild red packet function's opening (700110) reaches GuildPacket.F_PacketFunctionOpen through
+		// The guild red packet function's opening (700110) reaches GuildPacket.F_PacketFunctionOpen through
 		// the main UI's guild study checker, which shows the open members page's packet button.
 		[Fact]
 		public void TheRedPacketFunctionOpeningShowsTheMembersPagesPacketButton()
@@ -127,7 +127,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 10: a job change to the fifth promotion (job 105) hides the main UI's promotion button at once;
+		// A job change to the fifth promotion (job 105) hides the main UI's promotion button at once;
 		// another (104) shows it again.
 		[Fact]
 		public void AJobChangeHidesOrShowsThePromotionButtonAtOnce()
@@ -150,7 +150,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 11: near a claimed statue of map 100001 (q_global 1801) the worship area's change shows the main UI's
+		// Near a claimed statue of map 100001 (q_global 1801) the worship area's change shows the main UI's
 		// worship panel with the statue selected; its flower, rock and check buttons send their requests (q_active's row
 		// keeps Island2, and with it the cross-hall rule, shut).
 		[Fact]
@@ -194,7 +194,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 12: the SDK's live message to the game's root, in the first scene as the program builds it (the receiver
+		// The SDK's live message to the game's root, in the first scene as the program builds it (the receiver
 		// HotGameStart adds, PhoneMsgReceiver: "1" on, "0" off), switches the live button's icon.
 		[Fact]
 		public void TheSdksLiveMessageSwitchesTheLiveIcon()

@@ -44,7 +44,7 @@ namespace Game.Tests
 			GuildMgr.GetInstance().v_model.F_ClearUser();
 		}
 
-		// Item 1: the market lists q_marketing's categories the player's level reaches (Wings needs 50), opens
+		// The market lists q_marketing's categories the player's level reaches (Wings needs 50), opens
 		// the job's one (101: Equipment) on its types, and a type's touch searches by its key (1_1_0: 740204
 		// with type 1, kind 1); the answer's rows show on the market page.
 		[Fact]
@@ -146,7 +146,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 2: the member list opens sorted by the online header (type 0, its down arrow); a touch on the
+		// The member list opens sorted by the online header (type 0, its down arrow); a touch on the
 		// level header sorts by level high to low with its down arrow, a second touch low to high with its up arrow.
 		[Fact]
 		public void TheMemberListsHeaderSortsTheListWithItsArrow()
@@ -180,7 +180,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 3: the allied guild's member list (730384) opens WinGuildAllianceInfo with a row a member: name,
+		// The allied guild's member list (730384) opens WinGuildAllianceInfo with a row a member: name,
 		// rank, level and battle power (none yet: its text).
 		[Fact]
 		public void TheAllianceMemberListShowsARowAMember()

@@ -17,7 +17,7 @@ namespace Game.Tests
 	[Collection("socket")]
 	public class MinimapFirstPagesDataTests
 	{
-		// Item 5: the war panel's Belmeza button sends the camp command (139043: the player, command 1); its answer (139248)
+		// The war panel's Belmeza button sends the camp command (139043: the player, command 1); its answer (139248)
 		// shows the command's effect on the minimap and the attacked tower's (139252) its own, both gone a moment later.
 		[Fact]
 		public void TheBelmezaCommandShowsItsEffectsOnTheMinimapAndTheyGo()
@@ -56,7 +56,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 6: WinCrossServer asks for the ladder's panel as it opens (800009), and the answer (810009) shows on the
+		// WinCrossServer asks for the ladder's panel as it opens (800009), and the answer (810009) shows on the
 		// ladder page it opens on, before any tab is touched.
 		[Fact]
 		public void TheCrossServerWindowAsksForItsPanelAndShowsItOnItsFirstPage()
@@ -89,7 +89,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 7: a ring potential's first level sent as a new skill (107102: 9201) floats its tip from q_skill_model's row.
+		// A ring potential's first level sent as a new skill (107102: 9201) floats its tip from q_skill_model's row.
 		[Fact]
 		public void ARingPotentialSentAsANewSkillFloatsItsTip()
 		{

@@ -17,7 +17,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// More jobs of the program map (dungeons, arena, festival games, eudemon, promotion, sound, share):
+	/// More jobs (dungeons, arena, festival games, eudemon, promotion, sound, share):
 	/// the server's reply delivered as ByteSocket delivers it into the owners F_InitScenceMgr creates,
 	/// and what the player then sees (a window through UIManager, the model a panel shows, a sound playing).
 	/// </summary>
@@ -39,7 +39,7 @@ namespace Game.Tests
 
 		private const string DUNGEON_HEADER = "q_dungeonid:int\tq_name:str\tq_type:int\tq_group:int\tq_map_id:int\tq_level_min:int\tq_level_max:int\tq_addit_condition:str\tq_alive_time:int\tq_complete:str\tq_complete_describe:str\tq_complete_target:str\tq_desc:str\tq_encourage:int\tq_encourage_num:str\tq_evaluate:str\tq_evaluate_desc:str\tq_finish_countdown:int\tq_manual_num:int\tq_need_item:str\tq_open_time:str\tq_raid_condition:str\tq_raid_level:int\tq_reward_show:str\tq_start_countdown:int\tq_team_type:int\tq_vip:int";
 
-		// 22. Dungeons: the twilight temple's win opens its result window with the time and exp won.
+		// Dungeons: the twilight temple's win opens its result window with the time and exp won.
 		[Fact]
 		public void TempleWinOpensTheResultWindowWithTheExpWon()
 		{
@@ -55,7 +55,7 @@ namespace Game.Tests
 			Frames(2);
 		}
 
-		// 24. Arena: the panel reply opens WinArena with the arena dungeon, attempts, own rank and the top list.
+		// Arena: the panel reply opens WinArena with the arena dungeon, attempts, own rank and the top list.
 		[Fact]
 		public void ArenaPanelReplyOpensTheArenaWindowWithRankAndAttempts()
 		{
@@ -92,7 +92,7 @@ namespace Game.Tests
 			Frames(2);
 		}
 
-		// 26. Hawkeye ("find your sister"): the panel reply opens the event window with the runs left.
+		// Hawkeye ("find your sister"): the panel reply opens the event window with the runs left.
 		[Fact]
 		public void HawkeyePanelReplyOpensTheEventWindowWithRunsLeft()
 		{
@@ -112,7 +112,7 @@ namespace Game.Tests
 			Frames(2);
 		}
 
-		// 37. Eudemon: once the user's eudemon is shown on the map, its level-up and exp replies reach it.
+		// Eudemon: once the user's eudemon is shown on the map, its level-up and exp replies reach it.
 		[Fact]
 		public void EudemonRepliesReachTheUsersEudemonOnTheMap()
 		{
@@ -141,7 +141,7 @@ namespace Game.Tests
 			BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
 		}
 
-		// 40. Promotion: the lit soul grids and dragon chips from the server; a newly lit grid is announced.
+		// Promotion: the lit soul grids and dragon chips from the server; a newly lit grid is announced.
 		[Fact]
 		public void OpenSoulGridsLightTheGridsAndAnnounceTheNewOne()
 		{
@@ -175,7 +175,7 @@ namespace Game.Tests
 			Assert.Equal(new object[] { 42 }, lit[1]);
 		}
 
-		// 46. Sound: a level-up PlaySound event plays the configured clip on an event voice under the sound root.
+		// Sound: a level-up PlaySound event plays the configured clip on an event voice under the sound root.
 		[Fact]
 		public void LevelUpSoundEventPlaysItsClipOnAnEventVoice()
 		{
@@ -218,7 +218,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 48. Share: the AR share state says whether today's share reward is open, and tells the activity panels.
+		// Share: the AR share state says whether today's share reward is open, and tells the activity panels.
 		[Fact]
 		public void ArShareStateSetsTheShareFlagAndTellsTheActivityPanels()
 		{

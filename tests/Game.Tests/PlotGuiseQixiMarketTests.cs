@@ -19,7 +19,7 @@ namespace Game.Tests
 	public class PlotGuiseQixiMarketTests
 	{
 		private const string MARKET = "m_TabBtnList/m_AllTabBtn/Market/TabPanelObj/";
-		// Item 3: in Tarkan's plot fight (9002) the skill bar shows the job's skills (q_battleskill 10101: the Dark
+		// In Tarkan's plot fight (9002) the skill bar shows the job's skills (q_battleskill 10101: the Dark
 		// Knight's), one a button after the normal attack, and a touch on one casts it at the wolf beside the hero.
 		[Fact]
 		public void ThePlotFightsBarShowsTheJobsSkillsAndATouchCastsOne()
@@ -103,7 +103,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 5: the mount guise previews a locked mount's skills (q_horse q_skill of its levels): the ridden Swift Steed
+		// The mount guise previews a locked mount's skills (q_horse q_skill of its levels): the ridden Swift Steed
 		// lists none, the locked Storm Wolf Trample (level 1) and Gallop (level 3); a touch on Gallop's row opens its tip
 		// with its next level, and Trample's, at its top level, hides the next-level block.
 		[Fact]
@@ -152,7 +152,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 6: the Qixi tree's winners feed: the server's notices (141205) show a row each, the newest first, with the
+		// The Qixi tree's winners feed: the server's notices (141205) show a row each, the newest first, with the
 		// winner and the award's item (q_tree_awards); a notice the page already took (the polling's repeat) adds no row,
 		// and one of an award no row names keeps the text's {1}.
 		[Fact]
@@ -195,7 +195,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 7: the auction market page: its goods-row template stays hidden (no blank row), the empty-result text
+		// The auction market page: its goods-row template stays hidden (no blank row), the empty-result text
 		// (`No goods found`) shows only once a search finds nothing and goes with the next page of goods, and a category
 		// with types shows its type page in the goods page's place, the goods rows with it gone.
 		[Fact]

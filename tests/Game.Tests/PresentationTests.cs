@@ -178,7 +178,7 @@ public class PresentationTests : IDisposable
 		Assert.Equal(new List<string> { "a:play" }, log);
 	}
 
-	// Job 45: a setting kept on the server is sent as ReqChangeSetting 511217 with every saved value.
+	// A setting kept on the server is sent as ReqChangeSetting 511217 with every saved value.
 	[Fact]
 	public void ASettingChangeIsSentAsReqChangeSetting()
 	{
@@ -268,7 +268,7 @@ public class PresentationTests : IDisposable
 		Assert.Equal("False", DBMgr.GetInstance().V_SettingConfigDB.F_GetServerSaveInfo(EM_ServerSaveType.SVIPTip));
 	}
 
-	// Job 50: phone verification goes out as ReqImproveData 103214 with the number; ResImproveData 103215
+	// Phone verification goes out as ReqImproveData 103214 with the number; ResImproveData 103215
 	// says verified (3, with the number) and later claimed (2, the number kept).
 	[Fact]
 	public void PhoneVerificationIsSentAsImproveDataAndItsResultReachesTheUser()
@@ -409,7 +409,7 @@ public class PresentationTests : IDisposable
 		}
 	}
 
-	// Job 48: the QR code QcodeTool draws (ZXing.Net, black modules on white) reads back as the text it
+	// The QR code QcodeTool draws (ZXing.Net, black modules on white) reads back as the text it
 	// was made from; the same text and size give the same texture again.
 	[Fact]
 	public void QrCodeTextureDecodesBackToItsText()
@@ -432,7 +432,7 @@ public class PresentationTests : IDisposable
 		Assert.NotSame(tex, QcodeTool.F_CreateQRCodeTexture(url, 100, 100));
 	}
 
-	// Job 48: WeChat share: the SDK's callback "0" (shared) asks the server for the share reward
+	// WeChat share: the SDK's callback "0" (shared) asks the server for the share reward
 	// (ReqShareAr 720601) through the receiver the native side calls by method name.
 	[Fact]
 	public void ASuccessfulWeChatShareAsksForTheShareReward()
@@ -484,7 +484,7 @@ public class PresentationTests : IDisposable
 		}
 	}
 
-	// Job 49: a GM command with a "{0}" takes the GM window's input text, and the input is emptied after it
+	// A GM command with a "{0}" takes the GM window's input text, and the input is emptied after it
 	// is sent as GmCommand 200201.
 	[Fact]
 	public void AGmCommandWithAPlaceholderTakesTheInputText()
@@ -509,7 +509,7 @@ public class PresentationTests : IDisposable
 		}
 	}
 
-	// 46. Sound: a click on a button plays the UI sound its sprite names (q_uisound) under the sound root.
+	// Sound: a click on a button plays the UI sound its sprite names (q_uisound) under the sound root.
 	[Fact]
 	public void ButtonClickPlaysTheUiSoundOfItsSprite()
 	{

@@ -24,7 +24,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Progression (jobs 21, 28-30, 41-42): server messages decoded and handled by the project's
+	/// Progression: server messages decoded and handled by the project's
 	/// own NetLogics into the task, VIP and achievement models; the user's actions sending the
 	/// requests the server expects (deliver, quick finish, sign, claim, rank query); the rank
 	/// and charge windows as UIManager opens them; then the rules the windows rest

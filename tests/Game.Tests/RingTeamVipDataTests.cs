@@ -26,7 +26,7 @@ namespace Game.Tests
 			return msg;
 		}
 
-		// Item 5: the talent points (103119, type 4) are the ring's SP on the Hunter's Ring's potential, and the answer
+		// The talent points (103119, type 4) are the ring's SP on the Hunter's Ring's potential, and the answer
 		// to its study (770006 status 0) plays the level-up effect on the skill's icon.
 		[Fact]
 		public void RingPotentialShowsTheTalentPointsAndPlaysTheStudysEffect()
@@ -62,7 +62,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 6: a team invitation (118103) puts up the main UI's invitation tip, whose touch lists the inviter in
+		// A team invitation (118103) puts up the main UI's invitation tip, whose touch lists the inviter in
 		// WinTeamInvite, whose agree answers the team (118205, select 0).
 		[Fact]
 		public void TeamInvitationShowsTheTipThatListsTheInviterToAgree()
@@ -92,7 +92,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 8: the Eragon activity's rise-up page previews the Eragon (job 400) with its model of q_roleresource, the
+		// The Eragon activity's rise-up page previews the Eragon (job 400) with its model of q_roleresource, the
 		// Gladiator's, without the missing-job error.
 		[Fact]
 		public void EragonRiseUpPreviewFindsJob400sModel()
@@ -125,7 +125,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 9: WinAngmar on an event open every day at a time (q_active_event 10018 in a copy with -1_19:30) shows
+		// WinAngmar on an event open every day at a time (q_active_event 10018 in a copy with -1_19:30) shows
 		// Activity_Tip_3's text with that time.
 		[Fact]
 		public void AngmarWindowShowsTheEveryDayTimeText()
@@ -149,7 +149,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 12: a find-treasure draw's revealed item asks for its sound, q_eventsound 26 (TreasureBoxItemAppeared), which
+		// A find-treasure draw's revealed item asks for its sound, q_eventsound 26 (TreasureBoxItemAppeared), which
 		// the game's sound view finds (no 音效事件不存在).
 		[Fact]
 		public void FindTreasureRevealFindsTheItemAppearedSound()

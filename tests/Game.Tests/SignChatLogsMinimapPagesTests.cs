@@ -49,7 +49,7 @@ namespace Game.Tests
 			SignMgr.GetInstance().v_model.F_Release();
 		}
 
-		// Item 6: the sign-in page (days 1-2 signed) lists the month's days and total rewards; a day out of reach sends
+		// The sign-in page (days 1-2 signed) lists the month's days and total rewards; a day out of reach sends
 		// nothing, today's day signs (735001), and the answer (735008) marks it signed and counts it.
 		[Fact]
 		public void TheSignInPageListsTheMonthAndSignsToday()
@@ -76,7 +76,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 6: signed today with a make-up left, the missed day 4 asks for its price (q_sign's q_pay 2_10) and OK makes
+		// Signed today with a make-up left, the missed day 4 asks for its price (q_sign's q_pay 2_10) and OK makes
 		// it up (735002).
 		[Fact]
 		public void AMissedDayIsMadeUpAfterItsPriceIsAsked()
@@ -97,7 +97,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 7: the settings' chat tab (PanelChatSetUI): with no alliance its alliance filter and auto-plays are hidden;
+		// The settings' chat tab (PanelChatSetUI): with no alliance its alliance filter and auto-plays are hidden;
 		// the world filter's touch turns the main-UI world lines off (ChatModel), the second voice type and the world
 		// voice auto-play are kept in the role's settings.
 		[Fact]
@@ -133,7 +133,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 9: the titans war panel's minimap (PanelTitansMiniMap), shown with the camps (139244), draws the positions
+		// The titans war panel's minimap (PanelTitansMiniMap), shown with the camps (139244), draws the positions
 		// of 139250: the other camp's s3.Orm with his job's head, the Blue Tower of camp 1 and the wild bosses' marks;
 		// the player's own entry is drawn by his own icon only. The small boss's death (114108) shows no kill effect, the
 		// big dragon's (the pid the minimap kept), killed by s3.Orm, his camp's (2: the right one).
@@ -206,7 +206,7 @@ namespace Game.Tests
 			return new PlayerInfoParam { playerId = pId, playerName = pName };
 		}
 
-		// Item 8: the packet list's log (GuildPacketDailyView) shows a line a 730370 entry (HongBaoTip_2 with q_red_packet's
+		// The packet list's log (GuildPacketDailyView) shows a line a 730370 entry (HongBaoTip_2 with q_red_packet's
 		// text and diamonds), and a line appended while it is open (730371) shows too.
 		[Fact]
 		public void ThePacketListsLogShowsItsLinesAndOneAppended()
@@ -231,7 +231,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 8: the store's log (GuildStoreDailyView) shows a line a 730364 entry, with the donor's rank and the goods,
+		// The store's log (GuildStoreDailyView) shows a line a 730364 entry, with the donor's rank and the goods,
 		// whose touch opens the goods' tip.
 		[Fact]
 		public void TheStoresLogShowsItsLinesAndALinesGoodsOpenTheirTip()

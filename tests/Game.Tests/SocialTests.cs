@@ -17,7 +17,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Social (jobs 16-20): guild and chat messages decoded and handled by GuildNetLogic /
+	/// Social: guild and chat messages decoded and handled by GuildNetLogic /
 	/// ChatNetLogic into GuildModel / ChatModel, then the rules the windows rest on.
 	/// </summary>
 	public class SocialTests
@@ -90,14 +90,14 @@ namespace Game.Tests
 			Assert.False(chat.V_ChatNetLogic.F_ReqChat(EM_ChatType.WORLD, 0, null));
 		}
 
-		// Job 16: the new-mail push (124110) asks the server for the mail list again (124151).
+		// The new-mail push (124110) asks the server for the mail list again (124151).
 		[Fact]
 		public void NewMailPushAsksForTheMailList()
 		{
 			Assert.Equal(new List<int> { 124151 }, SentIds(() => Deliver(new ResMailGetNewMailToClientMessage { nCount = 2 })));
 		}
 
-		// Job 17: a guild-channel line goes out as ChatRequest (111201) on its channel; the server's echo is kept there.
+		// A guild-channel line goes out as ChatRequest (111201) on its channel; the server's echo is kept there.
 		[Fact]
 		public void GuildLineGoesOutOnItsChannelAndItsEchoIsKept()
 		{
@@ -112,7 +112,7 @@ namespace Game.Tests
 			Assert.True(lines[lines.Count - 1].V_ShowMainUI);
 		}
 
-		// Job 17: a voice line (111105) is kept with its voice id; its data (111106) is stored on it and played.
+		// A voice line (111105) is kept with its voice id; its data (111106) is stored on it and played.
 		[Fact]
 		public void VoiceLineFromServerIsKeptAndItsDataPlays()
 		{
@@ -130,7 +130,7 @@ namespace Game.Tests
 			Assert.True(line.V_VoicePlay);
 		}
 
-		// Job 17: a recording (the stand-in microphone gives silence) goes out as ReqVChat (111205) on its channel.
+		// A recording (the stand-in microphone gives silence) goes out as ReqVChat (111205) on its channel.
 		[Fact]
 		public void ARecordedLineIsSentAsSilenceOfItsLength()
 		{
@@ -147,7 +147,7 @@ namespace Game.Tests
 			Assert.All(req.data, b => Assert.Equal(0, b));
 		}
 
-		// Job 18: the team window's create button asks for a team outside any dungeon (118201, dungeon 0);
+		// The team window's create button asks for a team outside any dungeon (118201, dungeon 0);
 		// the created team (118101) has the user as captain; its leave button (118203, the user, type 1)
 		// and the server's empty team (118101) end it.
 		[Fact]
@@ -190,7 +190,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Job 18: the quick-team list (700049) is kept for the team window; applying to one sends its id (118202).
+		// The quick-team list (700049) is kept for the team window; applying to one sends its id (118202).
 		[Fact]
 		public void QuickTeamListIsKeptAndApplyingSendsTheTeam()
 		{
@@ -204,7 +204,7 @@ namespace Game.Tests
 			Assert.Equal(601, apply.teamid);
 		}
 
-		// Job 19: creating a guild sends its name (730102); the joined guild (730347) makes the user its chief.
+		// Creating a guild sends its name (730102); the joined guild (730347) makes the user its chief.
 		[Fact]
 		public void CreatedGuildIsJoinedWithTheUserAsChief()
 		{
@@ -288,7 +288,7 @@ namespace Game.Tests
 			RunFrame();
 		}
 
-		// Job 19, from the host: a donatable equipment (the shipped guard helm, model 4) in the donate
+		// From the host: a donatable equipment (the shipped guard helm, model 4) in the donate
 		// window opens its tip, whose donate button sends ReqDonateItem 730128 with the item's id; the
 		// item the server then adds to the guild store (730363) is kept with its donor.
 		[Fact]
@@ -323,7 +323,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Job 19, the guild shop from the host: the shop list of shop 305 (guild type 6 in the shipped
+		// The guild shop from the host: the shop list of shop 305 (guild type 6 in the shipped
 		// q_shop) lands in GuildModel's shop; a goods entry's tip buys one piece for its contribution
 		// (ReqBuyItem 105201, money type 5).
 		[Fact]
@@ -368,7 +368,7 @@ namespace Game.Tests
 			EngineLoop.RunFrame();
 		}
 
-		// Job 20: the relation lists (739101) bring the enemies; a removed friend (739107) leaves the friend list.
+		// The relation lists (739101) bring the enemies; a removed friend (739107) leaves the friend list.
 		[Fact]
 		public void EnemiesComeWithTheRelationListsAndARemovedFriendLeaves()
 		{

@@ -59,7 +59,7 @@ namespace Game.Tests
 			SceneMgr.GetInstance().F_SetCurrentMapId(pMap);
 		}
 
-		// Item 2: a Wizard's statue and a Gladiator's of the second rank (q_global 1820: jobs 201 and 402) show their class's
+		// A Wizard's statue and a Gladiator's of the second rank (q_global 1820: jobs 201 and 402) show their class's
 		// statue, its NPC's model and name and the owner's head label, as the Warrior's does.
 		[Fact]
 		public void AStatueOfAnotherClassShowsItsClasssModelAndHeadLabel()
@@ -83,7 +83,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 2: in the worship area, the same owner's new guild (139552) goes onto the held statue in place: its head
+		// In the worship area, the same owner's new guild (139552) goes onto the held statue in place: its head
 		// label shows it, the statue stays selected and the check's info shows it; a new owner of another class is a new
 		// statue, with the Wizard's statue and the new owner's head label, and nothing selected, while the info window
 		// open on the old statue keeps its owner, to whom its comment goes.
@@ -128,7 +128,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 2: a statue list naming the held statue's owner with another class's job (101, then 201) makes a new statue
+		// A statue list naming the held statue's owner with another class's job (101, then 201) makes a new statue
 		// of that class: the Wizard's model and name.
 		[Fact]
 		public void TheOwnersNewJobMakesANewStatueOfItsClass()
@@ -153,7 +153,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 3: a Magic Gladiator's Fire Slash (no q_skill_attack: 1 of the wolf's 300 HP) puts the hero in auto use
+		// A Magic Gladiator's Fire Slash (no q_skill_attack: 1 of the wolf's 300 HP) puts the hero in auto use
 		// at the wolf, and a later touch on Flame (q_skill_attack 300) is cast: the wolf dies and the plot's end goes out.
 		[Fact]
 		public void APlotTouchAfterTheFirstCastsItsSkill()

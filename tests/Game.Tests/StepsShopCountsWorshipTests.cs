@@ -39,7 +39,7 @@ namespace Game.Tests
 			LoadShipped("q_global", "q_npc", "q_map");
 		}
 
-		// Item 1: a good's touch opens its tip as HaiShop, whose buy asks for one of the good of the shop's activity
+		// A good's touch opens its tip as HaiShop, whose buy asks for one of the good of the shop's activity
 		// (700138: 10305, good 4, 1) and closes; the Apples it cost and the shop's answer (700141) show the points
 		// left and the good's new count.
 		[Fact]
@@ -87,7 +87,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 7: the area flag reaches the panel's buttons (F_UpdateBtnState). With the shipped q_active row gating
+		// The area flag reaches the panel's buttons (F_UpdateBtnState). With the shipped q_active row gating
 		// Island2 (function 3410) closed, the flower is given on the map; once 3410 opens, the area's change makes
 		// the flower wait for the cross hall (273003: nothing sent) while the check still goes.
 		[Fact]

@@ -27,7 +27,7 @@ namespace Game.Tests
 			DBMgr.GetInstance().V_SystemmessageConfigDB.F_InitConfigInfo();
 		}
 
-		// Item 3: the eudemon window reads its step's star from the step infos (600028: step 1 at star 1, 120 star exp,
+		// The eudemon window reads its step's star from the step infos (600028: step 1 at star 1, 120 star exp,
 		// q_magicbook_quality 1/1 needs 100), and the level-up's answer (600043: star 2, the step's top) shows at once.
 		[Fact]
 		public void TheEudemonWindowShowsTheStepsStarAndItsNeed()
@@ -60,7 +60,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 4: a mount skill learned for the first time (126113: Gallop, not learned before) floats PanelNewSkillTip
+		// A mount skill learned for the first time (126113: Gallop, not learned before) floats PanelNewSkillTip
 		// with ZuoQiSkillTip_13, and at its end nothing goes on the bar: the mount skill has no q_skill_model row.
 		[Fact]
 		public void ANewMountSkillFloatsItsNameAndTakesNoBarSlot()
@@ -106,7 +106,7 @@ namespace Game.Tests
 			return GameObject.Find("GameEnter/AllUIViewRoot/FloatRoot/NewSkill(Clone)")?.transform;
 		}
 
-		// Item 5: the tracker's daily row in its ring's cool-down (the task list's cd, a server time 15 minutes on)
+		// The tracker's daily row in its ring's cool-down (the task list's cd, a server time 15 minutes on)
 		// reads the time left, not the cool-down's end.
 		[Fact]
 		public void TheDailyRowInItsCoolDownReadsTheTimeLeft()
@@ -140,7 +140,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 6: the Ring of Shadows got (733111: ring 3, no q_skill nor q_common_value) opens WinRingSkillOpen with
+		// The Ring of Shadows got (733111: ring 3, no q_skill nor q_common_value) opens WinRingSkillOpen with
 		// the ring's own skill columns of q_ring.
 		[Fact]
 		public void ARingWithNoSkillShowsItsOwnSkillColumns()
@@ -170,7 +170,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 8: the lock page's set with the answer left empty is refused with 223002, and with an answer that holds a
+		// The lock page's set with the answer left empty is refused with 223002, and with an answer that holds a
 		// space and a '!' (password 123456 from the keypad) with 223018; neither sends the set (123001), nor does a
 		// right answer while no question is picked from the drop-down (it went with question id 0).
 		[Fact]

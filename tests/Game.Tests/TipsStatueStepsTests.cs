@@ -72,7 +72,7 @@ namespace Game.Tests
 			SceneMgr.GetInstance().F_SetCurrentMapId(pMap);
 		}
 
-		// Item 2 (and 4): the check's answer opens WinWorshipStatueInfo with the statue's owner, guild, declaration and
+		// The check's answer opens WinWorshipStatueInfo with the statue's owner, guild, declaration and
 		// comments; an empty comment is refused (273011) and sends nothing, as are a comment and a declaration longer than
 		// q_global 1830/1829 allow (273017, 273016), a written one goes out (139501, type 0)
 		// and, come back (139551), is listed; the owner's new declaration (WinChangeDeclaration: type 1) come back
@@ -128,7 +128,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 2's declaration check: the owner's new declaration (139551 type 1) starts the owner's wait, so the change
+		// The declaration check: the owner's new declaration (139551 type 1) starts the owner's wait, so the change
 		// window opens locked, while a statue list that repeats the declaration (139552) starts none.
 		[Fact]
 		public void OnlyANewDeclarationStartsTheOwnersWait()
@@ -156,7 +156,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 3: a statue list that repeats a slot (its empty declaration read as design_mobai_desc24)
+		// A statue list that repeats a slot (its empty declaration read as design_mobai_desc24)
 		// keeps its statue; one with the same owner's new declaration puts it on its head label in place, so the
 		// statue the area selected stays selected and the worship panel's check asks for its owner (139502).
 		[Fact]

@@ -19,7 +19,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Program-map jobs 11-18 and 20 (trade and social), one test a job through the program's own
+	/// Trade and social jobs, one test a job through the program's own
 	/// joins: BattleMgr.F_InitScenceMgr creates the owners (and so registers their handlers), the
 	/// server's message is round-tripped through its own write()/read() and handed to
 	/// MessagePool.F_SendHandler as ByteSocket does, and the model or window result is checked; a
@@ -118,7 +118,7 @@ namespace Game.Tests
 
 		#endregion
 
-		// Job 11: the warehouse list, an item put in (112101) and one taken out (112103).
+		// The warehouse list, an item put in (112101) and one taken out (112103).
 		[Fact]
 		public void WarehousePutAndTakeFromServerFollowInStoreModel()
 		{
@@ -138,7 +138,7 @@ namespace Game.Tests
 			Assert.Equal("Potion", kept.V_Cfg.q_name);
 		}
 
-		// Job 11: the universal bag list (700311) keeps equipment as equipment; a claim (700310) takes it out.
+		// The universal bag list (700311) keeps equipment as equipment; a claim (700310) takes it out.
 		[Fact]
 		public void MagnaBagListAndClaimFollowInMagnaBagModel()
 		{
@@ -155,7 +155,7 @@ namespace Game.Tests
 			Assert.Equal(new List<long> { 702 }, model.F_AllMagnaBagIds());
 		}
 
-		// Job 12: a strengthen result (130101) updates the bag equipment and, at the cap, tells the user model.
+		// A strengthen result (130101) updates the bag equipment and, at the cap, tells the user model.
 		[Fact]
 		public void StrengthenResultReachesTheBagEquipmentAndTheFullMark()
 		{
@@ -180,7 +180,7 @@ namespace Game.Tests
 			Assert.Equal(new List<long> { 601 }, full);
 		}
 
-		// Job 13: a gem inlaid by the server (700001) shows on the bag equipment at its position.
+		// A gem inlaid by the server (700001) shows on the bag equipment at its position.
 		[Fact]
 		public void GemInlayResultSitsOnTheBagEquipment()
 		{
@@ -192,7 +192,7 @@ namespace Game.Tests
 			Assert.Equal(POTION, sword.V_GemInfo[2].itemModelId);
 		}
 
-		// Job 15: the first page of the market (740004) fills AuctionModel and sets where the next page starts.
+		// The first page of the market (740004) fills AuctionModel and sets where the next page starts.
 		[Fact]
 		public void AuctionListPageFillsAuctionModel()
 		{
@@ -213,7 +213,7 @@ namespace Game.Tests
 			Assert.Equal(25, model.V_totalIndex);
 		}
 
-		// Job 16: list (124101), a mail read (124102) and an attachment claimed (124103) keep MailModel's counts.
+		// List (124101), a mail read (124102) and an attachment claimed (124103) keep MailModel's counts.
 		[Fact]
 		public void MailReadAndAttachmentClaimLowerTheCounts()
 		{
@@ -240,7 +240,7 @@ namespace Game.Tests
 			Assert.Equal(0, model.V_MailUnReadCount);
 		}
 
-		// Job 16: deleting mails sends ReqMailDeleteMailToServer (124155) with their ids.
+		// Deleting mails sends ReqMailDeleteMailToServer (124155) with their ids.
 		[Fact]
 		public void MailDeleteSendsTheChosenIds()
 		{
@@ -249,7 +249,7 @@ namespace Game.Tests
 			Assert.Equal(new List<long> { 901, 902 }, got.deleteMailIdList);
 		}
 
-		// Job 17: a private line from another player (ChatResponse 111101) lands in ChatModel and is marked unread.
+		// A private line from another player (ChatResponse 111101) lands in ChatModel and is marked unread.
 		[Fact]
 		public void PrivateChatLineFromServerIsKeptAndMarkedUnread()
 		{
@@ -271,7 +271,7 @@ namespace Game.Tests
 			Assert.Equal(marks + 1, model.F_GetRoleChatMark(from));
 		}
 
-		// Job 18: a team led by the user (118101) takes an application (118102); losing the lead drops it.
+		// A team led by the user (118101) takes an application (118102); losing the lead drops it.
 		[Fact]
 		public void TeamApplicationsLastWhileTheUserLeads()
 		{
@@ -295,7 +295,7 @@ namespace Game.Tests
 			Assert.Empty(model.V_DicTeamApplyPlayer);
 		}
 
-		// Job 20: a friend proposal (739105) waits in the apply list until the relation is added (739106).
+		// A friend proposal (739105) waits in the apply list until the relation is added (739106).
 		[Fact]
 		public void AcceptedFriendProposalMovesToTheFriendList()
 		{

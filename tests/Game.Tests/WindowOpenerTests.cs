@@ -24,7 +24,7 @@ namespace Game.Tests
 
 
 
-		// 1. At VIP 0 (no free reminders, q_call 0) with the reminders run out, the settings window reads
+		// At VIP 0 (no free reminders, q_call 0) with the reminders run out, the settings window reads
 		// "Expired" and a reminder row's toggle opens WinVipPrivate, whose button closes the settings and
 		// opens the charge window on its VIP tab.
 		[Fact]
@@ -70,7 +70,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 2. A buy's result (105106, after a buy in the NPC shop, the mall or the guild shop) shows the item and
+		// A buy's result (105106, after a buy in the NPC shop, the mall or the guild shop) shows the item and
 		// the count in its tip.
 		[Fact]
 		public void BuyResultShowsTheItemAndTheCountInItsTip()
@@ -93,7 +93,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 3. A shake of the Qixi tree (141201 with the award) shows the award's item in the reward tip.
+		// A shake of the Qixi tree (141201 with the award) shows the award's item in the reward tip.
 		[Fact]
 		public void QixiShakeShowsItsRewardInTheRewardTip()
 		{
@@ -131,7 +131,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 4. The artifact tab's dungeon button jumps to window 313, WinChallenge, whose endless-challenge page asks
+		// The artifact tab's dungeon button jumps to window 313, WinChallenge, whose endless-challenge page asks
 		// for its panel (701000) and shows the floor passed and the next one from the answer (701201).
 		[Fact]
 		public void ArtifactTabsDungeonButtonOpensTheChallengeWindowOnItsPage()
@@ -220,7 +220,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 5. The main UI's icons and buttons, and the buttons of what they open: a row touches its paths in turn,
+		// The main UI's icons and buttons, and the buttons of what they open: a row touches its paths in turn,
 		// each in the window (or the group list) the touch before opened, from the main UI, and that opens the
 		// type after it. Facebook's like-us sends 1000001; find treasure's draw buttons send one draw (type 0) and
 		// ten (type 1), and a draw's result window closes with its close button.

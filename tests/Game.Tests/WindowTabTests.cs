@@ -79,7 +79,7 @@ namespace Game.Tests
 			Deliver(records);
 		}
 
-		// 5. The national-day row whose q_open_ui is 270 opens WinDungeonRound for activity event 13 (the Gate of
+		// The national-day row whose q_open_ui is 270 opens WinDungeonRound for activity event 13 (the Gate of
 		// Darkness, 1 of 2 attempts left); its raid button opens WinMopUpRound; enter asks for its dungeon (720211);
 		// with 0 attempts left enter shows the refusal 151007, as VIP 0 buys no attempts (q_vip.q_black_door).
 		[Fact]
@@ -134,7 +134,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 6. The skill book opens on its talent tab (13, TalentFirst is open); the tabs are one toggle group, so after
+		// The skill book opens on its talent tab (13, TalentFirst is open); the tabs are one toggle group, so after
 		// the active tab one touch on the talent tab shows its page again. With no talent learned the talent page's
 		// reset shows 188007, and with one learned and the reset scroll of q_global 732 in the bag it opens
 		// WinClearTalent.
@@ -201,7 +201,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 7. The mail window's add page, its tab 12: the window opened on its inbox (as the main UI opens it) shows
+		// The mail window's add page, its tab 12: the window opened on its inbox (as the main UI opens it) shows
 		// the mail page only, and the add page asks for recommended friends (739009) once its tab is touched; there
 		// an empty name is refused (169030); a typed name is searched (739011), and the found player's add button
 		// asks to add them as a friend (739002, relation type 1).
@@ -253,7 +253,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 8. The daily hub's puppet page: its tab hides the hub's gift window and shows the adopter's view, whose
+		// The daily hub's puppet page: its tab hides the hub's gift window and shows the adopter's view, whose
 		// score button opens WinPuppetScoreReward. At score 150 no reward is marked taken; the 100-point reward is
 		// claimed (122307) and the 200-point one sends nothing.
 		[Fact]
