@@ -243,7 +243,7 @@ namespace Game.Tests
 				Assert.True(user.GetAllEquips().ContainsKey(EM_EquWearType.MainHand));
 				Deliver(new UnwearEquipItemMessage { itemId = 33, gridId = 3, pos = (byte)EM_EquWearType.MainHand });
 				Assert.False(user.GetAllEquips().ContainsKey(EM_EquWearType.MainHand));
-				Assert.Contains((object)(int)EM_EquWearType.MainHand, changed);
+				Assert.Contains((int)EM_EquWearType.MainHand, changed);
 			}
 			finally
 			{

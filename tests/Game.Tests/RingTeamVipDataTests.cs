@@ -177,9 +177,9 @@ namespace Game.Tests
 				Console.SetError(log);
 				Deliver(draw);
 				WaitFor<BaseWindow>(EM_WinType.WinFindTreasureResult);
-				Until(() => sounds.Contains((object)EM_EventSoundType.TreasureBoxItemAppeared));
+				Until(() => sounds.Contains(EM_EventSoundType.TreasureBoxItemAppeared));
 				Console.SetError(console);
-				Assert.Contains((object)EM_EventSoundType.TreasureBoxItemAppeared, sounds);
+				Assert.Contains(EM_EventSoundType.TreasureBoxItemAppeared, sounds);
 				Assert.DoesNotContain("音效事件不存在", log.ToString());
 			}
 			finally

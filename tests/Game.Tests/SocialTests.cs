@@ -220,7 +220,7 @@ namespace Game.Tests
 			GuildModel model = GuildMgr.GetInstance().v_model;
 			Assert.Equal(88, model.V_GuildId);
 			Assert.Equal("Wolves", model.V_UserGuildInfo.guildName);
-			Assert.Equal((int)EM_GuildPowerLevel.Chief, (int)model.V_UserInfo.V_Info.guildPowerLevel);
+			Assert.Equal((int)EM_GuildPowerLevel.Chief, model.V_UserInfo.V_Info.guildPowerLevel);
 		}
 
 		/// <summary>Loads the shipped tables pTables (Assets/Config) through the config packer.</summary>
