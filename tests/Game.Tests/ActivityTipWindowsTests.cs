@@ -1,5 +1,5 @@
-// Issue 104 item 1: the three windows only the main UI's activity tip opens (q_open_tips 127, 253, 415), each on its
-// shipped q_activities, q_active_event and q_dungeon_base rows, and their enter buttons. Item 4: the job's map model
+// The three windows only the main UI's activity tip opens (q_open_tips 127, 253, 415), each on its
+// shipped q_activities, q_active_event and q_dungeon_base rows, and their enter buttons; the job's map model
 // (q_roleresource).
 using System.Collections.Generic;
 using System.Reflection;
@@ -173,7 +173,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 4: on the map the player's view loads its job's model of q_roleresource (job 101: Role/Avatars/warrior).
+		// On the map the player's view loads its job's model of q_roleresource (job 101: Role/Avatars/warrior).
 		// The user's motor reads its range of q_global 505.
 		[Fact]
 		public void ThePlayersViewLoadsItsJobsMapModel()

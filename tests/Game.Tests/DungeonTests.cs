@@ -15,7 +15,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Dungeons (issue 14, job 22): the player's dungeon records, a dungeon window's entry request and the
+	/// Dungeons: the player's dungeon records, a dungeon window's entry request and the
 	/// server's result shown in the floor result window, through the project's own handlers and windows.
 	/// </summary>
 	[Collection("socket")]
@@ -110,7 +110,7 @@ namespace Game.Tests
 			return (UILabel)win.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(win);
 		}
 
-		// 22. Dungeons: the Mordor window shows the attempts of the player's record, its single entry asks the
+		// Dungeons: the Mordor window shows the attempts of the player's record, its single entry asks the
 		// server for the dungeon (720211) while the activity is open (closed, it is refused with 151005), and the
 		// server's success opens the result window with the time and exp.
 		[Fact]
@@ -257,7 +257,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 80: at the top VIP level (VIP 4, q_vip's last row: 5 entries) with no attempt left (`0/5`) the lost world's
+		// At the top VIP level (VIP 4, q_vip's last row: 5 entries) with no attempt left (`0/5`) the lost world's
 		// go can buy no more: it shows q_systemmessage 276010, sends nothing and opens no VIP window.
 		[Fact]
 		public void LostWorldWithNoAttemptLeftAtTheTopVipShowsTheRefusal()

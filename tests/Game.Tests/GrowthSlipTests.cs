@@ -1,4 +1,4 @@
-// Issue 31 (1-4): the mount's auto-feed asks before it spends gold, the talisman sets' jump opens the role window's
+// The mount's auto-feed asks before it spends gold, the talisman sets' jump opens the role window's
 // talisman page, and the server's red-pack rain brings the main UI's gift tip that opens the red-pack window (the
 // mount skill book's top level is checked in GrowthRuneHorseTests).
 using System.Collections.Generic;
@@ -47,7 +47,7 @@ namespace Game.Tests
 			return win;
 		}
 
-		// 1. Auto-feed with no fodder asks (Horse_BuyHorseDanTip) before feeding with gold: nothing goes out until the
+		// Auto-feed with no fodder asks (Horse_BuyHorseDanTip) before feeding with gold: nothing goes out until the
 		// player answers, and cancelling sends nothing.
 		[Fact]
 		public void AutoFeedWithoutFodderAsksBeforeSpendingGoldAndCancelSendsNothing()
@@ -73,7 +73,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinHorse);
 		}
 
-		// 1. With fodder in the bag the auto-feed starts at once and asks for no gold (consumeDiamond 0).
+		// With fodder in the bag the auto-feed starts at once and asks for no gold (consumeDiamond 0).
 		[Fact]
 		public void AutoFeedWithFodderSpendsNoGold()
 		{
@@ -84,7 +84,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinHorse);
 		}
 
-		// 2. The talisman sets' jump (the window's get-way button) opens the role window on the talisman tab it asks for
+		// The talisman sets' jump (the window's get-way button) opens the role window on the talisman tab it asks for
 		// (EM_TalismanSubType.SUB_EXT), which shows alone, even after the shield tab was the last one open.
 		[Fact]
 		public void TalismanSetsJumpOpensTheRoleWindowsTalismanPage()
@@ -104,7 +104,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinTalismanCoordinate, EM_WinType.WinRole);
 		}
 
-		// 3. The server's red-pack rain (138202) queues the main UI's gift tip; the tip opens WinEragonActivityGift,
+		// The server's red-pack rain (138202) queues the main UI's gift tip; the tip opens WinEragonActivityGift,
 		// which shows the opened envelope's diamonds (as item 700071) ahead of its items, and the claim button of the others.
 		[Fact]
 		public void RedPackRainBringsTheGiftTipThatOpensTheEnvelopes()
@@ -137,7 +137,7 @@ namespace Game.Tests
 			Close(EM_WinType.WinEragonActivityGift, EM_WinType.MainUIView);
 		}
 
-		// Issue 62 item 2: the server's auto-swallow results (600040) bring the main UI's shortcut tip
+		// The server's auto-swallow results (600040) bring the main UI's shortcut tip
 		// (`Auto swallow`), whose button opens WinAutoSwallowInfo with the results' totals; with no level
 		// gained its attack and level rows hide and the window stays shown.
 		[Fact]

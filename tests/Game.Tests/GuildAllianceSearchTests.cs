@@ -1,4 +1,4 @@
-// Issue 91 items 1 and 4, issue 92 item 4 (its guild texts), issue 98 item 1 and issue 97 item 4: the guild window's
+// The guild window's
 // alliance page and its buttons, the guild name search's rows, and the member list's elite rank and last-online texts.
 using System;
 using System.Linq;
@@ -56,7 +56,7 @@ namespace Game.Tests
 			GuildMgr.GetInstance().v_model.F_ClearUser();
 		}
 
-		// Item 1: the guild window's alliance page asks for the guilds to ally with (730182) and lists them, the
+		// The guild window's alliance page asks for the guilds to ally with (730182) and lists them, the
 		// ally first; the ally row's touch opens the operate menu, whose info button asks for its members (730184).
 		[Fact]
 		public void TheAlliancePageListsTheGuildsAndItsInfoButtonAsksForTheAllysMembers()
@@ -85,7 +85,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 1: the operate menu is the chief's and deputy chief's: a plain member's touch shows 101132 and no
+		// The operate menu is the chief's and deputy chief's: a plain member's touch shows 101132 and no
 		// menu; a guild that is not the ally gets no info button.
 		[Fact]
 		public void TheOperateMenuIsTheOfficersAndOnlyTheAllysRowHasTheInfoButton()
@@ -116,7 +116,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 1: with no ally the page shows its tip by the guild's war grade: none (0) or one above q_global 905
+		// With no ally the page shows its tip by the guild's war grade: none (0) or one above q_global 905
 		// (3) reads desc1, a grade up to 3 desc2 beside the grade's text.
 		[Theory]
 		[InlineData(0, "Not ranked", "Only a guild with a war grade can join an alliance")]
@@ -145,7 +145,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 98 item 1, issue 97 item 4: the page's search sends the typed name (730182); its disband asks first
+		// The page's search sends the typed name (730182); its disband asks first
 		// (101120) and OK sends 730183; once the ally is gone (730374) the tip block takes the ally block's place.
 		[Fact]
 		public void ThePagesSearchSendsTheNameAndItsDisbandAsksThenDismissesTheAlly()
@@ -176,7 +176,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Item 4: a name search (730101, page 0) lists the found guild in the search list, and its row can be
+		// A name search (730101, page 0) lists the found guild in the search list, and its row can be
 		// applied to (730105); a later search drops the old rows, and one that finds none lists nothing.
 		[Fact]
 		public void ANameSearchListsTheFoundGuildWhoseRowCanBeAppliedTo()
@@ -226,7 +226,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Issue 92 item 4: the member list's rank of an elite (3) and an offline member's last-online text, its
+		// The member list's rank of an elite (3) and an offline member's last-online text, its
 		// largest unit only: years, hours, half an hour (30-60 min), minutes, just now (under 1 min).
 		[Fact]
 		public void TheMemberListShowsAnElitesRankAndEachOfflineMembersLastOnline()

@@ -21,7 +21,7 @@ using static Game.Tests.Support;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Items and trade (jobs 10-15): server messages decoded and handled by the project's own
+	/// Items and trade: server messages decoded and handled by the project's own
 	/// NetLogics into BagModel / StoreModel, then the rules the windows rest on.
 	/// </summary>
 	public partial class ItemsTests
@@ -243,7 +243,7 @@ namespace Game.Tests
 				Assert.True(user.GetAllEquips().ContainsKey(EM_EquWearType.MainHand));
 				Deliver(new UnwearEquipItemMessage { itemId = 33, gridId = 3, pos = (byte)EM_EquWearType.MainHand });
 				Assert.False(user.GetAllEquips().ContainsKey(EM_EquWearType.MainHand));
-				Assert.Contains((object)(int)EM_EquWearType.MainHand, changed);
+				Assert.Contains((int)EM_EquWearType.MainHand, changed);
 			}
 			finally
 			{

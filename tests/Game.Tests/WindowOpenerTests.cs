@@ -1,6 +1,6 @@
-// Windows and tips that first-commit openers open (issue 30): the reminders' VIP offer WinVipPrivate, a buy's
+// Windows and tips that first-commit openers open: the reminders' VIP offer WinVipPrivate, a buy's
 // result tip, the Qixi shake's reward tip and the artifact tab's jump to the challenge window; the main UI's icons
-// and buttons and those of the windows they open (issue 38).
+// and buttons and those of the windows they open.
 using System;
 using System.Threading;
 using Core.Panel;
@@ -24,7 +24,7 @@ namespace Game.Tests
 
 
 
-		// 1. At VIP 0 (no free reminders, q_call 0) with the reminders run out, the settings window reads
+		// At VIP 0 (no free reminders, q_call 0) with the reminders run out, the settings window reads
 		// "Expired" and a reminder row's toggle opens WinVipPrivate, whose button closes the settings and
 		// opens the charge window on its VIP tab.
 		[Fact]
@@ -70,7 +70,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 2. A buy's result (105106, after a buy in the NPC shop, the mall or the guild shop) shows the item and
+		// A buy's result (105106, after a buy in the NPC shop, the mall or the guild shop) shows the item and
 		// the count in its tip.
 		[Fact]
 		public void BuyResultShowsTheItemAndTheCountInItsTip()
@@ -93,7 +93,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 3. A shake of the Qixi tree (141201 with the award) shows the award's item in the reward tip.
+		// A shake of the Qixi tree (141201 with the award) shows the award's item in the reward tip.
 		[Fact]
 		public void QixiShakeShowsItsRewardInTheRewardTip()
 		{
@@ -131,7 +131,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 4. The artifact tab's dungeon button jumps to window 313, WinChallenge, whose endless-challenge page asks
+		// The artifact tab's dungeon button jumps to window 313, WinChallenge, whose endless-challenge page asks
 		// for its panel (701000) and shows the floor passed and the next one from the answer (701201).
 		[Fact]
 		public void ArtifactTabsDungeonButtonOpensTheChallengeWindowOnItsPage()
@@ -186,7 +186,7 @@ namespace Game.Tests
 			return Assert.IsAssignableFrom<BaseAlert>(UIManager.GetInstance().F_GetAlertByType((EM_AlertType)pType));
 		}
 
-		// The main UI's icons of the windows with no class (issue 63): cloud buy, lucky turn, treasure appraisal and the
+		// The main UI's icons of the windows with no class: cloud buy, lucky turn, treasure appraisal and the
 		// spring festival's two stay hidden until the server opens their functions (q_active rows 4-8).
 		[Fact]
 		public void IconsOfWindowsWithNoClassShowOnlyOnceTheirFunctionsOpen()
@@ -220,7 +220,7 @@ namespace Game.Tests
 			}
 		}
 
-		// 5. The main UI's icons and buttons, and the buttons of what they open: a row touches its paths in turn,
+		// The main UI's icons and buttons, and the buttons of what they open: a row touches its paths in turn,
 		// each in the window (or the group list) the touch before opened, from the main UI, and that opens the
 		// type after it. Facebook's like-us sends 1000001; find treasure's draw buttons send one draw (type 0) and
 		// ten (type 1), and a draw's result window closes with its close button.
