@@ -43,7 +43,7 @@ namespace MU.Data.Config
 		/// <param name="id">Identifier.</param>
 		public CActiveEvent F_GetActivityEventInfo(int id)
 		{
-			return CfgManager.GetInstance().getCfgItemByKey<CActiveEvent>(CActiveEvent.TableName, id) as CActiveEvent;
+			return CfgManager.GetInstance().getCfgItemByKey<CActiveEvent>(CActiveEvent.TableName, id);
 		}
 		/// <summary>
 		/// F_GetActivityEventInfoByGoupId
@@ -390,11 +390,11 @@ namespace MU.Data.Config
 
 		public CYunbuy F_GetCloudBuyInfo(int id)
 		{
-			return CfgManager.GetInstance().getCfgItemByKey<CYunbuy>(CYunbuy.TableName, id) as CYunbuy;
+			return CfgManager.GetInstance().getCfgItemByKey<CYunbuy>(CYunbuy.TableName, id);
 		}
 
 		public CCarnivalTask F_GetCarnivalTaskInfo(int id){
-			return CfgManager.GetInstance().getCfgItemByKey<CCarnivalTask> (CCarnivalTask.TableName, id) as CCarnivalTask;
+			return CfgManager.GetInstance().getCfgItemByKey<CCarnivalTask> (CCarnivalTask.TableName, id);
 		}
 		
 		// 可用的嘉年华活动列表
@@ -426,7 +426,7 @@ namespace MU.Data.Config
 		}
 
 		public CCarnivalReward F_GetCarnivalRewardInfo(int id){
-			return CfgManager.GetInstance ().getCfgItemByKey<CCarnivalReward> (CCarnivalReward.TableName, id) as CCarnivalReward;
+			return CfgManager.GetInstance ().getCfgItemByKey<CCarnivalReward> (CCarnivalReward.TableName, id);
 		}
 
 		public CTreeAwards F_GetTreeAwardsByKey(int key){

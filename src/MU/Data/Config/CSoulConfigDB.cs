@@ -27,7 +27,7 @@ namespace MU.Data.Config
         /// </summary>
         public CSoul GetSoulConfig(int pId)
         {
-            return CfgManager.GetInstance().getCfgItemByKey<CSoul>(CSoul.TableName, pId) as CSoul;
+            return CfgManager.GetInstance().getCfgItemByKey<CSoul>(CSoul.TableName, pId);
         }
 
         public List<CSoul> GetSoulFormationConfig(int pFormationId)

@@ -233,7 +233,7 @@ namespace MU.Data.Net
                 // or less reads none.
                 short length = readShort();
                 for (short i = 0; i < length; i++){
-                    equips.Add((EquipInfo)readBean<EquipInfo>());
+                    equips.Add(readBean<EquipInfo>());
                 }
             }
 

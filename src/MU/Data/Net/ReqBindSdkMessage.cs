@@ -16,7 +16,7 @@ namespace MU.Data.Net {
 		public    int  type 
         {
             get{ return _type; }
-            set{ _type = (int)value; }
+            set{ _type = value; }
         }
 		
 		protected override bool writing() {

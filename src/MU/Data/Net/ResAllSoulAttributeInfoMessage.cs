@@ -25,37 +25,37 @@ namespace MU.Data.Net
 		public List<int> enabledHoles
 		{ 
 			set {this._enabledHoles = value;}
-			get { return (List<int>)this._enabledHoles;}
+			get { return this._enabledHoles;}
 		}
 		public List<SoulAttributeInfo> embedInfos
 		{ 
 			set {this._embedInfos = value;}
-			get { return (List<SoulAttributeInfo>)this._embedInfos;}
+			get { return this._embedInfos;}
 		}
 		public List<SoulAttributeInfo> packInfos
 		{ 
 			set {this._packInfos = value;}
-			get { return (List<SoulAttributeInfo>)this._packInfos;}
+			get { return this._packInfos;}
 		}
 		public int soulStone
 		{ 
 			set {this._soulStone = value;}
-			get { return (int)this._soulStone;}
+			get { return this._soulStone;}
 		}
 		public int soulExp
 		{ 
 			set {this._soulExp = value;}
-			get { return (int)this._soulExp;}
+			get { return this._soulExp;}
 		}
 		public bool autoSwallow
 		{ 
 			set {this._autoSwallow = value;}
-			get { return (bool)this._autoSwallow;}
+			get { return this._autoSwallow;}
 		}
 		public int promoteStone
 		{ 
 			set {this._promoteStone = value;}
-			get { return (int)this._promoteStone;}
+			get { return this._promoteStone;}
 		}
 
 		protected override bool writing()

@@ -18,17 +18,17 @@ namespace MU.Data.Net
 		public int stoneNum
 		{ 
 			set {this._stoneNum = value;}
-			get { return (int)this._stoneNum;}
+			get { return this._stoneNum;}
 		}
 		public int expNum
 		{ 
 			set {this._expNum = value;}
-			get { return (int)this._expNum;}
+			get { return this._expNum;}
 		}
 		public int promoteStoneNum
 		{ 
 			set {this._promoteStoneNum = value;}
-			get { return (int)this._promoteStoneNum;}
+			get { return this._promoteStoneNum;}
 		}
 
 		protected override bool writing()

@@ -59,7 +59,7 @@ namespace MU.Data.Net
         {
 
             // Mirror of writing: one TitleInfo bean.
-            info = (TitleInfo)readBean<TitleInfo>();
+            info = readBean<TitleInfo>();
 
             return true;
         }

@@ -47,7 +47,7 @@ namespace MU.Data.Net
 		/// </summary>
 		protected override bool reading()
 		{
-			monster = (MonsterInfo)this.readBean<MonsterInfo>();
+			monster = this.readBean<MonsterInfo>();
 			return true;
 		}
 	}

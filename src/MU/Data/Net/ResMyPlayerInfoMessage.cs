@@ -1010,22 +1010,22 @@ namespace MU.Data.Net
         /// </summary>
         override protected bool reading()
         {
-            userId = (long)this.readLong();
-            personId = (long)this.readLong();
+            userId = this.readLong();
+            personId = this.readLong();
             name = this.readString();
-            job = (int)this.readInt();
-            gm = (int)this.readInt();
-            createTime = (long)this.readLong();
-            level = (int)this.readInt();
-            mapId = (int)this.readInt();
-            x = (int)this.readShort();
-            y = (int)this.readShort();
-            state = (int)this.readInt();
-            pkState = (int)this.readInt();
-            exp = (long)this.readLong();
-            dir = (int)this.readInt();
-            shield = (int)this.readInt();
-            maxShield = (int)this.readInt();
+            job = this.readInt();
+            gm = this.readInt();
+            createTime = this.readLong();
+            level = this.readInt();
+            mapId = this.readInt();
+            x = this.readShort();
+            y = this.readShort();
+            state = this.readInt();
+            pkState = this.readInt();
+            exp = this.readLong();
+            dir = this.readInt();
+            shield = this.readInt();
+            maxShield = this.readInt();
             // Each list travels as a count sent with writeShort, followed by that many entries. A
             // count of zero sends no entries and leaves the list as it is. A negative count makes
             // this loop run zero times. Entries are appended to whatever the list already holds,
@@ -1046,8 +1046,8 @@ namespace MU.Data.Net
             }
             // cellnum and storecellnum are read as shorts and widened to int to match the
             // writeShort calls in writing().
-            cellnum = (int)this.readShort();
-            storecellnum = (int)this.readShort();
+            cellnum = this.readShort();
+            storecellnum = this.readShort();
             int count2 = this.readShort();
             for (int i = 0; i < count2; i++)
             {
@@ -1055,35 +1055,35 @@ namespace MU.Data.Net
 
             }
             // The grid id is read as a short, and the time that follows is read as a full int.
-            coolDowningCellGridId = (int)this.readShort();
-            coolDowningCellGridTime = (int)this.readInt();
-            money = (int)this.readInt();
-            gold = (int)this.readInt();
-            bindgold = (int)this.readInt();
-            spirit = (int)this.readInt();
+            coolDowningCellGridId = this.readShort();
+            coolDowningCellGridTime = this.readInt();
+            money = this.readInt();
+            gold = this.readInt();
+            bindgold = this.readInt();
+            spirit = this.readInt();
             nonage = this.readByte();
             // horseid is read as a short, matching writeShort in writing().
-            horseid = (int)this.readShort();
-            maintaskId = (int)this.readInt();
-            vipid = (int)this.readInt();
+            horseid = this.readShort();
+            maintaskId = this.readInt();
+            vipid = this.readInt();
             int count3 = this.readShort();
             for (int i = 0; i < count3; i++)
             {
-                attibute_one.Add((int)this.readInt());
+                attibute_one.Add(this.readInt());
 
             }
-            teamId = (long)this.readLong();
-            guildId = (long)this.readLong();
+            teamId = this.readLong();
+            guildId = this.readLong();
             guildName = this.readString();
-            pkValue = (int)this.readInt();
+            pkValue = this.readInt();
             int count4 = this.readShort();
             for (int i = 0; i < count4; i++)
             {
-                enemys.Add((long)this.readLong());
+                enemys.Add(this.readLong());
 
             }
-            toptitleid = (int)this.readInt();
-            usedtitleid = (int)this.readInt();
+            toptitleid = this.readInt();
+            usedtitleid = this.readInt();
             int count5 = this.readShort();
             for (int i = 0; i < count5; i++)
             {
@@ -1093,27 +1093,27 @@ namespace MU.Data.Net
             int count6 = this.readShort();
             for (int i = 0; i < count6; i++)
             {
-                suitEffectIds.Add((int)this.readInt());
+                suitEffectIds.Add(this.readInt());
 
             }
-            clientConfig = (int)this.readInt();
-            magicQuelity = (int)this.readInt();
-            magicStar = (int)this.readInt();
+            clientConfig = this.readInt();
+            magicQuelity = this.readInt();
+            magicStar = this.readInt();
             isInBlackRoom = this.readByte();
             jobLevel = this.readByte();
             guildGroup = this.readByte();
-            lastTitle = (int)this.readInt();
-            innatePoint = (long)this.readLong();
+            lastTitle = this.readInt();
+            innatePoint = this.readLong();
             isRecharge = this.readByte();
-            newTitleId = (int)this.readInt();
-            armorFashion = (int)this.readInt();
-            weaponFashion = (int)this.readInt();
-            weaponOtherFashion = (int)this.readInt();
+            newTitleId = this.readInt();
+            armorFashion = this.readInt();
+            weaponFashion = this.readInt();
+            weaponOtherFashion = this.readInt();
             showFashion = this.readBool();
             serverName = this.readString();
-            mineInvadePoint = (long)this.readLong();
-            mineDefendPoint = (long)this.readLong();
-            dragonId = (int)this.readInt();
+            mineInvadePoint = this.readLong();
+            mineDefendPoint = this.readLong();
+            dragonId = this.readInt();
 
 
             return true;

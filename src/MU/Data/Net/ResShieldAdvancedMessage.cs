@@ -18,17 +18,17 @@ namespace MU.Data.Net
 		public int maxShield
 		{ 
 			set {this._maxShield = value;}
-			get { return (int)this._maxShield;}
+			get { return this._maxShield;}
 		}
 		public int stage
 		{ 
 			set {this._stage = value;}
-			get { return (int)this._stage;}
+			get { return this._stage;}
 		}
 		public int star
 		{ 
 			set {this._star = value;}
-			get { return (int)this._star;}
+			get { return this._star;}
 		}
 
 		protected override bool writing()

@@ -25,37 +25,37 @@ namespace MU.Data.Net
 		public int maxShield
 		{ 
 			set {this._maxShield = value;}
-			get { return (int)this._maxShield;}
+			get { return this._maxShield;}
 		}
 		public int level
 		{ 
 			set {this._level = value;}
-			get { return (int)this._level;}
+			get { return this._level;}
 		}
 		public int stage
 		{ 
 			set {this._stage = value;}
-			get { return (int)this._stage;}
+			get { return this._stage;}
 		}
 		public long exp
 		{ 
 			set {this._exp = value;}
-			get { return (long)this._exp;}
+			get { return this._exp;}
 		}
 		public int star
 		{ 
 			set {this._star = value;}
-			get { return (int)this._star;}
+			get { return this._star;}
 		}
 		public long starExp
 		{ 
 			set {this._starExp = value;}
-			get { return (long)this._starExp;}
+			get { return this._starExp;}
 		}
 		public List<ShieldSkillInfo> skills
 		{ 
 			set {this._skills = value;}
-			get { return (List<ShieldSkillInfo>)this._skills;}
+			get { return this._skills;}
 		}
 
 		protected override bool writing()

@@ -51,7 +51,7 @@ namespace MU.Data.Net
 		/// </summary>
 		protected override bool reading()
 		{
-			position = (Position)this.readBean<Position>();
+			position = this.readBean<Position>();
 			return true;
 		}
 	}

@@ -61,7 +61,7 @@ namespace MU.Data.Net
         {
 
             // Must stay the mirror of writing: one bean and nothing after it.
-            bean = (TeleportExtraBean)readBean<TeleportExtraBean>();
+            bean = readBean<TeleportExtraBean>();
 
             return true;
         }

@@ -102,7 +102,7 @@ namespace MU.Data.Net
             {
                 short length = readShort();
                 for (short i = 0; i < length; i++){
-                    conditionUncompleted.Add((TeleportBean)readBean<TeleportBean>());
+                    conditionUncompleted.Add(readBean<TeleportBean>());
                 }
             }
 

@@ -70,7 +70,7 @@ namespace MU.Data.Net
                 // entries. A count of zero or less reads none.
                 short length = readShort();
                 for (short i = 0; i < length; i++){
-                    infos.Add((TitleInfo)readBean<TitleInfo>());
+                    infos.Add(readBean<TitleInfo>());
                 }
             }
 

@@ -60,7 +60,7 @@ namespace MU.Data.Net
         {
 
             // Mirror of writing: one bean.
-            info = (TotemEquipInfo)readBean<TotemEquipInfo>();
+            info = readBean<TotemEquipInfo>();
 
             return true;
         }

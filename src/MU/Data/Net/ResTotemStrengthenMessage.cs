@@ -78,7 +78,7 @@ namespace MU.Data.Net
 
             // Mirror of writing: int, then the bean.
             totemId = readInt();
-            info = (TotemEquipInfo)readBean<TotemEquipInfo>();
+            info = readBean<TotemEquipInfo>();
 
             return true;
         }

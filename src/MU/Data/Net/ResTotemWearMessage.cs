@@ -78,7 +78,7 @@ namespace MU.Data.Net
 
             // Mirror of writing: int, then the bean.
             totemId = readInt();
-            equipInfo = (TotemEquipInfo)readBean<TotemEquipInfo>();
+            equipInfo = readBean<TotemEquipInfo>();
 
             return true;
         }

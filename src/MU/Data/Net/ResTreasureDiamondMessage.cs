@@ -70,7 +70,7 @@ namespace MU.Data.Net
                 // less reads none.
                 short length = readShort();
                 for (short i = 0; i < length; i++){
-                    rings.Add((TreasureDiamondInfo)readBean<TreasureDiamondInfo>());
+                    rings.Add(readBean<TreasureDiamondInfo>());
                 }
             }
 

@@ -78,7 +78,7 @@ namespace MU.Data.Net
 
             // Mirror of writing: int, then the bean.
             type = readInt();
-            ringInfo = (TreasureDiamondInfo)readBean<TreasureDiamondInfo>();
+            ringInfo = readBean<TreasureDiamondInfo>();
 
             return true;
         }

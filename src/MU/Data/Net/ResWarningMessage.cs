@@ -71,7 +71,7 @@ namespace MU.Data.Net
 			monsterId = readLong();
 			skillId = readInt();
 			angle = readInt();
-			ownerPos = (Position)this.readBean<Position>();
+			ownerPos = this.readBean<Position>();
 			
 			// Appends to the current list, so reusing an instance accumulates targets.
 			var length1 = readShort();

@@ -124,7 +124,7 @@ namespace MU.Data.Net
                 // of zero or less reads none.
                 short length = readShort();
                 for (short i = 0; i < length; i++){
-                    attributes.Add((EquipAttribute)readBean<EquipAttribute>());
+                    attributes.Add(readBean<EquipAttribute>());
                 }
             }
 

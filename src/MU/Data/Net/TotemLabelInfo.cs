@@ -87,7 +87,7 @@ namespace MU.Data.Net
                 // or less reads none.
                 short length = readShort();
                 for (short i = 0; i < length; i++){
-                    infos.Add((TotemEquipInfo)readBean<TotemEquipInfo>());
+                    infos.Add(readBean<TotemEquipInfo>());
                 }
             }
 
