@@ -103,7 +103,7 @@ namespace MU.UI
             else
             {
                 Init(FunctionOpenMgr.GetInstance().V_Model);
-                BindModel((Enum)EM_QFunction.Shield, OnFunctionOpen);
+                BindModel(EM_QFunction.Shield, OnFunctionOpen);
             }
         }
 
@@ -407,7 +407,7 @@ namespace MU.UI
             // happen only once it is open.
             if (FunctionOpenMgr.GetInstance().V_Model.F_IsFunctionIdOpen(EM_QFunction.Shield))
             {
-                UnBindModel((Enum)EM_FunctionType.Shield, OnFunctionOpen);
+                UnBindModel(EM_FunctionType.Shield, OnFunctionOpen);
                 InitEvent();
             }
         }

@@ -151,7 +151,7 @@ namespace MU.UI
 
             // Ratio is clamped to 1 so surplus experience cannot overdraw the bar; e.g. 450/300
             // gives full width, 150/300 gives half.
-            float rio = (float)((double)exp / (double)totalExp);
+            float rio = (float)(exp / (double)totalExp);
             if (rio > 1)
                 rio = 1;
             int toWidth = (int)(rio * m_oriWidth);
@@ -204,7 +204,7 @@ namespace MU.UI
         }
 
 		private void showEffect() {
-			GameObject expEffObj = (GameObject)GameObject.Instantiate(m_expEffObj);
+			GameObject expEffObj = GameObject.Instantiate(m_expEffObj);
             NGUITools.SetLayer(expEffObj, LayerMask.NameToLayer("UI"));
 			expEffObj.transform.parent = this.transform;
             // X offset of 640 places the effect at the bar's current fill end.

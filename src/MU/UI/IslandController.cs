@@ -345,7 +345,7 @@ namespace MU.UI
 				// Rounds to the nearest island, e.g. z = -30 gives dis 84, index 1 with remainder
 				// 34, so 34/50 = 0.68 rounds up to index 2.
 				int dis =(int)( m_RootTrans.localPosition.z - m_minZ);
-				int localPosIndex = (int)dis / m_Offset;
+				int localPosIndex = dis / m_Offset;
 				float y = dis % m_Offset;
 				float per = y / 50f;
 				if (per >= 0.5f)

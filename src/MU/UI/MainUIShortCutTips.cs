@@ -280,7 +280,7 @@ namespace MU.UI
                 CMonsterBoss bossCfg = DBMgr.GetInstance().V_MonsterBossConfigDB.F_GetMonsterBossInfo(m_monsterid);
                 if (bossCfg != null)
                 {
-                    TransportMgr.GetInstance().BossHomeJump(bossCfg.q_monster_map, EntityPos.F_Grid2World((float)bossCfg.q_center_x, (float)bossCfg.q_center_y));
+                    TransportMgr.GetInstance().BossHomeJump(bossCfg.q_monster_map, EntityPos.F_Grid2World(bossCfg.q_center_x, bossCfg.q_center_y));
                 }
                 UIManager.GetInstance().F_CloseWin(EM_WinType.WinMonsterBoss);
             };

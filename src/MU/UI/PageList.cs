@@ -41,8 +41,8 @@ namespace MU.UI
             scrollShowCount = 20;
              // With the defaults, 100 slots at 25 per page gives 4 pages, each taking 0.25 of the
              // bar.
-             maxPage = Mathf.CeilToInt((float)totalGridCount / (float)onePageCount);
-             onePageRate = (float)onePageCount / (float)totalGridCount;
+             maxPage = Mathf.CeilToInt(totalGridCount / (float)onePageCount);
+             onePageRate = onePageCount / (float)totalGridCount;
             // Any bar value up to one page's share counts as page 1; above that, a value of 0.6
             // rounds up to page 3.
             if (m_scrollBar.value <= onePageRate)
@@ -163,7 +163,7 @@ namespace MU.UI
          PageListObj AddPageListObj(int pIndex)
         {
             Vector3 origionPos = m_listObj.transform.localPosition;
-            GameObject go = GameObject.Instantiate(m_listObj) as GameObject;
+            GameObject go = GameObject.Instantiate(m_listObj);
             go.name = "item" + pIndex;
             go.SetActive(true);
             go.transform.parent = this.transform;

@@ -146,7 +146,7 @@ namespace MU.UI
                 m_bagItemView.F_Refresh(m_GridPos ,pItem);
             }else
             {
-                m_itemObj = GameObject.Instantiate(m_obj_packItem) as GameObject;
+                m_itemObj = GameObject.Instantiate(m_obj_packItem);
                 m_itemObj.name = "BagItemView" + m_GridPos;
                 m_itemObj.SetActive(true);
                 m_itemObj.transform.parent = this.transform;
@@ -170,7 +170,7 @@ namespace MU.UI
 
             // The lock object replaces m_itemObj, so RemoveGridInfo later destroys the lock once
             // the cell opens.
-            m_itemObj = GameObject.Instantiate(m_obj_lock) as GameObject;
+            m_itemObj = GameObject.Instantiate(m_obj_lock);
             m_itemObj.name = "lock" + pGridId;
             m_itemObj.SetActive(true);
             m_itemObj.transform.parent = this.transform;

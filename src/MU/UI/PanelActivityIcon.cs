@@ -768,7 +768,7 @@ namespace MU.UI
             Transform effTran = tran.FindChild(m_btnOpenEffectName);
             if (btn != null && effTran == null)
             {
-                GameObject tempGo = GameObject.Instantiate(m_BtnOpenEffectSource) as GameObject;
+                GameObject tempGo = GameObject.Instantiate(m_BtnOpenEffectSource);
                 tempGo.transform.parent = btn.gameObject.transform;
                 tempGo.transform.localPosition = Vector3.zero;
                 tempGo.transform.localScale = Vector3.one;
@@ -826,7 +826,7 @@ namespace MU.UI
             Transform lockTran = tran.FindChild(m_btnLockName);
             if (btn != null && lockTran == null)
             {
-                GameObject tempGo = GameObject.Instantiate(m_LockSp) as GameObject;
+                GameObject tempGo = GameObject.Instantiate(m_LockSp);
                 tempGo.transform.parent = btn.gameObject.transform;
                 tempGo.transform.localPosition = Vector3.zero;
                 tempGo.transform.localScale = Vector3.one;

@@ -70,7 +70,7 @@ namespace MU.UI
             // With no template assigned, nothing is built and the grid stays empty.
             for (int i = 0; i < list.Count && m_goCellItem != null; i++)
             {
-                GameObject item = GameObject.Instantiate(m_goCellItem) as GameObject;
+                GameObject item = GameObject.Instantiate(m_goCellItem);
                 if (item != null)
                 {
                     item.SetActive(true);

@@ -79,7 +79,7 @@ public class PanelCellTeamInfor : View
 
         m_LblAreaName.text = string.Format(Localization.Get("design_WinTeam_AreaName"), UtilJob.GetJobNameByJobIdx(_info.job),_info.level);
         // Fill ratio of the member bar, e.g. 3 members of a maximum of 5 gives 0.6.
-        m_SliderNum.value = (float)_info.teamSize / (float)WinTeam.V_MAXTeamMember;
+        m_SliderNum.value = _info.teamSize / (float)WinTeam.V_MAXTeamMember;
         m_LblNum.text        = string.Format("[00ff00]{0}[-]/{1}", _info.teamSize, WinTeam.V_MAXTeamMember);
         id = _info.id;
         

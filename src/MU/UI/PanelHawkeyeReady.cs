@@ -184,7 +184,7 @@ namespace MU.UI {
                 foreach (KeyValuePair<int, int> pair in tDicCondition)
                 {
                     string tTarget = MU.Manager.DBMgr.GetInstance().V_HawkeyeConfigDB.F_GetHawkeyeAnswer(pair.Key);
-                    GameObject tObj = GameObject.Instantiate(m_goCellTarget) as GameObject;
+                    GameObject tObj = GameObject.Instantiate(m_goCellTarget);
                     if (tObj != null)
                     {
                         tObj.SetActive(true);

@@ -20,21 +20,21 @@ namespace MU.UI
 			{
 				// Looked up by child name on every access; a missing child throws here, so the
 				// prefab must keep these names.
-				return ((Transform)base.transform.FindChild( "LblName" )).GetComponent< UILabel >();
+				return base.transform.FindChild( "LblName" ).GetComponent< UILabel >();
 			}
 		}
 		UILabel lvLbl 
 		{
 			get
 			{
-				return ((Transform)base.transform.FindChild( "LblLevel" )).GetComponent< UILabel >();
+				return base.transform.FindChild( "LblLevel" ).GetComponent< UILabel >();
 			}
 		}
 		UISprite spBossKilled 
 		{
 			get
 			{
-				return ((Transform)base.transform.FindChild( "SpKilled" )).GetComponent< UISprite >();
+				return base.transform.FindChild( "SpKilled" ).GetComponent< UISprite >();
 			}
 		}
 		public void F_Init(Vector2 pV2Grid, string name, string lv, bool isdead )

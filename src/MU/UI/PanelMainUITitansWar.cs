@@ -475,7 +475,7 @@ namespace MU.UI
                     // "0".
                     m_RtnBloodCdNum.text = s <= 0 ? string.Empty : s.ToString();
                 }
-                m_RtnBloodCdMask.fillAmount = m_RtnBloodCd / (float)m_RtnBloodNeedCdSec;
+                m_RtnBloodCdMask.fillAmount = m_RtnBloodCd / m_RtnBloodNeedCdSec;
             }
         }
 
@@ -710,7 +710,7 @@ namespace MU.UI
                     long healthy = hpInfo.hp;
                     long total = hpInfo.maxHp;
                     int job = MU.Scence.Battle.TitansWarMgr.GetInstance().V_Model.F_GetPlayerJob(pid);
-                    m_FriendCampIcons[i].F_RefreshFriendHp(pid, job, (float)healthy / (float)total);
+                    m_FriendCampIcons[i].F_RefreshFriendHp(pid, job, healthy / (float)total);
                 }
                 else
                 {

@@ -181,7 +181,7 @@ namespace MU.UI
                 }
                 else
                 {
-                    m_SliderProgress.width = (int)(OriProgressLen * ((float)pProgress / 100f));
+                    m_SliderProgress.width = (int)(OriProgressLen * (pProgress / 100f));
                     m_LblProgress.text = pProgress < 100 ? string.Format("{0}%", pProgress) : Localization.Get("design_ringdungeon_chanllenge");
                     if (pProgress >= 100f)
                     {
@@ -192,7 +192,7 @@ namespace MU.UI
 
             // The tween gets faster as progress grows. It runs 3 s at 0%, 2 s at 50% and 1 s at
             // 100%.
-            m_TweenAlpha.duration = 3 - 2 * ((float)pProgress / 100f);
+            m_TweenAlpha.duration = 3 - 2 * (pProgress / 100f);
 
             // The previous value is kept so that Update can animate from it up to the new one.
             m_OldProgress = m_CurpProgress;

@@ -703,7 +703,7 @@ namespace MU.UI
                 m_des.text = F_ParseStaticStr(Localization.Get(config.q_localization1), item);
                 m_des.text += string.Format(qianghuaTotal >= item ? Localization.Get("script_Panelcellstrong_desc3") : Localization.Get("script_Panelcellstrong_desc4"), qianghuaTotal > item ? item : qianghuaTotal, item);
                 // Both sides are cast to float, so 3 / 8 gives 0.375 instead of integer 0.
-                m_slider.value = (float)qianghuaTotal / (float)item;
+                m_slider.value = qianghuaTotal / (float)item;
                 m_protxt.text = string.Format("{0}/{1}", qianghuaTotal > item ? item : qianghuaTotal, item);
                 m_icon.spriteName = config.q_icon;
                 m_btn.gameObject.SetActive(qianghuaTotal < item);
@@ -739,7 +739,7 @@ namespace MU.UI
             {
                 m_des.text = F_ParseStaticStr(Localization.Get(config.q_localization1), item);
                 m_des.text += string.Format(qiankongTotal >= item ? Localization.Get("script_Panelcellstrong_desc3") : Localization.Get("script_Panelcellstrong_desc4"), qiankongTotal > item ? item : qiankongTotal, item);
-                m_slider.value = (float)qiankongTotal / (float)item;
+                m_slider.value = qiankongTotal / (float)item;
                 m_protxt.text = string.Format("{0}/{1}", qiankongTotal > item ? item : qiankongTotal, item);
                 m_icon.spriteName = config.q_icon;
                 m_btn.gameObject.SetActive(qiankongTotal < item);
@@ -850,7 +850,7 @@ namespace MU.UI
             {
                 m_des.text = F_ParseStaticStr(Localization.Get(config.q_localization1), mopuname(item));
                 m_des.text += string.Format(mopu >= item ? Localization.Get("script_Panelcellstrong_desc3") : Localization.Get("script_Panelcellstrong_desc4"), mopu > item ? item : mopu, item);
-                m_slider.value = (float)mopu / (float)item;
+                m_slider.value = mopu / (float)item;
                 m_protxt.text = string.Format("{0}/{1}", mopu > item ? item : mopu, item);
                 m_icon.spriteName = config.q_icon;
                 m_btn.gameObject.SetActive(mopu < item);
@@ -906,7 +906,7 @@ namespace MU.UI
 
             m_des.text = F_ParseStaticStr(Localization.Get(config.q_localization1), listconditions.Count);
             m_des.text += string.Format(jie >= listconditions.Count ? "[00ff00]（{0}/{1}）[-]" : "[e2be6e]（{0}/{1}）[-]", jie, listconditions.Count);
-            m_slider.value = (float)jie / (float)listconditions.Count;
+            m_slider.value = jie / (float)listconditions.Count;
             m_protxt.text = string.Format("{0}/{1}", jie, listconditions.Count);
             m_btn.gameObject.SetActive(jie < listconditions.Count);
             m_icon.spriteName = config.q_icon;
@@ -991,7 +991,7 @@ namespace MU.UI
             {
                 m_des.text = F_ParseStaticStr(Localization.Get(config.q_localization1), item);
                 m_des.text += string.Format(baoshi >= item? Localization.Get("script_Panelcellstrong_desc3") : Localization.Get("script_Panelcellstrong_desc4"), baoshi > item ? item : baoshi, item);
-                m_slider.value = (float)baoshi / (float)item;
+                m_slider.value = baoshi / (float)item;
                 m_protxt.text = string.Format("{0}/{1}", baoshi > item ? item : baoshi, item);
                 m_icon.spriteName = config.q_icon;
                 m_btn.gameObject.SetActive(baoshi < item);
@@ -1035,7 +1035,7 @@ namespace MU.UI
                 m_des.text = F_ParseStaticStr(Localization.Get(config.q_localization1), item);
                 // Uses its own pair of progress texts (desc11/desc12) instead of desc3/desc4.
                 m_des.text += string.Format(xilian >= item ? Localization.Get("script_Panelcellstrong_desc11") : Localization.Get("script_Panelcellstrong_desc12"), xilian > item ? item : xilian, item);
-                m_slider.value = (float)xilian / (float)item;
+                m_slider.value = xilian / (float)item;
                 m_protxt.text = string.Format("{0}/{1}", xilian > item ? item : xilian, item);
                 m_icon.spriteName = config.q_icon;
                 m_btn.gameObject.SetActive(xilian < item);

@@ -43,12 +43,12 @@ namespace MU.UI
                         continue;
                     }
                 }
-                GameObject item = UnityEngine.Object.Instantiate(this.m_cell) as GameObject;
+                GameObject item = UnityEngine.Object.Instantiate(this.m_cell);
                 item.SetActive(true);
                 item.transform.parent = this.m_cell.transform.parent;
                 // Rows stack downward 137 units apart, counted over shown rows only, so the third
                 // shown row sits at y = -274 even if earlier configs were skipped.
-                item.transform.localPosition = new Vector3(0f, (float)(-137 * index), 0f);
+                item.transform.localPosition = new Vector3(0f, -137 * index, 0f);
                 item.transform.localScale = Vector3.one;
                 index++;
 

@@ -82,7 +82,7 @@ namespace MU.UI
 		private void OnTimer()
 		{
 			m_CountDown --;
-			m_CoolDownMark.fillAmount= (float)m_CountDown / (float)m_total;
+			m_CoolDownMark.fillAmount= m_CountDown / (float)m_total;
             m_CoolDownTimeLab.text = m_CountDown.ToString();
 
 			// Deleting the timer here stops further ticks, so the countdown never goes below zero

@@ -28,15 +28,15 @@ namespace MU.UI
             base.Awake();
             // Screens at or narrower than 16:9 widen the viewport past the screen's right edge. At
             // 4:3 (ratio 1.333) the width is 1 + 0.444 = 1.444.
-            if (m_camera != null && Screen.height != 0 && (float)Screen.width / (float)Screen.height <= 1.7777777f)
+            if (m_camera != null && Screen.height != 0 && Screen.width / (float)Screen.height <= 1.7777777f)
             {
-                m_camera.rect = new Rect(0f, 0f, 1f + (1.7777777f - (float)Screen.width / (float)Screen.height), 1f);
+                m_camera.rect = new Rect(0f, 0f, 1f + (1.7777777f - Screen.width / (float)Screen.height), 1f);
             }
             else
             {
                 // Wider screens narrow the field of view instead. At ratio 2.0 it is 17 - 6.64 ×
                 // 0.222 ≈ 15.5.
-                m_camera.fieldOfView = -6.636752f * ((float)Screen.width / (float)Screen.height - 1.7777777f) + 17f;
+                m_camera.fieldOfView = -6.636752f * (Screen.width / (float)Screen.height - 1.7777777f) + 17f;
             }
         }
         // Use this for initialization
@@ -136,13 +136,13 @@ namespace MU.UI
         void Update()
         {
             // Runs every frame so the view keeps up with changes in screen shape.
-            if (m_camera != null && Screen.height != 0 && (float)Screen.width / (float)Screen.height <= 1.7777777f)
+            if (m_camera != null && Screen.height != 0 && Screen.width / (float)Screen.height <= 1.7777777f)
             {
-                m_camera.rect = new Rect(0f, 0f, 1f + (1.7777777f - (float)Screen.width / (float)Screen.height), 1f);
+                m_camera.rect = new Rect(0f, 0f, 1f + (1.7777777f - Screen.width / (float)Screen.height), 1f);
             }
             else
             {
-                m_camera.fieldOfView = -6.636752f * ((float)Screen.width / (float)Screen.height - 1.7777777f) + 17f;
+                m_camera.fieldOfView = -6.636752f * (Screen.width / (float)Screen.height - 1.7777777f) + 17f;
             }
 
             if (m_animator.enabled)

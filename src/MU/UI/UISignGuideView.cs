@@ -89,32 +89,32 @@ namespace MU.UI
 
                     // Positions 1 to 8 go clockwise from top: 1 top, 2 top-right, 3 right, ... 8
                     // top-left. Any other value falls back to the left edge.
-                    Vector3 vec = Vector3.left * (float)goWidget.width / 2f;
+                    Vector3 vec = Vector3.left * goWidget.width / 2f;
                     switch (m_cfg.q_arrow_position)
                     {
                         case 1:
-                            vec = Vector3.up * (float)goWidget.height / 2f;
+                            vec = Vector3.up * goWidget.height / 2f;
                             break;
                         case 2:
-                            vec = Vector3.up * (float)goWidget.height / 2f + Vector3.right * (float)goWidget.width / 2f;
+                            vec = Vector3.up * goWidget.height / 2f + Vector3.right * goWidget.width / 2f;
                             break;
                         case 3:
-                            vec = Vector3.right * (float)goWidget.width / 2f;
+                            vec = Vector3.right * goWidget.width / 2f;
                             break;
                         case 4:
-                            vec = Vector3.right * (float)goWidget.width / 2f + Vector3.down * (float)goWidget.height / 2f;
+                            vec = Vector3.right * goWidget.width / 2f + Vector3.down * goWidget.height / 2f;
                             break;
                         case 5:
-                            vec = Vector3.down * (float)goWidget.height / 2f;
+                            vec = Vector3.down * goWidget.height / 2f;
                             break;
                         case 6:
-                            vec = Vector3.down * (float)goWidget.height / 2f + Vector3.left * (float)goWidget.width / 2f;
+                            vec = Vector3.down * goWidget.height / 2f + Vector3.left * goWidget.width / 2f;
                             break;
                         case 7:
-                            vec = Vector3.left * (float)goWidget.width / 2f;
+                            vec = Vector3.left * goWidget.width / 2f;
                             break;
                         case 8:
-                            vec = Vector3.left * (float)goWidget.width / 2f + Vector3.up * (float)goWidget.height / 2f;
+                            vec = Vector3.left * goWidget.width / 2f + Vector3.up * goWidget.height / 2f;
                             break;
                         default:
                             break;
@@ -162,32 +162,32 @@ namespace MU.UI
 
                         m_goFrameEffect.transform.position = pTarget.transform.position;
 
-                        Vector3 vec = Vector3.left * (float)goWidget.width / 2f;
+                        Vector3 vec = Vector3.left * goWidget.width / 2f;
                         switch (m_cfg.q_arrow_position)
                         {
                             case 1:
-                                vec = Vector3.up * (float)goWidget.height / 2f;
+                                vec = Vector3.up * goWidget.height / 2f;
                                 break;
                             case 2:
-                                vec = Vector3.up * (float)goWidget.height / 2f + Vector3.right * (float)goWidget.width / 2f;
+                                vec = Vector3.up * goWidget.height / 2f + Vector3.right * goWidget.width / 2f;
                                 break;
                             case 3:
-                                vec = Vector3.right * (float)goWidget.width / 2f;
+                                vec = Vector3.right * goWidget.width / 2f;
                                 break;
                             case 4:
-                                vec = Vector3.right * (float)goWidget.width / 2f + Vector3.down * (float)goWidget.height / 2f;
+                                vec = Vector3.right * goWidget.width / 2f + Vector3.down * goWidget.height / 2f;
                                 break;
                             case 5:
-                                vec = Vector3.down * (float)goWidget.height / 2f;
+                                vec = Vector3.down * goWidget.height / 2f;
                                 break;
                             case 6:
-                                vec = Vector3.down * (float)goWidget.height / 2f + Vector3.left * (float)goWidget.width / 2f;
+                                vec = Vector3.down * goWidget.height / 2f + Vector3.left * goWidget.width / 2f;
                                 break;
                             case 7:
-                                vec = Vector3.left * (float)goWidget.width / 2f;
+                                vec = Vector3.left * goWidget.width / 2f;
                                 break;
                             case 8:
-                                vec = Vector3.left * (float)goWidget.width / 2f + Vector3.up * (float)goWidget.height / 2f;
+                                vec = Vector3.left * goWidget.width / 2f + Vector3.up * goWidget.height / 2f;
                                 break;
                         }
 

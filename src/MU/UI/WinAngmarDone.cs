@@ -52,7 +52,7 @@ namespace MU.UI{
 				{
 					string pInfo = itemInfo[i];
 					string[] pInfos = pInfo.Split('_');
-					AngmarItem item = GameObject.Instantiate(m_angmarItem) as AngmarItem;
+					AngmarItem item = GameObject.Instantiate(m_angmarItem);
 					item.gameObject.SetActive(true);
 					item.transform.parent = m_angmarItem.transform.parent;
 					item.transform.localScale = m_angmarItem.transform.localScale;

@@ -662,7 +662,7 @@ namespace MU.UI
                 {
                     // Without enough gold the window stays open behind the buy-gold panel, and
                     // nothing is delivered.
-                    Core.Panel.UIManager.GetInstance().F_ShowBuyGoldPanel((System.Action<EM_AlertType, object[]>)delegate { });
+                    Core.Panel.UIManager.GetInstance().F_ShowBuyGoldPanel(delegate { });
                 }
             }
         }

@@ -141,7 +141,7 @@ namespace MU.UI
             // V_ServerTime is read as seconds since 1970-01-01, counted from local midnight of
             // that date rather than UTC, so the weekday follows the server clock and not the
             // device clock.
-            nowTime = startTime.AddSeconds((double)MU.Scence.Battle.BattleMgr.V_ServerTime);
+            nowTime = startTime.AddSeconds(MU.Scence.Battle.BattleMgr.V_ServerTime);
             // DayOfWeek runs Sunday=0 to Saturday=6, so the +1 gives config day keys 1..7 with
             // Sunday as 1; for example, a Wednesday becomes key 4.
             int weekInt = (int)nowTime.DayOfWeek + 1;
@@ -200,7 +200,7 @@ namespace MU.UI
                     int id = int.Parse(arr[i]);
                     // Icons are only added and never removed here, so calling F_Refresh again on
                     // the same window stacks new icons onto the grid.
-                    GameObject obj = (GameObject)Instantiate(m_ItemPrefab);
+                    GameObject obj = Instantiate(m_ItemPrefab);
                     if (null != obj)
                     {
                         obj.SetActive(true);

@@ -99,7 +99,7 @@ namespace MU.UI
             );
             for (int i = 0; i < datas.Count; i++)
             {
-                GameObject clone = UnityEngine.Object.Instantiate(m_Item) as GameObject;
+                GameObject clone = UnityEngine.Object.Instantiate(m_Item);
                 ItemDungeonBuyMedic ent = clone.GetComponent<ItemDungeonBuyMedic>();
                 clone.name = i.ToString();
                 clone.SetActive(true);

@@ -201,7 +201,7 @@ namespace MU.UI
                     for (int i = 0; i < tArry.Length; i++)
                     {
                         var tId = int.Parse(tArry[i]);
-                        GameObject tCloned = Instantiate(m_ItemPrefab) as GameObject;
+                        GameObject tCloned = Instantiate(m_ItemPrefab);
                         if (null != tCloned)
                         {
                             tCloned.SetActive(true);

@@ -60,7 +60,7 @@ namespace MU.UI
 			{
 				for (int i = 0; i < info.dropInfo.Count; i++)
 				{
-					GameObject go = Instantiate(m_ItemPrefab) as GameObject;
+					GameObject go = Instantiate(m_ItemPrefab);
 					go.SetActive(true);
 					go.transform.parent = m_Grid.transform;
 					go.transform.localScale = Vector3.one;

@@ -58,7 +58,7 @@ namespace MU.UI
         /// <param name="NewScore">结束数值</param>
         public void F_ShowFightScoreEffect(long oldScore, long NewScore)
         {
-            GameObject goMoveBg = GameObject.Instantiate(m_goMove) as GameObject;
+            GameObject goMoveBg = GameObject.Instantiate(m_goMove);
             if (goMoveBg != null)
             {
                 UIPanel panel = goMoveBg.AddComponent<UIPanel>();
@@ -190,7 +190,7 @@ namespace MU.UI
             // sprite names.
             if (curScore <= 0)
             {
-                GameObject obj = GameObject.Instantiate(grid.transform.FindChild("SpFight").gameObject) as GameObject;
+                GameObject obj = GameObject.Instantiate(grid.transform.FindChild("SpFight").gameObject);
                 if (obj != null)
                 {
                     listSprite.Add(obj);
@@ -213,7 +213,7 @@ namespace MU.UI
                 {
                     number = (int)(curScore/Mathf.Pow(10, i)%10);
                 }
-                GameObject obj = GameObject.Instantiate(grid.transform.FindChild("SpFight").gameObject) as GameObject;
+                GameObject obj = GameObject.Instantiate(grid.transform.FindChild("SpFight").gameObject);
                 if (obj != null)
                 {
                     listSprite.Add(obj);

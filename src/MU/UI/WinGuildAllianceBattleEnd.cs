@@ -80,7 +80,7 @@ namespace MU.UI
             // duplicate rows.
             for (int i = 0; i < pResultBeans.Count; i++)
             {
-                GameObject goRankingChild = GameObject.Instantiate(m_GoCellRanking) as GameObject;
+                GameObject goRankingChild = GameObject.Instantiate(m_GoCellRanking);
                 if (goRankingChild != null)
                 {
                     // Clones share the template's parent and reset scale, since reparenting can

@@ -72,7 +72,7 @@ namespace MU.UI
             int i = 0;
             foreach (MU.Data.Net.ItemInfo item in items)
             {
-                GameObject gogo = GameObject.Instantiate(m_goCellItem) as GameObject;
+                GameObject gogo = GameObject.Instantiate(m_goCellItem);
                 gogo.SetActive(true);
                 gogo.transform.parent = m_goCellItem.transform.parent;
                 gogo.transform.localScale = Vector3.one;
@@ -139,7 +139,7 @@ namespace MU.UI
                 int x = 0;
                 foreach (ShortMemberInfo item in _memberInfoList)
                 {
-                    GameObject gogo = GameObject.Instantiate(m_goCellItem2) as GameObject;
+                    GameObject gogo = GameObject.Instantiate(m_goCellItem2);
                     // The row name carries the player id so select2 can read it back.
                     gogo.name = item.playerId + "";
                     gogo.SetActive(true);

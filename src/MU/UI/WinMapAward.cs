@@ -44,7 +44,7 @@ namespace MU.UI
             int nIndex = 0;
             foreach (KeyValuePair<int, int> item in pMapDropItem)
             {
-                GameObject go = Object.Instantiate(m_CellMapAward) as GameObject;
+                GameObject go = Object.Instantiate(m_CellMapAward);
                 if (go)
                 {
                     CollectWordItem cellItem = go.GetComponent<CollectWordItem>();

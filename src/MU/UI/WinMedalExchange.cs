@@ -93,7 +93,7 @@ namespace MU.UI
 
             for (int i = 0; i < step_list.Count; i++)
             {
-                var tempobj = (GameObject)GameObject.Instantiate(m_StepPrefab);
+                var tempobj = GameObject.Instantiate(m_StepPrefab);
                 UIButton tempbtn = tempobj.GetComponent<UIButton>();
                 tempbtn.transform.parent = m_StepGrid.transform;
                 tempbtn.transform.localScale = Vector3.one;

@@ -68,7 +68,7 @@ namespace MU.UI
 
             foreach (CEquipExchange data in tempList)
             {
-                var tempobj = (GameObject)GameObject.Instantiate(m_StepPrefab);
+                var tempobj = GameObject.Instantiate(m_StepPrefab);
                 tempobj.transform.parent = m_StepGrid.transform;
                 tempobj.transform.localScale = Vector3.one;
                 tempobj.transform.localPosition = Vector3.zero;
@@ -111,7 +111,7 @@ namespace MU.UI
 
             for (int i = 0; i < step_list.Count; i++)
             {
-                var tempobj = (GameObject)GameObject.Instantiate(m_StepPrefab);
+                var tempobj = GameObject.Instantiate(m_StepPrefab);
                 UIButton tempbtn = tempobj.GetComponent<UIButton>();
                 tempbtn.transform.parent = m_StepGrid.transform;
                 tempbtn.transform.localScale = Vector3.one;

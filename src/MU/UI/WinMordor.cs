@@ -121,7 +121,7 @@ namespace MU.UI
             DateTime date = DateTime.MinValue;
             // V_ServerTime is treated as seconds since 1970-01-01, shifted to the local time zone.
             DateTime startTime = System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            date = startTime.AddSeconds((double)BattleMgr.V_ServerTime);
+            date = startTime.AddSeconds(BattleMgr.V_ServerTime);
             // DayOfWeek counts from Sunday = 0, so the keys run Sunday = 1 to Saturday = 7. With
             // start "1_10:00|3_10:00" and end "1_12:00", Sunday shows "10:00-12:00", Tuesday (3)
             // shows "10:00", and Monday lists the names for days 1 and 3.
@@ -164,7 +164,7 @@ namespace MU.UI
                     for (int i = 0; i < ss.Length; i++)
                     {
                         int itemId = int.Parse(ss[i]);
-                        GameObject obj = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                        GameObject obj = GameObject.Instantiate(m_ItemPrefab);
                         if (null != obj)
                         {
                             obj.SetActive(true);

@@ -163,7 +163,7 @@ namespace MU.UI
                 foreach (KeyValuePair<int, CSecurity> item in dicSec)
                 {
                     m_dicQuestion.Add(item.Key, item.Value.q_question);
-                    GameObject tempObj=GameObject.Instantiate(m_QuestionObject.transform.FindChild("Item").gameObject) as GameObject;
+                    GameObject tempObj=GameObject.Instantiate(m_QuestionObject.transform.FindChild("Item").gameObject);
                     tempObj.transform.parent = m_QuestionObject.transform; ;
                     // Items are stacked 65 units apart. For example, four questions are placed at
                     // y 0, -65, -130 and -195.

@@ -419,7 +419,7 @@ namespace MU.UI
                 GameObject prefab = (type == (int)EM_PrayType.PrayMoney) ? m_moneyEffect : m_expEffect;
                 Transform panel = (type == (int)EM_PrayType.PrayMoney) ? m_panelLeft : m_panelRight;
 
-                GameObject effectGo = Instantiate(prefab) as GameObject;
+                GameObject effectGo = Instantiate(prefab);
                 NGUITools.SetLayer(effectGo, LayerMask.NameToLayer("UI"));
                 effectGo.transform.parent = panel;
                 // Fixed offset inside the left or right panel where the prayer effect plays.

@@ -24,7 +24,7 @@ namespace MU.UI {
 		{
 			for(byte i = 0; i < m_VipIds.Length; i++)
 			{
-				GameObject go = (GameObject)Object.Instantiate(m_CellPrefab);
+				GameObject go = Object.Instantiate(m_CellPrefab);
 				VipRenewItem item = go.GetComponent<VipRenewItem>();
 				item.transform.parent = m_Grid.transform;
 				item.transform.localScale = Vector3.one;

@@ -214,7 +214,7 @@ namespace MU.UI
         /// <param name="idx"></param>
         void CreatePageItem(int idx)
         {
-            GameObject pageObj = UnityEngine.GameObject.Instantiate(m_PagePrefab) as GameObject;
+            GameObject pageObj = UnityEngine.GameObject.Instantiate(m_PagePrefab);
             if (null != pageObj)
             {
                 pageObj.SetActive(true);
@@ -243,7 +243,7 @@ namespace MU.UI
             if (pageIdx < m_PageList.Count)
             {
                 var page = m_PageList[pageIdx];
-                GameObject itemObj = UnityEngine.GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                GameObject itemObj = UnityEngine.GameObject.Instantiate(m_ItemPrefab);
                 if (null != itemObj)
                 {
                     itemObj.SetActive(true);
@@ -306,7 +306,7 @@ namespace MU.UI
             // exist; extra ones are hidden rather than destroyed.
             if (idx >= m_CastItemList.Count)
             {
-                GameObject castObj = UnityEngine.GameObject.Instantiate(m_CastItemPrefab) as GameObject;
+                GameObject castObj = UnityEngine.GameObject.Instantiate(m_CastItemPrefab);
                 if (null != castObj)
                 {
                     castObj.transform.parent = m_CastGrid.transform;

@@ -92,7 +92,7 @@ namespace MU.UI{
 		{
 			for (int i=0;i<items.Count;++i){
 				ItemInfo info = items[i];
-				GameObject itemObj = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+				GameObject itemObj = GameObject.Instantiate(m_ItemPrefab);
 				if(null!=itemObj){
 					itemObj.SetActive(true);
 					itemObj.transform.parent = m_Grid.transform;

@@ -149,7 +149,7 @@ namespace MU.UI.Achievement
                 }
                 else
                 {
-                    GameObject newGo = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                    GameObject newGo = GameObject.Instantiate(m_ItemPrefab);
                     if(null != (newGo))
                     {
                         newGo.SetActive(true);
@@ -157,7 +157,7 @@ namespace MU.UI.Achievement
                         newGo.transform.localScale = Vector3.one;
                         newGo.transform.localPosition = Vector3.zero;
                         ItemIconBase item = newGo.GetComponent<ItemIconBase>();
-                        if(null != ((UnityEngine.Object)item))
+                        if(null != item)
                         {
                             item.F_Refresh(cid);
                             if(itemLen > 1)

@@ -426,7 +426,7 @@ namespace MU.UI.Auction
         private void AddMarketType(int pIndex, CMarketing pInfo)
         {
             Vector3 pos = this.m_AuctionMaretType.transform.localPosition;
-            GameObject ob = GameObject.Instantiate(m_AuctionMaretType) as GameObject;
+            GameObject ob = GameObject.Instantiate(m_AuctionMaretType);
             ob.gameObject.SetActive(true);
             ob.transform.parent = m_typeParent;
             // Type tiles sit in three columns, 250 apart, with rows 133 apart. Index 4 lands at
@@ -537,7 +537,7 @@ namespace MU.UI.Auction
             {
                 sConfigStr = lParsedStr[1];
             }
-            GameObject tempOb = GameObject.Instantiate(gTemObj) as GameObject;
+            GameObject tempOb = GameObject.Instantiate(gTemObj);
             UILabel label = tempOb.transform.Find("Label").GetComponent<UILabel>();
             // Each cloned option sits 64 below the one before. With the first button at -38, the
             // clones go to -102, -166, and so on.
@@ -794,7 +794,7 @@ namespace MU.UI.Auction
         {
            
             Vector3 pos = this.m_MarketItem.transform.localPosition;
-            GameObject ob = GameObject.Instantiate(m_MarketItem) as GameObject;
+            GameObject ob = GameObject.Instantiate(m_MarketItem);
             ob.SetActive(true);
             ob.transform.parent = m_MarketGrid.transform;
             // Listing rows are stacked 121 apart, so index 3 sits 363 below the template.
@@ -814,7 +814,7 @@ namespace MU.UI.Auction
         private void AddNodeParentItem(int pIndex, CMarketing pMarktet)
         {
             Vector3 pos = this.m_nodeParentItem.transform.localPosition;
-            GameObject ob = GameObject.Instantiate(m_nodeParentItem) as GameObject;
+            GameObject ob = GameObject.Instantiate(m_nodeParentItem);
             ob.name = "m_nodeParentItem" + pIndex;
             ob.SetActive(true);
             ob.transform.parent = m_nodeParentItemRoot;

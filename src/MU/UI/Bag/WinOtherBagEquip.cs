@@ -273,7 +273,7 @@ namespace MU.UI.Bag
             foreach (var key in equipDic.Keys)
             {
                 // Wear type 0 has no slot in the list, so it is skipped.
-                if ((int)key == 0)
+                if (key == 0)
                     continue;
                 SetItem(key, equipDic[key]);
             }

@@ -166,7 +166,7 @@ namespace MU.UI.Base
                 return;
             }
             int index = m_ItemList.Count;
-            GameObject go = Instantiate(m_ScrollItem.gameObject) as GameObject;
+            GameObject go = Instantiate(m_ScrollItem.gameObject);
             go.transform.parent = m_Grid.transform;
             go.transform.localPosition = Vector3.zero;
             go.transform.localRotation = Quaternion.identity;

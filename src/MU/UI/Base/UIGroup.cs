@@ -89,7 +89,7 @@ namespace MU.UI.Base
 				GameObject go;
 				if (m_Items.Count > 0)
 				{
-					go = Instantiate(m_Items[0]) as GameObject;
+					go = Instantiate(m_Items[0]);
 				}
 				else
 				{

@@ -270,7 +270,7 @@ namespace MU.UI.Boss
 
             // This fires at once and then every 1000 ms, so each tick takes one second off the
             // countdown.
-            m_TimerId = TimerHeap.AddTimer((uint)0, 1000, Timer, 0);
+            m_TimerId = TimerHeap.AddTimer(0, 1000, Timer, 0);
         }
 
         private int TotemCountDonwTime = 0;

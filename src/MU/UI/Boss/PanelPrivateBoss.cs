@@ -137,7 +137,7 @@ namespace MU.UI.Boss
         {
             if (m_bossmodel_show != null)
             {
-                GameObject showObj = GameObject.Instantiate(m_bossmodel_show) as GameObject;
+                GameObject showObj = GameObject.Instantiate(m_bossmodel_show);
                 m_ModelShow = showObj.GetComponent<UI3DModelShow>();
                 if (null != m_ModelShow)
                 {
@@ -203,7 +203,7 @@ namespace MU.UI.Boss
         /// <param name="id">Identifier.怪物Id</param>
         private void CreateBossIcon(int id)
         {
-            GameObject obj = GameObject.Instantiate(m_HeadIconPrefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(m_HeadIconPrefab);
             if (null == obj)
                 return;
             obj.SetActive(true);
@@ -358,7 +358,7 @@ namespace MU.UI.Boss
         /// <param name="modelId"></param>
         private void CreateDropItemIcon(int modelId)
         {
-            GameObject obj = GameObject.Instantiate(m_DropItemPrefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(m_DropItemPrefab);
             if (null != obj)
             {
                 obj.SetActive(true);
@@ -378,7 +378,7 @@ namespace MU.UI.Boss
         /// <param name="modelId"></param>
         private void CreateMustDropItemIcon(int modelId)
         {
-            GameObject obj = GameObject.Instantiate(m_MustDropItemPrefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(m_MustDropItemPrefab);
             if (null != obj)
             {
                 obj.SetActive(true);

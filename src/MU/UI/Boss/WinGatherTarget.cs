@@ -86,7 +86,7 @@ namespace MU.UI.Boss
             {
                 // A total of zero yields NaN or infinity here rather than an exception, since the
                 // division is on floats.
-                mSlider.value = (float)data.progress / (float)data.totality;
+                mSlider.value = data.progress / (float)data.totality;
             }
             parent.transform.FindChild("slider/progress").GetComponent<UILabel>().text = string.Format("{0}/{1}", data.progress, data.totality);
             bool lightbg = false;

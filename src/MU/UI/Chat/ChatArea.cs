@@ -280,7 +280,7 @@ namespace MU.UI.Chat
             GameObject kObj = null;
             if (tType == Define.EM_ChatItemType.Word)
             {
-                kObj = GameObject.Instantiate(m_ChatWordItem) as GameObject;
+                kObj = GameObject.Instantiate(m_ChatWordItem);
                 hItem = kObj.GetComponent<ChatBaseItem>();
                 hItem.V_ItemType = Define.EM_ChatItemType.Word;
             }
@@ -291,14 +291,14 @@ namespace MU.UI.Chat
                 long iSelfId = Scence.Battle.BattleMgr.GetInstance().V_UserModel.V_ID;
                 if (Info.V_chater == 0)
                 {
-                    kObj = GameObject.Instantiate(m_ChatIconItem_C) as GameObject;
+                    kObj = GameObject.Instantiate(m_ChatIconItem_C);
                     hItem = kObj.GetComponent<ChatBaseItem>();
                     hItem.V_PosType = 1;
                     hItem.V_ItemType = Define.EM_ChatItemType.Center;
                 }
                 else if (iSelfId == Info.V_chater)
                 {
-                    kObj = GameObject.Instantiate(m_ChatIconItem_R) as GameObject;
+                    kObj = GameObject.Instantiate(m_ChatIconItem_R);
                     hItem = kObj.GetComponent<ChatBaseItem>();
                     hItem.V_PosType = 2;
                     hItem.V_MaxLabelLen = m_MaxTextLen;
@@ -306,7 +306,7 @@ namespace MU.UI.Chat
                 }
                 else
                 {
-                    kObj = GameObject.Instantiate(m_ChatIconItem_L) as GameObject;
+                    kObj = GameObject.Instantiate(m_ChatIconItem_L);
                     hItem = kObj.GetComponent<ChatBaseItem>();
                     hItem.V_PosType = 0;
                     hItem.V_MaxLabelLen = m_MaxTextLen;

@@ -288,7 +288,7 @@ namespace MU.UI.Chat
                             
                             if (m_Face != null)
                             {
-                                GameObject kFace = GameObject.Instantiate(m_Face) as GameObject;
+                                GameObject kFace = GameObject.Instantiate(m_Face);
                                 kFace.SetActive(true);
                                 kFace.name = "" + iAddIndex + "_" + iFaceId;
                                 kFace.transform.parent = m_FaceRoot.transform;

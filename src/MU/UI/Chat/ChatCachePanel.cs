@@ -81,7 +81,7 @@ namespace MU.UI.Chat
             m_AllCacheList.Add(obj);
             if (m_ChatCacheItem != null)
             {
-                GameObject tempObj = (GameObject)GameObject.Instantiate(m_ChatCacheItem);
+                GameObject tempObj = GameObject.Instantiate(m_ChatCacheItem);
                 // Items hang under m_Grid and are placed by hand below, not by a grid layout.
                 tempObj.transform.parent = m_Grid.transform;
                 tempObj.transform.localPosition = Vector3.zero;

@@ -20,8 +20,8 @@ namespace MU.UI.Chat
         void Start()
         {
             Init(ChatManager.GetInstance().V_ChatModel);
-            BindModel((System.Enum)EM_ChatEventType.ReceiveChatInfo, OnReceiveChatInfo);
-            BindModel((System.Enum)EM_ChatEventType.ReceiveVoiceText, OnReceiveVoiceText);
+            BindModel(EM_ChatEventType.ReceiveChatInfo, OnReceiveChatInfo);
+            BindModel(EM_ChatEventType.ReceiveVoiceText, OnReceiveVoiceText);
 
             m_ChatItem.F_Init();
             m_ChatItem.V_bVisible = false;

@@ -46,8 +46,8 @@ namespace MU.UI.Chat
         void Start()
         {
             Init(FunctionOpenMgr.GetInstance().V_Model);
-            BindModel((Enum)EM_FunctionType.Radio, Refresh);
-            ChatManager.GetInstance().V_Radio.AddEventHandlerEx((Enum)EM_RadioType.StateChange, Refresh);
+            BindModel(EM_FunctionType.Radio, Refresh);
+            ChatManager.GetInstance().V_Radio.AddEventHandlerEx(EM_RadioType.StateChange, Refresh);
 
             EventDelegate.Set(m_btn.onClick, OnClickBtn);
             EventDelegate.Set(m_btnHost.onClick, onClickHostBtn);
@@ -73,7 +73,7 @@ namespace MU.UI.Chat
         protected override void OnDestroy()
         {
             base.OnDestroy();
-            ChatManager.GetInstance().V_Radio.RemoveEventHandleEx((Enum)EM_RadioType.StateChange, Refresh);
+            ChatManager.GetInstance().V_Radio.RemoveEventHandleEx(EM_RadioType.StateChange, Refresh);
         }
 
         void LateUpdate()

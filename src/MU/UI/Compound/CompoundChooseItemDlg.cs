@@ -75,7 +75,7 @@ namespace MU.UI.Compound
 			{
 				return;
 			}
-			GameObject iconGo = GameObject.Instantiate(m_IconPrefab) as GameObject;
+			GameObject iconGo = GameObject.Instantiate(m_IconPrefab);
 			iconGo.SetActive(true);
 			iconGo.transform.parent = m_Grid.transform;
 			iconGo.transform.localScale = Vector3.one;

@@ -139,7 +139,7 @@ namespace MU.UI.Compound
         /// </summary>
         private void CreateIcon(long id)
         {
-            GameObject iconGo = GameObject.Instantiate(m_IconPrefab)as GameObject;
+            GameObject iconGo = GameObject.Instantiate(m_IconPrefab);
             if (null == iconGo)
                 return;
             iconGo.SetActive(true);

@@ -74,7 +74,7 @@ namespace MU.UI.Compound
             {
                 if(parentNames != null && parentNames.ContainsKey(key))
                 {
-                    GameObject parentItem = GameObject.Instantiate(m_ParentItemPrefab) as GameObject;
+                    GameObject parentItem = GameObject.Instantiate(m_ParentItemPrefab);
                     if(null != parentItem)
                     {
                         parentItem.transform.parent = m_Table.transform;
@@ -100,7 +100,7 @@ namespace MU.UI.Compound
                         for(int i=0; i< idList.Count;i++)
                         {
                             int id = idList[i];
-                            GameObject childItem = GameObject.Instantiate(perfab) as GameObject;
+                            GameObject childItem = GameObject.Instantiate(perfab);
                             if(null != childItem)
                             {   
                                 childItem.SetActive(true);
@@ -129,7 +129,7 @@ namespace MU.UI.Compound
                     for(int i=0; i<idList.Count;i++)
                     {
                         int id = idList[i];
-                        GameObject childItem = GameObject.Instantiate(m_ChildItemPrefab) as GameObject;
+                        GameObject childItem = GameObject.Instantiate(m_ChildItemPrefab);
                         if(null != childItem)
                         {
                         childItem.transform.parent = m_Table.transform;

@@ -73,7 +73,7 @@ namespace MU.UI.EquipMake
                     else
                     {
                         //实例化和刷新条目
-                        GameObject obj = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                        GameObject obj = GameObject.Instantiate(m_ItemPrefab);
                         // If the prefab lacks an EquRefineChooseItem the instance stays under the
                         // grid but is never pooled, so a later refresh creates another one.
                         if (null != obj)

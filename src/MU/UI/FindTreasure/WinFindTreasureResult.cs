@@ -61,7 +61,7 @@ namespace MU.UI.FindTreasure
 
             // The model event uses the current m_bTen, which stays false unless
             // F_OnFindTreasureResult was called directly with bTen true.
-            BindModel((Enum)EM_FindTreasureEventType.FindTreasureResult, new Core.MVC.Notifier.StandardDelegate(OnFindTreasureResult));
+            BindModel(EM_FindTreasureEventType.FindTreasureResult, new Core.MVC.Notifier.StandardDelegate(OnFindTreasureResult));
         }
 
         protected override void OnDestroy()
@@ -92,7 +92,7 @@ namespace MU.UI.FindTreasure
 
         private void CreateRusultItem(ItemInfo Info)
         {
-            GameObject pItemObj = GameObject.Instantiate(m_ResultItem) as GameObject; ;
+            GameObject pItemObj = GameObject.Instantiate(m_ResultItem); ;
             if (null != pItemObj)
             {
                 pItemObj.SetActive(true);

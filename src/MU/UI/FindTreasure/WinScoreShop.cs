@@ -26,8 +26,8 @@ namespace MU.UI.FindTreasure
         {
             base.Start();
             Init(FindTreasureMgr.GetInstance().v_model);
-            BindModel((System.Enum)EM_FindTreasureEventType.ScoreChange, new Core.MVC.Notifier.StandardDelegate(OnScoreChange));
-            BindModel((System.Enum)EM_FindTreasureEventType.ExchangeResult, new Core.MVC.Notifier.StandardDelegate(OnExchangeResult));
+            BindModel(EM_FindTreasureEventType.ScoreChange, new Core.MVC.Notifier.StandardDelegate(OnScoreChange));
+            BindModel(EM_FindTreasureEventType.ExchangeResult, new Core.MVC.Notifier.StandardDelegate(OnExchangeResult));
             // Fills the score label straight away instead of waiting for the first change event.
             OnScoreChange();
             InitScoreItem();
@@ -65,7 +65,7 @@ namespace MU.UI.FindTreasure
             });
             for (int i = 0; i < datalist.Count; i++)
             {
-                GameObject shopItem = GameObject.Instantiate(m_ShopItem) as GameObject;
+                GameObject shopItem = GameObject.Instantiate(m_ShopItem);
                 shopItem.SetActive(true);
                 // Each item object is named by its entry id.
                 shopItem.name = datalist[i].q_dfraction_id + string.Empty;

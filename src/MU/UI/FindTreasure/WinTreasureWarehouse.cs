@@ -41,7 +41,7 @@ namespace MU.UI.FindTreasure
             // received.
             Init(FindTreasureMgr.GetInstance().v_model);
 
-            BindModel((System.Enum)EM_FindTreasureEventType.WarehouseItemChange, new Core.MVC.Notifier.StandardDelegate(F_OnWarehouseItemChange));
+            BindModel(EM_FindTreasureEventType.WarehouseItemChange, new Core.MVC.Notifier.StandardDelegate(F_OnWarehouseItemChange));
         }
 
         protected override void Start()

@@ -33,7 +33,7 @@ namespace MU.UI.Guild
             // Text is processed again before reading height, so the value matches the current
             // text, even if F_Init has not run yet.
             this.m_DailyText.ProcessText();
-            return (float) this.m_DailyText.height;
+            return m_DailyText.height;
         }
 
         public void F_SetBack(bool bSet)

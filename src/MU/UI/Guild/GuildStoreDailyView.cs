@@ -79,7 +79,7 @@ namespace MU.UI.Guild
                     }
                     else
                     {
-                        GameObject obj = GameObject.Instantiate(m_GuildDailyItem) as GameObject;
+                        GameObject obj = GameObject.Instantiate(m_GuildDailyItem);
                         obj.name = "Item" + i;
                         Transform tr = obj.transform;
                         // Reparents under the grid before the local transform is reset, so the

@@ -116,7 +116,7 @@ namespace MU.UI.Guild
                     {
                         // Resetting position, scale and rotation after reparenting keeps the new
                         // row from taking on the prefab's offsets under the grid.
-                        GameObject ItemObj = Instantiate(m_PacketMemberItem) as GameObject;
+                        GameObject ItemObj = Instantiate(m_PacketMemberItem);
                         ItemObj.name = "Item" + index;
                         Transform Tran = ItemObj.transform;
                         Tran.parent = m_Grid.transform;

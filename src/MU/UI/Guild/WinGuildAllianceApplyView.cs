@@ -86,7 +86,7 @@ namespace MU.UI.Guild
                     }
                     else
                     {
-                        GameObject ItemObj = Instantiate(m_GuildApplyItemObj) as GameObject;
+                        GameObject ItemObj = Instantiate(m_GuildApplyItemObj);
                         ItemObj.name = "Item" + i;
                         ItemObj.SetActive(true);
                         Transform Tran = ItemObj.transform;

@@ -91,7 +91,7 @@ namespace MU.UI.Guild
                    {    // 创建一个新的member
                        // The template object may be inactive in the scene, so the clone is
                        // activated explicitly.
-                       GameObject pNewObj = GameObject.Instantiate(m_GuildApplyItemObj) as GameObject;
+                       GameObject pNewObj = GameObject.Instantiate(m_GuildApplyItemObj);
                        pNewObj.name = "Item" + i;
                        pNewObj.SetActive(true);
                        Transform pNewTransform = pNewObj.transform;

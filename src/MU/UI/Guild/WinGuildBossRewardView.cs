@@ -55,7 +55,7 @@ namespace MU.UI.Guild
             {
                 for (int i = 0; i < pBossInfo.V_RewardList.Count; i++)
                 {
-                    GameObject pNewObj = GameObject.Instantiate(m_ItemObj) as GameObject;
+                    GameObject pNewObj = GameObject.Instantiate(m_ItemObj);
                     pNewObj.SetActive(true);
                     // Reparenting keeps the world transform, so the local transform is reset to
                     // fit the grid.

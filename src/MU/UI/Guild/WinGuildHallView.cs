@@ -109,7 +109,7 @@ namespace MU.UI.Guild
                 m_GoldBarText.text = "" + curValue + "/" + next;
                 // For example a contribution of 300 toward a levelup of 1200 gives 0.25. A levelup
                 // of 0 would make the float division infinite or NaN rather than throw.
-                m_GoldBar.value = (float)curValue / (float)next;
+                m_GoldBar.value = curValue / (float)next;
                 m_GuildLevel.text = "" + info.guildbannerlv;
 
                 m_CurMemberNum.text = "" + info.q_people_num;

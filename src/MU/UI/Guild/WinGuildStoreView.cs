@@ -382,7 +382,7 @@ namespace MU.UI.Guild
             int id = int.Parse(lParsedStr[0]);
             string name = lParsedStr[1];
 
-            GameObject gItemObj = GameObject.Instantiate(gTemObj) as GameObject;
+            GameObject gItemObj = GameObject.Instantiate(gTemObj);
             UILabel label = gItemObj.transform.Find("Label").GetComponent<UILabel>();
 
             rStageY = rStageY + 64;

@@ -123,7 +123,7 @@ namespace MU.UI.Guild
                     m_StudyTecList[m].F_RefreshInfo();
                     // Every tab item gets the selected type, so their icons can show which one is
                     // active.
-                    m_StudyTecList[m].F_SetIcon((Define.GuildStudyType)m_StudyType);
+                    m_StudyTecList[m].F_SetIcon(m_StudyType);
                     m_StudyTecList[m].gameObject.SetActive(true);
                 }
                 else

@@ -247,7 +247,7 @@ namespace MU.UI.NewArtifact
                     }
                 }
                 else {
-                    obj = GameObject.Instantiate(m_jieshuItemObj) as GameObject;
+                    obj = GameObject.Instantiate(m_jieshuItemObj);
                     obj.SetActive(true);
                     obj.name = list[i].ToString();
                     obj.transform.parent = m_jieshuItemObj.transform.parent;

@@ -197,7 +197,7 @@ namespace MU.UI.NewArtifact
 				}
 				else
 				{
-					GameObject obj = Object.Instantiate(m_MaterialPrefab) as GameObject;
+					GameObject obj = Object.Instantiate(m_MaterialPrefab);
 					obj.transform.parent = m_MaterialGrid.transform;
 					obj.transform.localPosition = Vector3.zero;
 					obj.transform.localScale = Vector3.one;

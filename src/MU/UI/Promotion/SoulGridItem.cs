@@ -99,7 +99,7 @@ namespace MU.UI.Promotion
 			{
 				Destroy(m_LightUpEff);
 			}
-			m_LightUpEff = Object.Instantiate(pEffTemplate) as GameObject;
+			m_LightUpEff = Object.Instantiate(pEffTemplate);
 			Transform root = m_EffRoot != null ? m_EffRoot : transform;
 			m_LightUpEff.transform.parent = root;
 			m_LightUpEff.transform.localPosition = Vector3.zero;

@@ -82,7 +82,7 @@ namespace MU.UI.Puppet
             //实例化
             for (int i = Count; i < data.Count; i++)
             {
-                GameObject item = Instantiate(m_ItemTemplate.gameObject) as GameObject;
+                GameObject item = Instantiate(m_ItemTemplate.gameObject);
                 item.transform.parent = m_Grid.transform;
                 item.name = i.ToString();
                 item.transform.localScale = Vector3.one;
@@ -170,7 +170,7 @@ namespace MU.UI.Puppet
             {
                 // New markers are added to the pool, so the pool never shrinks and index i always
                 // matches reward i.
-                ScoreRewardItem instanceItem = Instantiate(m_RewardItemTem) as ScoreRewardItem;
+                ScoreRewardItem instanceItem = Instantiate(m_RewardItemTem);
                 instanceItem.transform.parent = m_RewardItemList.transform;
                 instanceItem.transform.localScale = Vector3.one;
                 instanceItem.transform.localPosition = Vector3.zero;

@@ -70,7 +70,7 @@ namespace MU.UI.Rank
 			RankItem choose = null;
 			foreach (EM_RankType type in System.Enum.GetValues(typeof(EM_RankType)))
 			{
-				GameObject go = (GameObject)Object.Instantiate(m_RankItemTemplate);
+				GameObject go = Object.Instantiate(m_RankItemTemplate);
 				go.name = "RankItem" + (int)type;
 				go.transform.parent = m_RankGrid.transform;
 				go.transform.localScale = Vector3.one;

@@ -64,7 +64,7 @@ namespace MU.UI.Relation
                 }
                 else
                 {
-                    GameObject copyObj = GameObject.Instantiate(m_InviteItemObj) as GameObject;
+                    GameObject copyObj = GameObject.Instantiate(m_InviteItemObj);
 
                     copyObj.name = "Item" + i;
                     copyObj.SetActive(true);

@@ -67,7 +67,7 @@ namespace MU.UI.Relation
 				}
 				else
 				{
-					GameObject itemObj = Instantiate(m_ApplyItemObj) as GameObject;
+					GameObject itemObj = Instantiate(m_ApplyItemObj);
 					// Row names are "Item" + index; the grid in StretchList parses names as
 					// integers, and this grid does not share that sort.
 					itemObj.name = "Item" + i;

@@ -521,7 +521,7 @@ namespace MU.UI.Ring
 
         private void CreateSkillIcon(int skillId, bool isRemove)
         {
-            GameObject item = GameObject.Instantiate(m_SkillItemPrefab) as GameObject;
+            GameObject item = GameObject.Instantiate(m_SkillItemPrefab);
             if (null != item)
             {
                 item.SetActive(true);
@@ -549,7 +549,7 @@ namespace MU.UI.Ring
 
         private void CreateAttrItem()
         {
-            GameObject item = GameObject.Instantiate(m_AttrItemPrefab) as GameObject;
+            GameObject item = GameObject.Instantiate(m_AttrItemPrefab);
             if (item != null)
             {
                 item.SetActive(true);

@@ -75,7 +75,7 @@ namespace MU.UI.Ring
             m_TargetNum.text = pRingActivity.V_Target.F_GetTargetSt();
             for (int i = 0; i < pRingActivity.V_ShowEquipList.Count; i++)
             {
-                GameObject tagetobj = GameObject.Instantiate(m_EquipShowItem) as GameObject;
+                GameObject tagetobj = GameObject.Instantiate(m_EquipShowItem);
                 tagetobj.transform.parent = m_Grid.transform;
                 tagetobj.transform.localPosition = Vector3.zero;
                 tagetobj.transform.localRotation = Quaternion.identity;
@@ -85,7 +85,7 @@ namespace MU.UI.Ring
                 EquipShowItem item = tagetobj.GetComponent<EquipShowItem>();
                 item.F_Refresh(pRingActivity.V_ShowEquipList[i]);
             }
-            GameObject tuijian = GameObject.Instantiate(m_txtTuijian) as GameObject;
+            GameObject tuijian = GameObject.Instantiate(m_txtTuijian);
             tuijian.transform.parent = m_Grid.transform;
             tuijian.transform.localPosition = Vector3.zero;
             tuijian.transform.localRotation = Quaternion.identity;

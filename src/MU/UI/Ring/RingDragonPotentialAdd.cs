@@ -444,11 +444,11 @@ namespace MU.UI.Ring
 							if (Data.v_SelUpBook == null)
 							{
 								// An item id of 0 means no book was selected.
-								SkillMgr.GetInstance().V_SkillLogic.F_ReqStudySkill((int)EM_SkillType.Pasitive, (int)Data.v_iSkillModelId, 0);
+								SkillMgr.GetInstance().V_SkillLogic.F_ReqStudySkill((int)EM_SkillType.Pasitive, Data.v_iSkillModelId, 0);
 							}
 							else
 							{
-								SkillMgr.GetInstance().V_SkillLogic.F_ReqStudySkill((int)EM_SkillType.Pasitive, (int)Data.v_iSkillModelId, Data.v_SelUpBook.m_RateItem.itemModelId);
+								SkillMgr.GetInstance().V_SkillLogic.F_ReqStudySkill((int)EM_SkillType.Pasitive, Data.v_iSkillModelId, Data.v_SelUpBook.m_RateItem.itemModelId);
 							}
 						}
 					}, true);
@@ -457,11 +457,11 @@ namespace MU.UI.Ring
 				{
 					if (Data.v_SelUpBook == null)
 					{
-						SkillMgr.GetInstance().V_SkillLogic.F_ReqStudySkill((int)EM_SkillType.Pasitive, (int)Data.v_iSkillModelId, 0);
+						SkillMgr.GetInstance().V_SkillLogic.F_ReqStudySkill((int)EM_SkillType.Pasitive, Data.v_iSkillModelId, 0);
 					}
 					else
 					{
-						SkillMgr.GetInstance().V_SkillLogic.F_ReqStudySkill((int)EM_SkillType.Pasitive, (int)Data.v_iSkillModelId, Data.v_SelUpBook.m_RateItem.itemModelId);
+						SkillMgr.GetInstance().V_SkillLogic.F_ReqStudySkill((int)EM_SkillType.Pasitive, Data.v_iSkillModelId, Data.v_SelUpBook.m_RateItem.itemModelId);
 					}
 				}
 			}
@@ -489,7 +489,7 @@ namespace MU.UI.Ring
 		{
 			if (m_LevelUpEffectList.Count < 5)
 			{
-				GameObject Go = (GameObject)GameObject.Instantiate(m_LevelUpEffect);
+				GameObject Go = GameObject.Instantiate(m_LevelUpEffect);
 				Go.transform.parent = m_SkillIcon.transform;
 				Go.transform.localPosition = Vector3.zero;
 				Go.transform.localRotation = Quaternion.identity;
@@ -508,7 +508,7 @@ namespace MU.UI.Ring
 
 			if (m_SuccessEffectList.Count < 5)
 			{
-				GameObject Go = (GameObject)GameObject.Instantiate(m_LevelSuccessEffect);
+				GameObject Go = GameObject.Instantiate(m_LevelSuccessEffect);
 				Go.transform.parent = m_LevelFailRoot.transform;
 				Go.transform.localPosition = Vector3.zero;
 				Go.transform.localRotation = Quaternion.identity;
@@ -530,7 +530,7 @@ namespace MU.UI.Ring
 		{
 			if (m_FailEffectList.Count < 5)
 			{
-				GameObject Go = (GameObject)GameObject.Instantiate(m_LevelFailEffect);
+				GameObject Go = GameObject.Instantiate(m_LevelFailEffect);
 				Go.transform.parent = m_LevelFailRoot.transform;
 				Go.transform.localPosition = Vector3.zero;
 				Go.transform.localRotation = Quaternion.identity;

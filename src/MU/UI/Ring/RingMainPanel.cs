@@ -52,7 +52,7 @@ namespace MU.UI.Ring {
             // The effect is created on first use and reused afterwards, so calling with false
             // still creates it, hidden.
             if (m_EffectShowing == null) {
-                m_EffectShowing = Instantiate (m_FocusEffect) as GameObject;
+                m_EffectShowing = Instantiate (m_FocusEffect);
                 m_EffectShowing.transform.parent = gameObject.transform;
                 m_EffectShowing.transform.localPosition = new Vector3 (8, 0, 0);
                 m_EffectShowing.transform.localScale = new Vector3 (0.78f, 0.78f, 0.78f);

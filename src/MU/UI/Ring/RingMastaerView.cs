@@ -225,7 +225,7 @@ namespace MU.UI.Ring
                 {
                     if (i >= m_MasteryItemGoList.Count)
                     {
-                        GameObject newItem = GameObject.Instantiate(this.m_RingMasterItemGo) as GameObject;
+                        GameObject newItem = GameObject.Instantiate(this.m_RingMasterItemGo);
                         newItem.SetActive(true);
                         m_RingMasterGrid.AddChild(newItem.transform);
 

@@ -51,7 +51,7 @@ namespace MU.UI.Ring
 				return m_ItemList[i];
 			if (m_ItemTemplate == null)
 				return null;
-			GameObject go = (GameObject)GameObject.Instantiate(m_ItemTemplate);
+			GameObject go = GameObject.Instantiate(m_ItemTemplate);
 			Transform parent = m_Grid != null ? m_Grid.transform : transform;
 			go.transform.parent = parent;
 			go.transform.localPosition = Vector3.zero;

@@ -154,7 +154,7 @@ namespace MU.UI.Ring
 				}
 				else
 				{
-					GameObject obj = Object.Instantiate(pTemplate) as GameObject;
+					GameObject obj = Object.Instantiate(pTemplate);
 					obj.transform.parent = pGrid != null ? pGrid.transform : pTemplate.transform.parent;
 					obj.transform.localPosition = Vector3.zero;
 					obj.transform.localScale = Vector3.one;

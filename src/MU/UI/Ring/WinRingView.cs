@@ -192,7 +192,7 @@ namespace MU.UI.Ring
 				return m_ItemList[i];
 			if (m_RingItemTemplate == null)
 				return null;
-			GameObject go = (GameObject)GameObject.Instantiate(m_RingItemTemplate);
+			GameObject go = GameObject.Instantiate(m_RingItemTemplate);
 			go.transform.parent = m_RingGrid != null ? m_RingGrid.transform : transform;
 			go.transform.localPosition = Vector3.zero;
 			go.transform.localScale = Vector3.one;

@@ -268,7 +268,7 @@ namespace MU.UI.RoleInfo
                 string s = curExp.ToString();
                 long nextRequireExp = cfg.q_exp * m_ExpBase;
                 m_ExpBarLabel.text = string.Format("{0}/{1}", MU.Common.Util.F_NumString(curExp), MU.Common.Util.F_NumString(nextRequireExp));
-                float expRatio = (float)((double)curExp / (double)nextRequireExp);
+                float expRatio = (float)(curExp / (double)nextRequireExp);
                 m_ExpBar.value = expRatio;
                 m_ReverseExpBar.value = 1 - expRatio;
             }
@@ -403,9 +403,9 @@ namespace MU.UI.RoleInfo
             CBlessExp bExp = DBMgr.GetInstance().V_BlessExpConfigDB.GetBlessExpConfig(level);
             if (bExp != null)
             {
-                m_NeedGold1 = UnityEngine.Mathf.CeilToInt((float)((double)(m_GoldBase1 * exp) / (double)(bExp.q_exp * m_ExpBase)));
+                m_NeedGold1 = UnityEngine.Mathf.CeilToInt((float)(m_GoldBase1 * exp / (double)(bExp.q_exp * m_ExpBase)));
                 m_OnePointFiveDiamond.text = m_NeedGold1.ToString();
-                m_NeedGold2 = UnityEngine.Mathf.CeilToInt((float)((double)(m_GoldBase2 * exp) / (double)(bExp.q_exp * m_ExpBase)));
+                m_NeedGold2 = UnityEngine.Mathf.CeilToInt((float)(m_GoldBase2 * exp / (double)(bExp.q_exp * m_ExpBase)));
                 m_TwoDiamond.text = m_NeedGold2.ToString();               
             }
         }

@@ -114,7 +114,7 @@ namespace MU.UI.RoleInfo
 			m_Kinds = new List<int>(DBMgr.GetInstance().V_TitleConfigDB.F_GetAllKindTitleInfos().Keys);
 			for (int i = 0; i < m_Kinds.Count; i++)
 			{
-				GameObject obj = Object.Instantiate(m_KindPrefab) as GameObject;
+				GameObject obj = Object.Instantiate(m_KindPrefab);
 				obj.SetActive(true);
 				obj.transform.parent = m_KindGrid.transform;
 				obj.transform.localPosition = Vector3.zero;
@@ -167,7 +167,7 @@ namespace MU.UI.RoleInfo
 				}
 				else
 				{
-					row = Object.Instantiate(m_TitlePrefab) as GameObject;
+					row = Object.Instantiate(m_TitlePrefab);
 					row.transform.parent = m_TitleGrid.transform;
 					row.transform.localPosition = Vector3.zero;
 					row.transform.localScale = Vector3.one;

@@ -86,7 +86,7 @@ namespace MU.UI.Share
         {
             // A zero window type means no share window is configured, so clicking does nothing and
             // starts no cooldown.
-            if ((int)m_WinType != 0)
+            if (m_WinType != 0)
             {
                 Screenshot.F_CreateScreenshotWin(m_WinType,(int)m_BtnType, this.gameObject);
                 // Starts the shared cooldown group, so every share button in that group shows its

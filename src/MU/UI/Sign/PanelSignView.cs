@@ -147,7 +147,7 @@ namespace MU.UI.Sign
                 }
                 else
                 {
-                    GameObject go = GameObject.Instantiate(m_SignRewardItem) as GameObject;
+                    GameObject go = GameObject.Instantiate(m_SignRewardItem);
                     go.SetActive(true);
                     go.name = "SignRewardItem" + i;
                     go.transform.parent = m_Grid_Reward.transform;

@@ -136,7 +136,7 @@ namespace MU.UI.Skillbook
             }
 
             List<CSkillModel> cfgs = new List<CSkillModel>();
-            List<CSkillModel> jobSkillList = DBMgr.GetInstance().V_SkillConfigDB.F_GetAllJobShowSkills((int)BattleMgr.GetInstance().V_UserModel.V_Job);
+            List<CSkillModel> jobSkillList = DBMgr.GetInstance().V_SkillConfigDB.F_GetAllJobShowSkills(BattleMgr.GetInstance().V_UserModel.V_Job);
             for (int i = 0; i < jobSkillList.Count; i++)
             {
                 int key = jobSkillList[i].q_skillID;

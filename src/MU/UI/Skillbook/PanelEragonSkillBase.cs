@@ -62,7 +62,7 @@ namespace MU.UI.Skillbook
 
         public void F_CreatePageItem(int idx)
         {
-            GameObject pageObj = GameObject.Instantiate(m_PagePrefab) as GameObject;
+            GameObject pageObj = GameObject.Instantiate(m_PagePrefab);
             if (null != pageObj)
             {
                 pageObj.SetActive(true);
@@ -87,7 +87,7 @@ namespace MU.UI.Skillbook
             if (pageIdx < m_PageList.Count)
             {
                 SkillbookPage page = m_PageList[pageIdx];
-                GameObject itemObj = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                GameObject itemObj = GameObject.Instantiate(m_ItemPrefab);
                 if (null != itemObj)
                 {
                     itemObj.SetActive(true);

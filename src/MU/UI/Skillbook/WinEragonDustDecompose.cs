@@ -113,7 +113,7 @@ namespace MU.UI.Skillbook
                 List<CItemBase> itemBases = BagMgr.GetInstance().V_BagModel.F_GetItemsByModelID(items[i].q_id);
                 for (int j = 0; j < itemBases.Count; ++j)
                 {
-                    CItemBase itemBase = itemBases[j] as CItemBase;
+                    CItemBase itemBase = itemBases[j];
                     if (itemBase.V_Cfg == null)
                     {
                         continue;

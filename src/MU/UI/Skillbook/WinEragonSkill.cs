@@ -143,7 +143,7 @@ namespace MU.UI.Skillbook
                 // order.
                 for (int i = 0; i < commonUnLockSkillList.Count; i++)
                 {
-                    int page = (int)i / m_pageCapacity;
+                    int page = i / m_pageCapacity;
                     CDragonSkill info = DBMgr.GetInstance().V_EragonSkillDB.F_GetDragonSkill(commonUnLockSkillList[i]);
                     m_CommonskillPanel.F_CreateSkillItem(info, page);
 
@@ -220,7 +220,7 @@ namespace MU.UI.Skillbook
                 }
                 for (int i = 0; i < zsUnLockSkillList.Count; i++)
                 {
-                    int page = (int)i / m_pageCapacity;
+                    int page = i / m_pageCapacity;
                     CDragonSkill info = DBMgr.GetInstance().V_EragonSkillDB.F_GetDragonSkill(zsUnLockSkillList[i]);
                     m_ZSskillPanel.F_CreateSkillItem(info, page);
 

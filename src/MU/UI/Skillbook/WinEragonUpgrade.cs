@@ -546,7 +546,7 @@ namespace MU.UI.Skillbook
             if (m_IsAniPlay && System.Math.Abs(m_GrowVal) > 0.001f)
             {
                 m_GrowExp += m_GrowVal;
-                float value = (float)(m_GrowExp / (double)m_NeedExp);
+                float value = (float)(m_GrowExp / m_NeedExp);
                 float nowValue = m_ExpBar.value;
                 bool isOver = false;
                 if (m_GrowVal > 0)
@@ -831,7 +831,7 @@ namespace MU.UI.Skillbook
         {
             if (null == m_ModelShow)
             {
-                GameObject tmpObj = GameObject.Instantiate(this.m_ModelShowPrefab) as GameObject;
+                GameObject tmpObj = GameObject.Instantiate(this.m_ModelShowPrefab);
                 // Placed far off-screen; its camera renders into m_ShowTexture.
                 tmpObj.transform.localPosition = new Vector3(-999, -9999);
 

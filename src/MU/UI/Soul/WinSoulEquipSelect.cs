@@ -79,7 +79,7 @@ namespace MU.UI.Soul
             // Every entry is a copy of the template, placed below it. Entry 0 sits on the template
             // and entry 2 is 200 units lower.
             Vector3 itempos = m_obj_item.transform.localPosition;
-            GameObject item = GameObject.Instantiate(m_obj_item) as GameObject;
+            GameObject item = GameObject.Instantiate(m_obj_item);
             item.SetActive(true);
             // The template's own scale is not kept. Scale is reset to one after reparenting.
             item.transform.parent = m_parent;

@@ -159,7 +159,7 @@ namespace MU.UI.SystemTip
         }
         private void AddOneText(string txt)
         {
-            GameObject obj = Instantiate(m_Itemshouhu) as GameObject;
+            GameObject obj = Instantiate(m_Itemshouhu);
             obj.transform.parent = m_Parent.transform;
             obj.transform.localPosition = Vector3.zero;
             obj.transform.localScale = Vector3.one;
@@ -176,7 +176,7 @@ namespace MU.UI.SystemTip
         }
         private void AddOneText2(string txt)
         {
-            GameObject obj = Instantiate(m_Itemlueduo) as GameObject;
+            GameObject obj = Instantiate(m_Itemlueduo);
             obj.transform.parent = m_Parent.transform;
             obj.transform.localPosition = Vector3.zero;
             obj.transform.localScale = Vector3.one;

@@ -83,7 +83,7 @@ namespace MU.UI.SystemTip
             // content.
             m_rewarditem.F_RefreshItem(rewardst, BattleMgr.GetInstance().V_UserModel.V_Job);
                 
-            GameObject go = GameObject.Instantiate(m_Item) as GameObject;
+            GameObject go = GameObject.Instantiate(m_Item);
             go.SetActive(true);
             go.transform.parent = m_Parent.transform;
             go.transform.localPosition = Vector3.zero;

@@ -81,7 +81,7 @@ namespace MU.UI.SystemTip
             m_IconItem.F_Refresh(pInfo.m_ModelId);
             m_IconItem.F_SetNum(pInfo.m_Num);
 
-            GameObject go = GameObject.Instantiate(m_Item) as GameObject;
+            GameObject go = GameObject.Instantiate(m_Item);
             go.SetActive(true);
             go.transform.parent = m_Parent.transform;
             go.transform.localPosition = Vector3.zero;

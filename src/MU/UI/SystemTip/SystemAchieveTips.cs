@@ -77,7 +77,7 @@ namespace MU.UI.SystemTip
         /// <param name="Info"></param>
         private void ShowAchieve(AchieveTipsInfo Info)
         {
-            GameObject obj = Instantiate(m_AchieveItem) as GameObject;
+            GameObject obj = Instantiate(m_AchieveItem);
             obj.transform.parent = m_Parent.transform;
             obj.transform.localPosition = Vector3.zero;
             obj.transform.localScale = Vector3.one;

@@ -56,7 +56,7 @@ namespace MU.UI.SystemTip
         private void ShowExpTips(string Info)
         {
             //生成一个文字
-            GameObject obj = Instantiate(m_ExpItem) as GameObject;
+            GameObject obj = Instantiate(m_ExpItem);
             obj.transform.parent = m_Parent.transform;
             obj.transform.localPosition = Vector3.zero;
             obj.transform.localScale = Vector3.one;

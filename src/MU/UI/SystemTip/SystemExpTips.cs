@@ -174,7 +174,7 @@ namespace MU.UI.SystemTip
 
         private void AddOneText(string txt)
         {
-            GameObject go = GameObject.Instantiate(m_Item) as GameObject;
+            GameObject go = GameObject.Instantiate(m_Item);
             go.transform.parent = m_Parent.transform;
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;

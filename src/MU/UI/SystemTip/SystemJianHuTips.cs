@@ -96,7 +96,7 @@ namespace MU.UI.SystemTip
                 DestroyImmediate(m_TalkTipsList[i].gameObject);
             }
             m_TalkTipsList.Clear();
-            GameObject go = GameObject.Instantiate(m_TalkItem) as GameObject;
+            GameObject go = GameObject.Instantiate(m_TalkItem);
             go.transform.parent = m_Parent.transform;
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;

@@ -81,7 +81,7 @@ namespace MU.UI.SystemTip
                 // Messages are released one at a time, at least 0.8 seconds apart.
                 if (m_fTime > 0.8f)
                 {
-                    GameObject go = GameObject.Instantiate(m_Item) as GameObject;
+                    GameObject go = GameObject.Instantiate(m_Item);
                     go.transform.parent = m_Parent.transform;
                     go.transform.localPosition = Vector3.zero;
                     go.transform.localScale = Vector3.one;

@@ -240,7 +240,7 @@ namespace MU.UI.SystemTip
                     ParentObj.transform.localPosition = new Vector3(0, m_ItemIndex * (-30), 0);
                     ParentObj.transform.localScale = Vector3.one;
 
-                    GameObject obj = (GameObject)Instantiate(m_Item);
+                    GameObject obj = Instantiate(m_Item);
                     obj.transform.parent = ParentObj.transform;
                     obj.transform.localPosition = Vector3.zero;
                     obj.transform.localScale = Vector3.one;

@@ -94,7 +94,7 @@ namespace MU.UI.SystemTip
                 {
                     string msg = m_CacheQueue.Dequeue();
 
-                    GameObject obj = (GameObject)Instantiate(m_Item);
+                    GameObject obj = Instantiate(m_Item);
                     obj.transform.parent = m_Parent.transform;
                     // Every entry starts at the same spot, so any movement comes from the item's
                     // own tween.

@@ -133,7 +133,7 @@ namespace MU.UI.SystemTip
                     m_BaseTipsList.RemoveAt(0);
                 }
 
-                GameObject tmpObject = Instantiate(m_BaseItem) as GameObject;
+                GameObject tmpObject = Instantiate(m_BaseItem);
                 tmpObject.transform.parent = m_Parent.transform;
                 // Each item sits one cell lower than the last, e.g. index 2 is at y = -84.
                 tmpObject.transform.localPosition = new Vector3(0, -CELLHEIGHT * m_CurIndex, 0);

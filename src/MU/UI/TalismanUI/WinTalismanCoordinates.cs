@@ -57,7 +57,7 @@ namespace MU.UI.TalismanUI
             while (enuemrator.MoveNext())
             {
                 index = enuemrator.Current.Key;
-                GameObject obj = GameObject.Instantiate(m_CoordinateTmp) as GameObject;
+                GameObject obj = GameObject.Instantiate(m_CoordinateTmp);
                 obj.transform.parent = m_CoordinateTmp.transform.parent;
                 // The row object is named after the set id.
                 obj.name = index.ToString();

@@ -234,7 +234,7 @@ namespace MU.UI.TalismanUI
                 {
                     m_colorLabel.text = list[i][1];
                 }
-                go = GameObject.Instantiate(m_colorItemObj) as GameObject;
+                go = GameObject.Instantiate(m_colorItemObj);
                 go.SetActive(true);
                 // The option object is named with its threshold value so the click handler can
                 // read it back.

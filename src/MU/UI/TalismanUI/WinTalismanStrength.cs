@@ -172,7 +172,7 @@ namespace MU.UI.TalismanUI
 					{
 						firstEquipedSlot = i;
 					}
-					GameObject go = GameObject.Instantiate(m_StrengthItemTem) as GameObject;
+					GameObject go = GameObject.Instantiate(m_StrengthItemTem);
 					go.transform.parent = m_StrengthItemTem.transform.parent;
 					go.name = (i).ToString();
 

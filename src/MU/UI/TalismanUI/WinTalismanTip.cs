@@ -386,12 +386,12 @@ namespace MU.UI.TalismanUI
                     dt = 270;
                     needAddScrollArea = true;
                 }
-                m_Back.height += (int)dt;
+                m_Back.height += dt;
                 m_HeadGo.transform.localPosition = new Vector3(m_HeadGo.transform.localPosition.x, m_HeadGo.transform.localPosition.y + dt / 2, m_HeadGo.transform.localPosition.z);
                 m_ButtomGo.transform.localPosition = new Vector3(m_ButtomGo.transform.localPosition.x, m_ButtomGo.transform.localPosition.y - dt / 2, m_ButtomGo.transform.localPosition.z);
                 // The clip region grows by the same dt as the background so the visible scroll
                 // area matches the enlarged window.
-                m_ScrollView.panel.baseClipRegion = m_ScrollView.panel.baseClipRegion + new Vector4(0, 0, 0, (int)dt);
+                m_ScrollView.panel.baseClipRegion = m_ScrollView.panel.baseClipRegion + new Vector4(0, 0, 0, dt);
             }
             if (m_PriceObj.activeSelf)
             {

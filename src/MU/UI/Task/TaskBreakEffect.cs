@@ -74,7 +74,7 @@ namespace MU.UI.Task
                     // index 2 with m_OneHeight 50 sits at y = -40 - 100 = -140.
                     if (iLastIndex >= this.m_ButtonList.Count)
                     {
-                        GameObject goTaskBreakButton = GameObject.Instantiate(m_Button) as GameObject;
+                        GameObject goTaskBreakButton = GameObject.Instantiate(m_Button);
                         goTaskBreakButton.transform.parent = this.m_ButtonBack.transform;
                         goTaskBreakButton.transform.localPosition = new Vector3(72f, -40f - m_OneHeight * iLastIndex, 0f);
                         goTaskBreakButton.transform.localRotation = Quaternion.identity;

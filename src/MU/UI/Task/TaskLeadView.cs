@@ -199,7 +199,7 @@ namespace MU.UI.Task
             TaskLeadItem item = null;
             if (iIndex >= m_TaskItemList.Count)
             {
-                GameObject obj = GameObject.Instantiate(m_taskItem) as GameObject;
+                GameObject obj = GameObject.Instantiate(m_taskItem);
                 // Parenting to the grid and resetting the local transform keeps the prefab's own
                 // offset out of the grid layout.
                 obj.transform.parent = m_Grid.transform;
@@ -213,7 +213,7 @@ namespace MU.UI.Task
             }
             else
             {
-                item = m_TaskItemList[iIndex] as TaskLeadItem;
+                item = m_TaskItemList[iIndex];
             }
             item.V_TaskPayType = Task.V_TaskPayType;
             item.V_bVisible = true;
@@ -255,7 +255,7 @@ namespace MU.UI.Task
             TaskLeadItem item = null;
             if (iIndex >= m_TaskItemList.Count)
             {
-                GameObject obj = GameObject.Instantiate(m_taskItem) as GameObject;
+                GameObject obj = GameObject.Instantiate(m_taskItem);
                 obj.transform.parent = m_Grid.transform;
                 obj.transform.localPosition = Vector3.zero;
                 obj.transform.localRotation = Quaternion.identity;
@@ -267,7 +267,7 @@ namespace MU.UI.Task
             }
             else
             {
-                item = m_TaskItemList[iIndex] as TaskLeadItem;
+                item = m_TaskItemList[iIndex];
             }
             item.V_TaskPayType = EM_TaskPayType.DailyTask;
             item.V_bVisible = true;
@@ -327,7 +327,7 @@ namespace MU.UI.Task
             TaskLeadItem item = null;
             if (iIndex >= m_TaskItemList.Count)
             {
-                GameObject obj = GameObject.Instantiate(m_taskItem) as GameObject;
+                GameObject obj = GameObject.Instantiate(m_taskItem);
                 obj.transform.parent = m_Grid.transform;
                 obj.transform.localPosition = Vector3.zero;
                 obj.transform.localRotation = Quaternion.identity;
@@ -339,7 +339,7 @@ namespace MU.UI.Task
             }
             else
             {
-                item = m_TaskItemList[iIndex] as TaskLeadItem;
+                item = m_TaskItemList[iIndex];
             }
             item.V_TaskPayType = EM_TaskPayType.GuildTask;
             item.V_bVisible = true;
@@ -484,7 +484,7 @@ namespace MU.UI.Task
                 TaskLeadItem item = null;
                 if (iIndex >= m_TaskItemList.Count)
                 {
-                    GameObject obj = GameObject.Instantiate(m_taskItem) as GameObject;
+                    GameObject obj = GameObject.Instantiate(m_taskItem);
                     obj.transform.parent = m_Grid.transform;
                     obj.transform.localPosition = Vector3.zero;
                     obj.transform.localRotation = Quaternion.identity;
@@ -497,7 +497,7 @@ namespace MU.UI.Task
                 }
                 else
                 {
-                    item = m_TaskItemList[iIndex] as TaskLeadItem;
+                    item = m_TaskItemList[iIndex];
                 }
                 // Task id 0 and pay type None mark this row as the hint rather than a real task,
                 // so it never matches a positive shoe-guide id.

@@ -56,7 +56,7 @@ namespace MU.UI.Task
             {
                 foreach (var it in ItemList)
                 {
-                    GameObject pGo = GameObject.Instantiate(m_SubmitItem) as GameObject; 
+                    GameObject pGo = GameObject.Instantiate(m_SubmitItem); 
                     pGo.SetActive(true);
                     pGo.name = "Item";
                     Transform pTransform = pGo.transform;

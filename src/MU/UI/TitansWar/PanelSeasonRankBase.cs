@@ -143,14 +143,14 @@ namespace MU.UI.TitansWar
 				int seasonCount = sessionList.Count;
 				SessionInfo session = null;
 				for (int i = 0; i < seasonCount; i++) {
-					GameObject obj = Instantiate (m_CellSeason) as GameObject;
+					GameObject obj = Instantiate (m_CellSeason);
 					obj.SetActive (true);
 					obj.name = (i + 1).ToString ();
 					obj.transform.parent = m_CellSeason.transform.parent;
 					obj.transform.localScale = Vector3.one;
 					// Each cell sits 65 units below the previous one; the background height below
 					// uses the same spacing.
-					obj.transform.localPosition = new Vector3 (0, (float)-(65 * i));
+					obj.transform.localPosition = new Vector3 (0, -(65 * i));
 
 					session = sessionList [i];
 

@@ -108,7 +108,7 @@ namespace MU.UI.Totem
 			m_Items.Clear();
 			for (int i = 0; i < m_TotemIds.Count; i++)
 			{
-				GameObject obj = Object.Instantiate(m_ItemPrefab) as GameObject;
+				GameObject obj = Object.Instantiate(m_ItemPrefab);
 				obj.SetActive(true);
 				obj.transform.parent = m_Grid.transform;
 				obj.transform.localPosition = Vector3.zero;

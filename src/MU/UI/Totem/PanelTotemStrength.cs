@@ -151,7 +151,7 @@ namespace MU.UI.Totem
 				}
 				else
 				{
-					GameObject obj = Object.Instantiate(m_EquipPrefab) as GameObject;
+					GameObject obj = Object.Instantiate(m_EquipPrefab);
 					obj.transform.parent = m_EquipGrid.transform;
 					obj.transform.localPosition = Vector3.zero;
 					obj.transform.localScale = Vector3.one;
@@ -261,7 +261,7 @@ namespace MU.UI.Totem
 				}
 				else
 				{
-					GameObject obj = Object.Instantiate(m_MaterialPrefab) as GameObject;
+					GameObject obj = Object.Instantiate(m_MaterialPrefab);
 					obj.transform.parent = m_MaterialGrid.transform;
 					obj.transform.localPosition = Vector3.zero;
 					obj.transform.localScale = Vector3.one;

@@ -85,7 +85,7 @@ namespace MU.UI.activity
 				{
 					continue;
 				}
-				GameObject go = Instantiate(m_GiftItemPrefab) as GameObject;
+				GameObject go = Instantiate(m_GiftItemPrefab);
 				go.transform.SetParent(m_Grid.transform, false);
 				go.transform.localScale = Vector3.one;
 				go.name = i.ToString();

@@ -68,7 +68,7 @@ namespace MU.UI.activity
 
                     if (fitJob)
                     {
-                        var go = Instantiate(this.m_ItemCell) as GameObject;
+                        var go = Instantiate(this.m_ItemCell);
                         var item = go.GetComponent<GeniusRewardItem>();
                         item.transform.parent = this.m_Grid.transform;
                         item.transform.localScale = UnityEngine.Vector3.one;

@@ -81,7 +81,7 @@ namespace MU.UI.activity
 				{
 					continue;
 				}
-				GameObject go = Instantiate(m_ItemCell) as GameObject;
+				GameObject go = Instantiate(m_ItemCell);
 				go.transform.parent = m_Grid.transform;
 				go.transform.localScale = Vector3.one;
 				go.transform.localPosition = Vector3.zero;

@@ -208,7 +208,7 @@ namespace MU.UI.activity
 
             for (int i = 0; i < tmp.Count; ++i)
             {
-                GameObject showRewardNode = GameObject.Instantiate(m_ShowRewardPrefab.gameObject) as GameObject;
+                GameObject showRewardNode = GameObject.Instantiate(m_ShowRewardPrefab.gameObject);
                 if (null != showRewardNode)
                 {
                     showRewardNode.SetActive(true);

@@ -42,7 +42,7 @@ namespace MU.UI.activity
 
             var msg = ActivityMgr.GetInstance().V_Model.EragonActivityGiftExchangeData;
             if (msg != null) {
-                ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(msg.activityId, (byte)16);
+                ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(msg.activityId, 16);
             }
 
             // The list is set up before the first OnFresh, which resets and fills its items.

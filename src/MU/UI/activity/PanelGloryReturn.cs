@@ -123,7 +123,7 @@ namespace MU.UI.activity
                 }
                 else
                 {
-                    GameObject vItemCell = UnityEngine.Object.Instantiate(m_ItemPrefab) as GameObject;
+                    GameObject vItemCell = UnityEngine.Object.Instantiate(m_ItemPrefab);
                     if (null != vItemCell)
                     {
                         vItemCell.SetActive(true);
@@ -153,7 +153,7 @@ namespace MU.UI.activity
         public void F_OnGetClick()
         {
             if( null != m_Data )
-                ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(m_Data.V_ActivityId, (byte)0);
+                ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(m_Data.V_ActivityId, 0);
         }
 
         /// <summary>

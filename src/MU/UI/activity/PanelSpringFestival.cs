@@ -67,8 +67,8 @@ namespace MU.UI.activity{
 				int tmpInfo = m_Info.bless;
 				// bless packs two 16-bit values: the high half is the maximum and the low half is
 				// today's count; for example 0x00640005 gives max 100 and count 5.
-				int maxNum = (int)(tmpInfo >> 16);
-				int todayCount = (int)(tmpInfo & 0xFFFF);
+				int maxNum = tmpInfo >> 16;
+				int todayCount = tmpInfo & 0xFFFF;
 				int todayGetNum = 0;
 				
 				m_TotalNumLabel.text = todayCount.ToString();
@@ -91,7 +91,7 @@ namespace MU.UI.activity{
 					}
 					else
 					{
-						GameObject obj = Instantiate(m_GiftObj) as GameObject;
+						GameObject obj = Instantiate(m_GiftObj);
 						obj.SetActive(true);
 						m_GiftGrid.AddChild(obj.transform);
 						obj.transform.localScale = Vector3.one;
@@ -122,7 +122,7 @@ namespace MU.UI.activity{
 					}
 					else
 					{
-						GameObject obj = Instantiate(m_EventObj) as GameObject;
+						GameObject obj = Instantiate(m_EventObj);
 						obj.SetActive(true);
 						m_EventGrid.AddChild(obj.transform);
 						obj.transform.localScale = Vector3.one;

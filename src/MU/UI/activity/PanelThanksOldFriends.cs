@@ -143,7 +143,7 @@ namespace MU.UI.activity
 								}
 								else
 								{
-									GameObject go = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+									GameObject go = GameObject.Instantiate(m_ItemPrefab);
 									if (null != go)
 									{
 										go.SetActive(true);

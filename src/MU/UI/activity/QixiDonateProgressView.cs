@@ -35,7 +35,7 @@ namespace MU.UI.activity
 			}
 			this.m_TxtCurrentValue.text = data.currLiveness.ToString();
 			// This divides by data.maxLiveness: with 30 out of 120, the bar shows 0.25.
-			this.m_ProgressBar.value = (float)data.currLiveness / (float)data.maxLiveness;
+			this.m_ProgressBar.value = data.currLiveness / (float)data.maxLiveness;
 			for (int i = 0; i < this.m_ProgressRewards.Length; i++)
 			{
 				QixiDonateProgressReward qixiDonateProgressReward = this.m_ProgressRewards[i];

@@ -85,7 +85,7 @@ namespace MU.UI.activity
 
 
 
-                GameObject go = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                GameObject go = GameObject.Instantiate(m_ItemPrefab);
                 if (null != go)
                 {
                     go.SetActive(true);

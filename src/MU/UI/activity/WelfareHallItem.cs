@@ -292,7 +292,7 @@ namespace MU.UI.activity
                 }
                 else
                 {
-                    go = Instantiate(m_RewardItemTemplate) as GameObject;
+                    go = Instantiate(m_RewardItemTemplate);
                     go.transform.parent = m_RewardTable.transform;
                     go.transform.localPosition = Vector3.zero;
                     go.transform.localScale = Vector3.one;

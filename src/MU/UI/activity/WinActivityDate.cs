@@ -91,7 +91,7 @@ namespace MU.UI.activity
         {
             // Even and odd rows use different templates so the rows alternate in style.
             var item = (idx % 2 == 0) ? m_RowItem_1 : m_RowItem_2;
-            var rowObj = GameObject.Instantiate(item) as GameObject;
+            var rowObj = GameObject.Instantiate(item);
             if (null != rowObj)
             {
                 rowObj.SetActive(true);

@@ -57,7 +57,7 @@ namespace MU.UI.activity
             base.Awake();
             BattleMgr.GetInstance().V_NetLogic.F_ReqWorldLevel();
             // The second argument, 16, is sent as a byte request type for this activity.
-            ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(ACTIVITYID,(byte) 16);
+            ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(ACTIVITYID, 16);
         }
 
         protected override void Start()
@@ -177,7 +177,7 @@ namespace MU.UI.activity
                     }
                     else
                     {
-                        var go = Instantiate(this.m_VaultItemTem) as GameObject;
+                        var go = Instantiate(this.m_VaultItemTem);
                         // New cells get their position once; reused cells keep their earlier
                         // position.
                         go.transform.parent = this.m_VaultParent;
@@ -299,7 +299,7 @@ namespace MU.UI.activity
             {
                 for (int i = rewardItems.Count; i < args.Length; i++)
                 {
-                    var go = Instantiate(this.m_RewardItemTem) as GameObject;
+                    var go = Instantiate(this.m_RewardItemTem);
                     go.transform.parent = m_Grid.transform;
                     go.transform.localScale = Vector3.one;
                     go.SetActive(true);

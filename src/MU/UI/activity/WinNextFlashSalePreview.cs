@@ -102,7 +102,7 @@ namespace MU.UI.activity
                     }
                     else
                     {
-                        GameObject itemObj = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                        GameObject itemObj = GameObject.Instantiate(m_ItemPrefab);
                         if (null != itemObj)
                         {
                             itemObj.SetActive(true);

@@ -95,7 +95,7 @@ namespace MU.UI.activity
 
                                 // Icons are added each time this runs and never cleared, so
                                 // calling F_Refresh again appends duplicates.
-                                UnityEngine.GameObject item = UnityEngine.Object.Instantiate(m_ItemPrefab) as UnityEngine.GameObject;
+                                UnityEngine.GameObject item = UnityEngine.Object.Instantiate(m_ItemPrefab);
                                 if (null != item)
                                 {
                                     item.SetActive(true);

@@ -70,7 +70,7 @@ namespace MU.UI.activity
             }
             for (int i = 0; i < lst.Count; ++i)
             {
-                GameObject item = Instantiate(m_ItemPrefab) as GameObject;
+                GameObject item = Instantiate(m_ItemPrefab);
                 if (null != item)
                 {
                     item.SetActive(true);

@@ -83,7 +83,7 @@ namespace MU.UI.activity
 
                 // Each icon is a copy of the prefab parented to the grid, with scale and position
                 // reset so the parent transform does not distort it.
-                GameObject itemGo = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                GameObject itemGo = GameObject.Instantiate(m_ItemPrefab);
                 if (null != itemGo)
                 {
                     itemGo.SetActive(true);

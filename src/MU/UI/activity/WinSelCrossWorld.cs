@@ -46,7 +46,7 @@ namespace MU.UI.activity
                 global::MU.Scence.Battle.Model.CrossWorldServer data = list[i];
                 // The template itself is never added to the list, so it survives every rebuild and
                 // stays the source for clones.
-                WinSelCrossWorldItem clone = GameObject.Instantiate(m_item) as WinSelCrossWorldItem;
+                WinSelCrossWorldItem clone = GameObject.Instantiate(m_item);
                 m_itemList.Add(clone);
                 clone.F_MsgIn(data);
                 // Parenting under the template's parent puts clones inside the grid; scale and

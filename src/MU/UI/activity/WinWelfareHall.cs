@@ -120,7 +120,7 @@ namespace MU.UI.activity
                 }
                 else
                 {
-                    go = Instantiate(m_ItemTemplate) as GameObject;
+                    go = Instantiate(m_ItemTemplate);
                     go.transform.parent = m_UITable.transform;
                     go.transform.position = Vector3.zero;
                     go.transform.localScale = Vector3.one;

@@ -130,7 +130,7 @@ namespace MU.UI.eudemon
         /// </summary>
         private void CreateEquipItemView(CItemBase item)
         {
-            GameObject obj = Instantiate(m_EquipItemPrefab) as GameObject;
+            GameObject obj = Instantiate(m_EquipItemPrefab);
             if (obj != null)
             {
                 obj.SetActive(true);

@@ -113,7 +113,7 @@ namespace MU.UI.eudemon
 				}
 				else
 				{
-					GameObject obj = Object.Instantiate(m_ItemPrefab) as GameObject;
+					GameObject obj = Object.Instantiate(m_ItemPrefab);
 					obj.transform.parent = m_Grid.transform;
 					obj.transform.localPosition = Vector3.zero;
 					obj.transform.localScale = Vector3.one;

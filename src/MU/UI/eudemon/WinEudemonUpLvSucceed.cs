@@ -57,7 +57,7 @@ namespace MU.UI.eudemon
         {
             if (m_ModelShowPrefab != null)
             {
-                GameObject obj = Object.Instantiate(m_ModelShowPrefab) as GameObject;
+                GameObject obj = Object.Instantiate(m_ModelShowPrefab);
                 if (null != obj)
                 {
                     Vector3 pos = obj.transform.localPosition;
@@ -92,7 +92,7 @@ namespace MU.UI.eudemon
         private void SetAttackLabel(int val)
         {
             // The stored value is in hundredths, so 250 is shown as 2.5.
-            m_AttrLabel.text = string.Format(Localization.Get("eudemon_Attack_UpLv"), (float)val / 100f);
+            m_AttrLabel.text = string.Format(Localization.Get("eudemon_Attack_UpLv"), val / 100f);
         }
 
         private void SetShowSkinLv(int val)

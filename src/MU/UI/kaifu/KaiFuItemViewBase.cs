@@ -51,7 +51,7 @@ namespace MU.UI.kaifu
         /// </summary>
         protected void CreateItem(int modelId, int num)
         {
-            GameObject item = Object.Instantiate(m_ItemIconPrefab) as GameObject;
+            GameObject item = Object.Instantiate(m_ItemIconPrefab);
             if (null != item)
             {
                 item.SetActive(true);

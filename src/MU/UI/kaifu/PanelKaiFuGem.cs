@@ -74,7 +74,7 @@ namespace MU.UI.kaifu
                     {
                         if (!string.IsNullOrEmpty(showItems[i]))
                         {
-                            GameObject item = Object.Instantiate(m_KaiFuItemPrefab) as GameObject;
+                            GameObject item = Object.Instantiate(m_KaiFuItemPrefab);
                             if (null != item)
                             {
                                 item.SetActive(true);

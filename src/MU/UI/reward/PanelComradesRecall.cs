@@ -137,7 +137,7 @@ namespace MU.UI.reward
                                 }
                                 else
                                 {
-                                    GameObject go = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                                    GameObject go = GameObject.Instantiate(m_ItemPrefab);
                                     if (null != go)
                                     {
                                         go.SetActive(true);

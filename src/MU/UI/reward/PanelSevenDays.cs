@@ -69,7 +69,7 @@ namespace MU.UI.reward
                     prefab = m_ItemPrefab1;
                     ts = m_Grid.transform;
                 }
-                GameObject go = GameObject.Instantiate(prefab) as GameObject;
+                GameObject go = GameObject.Instantiate(prefab);
                 if (null != go)
                 {
                     go.SetActive(true);

@@ -57,7 +57,7 @@ namespace MU.UI.reward
             }
             for (int i = 0; i < lst.Count; ++i )
             {
-                GameObject go = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                GameObject go = GameObject.Instantiate(m_ItemPrefab);
                 if (null != go)
                 {
                     go.SetActive(true);

@@ -570,7 +570,7 @@ namespace MU.UI.rune
         private void ShowSwallowItemEff(Transform trans)
         {
             //每个符文叠加个特效
-            GameObject item = Instantiate(m_SwallowItemEff) as GameObject;
+            GameObject item = Instantiate(m_SwallowItemEff);
 
             if (null != item)
             {

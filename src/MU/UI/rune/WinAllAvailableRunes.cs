@@ -56,7 +56,7 @@ namespace MU.UI.rune
             go.transform.localScale = Vector3.one;
             Vector3 pos = Vector3.zero;
             // Each band index steps down by m_Height, e.g. index 3 sits at y = -345.
-            pos.y = -(float)idx * (float)m_Height;
+            pos.y = -(float)idx * m_Height;
             go.transform.localPosition = pos;
             AllRunesTitleItemView titleItemView = go.GetComponent<AllRunesTitleItemView>();
             if (null != titleItemView)
@@ -72,7 +72,7 @@ namespace MU.UI.rune
             go.transform.parent = m_BgParent;
             go.transform.localScale = Vector3.one;
             Vector3 pos = Vector3.zero;
-            pos.y = -(float)idx * (float)m_Height;
+            pos.y = -(float)idx * m_Height;
             go.transform.localPosition = pos;
         }
 

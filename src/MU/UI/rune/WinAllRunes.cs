@@ -70,7 +70,7 @@ namespace MU.UI.rune
         /// </summary>
         private void CreateBg(int idx, int dungeonId, int layer)
         {
-            GameObject go = GameObject.Instantiate(m_BgPrefab) as GameObject;
+            GameObject go = GameObject.Instantiate(m_BgPrefab);
             go.SetActive(true);
             go.transform.parent = m_BgParent;
             go.transform.localScale = Vector3.one;
@@ -89,7 +89,7 @@ namespace MU.UI.rune
 
         private void CreateBgLine(int idx)
         {
-            GameObject go = GameObject.Instantiate(m_BgLinePrefab) as GameObject;
+            GameObject go = GameObject.Instantiate(m_BgLinePrefab);
             go.SetActive(true);
             go.transform.parent = m_BgParent;
             go.transform.localScale = Vector3.one;

@@ -149,7 +149,7 @@ namespace MU.UI.rune
 
         private void CreateRusultItem(int modelId)
         {
-            GameObject go = GameObject.Instantiate(m_LotteryResultItem) as GameObject;
+            GameObject go = GameObject.Instantiate(m_LotteryResultItem);
             if (null != go)
             {
                 go.SetActive(true);
