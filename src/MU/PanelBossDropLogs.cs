@@ -47,7 +47,7 @@ namespace MU
                     // Row style alternates by index; even rows use prefab 1, odd rows prefab 2, so
                     // row 3 gets prefab 2.
                     GameObject go = (idx % 2 == 0) ? m_LogItemPrefab1 : m_LogItemPrefab2;
-                    GameObject insgo = GameObject.Instantiate(go) as GameObject;
+                    GameObject insgo = GameObject.Instantiate(go);
                     if (null != insgo)
                     {
                         insgo.SetActive(true);

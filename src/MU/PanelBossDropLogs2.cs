@@ -47,7 +47,7 @@ namespace MU
                     // Even indices use prefab 1 and odd use prefab 2, giving alternating row
                     // styles.
                     GameObject go = (idx % 2 == 0) ? m_LogItemPrefab1 : m_LogItemPrefab2;
-                    GameObject insgo = GameObject.Instantiate(go) as GameObject;
+                    GameObject insgo = GameObject.Instantiate(go);
                     if (null != insgo)
                     {
                         insgo.SetActive(true);

@@ -105,7 +105,7 @@ public class ResMapSearchMemberNameClientMessage : Message
 		 for(int membernamelv_i = 0 ; membernamelv_i < membernamelv_Count; membernamelv_i++)
 		{
 			// The cast widens the short read back to the int stored in the list.
-			membernamelv.Add((int)readShort());
+			membernamelv.Add(readShort());
 		}
 		 int membernameline_Count = readShort() ;
 		 for(int membernameline_i = 0 ; membernameline_i < membernameline_Count; membernameline_i++)

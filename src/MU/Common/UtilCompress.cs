@@ -111,7 +111,7 @@ namespace MU.Common
                             {
                                 fileWriter.Write(data, 0, size);
                                 //解压进度计算
-                                float p = (float)zis.Position / (float)fsLength;
+                                float p = zis.Position / (float)fsLength;
                                 progress = (int)(p * 100);
                             }
                         }

@@ -6,6 +6,6 @@ namespace MU.Define
     /// </summary>
     public enum EM_ActivityWin
     {
-        WinTalisman = (int)EM_WinType.WinRole,
+        WinTalisman = EM_WinType.WinRole,
     }
 }

@@ -45,7 +45,7 @@ namespace MU.Effect
              
              // Accessing renderer.material in InitMesh gives each clone its own material
              // instances, so fading one afterimage leaves the source model untouched.
-             m_MeshObj = GameObject.Instantiate(Obj) as GameObject;
+             m_MeshObj = GameObject.Instantiate(Obj);
              m_MeshObj.name = Obj.name;
              m_MeshObj.transform.position = Obj.transform.position;
              m_MeshObj.transform.rotation = Obj.transform.rotation;

@@ -63,9 +63,9 @@ namespace MU.Effect
         /// </summary>
         void Start()
         {
-            UIWidget UIW = m_ChatName_L.GetComponent<UIWidget>() as UIWidget;
+            UIWidget UIW = m_ChatName_L.GetComponent<UIWidget>();
             UIW.UpdateAnchors();
-            UIW = m_ChatName_R.GetComponent<UIWidget>() as UIWidget;
+            UIW = m_ChatName_R.GetComponent<UIWidget>();
             UIW.UpdateAnchors();
         }
 
@@ -208,7 +208,7 @@ namespace MU.Effect
                 }
                 // Re-anchors after the text changes so widgets anchored to the name follow its new
                 // width.
-                UIWidget UIW = _label.GetComponent<UIWidget>() as UIWidget;
+                UIWidget UIW = _label.GetComponent<UIWidget>();
                 UIW.UpdateAnchors();
             }
 

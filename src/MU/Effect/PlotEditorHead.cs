@@ -64,9 +64,9 @@ namespace MU.Effect
 
         void Start()
         {
-            UIWidget UIW = m_ChatName_L.GetComponent<UIWidget>() as UIWidget;
+            UIWidget UIW = m_ChatName_L.GetComponent<UIWidget>();
             UIW.UpdateAnchors();
-            UIW = m_ChatName_R.GetComponent<UIWidget>() as UIWidget;
+            UIW = m_ChatName_R.GetComponent<UIWidget>();
             UIW.UpdateAnchors();
         }
 
@@ -207,7 +207,7 @@ namespace MU.Effect
                     _label.text = m_NameList[m_iCurChatIndex];
                 }
 
-                UIWidget UIW = _label.GetComponent<UIWidget>() as UIWidget;
+                UIWidget UIW = _label.GetComponent<UIWidget>();
                 UIW.UpdateAnchors();
             }
             else

@@ -88,7 +88,7 @@ namespace MU.Effect {
 
 				// 设置Npc位置信息
 				CNpc xNpcData = DBMgr.GetInstance ( ).V_NpcConfigDB.F_GetNpc ( m_iNpcId );
-				Vector2 mGridPos = new Vector2 ( ( Single ) xNpcData.q_x, ( Single ) xNpcData.q_y );
+				Vector2 mGridPos = new Vector2 ( xNpcData.q_x, xNpcData.q_y );
 				// The config stores grid coordinates; they are mapped to world space and then
 				// snapped to the ground height.
 				Vector3 mWorldPos = EntityPos.F_Grid2World ( mGridPos );

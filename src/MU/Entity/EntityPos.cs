@@ -245,8 +245,8 @@ namespace MU.Entity
         {
             // Grid indices are truncated and placed at the cell centre: grid (3, 4) gives world
             // (1.75, 0, 2.25).
-            float x = (float)((int)v2.x) * V_GRID_LEN + V_GRID_HALF_LEN;
-            float y = (float)((int)v2.y) * V_GRID_LEN + V_GRID_HALF_LEN;
+            float x = (int)v2.x * V_GRID_LEN + V_GRID_HALF_LEN;
+            float y = (int)v2.y * V_GRID_LEN + V_GRID_HALF_LEN;
             return new Vector3(x, 0, y);
         }
         
@@ -254,19 +254,19 @@ namespace MU.Entity
         {
             // Truncation rounds toward zero, so negative world coordinates between -0.5 and 0 map
             // to cell 0 like positive ones.
-            return new Vector2((float)((int)(v3.x / V_GRID_LEN)), (float)((int)(v3.z / V_GRID_LEN)));
+            return new Vector2((int)(v3.x / V_GRID_LEN), (int)(v3.z / V_GRID_LEN));
         }
         public static Vector2 F_Pixel2Grid(Vector2 v2)
         {
             // Integer division by 25 pixels per cell: pixel (60, 30) gives grid (2, 1).
-            return new Vector2((float)((int)v2.x / V_GRID_PIXEL_LEN), (float)((int)v2.y / V_GRID_PIXEL_LEN)); 
+            return new Vector2((int)v2.x / V_GRID_PIXEL_LEN, (int)v2.y / V_GRID_PIXEL_LEN); 
         }
         public static Vector2 F_World2Pixel(Vector3 v3)
         {
             // World units are scaled by 50 pixels per unit and truncated: world x 1.75 gives pixel
             // 87.
-            float x = (float)((int)(v3.x * V_METER_PIXEL_LEN));
-            float y = (float)((int)(v3.z * V_METER_PIXEL_LEN));
+            float x = (int)(v3.x * V_METER_PIXEL_LEN);
+            float y = (int)(v3.z * V_METER_PIXEL_LEN);
             return new Vector2(x,y);
         }
 
@@ -286,7 +286,7 @@ namespace MU.Entity
             for(int i=1;i< pRangeLimit; ++i)
             {
                 // The step follows the current eight-way facing, so rotation changes the result.
-                var pPos = pDesPos + UtilPathFind.F_Dir2Delta((int)V_DirEightType) * (float)i;
+                var pPos = pDesPos + UtilPathFind.F_Dir2Delta((int)V_DirEightType) * i;
                 Pathfinding.GridNode node = AstarPath.active.GetNearest(F_Grid2World(pPos)).node as Pathfinding.GridNode;
                 if (node!= null && node.Walkable)
                 {
@@ -483,8 +483,8 @@ namespace MU.Entity
         {
             // Pixels are scaled straight to world units, so pixel (0, 0) maps to world (0, 0, 0)
             // and F_World2Pixel reads the same pixel back.
-            float x = ((float)((float)v2.x / (float)V_METER_PIXEL_LEN));
-            float y = ((float)((float)v2.y / (float)V_METER_PIXEL_LEN));
+            float x = ((float)(v2.x / V_METER_PIXEL_LEN));
+            float y = ((float)(v2.y / V_METER_PIXEL_LEN));
             return new Vector3(x, 0, y);
         }
         public static Vector3 F_Pixel2World(Position v2)

@@ -43,7 +43,7 @@ namespace MU.Entity
         {
             if (this.V_MonsterConfig != null)
             {
-                return (long) this.V_MonsterConfig.q_attack_speed;
+                return V_MonsterConfig.q_attack_speed;
             }
             return 0L;
         }

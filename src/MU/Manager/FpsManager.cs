@@ -115,7 +115,7 @@ namespace MU.Manager
             if (_isTopQuality)
             {
                 CSettingConfigDB settingConfigDB = DBMgr.GetInstance().V_SettingConfigDB;
-                MaxMonsterNum = (int)settingConfigDB.F_GetControlVal(EM_ImageQuality.High, EM_FPSControlType.EntityMonster);
+                MaxMonsterNum = settingConfigDB.F_GetControlVal(EM_ImageQuality.High, EM_FPSControlType.EntityMonster);
             }
 
             int MonsterCanCreateNum = GetInstance().MaxMonsterNum - GetInstance().GetMonsterLength();
@@ -161,11 +161,11 @@ namespace MU.Manager
         {
             EM_ImageQuality vQuality = (EM_ImageQuality)SystemSettingMgr.GetInstance().F_GetIntSettingVal(EM_RoleSettingType.ImageQuality);
             CSettingConfigDB settingConfigDB = DBMgr.GetInstance().V_SettingConfigDB;
-            MAX_ROLE_NUM = (int)settingConfigDB.F_GetControlVal(vQuality, EM_FPSControlType.AllEntityNum);
-            MAX_PLAYER_NUM = (int)settingConfigDB.F_GetControlVal(vQuality, EM_FPSControlType.OtherEntityPlayer);
-            MAX_MONSTER_NUM = (int)settingConfigDB.F_GetControlVal(vQuality, EM_FPSControlType.EntityMonster);
-            MAX_EFFECT_NUM = (int)settingConfigDB.F_GetControlVal(vQuality, EM_FPSControlType.OtherEffect);
-            MAX_HITEFFECT_NUM = (int)settingConfigDB.F_GetControlVal(vQuality, EM_FPSControlType.HitEffect);
+            MAX_ROLE_NUM = settingConfigDB.F_GetControlVal(vQuality, EM_FPSControlType.AllEntityNum);
+            MAX_PLAYER_NUM = settingConfigDB.F_GetControlVal(vQuality, EM_FPSControlType.OtherEntityPlayer);
+            MAX_MONSTER_NUM = settingConfigDB.F_GetControlVal(vQuality, EM_FPSControlType.EntityMonster);
+            MAX_EFFECT_NUM = settingConfigDB.F_GetControlVal(vQuality, EM_FPSControlType.OtherEffect);
+            MAX_HITEFFECT_NUM = settingConfigDB.F_GetControlVal(vQuality, EM_FPSControlType.HitEffect);
 
             Debuger.Log("quality:" + vQuality + " MAX_ROLE_NUM:" + MAX_ROLE_NUM + " MAX_PLAYER_NUM:" + MAX_PLAYER_NUM + " MAX_MONSTER_NUM:" + MAX_MONSTER_NUM + " MAX_EFFECT_NUM:" + MAX_EFFECT_NUM + " MAX_HITEFFECT_NUM:" + MAX_HITEFFECT_NUM);
         }
@@ -227,7 +227,7 @@ namespace MU.Manager
                 return ;
             }
             MaxRoleNum = (int)(vFpsRecale * MAX_ROLE_NUM);
-            if ((int)vUser.V_PkState == (int)EM_NormalPkState.Peace)
+            if (vUser.V_PkState == (int)EM_NormalPkState.Peace)
             {
                 MaxMonsterNum = UnityEngine.Mathf.Min(MAX_MONSTER_NUM, MaxRoleNum);
                 MaxPlayerNum = UnityEngine.Mathf.Min(MAX_PLAYER_NUM, MaxRoleNum - UnityEngine.Mathf.Min(MaxRoleNum, GetMonsterModelLength()));

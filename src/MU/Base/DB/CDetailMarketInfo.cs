@@ -55,7 +55,7 @@ namespace MU.Base.DB
 			{
 				Property.CEquipItem equipitem = new Property.CEquipItem(pInfo.itemdata);
 				equipitem.V_ID = V_ItemId;
-				V_CItemBase = equipitem as Property.CItemBase;
+				V_CItemBase = equipitem;
 			}
 			else
 			{

@@ -49,12 +49,12 @@ namespace MU.Base.DB
 			if (Common.UtilItem.GetItemIsEquip(pInfo.iteminfo.itemModelId))
 			{
 				Property.CEquipItem equipitem = new Property.CEquipItem(pInfo.iteminfo);
-				V_CItemBase  = equipitem as Property.CItemBase;
+				V_CItemBase  = equipitem;
 			}
 			else
 			{
 				Property.CPackItem packitem = new Property.CPackItem(pInfo.iteminfo);
-				V_CItemBase = packitem as Property.CItemBase;
+				V_CItemBase = packitem;
 			}
 		
 			

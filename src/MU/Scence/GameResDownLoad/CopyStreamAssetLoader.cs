@@ -61,7 +61,7 @@ namespace MU.Scence.GameResDownLoad {
 			if (m_FileCount == 0) {
 				return 0;
 			}
-			return (int)((float)m_CurFileCount / (float)m_FileCount * 100.0f);
+			return (int)(m_CurFileCount / (float)m_FileCount * 100.0f);
 		}
 
 		private void copyNext() {

@@ -183,7 +183,7 @@ namespace MU.Scence.GameResDownLoad
             {
                 return 100;
             }
-            return (int)((((float)m_CurLoadNum) / ((float)m_NeedLoadNum)) * 100);
+            return (int)((m_CurLoadNum / ((float)m_NeedLoadNum)) * 100);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace MU.Scence.Plot
             this.m_fire.SetActive(true);
             // After 500 ms the intact model is hidden and the broken one shown, together with the
             // shake and sound.
-            TimerHeap.AddTimer((uint) 500, 0, delegate {
+            TimerHeap.AddTimer(500, 0, delegate {
                 this.m_static.SetActive(false);
                 this.m_dynamic.SetActive(true);
                 PlotManager.GetInstance().V_Shake.F_StartShake("shake3");
@@ -30,7 +30,7 @@ namespace MU.Scence.Plot
             }, 0);
             // Fire is turned off after 2500 ms; the null check skips it if this object was
             // destroyed first.
-            TimerHeap.AddTimer((uint) 0x9c4, 0, delegate {
+            TimerHeap.AddTimer(0x9c4, 0, delegate {
                 if (this != null)
                 {
                     this.m_fire.SetActive(false);

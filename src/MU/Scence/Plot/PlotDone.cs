@@ -116,7 +116,7 @@ namespace MU.Scence.Plot
                 
                 if (itemId > 0)
                 {
-                    GameObject tipObj = GameObject.Instantiate(m_item.gameObject) as GameObject;
+                    GameObject tipObj = GameObject.Instantiate(m_item.gameObject);
                     if (null != tipObj)
                     {
                         tipObj.SetActive(true);
@@ -199,7 +199,7 @@ namespace MU.Scence.Plot
 
         private void addEffect()
         {
-            GameObject go = GameObject.Instantiate(m_effectPrefab) as GameObject;
+            GameObject go = GameObject.Instantiate(m_effectPrefab);
 
             if (go != null)
             {

@@ -49,7 +49,7 @@ namespace MU.Scence.Plot
                 return;
             m_IsMoveScape = true;
             // Speed is given in pixels and converted to world units per meter length.
-            m_plotMotor.V_Speed = (float)moveSpeed / (float)EntityPos.V_METER_PIXEL_LEN;
+            m_plotMotor.V_Speed = moveSpeed / (float)EntityPos.V_METER_PIXEL_LEN;
             Vector3 newPosition = m_Cur.V_EntityPos.V_World;
 
             // The range is drawn from integers, so it is 3 or 4 (the upper bound is exclusive).

@@ -118,7 +118,7 @@ namespace MU.Scence.Battle.EntityView
                             gobj.transform.rotation = UnityEngine.Quaternion.Euler(v3);
                             MU.UI.entityEff.FlyEntityEff ft = gobj.GetComponent<MU.UI.entityEff.FlyEntityEff>();
                             if (ft == null)
-                                ft = (MU.UI.entityEff.FlyEntityEff)gobj.AddComponent<MU.UI.entityEff.FlyEntityEff>();
+                                ft = gobj.AddComponent<MU.UI.entityEff.FlyEntityEff>();
                             // Only the first '|'-separated value of the trajectory speed is used,
                             // divided by the pixels-per-meter length to turn it into world units.
                             ft.F_InitFlyInfo(float.Parse(m_skill.q_trajectory_speed.Split('|')[0]) / MU.Entity.EntityPos.V_METER_PIXEL_LEN);

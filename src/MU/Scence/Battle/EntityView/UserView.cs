@@ -424,7 +424,7 @@ namespace MU.Scence.Battle.EntityView
 					F_TalkToNpc(npc);
 					return;
 				}
-				F_Move(pView.V_EntityPos.V_World, 2, npc == null ? (Action)null : delegate { F_TalkToNpc(npc); });
+				F_Move(pView.V_EntityPos.V_World, 2, npc == null ? null : delegate { F_TalkToNpc(npc); });
 			}
 		}
 

@@ -655,7 +655,7 @@ namespace MU.Scence.Battle.Logic
                 WinGuildBattleDone win = baseWin as WinGuildBattleDone;
                 if (win != null)
                 {
-                    win.F_RefreshResult((int)msg.group, msg.victory, msg.beans);
+                    win.F_RefreshResult(msg.group, msg.victory, msg.beans);
                 }
             });
         }
@@ -699,7 +699,7 @@ namespace MU.Scence.Battle.Logic
             WinGuildBattleMap win = Core.Panel.UIManager.GetInstance().F_GetWindowByType(Define.EM_WinType.WinGuildBattleMap) as WinGuildBattleMap;
             if (win != null)
             {
-                win.F_RefreshBattleState((int)msg.group, msg.list);
+                win.F_RefreshBattleState(msg.group, msg.list);
             }
             else
             {
@@ -708,7 +708,7 @@ namespace MU.Scence.Battle.Logic
                     WinGuildBattleMap win1 = baseWin as WinGuildBattleMap;
                     if (win1 != null)
                     {
-                        win1.F_RefreshBattleState((int)msg.group, msg.list);
+                        win1.F_RefreshBattleState(msg.group, msg.list);
                     }
                 });
             }

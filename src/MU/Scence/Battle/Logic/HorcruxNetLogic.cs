@@ -31,7 +31,7 @@ namespace MU.Scence.Battle.Logic
 
         private void OnItemChange(params object[] args)
         {
-            HorcruxMgr.F_GetInstance().V_model.Refresh((Enum)EM_HorcruxEvent.UpdateServerHorcruxList);
+            HorcruxMgr.F_GetInstance().V_model.Refresh(EM_HorcruxEvent.UpdateServerHorcruxList);
             HorcruxMgr.F_GetInstance().V_model.F_FreshRedState();
         }
 
@@ -77,7 +77,7 @@ namespace MU.Scence.Battle.Logic
                 // The activate event is raised with the new relic before the model stores it, so
                 // listeners see the old stored state together with the new relic; enchant and
                 // upgrade store first and then raise.
-                HorcruxMgr.F_GetInstance().V_model.Refresh((Enum)EM_HorcruxEvent.UpdateHorcruxActive, msg.horcrux);
+                HorcruxMgr.F_GetInstance().V_model.Refresh(EM_HorcruxEvent.UpdateHorcruxActive, msg.horcrux);
                 HorcruxMgr.F_GetInstance().V_model.F_UpdateServerInfo(msg.horcrux);
             }
         }
@@ -90,7 +90,7 @@ namespace MU.Scence.Battle.Logic
                 // Store the updated relic before raising the event, so listeners read the new
                 // values.
                 HorcruxMgr.F_GetInstance().V_model.F_UpdateServerInfo(msg.horcrux);
-                HorcruxMgr.F_GetInstance().V_model.Refresh((Enum)EM_HorcruxEvent.UpdateHorcruxEnchant);
+                HorcruxMgr.F_GetInstance().V_model.Refresh(EM_HorcruxEvent.UpdateHorcruxEnchant);
             }
         }
 
@@ -111,7 +111,7 @@ namespace MU.Scence.Battle.Logic
             if (msg != null)
             {
                 HorcruxMgr.F_GetInstance().V_model.F_UpdateServerInfo(msg.horcrux);
-                HorcruxMgr.F_GetInstance().V_model.Refresh((Enum)EM_HorcruxEvent.UpdateHorcruxUpgarde);
+                HorcruxMgr.F_GetInstance().V_model.Refresh(EM_HorcruxEvent.UpdateHorcruxUpgarde);
             }
         }
 

@@ -64,7 +64,7 @@ namespace MU.Scence.Battle.Model
 				m_AchieveInfos[pAchievementId].V_HasGet = true;
 				// The cast to System.Enum picks the Refresh overload that takes an event plus an
 				// argument, so listeners get the achievement id.
-				Refresh((System.Enum)EM_AchieveEventType.GetReward, pAchievementId);
+				Refresh(EM_AchieveEventType.GetReward, pAchievementId);
 			}
 		}
 

@@ -73,7 +73,7 @@ namespace MU.Scence.Battle.Model
             // F_Release clearing it, show up on both sides.
             V_RewardIds = rewardid;
             // Listeners on this model are refreshed before the global event is raised.
-            Refresh((Enum) EM_RingActivityEventType.GainReward);
+            Refresh(EM_RingActivityEventType.GainReward);
             EventMgr.GetInstance().RaiseEvent(EM_EventType.RingActivityGainReward.ToString());
         }
 

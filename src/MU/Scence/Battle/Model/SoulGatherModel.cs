@@ -54,7 +54,7 @@ namespace MU.Scence.Battle.Model
 			set
 			{
 				m_SwallowSetting = value;
-				Refresh((Enum)EM_SoulGatherEvent.UpdateColorSetting, m_SwallowSetting);
+				Refresh(EM_SoulGatherEvent.UpdateColorSetting, m_SwallowSetting);
 			}
 		}
 
@@ -103,7 +103,7 @@ namespace MU.Scence.Battle.Model
 			m_SoulExp = msg.soulExp;
 			m_AutoSwallow = msg.autoSwallow;
 			m_PromoteStone = msg.promoteStone;
-			Refresh((Enum)EM_SoulGatherEvent.UpdateAllSoulAttributeInfo);
+			Refresh(EM_SoulGatherEvent.UpdateAllSoulAttributeInfo);
 		}
 
 		/// <summary>
@@ -116,7 +116,7 @@ namespace MU.Scence.Battle.Model
 			m_SoulExp = msg.soulExp;
 			m_AutoSwallow = msg.autoSwallow;
 			m_PromoteStone = msg.promoteStone;
-			Refresh((Enum)EM_SoulGatherEvent.UpdateSoulMisInfo);
+			Refresh(EM_SoulGatherEvent.UpdateSoulMisInfo);
 		}
 
 		/// <summary>
@@ -132,7 +132,7 @@ namespace MU.Scence.Battle.Model
 			{
 				m_EmbedDict[position] = new SoulAttributeInfo { position = position, id = id, modelId = modelId };
 			}
-			Refresh((Enum)EM_SoulGatherEvent.UPdateSoulEmbledInfo, position);
+			Refresh(EM_SoulGatherEvent.UPdateSoulEmbledInfo, position);
 		}
 
 		/// <summary>
@@ -146,8 +146,8 @@ namespace MU.Scence.Battle.Model
 			{
 				m_PackDict[infos[i].id] = infos[i];
 			}
-			Refresh((Enum)EM_SoulGatherEvent.UpdateSoulIn, infos);
-			Refresh((Enum)EM_SoulGatherEvent.UpdateSoulInbagInfo);
+			Refresh(EM_SoulGatherEvent.UpdateSoulIn, infos);
+			Refresh(EM_SoulGatherEvent.UpdateSoulInbagInfo);
 		}
 
 		/// <summary>
@@ -160,10 +160,10 @@ namespace MU.Scence.Battle.Model
 			{
 				m_PackDict.Remove(ids[i]);
 			}
-			Refresh((Enum)EM_SoulGatherEvent.UpdateSoulInbagInfo);
+			Refresh(EM_SoulGatherEvent.UpdateSoulInbagInfo);
 			if (isSwallow)
 			{
-				Refresh((Enum)EM_SoulGatherEvent.UpdateSoulUpGradeInf, ids);
+				Refresh(EM_SoulGatherEvent.UpdateSoulUpGradeInf, ids);
 			}
 		}
 
@@ -173,7 +173,7 @@ namespace MU.Scence.Battle.Model
 		/// </summary>
 		public void F_OnResolve(int stoneNum, int expNum, int promoteStoneNum)
 		{
-			Refresh((Enum)EM_SoulGatherEvent.UpdateSoulResolve, stoneNum, expNum, promoteStoneNum);
+			Refresh(EM_SoulGatherEvent.UpdateSoulResolve, stoneNum, expNum, promoteStoneNum);
 		}
 	}
 }

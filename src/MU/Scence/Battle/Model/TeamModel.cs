@@ -214,8 +214,8 @@ namespace MU.Scence.Battle.Model
                     m_ListMemberInfo[tI].my = pY;
                     // Deleting zeroes the map and line. Otherwise the local player's current map
                     // and line are recorded for this member.
-                    m_ListMemberInfo[tI].membermapid = pDelete ? (int)0 : MU.Manager.SceneMgr.GetInstance().V_CurrentMapId;
-                    m_ListMemberInfo[tI].memberline = pDelete ? (int)0 : (int)m_User.F_GetProperty(EM_Property.LINE);
+                    m_ListMemberInfo[tI].membermapid = pDelete ? 0 : MU.Manager.SceneMgr.GetInstance().V_CurrentMapId;
+                    m_ListMemberInfo[tI].memberline = pDelete ? 0 : (int)m_User.F_GetProperty(EM_Property.LINE);
                     this.Refresh(EM_Team.RefreshMemberPos, pId, pX, pY);
                     return;
                 }

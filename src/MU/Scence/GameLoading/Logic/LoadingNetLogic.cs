@@ -28,8 +28,8 @@ namespace MU.Scence.GameLoading.Logic
 				});
 				ReqLoadFinishMessage reqLoadFinishMessage = new ReqLoadFinishMessage();
 				reqLoadFinishMessage.type = (byte)pType;
-				reqLoadFinishMessage.width = (int)Screen.width;
-				reqLoadFinishMessage.height = (int)Screen.height;
+				reqLoadFinishMessage.width = Screen.width;
+				reqLoadFinishMessage.height = Screen.height;
 				SocketManager.GetInstance().F_SendMsg(reqLoadFinishMessage, false);
 			}
 			else
@@ -39,8 +39,8 @@ namespace MU.Scence.GameLoading.Logic
 					"发=====>ReqLoadFinishForChangeMapMessage"
 				});
 				ReqLoadFinishForChangeMapMessage reqLoadFinishForChangeMapMessage = new ReqLoadFinishForChangeMapMessage();
-				reqLoadFinishForChangeMapMessage.width = (int)Screen.width;
-				reqLoadFinishForChangeMapMessage.height = (int)Screen.height;
+				reqLoadFinishForChangeMapMessage.width = Screen.width;
+				reqLoadFinishForChangeMapMessage.height = Screen.height;
 				SocketManager.GetInstance().F_SendMsg(reqLoadFinishForChangeMapMessage, false);
 			}
 		}
