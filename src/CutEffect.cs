@@ -15,7 +15,7 @@ public class CutEffect:MonoBehaviour
 
     void Start()
     {
-        m_renderer = (MeshRenderer)this.gameObject.GetComponent<MeshRenderer>();
+        m_renderer = this.gameObject.GetComponent<MeshRenderer>();
     }
 
     void Update()

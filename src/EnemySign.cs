@@ -116,7 +116,7 @@ public class EnemySign : BaseMonoBehaviour {
         {
             return;
         }
-        GameObject obj = GameObject.Instantiate(effect) as GameObject;
+        GameObject obj = GameObject.Instantiate(effect);
         if(obj == null)
         {
             return;

@@ -42,7 +42,7 @@ public class GMOtherSubWin : BaseMonoBehaviour
         foreach (var info in lst)
         {
 
-            var obj = GameObject.Instantiate(m_BtnPrefab) as GameObject;
+            var obj = GameObject.Instantiate(m_BtnPrefab);
             obj.SetActive(true);
             obj.transform.parent = m_Grid.transform;
             obj.transform.localScale = Vector3.one;

@@ -39,7 +39,7 @@ public class GMSubWinBase : BaseMonoBehaviour
 
     private void CrateGMBtn(int idx,int gmId)
     {
-        GameObject btnObj = GameObject.Instantiate(m_BtnPrefab) as GameObject;
+        GameObject btnObj = GameObject.Instantiate(m_BtnPrefab);
         if (null != btnObj)
         {
             btnObj.SetActive(true);

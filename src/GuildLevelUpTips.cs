@@ -19,7 +19,7 @@ public class GuildLevelUpTips : BaseTips
     {
         // A new copy of the effect is made on every call, so two calls within 3 seconds leave two
         // copies under the same parent.
-        var pSkillProjector = (GameObject)GameObject.Instantiate(m_LevelUpEffect);
+        var pSkillProjector = GameObject.Instantiate(m_LevelUpEffect);
         pSkillProjector.SetActive(true);
         pSkillProjector.name = "LevelUpEffect";
         pSkillProjector.transform.parent = m_EffParent.transform;

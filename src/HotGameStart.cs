@@ -154,13 +154,13 @@ public class HotGameStart : MonoBehaviour
 			}
 			// Screens wider than 16:9 get a 16:9 size unless F_IsPhoneX is true, for example 720
 			// high gives 1280 wide.
-			if (maxResolutionHeight > 0 && (float)maxResolutionWidth/(float)maxResolutionHeight > 16f/9f)
+			if (maxResolutionHeight > 0 && maxResolutionWidth/(float)maxResolutionHeight > 16f/9f)
 			{
 				bool IS_PHONE_X = PhoneHelper.GetInstance().F_IsPhoneX();
                 if( !IS_PHONE_X)//所有的全面屏机型兼容全像素
 				{
 					scaleHeight = DesignHeight;
-					scaleWidth = (int)((float)DesignHeight * 16f / 9f); 
+					scaleWidth = (int)(DesignHeight * 16f / 9f); 
 				}
 			}
 

@@ -251,7 +251,7 @@ public class PanelNewSkillTip : Core.Panel.BaseFloatingPanel
             // Only a positive position counts as a free slot.
             if (pos > 0)
             {
-                SkillMgr.GetInstance().V_SkillLogic.F_SendAddShortCutSkill((int)pos, m_modelId);
+                SkillMgr.GetInstance().V_SkillLogic.F_SendAddShortCutSkill(pos, m_modelId);
             }
         }
         GameObject.Destroy(this.gameObject);

@@ -74,7 +74,7 @@ public class PanelSacredCityDungeonInfo_Attack : UnityEngine.MonoBehaviour {
 		UnityEngine.GameObject item = null;
 		// The pool grows only when the index reaches its size, so each row is reused by its index.
 		if (vIndex >= _poolItem.Count) {
-			item = UnityEngine.GameObject.Instantiate(m_Item) as UnityEngine.GameObject;
+			item = UnityEngine.GameObject.Instantiate(m_Item);
 			_poolItem.Add(item);
 			item.transform.parent = m_Grid.transform;
 			item.transform.localPosition = UnityEngine.Vector3.zero;

@@ -43,7 +43,7 @@ public class RenderQueueModifier : MonoBehaviour
         m_currentQueue = m_target.drawCall.renderQueue;
         // FRONT gives the draw call queue plus 1, BACK gives minus 1, e.g. 3000 becomes 3001 or
         // 2999.
-        m_currentQueue += (int)m_type == 0 ? 1 : -1;
+        m_currentQueue += m_type == 0 ? 1 : -1;
         // Materials are only written when the computed queue changes.
         if (m_lastQueue != m_currentQueue)
         {

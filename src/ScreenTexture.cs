@@ -168,8 +168,8 @@ public class ScreenTexture: MonoBehaviour
             {
                 if (m_TexImage != null)
                 {
-                    width = (float)m_TexImage.width * m_fTexZoom;
-                    height = (float)m_TexImage.height * m_fTexZoom;
+                    width = m_TexImage.width * m_fTexZoom;
+                    height = m_TexImage.height * m_fTexZoom;
                     x = 0.5f * (m_ScreenWidth - width);
                     y = 0.5f * (m_ScreenHeight - height);
                 }
@@ -178,10 +178,10 @@ public class ScreenTexture: MonoBehaviour
             {
                 if (m_TexImage != null)
                 {
-                    float kWHScale = (float)m_TexImage.width / (float)m_TexImage.height;
+                    float kWHScale = m_TexImage.width / (float)m_TexImage.height;
 
-                    width = (float)m_ScreenHeight * kWHScale;
-                    height = (float)m_ScreenHeight;
+                    width = m_ScreenHeight * kWHScale;
+                    height = m_ScreenHeight;
                     x = 0.5f * (m_ScreenWidth - width);
                     y = 0.5f * (m_ScreenHeight - height);
                 }
@@ -190,10 +190,10 @@ public class ScreenTexture: MonoBehaviour
             {
                 if (m_TexImage != null)
                 {
-                    float kWHScale = (float)m_TexImage.height / (float)m_TexImage.width;
+                    float kWHScale = m_TexImage.height / (float)m_TexImage.width;
 
-                    width = (float)m_ScreenWidth;
-                    height = (float)m_ScreenWidth * kWHScale;
+                    width = m_ScreenWidth;
+                    height = m_ScreenWidth * kWHScale;
                     x = 0.5f * (m_ScreenWidth - width);
                     y = 0.5f * (m_ScreenHeight - height);
                 }

@@ -32,10 +32,10 @@ public class StarSoulNew : BaseMonoBehaviour
     /// </summary>
     void init()
     {
-        m_fireObj = Instantiate(m_fire) as GameObject;
-        m_normalBackObj = Instantiate(m_normalBack) as GameObject;
-        m_kingBackObj = Instantiate(m_kingBack) as GameObject;
-        m_twinkleObj = Instantiate(m_twinkle) as GameObject;
+        m_fireObj = Instantiate(m_fire);
+        m_normalBackObj = Instantiate(m_normalBack);
+        m_kingBackObj = Instantiate(m_kingBack);
+        m_twinkleObj = Instantiate(m_twinkle);
 
         m_fireObj.transform.parent = transform;
         m_fireObj.transform.localPosition = new Vector3(0, 68);

@@ -17,7 +17,7 @@ public class TaskFinishTips : BaseTips
     /// </summary>
     public override void F_InitTipsInfo(object[] pPar)
 	{
-		GameObject goCollect = GameObject.Instantiate(m_finishTask) as GameObject;
+		GameObject goCollect = GameObject.Instantiate(m_finishTask);
 		goCollect.SetActive(true);
 		goCollect.name = "TaskFinishEffect";
 		goCollect.transform.parent = m_EffParent.transform;

@@ -59,7 +59,7 @@ public class WinRingWearTips : BaseWindow
         CEquipItem dEquipItem = BattleMgr.GetInstance().V_UserModel.F_GetEquipItem(vType);
         if (dEquipItem != null)
         {
-            GameObject newItem = GameObject.Instantiate(m_RingPrefab) as GameObject;
+            GameObject newItem = GameObject.Instantiate(m_RingPrefab);
             newItem.SetActive(true);
             m_Grid.AddChild(newItem.transform);
             // Resets scale after parenting so the entry keeps its prefab size under the grid.
@@ -81,7 +81,7 @@ public class WinRingWearTips : BaseWindow
 
     void CreateEmptyItem(EM_EquWearType vType)
     {
-        GameObject newItem = GameObject.Instantiate(m_EmptyPrefab) as GameObject;
+        GameObject newItem = GameObject.Instantiate(m_EmptyPrefab);
         newItem.SetActive(true);
         m_Grid.AddChild(newItem.transform);
         newItem.transform.localScale = Vector3.one;

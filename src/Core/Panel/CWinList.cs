@@ -2160,7 +2160,7 @@ namespace Core.Panel
             {
                 if (pPanelObj != null)
                 {
-                    GameObject tabPanelGo = (GameObject)GameObject.Instantiate(pPanelObj);
+                    GameObject tabPanelGo = GameObject.Instantiate(pPanelObj);
                     tabPanelGo.SetActive(bShow);
                     if (InitTabPanel(pInWin, tabPanelGo) && callback != null)
                         callback(tabPanelGo);

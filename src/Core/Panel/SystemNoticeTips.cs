@@ -105,7 +105,7 @@ namespace Core.Panel
             int TextWidth = (int)v.x;
 
             m_Msg.text = pStr;
-            GameObject aniMsg = GameObject.Instantiate(m_Msg.gameObject) as GameObject;
+            GameObject aniMsg = GameObject.Instantiate(m_Msg.gameObject);
             aniMsg.name = "msg_Label";
             aniMsg.transform.parent = m_Parent.transform;
             aniMsg.transform.localPosition = new Vector3(0.5f * m_BgWidth, 0, 0);

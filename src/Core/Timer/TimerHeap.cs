@@ -48,7 +48,7 @@ namespace Core.Timer
         {
             TimerData timer = new TimerData();
             timer.Action = handler;
-            timer.RemainTimes = (int)Math.Min(pTimes, (uint)int.MaxValue);
+            timer.RemainTimes = (int)Math.Min(pTimes, int.MaxValue);
             return Add(timer, start, interval);
         }
 
@@ -66,7 +66,7 @@ namespace Core.Timer
             TimerData<T> timer = new TimerData<T>();
             timer.Action = handler;
             timer.Arg1 = arg1;
-            timer.RemainTimes = (int)Math.Min(pTimes, (uint)int.MaxValue);
+            timer.RemainTimes = (int)Math.Min(pTimes, int.MaxValue);
             return Add(timer, start, interval);
         }
 

@@ -26,14 +26,14 @@ namespace MU.MapEdit
 
 		private GameObject InitSafePrefab()
 		{
-			GameObject go = GameObject.Instantiate (safeBlockPrefab) as GameObject;
+			GameObject go = GameObject.Instantiate (safeBlockPrefab);
 			go.transform.parent = this.transform;
 			return go;
 		}
 
 		private GameObject InitNeutralityPrefab()
 		{
-			GameObject go = GameObject.Instantiate(neutralityBlockPrefab) as GameObject;
+			GameObject go = GameObject.Instantiate(neutralityBlockPrefab);
 			go.transform.parent = this.transform;
 			return go;
 		}

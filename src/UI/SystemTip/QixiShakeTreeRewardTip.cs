@@ -86,7 +86,7 @@ namespace UI.SystemTip
             m_rewarditem.F_SetNum(item.count);
             m_rewarditem.F_SetBind(item.bind);
 
-            GameObject go = GameObject.Instantiate(m_Item) as GameObject;
+            GameObject go = GameObject.Instantiate(m_Item);
             go.SetActive(true);
             go.transform.parent = m_Parent.transform;
             go.transform.localPosition = Vector3.zero;

@@ -124,7 +124,7 @@ namespace MU.UI.EquipMake
             // selected.
             for (int i = 0; i < m_iPropertyMaxNum; i++)
             {
-                GameObject obj = GameObject.Instantiate(m_PropertyItem) as GameObject;
+                GameObject obj = GameObject.Instantiate(m_PropertyItem);
                 obj.transform.parent = m_PropertyGrid.transform;
                 obj.transform.localPosition = Vector3.zero;
                 obj.transform.localRotation = Quaternion.identity;
@@ -430,7 +430,7 @@ namespace MU.UI.EquipMake
                 }
                 else
                 {
-                    GameObject obj = GameObject.Instantiate(m_EquipItem) as GameObject;
+                    GameObject obj = GameObject.Instantiate(m_EquipItem);
                     if (null != obj)
                     {
                         obj.SetActive(true);
@@ -464,7 +464,7 @@ namespace MU.UI.EquipMake
                 }
                 else
                 {
-                    GameObject obj = GameObject.Instantiate(m_EquipItem) as GameObject;
+                    GameObject obj = GameObject.Instantiate(m_EquipItem);
                     if (null != obj)
                     {
                         obj.SetActive(true);
@@ -821,7 +821,7 @@ namespace MU.UI.EquipMake
                 if (m_SuccessEffectList.Count < 5)
                 {
                     //播放特效
-                    GameObject obj = GameObject.Instantiate(m_SuccessEffect) as GameObject;
+                    GameObject obj = GameObject.Instantiate(m_SuccessEffect);
                     obj.transform.parent = m_EffectRoot.transform;
                     obj.transform.localPosition = Vector3.zero;
                     obj.transform.localRotation = Quaternion.identity;
@@ -843,7 +843,7 @@ namespace MU.UI.EquipMake
                 if (m_FailEffectList.Count < 5)
                 {
                     //播放特效
-                    GameObject obj = GameObject.Instantiate(m_FailEffect) as GameObject;
+                    GameObject obj = GameObject.Instantiate(m_FailEffect);
                     obj.transform.parent = m_EffectRoot.transform;
                     obj.transform.localPosition = Vector3.zero;
                     obj.transform.localRotation = Quaternion.identity;

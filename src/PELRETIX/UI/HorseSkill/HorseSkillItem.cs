@@ -168,7 +168,7 @@ namespace MU.UI.HorseSkill
             {
                 if (this.m_IsShowLockEff)
                 {
-                    GameObject effectObj = GameObject.Instantiate(m_LockAniObj) as GameObject;
+                    GameObject effectObj = GameObject.Instantiate(m_LockAniObj);
 
                     effectObj.transform.parent = transform;
                     effectObj.transform.localPosition = Vector3.zero;

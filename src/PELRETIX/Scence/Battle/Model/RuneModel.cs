@@ -129,7 +129,7 @@ namespace MU.Scence.Battle.Model
                 if (m_CurRuneExp != value)
                 {
                     m_CurRuneExp = value;
-                    Refresh((Enum) EM_RuneEventType.RuneCurExpChange);
+                    Refresh(EM_RuneEventType.RuneCurExpChange);
                 }
             }
         }
@@ -146,7 +146,7 @@ namespace MU.Scence.Battle.Model
                 {
                     m_LotteryCount = value;
 
-                    Refresh((Enum)EM_RuneEventType.RuneLotteryCountChange, m_LotteryCount);
+                    Refresh(EM_RuneEventType.RuneLotteryCountChange, m_LotteryCount);
                 }
 			}
 		}
@@ -173,7 +173,7 @@ namespace MU.Scence.Battle.Model
                 if (m_FragmentNum != value)
                 {
                     m_FragmentNum = value;
-                    Refresh((Enum)EM_RuneEventType.RuneFragmentNumChange, m_FragmentNum);
+                    Refresh(EM_RuneEventType.RuneFragmentNumChange, m_FragmentNum);
                 }
             }
         }
@@ -192,7 +192,7 @@ namespace MU.Scence.Battle.Model
                 if (m_OpenGrooveNum != value)
                 {
                     m_OpenGrooveNum = value;
-                    Refresh((Enum)EM_RuneEventType.RuneEmbedGrooveNumChange);
+                    Refresh(EM_RuneEventType.RuneEmbedGrooveNumChange);
                 }
             }
         }
@@ -203,7 +203,7 @@ namespace MU.Scence.Battle.Model
                 if (m_CrystalNum != value)
                 {
                     m_CrystalNum = value;
-                    Refresh((Enum)EM_RuneEventType.RuneCrystalNumChange);
+                    Refresh(EM_RuneEventType.RuneCrystalNumChange);
                 }
             }
         }
@@ -226,7 +226,7 @@ namespace MU.Scence.Battle.Model
                 {
                     lotteryCd = value;
                     V_LotteryCDEndTime = this.lotteryCd + Time.time;
-                    Refresh((Enum)EM_RuneEventType.RuneLotteryCDChange);
+                    Refresh(EM_RuneEventType.RuneLotteryCDChange);
                 }
                 if (FunctionOpenMgr.GetInstance().V_Model.F_IsFunctionIdOpen(EM_QFunction.RuneLottery))
                 {
@@ -290,13 +290,13 @@ namespace MU.Scence.Battle.Model
             {
                 m_EmbedRunDict.Remove(pos);
             }
-            Refresh((Enum)EM_RuneEventType.EmbedRuneChange, pos);
+            Refresh(EM_RuneEventType.EmbedRuneChange, pos);
         }
         //镶嵌符文
         public void F_EmbedRuneChange(int pos, CRuneDataObj obj)
         {
             m_EmbedRunDict[pos] = obj;
-            Refresh((Enum)EM_RuneEventType.EmbedRuneChange, pos);
+            Refresh(EM_RuneEventType.EmbedRuneChange, pos);
         }
 
         /// <summary>
@@ -312,8 +312,8 @@ namespace MU.Scence.Battle.Model
                 m_PackRuneDict.Remove(id);
             }
 
-            Refresh((Enum)EM_RuneEventType.PackRuneChange, modelId);
-            Refresh((Enum)EM_RuneEventType.PackRuneRemove, id, isSwallow);
+            Refresh(EM_RuneEventType.PackRuneChange, modelId);
+            Refresh(EM_RuneEventType.PackRuneRemove, id, isSwallow);
         }
 
         /// <summary>
@@ -334,8 +334,8 @@ namespace MU.Scence.Battle.Model
         public void F_PackRuneAdd(long id, CRuneDataObj obj)
         {
             m_PackRuneDict[id] = obj;
-            Refresh((Enum)EM_RuneEventType.PackRuneAdd, id);
-            Refresh((Enum)EM_RuneEventType.PackRuneChange, obj.V_ModelID);
+            Refresh(EM_RuneEventType.PackRuneAdd, id);
+            Refresh(EM_RuneEventType.PackRuneChange, obj.V_ModelID);
         }
 
         /// <summary>
@@ -514,7 +514,7 @@ namespace MU.Scence.Battle.Model
         {
             logList.Reverse();
             m_PersonalLogList = logList;
-            Refresh((Enum)EM_RuneEventType.PersonalLogChange);
+            Refresh(EM_RuneEventType.PersonalLogChange);
             m_IsRefreshPersonLog = false;
         }
 
@@ -547,7 +547,7 @@ namespace MU.Scence.Battle.Model
         public void F_UpdateCount(int count)
         {
             m_Count = count;
-            Refresh((Enum)EM_RuneEventType.CountChange);
+            Refresh(EM_RuneEventType.CountChange);
         }
     }
 }

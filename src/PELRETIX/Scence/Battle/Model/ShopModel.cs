@@ -30,7 +30,7 @@ namespace MU.Scence.Battle.Model
                     return a.index > b.index ? 1 : (a.index < b.index ? -1 : 0);
                 });
 
-                Refresh((Enum)EM_ShopEventType.RefreshCarryShop);
+                Refresh(EM_ShopEventType.RefreshCarryShop);
             }
         }
 
