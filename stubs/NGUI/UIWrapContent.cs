@@ -55,7 +55,7 @@ public class UIWrapContent : MonoBehaviour
 	public void SortBasedOnScrollMovement()
 	{
 		Collect();
-		mChildren.Sort(horizontal ? (System.Comparison<Transform>)UIGrid.SortHorizontal : UIGrid.SortVertical);
+		mChildren.Sort(horizontal ? UIGrid.SortHorizontal : UIGrid.SortVertical);
 		ResetChildPositions();
 	}
 
