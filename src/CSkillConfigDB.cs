@@ -278,8 +278,7 @@ public class CSkillConfigDB : ConfigBase
     
     private CSkillModel GetMonsterSkillInfoById(string pSkillId)
     {
-        CSkillModel result = this.F_GetSkillInfoById(pSkillId);
-        return result;
+        return this.F_GetSkillInfoById(pSkillId);
     }
     
     public CSkillSource F_GetCanStudySkill(int pModelId, int pLevel)

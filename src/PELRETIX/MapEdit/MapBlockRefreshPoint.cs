@@ -94,8 +94,7 @@ namespace MU.MapEdit
 		{
 			// Fields are separated by '|' so a line stays one field in the comma-separated tables;
 			// type is written as its enum number.
-			string str = id+"|"+mapId+"|"+radius+"|"+x+"|"+z+"|"+(int)type+"";
-			return str;
+			return id+"|"+mapId+"|"+radius+"|"+x+"|"+z+"|"+(int)type+"";
 		}
 	}
 

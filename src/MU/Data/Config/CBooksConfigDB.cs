@@ -168,8 +168,7 @@ namespace MU.Data.Config
 
         public Dictionary<int, int> GetAllBossBookMapConfig()
         {
-            var dic = new Dictionary<int, int>();
-            return dic;
+            return new Dictionary<int, int>();
         }
 
         /// <summary>

@@ -231,8 +231,7 @@ namespace MU.Scence.GameResDownLoad {
 			}
 			// This counts started downloads. For example, with 4 queued, starting the third gives
 			// 3/4 = 75.
-			int v = (int)(m_CurLoadNum / (float)m_NeedLoadNum * 100.0f);
-			return v;
+			return (int)(m_CurLoadNum / (float)m_NeedLoadNum * 100.0f);
 		}
 
 		public override void Dispose() {

@@ -243,8 +243,7 @@ namespace MU.UI.HorseSkill
         string F_SetHorseLayer(int layer)
         {
             string temp1 = Localization.Get("design_horse_extra_desc1");
-            string temp2 = Localization.Get("horse_PanelHorse_desc6") + MU.Common.Util.F_Num2CNString(layer);
-            return temp2;
+            return Localization.Get("horse_PanelHorse_desc6") + MU.Common.Util.F_Num2CNString(layer);
         }
 
         //设置锁动画

@@ -102,8 +102,7 @@ namespace MU.UI.HorseSkill
         string F_SetHorseLayer(int layer)
         {
             string temp1 = Localization.Get("design_horse_extra_desc1");
-            string temp2 = Localization.Get("horse_PanelHorse_desc6") + MU.Common.Util.F_Num2CNString(layer);
-            return temp2;
+            return Localization.Get("horse_PanelHorse_desc6") + MU.Common.Util.F_Num2CNString(layer);
         }
 
         private string GetTypeStr(int type)
@@ -113,8 +112,7 @@ namespace MU.UI.HorseSkill
             string trigger = Localization.Get("ZuoQiSkillTip_11");
             // Types in the filter list are labelled active; all other types are labelled
             // triggered.
-            var str = m_TypeFilter.Contains(type) ? active : trigger;
-            return str;
+            return m_TypeFilter.Contains(type) ? active : trigger;
         }
 
     }

@@ -196,8 +196,7 @@ namespace MU.Scence.Battle.Model
         /// </summary>
         public List<CSystemsetting> F_GetAllRemind()
         {
-            List<CSystemsetting> list = DBMgr.GetInstance().V_SystemSettingConfigDb.F_GetAllRemind();
-            return list;
+            return DBMgr.GetInstance().V_SystemSettingConfigDb.F_GetAllRemind();
         }
         #endregion
     }

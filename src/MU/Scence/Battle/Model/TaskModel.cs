@@ -644,8 +644,7 @@ namespace MU.Scence.Battle.Model
             List<MU.Base.Task.MainTaskModel> tmpList = new List<MU.Base.Task.MainTaskModel>(m_TransTaskModelList.Values);
             // Returns the first trans task whose V_TaskConfig.q_param converts to promotion, or
             // null when none matches. q_param must convert to an int.
-            MU.Base.Task.MainTaskModel ret = tmpList.Find(t => Convert.ToInt32(t.V_TaskConfig.q_param) == promotion);
-            return ret;
+            return tmpList.Find(t => Convert.ToInt32(t.V_TaskConfig.q_param) == promotion);
         }
 
 
