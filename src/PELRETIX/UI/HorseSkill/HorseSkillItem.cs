@@ -168,7 +168,7 @@ namespace MU.UI.HorseSkill
             {
                 if (this.m_IsShowLockEff)
                 {
-                    GameObject effectObj = GameObject.Instantiate(m_LockAniObj) as GameObject;
+                    GameObject effectObj = GameObject.Instantiate(m_LockAniObj);
 
                     effectObj.transform.parent = transform;
                     effectObj.transform.localPosition = Vector3.zero;
@@ -243,8 +243,7 @@ namespace MU.UI.HorseSkill
         string F_SetHorseLayer(int layer)
         {
             string temp1 = Localization.Get("design_horse_extra_desc1");
-            string temp2 = Localization.Get("horse_PanelHorse_desc6") + MU.Common.Util.F_Num2CNString(layer);
-            return temp2;
+            return Localization.Get("horse_PanelHorse_desc6") + MU.Common.Util.F_Num2CNString(layer);
         }
 
         //设置锁动画
