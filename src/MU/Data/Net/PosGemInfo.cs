@@ -52,7 +52,7 @@ namespace MU.Data.Net
 		{
 			this.pos = base.readByte();
 			// Beans are appended, so reusing an instance keeps the old entries.
-			int num = (int)base.readShort();
+			int num = base.readShort();
 			for (int i = 0; i < num; i++)
 			{
 				this.geminfo.Add(this.readBean<GemInfo>(0f));

@@ -85,7 +85,7 @@ namespace MU.Data.Net
 			this.actionId = base.readByte();
 			this.skillModelId = base.readInt();
 			// An empty list arrives as a count of zero and leaves state empty.
-			int num = (int)base.readShort();
+			int num = base.readShort();
 			for (int i = 0; i < num; i++)
 			{
 				// Entries are appended, so reading twice into one instance accumulates duplicates.

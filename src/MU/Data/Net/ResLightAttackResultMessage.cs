@@ -68,7 +68,7 @@ namespace MU.Data.Net
 		{
 			this.fightId = base.readLong();
 			// Ids are appended to fighterIds, and a zero count leaves it empty.
-			int num = (int)base.readShort();
+			int num = base.readShort();
 			for (int i = 0; i < num; i++)
 			{
 				this.fighterIds.Add(base.readLong());

@@ -104,7 +104,7 @@ namespace MU.Data.Net
 			this.leftSeconds = base.readInt();
 			this.refreshSeconds = base.readInt();
 			// Items are appended to the existing list, so a reused instance accumulates goods.
-			int num = (int)base.readShort();
+			int num = base.readShort();
 			for (int i = 0; i < num; i++)
 			{
 				this.goods.Add(base.readBean<GoodsItemInfo>());

@@ -85,7 +85,7 @@ namespace MU.Data.Net
 			this.geniusModelId = base.readInt();
 			// Ids are appended to targetIds; reading the same instance twice accumulates
 			// duplicates.
-			int num = (int)base.readShort();
+			int num = base.readShort();
 			for (int i = 0; i < num; i++)
 			{
 				this.targetIds.Add(base.readLong());

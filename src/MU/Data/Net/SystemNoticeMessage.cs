@@ -224,32 +224,32 @@ namespace MU.Data.Net
 			this.guideType = base.readString();
 			// An empty list on the wire is a count of zero, which skips the loop and leaves the
 			// list empty.
-			int num = (int)base.readShort();
+			int num = base.readShort();
 			for (int i = 0; i < num; i++)
 			{
 				this.values.Add(base.readString());
 			}
-			int num2 = (int)base.readShort();
+			int num2 = base.readShort();
 			for (int j = 0; j < num2; j++)
 			{
 				this.playerInfos.Add(base.readBean<PlayerInfoParam>());
 			}
-			int num3 = (int)base.readShort();
+			int num3 = base.readShort();
 			for (int k = 0; k < num3; k++)
 			{
 				this.itemInfos.Add(base.readBean<GoodsInfoRes>());
 			}
-			int num4 = (int)base.readShort();
+			int num4 = base.readShort();
 			for (int l = 0; l < num4; l++)
 			{
 				this.mapInfos.Add(base.readBean<MapInfoParam>());
 			}
-			int num5 = (int)base.readShort();
+			int num5 = base.readShort();
 			for (int m = 0; m < num5; m++)
 			{
 				this.achieveInfo.Add(base.readBean<PlayerAchievementInfo>());
 			}
-			int num6 = (int)base.readShort();
+			int num6 = base.readShort();
 			for (int n = 0; n < num6; n++)
 			{
 				this.itemNameInfos.Add(base.readBean<ItemNameParam>());
