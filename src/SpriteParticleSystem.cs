@@ -286,7 +286,7 @@ public class SpriteParticleSystem : MonoBehaviour
         // hierarchy and never saved.
         if (m_cacheParticles.Count == 0)
         {
-            GameObject go = Instantiate(m_prefab.gameObject) as GameObject;
+            GameObject go = Instantiate(m_prefab.gameObject);
             if (!m_debug) go.hideFlags = HideFlags.HideAndDontSave;
             trans = go.transform;
             p = new Particle { sprite = trans.GetComponent<UISprite>() };

@@ -30,7 +30,7 @@ public struct DirectionCount
 		// 高三位
 		this.dir = 0 | (data >> 5);
 		// 低五位
-		byte b_temp = (byte)0x1F;
+		byte b_temp = 0x1F;
 		this.count = 0 | (b_temp & data);
 	}
 

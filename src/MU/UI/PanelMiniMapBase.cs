@@ -876,7 +876,7 @@ namespace MU.UI
                     // m_v2MapSize.y / q_map_height, so x and y share one scale set by the minimap
                     // height; m_v2MapSize.x is not used. Example: a 100x200 grid with a 550 high
                     // panel gives (100/200)*550/100 = 2.75 units per grid cell on both axes.
-                    rate = (float) info.q_map_width / (float) info.q_map_height;
+                    rate = info.q_map_width / (float) info.q_map_height;
                     rate = rate * m_v2MapSize.y / info.q_map_width;
                 }
                 return rate;

@@ -104,7 +104,7 @@ namespace MU.UI
             for (int i = 0; i < modelIds.Count; i++)
             {
                 int modelId = modelIds[i];
-                GameObject itemObj = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                GameObject itemObj = GameObject.Instantiate(m_ItemPrefab);
 
                 if (null != itemObj)
                 {

@@ -227,14 +227,14 @@ namespace MU.UI
                     tb.Reposition();
                 }
 
-                GameObject effect = GameObject.Instantiate(m_goEffectScore) as GameObject;
+                GameObject effect = GameObject.Instantiate(m_goEffectScore);
                 if (effect != null)
                 {
                     effect.transform.parent = m_goNewRecordEffect.transform;
                     effect.transform.localPosition = Vector3.zero;
                     effect.transform.localScale = Vector3.one;
                 }
-                GameObject effect1 = GameObject.Instantiate(m_goEffectFont) as GameObject;
+                GameObject effect1 = GameObject.Instantiate(m_goEffectFont);
                 if (effect1 != null)
                 {
                     effect1.transform.parent = m_goNewRecordEffect.transform;
@@ -388,7 +388,7 @@ namespace MU.UI
                 m_LblUnlockMap.text = pInfo.q_map_name;
             }
 
-            GameObject effect = GameObject.Instantiate(m_goEffectSuccess) as GameObject;
+            GameObject effect = GameObject.Instantiate(m_goEffectSuccess);
             if (effect != null)
             {
                 effect.transform.parent = m_goSuccessEffect.transform;
@@ -445,7 +445,7 @@ namespace MU.UI
 
             if (m_IsSuccess)
             {
-                GameObject effect = GameObject.Instantiate(m_goEffectSuccess) as GameObject;
+                GameObject effect = GameObject.Instantiate(m_goEffectSuccess);
                 if (effect != null)
                 {
                     effect.transform.parent = m_goSuccessEffect.transform;
@@ -501,7 +501,7 @@ namespace MU.UI
                         // 800) * 100 = 25. A best of 0 yields 0 rather than dividing by zero, and
                         // the new-record label in OnExpEffectFinish stays hidden when the ratio is
                         // 0.
-                        m_NewRecordRatio = pGroupBest.bestExp > 0 ? (long)((double)(pRecentInfo.rewardExp - pGroupBest.bestExp) / (double)pGroupBest.bestExp * 100) : 0;
+                        m_NewRecordRatio = pGroupBest.bestExp > 0 ? (long)((pRecentInfo.rewardExp - pGroupBest.bestExp) / (double)pGroupBest.bestExp * 100) : 0;
                     }
                     m_maxExp = pRecentInfo.rewardExp;
                 }

@@ -47,7 +47,7 @@ namespace MU.UI
         [SerializeField] UIButton m_SaodangBtn;
 
         CMiracleislandBase m_currentSelectDungeon;
-        byte m_OpTeamType = (byte)0;
+        byte m_OpTeamType = 0;
 
 
         CGlobal descConfig;
@@ -335,7 +335,7 @@ namespace MU.UI
         void InitIsland() {
             // The island is instantiated without a parent, so OnDestroy has to destroy it
             // explicitly or it outlives the panel.
-            GameObject _a = UnityEngine.Object.Instantiate(m_IslandPrefab) as GameObject;
+            GameObject _a = UnityEngine.Object.Instantiate(m_IslandPrefab);
             m_controller = _a.GetComponent<IslandController>();
             // The render texture covers only the camera's viewport width, which is pixelWidth
             // scaled by rect.width, with a 16-bit depth buffer. It is then shown through
@@ -377,7 +377,7 @@ namespace MU.UI
         void OnMatchBtnClick() {
             // Match and enter differ only in this team type outside the cross-server hall. Inside
             // the hall, match uses quick enter and enter uses the cross-server enter request.
-            m_OpTeamType = (byte)1;
+            m_OpTeamType = 1;
             //不在跨服界面
             if (!DungeonMgr.GetInstance().V_Model.F_IsInCrossGameHall())
             {
@@ -468,7 +468,7 @@ namespace MU.UI
 
 
         void OnEnterBtnClick() {
-            m_OpTeamType = (byte)0;
+            m_OpTeamType = 0;
 
             if(!DungeonMgr.GetInstance().V_Model.F_IsInCrossGameHall())
             {
@@ -496,7 +496,7 @@ namespace MU.UI
             {
                 if (m_currentSelectDungeon != null)
                 {
-                    DungeonMgr.GetInstance().V_NetLogic.F_ReqEnterCrossDungeon(enterDungeonId, (byte)1);
+                    DungeonMgr.GetInstance().V_NetLogic.F_ReqEnterCrossDungeon(enterDungeonId, 1);
                 }
             }
         }

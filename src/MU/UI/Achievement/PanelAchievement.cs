@@ -504,7 +504,7 @@ namespace MU.UI.Achievement
             int tol = MU.Scence.Battle.AchievementMgr.GetInstance().V_Model.V_TotalPoints;
             
             // 设置总数量状态
-            m_TotalSlider.value = (float)tol / (float)sum;
+            m_TotalSlider.value = tol / (float)sum;
             m_TotalLabel.text = string.Format("{0}/{1}",tol,sum);
             
             // 计算每个类型已经完成的值
@@ -545,7 +545,7 @@ namespace MU.UI.Achievement
                         can = bot[key];
                     // Only slider types present in the config are updated; other sliders keep
                     // their inspector values.
-                    m_Sliders[i].m_Slider.value = (float)can / (float)all;
+                    m_Sliders[i].m_Slider.value = can / (float)all;
                     m_Sliders[i].m_SliderLabel.text = string.Format("{0}/{1}",can,all);
                 }
             }

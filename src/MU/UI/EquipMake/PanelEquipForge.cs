@@ -90,7 +90,7 @@ namespace MU.UI.EquipMake
 		{
 			for (int i=0; i<m_PropertyMaxNum; i++)
 			{
-				GameObject item1 = GameObject.Instantiate(m_PropertyItem) as GameObject;
+				GameObject item1 = GameObject.Instantiate(m_PropertyItem);
 				item1.transform.parent = m_PropertyGrid.transform;
 				item1.transform.localPosition = Vector3.zero;
 				item1.transform.localRotation = Quaternion.identity;
@@ -186,7 +186,7 @@ namespace MU.UI.EquipMake
 			// makes a 0/0 float division, which gives NaN, and the clamp that follows leaves NaN
 			// unchanged.
 			int maxLvl = currentLvl + remainedLvl;
-			float factor = (float)currentLvl / (float)maxLvl;
+			float factor = currentLvl / (float)maxLvl;
 			factor = factor < 0 ? 0 : (factor > 1 ? 1 : factor);
 			// Stops any earlier fill animation so two coroutines never lerp the bar at the same
 			// time. This also cancels every other coroutine on this panel.
@@ -426,7 +426,7 @@ namespace MU.UI.EquipMake
                 }
                 else
                 {
-                    GameObject obj = GameObject.Instantiate(m_EquipItem) as GameObject;
+                    GameObject obj = GameObject.Instantiate(m_EquipItem);
                     if (null != obj)
                     {
                         obj.SetActive(true);
@@ -457,7 +457,7 @@ namespace MU.UI.EquipMake
                 }
                 else
                 {
-                    GameObject obj = GameObject.Instantiate(m_EquipItem) as GameObject;
+                    GameObject obj = GameObject.Instantiate(m_EquipItem);
                     if (null != obj)
                     {
                         obj.SetActive(true);

@@ -265,7 +265,7 @@ namespace MU.UI.EquipMake
                 m_EquipItemDict[id].F_Refresh(item) ;
                 return;
             }
-            GameObject go = UnityEngine.Object.Instantiate(m_EquipItemPrefab) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(m_EquipItemPrefab);
             if (null == go)
             {
                 return;
@@ -382,7 +382,7 @@ namespace MU.UI.EquipMake
         {
             if (idx >= m_CastItemList.Count)
             {
-                GameObject go = UnityEngine.Object.Instantiate(m_CastItemPrefab) as GameObject;
+                GameObject go = UnityEngine.Object.Instantiate(m_CastItemPrefab);
                 if (null != go)
                 {
                     go.transform.parent = m_CastItemGrid.transform;
@@ -422,7 +422,7 @@ namespace MU.UI.EquipMake
         {
             if (m_CastCashItem == null)
             {
-                GameObject go = UnityEngine.Object.Instantiate(m_CastCashItemPrefab) as GameObject;
+                GameObject go = UnityEngine.Object.Instantiate(m_CastCashItemPrefab);
                 if (null != go)
                 {
                     go.transform.parent = m_CastItemGrid.transform;

@@ -319,7 +319,7 @@ namespace MU.UI.Guild
                     }
                     else
                     {
-                        GameObject item = Instantiate(this.m_GuildMemberItem) as GameObject;
+                        GameObject item = Instantiate(this.m_GuildMemberItem);
                         item.name = "Item" + i;
                         Transform transform = item.transform;
                         transform.parent = this.m_Grid.transform;
@@ -362,7 +362,7 @@ namespace MU.UI.Guild
                 // 800 - 415 = 385.
                 Vector3 localPosition = this.m_ScrollView.transform.localPosition;
                 float num2 = localPosition.y + this.m_ListHeight;
-                float num3 = ((float) vMemberList.Count) * this.m_Grid.cellHeight;
+                float num3 = vMemberList.Count * this.m_Grid.cellHeight;
                 float num4 = num2 - num3;
                 if ((num4 > 0f) && (num3 >= this.m_ListHeight))
                 {

@@ -498,7 +498,7 @@ namespace MU.UI.Puppet
             if (!item.activeSelf)
                 item.SetActive(true);
             index++;
-            item.transform.localPosition = new Vector3((float)m_OffSetX, 0);
+            item.transform.localPosition = new Vector3(m_OffSetX, 0);
             m_OffSetX += (int)num.CalculateBounds().size.x + 50;
         }
         // 设置经验
@@ -511,7 +511,7 @@ namespace MU.UI.Puppet
                 long level = BattleMgr.GetInstance().V_UserModel.F_GetProperty(Define.EM_Property.LEVEL);
                 CCharacter cChracter = DBMgr.GetInstance().V_CCharacterConfigDB.getInfoByLevel((int)job, (int)level);
 
-                recal += (long)iRate * (long)cChracter.q_rexp;
+                recal += iRate * (long)cChracter.q_rexp;
             }
             SetCurrencyItemCommon(recal, ref index, "tongyong_0180");
         }
@@ -526,7 +526,7 @@ namespace MU.UI.Puppet
                 long level = BattleMgr.GetInstance().V_UserModel.F_GetProperty(Define.EM_Property.LEVEL);
                 CCharacter cChracter = DBMgr.GetInstance().V_CCharacterConfigDB.getInfoByLevel((int)job, (int)level);
 
-                recal += (long)iRate * (long)cChracter.q_remoney;
+                recal += iRate * (long)cChracter.q_remoney;
             }
             SetCurrencyItemCommon(recal, ref index, "tongyong_0034");
         }
@@ -565,7 +565,7 @@ namespace MU.UI.Puppet
                 if (!item.activeSelf)
                     item.SetActive(true);
                 index++;
-                item.transform.localPosition = new Vector3((float)m_OffSetX, 0);
+                item.transform.localPosition = new Vector3(m_OffSetX, 0);
                 m_OffSetX += num.width + 50;
             }
         }

@@ -611,7 +611,7 @@ namespace MU.UI.Soul
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_obj_AttributeShow);
 			gameObject.SetActive(true);
 			gameObject.transform.parent = this.m_parent.transform;
-			gameObject.transform.localPosition = new Vector3(localPosition.x, localPosition.y - 200f * (float)pIndex);
+			gameObject.transform.localPosition = new Vector3(localPosition.x, localPosition.y - 200f * pIndex);
 			gameObject.transform.localScale = Vector3.one;
 			SoulEquipAtributeShow component = gameObject.GetComponent<SoulEquipAtributeShow>();
 			component.F_Refresh(pInfo, this.selJoySytemType);

@@ -218,7 +218,7 @@ namespace MU.UI.Tip
                         {
                             // Widened to long so large multipliers times per-level experience do
                             // not overflow int.
-                            long item3 = (long)sp * (long)chara.q_rexp;
+                            long item3 = sp * (long)chara.q_rexp;
                             string num = Util.F_Num2String(item3);
                             descTxt = string.Format(descTxt, num);
                         }
@@ -249,7 +249,7 @@ namespace MU.UI.Tip
                         {
                             // Same "multiplier_levelCap" rule as above, using per-level shield
                             // experience.
-                            long item3 = (long)sp * (long)chara.q_shield_rexp;
+                            long item3 = sp * (long)chara.q_shield_rexp;
                             string num = Util.F_Num2String(item3);
                             descTxt = string.Format(descTxt, num);
                         }
@@ -735,7 +735,7 @@ namespace MU.UI.Tip
                     // units apart.
                     for (int j = 2; j < slots + 1; j++)
                     {
-                        GameObject equipTipStone = UnityEngine.Object.Instantiate(this.m_stone.gameObject) as GameObject;
+                        GameObject equipTipStone = UnityEngine.Object.Instantiate(this.m_stone.gameObject);
                         equipTipStone.transform.parent = this.m_stone.transform.parent;
                         equipTipStone.transform.localPosition = this.m_stone.transform.localPosition + new Vector3(0, (j - 1) * -34);
                         equipTipStone.transform.localScale = Vector3.one;
@@ -750,7 +750,7 @@ namespace MU.UI.Tip
                         {
                             GemInfo gemInfo = gemsVec[k];
                             childTipStones[k].F_MsgIn(gemInfo);
-                            this.m_offStone = this.m_offStone + (float)childTipStones[k].F_ExtraHeight() + 6;
+                            this.m_offStone = this.m_offStone + childTipStones[k].F_ExtraHeight() + 6;
                             childTipStones[k].transform.localPosition = childTipStones[k].transform.localPosition + new Vector3(0, -curHeight);
                             curHeight += (childTipStones[k].F_ExtraHeight() + 6);
                             // Positions of 100 and above are VIP slots. position - 100 indexes the
@@ -807,7 +807,7 @@ namespace MU.UI.Tip
                     int count = 0;
                     for (int i = 1; i < num; i++)
                     {
-                        GameObject equipTipStone = UnityEngine.Object.Instantiate(this.m_stone.gameObject) as GameObject;
+                        GameObject equipTipStone = UnityEngine.Object.Instantiate(this.m_stone.gameObject);
                         equipTipStone.transform.parent = this.m_stone.transform.parent;
                         equipTipStone.transform.localPosition = this.m_stone.transform.localPosition + new Vector3(0, i * -34);
                         equipTipStone.transform.localScale = Vector3.one;
@@ -1093,7 +1093,7 @@ namespace MU.UI.Tip
                         petHeight = 0;
                         for (int i = 0; i < magicSkillList.Count; i++)
                         {
-                            TipPetSkillItem tempItem = GameObject.Instantiate(m_petSkillItem) as TipPetSkillItem;
+                            TipPetSkillItem tempItem = GameObject.Instantiate(m_petSkillItem);
                             tempItem.gameObject.SetActive(true);
                             tempItem.transform.parent = m_petSkillParent.transform;
                             tempItem.transform.localScale = UnityEngine.Vector3.one;
@@ -1140,7 +1140,7 @@ namespace MU.UI.Tip
                             CHorseSkill skillList = DBMgr.GetInstance().V_HorseSkillConfigDB.F_GetHorseSkillByKeyId(skillkeyId);
                             if (skillList != null)
                             {
-                                TipHorseSkillItem tempItem = GameObject.Instantiate(m_horseSkillItem) as TipHorseSkillItem;
+                                TipHorseSkillItem tempItem = GameObject.Instantiate(m_horseSkillItem);
                                 tempItem.gameObject.SetActive(true);
                                 tempItem.transform.parent = m_horseSkillParent.transform;
                                 tempItem.transform.localScale = UnityEngine.Vector3.one;

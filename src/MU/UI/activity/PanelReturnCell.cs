@@ -75,7 +75,7 @@ namespace MU.UI.activity
 					// The flag is always true, so every reward is added whatever the type.
 					if (flag || this.m_Type == EM_FunctionType.MageAll)
 					{
-						GameObject gameObject = UnityEngine.Object.Instantiate(this.m_ItemCell) as GameObject;
+						GameObject gameObject = UnityEngine.Object.Instantiate(this.m_ItemCell);
 						ReturnItem returnItem = gameObject.GetComponent<ReturnItem>();
 						returnItem.transform.parent = this.m_Grid.transform;
 						returnItem.transform.localScale = Vector3.one;

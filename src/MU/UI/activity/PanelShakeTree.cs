@@ -213,7 +213,7 @@ namespace MU.UI.activity
 			// The background is sized to fit the add button plus the count text plus 10 px of
 			// padding, and the caption is placed 5 px to the left of it.
 			component.width = this.m_BtnAddCount.GetComponentInChildren<UISprite>().width + this.m_RemainShakeCount.width + 10;
-			this.m_RemainCountNode.transform.FindChild("txt_label").localPosition = component.transform.localPosition - new Vector3((float)(component.width + 5), 0f);
+			this.m_RemainCountNode.transform.FindChild("txt_label").localPosition = component.transform.localPosition - new Vector3(component.width + 5, 0f);
 			this.m_BtnShaking.transform.FindChild("red_mark").gameObject.SetActive(QixiActivityMgr.F_GetInstance().V_Model.V_ShakeLeftTimes > 0);
 		}
 
