@@ -24,8 +24,8 @@ public class CRandNameConfigDB : ConfigBase
     /// </summary>
     public CNamecfg InitRandNameInfo(int pStart = 1, int pEnd = 420)
     {
-        int num = UnityEngine.Random.Range(pStart, pEnd);
-        return CfgManager.GetInstance().getCfgItemByKey<CNamecfg>(CNamecfg.TableName, num);
+        int randomId = UnityEngine.Random.Range(pStart, pEnd);
+        return CfgManager.GetInstance().getCfgItemByKey<CNamecfg>(CNamecfg.TableName, randomId);
     }
 
     public int GetNameCount()

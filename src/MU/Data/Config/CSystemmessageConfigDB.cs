@@ -212,8 +212,8 @@ namespace MU.Data.Config
                 string[] strArray = globalConfig.q_string_value.Split(new char[] { ';' });
                 for (int i = 0; i < strArray.Length; i++)
                 {
-                    int num2 = int.Parse(strArray[i]);
-                    if (num2 == iMsgId)
+                    int delayMsgId = int.Parse(strArray[i]);
+                    if (delayMsgId == iMsgId)
                     {
                         return true;
                     }

@@ -52,8 +52,8 @@ namespace MU.Data.Net
 		{
 			this.pos = base.readByte();
 			// Beans are appended, so reusing an instance keeps the old entries.
-			int num = base.readShort();
-			for (int i = 0; i < num; i++)
+			int geminfoCount = base.readShort();
+			for (int i = 0; i < geminfoCount; i++)
 			{
 				this.geminfo.Add(this.readBean<GemInfo>(0f));
 			}

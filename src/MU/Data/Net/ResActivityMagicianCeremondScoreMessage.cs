@@ -139,16 +139,16 @@ namespace MU.Data.Net
         /// </summary>
         protected override bool reading()
         {
-            int num = readShort();
-            for (int i = 0; i < num; i++)
+            int alreadyGettedRewardCount = readShort();
+            for (int i = 0; i < alreadyGettedRewardCount; i++)
             {
                 // Adds to the list already held without clearing it, so entries present before
                 // reading stay in front of the decoded ones.
                 this.alreadyGettedReward.Add(readByte());
             }
             this.score = readInt();
-            int num2 = readShort();
-            for (int j = 0; j < num2; j++)
+            int scoreGainInfoCount = readShort();
+            for (int j = 0; j < scoreGainInfoCount; j++)
             {
                 this.scoreGainInfos.Add(this.readBean<ScoreGainInfo>());
             }

@@ -85,8 +85,8 @@ namespace MU.Data.Net
 			this.actionId = base.readByte();
 			this.skillModelId = base.readInt();
 			// An empty list arrives as a count of zero and leaves state empty.
-			int num = base.readShort();
-			for (int i = 0; i < num; i++)
+			int stateCount = base.readShort();
+			for (int i = 0; i < stateCount; i++)
 			{
 				// Entries are appended, so reading twice into one instance accumulates duplicates.
 				this.state.Add(this.readBean<GeniiAttackInfo>(0f));

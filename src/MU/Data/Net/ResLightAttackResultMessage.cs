@@ -68,8 +68,8 @@ namespace MU.Data.Net
 		{
 			this.fightId = base.readLong();
 			// Ids are appended to fighterIds, and a zero count leaves it empty.
-			int num = base.readShort();
-			for (int i = 0; i < num; i++)
+			int fighterIdCount = base.readShort();
+			for (int i = 0; i < fighterIdCount; i++)
 			{
 				this.fighterIds.Add(base.readLong());
 			}

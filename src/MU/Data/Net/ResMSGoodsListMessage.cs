@@ -104,8 +104,8 @@ namespace MU.Data.Net
 			this.leftSeconds = base.readInt();
 			this.refreshSeconds = base.readInt();
 			// Items are appended to the existing list, so a reused instance accumulates goods.
-			int num = base.readShort();
-			for (int i = 0; i < num; i++)
+			int goodsCount = base.readShort();
+			for (int i = 0; i < goodsCount; i++)
 			{
 				this.goods.Add(base.readBean<GoodsItemInfo>());
 			}

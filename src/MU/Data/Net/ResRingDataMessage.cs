@@ -409,76 +409,76 @@ namespace MU.Data.Net
 		/// </summary>
 		protected override bool reading()
 		{
-			int num;
-			int num2;
+			int count;
+			int i;
 			// The comma expression reads each count once, before its loop starts. A zero or
 			// negative count skips the loop, which leaves that list unchanged and consumes no
 			// ints.
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.enabledRings.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.ownedRings.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.equippedRings.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.ladderRings.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.ladderRingAttributes.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.joinedSeasons.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.joinedSeasonScores.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.joinedSeasonWorldRanks.Add(base.readInt());
 			}
 			// season is read here, between joinedSeasonWorldRanks and ignoredSeasons, to match
 			// where writing puts it.
 			this.season = base.readInt();
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.ignoredSeasons.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.mobaRings.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.equippedMobaRings.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.mobaRingAttributes.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.mobaJoinedSeasons.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.mobaJoinedSeasonScores.Add(base.readInt());
 			}
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.mobaJoinedSeasonWorldRanks.Add(base.readInt());
 			}
 			this.mobaSeason = base.readInt();
-			for (num = base.readShort(), num2 = 0; num2 < num; num2++)
+			for (count = base.readShort(), i = 0; i < count; i++)
 			{
 				this.mobaIgnoredSeasons.Add(base.readInt());
 			}

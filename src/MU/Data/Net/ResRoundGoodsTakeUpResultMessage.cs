@@ -66,11 +66,11 @@ namespace MU.Data.Net
 		{
 			// Both lists are appended to rather than replaced, so an instance should be read only
 			// once.
-			for (int num = base.readShort(), i = 0; i < num; i++)
+			for (int goodsIdCount = base.readShort(), i = 0; i < goodsIdCount; i++)
 			{
 				this.goodsIds.Add(base.readLong());
 			}
-			for (int num2 = base.readShort(), j = 0; j < num2; j++)
+			for (int resultCount = base.readShort(), j = 0; j < resultCount; j++)
 			{
 				this.result.Add(base.readByte());
 			}

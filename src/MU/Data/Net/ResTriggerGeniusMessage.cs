@@ -85,8 +85,8 @@ namespace MU.Data.Net
 			this.geniusModelId = base.readInt();
 			// Ids are appended to targetIds; reading the same instance twice accumulates
 			// duplicates.
-			int num = base.readShort();
-			for (int i = 0; i < num; i++)
+			int targetIdCount = base.readShort();
+			for (int i = 0; i < targetIdCount; i++)
 			{
 				this.targetIds.Add(base.readLong());
 			}

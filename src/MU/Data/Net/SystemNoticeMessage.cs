@@ -224,33 +224,33 @@ namespace MU.Data.Net
 			this.guideType = base.readString();
 			// An empty list on the wire is a count of zero, which skips the loop and leaves the
 			// list empty.
-			int num = base.readShort();
-			for (int i = 0; i < num; i++)
+			int valueCount = base.readShort();
+			for (int i = 0; i < valueCount; i++)
 			{
 				this.values.Add(base.readString());
 			}
-			int num2 = base.readShort();
-			for (int j = 0; j < num2; j++)
+			int playerInfoCount = base.readShort();
+			for (int j = 0; j < playerInfoCount; j++)
 			{
 				this.playerInfos.Add(base.readBean<PlayerInfoParam>());
 			}
-			int num3 = base.readShort();
-			for (int k = 0; k < num3; k++)
+			int itemInfoCount = base.readShort();
+			for (int k = 0; k < itemInfoCount; k++)
 			{
 				this.itemInfos.Add(base.readBean<GoodsInfoRes>());
 			}
-			int num4 = base.readShort();
-			for (int l = 0; l < num4; l++)
+			int mapInfoCount = base.readShort();
+			for (int l = 0; l < mapInfoCount; l++)
 			{
 				this.mapInfos.Add(base.readBean<MapInfoParam>());
 			}
-			int num5 = base.readShort();
-			for (int m = 0; m < num5; m++)
+			int achieveInfoCount = base.readShort();
+			for (int m = 0; m < achieveInfoCount; m++)
 			{
 				this.achieveInfo.Add(base.readBean<PlayerAchievementInfo>());
 			}
-			int num6 = base.readShort();
-			for (int n = 0; n < num6; n++)
+			int itemNameInfoCount = base.readShort();
+			for (int n = 0; n < itemNameInfoCount; n++)
 			{
 				this.itemNameInfos.Add(base.readBean<ItemNameParam>());
 			}

@@ -28,13 +28,13 @@ namespace Assets.Scripts.UI.ARFunction
                 float width = 1280f;
                 // Keeps the screen's aspect ratio at a width of 1280; for example, a 1920x1080
                 // screen gives 1280 * 1080 / 1920 = 720.
-                float num2 = width * vector.y / vector.x;
+                float scaledHeight = width * vector.y / vector.x;
                 vector.x = width;
-                vector.y = num2;
-                float num3 = Mathf.Ceil(vector.x);
-                float num4 = Mathf.Ceil(vector.y);
-                this.m_width = (int) num3;
-                this.m_height = (int) num4;
+                vector.y = scaledHeight;
+                float ceilWidth = Mathf.Ceil(vector.x);
+                float ceilHeight = Mathf.Ceil(vector.y);
+                this.m_width = (int) ceilWidth;
+                this.m_height = (int) ceilHeight;
                 this.m_myBackGroundTexture.width = this.m_width;
                 this.m_myBackGroundTexture.height = this.m_height;
             }
