@@ -22,8 +22,8 @@ namespace MU.UI
                 // still held.
                 if (itemId == 201036)
                 {
-                    int num = BagMgr.GetInstance().V_BagModel.F_GetItemCount(201036);
-                    if (num > 0)
+                    int heldCount = BagMgr.GetInstance().V_BagModel.F_GetItemCount(201036);
+                    if (heldCount > 0)
                     {
                         DungeonMgr.GetInstance().V_NetLogic.F_ReqSpecialBossRedDot();
                     }

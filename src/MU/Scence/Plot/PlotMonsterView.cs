@@ -297,8 +297,8 @@ namespace MU.Scence.Plot
 			}
 			// Distance is measured in grid cells, and a target exactly at the range counts as in
 			// range.
-			float num = Vector2.Distance(pEntity.V_EntityPos.V_Grid, V_EntityPos.V_Grid);
-			if (pRange >= num)
+			float distance = Vector2.Distance(pEntity.V_EntityPos.V_Grid, V_EntityPos.V_Grid);
+			if (pRange >= distance)
 			{
 				return true;
 			}
@@ -314,10 +314,10 @@ namespace MU.Scence.Plot
 		{
 			if (m_FightEntity != null)
 			{
-				int num = (int)m_FightEntity.F_GetProperty(EM_Property.HP);
+				int hp = (int)m_FightEntity.F_GetProperty(EM_Property.HP);
 				// Friendly types count as alive whatever their HP, so they never enter the dead
 				// path; with no fight entity the unit counts as dead.
-				if (m_FightEntity.V_Type == EM_EntityType.Npc || m_FightEntity.V_Type == EM_EntityType.Eudemon || m_FightEntity.V_Type == EM_EntityType.Guard || m_FightEntity.V_Type == EM_EntityType.PlotPlayer || num > 0)
+				if (m_FightEntity.V_Type == EM_EntityType.Npc || m_FightEntity.V_Type == EM_EntityType.Eudemon || m_FightEntity.V_Type == EM_EntityType.Guard || m_FightEntity.V_Type == EM_EntityType.PlotPlayer || hp > 0)
 				{
 					return false;
 				}

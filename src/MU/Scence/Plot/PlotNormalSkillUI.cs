@@ -468,11 +468,11 @@ namespace MU.Scence.Plot
                         PlotObjMgr.GetInstance().V_StopAiLevel2 = true;
                         
                         string weakSkillPath = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.UI,"guide/GuideWeak_NormalSkill");
-                        AssetManager.GetInstance().F_GetAsset(weakSkillPath, (obj1) =>
+                        AssetManager.GetInstance().F_GetAsset(weakSkillPath, (weakGuideAsset) =>
                         {
-                            if (obj1 != null)
+                            if (weakGuideAsset != null)
                             {
-                                GameObject tempG1 = obj1 as GameObject;
+                                GameObject tempG1 = weakGuideAsset as GameObject;
                                 tempG1.transform.parent = Core.Panel.UIManager.GetInstance().V_GuideRootTrans;
                                 tempG1.transform.localScale = Vector3.one;
                                 tempG1.transform.localPosition = Vector3.zero;

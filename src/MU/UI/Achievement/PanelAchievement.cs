@@ -107,9 +107,9 @@ namespace MU.UI.Achievement
         {
             // Names are compared as numbers, so "1000" sorts after "999"; a string comparison
             // would put it before "2".
-            int num = int.Parse(a.name);
-            int num2 = int.Parse(b.name);
-            return num.CompareTo(num2);
+            int aNumber = int.Parse(a.name);
+            int bNumber = int.Parse(b.name);
+            return aNumber.CompareTo(bNumber);
         }
 
         // 初始化成就树结构

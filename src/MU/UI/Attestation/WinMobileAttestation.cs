@@ -95,7 +95,7 @@ namespace MU.UI.Attestation
         /// Each reward icon is placed under the grid at local zero with unit scale, and the grid
         /// lays the icons out later in Reposition.
         /// </summary>
-        private void CreateItem(int modelId, int num, bool isBind)
+        private void CreateItem(int modelId, int count, bool isBind)
         {
             GameObject item = UnityEngine.Object.Instantiate<GameObject>(this.m_ItemPrefab);
             if (null != item)
@@ -108,7 +108,7 @@ namespace MU.UI.Attestation
                 if (null != component)
                 {
                     component.F_Refresh(modelId);
-                    component.F_SetNum(num);
+                    component.F_SetNum(count);
                     component.F_SetBind(isBind);
                 }
             }
@@ -132,15 +132,15 @@ namespace MU.UI.Attestation
                 {
                     if (!string.IsNullOrEmpty(strArray[i]))
                     {
-                        string[] strArray2 = strArray[i].Split(new char[] { '_' });
-                        if (strArray2.Length > 2)
+                        string[] fields = strArray[i].Split(new char[] { '_' });
+                        if (fields.Length > 2)
                         {
                             // int.Parse throws on non-numeric fields. That stops the list part
                             // way, and Reposition is then skipped.
-                            int modelId = int.Parse(strArray2[0]);
-                            int num3 = int.Parse(strArray2[1]);
-                            bool isBind = int.Parse(strArray2[2]) == 1;
-                            this.CreateItem(modelId, num3, isBind);
+                            int modelId = int.Parse(fields[0]);
+                            int count = int.Parse(fields[1]);
+                            bool isBind = int.Parse(fields[2]) == 1;
+                            this.CreateItem(modelId, count, isBind);
                         }
                     }
                 }
@@ -150,12 +150,12 @@ namespace MU.UI.Attestation
 
         public void OnAttestation()
         {
-            string text = this.m_PhoneLabel.text;
+            string phone = this.m_PhoneLabel.text;
             // Only an 11-digit entry is sent. An empty or wrong-length entry shows system message
             // 168001 instead.
-            if (!string.IsNullOrEmpty(text) && (text.Length == 11))
+            if (!string.IsNullOrEmpty(phone) && (phone.Length == 11))
             {
-                SystemSettingMgr.GetInstance().V_NetLogic.F_ReqMobileAttestation(text);
+                SystemSettingMgr.GetInstance().V_NetLogic.F_ReqMobileAttestation(phone);
             }
             else
             {
@@ -187,9 +187,9 @@ namespace MU.UI.Attestation
                 board.transform.position = this.m_Pos.position;
                 // The keypad reports the whole number entered so far. Zero means the field is
                 // empty and brings the hint back.
-                board.F_Init(delegate (long num) {
+                board.F_Init(delegate (long enteredNumber) {
                     this.m_PhoneLabel.gameObject.SetActive(true);
-                    if (num == 0L)
+                    if (enteredNumber == 0L)
                     {
                         this.m_TipObj.SetActive(true);
                         this.m_PhoneLabel.text = string.Empty;
@@ -197,7 +197,7 @@ namespace MU.UI.Attestation
                     else
                     {
                         this.m_TipObj.SetActive(false);
-                        this.m_PhoneLabel.text = num.ToString();
+                        this.m_PhoneLabel.text = enteredNumber.ToString();
                     }
                     int length = this.m_PhoneLabel.text.Length;
                     // The keypad closes itself once 11 digits are reached, which matches the

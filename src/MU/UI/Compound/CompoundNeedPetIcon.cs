@@ -192,7 +192,7 @@ namespace MU.UI.Compound
         public int F_CheckBind()
         {
             List<CEquipItem> lst = m_MatchedPets;
-            int num = 0;
+            int unbindnum = 0;
             int bindnum = 0;
             if (lst.Count > 0)
             {
@@ -202,8 +202,8 @@ namespace MU.UI.Compound
                     item = lst[i];
                     if (!UtilItem.F_IsBind(item))
                     {
-                        num += (int)item.V_Num;
-                        if (num >= V_NeedNum)
+                        unbindnum += (int)item.V_Num;
+                        if (unbindnum >= V_NeedNum)
                         {
                             return 1;
                         }
@@ -215,7 +215,7 @@ namespace MU.UI.Compound
                 }
             }
 
-            if (bindnum + num >= V_NeedNum)
+            if (bindnum + unbindnum >= V_NeedNum)
             {
                 return 2;
             }
