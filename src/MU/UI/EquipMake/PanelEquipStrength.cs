@@ -463,16 +463,16 @@ namespace MU.UI.EquipMake
                     continue;
                 }
                 int modelId = int.Parse(strarr2[0]);
-                int num = int.Parse(strarr2[1]);
+                int amount = int.Parse(strarr2[1]);
                 // A model id of -1 marks the currency cost, which has its own single view and does
                 // not use a cast item slot.
                 if (modelId == -1)
                 {
-                    SetCastCashItem(num);
+                    SetCastCashItem(amount);
                 }
                 else
                 {
-                    RefreshCastItemByIdx(count, modelId, num);
+                    RefreshCastItemByIdx(count, modelId, amount);
                     ++count;
                 }
             }

@@ -375,9 +375,9 @@ namespace MU.UI.EquipMake
                     if(consume_item.Length > 1)
                     {
                         int id = int.Parse(consume_item[0]);
-                        int num = int.Parse(consume_item[1]);
+                        int needNum = int.Parse(consume_item[1]);
                         m_CastItems[i].F_RefreshEx(id);
-                        m_CastItems[i].F_SetNeedNum(num);
+                        m_CastItems[i].F_SetNeedNum(needNum);
                     }
                 }
             }

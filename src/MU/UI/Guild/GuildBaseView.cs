@@ -91,13 +91,13 @@ namespace MU.UI.Guild
         {
             // Only members whose guildPowerLevel is 2 or lower may open join requests; anyone
             // else, or no user info, gets tip 101085.
-            bool flag = false;
+            bool hasApplyPower = false;
             GuildMember vInfo = GuildMgr.GetInstance().v_model.V_UserInfo;
             if ((vInfo != null) && (vInfo.V_Info.guildPowerLevel <= 2))
             {
-                flag = true;
+                hasApplyPower = true;
             }
-            if (flag)
+            if (hasApplyPower)
             {
                 UIManager.GetInstance().F_ShowWin(EM_WinType.GuildApply, true, null, true, false, false);
             }
@@ -113,13 +113,13 @@ namespace MU.UI.Guild
         /// </summary>
         public void F_AutoAgree(bool bSel)
         {
-            bool flag = false;
+            bool hasApplyPower = false;
             GuildMember vInfo = GuildMgr.GetInstance().v_model.V_UserInfo;
             if ((vInfo != null) && (vInfo.V_Info.guildPowerLevel <= 2))
             {
-                flag = true;
+                hasApplyPower = true;
             }
-            if (flag)
+            if (hasApplyPower)
             {
                 if (GuildMgr.GetInstance().v_model.V_AutoAgreeApply != bSel)
                 {
@@ -345,28 +345,28 @@ namespace MU.UI.Guild
                 {
                     // Surplus rows are gathered first and removed afterwards, so m_MenberList is
                     // never changed while it is being walked by index.
-                    List<GameObject> list2 = new List<GameObject>();
+                    List<GameObject> surplusRows = new List<GameObject>();
                     for (int j = vMemberList.Count; j < this.m_MenberList.Count; j++)
                     {
-                        list2.Add(this.m_MenberList[j]);
+                        surplusRows.Add(this.m_MenberList[j]);
                     }
-                    for (int k = 0; k < list2.Count; k++)
+                    for (int k = 0; k < surplusRows.Count; k++)
                     {
-                        this.m_MenberList.Remove(list2[k]);
-                        Destroy(list2[k]);
+                        this.m_MenberList.Remove(surplusRows[k]);
+                        Destroy(surplusRows[k]);
                     }
-                    list2.Clear();
+                    surplusRows.Clear();
                 }
                 // If the list has shrunk below the current scroll offset, the view is pulled back.
                 // E.g. 20 rows of 40 is 800 high; with a 415 viewport it is moved so it ends at
                 // 800 - 415 = 385.
                 Vector3 localPosition = this.m_ScrollView.transform.localPosition;
-                float num2 = localPosition.y + this.m_ListHeight;
-                float num3 = vMemberList.Count * this.m_Grid.cellHeight;
-                float num4 = num2 - num3;
-                if ((num4 > 0f) && (num3 >= this.m_ListHeight))
+                float viewBottom = localPosition.y + this.m_ListHeight;
+                float contentHeight = vMemberList.Count * this.m_Grid.cellHeight;
+                float emptyHeight = viewBottom - contentHeight;
+                if ((emptyHeight > 0f) && (contentHeight >= this.m_ListHeight))
                 {
-                    localPosition.y = num3 - this.m_ListHeight;
+                    localPosition.y = contentHeight - this.m_ListHeight;
                     this.m_ScrollView.ResetPosition();
                     this.m_ScrollView.MoveRelative(localPosition);
                 }
@@ -570,7 +570,7 @@ namespace MU.UI.Guild
                         // guildPowerLevel - 1; the others are sorted by last online time. A
                         // guildPowerLevel of 0 or less would give a negative index.
                         List<List<GuildMember>> list = new List<List<GuildMember>>();
-                        List<GuildMember> list2 = new List<GuildMember>();
+                        List<GuildMember> membersWithTime = new List<GuildMember>();
                         for (int i = 0; i < vMemberList.Count; i++)
                         {
                             if (vMemberList[i].V_Info.lastOnlineTime == 0L)
@@ -590,7 +590,7 @@ namespace MU.UI.Guild
                             }
                             else
                             {
-                                list2.Add(vMemberList[i]);
+                                membersWithTime.Add(vMemberList[i]);
                             }
                         }
                         if (vModel.V_SortUp)
@@ -602,17 +602,17 @@ namespace MU.UI.Guild
                                     list[j].Sort((a, b) => b.V_Info.playerLevel - a.V_Info.playerLevel);
                                 }
                             }
-                            if (list2.Count > 0)
+                            if (membersWithTime.Count > 0)
                             {
-                                list2.Sort(delegate (GuildMember a, GuildMember b) {
+                                membersWithTime.Sort(delegate (GuildMember a, GuildMember b) {
                                     // The long difference is turned into a sign rather than cast
                                     // to int, so large time gaps cannot overflow the result.
-                                    long num = b.V_Info.lastOnlineTime - a.V_Info.lastOnlineTime;
-                                    if (num > 0L)
+                                    long timeDiff = b.V_Info.lastOnlineTime - a.V_Info.lastOnlineTime;
+                                    if (timeDiff > 0L)
                                     {
                                         return 1;
                                     }
-                                    if (num < 0L)
+                                    if (timeDiff < 0L)
                                     {
                                         return -1;
                                     }
@@ -630,28 +630,28 @@ namespace MU.UI.Guild
                                     vMemberList.Add(list[k][m]);
                                 }
                             }
-                            for (int n = 0; n < list2.Count; n++)
+                            for (int n = 0; n < membersWithTime.Count; n++)
                             {
-                                vMemberList.Add(list2[n]);
+                                vMemberList.Add(membersWithTime[n]);
                             }
                             break;
                         }
                         if (list.Count > 0)
                         {
-                            for (int num5 = 0; num5 < list.Count; num5++)
+                            for (int j = 0; j < list.Count; j++)
                             {
-                                list[num5].Sort((a, b) => a.V_Info.playerLevel - b.V_Info.playerLevel);
+                                list[j].Sort((a, b) => a.V_Info.playerLevel - b.V_Info.playerLevel);
                             }
                         }
-                        if (list2.Count > 0)
+                        if (membersWithTime.Count > 0)
                         {
-                            list2.Sort(delegate (GuildMember a, GuildMember b) {
-                                long num = a.V_Info.lastOnlineTime - b.V_Info.lastOnlineTime;
-                                if (num > 0L)
+                            membersWithTime.Sort(delegate (GuildMember a, GuildMember b) {
+                                long timeDiff = a.V_Info.lastOnlineTime - b.V_Info.lastOnlineTime;
+                                if (timeDiff > 0L)
                                 {
                                     return 1;
                                 }
-                                if (num < 0L)
+                                if (timeDiff < 0L)
                                 {
                                     return -1;
                                 }
@@ -662,9 +662,9 @@ namespace MU.UI.Guild
                         // oldest first, then the rank buckets from highest index down, each by
                         // level low to high.
                         vMemberList.Clear();
-                        for (int i = 0; i < list2.Count; i++)
+                        for (int i = 0; i < membersWithTime.Count; i++)
                         {
-                            vMemberList.Add(list2[i]);
+                            vMemberList.Add(membersWithTime[i]);
                         }
                         for (int i = list.Count - 1; i >= 0; i--)
                         {

@@ -136,19 +136,19 @@ namespace MU.UI.Guild
 					// Rank and expel show only when the user's guildPowerLevel is at most 2 and
 					// strictly below the member's. A smaller number therefore ranks higher. For
 					// example, user 1 and member 3 shows them, but user 2 and member 2 does not.
-					bool flag = true;
+					bool canManage = true;
 					if (v_UserInfo.V_Info.guildPowerLevel <= 2L)
 					{
 						if (v_UserInfo.V_Info.guildPowerLevel >= m_Info.V_Info.guildPowerLevel)
 						{
-							flag = false;
+							canManage = false;
 						}
 					}
 					else
 					{
-						flag = false;
+						canManage = false;
 					}
-					if (flag)
+					if (canManage)
 					{
 						this.m_ChangeBtn.SetActive(true);
 						this.m_ExitBtn.SetActive(true);
@@ -196,52 +196,52 @@ namespace MU.UI.Guild
 				}
 				// Counts the visible buttons to size the background. This must run after every
 				// SetActive above, because it reads activeSelf.
-				int num = 0;
+				int visibleCount = 0;
 				if (this.m_TalkBtn.activeSelf)
 				{
-					num++;
+					visibleCount++;
 				}
 				if (this.m_LookBtn.activeSelf)
 				{
-					num++;
+					visibleCount++;
 				}
 				if (this.m_JoinFriendBtn.activeSelf)
 				{
-					num++;
+					visibleCount++;
 				}
 				if (this.m_DelFriendBtn.activeSelf)
 				{
-					num++;
+					visibleCount++;
 				}
 				if (this.m_JoinBlackBtn.activeSelf)
 				{
-					num++;
+					visibleCount++;
 				}
 				if (this.m_DelBlackBtn.activeSelf)
 				{
-					num++;
+					visibleCount++;
 				}
 				if (this.m_JoinTeamBtn.activeSelf)
 				{
-					num++;
+					visibleCount++;
 				}
 				if (this.m_InviteTeamBtn.activeSelf)
 				{
-					num++;
+					visibleCount++;
 				}
 				if (this.m_ChangeBtn.activeSelf)
 				{
-					num++;
+					visibleCount++;
 				}
 				if (this.m_ExitBtn.activeSelf)
 				{
-					num++;
+					visibleCount++;
 				}
 				this.m_Grid.repositionNow = true;
 				this.m_Grid.Reposition();
 				// Background height is one grid cell per visible button plus 90. For example, 6
 				// buttons with a cellHeight of 50 gives 390.
-				this.m_Widget.height = ((int) (this.m_Grid.cellHeight * num)) + 90;
+				this.m_Widget.height = ((int) (this.m_Grid.cellHeight * visibleCount)) + 90;
 			}
 		}
 
@@ -339,15 +339,15 @@ namespace MU.UI.Guild
 					{
 						// "[#w1]" in system message 101033 is replaced with the member's filtered
 						// name. If the message is missing, the alert keeps its default text.
-						string text = systemMessageConfig.q_system_message.Replace("[#w1]", GuildStrParser.F_FilterName(m_Info.V_Info.playerName));
-						alert.F_Refresh(text, string.Empty, string.Empty, string.Empty, 0);
+						string alertText = systemMessageConfig.q_system_message.Replace("[#w1]", GuildStrParser.F_FilterName(m_Info.V_Info.playerName));
+						alert.F_Refresh(alertText, string.Empty, string.Empty, string.Empty, 0);
 					}
 				}
 			}, delegate (EM_AlertType type, object[] b) {
 				if ((b != null) && (b.Length > 0))
 				{
-					bool flag = (bool) b[0];
-					if (flag)
+					bool confirmed = (bool) b[0];
+					if (confirmed)
 					{
 						GuildMgr.GetInstance().v_net.F_ReqExpelMemberMessage(m_Info.V_Info.playerId);
 					}

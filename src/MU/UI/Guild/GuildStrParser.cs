@@ -110,38 +110,38 @@ namespace MU.UI.Guild
 		{
 			if(Tec!=null)
 			{
-				float num=0;
-				string str1="0";
+				float bonusPercent=0;
+				string bonusText="0";
 				if(bStudy)
 				{
 					// q_attr is stored in hundredths of a percent: 1234 gives "12.34", 1230 gives
 					// "12.3", 1200 gives "12".
-					num=Tec.q_attr/100f;
+					bonusPercent=Tec.q_attr/100f;
 					if(Tec.q_attr%10>0)
-						str1=string.Format("{0:#0.00}",num);
+						bonusText=string.Format("{0:#0.00}",bonusPercent);
 					else if(Tec.q_attr%100>0)
-						str1=string.Format("{0:#0.0}",num);
+						bonusText=string.Format("{0:#0.0}",bonusPercent);
 					else
-						str1=""+num;
+						bonusText=""+bonusPercent;
 				}
 				if(bNext)
 				{
 					switch(StudyType)
 					{
 					case GuildStudyType.StudyBlood:
-						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuShengMingYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuShengMingYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyDefense:
-						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuFangYuYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuFangYuYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyAttack:
-						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuGongJiYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuGongJiYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyDodge:
-						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuShanBiYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuShanBiYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyHit:
-						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuMingZhongYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuMingZhongYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyElemAttack:
-						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuYuansuGongJiYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuYuansuGongJiYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyElemDefense:
-						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuYuanSuFangYuYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]" + GuildText.v_XiaYiji +  "[-][fffffe]" + GuildText.v_JiChuYuanSuFangYuYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					default:
 						break;
 					}
@@ -151,19 +151,19 @@ namespace MU.UI.Guild
 					switch(StudyType)
 					{
 					case GuildStudyType.StudyBlood:
-						return "[e2be6e]" + GuildText.v_JiChuShengMingYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]" + GuildText.v_JiChuShengMingYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyDefense:
-						return "[e2be6e]"+ GuildText.v_JiChuFangYuYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]"+ GuildText.v_JiChuFangYuYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyAttack:
-						return "[e2be6e]"+ GuildText.v_JiChuGongJiYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]"+ GuildText.v_JiChuGongJiYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyDodge:
-						return "[e2be6e]"+ GuildText.v_JiChuShanBiYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]"+ GuildText.v_JiChuShanBiYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyHit:
-						return "[e2be6e]"+ GuildText.v_JiChuMingZhongYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]"+ GuildText.v_JiChuMingZhongYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyElemAttack:
-						return "[e2be6e]"+ GuildText.v_JiChuYuansuGongJiYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]"+ GuildText.v_JiChuYuansuGongJiYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					case GuildStudyType.StudyElemDefense:
-						return "[e2be6e]"+ GuildText.v_JiChuYuanSuFangYuYongJiuJiaCheng + "[-][1eff00]+"+str1+"%[-]";
+						return "[e2be6e]"+ GuildText.v_JiChuYuanSuFangYuYongJiuJiaCheng + "[-][1eff00]+"+bonusText+"%[-]";
 					default:
 						break;
 					}
@@ -265,14 +265,12 @@ namespace MU.UI.Guild
 		{
 			if(iHurt<10000)
 			{
-				string str=string.Empty+iHurt;
-				return str;
+				return string.Empty+iHurt;
 			}
 			else
 			{
-				float num=iHurt/10000f;
-				string str=string.Empty+string.Format("{0:F2}",num)+GuildText.v_Wan;
-				return str;
+				float tenThousands=iHurt/10000f;
+				return string.Empty+string.Format("{0:F2}",tenThousands)+GuildText.v_Wan;
 			}
 			
 		}

@@ -60,11 +60,11 @@ namespace MU.UI.Guild
                     if (((((!item.V_IsWashed && (item.V_IsBind == 0)) && ((item.V_StrengLv <= 0) && (item.V_StrengthProficientVal <= 0))) && (item.V_Cfg.q_effective_time <= 0)) && ((item.V_GemInfo.Count == 0) && (item.V_CurMaxSuitId == 0))) && (item.V_IsRare || (((item.V_Cfg.q_kind == 5) || (item.V_Cfg.q_kind == 9)) && ((item.V_Cfg.q_equip_steplv >= 4) && (item.V_Quality >= 4)))))
                     {
                         this.m_ItemList.Add(item);
-                        int num2 = item.V_Cfg.q_equip_steplv;
-                        int num3 = item.V_Quality;
+                        int stepLv = item.V_Cfg.q_equip_steplv;
+                        int quality = item.V_Quality;
                         // The key is "step_quality", so step 5 and quality 4 give "5_4". A missing
                         // entry scores 0, which keeps both lists the same length.
-                        string name = string.Empty + num2 + "_" + num3;
+                        string name = string.Empty + stepLv + "_" + quality;
                         MU.Data.Config.CBannerStore store = MU.Manager.DBMgr.GetInstance().V_GuildConfigDB.F_GetCBannerStoreById(name);
                         if (store != null)
                         {
@@ -113,11 +113,11 @@ namespace MU.UI.Guild
         {
             // The argument is the donated item's id as a long. Only the first matching row and
             // list entry are removed. If nothing matches, both stay unchanged.
-            long num = (long) obj[0];
+            long donatedId = (long) obj[0];
             for (int i = 0; i < this.m_iItemNum; i++)
             {
-                GameObject obj2 = this.m_ListView.F_GetItem(i);
-                if (obj2.GetComponent<GuildDonateItem>().V_Id == num)
+                GameObject row = this.m_ListView.F_GetItem(i);
+                if (row.GetComponent<GuildDonateItem>().V_Id == donatedId)
                 {
                     this.m_ListView.F_DelItem(i);
                     break;
@@ -125,7 +125,7 @@ namespace MU.UI.Guild
             }
             for (int j = 0; j < this.m_iItemNum; j++)
             {
-                if (this.m_ItemList[j].V_ID == num)
+                if (this.m_ItemList[j].V_ID == donatedId)
                 {
                     this.m_ItemList.RemoveAt(j);
                     this.m_ScoreList.RemoveAt(j);
