@@ -622,8 +622,8 @@ namespace MU.UI
                     // The sprite must be set before the proximity check, because the check reads
                     // the icon's map position.
                     RefreshPlayerSprite(obj, player, playerV, isCamp, true);
-                    var b2 = IsNearMyCampMember(obj.transform);
-                    if (!b2)
+                    var nearCampMember = IsNearMyCampMember(obj.transform);
+                    if (!nearCampMember)
                     {
                         obj.SetActive(false);
                     }
@@ -636,8 +636,8 @@ namespace MU.UI
                 else
                 {
                     RefreshPlayerSprite(obj, player, playerV, isCamp);
-                    var b2 = IsNearMyCampMember(obj.transform);
-                    if (!b2)
+                    var nearCampMember = IsNearMyCampMember(obj.transform);
+                    if (!nearCampMember)
                     {
                         obj.SetActive(false);
                     }

@@ -155,14 +155,14 @@ namespace MU.UI.HorseSkill
 			GameObject centeredObject = this.m_Center.centeredObject;
 			if (null != centeredObject)
 			{
-				int num = int.Parse(centeredObject.name);
+				int pageIndex = int.Parse(centeredObject.name);
 				int count = this.m_Grid.GetChildList().Count;
-				num++;
-				if (num >= count)
+				pageIndex++;
+				if (pageIndex >= count)
 				{
-					num = 0;
+					pageIndex = 0;
 				}
-				this.m_Center.CenterOn(this.m_Grid.GetChild(num));
+				this.m_Center.CenterOn(this.m_Grid.GetChild(pageIndex));
 			}
 		}
 		/// <summary>
@@ -173,14 +173,14 @@ namespace MU.UI.HorseSkill
 			GameObject centeredObject = this.m_Center.centeredObject;
 			if (null != centeredObject)
 			{
-				int num = int.Parse(centeredObject.name);
+				int pageIndex = int.Parse(centeredObject.name);
 				int count = this.m_Grid.GetChildList().Count;
-				num--;
-				if (num < 0)
+				pageIndex--;
+				if (pageIndex < 0)
 				{
-					num = count - 1;
+					pageIndex = count - 1;
 				}
-				this.m_Center.CenterOn(this.m_Grid.GetChild(num));
+				this.m_Center.CenterOn(this.m_Grid.GetChild(pageIndex));
 			}
 		}
 		public void F_GoSpecificPage(int index)

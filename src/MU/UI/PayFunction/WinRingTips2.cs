@@ -86,9 +86,9 @@ namespace MU.UI.PayFunction
             {
                 //赋值图标
                 string iconPath = Tool.PathHelper.GetInstance().F_GetResPath(Define.EM_ResPathStyle.RingIcon, ringdata.v_RingConfig.q_icon);
-                Core.Asset.AssetManager.GetInstance().F_GetAsset(iconPath, (go2) =>
+                Core.Asset.AssetManager.GetInstance().F_GetAsset(iconPath, (iconAsset) =>
                 {
-                    Texture2D texture = go2 as Texture2D;
+                    Texture2D texture = iconAsset as Texture2D;
                     if (texture != null)
                     {
                         m_ringIcon.mainTexture = texture;

@@ -178,7 +178,7 @@ namespace MU.UI.Puppet
             if (m_ItemList != null)
             {
                 bool bSenior = m_SelectSenior.activeInHierarchy;
-                int num = 0;
+                int amount = 0;
                 int rate = bSenior ? m_ItemList.q_rexp_senior : m_ItemList.q_rexp;
                 string propStr = null;
                 if (rate > 0)
@@ -186,17 +186,17 @@ namespace MU.UI.Puppet
                     SetExpItem(rate, 0, ref index);
                 }
 
-                num = bSenior ? m_ItemList.q_money_senior : m_ItemList.q_money;
+                amount = bSenior ? m_ItemList.q_money_senior : m_ItemList.q_money;
                 rate = bSenior ? m_ItemList.q_remoney_senior : m_ItemList.q_remoney;
-                if (rate > 0 || num > 0)
+                if (rate > 0 || amount > 0)
                 {
-                    SetMoneyItem(rate, num, ref index);
+                    SetMoneyItem(rate, amount, ref index);
                 }
 
-                num = bSenior ? m_ItemList.q_sp_senior : m_ItemList.q_sp;
-                if (num > 0)
+                amount = bSenior ? m_ItemList.q_sp_senior : m_ItemList.q_sp;
+                if (amount > 0)
                 {
-                    SetSpItem(num, ref index);
+                    SetSpItem(amount, ref index);
                 }
 
                 propStr = bSenior ? m_ItemList.q_reward_client_senior : m_ItemList.q_reward_client;

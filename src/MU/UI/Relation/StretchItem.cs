@@ -92,11 +92,11 @@ namespace MU.UI.Relation
         /// </summary>
         public void F_UpdateMark()
         {
-            int num = m_Info != null ? ChatManager.GetInstance().V_ChatModel.F_GetRoleChatMark(m_Info.playerId) : 0;
-            F_ShowMark(num > 0);
-            if (m_MarkNum != null && num > 0)
+            int markCount = m_Info != null ? ChatManager.GetInstance().V_ChatModel.F_GetRoleChatMark(m_Info.playerId) : 0;
+            F_ShowMark(markCount > 0);
+            if (m_MarkNum != null && markCount > 0)
             {
-                m_MarkNum.text = num.ToString();
+                m_MarkNum.text = markCount.ToString();
             }
         }
 

@@ -33,18 +33,18 @@ namespace MU.UI.Ring
 		/// </summary>
 		public static string F_GetRingConditionItemNum(long iNum, long iNeedNum)
 		{
-			string text = Util.F_CostToString(iNum);
-			string text2 = Util.F_CostToString(iNeedNum);
+			string ownedText = Util.F_CostToString(iNum);
+			string neededText = Util.F_CostToString(iNeedNum);
 			if (iNum >= iNeedNum)
 			{
-				return text + "/" + text2;
+				return ownedText + "/" + neededText;
 			}
 			return string.Concat(new string[]
 			{
 				"[ff0000]",
-				text,
+				ownedText,
 				"[-]/",
-				text2
+				neededText
 			});
 		}
 
@@ -56,22 +56,22 @@ namespace MU.UI.Ring
 		{
 			Regex regex = new Regex("\n");
 			str = str.Replace("\\n", "\n");
-			string[] array = regex.Split(str);
-			if (array != null && array.Length > 0)
+			string[] lines = regex.Split(str);
+			if (lines != null && lines.Length > 0)
 			{
-				string text = string.Empty;
-				for (int i = 0; i < array.Length; i++)
+				string result = string.Empty;
+				for (int i = 0; i < lines.Length; i++)
 				{
-					if (!string.IsNullOrEmpty(array[i]))
+					if (!string.IsNullOrEmpty(lines[i]))
 					{
-						text += array[i];
-						if (i < array.Length - 1)
+						result += lines[i];
+						if (i < lines.Length - 1)
 						{
-							text += "\n";
+							result += "\n";
 						}
 					}
 				}
-				return text;
+				return result;
 			}
 			return string.Empty;
 		}

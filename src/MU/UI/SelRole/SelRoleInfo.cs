@@ -384,9 +384,9 @@ namespace MU.UI.SelRole
         }
 
 
-        private void setShow(GameObject obj1, bool ifShow)
+        private void setShow(GameObject target, bool ifShow)
         {
-            obj1.SetActive(ifShow);
+            target.SetActive(ifShow);
         }
 
         /// <summary>
