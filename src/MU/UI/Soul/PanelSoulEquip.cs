@@ -241,12 +241,12 @@ namespace MU.UI.Soul
 		{
 			if (pStr.IndexOf(";") != -1)
 			{
-				string[] array = pStr.Split(new char[]
+				string[] jobEntries = pStr.Split(new char[]
 				{
 					';'
 				});
-				int num = (int)this.selJoySytemType;
-				return array[num - 1].Split(new char[]
+				int jobValue = (int)this.selJoySytemType;
+				return jobEntries[jobValue - 1].Split(new char[]
 				{
 					'_'
 				})[1];
@@ -258,8 +258,8 @@ namespace MU.UI.Soul
 		{
 			// Counts 200-unit rows scrolled past the -130 start; for example y = 300 gives
 			// ceil(430 / 200) = 3, so the back-to-top button shows from the second row on.
-			int num = Mathf.CeilToInt((this.m_panel.transform.localPosition.y - -130f) / 200f);
-			if (num > 1)
+			int rowsScrolled = Mathf.CeilToInt((this.m_panel.transform.localPosition.y - -130f) / 200f);
+			if (rowsScrolled > 1)
 			{
 				this.m_btn_UpIcon.gameObject.SetActive(true);
 			}
@@ -281,7 +281,7 @@ namespace MU.UI.Soul
 		/// </summary>
 		private void OnWearItem(params object[] pArgs)
 		{
-			int num = (int)pArgs[0];
+			int pageIndex = (int)pArgs[0];
 			CEquipItem cEquipItem = SoulEquipMgr.GetInstance().V_Model.V_AddEquipWear;
 			// Job and stage follow the last worn item even when the event is for another page.
 			this.selJoySytemType = UtilJob.F_GetCurJobProfession(cEquipItem.V_Cfg.q_job_limit);
@@ -290,7 +290,7 @@ namespace MU.UI.Soul
 			{
 				this.selStepLv = cEquipItem.V_Cfg.q_equip_steplv;
 			}
-			if (num == this.SoulEquipIndex)
+			if (pageIndex == this.SoulEquipIndex)
 			{
 				int q_kind = cEquipItem.V_Cfg.q_kind;
 				if (this.equipObjDict.ContainsKey(q_kind))
@@ -338,7 +338,7 @@ namespace MU.UI.Soul
 		/// </summary>
 		private void calculateData(List<CSoulEquip> tempList)
 		{
-			int num = -1;
+			int rowIndex = -1;
             this.m_txt_detailStarCount.text = this.m_totalStarCount.ToString();
             for (int i = 0; i < tempList.Count; i++)
 			{
@@ -346,37 +346,37 @@ namespace MU.UI.Soul
                 // events, while selStepLv is.
                 if (m_totalStarCount >= tempList[i].q_star_num && tempList[i].q_equip_steplv == this.equipInfo.V_SelectStage)
 				{
-					num = i;
+					rowIndex = i;
 				}
 			}
 			// No row reached yet: lists the stage from its first row on, with nothing marked
 			// active.
-			if (num == -1 && this.selStepLv != 0)
+			if (rowIndex == -1 && this.selStepLv != 0)
 			{
                 // Assumes each stage holds 7 consecutive config rows; stage 3 starts at index (3 -
                 // 1) * 7 = 14.
-                int num2 = (this.selStepLv - 1) * 7;
-                CSoulEquip cSoulEquip = tempList[num2];
+                int stageStart = (this.selStepLv - 1) * 7;
+                CSoulEquip cSoulEquip = tempList[stageStart];
 				this.m_txt_detailTitle.text = string.Format(Localization.Get("SoulEquip_Stage"), Util.F_Num2CNString(this.selStepLv)) + Localization.Get("script_PanelSoulEquip_desc0") + this.GetStageName(cSoulEquip.q_name);
 				this.m_txt_detailTitle.gameObject.SetActive(true);
 				List<CSoulEquip> pList = this.SortShowList(tempList, cSoulEquip, true);
 				this.F_ReSetShowList(pList, null, this.m_NextSoulEquip);
 				this.m_parent.gameObject.SetActive(true);
 			}
-			if (num != -1)
+			if (rowIndex != -1)
 			{
-				this.m_CurSoulEquip = tempList[num];
+				this.m_CurSoulEquip = tempList[rowIndex];
 				if (this.selStepLv != 0 && this.m_CurSoulEquip != null)
 				{
 					this.m_txt_detailTitle.text = string.Format(Localization.Get("SoulEquip_Stage"), Util.F_Num2CNString(this.selStepLv)) + Localization.Get("script_PanelSoulEquip_desc0") + this.GetStageName(this.m_CurSoulEquip.q_name);
 					this.m_txt_detailTitle.gameObject.SetActive(true);
 				}
 				// At the last row the next row stays the current one.
-				if (num + 1 < this.m_SoulEquipList.Count)
+				if (rowIndex + 1 < this.m_SoulEquipList.Count)
 				{
-					num++;
+					rowIndex++;
 				}
-				this.m_NextSoulEquip = tempList[num];
+				this.m_NextSoulEquip = tempList[rowIndex];
 				// pEqual false lists only the rows after the active one.
 				List<CSoulEquip> pList2 = this.SortShowList(tempList, this.m_CurSoulEquip, false);
 				this.F_ReSetShowList(pList2, this.m_CurSoulEquip, this.m_NextSoulEquip);
@@ -399,17 +399,17 @@ namespace MU.UI.Soul
 		/// </summary>
 		private void OnDischargeItem(params object[] pArgs)
 		{
-			int num = (int)pArgs[0];
-			int num2 = (int)pArgs[1];
-			if (num == this.SoulEquipIndex)
+			int pageIndex = (int)pArgs[0];
+			int kind = (int)pArgs[1];
+			if (pageIndex == this.SoulEquipIndex)
 			{
-				if (this.equipDataDict.ContainsKey(num2))
+				if (this.equipDataDict.ContainsKey(kind))
 				{
-                    m_totalStarCount -= this.equipDataDict[num2].V_TotalStar;
+                    m_totalStarCount -= this.equipDataDict[kind].V_TotalStar;
                     // Assumes every kind in equipDataDict also has a slot object; otherwise this
                     // throws.
-                    this.equipObjDict[num2].F_Clear();
-					this.equipDataDict.Remove(num2);
+                    this.equipObjDict[kind].F_Clear();
+					this.equipDataDict.Remove(kind);
                     if (m_totalStarCount < 0)
                     {
                         m_totalStarCount = 0;
@@ -436,26 +436,26 @@ namespace MU.UI.Soul
 		private void AddItem(int pKind)
 		{
 			List<CEquipItem> list = new List<CEquipItem>();
-			object obj;
+			object result;
 			if (this.selJoySytemType == EM_JobSystemType.None)
 			{
-				obj = BagMgr.GetInstance().V_BagModel.F_GetSuitConditionEquip(pKind);
+				result = BagMgr.GetInstance().V_BagModel.F_GetSuitConditionEquip(pKind);
 			}
 			else
 			{
-				obj = BagMgr.GetInstance().V_BagModel.F_GetSuitConditionEquip(pKind, this.selJoySytemType, this.selStepLv);
+				result = BagMgr.GetInstance().V_BagModel.F_GetSuitConditionEquip(pKind, this.selJoySytemType, this.selStepLv);
 			}
-			if (obj is List<CEquipItem>)
+			if (result is List<CEquipItem>)
 			{
-				list = (obj as List<CEquipItem>);
+				list = (result as List<CEquipItem>);
 			}
 			else
 			{
 				object[] para = null;
-				int num = (int)obj;
-				if (num != -1)
+				int code = (int)result;
+				if (code != -1)
 				{
-					if (num == -2)
+					if (code == -2)
 					{
 						CSystemmessage systemMessageConfig = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig(143002);
 						if (systemMessageConfig != null)
@@ -580,11 +580,11 @@ namespace MU.UI.Soul
 
 			Vector3 localposition = this.m_ShowLocalPos;
 			Vector2 clipOffset = this.m_ShowClipPos;
-			int num = 1;
+			int rows = 1;
 			// Moves the panel up by one row and the clip down by the same amount, so the visible
 			// content stays in place.
-			localposition.y += (float)(200) * num; 
-			clipOffset.y += -200 * num;
+			localposition.y += (float)(200) * rows; 
+			clipOffset.y += -200 * rows;
 			this.m_panel_Show.clipOffset = clipOffset;
 			this.m_panel_Show.transform.localPosition = localposition;
 			foreach (SoulEquipAtributeShow current in this.equipShowDict.Values)

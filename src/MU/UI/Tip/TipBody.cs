@@ -176,10 +176,10 @@ namespace MU.UI.Tip
                                 // The skill value is in ten-thousandths of the item's effect
                                 // value, and integer division truncates. For example, 5000 * 2000
                                 // / 10000 = 1000. The product is computed in int.
-                                int num = int.Parse(m_item.V_Cfg.q_effict_value) * skillValue / 10000;
-                                if (num > 0)
+                                int effectValue = int.Parse(m_item.V_Cfg.q_effict_value) * skillValue / 10000;
+                                if (effectValue > 0)
                                 {
-                                    item1 = item1.Replace("s1", num.ToString());
+                                    item1 = item1.Replace("s1", effectValue.ToString());
                                 }
                                 else
                                 {
@@ -219,8 +219,8 @@ namespace MU.UI.Tip
                             // Widened to long so large multipliers times per-level experience do
                             // not overflow int.
                             long item3 = sp * (long)chara.q_rexp;
-                            string num = Util.F_Num2String(item3);
-                            descTxt = string.Format(descTxt, num);
+                            string expText = Util.F_Num2String(item3);
+                            descTxt = string.Format(descTxt, expText);
                         }
                     }
                 }
@@ -250,8 +250,8 @@ namespace MU.UI.Tip
                             // Same "multiplier_levelCap" rule as above, using per-level shield
                             // experience.
                             long item3 = sp * (long)chara.q_shield_rexp;
-                            string num = Util.F_Num2String(item3);
-                            descTxt = string.Format(descTxt, num);
+                            string expText = Util.F_Num2String(item3);
+                            descTxt = string.Format(descTxt, expText);
                         }
                     }
                 }
@@ -457,14 +457,14 @@ namespace MU.UI.Tip
             {
                 if (string.IsNullOrEmpty(effectsStr) || effectsStr == "0") { continue; }
                 string[] eachEffectArr = effectsStr.Split('_');
-                int num = 0;
+                int parsed = 0;
                 List<int> effects = new List<int>();
-                foreach (var string2 in eachEffectArr)
+                foreach (var effectPart in eachEffectArr)
                 {
-                    if (string.IsNullOrEmpty(string2)) { continue; }
-                    if (int.TryParse(string2, out num))
+                    if (string.IsNullOrEmpty(effectPart)) { continue; }
+                    if (int.TryParse(effectPart, out parsed))
                     {
-                        effects.Add(num);
+                        effects.Add(parsed);
                     }
                 }
                 if (effects.Count == 0) { continue; }
@@ -1192,7 +1192,7 @@ namespace MU.UI.Tip
         {
             string ss = string.Empty;
             string str = "[1eff00]{0}[-]";
-            string str1 = "[fffffe]{0}[-]";
+            string whiteFormat = "[fffffe]{0}[-]";
             if (!string.IsNullOrEmpty(this.m_equipItem.V_Cfg.q_equipshow_value))
             {
                 // With pAddColor the whole string is split on ';'. Without it, only the part after
@@ -1209,11 +1209,11 @@ namespace MU.UI.Tip
                     {
                         // With color the name is green and the value white. Without color both are
                         // white, separated by a space.
-                        ss = ss + (pAddColor ? string.Format(str, strArrayTemp1[0]) : string.Format(str1, strArrayTemp1[0])) + (pAddColor ? string.Format(str1, strArrayTemp1[1]) : " " + string.Format(str1, strArrayTemp1[1]));
+                        ss = ss + (pAddColor ? string.Format(str, strArrayTemp1[0]) : string.Format(whiteFormat, strArrayTemp1[0])) + (pAddColor ? string.Format(whiteFormat, strArrayTemp1[1]) : " " + string.Format(whiteFormat, strArrayTemp1[1]));
                     }
                     else
                     {
-                        ss = ss + (pAddColor ? string.Format(str, strArrayTemp1[0]) : string.Format(str1, strArrayTemp1[0]) + " ");
+                        ss = ss + (pAddColor ? string.Format(str, strArrayTemp1[0]) : string.Format(whiteFormat, strArrayTemp1[0]) + " ");
                     }
                 }
             }
