@@ -121,18 +121,18 @@ namespace MU.UI
 
                         if (i < nums.Count)
                         {
-                            int num = nums[i];
+                            int itemCount = nums[i];
 
                             // Counts above 10000 are cut down to the hundred below. For example,
                             // 123456 becomes 12.3456, then 1234, then 123400, before formatting.
-                            if (num > 10000)
+                            if (itemCount > 10000)
                             {
-                                float n = num / 10000f;
+                                float n = itemCount / 10000f;
                                 int t = (int)(n * 100);
-                                num = t * 100;
+                                itemCount = t * 100;
                             }
 
-                            item.F_SetNumTxt(Util.F_Num2String(num));
+                            item.F_SetNumTxt(Util.F_Num2String(itemCount));
                         }
 
                         m_Items.Add(item);

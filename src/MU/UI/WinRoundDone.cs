@@ -371,9 +371,9 @@ namespace MU.UI
                 // sprite is disabled only once the texture has actually loaded.
                 m_spRingIcon.atlas = null;
 
-                Core.Asset.AssetManager.GetInstance().F_GetAsset(filePath, (go2) =>
+                Core.Asset.AssetManager.GetInstance().F_GetAsset(filePath, (iconAsset) =>
                 {
-                    Texture2D t2 = go2 as Texture2D;
+                    Texture2D t2 = iconAsset as Texture2D;
                     if (t2 != null)
                     {
                         tex.mainTexture = t2;
@@ -583,14 +583,14 @@ namespace MU.UI
                 }
                 else
                 {
-                    string text = string.Format(Localization.Get("dungeon_exit"), m_CountDown);
-                    m_LblRingExit.text = m_LblSuccessExit.text = text;
+                    string exitText = string.Format(Localization.Get("dungeon_exit"), m_CountDown);
+                    m_LblRingExit.text = m_LblSuccessExit.text = exitText;
                 }
             }
             else
             {
-                string text = string.Format(Localization.Get("dungeon_exit"), m_CountDown);
-                m_LblFailExit.text = m_LblFailExit2.text = text;
+                string exitText = string.Format(Localization.Get("dungeon_exit"), m_CountDown);
+                m_LblFailExit.text = m_LblFailExit2.text = exitText;
             }
 
             // When the countdown reaches zero, the leave request is sent and the window closes.

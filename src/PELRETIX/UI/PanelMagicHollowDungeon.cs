@@ -303,27 +303,27 @@ namespace MU.UI
                 for (int i = 0; i < showList.Length; i++) {
                     var rewards = showList[i].Split('_');
                     int id = int.Parse(rewards[0]);
-                    int num = int.Parse(rewards[1]);
+                    int amount = int.Parse(rewards[1]);
                     // Amounts above 10000 are cut down to whole hundreds, for example 123456 ->
                     // 12.3456 -> 1234 -> 123400. The float step can lose the last hundred on exact
                     // values.
-                    if (num > 10000) {
-                        float xxxx = (float)num / 10000;
+                    if (amount > 10000) {
+                        float xxxx = (float)amount / 10000;
                         int m = (int)(xxxx * 100);
-                        num = m * 100;
+                        amount = m * 100;
                     }
                     // Reward items are reused across selections. Extra items are hidden above and
                     // new ones are created only when this layer has more rewards than any layer
                     // shown before.
                     if (i < rewardList.Count) {
                         rewardList[i].gameObject.SetActive(true);
-                        rewardList[i].F_Refresh(id, num);
+                        rewardList[i].F_Refresh(id, amount);
                     }
                     else {
                         GameObject go = NGUITools.AddChild(m_AwardGrid.gameObject, itemPrefab);
                         go.SetActive(true);
                         var reward = go.GetComponent<EliteDungeonReward>();
-                        reward.F_Refresh(id, num);
+                        reward.F_Refresh(id, amount);
                         rewardList.Add(reward);
                     }
                 }

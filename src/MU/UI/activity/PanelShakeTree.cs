@@ -135,12 +135,12 @@ namespace MU.UI.activity
 			this.m_UpdateRemainTimer = TimerHeap.AddTimer(0U, 1000, new Action(this.F_UpdateReTimemainTime), 0);
 			// The polling interval for the feed comes from config 1434 and is clamped to at least
 			// 1000 ms, so a zero or tiny value cannot flood the server with requests.
-			int num = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(1434).q_int_value;
-			if (num < 1000)
+			int pollInterval = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(1434).q_int_value;
+			if (pollInterval < 1000)
 			{
-				num = 1000;
+				pollInterval = 1000;
 			}
-			this.m_LoopReqNoticeTmer = TimerHeap.AddTimer(0U, num, new Action(this.F_LoopReqShakeTreeRecord), 0);
+			this.m_LoopReqNoticeTmer = TimerHeap.AddTimer(0U, pollInterval, new Action(this.F_LoopReqShakeTreeRecord), 0);
 			// The feed is requested immediately as well, rather than waiting for the first timer
 			// tick.
 			this.F_LoopReqShakeTreeRecord();
@@ -250,50 +250,50 @@ namespace MU.UI.activity
 				}
 				if (shakeTreeRewardItem.F_EqualsRewardId(awardId))
 				{
-					GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.m_RewardDropEffect);
-					gameObject2.transform.parent = shakeTreeRewardItem.transform;
-					gameObject2.transform.localScale = Vector3.one;
-					gameObject2.transform.localPosition = Vector3.one;
-					gameObject2.SetActive(true);
-					Animator componentInChildren2 = gameObject2.GetComponentInChildren<Animator>();
-					this.m_TempEffect.Add(componentInChildren2, gameObject2);
+					GameObject rewardEffect = UnityEngine.Object.Instantiate<GameObject>(this.m_RewardDropEffect);
+					rewardEffect.transform.parent = shakeTreeRewardItem.transform;
+					rewardEffect.transform.localScale = Vector3.one;
+					rewardEffect.transform.localPosition = Vector3.one;
+					rewardEffect.SetActive(true);
+					Animator rewardAnimator = rewardEffect.GetComponentInChildren<Animator>();
+					this.m_TempEffect.Add(rewardAnimator, rewardEffect);
 					break;
 				}
 			}
 		}
 
 		/// <summary>
-		/// If awardId is not in the list, num stays 0 and the tip shows the first award. An empty
+		/// If awardId is not in the list, awardIndex stays 0 and the tip shows the first award. An empty
 		/// list throws.
 		/// </summary>
 		private void FlyShakeTreeReward(int awardId)
 		{
 			List<CTreeAwards> list = DBMgr.GetInstance().V_ActivityConfigDB.F_GetTreeAwardsByWorldRange(QixiActivityMgr.F_GetInstance().V_Model.V_ShakeWorldRange);
-			int num = 0;
+			int awardIndex = 0;
 			for (int i = 0; i < list.Count; i++)
 			{
 				if (list[i].q_id == awardId)
 				{
-					num = i;
+					awardIndex = i;
 					break;
 				}
 			}
-			CTreeAwards cTreeAwards = list[num];
+			CTreeAwards cTreeAwards = list[awardIndex];
 			// q_award_item has the form "goodsId#count#bind", so "1001#5#1" means 5 bound of item
 			// 1001.
-			string[] array = cTreeAwards.q_award_item.Split(new char[]
+			string[] awardParts = cTreeAwards.q_award_item.Split(new char[]
 			{
 				'#'
 			});
-			int goodsId = int.Parse(array[0]);
-			bool bind = int.Parse(array[2]) == 1;
-			int count = int.Parse(array[1]);
+			int goodsId = int.Parse(awardParts[0]);
+			bool bind = int.Parse(awardParts[2]) == 1;
+			int count = int.Parse(awardParts[1]);
 			QixiShakeRewardVO qixiShakeRewardVO = new QixiShakeRewardVO();
 			qixiShakeRewardVO.bind = bind;
 			qixiShakeRewardVO.goodsId = goodsId;
 			qixiShakeRewardVO.count = count;
 			// The index shown in the tip is 1-based.
-			qixiShakeRewardVO.index = num + 1;
+			qixiShakeRewardVO.index = awardIndex + 1;
 			UIManager.GetInstance().F_ShowTips(EM_TipsType.QixiShakeRewardTip, new object[]
 			{
 				qixiShakeRewardVO
@@ -390,20 +390,20 @@ namespace MU.UI.activity
 		{
 			// In the localized template, {0} is the player name and {1} is the item name. If the
 			// award key is unknown, {1} is left unreplaced.
-			string text = Localization.Get("design_qixi_shaketree_desc3");
-			text = text.Replace("{0}", info.playerName);
+			string record = Localization.Get("design_qixi_shaketree_desc3");
+			record = record.Replace("{0}", info.playerName);
 			CTreeAwards cTreeAwards = DBMgr.GetInstance().V_ActivityConfigDB.F_GetTreeAwardsByKey(info.reward);
 			if (cTreeAwards != null)
 			{
-				string[] array = cTreeAwards.q_award_item.Split(new char[]
+				string[] awardParts = cTreeAwards.q_award_item.Split(new char[]
 				{
 					'#'
 				});
-				int q_equipid = int.Parse(array[0]);
+				int q_equipid = int.Parse(awardParts[0]);
 				CItem itemConfig = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(q_equipid, 0);
-				text = text.Replace("{1}", UtilItem.F_GetItemName(new CPackItem(itemConfig), true));
+				record = record.Replace("{1}", UtilItem.F_GetItemName(new CPackItem(itemConfig), true));
 			}
-			return text;
+			return record;
 		}
 
 		private void F_OnBuyCountCallBack(CheckWinVipBuy pWin)

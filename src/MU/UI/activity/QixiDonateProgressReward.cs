@@ -66,28 +66,28 @@ namespace MU.UI.activity
 			// Awards are comma-separated entries of the form "id_num_bind_job", for example
 			// "2001_3_1_0". Only the first entry whose job is 0 (any job) or the player's job is
 			// shown.
-			string[] array = this.m_phaseData.awards.Split(new char[]
+			string[] awardEntries = this.m_phaseData.awards.Split(new char[]
 			{
 				','
 			});
-			foreach (string text in array)
+			foreach (string entry in awardEntries)
 			{
-				if (text.Split(new char[]
+				if (entry.Split(new char[]
 				{
 					'_'
 				}).Length >= 4)
 				{
-					string[] array3 = text.Split(new char[]
+					string[] fields = entry.Split(new char[]
 					{
 						'_'
 					});
-					if (array3.Length >= 4)
+					if (fields.Length >= 4)
 					{
-						int q_equipid = int.Parse(array3[0]);
-						int v_Num = int.Parse(array3[1]);
-						int v_IsBind = int.Parse(array3[2]);
-						int num = int.Parse(array3[3]);
-						if (BattleMgr.GetInstance().V_UserModel.V_Job == num || num == 0)
+						int q_equipid = int.Parse(fields[0]);
+						int v_Num = int.Parse(fields[1]);
+						int v_IsBind = int.Parse(fields[2]);
+						int job = int.Parse(fields[3]);
+						if (BattleMgr.GetInstance().V_UserModel.V_Job == job || job == 0)
 						{
 							cpackItem = new CPackItem(q_equipid);
 							cpackItem.V_IsBind = v_IsBind;
