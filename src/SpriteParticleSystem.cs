@@ -338,8 +338,8 @@ public class SpriteParticleSystem : MonoBehaviour
     void DoRound()
     {
         // A float count: Range(5,10) may give 7.3, and the loop then spawns 8 particles.
-        float num = m_numOfRound.x >= m_numOfRound.y ? m_numOfRound.x : UnityEngine.Random.Range(m_numOfRound.x, m_numOfRound.y);
-        for (int i = 0; i < num; i++)
+        float particleCount = m_numOfRound.x >= m_numOfRound.y ? m_numOfRound.x : UnityEngine.Random.Range(m_numOfRound.x, m_numOfRound.y);
+        for (int i = 0; i < particleCount; i++)
         {
             if (m_maxParticles >= 0 && m_runingParticles.Count >= m_maxParticles) return;
             Particle p = Get();

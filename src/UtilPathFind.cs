@@ -395,11 +395,11 @@ public class UtilPathFind
 
             blocked.Add(index);
 
-            int num = checkCloudHelper(1, gg, index, blocked, traversaled);
+            int missingCount = checkCloudHelper(1, gg, index, blocked, traversaled);
 
             // Counts missing connections found within Range steps of the index; fewer than
             // (Range+1) squared returns true and skips the penalty.
-            if (num < (1 + Range) * (Range + 1))
+            if (missingCount < (1 + Range) * (Range + 1))
                 return true;
             return false;
 
@@ -413,9 +413,7 @@ public class UtilPathFind
 
             int col = i - gg.Width * row;
 
-            string re = col + "," + row;
-
-            return re;
+            return col + "," + row;
 
         }
         public int checkCloudHelper(int cycle, Pathfinding.GridGraph gg, int index, HashSet<int> blocked, HashSet<int> traversaled)
@@ -426,7 +424,7 @@ public class UtilPathFind
             if (cycle > Range || traversaled.Contains(index)) return 0;
 
 
-            int num = 0;
+            int missingCount = 0;
 
             GridNode tmpNode = null;
 
@@ -436,7 +434,7 @@ public class UtilPathFind
             }
             else
             {
-                return num;
+                return missingCount;
             }
 
             for (int i = 0; i < 8; ++i)
@@ -451,7 +449,7 @@ public class UtilPathFind
                     GridNode tmp = gg.GetNodeConnection(tmpNode, i);
                     if (tmp == null)
                     {
-                        num++;
+                        missingCount++;
                         blocked.Add(nextIndex);
                     }
 
@@ -465,10 +463,10 @@ public class UtilPathFind
 
             for (int i = 0; i < 8; ++i)
             {
-                num += checkCloudHelper(cycle, gg, index + gg.neighbourOffsets[i], blocked, traversaled);
+                missingCount += checkCloudHelper(cycle, gg, index + gg.neighbourOffsets[i], blocked, traversaled);
             }
 
-            return num;
+            return missingCount;
 
         }
 

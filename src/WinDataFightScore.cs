@@ -124,11 +124,11 @@ public class WinDataFightScore : BaseWindow
         {
             // The label can also be set by the keyboard, so this parse reads whatever value was
             // entered last.
-            int num = int.Parse(m_numL.text);
+            int bid = int.Parse(m_numL.text);
             CSystemmessage cSysData = null;
             // The raise over the current booked score must be at least one step; a failed check
             // shows the tip and also closes the window.
-            if (num - m_info.bookedScore < baseScore)    // 每次最低增加量取自配置
+            if (bid - m_info.bookedScore < baseScore)    // 每次最低增加量取自配置
             {
                 cSysData = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig(220047);
                 if (cSysData != null)
@@ -139,7 +139,7 @@ public class WinDataFightScore : BaseWindow
                 return;
             }
             // A bid can't exceed the guild's own score; this is checked after the step rule.
-            if (num > m_myGuildScore)
+            if (bid > m_myGuildScore)
             {
                 cSysData = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig(220045);
                 if (cSysData != null)
@@ -149,7 +149,7 @@ public class WinDataFightScore : BaseWindow
                 OnClickCloseBtn();
                 return;
             }
-            MU.Scence.Battle.CrossServerMgr.GetInstance().V_NetLogic.F_ReqCrossGuildDeclareWarMessage(m_info.id, num);
+            MU.Scence.Battle.CrossServerMgr.GetInstance().V_NetLogic.F_ReqCrossGuildDeclareWarMessage(m_info.id, bid);
             OnClickCloseBtn();
         }
     }
@@ -158,24 +158,24 @@ public class WinDataFightScore : BaseWindow
     void F_AddBtnHandler()
     {
         // Caps at m_max before adding, so the label can end up to one step above m_max.
-        int num = int.Parse(m_numL.text);
-        if (num > m_max)
+        int score = int.Parse(m_numL.text);
+        if (score > m_max)
         {
-            num = m_max;
+            score = m_max;
         }
-        m_numL.text = (num + baseScore).ToString();
+        m_numL.text = (score + baseScore).ToString();
     }
 
     //点击减少按钮 每次减少保底积分
     void F_DelBtnHandler()
     {
         // Subtracts one step and floors at m_min, so the value never drops below zero.
-        int num = int.Parse(m_numL.text) - baseScore;
-        if (num < m_min)
+        int score = int.Parse(m_numL.text) - baseScore;
+        if (score < m_min)
         {
-            num = m_min;
+            score = m_min;
         }
-        m_numL.text = num.ToString();
+        m_numL.text = score.ToString();
     }
 
     void CancelBtnHandler()
