@@ -178,7 +178,7 @@ namespace MU.UI.Puppet
             if (m_ItemList != null)
             {
                 bool bSenior = m_SelectSenior.activeInHierarchy;
-                int num = 0;
+                int amount = 0;
                 int rate = bSenior ? m_ItemList.q_rexp_senior : m_ItemList.q_rexp;
                 string propStr = null;
                 if (rate > 0)
@@ -186,17 +186,17 @@ namespace MU.UI.Puppet
                     SetExpItem(rate, 0, ref index);
                 }
 
-                num = bSenior ? m_ItemList.q_money_senior : m_ItemList.q_money;
+                amount = bSenior ? m_ItemList.q_money_senior : m_ItemList.q_money;
                 rate = bSenior ? m_ItemList.q_remoney_senior : m_ItemList.q_remoney;
-                if (rate > 0 || num > 0)
+                if (rate > 0 || amount > 0)
                 {
-                    SetMoneyItem(rate, num, ref index);
+                    SetMoneyItem(rate, amount, ref index);
                 }
 
-                num = bSenior ? m_ItemList.q_sp_senior : m_ItemList.q_sp;
-                if (num > 0)
+                amount = bSenior ? m_ItemList.q_sp_senior : m_ItemList.q_sp;
+                if (amount > 0)
                 {
-                    SetSpItem(num, ref index);
+                    SetSpItem(amount, ref index);
                 }
 
                 propStr = bSenior ? m_ItemList.q_reward_client_senior : m_ItemList.q_reward_client;
@@ -498,7 +498,7 @@ namespace MU.UI.Puppet
             if (!item.activeSelf)
                 item.SetActive(true);
             index++;
-            item.transform.localPosition = new Vector3((float)m_OffSetX, 0);
+            item.transform.localPosition = new Vector3(m_OffSetX, 0);
             m_OffSetX += (int)num.CalculateBounds().size.x + 50;
         }
         // 设置经验
@@ -511,7 +511,7 @@ namespace MU.UI.Puppet
                 long level = BattleMgr.GetInstance().V_UserModel.F_GetProperty(Define.EM_Property.LEVEL);
                 CCharacter cChracter = DBMgr.GetInstance().V_CCharacterConfigDB.getInfoByLevel((int)job, (int)level);
 
-                recal += (long)iRate * (long)cChracter.q_rexp;
+                recal += iRate * (long)cChracter.q_rexp;
             }
             SetCurrencyItemCommon(recal, ref index, "tongyong_0180");
         }
@@ -526,7 +526,7 @@ namespace MU.UI.Puppet
                 long level = BattleMgr.GetInstance().V_UserModel.F_GetProperty(Define.EM_Property.LEVEL);
                 CCharacter cChracter = DBMgr.GetInstance().V_CCharacterConfigDB.getInfoByLevel((int)job, (int)level);
 
-                recal += (long)iRate * (long)cChracter.q_remoney;
+                recal += iRate * (long)cChracter.q_remoney;
             }
             SetCurrencyItemCommon(recal, ref index, "tongyong_0034");
         }
@@ -565,7 +565,7 @@ namespace MU.UI.Puppet
                 if (!item.activeSelf)
                     item.SetActive(true);
                 index++;
-                item.transform.localPosition = new Vector3((float)m_OffSetX, 0);
+                item.transform.localPosition = new Vector3(m_OffSetX, 0);
                 m_OffSetX += num.width + 50;
             }
         }

@@ -176,10 +176,10 @@ namespace MU.UI.Tip
                                 // The skill value is in ten-thousandths of the item's effect
                                 // value, and integer division truncates. For example, 5000 * 2000
                                 // / 10000 = 1000. The product is computed in int.
-                                int num = int.Parse(m_item.V_Cfg.q_effict_value) * skillValue / 10000;
-                                if (num > 0)
+                                int effectValue = int.Parse(m_item.V_Cfg.q_effict_value) * skillValue / 10000;
+                                if (effectValue > 0)
                                 {
-                                    item1 = item1.Replace("s1", num.ToString());
+                                    item1 = item1.Replace("s1", effectValue.ToString());
                                 }
                                 else
                                 {
@@ -218,9 +218,9 @@ namespace MU.UI.Tip
                         {
                             // Widened to long so large multipliers times per-level experience do
                             // not overflow int.
-                            long item3 = (long)sp * (long)chara.q_rexp;
-                            string num = Util.F_Num2String(item3);
-                            descTxt = string.Format(descTxt, num);
+                            long item3 = sp * (long)chara.q_rexp;
+                            string expText = Util.F_Num2String(item3);
+                            descTxt = string.Format(descTxt, expText);
                         }
                     }
                 }
@@ -249,9 +249,9 @@ namespace MU.UI.Tip
                         {
                             // Same "multiplier_levelCap" rule as above, using per-level shield
                             // experience.
-                            long item3 = (long)sp * (long)chara.q_shield_rexp;
-                            string num = Util.F_Num2String(item3);
-                            descTxt = string.Format(descTxt, num);
+                            long item3 = sp * (long)chara.q_shield_rexp;
+                            string expText = Util.F_Num2String(item3);
+                            descTxt = string.Format(descTxt, expText);
                         }
                     }
                 }
@@ -457,14 +457,14 @@ namespace MU.UI.Tip
             {
                 if (string.IsNullOrEmpty(effectsStr) || effectsStr == "0") { continue; }
                 string[] eachEffectArr = effectsStr.Split('_');
-                int num = 0;
+                int parsed = 0;
                 List<int> effects = new List<int>();
-                foreach (var string2 in eachEffectArr)
+                foreach (var effectPart in eachEffectArr)
                 {
-                    if (string.IsNullOrEmpty(string2)) { continue; }
-                    if (int.TryParse(string2, out num))
+                    if (string.IsNullOrEmpty(effectPart)) { continue; }
+                    if (int.TryParse(effectPart, out parsed))
                     {
-                        effects.Add(num);
+                        effects.Add(parsed);
                     }
                 }
                 if (effects.Count == 0) { continue; }
@@ -735,7 +735,7 @@ namespace MU.UI.Tip
                     // units apart.
                     for (int j = 2; j < slots + 1; j++)
                     {
-                        GameObject equipTipStone = UnityEngine.Object.Instantiate(this.m_stone.gameObject) as GameObject;
+                        GameObject equipTipStone = UnityEngine.Object.Instantiate(this.m_stone.gameObject);
                         equipTipStone.transform.parent = this.m_stone.transform.parent;
                         equipTipStone.transform.localPosition = this.m_stone.transform.localPosition + new Vector3(0, (j - 1) * -34);
                         equipTipStone.transform.localScale = Vector3.one;
@@ -750,7 +750,7 @@ namespace MU.UI.Tip
                         {
                             GemInfo gemInfo = gemsVec[k];
                             childTipStones[k].F_MsgIn(gemInfo);
-                            this.m_offStone = this.m_offStone + (float)childTipStones[k].F_ExtraHeight() + 6;
+                            this.m_offStone = this.m_offStone + childTipStones[k].F_ExtraHeight() + 6;
                             childTipStones[k].transform.localPosition = childTipStones[k].transform.localPosition + new Vector3(0, -curHeight);
                             curHeight += (childTipStones[k].F_ExtraHeight() + 6);
                             // Positions of 100 and above are VIP slots. position - 100 indexes the
@@ -807,7 +807,7 @@ namespace MU.UI.Tip
                     int count = 0;
                     for (int i = 1; i < num; i++)
                     {
-                        GameObject equipTipStone = UnityEngine.Object.Instantiate(this.m_stone.gameObject) as GameObject;
+                        GameObject equipTipStone = UnityEngine.Object.Instantiate(this.m_stone.gameObject);
                         equipTipStone.transform.parent = this.m_stone.transform.parent;
                         equipTipStone.transform.localPosition = this.m_stone.transform.localPosition + new Vector3(0, i * -34);
                         equipTipStone.transform.localScale = Vector3.one;
@@ -1093,7 +1093,7 @@ namespace MU.UI.Tip
                         petHeight = 0;
                         for (int i = 0; i < magicSkillList.Count; i++)
                         {
-                            TipPetSkillItem tempItem = GameObject.Instantiate(m_petSkillItem) as TipPetSkillItem;
+                            TipPetSkillItem tempItem = GameObject.Instantiate(m_petSkillItem);
                             tempItem.gameObject.SetActive(true);
                             tempItem.transform.parent = m_petSkillParent.transform;
                             tempItem.transform.localScale = UnityEngine.Vector3.one;
@@ -1140,7 +1140,7 @@ namespace MU.UI.Tip
                             CHorseSkill skillList = DBMgr.GetInstance().V_HorseSkillConfigDB.F_GetHorseSkillByKeyId(skillkeyId);
                             if (skillList != null)
                             {
-                                TipHorseSkillItem tempItem = GameObject.Instantiate(m_horseSkillItem) as TipHorseSkillItem;
+                                TipHorseSkillItem tempItem = GameObject.Instantiate(m_horseSkillItem);
                                 tempItem.gameObject.SetActive(true);
                                 tempItem.transform.parent = m_horseSkillParent.transform;
                                 tempItem.transform.localScale = UnityEngine.Vector3.one;
@@ -1192,7 +1192,7 @@ namespace MU.UI.Tip
         {
             string ss = string.Empty;
             string str = "[1eff00]{0}[-]";
-            string str1 = "[fffffe]{0}[-]";
+            string whiteFormat = "[fffffe]{0}[-]";
             if (!string.IsNullOrEmpty(this.m_equipItem.V_Cfg.q_equipshow_value))
             {
                 // With pAddColor the whole string is split on ';'. Without it, only the part after
@@ -1209,11 +1209,11 @@ namespace MU.UI.Tip
                     {
                         // With color the name is green and the value white. Without color both are
                         // white, separated by a space.
-                        ss = ss + (pAddColor ? string.Format(str, strArrayTemp1[0]) : string.Format(str1, strArrayTemp1[0])) + (pAddColor ? string.Format(str1, strArrayTemp1[1]) : " " + string.Format(str1, strArrayTemp1[1]));
+                        ss = ss + (pAddColor ? string.Format(str, strArrayTemp1[0]) : string.Format(whiteFormat, strArrayTemp1[0])) + (pAddColor ? string.Format(whiteFormat, strArrayTemp1[1]) : " " + string.Format(whiteFormat, strArrayTemp1[1]));
                     }
                     else
                     {
-                        ss = ss + (pAddColor ? string.Format(str, strArrayTemp1[0]) : string.Format(str1, strArrayTemp1[0]) + " ");
+                        ss = ss + (pAddColor ? string.Format(str, strArrayTemp1[0]) : string.Format(whiteFormat, strArrayTemp1[0]) + " ");
                     }
                 }
             }
