@@ -91,11 +91,11 @@ public class CEragonGradeDB : ConfigBase
         }
         // Sorted ascending so the last element is the highest grade.
         tempIndex.Sort();
-        int num = tempIndex.Count;
+        int gradeCount = tempIndex.Count;
         // An unknown dragon gives 0 and is not cached, so it is rescanned each call.
-        if (num > 0)
+        if (gradeCount > 0)
         {
-            maxStep = tempIndex[num - 1];
+            maxStep = tempIndex[gradeCount - 1];
             m_MaxSteps.Add(pDragonId, maxStep);
         }
         return maxStep;

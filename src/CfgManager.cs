@@ -114,8 +114,8 @@ public class CfgManager
 			}
 			else if (m_Type == "str")
 			{
-				byte flag = readByte();
-				m_StrIdx = flag != 0 ? readInt() : 0;
+				byte hasStrIdx = readByte();
+				m_StrIdx = hasStrIdx != 0 ? readInt() : 0;
 			}
 			else
 			{

@@ -119,31 +119,31 @@ public class CrossServerAllianceItemInfo : MonoBehaviour
                             m_pos1 = MU.Entity.EntityPos.F_Grid2World(new Vector2(float.Parse(strPosition[0].Split('_')[1]), float.Parse(strPosition[0].Split('_')[2])));
                             //进攻复活超级传送点
                             CCrossworldGlobal temp1 = DBMgr.GetInstance().V_CrossServerConfigDB.F_GetCrossGlobalInfo(66);
-                            string[] str1 = null;
+                            string[] revivePoints = null;
                             if (temp1 != null)
                             {
-                                str1 = temp1.q_string_value.Split(';');
+                                revivePoints = temp1.q_string_value.Split(';');
                             }
 
                             if (pos == 1)
                             {
                                 //左边点
                                 PanelCrossServerAlianceDungeonInfo.V_WallOneVec = m_pos1;
-                                if (str1 != null && str1.Length > 1)
+                                if (revivePoints != null && revivePoints.Length > 1)
                                 {
                                     // The defender's extra point for the left gate is entry 0 of
                                     // config 66, and the right gate uses entry 1. Both need at
                                     // least two entries.
-                                    m_pos2 = MU.Entity.EntityPos.F_Grid2World(new Vector2(float.Parse(str1[0].Split('_')[1]), float.Parse(str1[0].Split('_')[2])));
+                                    m_pos2 = MU.Entity.EntityPos.F_Grid2World(new Vector2(float.Parse(revivePoints[0].Split('_')[1]), float.Parse(revivePoints[0].Split('_')[2])));
                                 }
                             }
                             else if (pos == 2)
                             {
                                 //右边城门
                                 PanelCrossServerAlianceDungeonInfo.V_WallTwoVec = m_pos1;
-                                if (str1 != null && str1.Length > 1)
+                                if (revivePoints != null && revivePoints.Length > 1)
                                 {
-                                    m_pos2 = MU.Entity.EntityPos.F_Grid2World(new Vector2(float.Parse(str1[1].Split('_')[1]), float.Parse(str1[1].Split('_')[2])));
+                                    m_pos2 = MU.Entity.EntityPos.F_Grid2World(new Vector2(float.Parse(revivePoints[1].Split('_')[1]), float.Parse(revivePoints[1].Split('_')[2])));
                                 }
                             }
                         }

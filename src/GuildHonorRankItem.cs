@@ -93,7 +93,7 @@ public class GuildHonorRankItem : BaseMonoBehaviour
 					if (string.IsNullOrEmpty (rewards [j]))
 						continue;
 					int id = int.Parse(rewards[j].Split('_')[0]);
-					int num = int.Parse(rewards[j].Split('_')[1]);
+					int amount = int.Parse(rewards[j].Split('_')[1]);
 					int bind = int.Parse(rewards[j].Split('_')[2]);
 					int job=0;
 					if(!int.TryParse(rewards[j].Split('_')[3],out job)){
@@ -116,7 +116,7 @@ public class GuildHonorRankItem : BaseMonoBehaviour
 						_item.transform.localScale = Vector3.one;
 						_item.gameObject.SetActive (true);
 						_item.F_Refresh (id);
-						_item.F_SetNum (num);
+						_item.F_SetNum (amount);
 						_item.F_SetBind (bind > 0 ? true: false);
 					}
 				}

@@ -46,21 +46,21 @@ namespace Core.Panel
             m_exp = pPar[1].ToString();
 
             // The combo count must be a whole number string, otherwise int.Parse throws.
-            int num =int.Parse(m_combo);
+            int comboCount =int.Parse(m_combo);
             // Counts below 10 use one digit sprite; 10 and up use two, for example 23 gives tens 2
             // and units 3.
-            if (num < 10)
+            if (comboCount < 10)
             {
                 m_single.SetActive(true);
                 m_double.SetActive(false);
-                m_singleSprite.spriteName = "liansha_0"+ num;
+                m_singleSprite.spriteName = "liansha_0"+ comboCount;
             }
             else
             {
                 m_single.SetActive(false);
                 m_double.SetActive(true);
-                int single = num%10;
-                int ten = num/10;
+                int single = comboCount%10;
+                int ten = comboCount/10;
                 m_num.spriteName = "liansha_0" + single;
                 // Counts of 100 and more would ask for a tens sprite like "liansha_010".
                 m_ten.spriteName = "liansha_0" + ten;

@@ -59,8 +59,8 @@ namespace MU.Data.Net
 		protected override bool reading()
 		{
 			// Entries are appended, so a reused instance keeps its earlier buffs.
-			int num = (int)base.readShort();
-			for (int i = 0; i < num; i++)
+			int buffCount = base.readShort();
+			for (int i = 0; i < buffCount; i++)
 			{
 				this.buffInfos.Add(base.readBean<OblivionBuffDto>());
 			}

@@ -68,8 +68,8 @@ namespace MU.Data.Net
 		{
 			this.btListType = base.readByte();
 			// Ids are appended to relationList, and a zero count leaves it empty.
-			int num = (int)base.readShort();
-			for (int i = 0; i < num; i++)
+			int relationCount = base.readShort();
+			for (int i = 0; i < relationCount; i++)
 			{
 				this.relationList.Add(base.readLong());
 			}

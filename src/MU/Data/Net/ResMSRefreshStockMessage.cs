@@ -76,13 +76,13 @@ namespace MU.Data.Net
 		{
 			// Both lists are appended to rather than cleared, so reading into a reused instance
 			// merges with earlier data.
-			int num = (int)base.readShort();
-			for (int i = 0; i < num; i++)
+			int idCount = base.readShort();
+			for (int i = 0; i < idCount; i++)
 			{
 				this.idList.Add(base.readInt());
 			}
-			int num2 = (int)base.readShort();
-			for (int j = 0; j < num2; j++)
+			int stockCount = base.readShort();
+			for (int j = 0; j < stockCount; j++)
 			{
 				this.stockList.Add(base.readInt());
 			}

@@ -164,8 +164,8 @@ namespace MU.Data.Net {
             this.fightState = this.readInt();
             // The count comes first and bounds the loop. A count of zero reads no beans and leaves
             // the list as it was.
-            int num = (int)this.readShort();
-            for (int i = 0; i < num; i++)
+            int buffCount = this.readShort();
+            for (int i = 0; i < buffCount; i++)
             {
                 this.buff.Add(this.readBean<BuffInfo>());
             }
