@@ -183,8 +183,7 @@ namespace MU.Tool
         {
             string gameName = F_GetGameName();
             // Every "$[GameName]" placeholder in str is replaced. A null str throws.
-            string temp = str.Replace(gamePlaceCode, gameName);
-            return temp;
+            return str.Replace(gamePlaceCode, gameName);
         }
 
         /// <summary>
@@ -1206,10 +1205,10 @@ namespace MU.Tool
         {
             // User id and server id are joined with "____", the same separator the native side
             // splits on.
-            string flag = userId + "____" + serverId;
+            string liveUserKey = userId + "____" + serverId;
             using (AndroidJavaClass obClass = new AndroidJavaClass(PLUGINPATH))
             {
-                obClass.CallStatic("HWSDKSqliveStart", flag);
+                obClass.CallStatic("HWSDKSqliveStart", liveUserKey);
             }
         }
 

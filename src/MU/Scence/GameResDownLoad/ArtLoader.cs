@@ -35,16 +35,16 @@ namespace MU.Scence.GameResDownLoad
             this.m_NeedLoadNum = strArray.Length;
             for (int i = 0; i < strArray.Length; i++)
             {
-                String[] strArray2 = strArray[i].Split(new char[] { '|' });
-                String str = strArray2[0];
-                long num2 = Convert.ToInt64(strArray2[1]);
+                String[] entryParts = strArray[i].Split(new char[] { '|' });
+                String str = entryParts[0];
+                long fileSize = Convert.ToInt64(entryParts[1]);
                 String resDownLoadURL = DBMgr.GetInstance().V_SettingConfigDB.F_GetSettingValue(EM_SettingConstant.ResDownLoadURL);
                 // Backslashes are turned into forward slashes so the URL still works where
                 // Path.Combine uses '\' as the separator.
                 String serverPath = Path.Combine(resDownLoadURL, str).Replace(@"\", "/");
-                String str4 = PathHelper.GetInstance().F_PathCombineRes(str);
+                String localPath = PathHelper.GetInstance().F_PathCombineRes(str);
                 String vPathRes = PathHelper.GetInstance().V_PathRes;
-                ResLoadHelper item = new ResLoadHelper(serverPath, str4, vPathRes, num2, pDownLate);
+                ResLoadHelper item = new ResLoadHelper(serverPath, localPath, vPathRes, fileSize, pDownLate);
                 this.m_ResLoaderQueue.Enqueue(item);
             }
         }

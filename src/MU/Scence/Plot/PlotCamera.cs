@@ -79,18 +79,18 @@ namespace MU.Scence.Plot
             {
                 // Effect layer on adds TransparentFX to the base set; the mask is only written
                 // when it differs.
-                int num = LayerMask.GetMask(new string[] { "Ground", "Environment", "Build", "Plot", "TransparentFX" });
-                if ((this.m_PlotCamera != null) && (this.m_PlotCamera.cullingMask != num))
+                int effectMask = LayerMask.GetMask(new string[] { "Ground", "Environment", "Build", "Plot", "TransparentFX" });
+                if ((this.m_PlotCamera != null) && (this.m_PlotCamera.cullingMask != effectMask))
                 {
-                    this.m_PlotCamera.cullingMask = num;
+                    this.m_PlotCamera.cullingMask = effectMask;
                 }
             }
             else
             {
-                int num2 = LayerMask.GetMask(new string[] { "Ground", "Environment", "Build", "Plot" });
-                if ((this.m_PlotCamera != null) && (this.m_PlotCamera.cullingMask != num2))
+                int noEffectMask = LayerMask.GetMask(new string[] { "Ground", "Environment", "Build", "Plot" });
+                if ((this.m_PlotCamera != null) && (this.m_PlotCamera.cullingMask != noEffectMask))
                 {
-                    this.m_PlotCamera.cullingMask = num2;
+                    this.m_PlotCamera.cullingMask = noEffectMask;
                 }
             }
         }
@@ -100,18 +100,18 @@ namespace MU.Scence.Plot
             if (bOpen)
             {
                 // The 3DUI layer is added on top of PlotUI, which stays visible in both states.
-                int num = LayerMask.GetMask(new string[] { "PlotUI", "3DUI" });
-                if ((this.m_3DUICamera != null) && (this.m_3DUICamera.cullingMask != num))
+                int with3DUIMask = LayerMask.GetMask(new string[] { "PlotUI", "3DUI" });
+                if ((this.m_3DUICamera != null) && (this.m_3DUICamera.cullingMask != with3DUIMask))
                 {
-                    this.m_3DUICamera.cullingMask = num;
+                    this.m_3DUICamera.cullingMask = with3DUIMask;
                 }
             }
             else
             {
-                int num2 = LayerMask.GetMask(new string[] { "PlotUI" });
-                if ((this.m_3DUICamera != null) && (this.m_3DUICamera.cullingMask != num2))
+                int plotUIMask = LayerMask.GetMask(new string[] { "PlotUI" });
+                if ((this.m_3DUICamera != null) && (this.m_3DUICamera.cullingMask != plotUIMask))
                 {
-                    this.m_3DUICamera.cullingMask = num2;
+                    this.m_3DUICamera.cullingMask = plotUIMask;
                 }
             }
         }

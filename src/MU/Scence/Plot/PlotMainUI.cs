@@ -179,11 +179,11 @@ namespace MU.Scence.Plot
                     m_ringMainPanel.SetActive(true);
 
                     string guideResName = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.UI, "guide/GuideForce_Ring");
-                    AssetManager.GetInstance().F_GetAsset(guideResName, delegate(UnityEngine.Object obj1)
+                    AssetManager.GetInstance().F_GetAsset(guideResName, delegate(UnityEngine.Object guideAsset)
                     {
-                        if (obj1 != null)
+                        if (guideAsset != null)
                         {
-                            GameObject ringGuide = obj1 as GameObject;
+                            GameObject ringGuide = guideAsset as GameObject;
                             // The loaded guide is reparented under the guide root and its scale
                             // and position are reset, so it lays out in that root's space.
                             ringGuide.transform.parent = UIManager.GetInstance().V_GuideRootTrans;
@@ -446,7 +446,7 @@ namespace MU.Scence.Plot
 
             // Warns only while alive and at or below the threshold. For example, with a scale of
             // 2000 and max HP 50000, any HP from 1 to 10000 shows the pulsing warning.
-            if (pHp > 0 && pHp <= ((float)m_HPWarningScale / 10000f) * pMaxHp)
+            if (pHp > 0 && pHp <= (m_HPWarningScale / 10000f) * pMaxHp)
             {
                 F_ShowWarningTips(true, UITweener.Style.PingPong);
                 PlotManager.GetInstance().V_BeingDead = true;

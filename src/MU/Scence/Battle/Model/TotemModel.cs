@@ -292,7 +292,7 @@ namespace MU.Scence.Battle.Model
             FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(EM_FunctionType.TotemStrength, bIsStrengthActive);
 
             RefreshUpgradePanelOnStatusChange();
-            this.Refresh((System.Enum)EM_TotemEvent.TotemStatusChange);
+            this.Refresh(EM_TotemEvent.TotemStatusChange);
         }
         //接收放入图腾背包的网络消息
         public void F_AddTotemItemToPack(TotemEquipInfo tEquipInfo, bool bAddOne = true)
@@ -342,7 +342,7 @@ namespace MU.Scence.Battle.Model
                     FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(EM_FunctionType.TotemStrength, bIsStrengthActive);
 
                     RefreshUpgradePanelOnPackUpdate();
-                    this.Refresh((Enum)EM_TotemEvent.TotemPackUpdate, tEquipInfo.modelId);
+                    this.Refresh(EM_TotemEvent.TotemPackUpdate, tEquipInfo.modelId);
                 }
             }
         }
@@ -373,7 +373,7 @@ namespace MU.Scence.Battle.Model
                 FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(EM_FunctionType.Totem, isActive);
 
                 RefreshUpgradePanelOnPackUpdate();
-                this.Refresh((Enum)EM_TotemEvent.TotemPackUpdate, item.V_ModelID);
+                this.Refresh(EM_TotemEvent.TotemPackUpdate, item.V_ModelID);
             }
             else
             {
@@ -440,7 +440,7 @@ namespace MU.Scence.Battle.Model
             RefreshUpgradePanelOnStatusChange();
             RefreshUpgradePanelOnEquipChange();
             RefreshUpgradePanelOnPackUpdate();
-            this.Refresh((Enum)EM_TotemEvent.TotemPackUpdate, 0);
+            this.Refresh(EM_TotemEvent.TotemPackUpdate, 0);
         }
 
         //图腾装备强化时候被调用
@@ -471,7 +471,7 @@ namespace MU.Scence.Battle.Model
                         FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(EM_FunctionType.TotemStrength, bIsStrengthActive);
 
                         RefreshUpgradePanelOnStrength();
-                        this.Refresh((Enum)EM_TotemEvent.TotemStrength, iTotemId, nPos);
+                        this.Refresh(EM_TotemEvent.TotemStrength, iTotemId, nPos);
                     }
                 }
             }
@@ -556,7 +556,7 @@ namespace MU.Scence.Battle.Model
                 FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(EM_FunctionType.TotemStrength, bIsStrengthActive);
 
                 RefreshUpgradePanelOnEquipChange();
-                this.Refresh((Enum)EM_TotemEvent.TotemAddEquip, 1);
+                this.Refresh(EM_TotemEvent.TotemAddEquip, 1);
             }
         }
 
@@ -581,7 +581,7 @@ namespace MU.Scence.Battle.Model
                     FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(EM_FunctionType.TotemStrength, bIsStrengthActive);
 
                     RefreshUpgradePanelOnEquipChange();
-                    this.Refresh((Enum)EM_TotemEvent.TotemRemoveEquip, 0);
+                    this.Refresh(EM_TotemEvent.TotemRemoveEquip, 0);
                 }
                 else
                 {
@@ -600,8 +600,8 @@ namespace MU.Scence.Battle.Model
             bool isActive = IsTotemDotActive(-1);
             FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(EM_FunctionType.Totem, isActive);
             RefreshUpgradePanelOnEquipChange();
-            this.Refresh((Enum)EM_TotemEvent.TotemStatusChange);
-            this.Refresh((Enum)EM_TotemEvent.AddExtraTotemCnt);
+            this.Refresh(EM_TotemEvent.TotemStatusChange);
+            this.Refresh(EM_TotemEvent.AddExtraTotemCnt);
         }
 
         #endregion
@@ -1691,24 +1691,24 @@ namespace MU.Scence.Battle.Model
             Dictionary<int, int> dic = CommonParseFun(cGlobal.q_string_value);
             long lPlayerLv = m_User.F_GetProperty(EM_Property.LEVEL);
             Dictionary<int, int>.Enumerator enumerator = dic.GetEnumerator();
-            int num1 = 0;
+            int bestLevel = 0;
             while (enumerator.MoveNext())
             {
                 int t = enumerator.Current.Key;
                 // Picks the highest table level not above the player level. Example: with table
                 // "1_1;30_2;60_3" and level 45, this selects 30 and returns 2 plus
-                // m_ExtraAddTotemCnt. num1 starts at 0, so when no level qualifies only a key of 0
+                // m_ExtraAddTotemCnt. bestLevel starts at 0, so when no level qualifies only a key of 0
                 // can match; otherwise only the extra count is returned.
-                if (t <= lPlayerLv && t > num1)
+                if (t <= lPlayerLv && t > bestLevel)
                 {
-                    num1 = t;
+                    bestLevel = t;
                 }
             }
             enumerator.Dispose();
             //满足等级的且最大的那个等级
-            if (dic.ContainsKey(num1))
+            if (dic.ContainsKey(bestLevel))
             {
-                return dic[num1] + m_ExtraAddTotemCnt;
+                return dic[bestLevel] + m_ExtraAddTotemCnt;
             }
             return m_ExtraAddTotemCnt;
         }
@@ -1719,24 +1719,24 @@ namespace MU.Scence.Battle.Model
             Dictionary<int, int> dic = CommonParseFun(cGlobal.q_string_value);
             long lPlayerLv = m_User.F_GetProperty(EM_Property.LEVEL);
             Dictionary<int, int>.Enumerator enumerator = dic.GetEnumerator();
-            int num1 = int.MaxValue;
+            int nextLevel = int.MaxValue;
             while (enumerator.MoveNext())
             {
                 int t = enumerator.Current.Key;
                 // Picks the lowest table level above the player level. With the table above and
                 // level 45, this gives iLv 60 and iCnt 3; iCnt is the table value without
                 // m_ExtraAddTotemCnt. Both are -1 when no higher level exists.
-                if (t > lPlayerLv && t < num1)
+                if (t > lPlayerLv && t < nextLevel)
                 {
-                    num1 = t;
+                    nextLevel = t;
                 }
             }
             enumerator.Dispose();
             //满足大于玩家等级，最小的那个
-            if (dic.ContainsKey(num1))
+            if (dic.ContainsKey(nextLevel))
             {
-                iLv = num1;
-                iCnt = dic[num1];
+                iLv = nextLevel;
+                iCnt = dic[nextLevel];
             }
             else
             {
