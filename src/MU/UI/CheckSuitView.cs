@@ -148,7 +148,7 @@ namespace MU.UI
             else
             {
                 Init(FunctionOpenMgr.GetInstance().V_Model);
-                BindModel((Enum)EM_QFunction.NewEquipSuit, OnFunctionOpen);
+                BindModel(EM_QFunction.NewEquipSuit, OnFunctionOpen);
             }
         }
 
@@ -296,7 +296,7 @@ namespace MU.UI
                                                     if (arrInfo != null && arrInfo.Length > 0)
                                                     {
                                                         int mid = int.Parse(arrInfo[0]);
-                                                        int num = int.Parse(arrInfo[1]);
+                                                        int needCount = int.Parse(arrInfo[1]);
                                                         if (mid > 0)
                                                         {
                                                             // Remembered so bag changes for this material rerun
@@ -308,7 +308,7 @@ namespace MU.UI
                                                             }
                                                             var pbm = BagMgr.GetInstance().V_BagModel;
                                                             int curCount = pbm.F_GetItemCount(mid);//库存道具不足,检测下一个珠子
-                                                            if (curCount < num)
+                                                            if (curCount < needCount)
                                                             {
                                                                 can = false;
                                                                 break;
@@ -392,7 +392,7 @@ namespace MU.UI
             // Unbinding and InitEquipEvent happen only once the suit function is open.
             if (FunctionOpenMgr.GetInstance().V_Model.F_IsFunctionIdOpen(EM_QFunction.NewEquipSuit))
             {
-                UnBindModel((Enum)EM_FunctionType.NewEquipSuit, OnFunctionOpen);
+                UnBindModel(EM_FunctionType.NewEquipSuit, OnFunctionOpen);
                 InitEquipEvent();
             }
         }

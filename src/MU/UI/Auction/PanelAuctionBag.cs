@@ -90,24 +90,24 @@ namespace MU.UI.Auction
                 {
                     this.putAwayDict[m].F_Refresh(pList[m]);
                 }
-                for (int num3 = this.putAwayInfoList.Count; num3 < pList.Count; num3++)
+                for (int i = this.putAwayInfoList.Count; i < pList.Count; i++)
                 {
-                    this.AddPutAwayInfoItem(num3, pList[num3]);
+                    this.AddPutAwayInfoItem(i, pList[i]);
                 }
             }
             else if (pList.Count < this.putAwayInfoList.Count)
             {
                 // Surplus cells are removed from the dictionary before their objects are
                 // destroyed, so no later refresh reaches a destroyed cell.
-                for (int num4 = pList.Count; num4 < this.putAwayInfoList.Count; num4++)
+                for (int i = pList.Count; i < this.putAwayInfoList.Count; i++)
                 {
-                    AuctionMyBagPutaway putaway = this.putAwayDict[num4];
-                    this.putAwayDict.Remove(num4);
+                    AuctionMyBagPutaway putaway = this.putAwayDict[i];
+                    this.putAwayDict.Remove(i);
                     UnityEngine.Object.Destroy(putaway.gameObject);
                 }
-                for (int num5 = 0; num5 < pList.Count; num5++)
+                for (int i = 0; i < pList.Count; i++)
                 {
-                    this.putAwayDict[num5].F_Refresh(pList[num5]);
+                    this.putAwayDict[i].F_Refresh(pList[i]);
                 }
             }
             // The previous list is copied element by element rather than aliased, so the next call
@@ -131,15 +131,15 @@ namespace MU.UI.Auction
         private void AddPutAwayInfoItem(int pIndex, CSmallMarketInfo pInfo)
         {
             Vector3 localPosition = this.m_putAwayItem.transform.localPosition;
-            GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(this.m_putAwayItem);
-            obj2.SetActive(true);
-            obj2.transform.parent = this.m_putAwayGrid.transform;
+            GameObject cellObj = UnityEngine.Object.Instantiate<GameObject>(this.m_putAwayItem);
+            cellObj.SetActive(true);
+            cellObj.transform.parent = this.m_putAwayGrid.transform;
             // Listings fill a two-column grid from the template's position: column is index % 2,
             // row is index / 2. Index 5 lands at column 1, row 2, so x + 280 and y - 210 (0x69 =
             // 105 per row).
-            obj2.transform.localPosition = new Vector3(localPosition.x + (this.putAwayItemWidth * (pIndex % 2)), localPosition.y - (this.putAwayItemHeight * (pIndex / 2)));
-            obj2.transform.localScale = Vector3.one;
-            AuctionMyBagPutaway component = obj2.GetComponent<AuctionMyBagPutaway>();
+            cellObj.transform.localPosition = new Vector3(localPosition.x + (this.putAwayItemWidth * (pIndex % 2)), localPosition.y - (this.putAwayItemHeight * (pIndex / 2)));
+            cellObj.transform.localScale = Vector3.one;
+            AuctionMyBagPutaway component = cellObj.GetComponent<AuctionMyBagPutaway>();
             component.F_Refresh(pInfo);
             this.putAwayDict.Add(pIndex, component);
         }
@@ -187,27 +187,27 @@ namespace MU.UI.Auction
             }
             else if (pList.Count > this.m_PackList.Count)
             {
-                for (int num3 = 0; num3 < this.m_PackList.Count; num3++)
+                for (int i = 0; i < this.m_PackList.Count; i++)
                 {
-                    this.m_itemList.F_ResetItem(num3, true);
+                    this.m_itemList.F_ResetItem(i, true);
                 }
-                for (int num4 = this.m_PackList.Count; num4 < pList.Count; num4++)
+                for (int i = this.m_PackList.Count; i < pList.Count; i++)
                 {
-                    this.AddBagInfoItem(num4, pList[num4]);
+                    this.AddBagInfoItem(i, pList[i]);
                 }
             }
             else if (pList.Count < this.m_PackList.Count)
             {
                 // Rows past the new count are dropped from both the cell dictionary and the scroll
                 // list before the remaining rows are reset.
-                for (int num5 = pList.Count; num5 < this.m_PackList.Count; num5++)
+                for (int i = pList.Count; i < this.m_PackList.Count; i++)
                 {
-                    this.m_PackDict.Remove(num5);
-                    this.m_itemList.F_DelItem(num5);
+                    this.m_PackDict.Remove(i);
+                    this.m_itemList.F_DelItem(i);
                 }
-                for (int num6 = 0; num6 < pList.Count; num6++)
+                for (int i = 0; i < pList.Count; i++)
                 {
-                    this.m_itemList.F_ResetItem(num6, true);
+                    this.m_itemList.F_ResetItem(i, true);
                 }
             }
             this.m_PackList.Clear();
@@ -266,25 +266,25 @@ namespace MU.UI.Auction
             }
             else if (this.m_TargetArtifactList.Count > this.m_ArtifactPackList.Count)
             {
-                for (int num3 = 0; num3 < this.m_ArtifactPackList.Count; num3++)
+                for (int i = 0; i < this.m_ArtifactPackList.Count; i++)
                 {
-                    this.m_artifactList.F_ResetItem(num3, true);
+                    this.m_artifactList.F_ResetItem(i, true);
                 }
-                for (int num4 = this.m_ArtifactPackList.Count; num4 < this.m_TargetArtifactList.Count; num4++)
+                for (int i = this.m_ArtifactPackList.Count; i < this.m_TargetArtifactList.Count; i++)
                 {
-                    this.AddArtifactBagInfoItem(num4, this.m_TargetArtifactList[num4]);
+                    this.AddArtifactBagInfoItem(i, this.m_TargetArtifactList[i]);
                 }
             }
             else if (this.m_TargetArtifactList.Count < this.m_ArtifactPackList.Count)
             {
-                for (int num5 = this.m_TargetArtifactList.Count; num5 < this.m_ArtifactPackList.Count; num5++)
+                for (int i = this.m_TargetArtifactList.Count; i < this.m_ArtifactPackList.Count; i++)
                 {
-                    this.m_ArtifactDict.Remove(num5);
-                    this.m_artifactList.F_DelItem(num5);
+                    this.m_ArtifactDict.Remove(i);
+                    this.m_artifactList.F_DelItem(i);
                 }
-                for (int num6 = 0; num6 < this.m_TargetArtifactList.Count; num6++)
+                for (int i = 0; i < this.m_TargetArtifactList.Count; i++)
                 {
-                    this.m_artifactList.F_ResetItem(num6, true);
+                    this.m_artifactList.F_ResetItem(i, true);
                 }
             }
             this.m_ArtifactPackList.Clear();
@@ -384,26 +384,26 @@ namespace MU.UI.Auction
         {
             int key = (int) pArgs[0];
             CItemBase packItem = BagMgr.GetInstance().V_BagModel.F_GetPackItem(key);
-            int num2 = -1;
+            int rowIndex = -1;
             for (int j = 0; j < this.m_PackList.Count; j++)
             {
                 if (this.m_PackList[j].V_ID == packItem.V_ID)
                 {
-                    num2 = j;
+                    rowIndex = j;
                     break;
                 }
             }
-            if (num2 < 0)
+            if (rowIndex < 0)
             {
                 return;
             }
             // This writes both the snapshot list and the target list that the scroll rows read
             // from.
-            this.m_PackList[num2] = packItem;
-            this.m_TargetPackList[num2] = packItem;
-            if (this.m_PackDict.ContainsKey(num2))
+            this.m_PackList[rowIndex] = packItem;
+            this.m_TargetPackList[rowIndex] = packItem;
+            if (this.m_PackDict.ContainsKey(rowIndex))
             {
-                this.m_PackDict[num2].F_Refresh(packItem);
+                this.m_PackDict[rowIndex].F_Refresh(packItem);
             }
             this.m_itemList.F_UpdateItemList();
         }
@@ -484,8 +484,8 @@ namespace MU.UI.Auction
             EventDelegate.Add(this.m_changeBagBtn.onClick, new EventDelegate.Callback(this.ChangeBtnHandler));
             // The switch button is shown only when the NewArtifact function is open. Without it
             // the panel stays on the bag view (bagType 1).
-            bool flag = FunctionOpenMgr.GetInstance().V_Model.F_IsFunctionIdOpen(EM_QFunction.NewArtifact);
-            NGUITools.SetActive(this.m_changeBagBtn.gameObject, flag, false);
+            bool isArtifactOpen = FunctionOpenMgr.GetInstance().V_Model.F_IsFunctionIdOpen(EM_QFunction.NewArtifact);
+            NGUITools.SetActive(this.m_changeBagBtn.gameObject, isArtifactOpen, false);
         }
 
         /// <summary>

@@ -48,22 +48,22 @@ namespace MU.UI.Base
             {
                 Vector2 vector = new Vector2(vSize.x * component.width, vSize.y * component.height);
                 // With size 100 by 40 at (10, 0), the rectangle is (-40, -20) to (60, 20).
-                Vector2 vector2 = new Vector2(vPos.x - (0.5f * vector.x), vPos.y - (0.5f * vector.y));
-                if (vector2.x < this.m_vMin.x)
+                Vector2 rectMin = new Vector2(vPos.x - (0.5f * vector.x), vPos.y - (0.5f * vector.y));
+                if (rectMin.x < this.m_vMin.x)
                 {
-                    this.m_vMin.x = vector2.x;
+                    this.m_vMin.x = rectMin.x;
                 }
-                if (vector2.y < this.m_vMin.y)
+                if (rectMin.y < this.m_vMin.y)
                 {
-                    this.m_vMin.y = vector2.y;
+                    this.m_vMin.y = rectMin.y;
                 }
-                if ((vector2.x + vector.x) > this.m_vMax.x)
+                if ((rectMin.x + vector.x) > this.m_vMax.x)
                 {
-                    this.m_vMax.x = vector2.x + vector.x;
+                    this.m_vMax.x = rectMin.x + vector.x;
                 }
-                if ((vector2.y + vector.y) > this.m_vMax.y)
+                if ((rectMin.y + vector.y) > this.m_vMax.y)
                 {
-                    this.m_vMax.y = vector2.y + vector.y;
+                    this.m_vMax.y = rectMin.y + vector.y;
                 }
             }
         }
@@ -84,14 +84,14 @@ namespace MU.UI.Base
         /// </summary>
         public void F_InitItem()
         {
-            GameObject obj3 = null;
+            GameObject measureCopy = null;
             if (this.m_ItemObj != null)
             {
-                obj3 = UnityEngine.Object.Instantiate<GameObject>(this.m_ItemObj);
-                obj3.transform.parent = base.gameObject.transform;
-                obj3.transform.localPosition = Vector3.zero;
-                obj3.transform.localRotation = Quaternion.identity;
-                obj3.transform.localScale = Vector3.one;
+                measureCopy = UnityEngine.Object.Instantiate<GameObject>(this.m_ItemObj);
+                measureCopy.transform.parent = base.gameObject.transform;
+                measureCopy.transform.localPosition = Vector3.zero;
+                measureCopy.transform.localRotation = Quaternion.identity;
+                measureCopy.transform.localScale = Vector3.one;
             }
             // Bounds start inverted so the first sprite sets both edges. If no sprite is found,
             // the width and height come from these extremes and are not meaningful.
@@ -105,21 +105,21 @@ namespace MU.UI.Base
             // The midpoint of the bounds, subtracted from every child so the content is centred on
             // this object. Bounds from x -40 to 60 give a shift of 10.
             Vector3 vector = new Vector3(this.m_vMin.x + (0.5f * (this.m_vMax.x - this.m_vMin.x)), this.m_vMin.y + (0.5f * (this.m_vMax.y - this.m_vMin.y)), 0f);
-            foreach (Transform transform2 in base.gameObject.transform)
+            foreach (Transform child in base.gameObject.transform)
             {
-                transform2.localPosition -= vector;
+                child.localPosition -= vector;
             }
             // The float extent is truncated to an int.
             this.v_iWidth = (int) (this.m_vMax.x - this.m_vMin.x);
             this.v_iHeight = (int) (this.m_vMax.y - this.m_vMin.y);
-            if (obj3 != null)
+            if (measureCopy != null)
             {
                 // The copy has been shifted by the centring step, so its position is where each
                 // real copy should sit.
-                this.v_CenterPos = obj3.transform.localPosition;
+                this.v_CenterPos = measureCopy.transform.localPosition;
                 // Destroyed immediately, not at the end of the frame, so it cannot be counted or
                 // seen alongside the real entry.
-                UnityEngine.Object.DestroyImmediate(obj3);
+                UnityEngine.Object.DestroyImmediate(measureCopy);
             }
             else
             {

@@ -71,7 +71,7 @@ namespace MU.UI.Compound
         public int F_CheckBind()
         {
             List<CItemBase> lst = BagMgr.GetInstance().V_BagModel.F_GetItemsByModelID(V_ModelId);
-            int num = 0;
+            int unboundCount = 0;
             int bindnum = 0;
             if (lst.Count > 0)
             {
@@ -81,8 +81,8 @@ namespace MU.UI.Compound
                     item = lst[i];
                     if (!UtilItem.F_IsBind(item))
                     {
-                        num += (int)item.V_Num;
-                        if (num >= V_NeedNum)
+                        unboundCount += (int)item.V_Num;
+                        if (unboundCount >= V_NeedNum)
                         {
                             return 1;
                         }
@@ -94,7 +94,7 @@ namespace MU.UI.Compound
                 }
             }
 
-            if (bindnum + num >= V_NeedNum)
+            if (bindnum + unboundCount >= V_NeedNum)
             {
                 return 2;
             }

@@ -121,10 +121,10 @@ namespace MU.UI.Compound
                 string[] itemdatas = itemlsts[i].Split(new char[] { ',' });
                 if (itemdatas.Length > 1) {
                 int id = int.Parse(itemdatas[0]);
-                int num = int.Parse(itemdatas[1]);
+                int needCount = int.Parse(itemdatas[1]);
                 // Entries past the number of open positions are dropped without any message.
                 if (i < m_OpenPosList.Count) {
-                    CreateNeedItemIcon(i, id, num);
+                    CreateNeedItemIcon(i, id, needCount);
                 }
                 } else {
                     Debuger.LogError("合成所需物品配置错误!");
@@ -291,17 +291,17 @@ namespace MU.UI.Compound
                     item.F_SetItemList(sitemlst);
 
                 } else {
-                    GameObject obj = GameObject.Instantiate(m_NotSignPrefab);
-                    if (null != obj)
+                    GameObject notSignObj = GameObject.Instantiate(m_NotSignPrefab);
+                    if (null != notSignObj)
                     {
                         Transform parent = FindOpenPosTrans(i);
                         if (parent != null)
                         {
-                            obj.transform.parent = parent;
-                            obj.transform.localScale = Vector3.one;
-                            obj.transform.localPosition = Vector3.zero;
+                            notSignObj.transform.parent = parent;
+                            notSignObj.transform.localScale = Vector3.one;
+                            notSignObj.transform.localPosition = Vector3.zero;
 
-                            CompoundNotSingItemIcon item = obj.GetComponent<CompoundNotSingItemIcon>();
+                            CompoundNotSingItemIcon item = notSignObj.GetComponent<CompoundNotSingItemIcon>();
                             if (null != item)
                             {
                                 item.F_SetParent(m_Parent);
@@ -459,12 +459,12 @@ namespace MU.UI.Compound
         {
             if (m_CompoundID > 0 && IsItemEnough() == null && m_goEffectCanCompound != null)
             {
-                GameObject obj = GameObject.Instantiate(m_goEffectCanCompound);
-                if (obj != null)
+                GameObject effectObj = GameObject.Instantiate(m_goEffectCanCompound);
+                if (effectObj != null)
                 {
-                    obj.transform.parent = m_BtnCompound.transform;
-                    obj.transform.localPosition = Vector3.zero;
-                    obj.transform.localScale = Vector3.one;
+                    effectObj.transform.parent = m_BtnCompound.transform;
+                    effectObj.transform.localPosition = Vector3.zero;
+                    effectObj.transform.localScale = Vector3.one;
                 }
             }
         }
