@@ -72,8 +72,8 @@ namespace MU.UI.EquipMake
                 string str = DBMgr.GetInstance().V_ItemConfigDB.F_GetForgeHuLingAttrById(info.id);
                 // The config for id + 1 is the next level; null means the current level is the
                 // maximum, so the max-level layout is shown instead.
-                string str2 = DBMgr.GetInstance().V_ItemConfigDB.F_GetForgeHuLingAttrById(info.id + 1);
-                if (str2 != null)
+                string nextAttrConfig = DBMgr.GetInstance().V_ItemConfigDB.F_GetForgeHuLingAttrById(info.id + 1);
+                if (nextAttrConfig != null)
                 {
                     this.m_AttributeGO.SetActive(true);
                     this.m_AttributeMaxGO.SetActive(false);
@@ -83,32 +83,32 @@ namespace MU.UI.EquipMake
                         // attack and defense, and the value is the part after '_'. For example,
                         // "1_500;2_80;3_40" shows 500, 80 and 40.
                         string[] strArray = str.Split(new char[] { ';' });
-                        string[] strArray2 = strArray[0].Split(new char[] { '_' });
-                        this.m_CurrentLife.text = strArray2[1].ToString();
-                        strArray2 = strArray[1].Split(new char[] { '_' });
-                        this.m_CurrentAttack.text = strArray2[1].ToString();
-                        strArray2 = strArray[2].Split(new char[] { '_' });
-                        this.m_CurrentDefense.text = strArray2[1].ToString();
+                        string[] currentPair = strArray[0].Split(new char[] { '_' });
+                        this.m_CurrentLife.text = currentPair[1].ToString();
+                        currentPair = strArray[1].Split(new char[] { '_' });
+                        this.m_CurrentAttack.text = currentPair[1].ToString();
+                        currentPair = strArray[2].Split(new char[] { '_' });
+                        this.m_CurrentDefense.text = currentPair[1].ToString();
                     }
-                    string[] strArray3 = str2.Split(new char[] { ';' });
-                    string[] strArray4 = strArray3[0].Split(new char[] { '_' });
+                    string[] nextPairs = nextAttrConfig.Split(new char[] { ';' });
+                    string[] nextPair = nextPairs[0].Split(new char[] { '_' });
                     if (!this.m_NextLife.gameObject.activeSelf)
                     {
                         this.m_NextLife.gameObject.SetActive(true);
                     }
-                    this.m_NextLife.text = strArray4[1].ToString();
-                    strArray4 = strArray3[1].Split(new char[] { '_' });
+                    this.m_NextLife.text = nextPair[1].ToString();
+                    nextPair = nextPairs[1].Split(new char[] { '_' });
                     if (!this.m_NextAttack.gameObject.activeSelf)
                     {
                         this.m_NextAttack.gameObject.SetActive(true);
                     }
-                    this.m_NextAttack.text = strArray4[1].ToString();
-                    strArray4 = strArray3[2].Split(new char[] { '_' });
+                    this.m_NextAttack.text = nextPair[1].ToString();
+                    nextPair = nextPairs[2].Split(new char[] { '_' });
                     if (!this.m_NextDefense.gameObject.activeSelf)
                     {
                         this.m_NextDefense.gameObject.SetActive(true);
                     }
-                    this.m_NextDefense.text = strArray4[1].ToString();
+                    this.m_NextDefense.text = nextPair[1].ToString();
                 }
                 else
                 {
@@ -116,13 +116,13 @@ namespace MU.UI.EquipMake
                     this.m_AttributeMaxGO.SetActive(true);
                     if (str != null)
                     {
-                        string[] strArray5 = str.Split(new char[] { ';' });
-                        string[] strArray6 = strArray5[0].Split(new char[] { '_' });
-                        this.m_CurrentLifeMax.text = strArray6[1].ToString();
-                        strArray6 = strArray5[1].Split(new char[] { '_' });
-                        this.m_CurrentAttackMax.text = strArray6[1].ToString();
-                        strArray6 = strArray5[2].Split(new char[] { '_' });
-                        this.m_CurrentDefenseMax.text = strArray6[1].ToString();
+                        string[] maxPairs = str.Split(new char[] { ';' });
+                        string[] maxPair = maxPairs[0].Split(new char[] { '_' });
+                        this.m_CurrentLifeMax.text = maxPair[1].ToString();
+                        maxPair = maxPairs[1].Split(new char[] { '_' });
+                        this.m_CurrentAttackMax.text = maxPair[1].ToString();
+                        maxPair = maxPairs[2].Split(new char[] { '_' });
+                        this.m_CurrentDefenseMax.text = maxPair[1].ToString();
                     }
                 }
                 // The cost is looked up by the current id. At max level it is still fetched and
@@ -138,18 +138,18 @@ namespace MU.UI.EquipMake
         /// </summary>
         public void OnReqHuLing()
         {
-            int num = 700011;
+            int forgeMoneyItemId = 700011;
             // If nextLvlMoney is 0, for example because it was never set since info.id was 0 or
             // less, the check is skipped and the request is sent anyway.
-            if (((num > 0) && (this.nextLvlMoney > 0L)) && (BagMgr.GetInstance().V_BagModel.GetForgeMoneyNum() < this.nextLvlMoney))
+            if (((forgeMoneyItemId > 0) && (this.nextLvlMoney > 0L)) && (BagMgr.GetInstance().V_BagModel.GetForgeMoneyNum() < this.nextLvlMoney))
             {
-                CItem item = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(num, 0);
+                CItem item = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(forgeMoneyItemId, 0);
                 if (item != null)
                 {
-                    CPackItem item2 = new CPackItem(item);
-                    if (item2 != null)
+                    CPackItem packItem = new CPackItem(item);
+                    if (packItem != null)
                     {
-                        UtilTip.F_ShowTip(item2, new object[] { MU.Define.EM_ItemTipType.WaysForAchieving });
+                        UtilTip.F_ShowTip(packItem, new object[] { MU.Define.EM_ItemTipType.WaysForAchieving });
                         base.OnClickCloseBtn();
                     }
                 }

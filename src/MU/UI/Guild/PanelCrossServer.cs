@@ -123,12 +123,12 @@ namespace MU.UI.Guild
             if (time.Split(new char[] { '|' }).Length > 1)
             {
                 string str = time.Split(new char[] { '|' })[0];
-                string str2 = time.Split(new char[] { '|' })[1];
+                string endHalf = time.Split(new char[] { '|' })[1];
                 string[] strArray = str.Split(new char[] { ' ', ',' });
-                string[] strArray2 = str2.Split(new char[] { ' ', ',' });
-                if ((strArray.Length == 9) && (strArray2.Length == 9))
+                string[] endTokens = endHalf.Split(new char[] { ' ', ',' });
+                if ((strArray.Length == 9) && (endTokens.Length == 9))
                 {
-                    string str3 = Localization.Get("design_CrossServer_21");
+                    string openTimeText = Localization.Get("design_CrossServer_21");
                     List<string> list = new List<string> {
                         strArray[5],
                         strArray[6],
@@ -137,28 +137,28 @@ namespace MU.UI.Guild
                     // Only tokens 5 to 7 of the start half name days; non-numeric ones are
                     // dropped. Each day is followed by ", ", so the last one also keeps its
                     // separator.
-                    foreach (string str4 in list)
+                    foreach (string dayToken in list)
                     {
                         int result = 0;
-                        if (int.TryParse(str4, out result))
+                        if (int.TryParse(dayToken, out result))
                         {
-                            str3 = str3 + this.getday(int.Parse(str4)) + ", ";
+                            openTimeText = openTimeText + this.getday(int.Parse(dayToken)) + ", ";
                         }
                     }
-                    str3 = str3 + "\n";
-                    str3 = str3 + this.gettime(strArray[2], strArray[1]);
-                    str3 = str3 + " - ";
-                    str3 = str3 + this.gettime(strArray2[2], strArray2[1]);
-                    return Localization.Format("design_CrossServer_22", new object[] { str3 });
+                    openTimeText = openTimeText + "\n";
+                    openTimeText = openTimeText + this.gettime(strArray[2], strArray[1]);
+                    openTimeText = openTimeText + " - ";
+                    openTimeText = openTimeText + this.gettime(endTokens[2], endTokens[1]);
+                    return Localization.Format("design_CrossServer_22", new object[] { openTimeText });
                 }
-                if ((strArray.Length == 7) && (strArray2.Length == 7))
+                if ((strArray.Length == 7) && (endTokens.Length == 7))
                 {
-                    string str5 = Localization.Get("design_CrossServer_23");
-                    str5 = str5 + "\n";
-                    str5 = str5 + this.gettime(strArray[2], strArray[1]);
-                    str5 = str5 + " - ";
-                    str5 = str5 + this.gettime(strArray2[2], strArray2[1]);
-                    return Localization.Format("design_CrossServer_22", new object[] { str5 });
+                    string everyDayText = Localization.Get("design_CrossServer_23");
+                    everyDayText = everyDayText + "\n";
+                    everyDayText = everyDayText + this.gettime(strArray[2], strArray[1]);
+                    everyDayText = everyDayText + " - ";
+                    everyDayText = everyDayText + this.gettime(endTokens[2], endTokens[1]);
+                    return Localization.Format("design_CrossServer_22", new object[] { everyDayText });
                 }
             }
             return string.Empty;
@@ -213,7 +213,7 @@ namespace MU.UI.Guild
             {
                 this.m_nameTitle.text = rankbySc.q_name;
                 // Progress inside the current tier: score 150 in a 100 to 200 tier gives 0.5.
-                this.m_slider.value = ((float) (msg.score - rankbySc.q_rank_min)) / ((float) (rankbySc.q_rank_max - rankbySc.q_rank_min));
+                this.m_slider.value = (msg.score - rankbySc.q_rank_min) / ((float) (rankbySc.q_rank_max - rankbySc.q_rank_min));
                 this.m_nameProgress.text = Localization.Get("design_CrossServer_27") + msg.score.ToString();
                 this.m_nameProgress.fontSize = 0x16;
                 // A positive rank means a world ranking, so the reward is looked up by that rank.
@@ -238,7 +238,7 @@ namespace MU.UI.Guild
                             // reuses the texture.
                             if (component != null)
                             {
-                                Vector3 vector = new Vector3((float) component.width, (float) component.height, (float) component.depth);
+                                Vector3 vector = new Vector3(component.width, component.height, component.depth);
                                 UnityEngine.Object.DestroyImmediate(component);
                                 texture = this.m_slider.transform.FindChild("icon").gameObject.AddComponent<UITexture>();
                                 texture.width = (int) vector.x;
@@ -256,8 +256,8 @@ namespace MU.UI.Guild
                         {
                             // Quality 3 to 7 each have their own frame. Quality 1, 2 and any
                             // unlisted value use kuafutianti_0017.
-                            string str2 = (ladderRing.q_quality == 1) ? "kuafutianti_0017" : ((ladderRing.q_quality == 3) ? "kuafutianti_0012" : ((ladderRing.q_quality == 4) ? "kuafutianti_0013" : ((ladderRing.q_quality == 5) ? "kuafutianti_0014" : ((ladderRing.q_quality == 6) ? "kuafutianti_0015" : ((ladderRing.q_quality == 7) ? "kuafutianti_0016" : "kuafutianti_0017")))));
-                            this.m_slider.transform.FindChild("bei").GetComponent<UISprite>().spriteName = str2;
+                            string frameSprite = (ladderRing.q_quality == 1) ? "kuafutianti_0017" : ((ladderRing.q_quality == 3) ? "kuafutianti_0012" : ((ladderRing.q_quality == 4) ? "kuafutianti_0013" : ((ladderRing.q_quality == 5) ? "kuafutianti_0014" : ((ladderRing.q_quality == 6) ? "kuafutianti_0015" : ((ladderRing.q_quality == 7) ? "kuafutianti_0016" : "kuafutianti_0017")))));
+                            this.m_slider.transform.FindChild("bei").GetComponent<UISprite>().spriteName = frameSprite;
                         }
                     }
                 }
@@ -269,23 +269,23 @@ namespace MU.UI.Guild
                         CLadderRing ladderRing2 = DBMgr.GetInstance().V_CrossServerConfigDB.GetLadderRing(this.m_rewardInfo.q_ring_attr_id);
                         if (ladderRing2 != null)
                         {
-                            string str3 = (ladderRing2.q_quality == 1) ? "kuafutianti_0017" : ((ladderRing2.q_quality == 3) ? "kuafutianti_0012" : ((ladderRing2.q_quality == 4) ? "kuafutianti_0013" : ((ladderRing2.q_quality == 5) ? "kuafutianti_0014" : ((ladderRing2.q_quality == 6) ? "kuafutianti_0015" : ((ladderRing2.q_quality == 7) ? "kuafutianti_0016" : "kuafutianti_0017")))));
-                            this.m_slider.transform.FindChild("bei").GetComponent<UISprite>().spriteName = str3;
+                            string frameSprite = (ladderRing2.q_quality == 1) ? "kuafutianti_0017" : ((ladderRing2.q_quality == 3) ? "kuafutianti_0012" : ((ladderRing2.q_quality == 4) ? "kuafutianti_0013" : ((ladderRing2.q_quality == 5) ? "kuafutianti_0014" : ((ladderRing2.q_quality == 6) ? "kuafutianti_0015" : ((ladderRing2.q_quality == 7) ? "kuafutianti_0016" : "kuafutianti_0017")))));
+                            this.m_slider.transform.FindChild("bei").GetComponent<UISprite>().spriteName = frameSprite;
                         }
                         CRing ring2 = DBMgr.GetInstance().V_RingConfigDB.F_GetRing(this.m_rewardInfo.q_ring_id);
                         if (ring2 != null)
                         {
                             this.m_slider.transform.FindChild("icon").gameObject.SetActive(true);
-                            UISprite sprite2 = this.m_slider.transform.FindChild("icon").GetComponent<UISprite>();
+                            UISprite iconSprite = this.m_slider.transform.FindChild("icon").GetComponent<UISprite>();
                             UITexture texture2 = null;
-                            if (sprite2 != null)
+                            if (iconSprite != null)
                             {
-                                Vector3 vector2 = new Vector3((float) sprite2.width, (float) sprite2.height, (float) sprite2.depth);
-                                UnityEngine.Object.DestroyImmediate(sprite2);
+                                Vector3 iconSize = new Vector3(iconSprite.width, iconSprite.height, iconSprite.depth);
+                                UnityEngine.Object.DestroyImmediate(iconSprite);
                                 texture2 = this.m_slider.transform.FindChild("icon").gameObject.AddComponent<UITexture>();
-                                texture2.width = (int) vector2.x;
-                                texture2.height = (int) vector2.y;
-                                texture2.depth = (int) vector2.z;
+                                texture2.width = (int) iconSize.x;
+                                texture2.height = (int) iconSize.y;
+                                texture2.depth = (int) iconSize.z;
                             }
                             else
                             {
@@ -542,11 +542,11 @@ namespace MU.UI.Guild
             }
             // Job codes above 10 carry the class in the hundreds, so 301 gives icon 3. Values of
             // 10 or less are used as they are.
-            int num2 = (msg.job > 10) ? (msg.job / 100) : msg.job;
-            Transform transform2 = this.m_righticon.transform.FindChild(num2.ToString());
-            if (transform2)
+            int jobIconIndex = (msg.job > 10) ? (msg.job / 100) : msg.job;
+            Transform jobIcon = this.m_righticon.transform.FindChild(jobIconIndex.ToString());
+            if (jobIcon)
             {
-                transform2.gameObject.SetActive(true);
+                jobIcon.gameObject.SetActive(true);
             }
             // CancelMatch above shows the start button again, so both buttons are hidden here.
             this.m_CancelMatch.gameObject.SetActive(false);
@@ -584,11 +584,11 @@ namespace MU.UI.Guild
                     }
                 }
                 // The real job code divided by 100 picks the left icon, so 301 gives 3.
-                int num2 = ((int) BattleMgr.GetInstance().V_UserModel.F_GetRealJob()) / 100;
-                Transform transform2 = this.m_lefticon.transform.FindChild(num2.ToString());
-                if (transform2)
+                int jobIconIndex = ((int) BattleMgr.GetInstance().V_UserModel.F_GetRealJob()) / 100;
+                Transform jobIcon = this.m_lefticon.transform.FindChild(jobIconIndex.ToString());
+                if (jobIcon)
                 {
-                    transform2.gameObject.SetActive(true);
+                    jobIcon.gameObject.SetActive(true);
                 }
                 this.m_leftserver.text = string.Empty;
                 if ((((SelectServerMgr.GetInstance() != null) && (SelectServerMgr.GetInstance().V_SelectServerMode != null)) && (SelectServerMgr.GetInstance().V_SelectServerMode.V_CurServerItem != null)) && !string.IsNullOrEmpty(SelectServerMgr.GetInstance().V_SelectServerMode.V_CurServerItem.name))
@@ -615,8 +615,8 @@ namespace MU.UI.Guild
             else if (this.m_LeftChallengeTime <= 0)
             {
                 // With no attempts left, the message depends on whether more can still be bought.
-                int num = (this.buyUseCount > 0) ? 185003 : 185004;
-                CSystemmessage msg = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig(num);
+                int messageId = (this.buyUseCount > 0) ? 185003 : 185004;
+                CSystemmessage msg = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig(messageId);
                 if (msg != null)
                 {
                     UIManager.GetInstance().F_ShowTips(EM_TipsType.SystemTips, new object[] { msg.q_system_message }, false, true);
@@ -743,8 +743,8 @@ namespace MU.UI.Guild
             string str = content;
             for (int i = 0; i < objs.Length; i++)
             {
-                string str2 = objs[i].ToString();
-                str = str.Replace("[#s" + (i + 1) + "]", str2);
+                string replacement = objs[i].ToString();
+                str = str.Replace("[#s" + (i + 1) + "]", replacement);
             }
             return str;
         }
