@@ -283,7 +283,7 @@ namespace MU.UI
         #region Hp&Mp
         public void RefreshHP()
         {
-			int num = Util.F_GetHeightLevel();
+			int soulLevelThreshold = Util.F_GetHeightLevel();
             if (left != null)
             {
                 m_head1.spriteName = string.Format("head_{0}", (int)left.F_GetRealJob());
@@ -291,9 +291,9 @@ namespace MU.UI
 				m_lv1.text = left.V_Level.ToString();
 				// Above the threshold from F_GetHeightLevel, the level shows only the excess and
 				// uses the alternate background. With a threshold of 400, level 420 shows "20".
-				if (left.V_Level > num)
+				if (left.V_Level > soulLevelThreshold)
 				{
-					m_lv1.text = (left.V_Level - num).ToString();
+					m_lv1.text = (left.V_Level - soulLevelThreshold).ToString();
 					if (m_lv1BG != null)
 					{
 						m_lv1BG.spriteName = "zhujiemian_s_0137";
@@ -342,9 +342,9 @@ namespace MU.UI
             {
                 m_head2.spriteName = string.Format("head_{0}", (int)right.F_GetRealJob());
                 m_name2.text = right.V_Name;
-				if (right.V_Level > num)
+				if (right.V_Level > soulLevelThreshold)
 				{
-					m_lv2.text = (right.V_Level-num).ToString();
+					m_lv2.text = (right.V_Level-soulLevelThreshold).ToString();
 					if (m_lv2BG != null)
 					{
 						m_lv2BG.spriteName = "zhujiemian_s_0137";
@@ -489,7 +489,7 @@ namespace MU.UI
                         }
                         else
                         {
-                            buff = GameObject.Instantiate(m_buff1.gameObject) as GameObject;
+                            buff = GameObject.Instantiate(m_buff1.gameObject);
                             // The clone's name, "left" or "right", is how showbufflist tells which
                             // fighter was clicked.
                             EventDelegate.Add(buff.GetComponent<UIButton>().onClick, showbufflist);
@@ -549,7 +549,7 @@ namespace MU.UI
                         }
                         else
                         {
-                            buff = GameObject.Instantiate(m_buff2.gameObject) as GameObject;
+                            buff = GameObject.Instantiate(m_buff2.gameObject);
                             EventDelegate.Add(buff.GetComponent<UIButton>().onClick, showbufflist);
                             buff.name = "right";
 

@@ -1271,12 +1271,12 @@ namespace MU.UI.Horse
         {
             if (m_curSelectHorseIsUnLock)
             {
-                string str1 = Localization.Get("design_horse_extra_desc1");
+                string extraDesc = Localization.Get("design_horse_extra_desc1");
                 // The layer number is shown as Chinese numerals, on a new line under the title.
-                string str2 = Localization.Get("horse_PanelHorse_desc6") + "\n" + Util.F_Num2CNStringWithLineFeeding(layer);
+                string layerText = Localization.Get("horse_PanelHorse_desc6") + "\n" + Util.F_Num2CNStringWithLineFeeding(layer);
                 if (m_layerTxt != null)
                 {
-                    m_layerTxt.text = str2;
+                    m_layerTxt.text = layerText;
                 }
             }
             else
@@ -1310,11 +1310,11 @@ namespace MU.UI.Horse
 
                 var strPath = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.RoleHorse, resName); 
 
-                AssetManager.GetInstance().F_GetAsset(strPath, (UnityEngine.Object obj) =>
+                AssetManager.GetInstance().F_GetAsset(strPath, (UnityEngine.Object loadedAsset) =>
                 {
 
 
-                    GameObject prefabObj = obj as GameObject;
+                    GameObject prefabObj = loadedAsset as GameObject;
                     if (prefabObj != null)
                     {
                         // A loaded prefab whose name does not match the requested resource is
@@ -1331,7 +1331,7 @@ namespace MU.UI.Horse
                             GameObject.Destroy(m_horseObj);
                         }
 
-                        m_horseObj = obj as GameObject;
+                        m_horseObj = loadedAsset as GameObject;
                         m_horseObj.name = resName;
 
 					    m_horseObj.transform.localPosition = Vector3.zero;

@@ -74,8 +74,8 @@ namespace MU.UI.MagnaBag
 			//每页物品显示
 			for(int i = 0; i < 15; ++i)
 			{
-				bool flag = i >= packItemList.Count;
-				if(!flag)
+				bool isEmptySlot = i >= packItemList.Count;
+				if(!isEmptySlot)
 				{
 					bagDic.Add(AddPageListObj(i, packItemList[i]));
 				}
@@ -91,13 +91,13 @@ namespace MU.UI.MagnaBag
 		private MagnaItemView AddPageListObj(int pIndex, CItemBase item)
 		{
 			//预制复制
-			GameObject obj = Instantiate(m_listObj) as GameObject;
-			obj.name = "item" + pIndex;
-			obj.SetActive(true);
-			obj.transform.parent = m_Grid.transform;
-			obj.transform.localScale = Vector3.one;
+			GameObject itemObj = Instantiate(m_listObj);
+			itemObj.name = "item" + pIndex;
+			itemObj.SetActive(true);
+			itemObj.transform.parent = m_Grid.transform;
+			itemObj.transform.localScale = Vector3.one;
 
-			MagnaItemView itemCom = obj.GetComponentInChildren<MagnaItemView> ();
+			MagnaItemView itemCom = itemObj.GetComponentInChildren<MagnaItemView> ();
 			if (itemCom != null) {
 				itemCom.F_Refresh (item);
 			}

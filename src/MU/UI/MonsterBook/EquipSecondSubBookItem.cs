@@ -93,15 +93,15 @@ namespace MU.UI.MonsterBook
             {
                 // Boss cards list several "attr_value" pairs joined by ';'; zero or empty values
                 // are left out of the text.
-                string[] str1 = config.q_attr.Split(";"[0]);
+                string[] attrEntries = config.q_attr.Split(";"[0]);
                 string desc = string.Empty;
-                for (int i = 0; i < str1.Length; i++)
+                for (int i = 0; i < attrEntries.Length; i++)
                 {
-                    string[] str2 = str1[i].Split("_"[0]);
-                    if (string.IsNullOrEmpty(str2[1]) || int.Parse(str2[1]) == 0)
+                    string[] attrPair = attrEntries[i].Split("_"[0]);
+                    if (string.IsNullOrEmpty(attrPair[1]) || int.Parse(attrPair[1]) == 0)
                         continue;
 
-                    desc += GetPropertyType(int.Parse(str2[0])) + "+" + str2[1] + "\n";
+                    desc += GetPropertyType(int.Parse(attrPair[0])) + "+" + attrPair[1] + "\n";
                 }
                 m_lblProperty.text = desc;
             }
