@@ -175,8 +175,8 @@ namespace MU.UI {
                     // A negative leftTimes hides the attempts counter; 0 shows it in red.
                     if (time >= 0) {
                         m_LblLeftTime.transform.parent.gameObject.SetActive(true);
-                        var num = info.q_manual_num;
-                        m_LblLeftTime.text = string.Format("{0}/{1}", time, num);
+                        var maxAttempts = info.q_manual_num;
+                        m_LblLeftTime.text = string.Format("{0}/{1}", time, maxAttempts);
                         m_LblLeftTime.color = time > 0 ? new Color32(0xff, 0xf7, 0xd8, 0xff) : new Color32(0xff, 0x00, 0x00, 0xff);
                     } else {
                         m_LblLeftTime.transform.parent.gameObject.SetActive(false);
@@ -188,7 +188,7 @@ namespace MU.UI {
                         m_BtnEnter.GetComponent<Collider>().enabled = false;
                         m_BtnEnter.GetComponentsInChildren<UISprite>(true)[0].spriteName = "tongyong_0001";
                         m_BtnEnter.GetComponentsInChildren<UILabel>(true)[0].color = new Color32(0x9E, 0x9E, 0x9E, 0xff);
-                        m_BtnEnter.GetComponentsInChildren<UILabel>(true)[0].effectColor = new Color32((byte)0x40, (byte)0x19, (byte)0x01, (byte)255);
+                        m_BtnEnter.GetComponentsInChildren<UILabel>(true)[0].effectColor = new Color32(0x40, 0x19, 0x01, 255);
                     }
                     // A rank of 0 or less shows the "out of ranking" text.
                     m_LblSelfRank.text = pMsg.rank > 0 ? pMsg.rank.ToString() : Localization.Get("design_Arena_OutRank");
@@ -247,7 +247,7 @@ namespace MU.UI {
                         for (int i = 0; i + 1 < lastStrs.Length; i += 2) {
                             if (!string.IsNullOrEmpty(lastStrs[i]) && !string.IsNullOrEmpty(lastStrs[i + 1])) {
                                 var id = int.Parse(lastStrs[i]);
-                                var num = int.Parse(lastStrs[i + 1]);
+                                var rewardCount = int.Parse(lastStrs[i + 1]);
                                 // Slots are only filled when exactly three reward slots are set
                                 // up.
                                 if (m_ListGo1.Count == 3) {
@@ -270,8 +270,8 @@ namespace MU.UI {
 
                                         UILabel lblBgqh = go.transform.FindChild("Num").GetComponent<UILabel>();
                                         // A count of 1 shows no number.
-                                        if (lblBgqh != null && num > 1) {
-                                            lblBgqh.text = num.ToString();
+                                        if (lblBgqh != null && rewardCount > 1) {
+                                            lblBgqh.text = rewardCount.ToString();
                                         }
                                     }
                                     sIndex++;

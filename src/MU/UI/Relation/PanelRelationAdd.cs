@@ -102,10 +102,10 @@ namespace MU.UI.Relation
 
 		private void OnRemoveRelation(params object[] p)
 		{
-			long num = (long)p[0];
+			long removedPlayerId = (long)p[0];
 			for (int i = 0; i < this.m_RightItemList.Count; i++)
 			{
-				if (this.m_RightItemList[i].V_PlayerId == num)
+				if (this.m_RightItemList[i].V_PlayerId == removedPlayerId)
 				{
 					this.m_RightItemList[i].F_ShowRemoveMark();
 				}
@@ -157,8 +157,8 @@ namespace MU.UI.Relation
 		private void UpdateBtn()
 		{
 			CBaseCDInfo cDInfo = CoolDownMgr.GetInstance().F_GetBtnGroupCDInfo(Define.EM_BtnCDGroup.SearchFriendCD);
-			float num = cDInfo.F_GetLastCDTime();
-			if (num > 0f)
+			float cdLeft = cDInfo.F_GetLastCDTime();
+			if (cdLeft > 0f)
 			{
 				this._UpdateBtn();
 				// Polls every half second so the countdown label stays current; _UpdateBtn cancels
@@ -170,15 +170,15 @@ namespace MU.UI.Relation
 		private void _UpdateBtn()
 		{
 			CBaseCDInfo cDInfo = CoolDownMgr.GetInstance().F_GetBtnGroupCDInfo(Define.EM_BtnCDGroup.SearchFriendCD);
-			float num = cDInfo.F_GetLastCDTime();
-			if (num <= 0f)
+			float cdLeft = cDInfo.F_GetLastCDTime();
+			if (cdLeft <= 0f)
 			{
 				base.CancelInvoke("_UpdateBtn");
-				this.EnableBatchBtn(true, num);
+				this.EnableBatchBtn(true, cdLeft);
 			}
 			else
 			{
-				this.EnableBatchBtn(false, num);
+				this.EnableBatchBtn(false, cdLeft);
 			}
 		}
 
@@ -261,10 +261,10 @@ namespace MU.UI.Relation
 
 		public void F_AddFriendSuccess(params object[] p)
 		{
-			long num = (long)p[0];
+			long addedPlayerId = (long)p[0];
 			for (int i = 0; i < this.m_ItemList.Count; i++)
 			{
-				if (this.m_ItemList[i].V_PlayerId == num)
+				if (this.m_ItemList[i].V_PlayerId == addedPlayerId)
 				{
 					this.m_ItemList[i].F_ShowHasAddMark();
 				}
@@ -273,7 +273,7 @@ namespace MU.UI.Relation
 			// match, while every recommendation row with that id is marked.
 			for (int j = 0; j < this.m_RightItemList.Count; j++)
 			{
-				if (this.m_RightItemList[j].V_PlayerId == num)
+				if (this.m_RightItemList[j].V_PlayerId == addedPlayerId)
 				{
 					this.m_RightItemList[j].F_ShowHasAddMark();
 					break;
@@ -283,16 +283,16 @@ namespace MU.UI.Relation
 
 		public void OnAddRelation()
 		{
-			string text = this.m_Input.value.Replace(" ", string.Empty);
+			string searchName = this.m_Input.value.Replace(" ", string.Empty);
 			// After spaces are removed, names of one character or fewer are rejected before any
 			// request is sent, so the later empty check is never reached.
-			if (text.Length <= 1)
+			if (searchName.Length <= 1)
 			{
 				UTable.GetInstance().F_ShowSystemMsgTips(169030);
 			}
-			else if (!string.IsNullOrEmpty(text))
+			else if (!string.IsNullOrEmpty(searchName))
 			{
-				RelationMgr.GetInstance().v_net.F_ReqFriendSearchMessage(text);
+				RelationMgr.GetInstance().v_net.F_ReqFriendSearchMessage(searchName);
 			}
 			else
 			{

@@ -113,8 +113,8 @@ namespace MU.UI.RoleInfo
 				Transform wingObj = this.m_UserView.F_GetWeaponObj(EM_EquWearType.Wing);
 				if (wingObj != null)
 				{
-					Animator component2 = wingObj.GetComponent<Animator>();
-					component2.Play("establish_idle1");
+					Animator wingAnimator = wingObj.GetComponent<Animator>();
+					wingAnimator.Play("establish_idle1");
 					this.m_bWingLoad = true;
 				}
 			}
@@ -219,7 +219,7 @@ namespace MU.UI.RoleInfo
 			this.m_scrollList.F_UpdateItemList();
             // Scrolling is enabled only when count / SplitNum exceeds 2. With SplitNum 3, 7
             // outfits scroll (2.33) and 6 do not (2.0).
-            this.m_scrollList.F_SetCanScroll((float)this._currentView.Count * 1f / (float)this.m_scrollList.SplitNum > 2f);
+            this.m_scrollList.F_SetCanScroll(this._currentView.Count * 1f / this.m_scrollList.SplitNum > 2f);
 		}
 
 		private bool CanShow(CFashionAttribute fashionAttribute, CItem item)

@@ -274,17 +274,17 @@ namespace MU.UI.Task
                 // items, and old ones are reused by position.
                 if (i >= this.m_BranchTaskItemList.Count)
                 {
-                    GameObject obj = UnityEngine.Object.Instantiate(this.m_taskItem) as GameObject;
+                    GameObject itemObj = UnityEngine.Object.Instantiate(this.m_taskItem);
                     // A clone may carry scale or offset from its parent, so local transform is
                     // reset to make it sit like the template in the grid.
-                    obj.transform.parent = this.m_Grid.transform;
+                    itemObj.transform.parent = this.m_Grid.transform;
 
-                    obj.transform.localPosition = Vector3.zero;
-                    obj.transform.localRotation = Quaternion.identity;
-                    obj.transform.localScale = Vector3.one;
+                    itemObj.transform.localPosition = Vector3.zero;
+                    itemObj.transform.localRotation = Quaternion.identity;
+                    itemObj.transform.localScale = Vector3.one;
 
-                    obj.SetActive(true);
-                    item = obj.GetComponent<TaskListItem>();
+                    itemObj.SetActive(true);
+                    item = itemObj.GetComponent<TaskListItem>();
                     this.m_BranchTaskItemList.Add(item);
                 }
                 else
@@ -628,7 +628,7 @@ namespace MU.UI.Task
                 // Only the list of the selection's own pay type is searched for its id.
                 if (this.m_CurTaskModel.V_TaskPayType == EM_TaskPayType.MainTask)
                 {
-                    bool b = false;
+                    bool stillAcceptable = false;
                     //---------------刷新主线任务---------------
                     if (MU.Task.TaskMgr.GetInstance().v_model.F_IsHasMainTask())
                     {
@@ -637,19 +637,19 @@ namespace MU.UI.Task
                             MainTaskModel mainTaskModel = MU.Task.TaskMgr.GetInstance().v_model.F_GetMainModelByIndex(i);
                             if (mainTaskModel.V_bCanAccept && mainTaskModel.V_ModelId == this.m_CurTaskModel.V_ModelId)
                             {
-                                b = true;
+                                stillAcceptable = true;
                             }
 
                         }
                     }
-                    if (!b)
+                    if (!stillAcceptable)
                     {
                         this.m_CurTaskModel = null;
                     }
                 }
                 else if (this.m_CurTaskModel.V_TaskPayType == EM_TaskPayType.BranchTask)
                 {
-                    bool b2 = false;
+                    bool stillAcceptable = false;
                     //---------------刷新支线任务---------------
                     if (MU.Task.TaskMgr.GetInstance().v_model.F_IsHasBranchTask())
                     {
@@ -658,11 +658,11 @@ namespace MU.UI.Task
                             MainTaskModel taskModel = MU.Task.TaskMgr.GetInstance().v_model.F_GetBranchModelByIndex(i);
                             if (taskModel.V_bCanAccept && taskModel.V_ModelId == this.m_CurTaskModel.V_ModelId)
                             {
-                                b2 = true;
+                                stillAcceptable = true;
                             }
                         }
                     }
-                    if (!b2)
+                    if (!stillAcceptable)
                     {
                         this.m_CurTaskModel = null;
                     }

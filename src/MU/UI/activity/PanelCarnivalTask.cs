@@ -110,42 +110,42 @@ namespace MU.UI.activity
 			{
 				this.F_ShowUpgradeEffect();
 			}
-			int num = this.m_CarnivalData.m_TreasureFloor;
-			this.m_CurrentCarnivalLevel.text = string.Format(Localization.Get("activity_carnival_panel_current_level"), num);
-			int num2 = this.m_CarnivalData.m_TreasureKey;
-			this.m_CurrentCarnivalTickets.text = num2.ToString();
+			int treasureFloor = this.m_CarnivalData.m_TreasureFloor;
+			this.m_CurrentCarnivalLevel.text = string.Format(Localization.Get("activity_carnival_panel_current_level"), treasureFloor);
+			int keyCount = this.m_CarnivalData.m_TreasureKey;
+			this.m_CurrentCarnivalTickets.text = keyCount.ToString();
 			for (int i = 0; i < this.m_RewardItems.Count; i++)
 			{
 				// Reward ids are the floor, then "00", then the 1-based slot: floor 3, slot 0
 				// gives 3001; floor 12, slot 1 gives 12002.
-				string name = string.Format("{0}00{1}", num, i + 1);
+				string name = string.Format("{0}00{1}", treasureFloor, i + 1);
 				CCarnivalReward cCarnivalReward = DBMgr.GetInstance().V_ActivityConfigDB.F_GetCarnivalRewardInfo(int.Parse(name));
-				this.m_RewardItems[i].F_SetData(cCarnivalReward, num2, this.m_CarnivalData);
+				this.m_RewardItems[i].F_SetData(cCarnivalReward, keyCount, this.m_CarnivalData);
 			}
 			int v_WorldLevel = this.m_CarnivalData.m_WorldLevel;
-			this.m_CurrentAvailableTasks = ActivityMgr.GetInstance().V_Model.F_GetAvailableCarnivalTasksInfo(v_WorldLevel, num);
+			this.m_CurrentAvailableTasks = ActivityMgr.GetInstance().V_Model.F_GetAvailableCarnivalTasksInfo(v_WorldLevel, treasureFloor);
 			// Remaining count is the floor's required count minus times done. Tasks still above 0
 			// sort before finished ones; within each group q_order decides.
 			this.m_CurrentAvailableTasks.Sort(delegate(CCarnivalTask a, CCarnivalTask b)
 			{
-				int num4 = this.GetCurrentFrequency(this.m_CarnivalData.m_TreasureFloor, a.q_frequency);
-				int num5 = this.GetCurrentFrequency(this.m_CarnivalData.m_TreasureFloor, b.q_frequency);
+				int aRemaining = this.GetCurrentFrequency(this.m_CarnivalData.m_TreasureFloor, a.q_frequency);
+				int bRemaining = this.GetCurrentFrequency(this.m_CarnivalData.m_TreasureFloor, b.q_frequency);
 				for (int j = 0; j < this.m_CarnivalData.m_TreasureConditions.Count; j++)
 				{
 					if (this.m_CarnivalData.m_TreasureConditions[j].type == a.q_id)
 					{
-						num4 -= this.m_CarnivalData.m_TreasureConditions[j].times;
+						aRemaining -= this.m_CarnivalData.m_TreasureConditions[j].times;
 					}
 					if (this.m_CarnivalData.m_TreasureConditions[j].type == b.q_id)
 					{
-						num5 -= this.m_CarnivalData.m_TreasureConditions[j].times;
+						bRemaining -= this.m_CarnivalData.m_TreasureConditions[j].times;
 					}
 				}
-				if (num4 <= 0 && num5 > 0)
+				if (aRemaining <= 0 && bRemaining > 0)
 				{
 					return 1;
 				}
-				if (num4 > 0 && num5 <= 0)
+				if (aRemaining > 0 && bRemaining <= 0)
 				{
 					return -1;
 				}
@@ -172,14 +172,14 @@ namespace MU.UI.activity
 			CGlobal globalConfig = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(7017);
 			// Max tier is reached when the floor is at or above the config's q_int_value; a
 			// missing config entry means never at max.
-			bool flag = globalConfig != null && num >= globalConfig.q_int_value;
-			this.m_RewardTipsGO.SetActive(!flag);
-			this.m_RewardTipsMaxGO.SetActive(flag);
+			bool isMaxTier = globalConfig != null && treasureFloor >= globalConfig.q_int_value;
+			this.m_RewardTipsGO.SetActive(!isMaxTier);
+			this.m_RewardTipsMaxGO.SetActive(isMaxTier);
 			// Upgrade needs 5 reward records per floor, e.g. 15 at floor 3, and is hidden at max
 			// tier.
-			bool flag2 = this.m_CarnivalData.m_RewardRecords.Count >= 5 * num && !flag;
-			this.m_UpgradeRewardLevel.gameObject.SetActive(flag2);
-			this.m_UpgradeRewardLevelDis.gameObject.SetActive(!flag2);
+			bool canUpgrade = this.m_CarnivalData.m_RewardRecords.Count >= 5 * treasureFloor && !isMaxTier;
+			this.m_UpgradeRewardLevel.gameObject.SetActive(canUpgrade);
+			this.m_UpgradeRewardLevelDis.gameObject.SetActive(!canUpgrade);
 		}
 
 		private void UpdateRemainedTime()
@@ -207,17 +207,17 @@ namespace MU.UI.activity
 		private int GetCurrentFrequency(int floor, string frequency)
 		{
 			Dictionary<int, int> dictionary = new Dictionary<int, int>();
-			string[] array = frequency.Split(new char[]
+			string[] floorEntries = frequency.Split(new char[]
 			{
 				';'
 			});
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < floorEntries.Length; i++)
 			{
-				int key = int.Parse(array[i].Split(new char[]
+				int key = int.Parse(floorEntries[i].Split(new char[]
 				{
 					'_'
 				})[0]);
-				int value = int.Parse(array[i].Split(new char[]
+				int value = int.Parse(floorEntries[i].Split(new char[]
 				{
 					'_'
 				})[1]);
