@@ -137,10 +137,10 @@ namespace MU.UI.activity
             m_ItemDict.Clear();
             // An empty list leaves earlier rows active and in place; only the timers below are
             // updated.
-            int num = info.goods.Count;
-            if (num > 0)
+            int goodsCount = info.goods.Count;
+            if (goodsCount > 0)
             {
-                if (num > 1)
+                if (goodsCount > 1)
                 {
                     // 按位置索引排序
                     info.goods.Sort((GoodsItemInfo a, GoodsItemInfo b)=> { return a.pos.CompareTo(b.pos); });
@@ -148,7 +148,7 @@ namespace MU.UI.activity
                 List<Transform> items = m_Grid.GetChildList();
                 GoodsItemInfo itemData = null;
                 int itemID;
-                for (int i = 0; i < num; ++i)
+                for (int i = 0; i < goodsCount; ++i)
                 {
                     itemData = info.goods[i];
                     itemID = itemData.id;
@@ -185,9 +185,9 @@ namespace MU.UI.activity
                 // Counts children taken before any new ones were added; when the list grew, none
                 // of them are surplus.
                 int activeNum = items.Count;
-                if (num < activeNum)
+                if (goodsCount < activeNum)
                 {
-                    for (int i = num; i < activeNum; ++i)
+                    for (int i = goodsCount; i < activeNum; ++i)
                     {
                         items[i].gameObject.SetActive(false);
                     }

@@ -93,7 +93,7 @@ namespace MU.UI.activity
                         if (temp.V_IsFinish)
                         {
                             //是否需要显示冲锋赏金活动
-                            bool flag = false;
+                            bool keepUnfinished = false;
                             // 如果时冲锋赏金活动
                             if (tmpActiEvent.q_type == 11)
                             {
@@ -103,7 +103,7 @@ namespace MU.UI.activity
                                 var userModel = BattleMgr.GetInstance().V_UserModel;
 
                                 // 如果玩家等级小于限制等级，就不显示冲锋赏金活动图标
-                                if (userModel.V_Level < minLev) flag = true;
+                                if (userModel.V_Level < minLev) keepUnfinished = true;
                             }
                             // A finished event that can still be helped with stays in the
                             // unfinished group. A finished type-11 event is kept there too when
@@ -111,10 +111,10 @@ namespace MU.UI.activity
                             // throws if that text is not a number.
                             if (ActivityConfigDB.IsCanHelp(tmpActiEvent.q_can_help))
                             {
-                                flag = true;
+                                keepUnfinished = true;
                             }
 
-                            if (flag)
+                            if (keepUnfinished)
                                 listUnFinish.Add(tmpActiEvent);
                             else
                                 listFinish.Add(tmpActiEvent);
@@ -230,17 +230,17 @@ namespace MU.UI.activity
                 Debuger.LogError("存在相同的活动键值");
                 return;
             }
-            GameObject obj = GameObject.Instantiate(m_ActivityItemPrefab) as GameObject;
-            if (null != obj)
+            GameObject itemObj = GameObject.Instantiate(m_ActivityItemPrefab);
+            if (null != itemObj)
             {
-                obj.transform.parent = m_Grid.transform;
-                obj.transform.localScale = Vector3.one;
-                obj.transform.localPosition = Vector3.zero;
+                itemObj.transform.parent = m_Grid.transform;
+                itemObj.transform.localScale = Vector3.one;
+                itemObj.transform.localPosition = Vector3.zero;
                 // Named by sorted index so the grid keeps that order when it sorts children by
                 // name.
-                obj.name = idx.ToString();
+                itemObj.name = idx.ToString();
 
-                ActivityItemView itemView = obj.GetComponent<ActivityItemView>();
+                ActivityItemView itemView = itemObj.GetComponent<ActivityItemView>();
                 if (null != itemView)
                 {
                     itemView.F_SetParent(this);

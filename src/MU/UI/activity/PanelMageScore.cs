@@ -62,7 +62,7 @@ namespace MU.UI.activity
 		{
 			// Request ranking 103 (Rank_Type), then draw at once from cached data. The reply
 			// raises Rank or MagicianRankInfo, which redraws.
-			ActivityMgr.GetInstance().V_NetLogic.F_ReqRankInfo(103, 0, 3);
+			ActivityMgr.GetInstance().V_NetLogic.F_ReqRankInfo(Rank_Type, 0, 3);
 			this.F_RefreshRank(new object[0]);
 		}
 		public void OnTogScoreReward()
@@ -147,24 +147,24 @@ namespace MU.UI.activity
 			// 300, index 1 is selected.
 			for (int i = 0; i < this.m_RewardList.Count; i++)
 			{
-				string[] array = this.m_RewardList[i].Split(new char[]
+				string[] tierParts = this.m_RewardList[i].Split(new char[]
 				{
 					'|'
 				});
-				string[] array2 = array[0].Split(new char[]
+				string[] rangeParts = tierParts[0].Split(new char[]
 				{
 					'-'
 				});
-				int num = 0;
-				if (array2.Length == 1)
+				int minScore = 0;
+				if (rangeParts.Length == 1)
 				{
-					num = int.Parse(array2[0]);
+					minScore = int.Parse(rangeParts[0]);
 				}
 				else
 				{
-					num = int.Parse(array2[0]);
+					minScore = int.Parse(rangeParts[0]);
 				}
-				if (magicianCeremondScoreSegmentData.totalScore >= num)
+				if (magicianCeremondScoreSegmentData.totalScore >= minScore)
 				{
 					this.m_CurIndex = i;
 					break;
@@ -190,85 +190,85 @@ namespace MU.UI.activity
 			{
 				this.refreshAward(v_Model.V_MagicianRankRewardShowSt);
 			}
-			string text = Localization.Get("script_PanelMageScore_desc0");
-			string[] array = new string[]
+			string placeholder = Localization.Get("script_PanelMageScore_desc0");
+			string[] topNames = new string[]
 			{
-				text,
-				text,
-				text
+				placeholder,
+				placeholder,
+				placeholder
 			};
 			// Slots without a ranked name keep the placeholder. V_Rank is a 0-based slot index,
 			// and my rank is 1-based, so the row with V_Rank equal to my rank minus one shows the
 			// player's own name.
-			if (v_Model.V_RankInfo.ContainsKey(103) && v_Model.V_MyRankInfo.ContainsKey(103))
+			if (v_Model.V_RankInfo.ContainsKey(Rank_Type) && v_Model.V_MyRankInfo.ContainsKey(Rank_Type))
 			{
-				int num = v_Model.V_MyRankInfo[103];
-				List<MyRankInfo> list = v_Model.V_RankInfo[103];
+				int ownRank = v_Model.V_MyRankInfo[Rank_Type];
+				List<MyRankInfo> list = v_Model.V_RankInfo[Rank_Type];
 				for (int i = 0; i < list.Count; i++)
 				{
 					int v_Rank = list[i].V_Rank;
 					if (list[i].V_Name != null && v_Rank < list.Count)
 					{
-						if (list[i].V_Rank == num - 1)
+						if (list[i].V_Rank == ownRank - 1)
 						{
-							array[v_Rank] = v_Name;
+							topNames[v_Rank] = v_Name;
 						}
 						else
 						{
-							array[v_Rank] = list[i].V_Name;
+							topNames[v_Rank] = list[i].V_Name;
 						}
 					}
 					else if (v_Rank == 0 && list[i].V_Name != null)
 					{
-						array[v_Rank] = list[i].V_Name;
+						topNames[v_Rank] = list[i].V_Name;
 					}
 				}
 			}
-			this.m_txtName1.text = array[0];
-			this.m_txtName2.text = array[1];
-			this.m_txtName3.text = array[2];
+			this.m_txtName1.text = topNames[0];
+			this.m_txtName2.text = topNames[1];
+			this.m_txtName3.text = topNames[2];
 			this.updateRemainTime(v_Model.V_MagicianRankEndTime, true);
 		}
 		private void refreshAward(string pInfo)
 		{
 			int v_Job = BattleMgr.GetInstance().V_UserModel.V_Job;
 			// Only the tier whose threshold is the highest one not above the world level is shown.
-			int num = this.F_GetRewardWorldLevel(pInfo);
-			string[] array = pInfo.Split(new char[]
+			int tierLevel = this.F_GetRewardWorldLevel(pInfo);
+			string[] tiers = pInfo.Split(new char[]
 			{
 				','
 			});
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < tiers.Length; i++)
 			{
-				string[] array2 = array[i].Split(new char[]
+				string[] tierParts = tiers[i].Split(new char[]
 				{
 					'|'
 				});
-				string[] array3 = array2[0].Split(new char[]
+				string[] rangeParts = tierParts[0].Split(new char[]
 				{
 					'-'
 				});
-				int num2 = Convert.ToInt32(array3[0]);
-				Convert.ToInt32(array3[1]);
-				if (num2 == num)
+				int tierMin = Convert.ToInt32(rangeParts[0]);
+				Convert.ToInt32(rangeParts[1]);
+				if (tierMin == tierLevel)
 				{
-					string[] array4 = array2[1].Split(new char[]
+					string[] itemEntries = tierParts[1].Split(new char[]
 					{
 						';'
 					});
-					for (int j = 0; j < array4.Length; j++)
+					for (int j = 0; j < itemEntries.Length; j++)
 					{
-						string[] array5 = array4[j].Split(new char[]
+						string[] itemFields = itemEntries[j].Split(new char[]
 						{
 							'_'
 						});
-						int modeId = int.Parse(array5[0]);
-						int num3 = int.Parse(array5[1]);
-						int num4 = int.Parse(array5[2]);
+						int modeId = int.Parse(itemFields[0]);
+						int rewardCount = int.Parse(itemFields[1]);
+						int bindValue = int.Parse(itemFields[2]);
 						// Entries are "modelId_count_bind", with an optional fourth job field.
 						// Entries for other jobs are skipped, and the break keeps one item per
 						// tier.
-						if (array5.Length > 3 && !UtilJob.IsFitJob(array5[3], v_Job))
+						if (itemFields.Length > 3 && !UtilJob.IsFitJob(itemFields[3], v_Job))
 						{
 							continue;
 						}
@@ -277,8 +277,8 @@ namespace MU.UI.activity
 						component.transform.localScale = Vector3.one;
 						component.gameObject.SetActive(true);
 						component.F_Refresh(DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(modeId, 0));
-						component.F_SetNum(num3);
-						component.F_SetBind(num4 > 0);
+						component.F_SetNum(rewardCount);
+						component.F_SetBind(bindValue > 0);
 						// The first item added (the grid now holds two children) gets the
 						// highlighted background and effect; later items get the common look.
 						if (this.m_Grid.transform.childCount == 2)
@@ -303,28 +303,28 @@ namespace MU.UI.activity
 		/// </summary>
 		private int F_GetRewardWorldLevel(string pInfo)
 		{
-			int num = 0;
-			string[] array = pInfo.Split(new char[]
+			int bestLevel = 0;
+			string[] tiers = pInfo.Split(new char[]
 			{
 				','
 			});
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < tiers.Length; i++)
 			{
-				string[] array2 = array[i].Split(new char[]
+				string[] tierParts = tiers[i].Split(new char[]
 				{
 					'|'
 				});
-				string[] array3 = array2[0].Split(new char[]
+				string[] rangeParts = tierParts[0].Split(new char[]
 				{
 					'-'
 				});
-				int num2 = Convert.ToInt32(array3[0]);
-				if (ActivityMgr.GetInstance().V_Model.V_MagicianRankWorldLevel >= num2 && num2 > num)
+				int tierMin = Convert.ToInt32(rangeParts[0]);
+				if (ActivityMgr.GetInstance().V_Model.V_MagicianRankWorldLevel >= tierMin && tierMin > bestLevel)
 				{
-					num = num2;
+					bestLevel = tierMin;
 				}
 			}
-			return num;
+			return bestLevel;
 		}
 	}
 }
