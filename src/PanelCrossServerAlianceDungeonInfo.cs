@@ -306,23 +306,23 @@ public class PanelCrossServerAlianceDungeonInfo : BaseTabPanel
                 m_StateGo.transform.localPosition = new Vector3(m_StateGo.transform.localPosition.x, -54, m_StateGo.transform.localPosition.z);
                 m_StateTipL.text = Localization.Get("design_crossServer_siege_desc60");
                 // Counts gates destroyed, out of 2. A gate with a zero maximum never counts.
-                int num = 0;
+                int destroyedGates = 0;
                 if (info.leftDoor == 0 && info.rightDoor == 0 && info.leftDoorMax > 0 && info.rightDoorMax > 0)
                 {
-                    num = 2;
+                    destroyedGates = 2;
                 }
                 else if ((info.leftDoor == 0 && info.leftDoorMax > 0) || (info.rightDoor == 0 && info.rightDoorMax > 0))
                 {
-                    num = 1;
+                    destroyedGates = 1;
                 }
 
                 if (info.defendOrAssault == 1)
                 {
-                    m_HasKillNumTip.text = string.Format(Localization.Get("design_crossServer_siege_desc59"), num, 2);
+                    m_HasKillNumTip.text = string.Format(Localization.Get("design_crossServer_siege_desc59"), destroyedGates, 2);
                 }
                 else
                 {
-                    m_HasKillNumTip.text = string.Format(Localization.Get("design_crossServer_siege_desc62"), num, 2);
+                    m_HasKillNumTip.text = string.Format(Localization.Get("design_crossServer_siege_desc62"), destroyedGates, 2);
                 }
             }
             else if (info.stage == 2)

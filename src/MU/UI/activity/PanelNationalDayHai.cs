@@ -68,7 +68,7 @@ namespace MU.UI.activity
             m_ScrollItemList.F_SetItemLoadCallBack(OnInitShowItem);
             m_RewardItemTemplate.SetActive(false);
             // The info arrives later through the NationalDayHaiInfo model event bound just above.
-            ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(ACTIVITYID, (byte)16);
+            ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(ACTIVITYID, 16);
         }
 
         protected override void OnDestroy()
@@ -187,7 +187,7 @@ namespace MU.UI.activity
                         NationalDayRewardItem item = null;
                         if (m_RewardItemList.Count <= j)
                         {
-                            GameObject go = GameObject.Instantiate(m_RewardItemTemplate) as GameObject ;
+                            GameObject go = GameObject.Instantiate(m_RewardItemTemplate);
                             go.transform.parent = m_RewardParent.transform;
                             go.transform.localPosition = Vector3.zero;
                             go.transform.localScale = Vector3.one;

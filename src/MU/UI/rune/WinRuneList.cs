@@ -105,15 +105,15 @@ namespace MU.UI.rune
         /// </summary>
         int SortRunes(long v1, long v2)
         {
-            CRuneDataObj obj1 = RuneMgr.GetInstance().V_Model.F_GetPackRuneDateObj(v1);
-            CRuneDataObj obj2 = RuneMgr.GetInstance().V_Model.F_GetPackRuneDateObj(v2);
-            if (obj1 == null || obj2 == null)
+            CRuneDataObj rune1 = RuneMgr.GetInstance().V_Model.F_GetPackRuneDateObj(v1);
+            CRuneDataObj rune2 = RuneMgr.GetInstance().V_Model.F_GetPackRuneDateObj(v2);
+            if (rune1 == null || rune2 == null)
             {
                 return 0;
             }
 
-            CRune config1 = DBMgr.GetInstance().V_RuneConfigDB.F_GetRuneInfo(obj1.V_ModelID);
-            CRune config2 = DBMgr.GetInstance().V_RuneConfigDB.F_GetRuneInfo(obj2.V_ModelID);
+            CRune config1 = DBMgr.GetInstance().V_RuneConfigDB.F_GetRuneInfo(rune1.V_ModelID);
+            CRune config2 = DBMgr.GetInstance().V_RuneConfigDB.F_GetRuneInfo(rune2.V_ModelID);
 
             if (config1 != null && config2 != null)
             {
@@ -137,9 +137,9 @@ namespace MU.UI.rune
             //已镶嵌道具的属性
             List<int> embedAttrIds = new List<int>();
             Dictionary<int, CRuneDataObj> embedRunes = RuneMgr.GetInstance().V_Model.V_EmbedRuns;
-            foreach (CRuneDataObj obj in embedRunes.Values)
+            foreach (CRuneDataObj embedRune in embedRunes.Values)
             {
-                CRune config = DBMgr.GetInstance().V_RuneConfigDB.F_GetRuneInfo(obj.V_ModelID);
+                CRune config = DBMgr.GetInstance().V_RuneConfigDB.F_GetRuneInfo(embedRune.V_ModelID);
                 if (null == config || string.IsNullOrEmpty(config.q_attr_type))
                 {
                     continue;
@@ -177,9 +177,9 @@ namespace MU.UI.rune
             // Runes of this type are never offered for embedding.
             int canSwallowedType = (int)EM_RuneType.ATTR;
 
-            foreach (CRuneDataObj obj in runes.Values)
+            foreach (CRuneDataObj packRune in runes.Values)
             {
-                CRune config = DBMgr.GetInstance().V_RuneConfigDB.F_GetRuneInfo(obj.V_ModelID);
+                CRune config = DBMgr.GetInstance().V_RuneConfigDB.F_GetRuneInfo(packRune.V_ModelID);
 
                 if (null != config)
                 {
@@ -213,11 +213,11 @@ namespace MU.UI.rune
 
                     if(valid)
                     {
-                        m_HasList.Add(obj.V_ID);
+                        m_HasList.Add(packRune.V_ID);
                     }
                     else
                     {
-                        others.Add(obj.V_ID);
+                        others.Add(packRune.V_ID);
                     } 
                 }
             }
@@ -282,10 +282,10 @@ namespace MU.UI.rune
         {
             m_EmbedPos = pos;
 
-            CRuneDataObj obj = RuneMgr.GetInstance().V_Model.F_GetEmbedRuneDateObj(pos);
-            if (null != obj)
+            CRuneDataObj embedRune = RuneMgr.GetInstance().V_Model.F_GetEmbedRuneDateObj(pos);
+            if (null != embedRune)
             {
-                CRune config = DBMgr.GetInstance().V_RuneConfigDB.F_GetRuneInfo(obj.V_ModelID);
+                CRune config = DBMgr.GetInstance().V_RuneConfigDB.F_GetRuneInfo(embedRune.V_ModelID);
                 if (null != config && !string.IsNullOrEmpty(config.q_attr_type))
                 {
                     string[] arr = config.q_attr_type.Split(';');
