@@ -465,8 +465,8 @@ namespace MU.UI
 				this.m_TogPointFight.value = (v_Model.V_FightType == AUTOFIGHT_TYPE.TYPE_POINT);
 				this.m_TogRangeFight.value = (v_Model.V_FightType == AUTOFIGHT_TYPE.TYPE_RANGE);
 				// Model scales are whole percentages, so 30 becomes slider value 0.30.
-				float value = (float)v_Model.V_HPScale / 100f;
-				float value2 = (float)v_Model.V_MPScale / 100f;
+				float value = v_Model.V_HPScale / 100f;
+				float value2 = v_Model.V_MPScale / 100f;
 				this.m_SliderHP.value = value;
 				this.m_SliderMP.value = value2;
 				this.m_LabelHP.text = string.Format("{0}%", v_Model.V_HPScale);

@@ -112,14 +112,14 @@ namespace MU.UI
                 {
                     continue;
                 }
-                GameObject item = UnityEngine.Object.Instantiate(this.m_cell) as GameObject;
+                GameObject item = UnityEngine.Object.Instantiate(this.m_cell);
                 if (item != null)
                 {
                     // The row is named after q_id, so each row can be told apart by its config id.
                     item.name = config.q_id.ToString();
                     item.SetActive(true);
                     item.transform.parent = this.m_cell.transform.parent;
-                    item.transform.localPosition = new Vector3(0f, (float)(-137 * index), 0f);
+                    item.transform.localPosition = new Vector3(0f, -137 * index, 0f);
                     item.transform.localScale = Vector3.one;
                     item.GetComponent<Panelcellstrong>().check(config);
                 }
@@ -135,13 +135,13 @@ namespace MU.UI
                 {
                     continue;
                 }
-                GameObject item = UnityEngine.Object.Instantiate(this.m_cell) as GameObject;
+                GameObject item = UnityEngine.Object.Instantiate(this.m_cell);
                 if (item != null)
                 {
                     item.name = config.q_id.ToString();
                     item.SetActive(true);
                     item.transform.parent = this.m_cell.transform.parent;
-                    item.transform.localPosition = new Vector3(0f, (float)(-137 * index), 0f);
+                    item.transform.localPosition = new Vector3(0f, -137 * index, 0f);
                     item.transform.localScale = Vector3.one;
                     item.GetComponent<Panelcellstrong>().check(config);
                 }

@@ -64,7 +64,7 @@ namespace MU.UI{
 					{
 						int itemId=Int32.Parse(pInfos[i]);
 						int num=Int32.Parse(pInfos[i+1]);
-						AngmarItem item = GameObject.Instantiate(m_angmarItem) as AngmarItem;
+						AngmarItem item = GameObject.Instantiate(m_angmarItem);
 						item.gameObject.SetActive(true);
 						item.transform.parent = m_angmarItem.transform.parent;
 						item.transform.localScale = m_angmarItem.transform.localScale;

@@ -102,25 +102,25 @@ namespace MU.UI
             if (dictionary1.ContainsKey(-1))
             {
                 if (dictionary2.ContainsKey(-1))
-                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}-{1}", (object)dictionary1[-1], (object)dictionary2[-1]);
+                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}-{1}", dictionary1[-1], dictionary2[-1]);
                 else
-                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}", (object)dictionary1[-1]);
+                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}", dictionary1[-1]);
             }
             else
             {
                 // Server time counts seconds from 1970-01-01, turned into local time.
                 DateTime localTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
                 uint serverTime = (uint)MU.Scence.Battle.BattleMgr.V_ServerTime;
-                DateTime time = localTime.AddSeconds((double)serverTime);
+                DateTime time = localTime.AddSeconds(serverTime);
                 // The day keys run from 1 for Sunday to 7 for Saturday, because DayOfWeek counts
                 // from Sunday as 0.
                 int num2 = (int)(time.DayOfWeek + 1);
                 if (dictionary1.ContainsKey(num2))
                 {
                     if (dictionary2.ContainsKey(num2))
-                        txt = string.Format("[e2be6e]{0}-{1}", (object)dictionary1[num2], (object)dictionary2[num2]);
+                        txt = string.Format("[e2be6e]{0}-{1}", dictionary1[num2], dictionary2[num2]);
                     else
-                        txt = string.Format("[e2be6e]{0}", (object)dictionary1[num2]);
+                        txt = string.Format("[e2be6e]{0}", dictionary1[num2]);
                 }
                 else
                 {
@@ -129,11 +129,11 @@ namespace MU.UI
                     List<string> strList = new List<string>();
                     for (int index = 0; index < list.Count; ++index)
                     {
-                        string key = string.Format("Activity_Day_{0}", (object)list[index]);
+                        string key = string.Format("Activity_Day_{0}", list[index]);
                         strList.Add(Localization.Get(key));
                     }
                     string str = string.Join(Localization.Get("script_WinGuildParty_desc0"), strList.ToArray());
-                    txt = string.Format(Localization.Get("Activity_Tip_4"), (object)str);
+                    txt = string.Format(Localization.Get("Activity_Tip_4"), str);
                 }
                 this.m_TimeLabel.text = txt;
             }
@@ -153,7 +153,7 @@ namespace MU.UI
                 for (int i = 0; i < infos.Length; i++)
                 {
                     int id = int.Parse(infos[i]);
-                    GameObject item = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                    GameObject item = GameObject.Instantiate(m_ItemPrefab);
                     if (null != item)
                     {
                         item.SetActive(true);

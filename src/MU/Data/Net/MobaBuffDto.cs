@@ -103,11 +103,11 @@ namespace MU.Data.Net
 		protected override bool reading()
 		{
 			this.index = base.readInt();
-			this.x = (int)base.readShort();
-			this.y = (int)base.readShort();
+			this.x = base.readShort();
+			this.y = base.readShort();
 			// reading() appends to the existing list instead of replacing it, so it yields exactly
 			// the wire contents only when the instance is fresh.
-			int num = (int)base.readShort();
+			int num = base.readShort();
 			for (int i = 0; i < num; i++)
 			{
 				this.buffIds.Add(base.readInt());

@@ -52,7 +52,7 @@ namespace MU.Data.Net
 		protected override bool reading()
 		{
 			// Entries are appended, and a zero count leaves the list empty.
-			int num = (int)base.readShort();
+			int num = base.readShort();
 			for (int i = 0; i < num; i++)
 			{
 				this.list.Add(this.readBean<GradeRewardInfo>(0f));

@@ -115,7 +115,7 @@ namespace MU.Data.Net
 			this.skillModelId = base.readInt();
 			this.angle = base.readInt();
 			// Targets are appended to fightTargets, and a zero count leaves the list unchanged.
-			int num = (int)base.readShort();
+			int num = base.readShort();
 			for (int i = 0; i < num; i++)
 			{
 				this.fightTargets.Add(this.readBean<PurificationInfo>(0f));

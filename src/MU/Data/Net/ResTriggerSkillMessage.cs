@@ -103,14 +103,14 @@ namespace MU.Data.Net
 		{
 			this.playerId = base.readLong();
 			this.skillId = base.readInt();
-			int num = (int)base.readShort();
+			int num = base.readShort();
 			for (int i = 0; i < num; i++)
 			{
 				this.targetIds.Add(base.readLong());
 			}
 			// This count is read only after all target ids are consumed; reading it earlier would
 			// misparse the message.
-			int num2 = (int)base.readShort();
+			int num2 = base.readShort();
 			for (int j = 0; j < num2; j++)
 			{
 				this.targetPos.Add(this.readBean<Position>(0f));

@@ -96,7 +96,7 @@ namespace MU.UI.Boss
                     string str3 = (num6 > 0) ? "[ff0000]" : string.Empty;
                     string str2 = (num6 > 0) ? "[-]" : string.Empty;
                     this.m_CostItemCount.text = string.Format("{0}{1}{2}/{3}", new object[] { str3, hasCount, str2, num3 });
-                    ((Component) this.m_CostTip).gameObject.SetActive(num6 > 0);
+                    this.m_CostTip.gameObject.SetActive(num6 > 0);
                     CShop shopInfoById = DBMgr.GetInstance().V_ShopConfigDB.F_GetShopInfoById(220002);
                     // The shortfall is priced at the unit gold of shop entry 220002. For example,
                     // a shortfall of 2 at 50 each costs 100. A negative shortfall gives a negative

@@ -380,7 +380,7 @@ namespace MU.UI.EquipMake
             }//否则创建个
             else
             {
-                GameObject go = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                GameObject go = GameObject.Instantiate(m_ItemPrefab);
                 if (null != go)
                 {
                     go.SetActive(true);
@@ -930,7 +930,7 @@ namespace MU.UI.EquipMake
                         // the pool is short, and the extras are hidden below.
                         if (newShowCount > m_labels.Count)
                         {
-                            GameObject go = GameObject.Instantiate(m_AttrLabel.gameObject) as GameObject;
+                            GameObject go = GameObject.Instantiate(m_AttrLabel.gameObject);
                             go.transform.parent = m_AttrLabel.transform.parent;
                             go.transform.localScale = Vector3.one;
                             label = go.GetComponent<UILabel>();

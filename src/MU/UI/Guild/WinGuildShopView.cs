@@ -125,7 +125,7 @@ namespace MU.UI.Guild
                             // An item whose prefab reference is missing is skipped. m_itemList
                             // then ends up shorter than the shop list, and later indices shift
                             // onto the wrong goods.
-                            GameObject obj = GameObject.Instantiate(m_GuildShopItem) as GameObject;
+                            GameObject obj = GameObject.Instantiate(m_GuildShopItem);
                             obj.name = "ShopItem" + i;
                             obj.transform.parent = m_grid.transform;
                             obj.transform.localPosition = Vector3.zero;

@@ -170,7 +170,7 @@ namespace MU.UI.Rank
                     {
                         item.transform.parent = this.m_RankNode.transform.parent;
                         // Rows are stacked 64 units apart downward, so row 3 sits at y = -192.
-                        item.transform.localPosition = new Vector3(0f, (float) (-64 * i), 0f);
+                        item.transform.localPosition = new Vector3(0f, -64 * i, 0f);
                         item.transform.localScale = Vector3.one;
                         item.gameObject.SetActive(true);
                         item.F_RefreshGuildHonorRankInfo(i, this.GetGuildHonorRankInfo(i));
@@ -218,7 +218,7 @@ namespace MU.UI.Rank
                     if (item != null)
                     {
                         item.transform.parent = this.m_RankNode.transform.parent;
-                        item.transform.localPosition = new Vector3(0f, (float) (-64 * i), 0f);
+                        item.transform.localPosition = new Vector3(0f, -64 * i, 0f);
                         item.transform.localScale = Vector3.one;
                         item.gameObject.SetActive(true);
                         item.F_RefreshPlayerHonorRankInfo(i, this.GetPlayerHonorRankInfo(i));
@@ -255,7 +255,7 @@ namespace MU.UI.Rank
                 {
                     if (GuildMgr.GetInstance().v_model.V_GuildId == guildInfos[i].guildId)
                     {
-                        vector.Set((float) (i + 1), (float) guildInfos[i].honor);
+                        vector.Set(i + 1, guildInfos[i].honor);
                     }
                 }
                 return vector;
@@ -265,7 +265,7 @@ namespace MU.UI.Rank
             {
                 if (BattleMgr.GetInstance().V_UserModel.V_ID == playerInfos[j].playerId)
                 {
-                    vector.Set((float) (j + 1), (float) playerInfos[j].honor);
+                    vector.Set(j + 1, playerInfos[j].honor);
                 }
             }
             return vector;

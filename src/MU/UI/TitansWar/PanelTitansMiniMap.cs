@@ -608,8 +608,8 @@ namespace MU.UI.TitansWar
                 // each time the boss shows up, not on every update.
                 if (idx < m_WildBossList.Count && !m_WildBossList[idx].gameObject.activeSelf)
                 {
-                    float mstPositX = (float)mapItemInfo.position.x;
-                    float mstPositY = (float)mapItemInfo.position.y;
+                    float mstPositX = mapItemInfo.position.x;
+                    float mstPositY = mapItemInfo.position.y;
 
                     EffectMgr.GetInstance().F_PlayUIEffect(mstAppearEff.transform.parent.gameObject, mstAppearEff, 4f, (Object eff) =>
                     {
@@ -730,7 +730,7 @@ namespace MU.UI.TitansWar
             }
             if (curObj != null)
             {
-                SetObjPos(curObj, EntityPos.F_Pixel2Grid((float)mapItemInfo.position.x, (float)mapItemInfo.position.y));
+                SetObjPos(curObj, EntityPos.F_Pixel2Grid(mapItemInfo.position.x, mapItemInfo.position.y));
             }
         }
 
@@ -777,7 +777,7 @@ namespace MU.UI.TitansWar
             {
                 if (rate == 0)
                 {
-                    rate = (float)info.q_map_width / (float)info.q_map_height;
+                    rate = info.q_map_width / (float)info.q_map_height;
                     rate = (rate * m_v2MapSize.y) / info.q_map_width;
                 }
                 return rate;
@@ -795,7 +795,7 @@ namespace MU.UI.TitansWar
             {
                 if (Yrate == 0)
                 {
-                    Yrate = m_v2MapSize.y / (float)info.q_map_height;
+                    Yrate = m_v2MapSize.y / info.q_map_height;
                 }
                 return Yrate;
             }
@@ -852,7 +852,7 @@ namespace MU.UI.TitansWar
         {
             // Clones are parented under the icon root with unit scale, so positions from
             // GetPosInMap apply directly.
-            GameObject result = GameObject.Instantiate(obj) as GameObject;
+            GameObject result = GameObject.Instantiate(obj);
             result.transform.parent = m_IconInMapRoot;
             result.transform.localScale = Vector3.one;
 
@@ -937,7 +937,7 @@ namespace MU.UI.TitansWar
                 {
                     return;
                 }
-                myourCrystalTowerUnderBelmezaEff.transform.localPosition = GetPosInMap(EntityPos.F_Pixel2Grid((float)posX, (float)posY));
+                myourCrystalTowerUnderBelmezaEff.transform.localPosition = GetPosInMap(EntityPos.F_Pixel2Grid(posX, posY));
                 myourCrystalTowerUnderBelmezaEff.SetActive(false);
                 myourCrystalTowerUnderBelmezaEff.SetActive(true);
                 return;
@@ -964,7 +964,7 @@ namespace MU.UI.TitansWar
                     {
                         return;
                     }
-                    myourCrystalTowerUnderBelmezaEff.transform.localPosition = GetPosInMap(EntityPos.F_Pixel2Grid((float)posX, (float)posY));
+                    myourCrystalTowerUnderBelmezaEff.transform.localPosition = GetPosInMap(EntityPos.F_Pixel2Grid(posX, posY));
                     myourCrystalTowerUnderBelmezaEff.SetActive(false);
                     myourCrystalTowerUnderBelmezaEff.SetActive(true);
                 }

@@ -76,7 +76,7 @@ namespace MU.UI.activity
             // The refresh cost is the second '|' field of global config 8008, and the clicks parse
             // it back from this label.
             m_RefreshCostLabel.text = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(8008).q_string_value.Split('|')[1];
-            ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(ACTIVITYID, (byte)16);
+            ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(ACTIVITYID, 16);
         }
 
         protected override void OnDestroy()
@@ -128,7 +128,7 @@ namespace MU.UI.activity
             // first update send no request.
             if (!string.IsNullOrEmpty(m_CurrentItemCountLabel.text) && m_CurrentItemCount != currentCount)
             {
-                ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(ACTIVITYID, (byte)16);
+                ActivityMgr.GetInstance().V_NetLogic.F_ReqActivityInfo(ACTIVITYID, 16);
                 m_CurrentItemCount = currentCount;
             }
         }

@@ -239,7 +239,7 @@ namespace MU.UI.eudemon
             {
                 this.m_AttrObj.SetActive(true);
                 // The config value is in hundredths. For example, 250 is formatted as 2.5.
-                this.m_AttrLabel.text = string.Format(Localization.Get("eudemon_Attack_UpLv"), ((float) val) / 100f);
+                this.m_AttrLabel.text = string.Format(Localization.Get("eudemon_Attack_UpLv"), val / 100f);
             }
             else
             {

@@ -937,7 +937,7 @@ namespace MU.UI.EquipMake
                                 // Places the checkbox to the left of the label, offset by the
                                 // label width plus the box width, because the label text length
                                 // varies with the cost.
-                                sprite.transform.localPosition = componentInChildren.transform.localPosition - new Vector3((float) (componentInChildren.width + sprite.width), 0f);
+                                sprite.transform.localPosition = componentInChildren.transform.localPosition - new Vector3(componentInChildren.width + sprite.width, 0f);
                                 break;
                             }
                         }

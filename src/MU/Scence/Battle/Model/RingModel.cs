@@ -681,7 +681,7 @@ namespace MU.Scence.Battle.Model {
 					string[] array2 = mainTaskModel.V_TaskConfig.q_openui.Split(new char[] {
 						'_'
 					});
-					if (array2.Length > 1 && Enum.IsDefined(typeof(EM_WinType), (object) int.Parse(array2[0])) &&
+					if (array2.Length > 1 && Enum.IsDefined(typeof(EM_WinType), int.Parse(array2[0])) &&
 					    int.Parse(array2[0]) == 110) {
 						this.m_RaceList[EM_RingRaceType.Human].F_SetRingRunState(int.Parse(array2[1]), 2, true);
 						this.m_RaceList[EM_RingRaceType.Dwarf].F_SetRingRunState(int.Parse(array2[1]), 2, true);

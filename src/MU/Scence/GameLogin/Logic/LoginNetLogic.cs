@@ -355,7 +355,7 @@ namespace MU.Scence.GameLogin.Logic
                 // V_ServerTime is taken as seconds since 1970 and shown in the device's time zone.
                 // The refresh is triggered by a change in day of month, not by a count of elapsed
                 // days.
-                DateTime time = startTime.AddSeconds((double) BattleMgr.V_ServerTime);
+                DateTime time = startTime.AddSeconds(BattleMgr.V_ServerTime);
                 int day = time.Day;
                 // m_iCurDay starts at -1. The first heartbeat after a player exists only records
                 // the day and sends no refresh.
