@@ -107,8 +107,8 @@ namespace MU.Data.Net
 			this.y = base.readShort();
 			// reading() appends to the existing list instead of replacing it, so it yields exactly
 			// the wire contents only when the instance is fresh.
-			int num = base.readShort();
-			for (int i = 0; i < num; i++)
+			int buffIdCount = base.readShort();
+			for (int i = 0; i < buffIdCount; i++)
 			{
 				this.buffIds.Add(base.readInt());
 			}

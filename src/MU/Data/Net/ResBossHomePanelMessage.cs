@@ -46,7 +46,7 @@ namespace MU.Data.Net
 		{
 			// Each entry is appended onto the existing list, so reading into a reused instance
 			// adds to the old entries.
-			for (int num = base.readShort(), i = 0; i < num; i++)
+			for (int beanCount = base.readShort(), i = 0; i < beanCount; i++)
 			{
 				this.beans.Add(base.readBean<BHPanelBean>());
 			}

@@ -119,14 +119,14 @@ namespace MU.Data.Net
 			this.cost = base.readInt();
 			// Both lists are appended to rather than cleared, so reading into a reused instance
 			// keeps the old entries.
-			int num = base.readShort();
-			for (int i = 0; i < num; i++)
+			int awardCount = base.readShort();
+			for (int i = 0; i < awardCount; i++)
 			{
 				this.fu_awardsInfo.Add(this.readBean<AwardsInfo>(0f));
 			}
 			// This count is read after all awards entries are consumed.
-			int num2 = base.readShort();
-			for (int j = 0; j < num2; j++)
+			int flopInfoCount = base.readShort();
+			for (int j = 0; j < flopInfoCount; j++)
 			{
 				this.flopInfos.Add(this.readBean<CardInfo>(0f));
 			}

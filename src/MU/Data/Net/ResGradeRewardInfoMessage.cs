@@ -52,8 +52,8 @@ namespace MU.Data.Net
 		protected override bool reading()
 		{
 			// Entries are appended, and a zero count leaves the list empty.
-			int num = base.readShort();
-			for (int i = 0; i < num; i++)
+			int rewardInfoCount = base.readShort();
+			for (int i = 0; i < rewardInfoCount; i++)
 			{
 				this.list.Add(this.readBean<GradeRewardInfo>(0f));
 			}

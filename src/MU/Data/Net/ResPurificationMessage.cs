@@ -115,8 +115,8 @@ namespace MU.Data.Net
 			this.skillModelId = base.readInt();
 			this.angle = base.readInt();
 			// Targets are appended to fightTargets, and a zero count leaves the list unchanged.
-			int num = base.readShort();
-			for (int i = 0; i < num; i++)
+			int fightTargetCount = base.readShort();
+			for (int i = 0; i < fightTargetCount; i++)
 			{
 				this.fightTargets.Add(this.readBean<PurificationInfo>(0f));
 			}

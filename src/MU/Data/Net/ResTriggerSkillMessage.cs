@@ -103,15 +103,15 @@ namespace MU.Data.Net
 		{
 			this.playerId = base.readLong();
 			this.skillId = base.readInt();
-			int num = base.readShort();
-			for (int i = 0; i < num; i++)
+			int targetIdCount = base.readShort();
+			for (int i = 0; i < targetIdCount; i++)
 			{
 				this.targetIds.Add(base.readLong());
 			}
 			// This count is read only after all target ids are consumed; reading it earlier would
 			// misparse the message.
-			int num2 = base.readShort();
-			for (int j = 0; j < num2; j++)
+			int targetPosCount = base.readShort();
+			for (int j = 0; j < targetPosCount; j++)
 			{
 				this.targetPos.Add(this.readBean<Position>(0f));
 			}
