@@ -60,11 +60,11 @@ public class GeniusRewardItem : MU.UI.Base.ItemIconBase
             if (MU.Common.UtilJob.IsFitJob(carr[3], job))
             {
                 int itemid = System.Convert.ToInt32(carr[0]);
-                int num = System.Convert.ToInt32(carr[1]);
+                int itemCount = System.Convert.ToInt32(carr[1]);
                 // Only the exact text "1" counts as bound, with no trimming.
                 bool bind = carr[2].Equals("1");
                 this.F_Refresh(itemid);
-                this.F_SetNum(num);
+                this.F_SetNum(itemCount);
                 this.F_SetBind(bind);
             }
         }

@@ -57,8 +57,8 @@ public class SkillBookItem : ItemIconBase
 		base.F_Refresh(Item.m_RateItem);
 		this.F_UpdateNum();
 		// The rate is stored times 100 and truncated by integer division, so 1550 shows as 15.
-		int num = this.m_ItemInfo.m_Rate / 100;
-		this.m_IconName.text = MU.UI.Ring.RingText.v_ChengGongLvJia.Replace("[#s1]", "" + num);
+		int ratePercent = this.m_ItemInfo.m_Rate / 100;
+		this.m_IconName.text = MU.UI.Ring.RingText.v_ChengGongLvJia.Replace("[#s1]", "" + ratePercent);
 	}
 
 	public void F_UpdateNum()

@@ -379,30 +379,30 @@ namespace MU.Tool
 		{
 			try
 			{
-				string text = this.m_mgameWebUrl[this.m_resUrlIndex % this.m_mgameWebUrl.Length];
+				string mgameUrl = this.m_mgameWebUrl[this.m_resUrlIndex % this.m_mgameWebUrl.Length];
 				for (int i = 0; i < this.m_mgameWebUrl.Length; i++)
 				{
-					url = url.Replace(this.m_mgameWebUrl[i], text);
+					url = url.Replace(this.m_mgameWebUrl[i], mgameUrl);
 				}
-				string text2 = this.m_globalmgameWebUrl[this.m_resUrlIndex % this.m_globalmgameWebUrl.Length];
+				string globalUrl = this.m_globalmgameWebUrl[this.m_resUrlIndex % this.m_globalmgameWebUrl.Length];
 				for (int j = 0; j < this.m_globalmgameWebUrl.Length; j++)
 				{
-					url = url.Replace(this.m_globalmgameWebUrl[j], text2);
+					url = url.Replace(this.m_globalmgameWebUrl[j], globalUrl);
 				}
-				string text3 = this.m_xmGlobalmgameWebUrl[this.m_resUrlIndex % this.m_xmGlobalmgameWebUrl.Length];
+				string xmGlobalUrl = this.m_xmGlobalmgameWebUrl[this.m_resUrlIndex % this.m_xmGlobalmgameWebUrl.Length];
 				for (int k = 0; k < this.m_xmGlobalmgameWebUrl.Length; k++)
 				{
-					url = url.Replace(this.m_xmGlobalmgameWebUrl[k], text3);
+					url = url.Replace(this.m_xmGlobalmgameWebUrl[k], xmGlobalUrl);
 				}
-				string text4 = this.m_euGlobalmgameWebUrl[this.m_resUrlIndex % this.m_euGlobalmgameWebUrl.Length];
+				string euGlobalUrl = this.m_euGlobalmgameWebUrl[this.m_resUrlIndex % this.m_euGlobalmgameWebUrl.Length];
 				for (int l = 0; l < this.m_euGlobalmgameWebUrl.Length; l++)
 				{
-					url = url.Replace(this.m_euGlobalmgameWebUrl[l], text4);
+					url = url.Replace(this.m_euGlobalmgameWebUrl[l], euGlobalUrl);
 				}
-				string text5 = this.m_weGlobalmgameWebUrl[this.m_resUrlIndex % this.m_weGlobalmgameWebUrl.Length];
+				string weGlobalUrl = this.m_weGlobalmgameWebUrl[this.m_resUrlIndex % this.m_weGlobalmgameWebUrl.Length];
 				for (int m = 0; m < this.m_weGlobalmgameWebUrl.Length; m++)
 				{
-					url = url.Replace(this.m_weGlobalmgameWebUrl[m], text5);
+					url = url.Replace(this.m_weGlobalmgameWebUrl[m], weGlobalUrl);
 				}
 			}
 			catch

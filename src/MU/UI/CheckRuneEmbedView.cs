@@ -113,19 +113,19 @@ namespace MU.UI
 
                 //检测是否有于卡槽类型不一致
                 string[] npdTypes = runeData.q_attr_type.Split(';');
-                // The flag stays true only if none of this rune's types is already slotted. One
+                // noTypeEmbedded stays true only if none of this rune's types is already slotted. One
                 // such rune is enough to turn the dot on.
-                bool flag = true;
+                bool noTypeEmbedded = true;
                 for (int i = 0; i < npdTypes.Length; i++)
                 {
                     int type = int.Parse(npdTypes[i]);
                     if (curEmbedTypes.Contains(type))
                     {
-                        flag = false;
+                        noTypeEmbedded = false;
                         break;
                     }
                 }
-                if (flag)
+                if (noTypeEmbedded)
                 {
                     SetCanEmbedRune(true);
                     return;

@@ -24,12 +24,12 @@ namespace MU.UI
         {
             if (m_Cfg != null)
             {
-                int num = BagMgr.GetInstance().V_BagModel.F_GetItemCount(m_Cfg.q_id);
-                m_NumLabel.text = num > 0 ? num + string.Empty : "0";
+                int itemCount = BagMgr.GetInstance().V_BagModel.F_GetItemCount(m_Cfg.q_id);
+                m_NumLabel.text = itemCount > 0 ? itemCount + string.Empty : "0";
                 if (m_red != null)
                 {
                     // The red marker shows only when the player holds none of the item.
-                    m_red.SetActive(num  == 0);
+                    m_red.SetActive(itemCount  == 0);
                 }
             }
         }

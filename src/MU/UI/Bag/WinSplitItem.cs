@@ -94,8 +94,8 @@ namespace MU.UI.Bag
 
         public void SendUseMessage()
         {
-            string num = m_NumInput.text;
-            if (string.IsNullOrEmpty(num))
+            string inputText = m_NumInput.text;
+            if (string.IsNullOrEmpty(inputText))
                 return;
             if (m_CurNum > m_MaxNum || m_CurNum < 0)
                 return;

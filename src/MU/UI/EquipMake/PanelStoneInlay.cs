@@ -112,8 +112,8 @@ namespace MU.UI.EquipMake
 		/// <summary>The first socket of the equipment that holds no gem; -1 when all are filled.</summary>
 		private static int GetFirstFreeSocket(CEquipItem pEquip)
 		{
-			int num = GetSocketNum(pEquip);
-			for (int i = 0; i < num; i++)
+			int socketCount = GetSocketNum(pEquip);
+			for (int i = 0; i < socketCount; i++)
 			{
 				if (!pEquip.V_GemInfo.ContainsKey(i))
 				{

@@ -67,17 +67,17 @@ namespace MU.UI.Guild
         private void RefreshInfo()
         {
 
-            int num = BagMgr.GetInstance().V_BagModel.F_GetItemCount(GUILDRENAME_ITMEMODELID);
+            int renameItemCount = BagMgr.GetInstance().V_BagModel.F_GetItemCount(GUILDRENAME_ITMEMODELID);
 
-            if (num < 1)
+            if (renameItemCount < 1)
             {
                 // NGUI color markup shows the count in red when the player holds none of the
                 // rename item, e.g. "0/1".
-                taskGoodItem.F_SetNumText(string.Format("[ff0000]{0}[-]/1", num));
+                taskGoodItem.F_SetNumText(string.Format("[ff0000]{0}[-]/1", renameItemCount));
             }
             else
             {
-                taskGoodItem.F_SetNumText(string.Format("{0}/1[-]", num));
+                taskGoodItem.F_SetNumText(string.Format("{0}/1[-]", renameItemCount));
             }
 
 

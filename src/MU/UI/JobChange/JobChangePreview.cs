@@ -181,8 +181,8 @@ namespace MU.UI.JobChange
 				Transform transform = m_UserView.F_GetWeaponObj(EM_EquWearType.Wing);
 				if (transform != null)
 				{
-					Animator component2 = transform.GetComponent<Animator>();
-					component2.Play("establish_idle1");
+					Animator wingAnimator = transform.GetComponent<Animator>();
+					wingAnimator.Play("establish_idle1");
 					m_bWingLoad = true;
 				}
 			}

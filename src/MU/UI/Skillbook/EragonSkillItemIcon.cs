@@ -97,28 +97,28 @@ namespace MU.UI.Skillbook
         /// </summary>
         public void F_RefreshMark(bool showAni = false)
         {
-            bool flag = true;
+            bool showMark = true;
             if (this.m_IsRemove)
             {
-                flag = false;
+                showMark = false;
             }
             if (null != this.m_Mark)
             {
                 // The unlock animation plays only when an item that is showing its mark is being
                 // hidden and the caller asked for animation. Running it before SetActive lets the
                 // activeSelf check see the old state.
-                if ((((!flag && this.m_Mark.activeSelf) && showAni)) && (this.m_UnlockEff != null))
+                if ((((!showMark && this.m_Mark.activeSelf) && showAni)) && (this.m_UnlockEff != null))
                 {
                     this.m_UnlockEff.Play(true, false);
                 }
-                this.m_Mark.SetActive(flag);
+                this.m_Mark.SetActive(showMark);
             }
             // The tip text is refreshed only while it is shown, so a hidden label can hold stale
             // text.
             if (null != this.m_TipLabel)
             {
-                this.m_TipLabel.gameObject.SetActive(flag);
-                if (flag)
+                this.m_TipLabel.gameObject.SetActive(showMark);
+                if (showMark)
                 {
                     this.RefreshTipTxt();
                 }

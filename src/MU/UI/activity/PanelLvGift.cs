@@ -79,8 +79,8 @@ namespace MU.UI.activity
             {
                 m_RewardCfgList.Sort((CGradeReward cfg1, CGradeReward cfg2)=> { return cfg1.q_grade.CompareTo(cfg2.q_grade); });
             }
-            int num = m_RewardCfgList.Count;
-            if (num < 1)
+            int rewardCount = m_RewardCfgList.Count;
+            if (rewardCount < 1)
                 return;
 
             // 初始化找寻默认位置
@@ -101,7 +101,7 @@ namespace MU.UI.activity
             }
 
             m_ScrollItemList.F_SetItemLoadCallBack(OnInitItem);
-            for (int i = 0; i < num; ++i)
+            for (int i = 0; i < rewardCount; ++i)
             {
                 m_ScrollItemList.F_ResetItem(i, true);
             }

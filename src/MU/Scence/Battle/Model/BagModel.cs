@@ -681,9 +681,9 @@ namespace MU.Scence.Battle.Model
 
         public int F_GetAttrItemUseInfo(int itemId)
         {
-            int num;
-            m_AttrItemUseInfo.TryGetValue(itemId, out num);
-            return num;
+            int useCount;
+            m_AttrItemUseInfo.TryGetValue(itemId, out useCount);
+            return useCount;
         }
 
         public void F_RefreshLockState(bool enable, int question)

@@ -234,8 +234,8 @@ namespace MU.Scence.Battle.Model
                 return false;
             }
 
-            int num = BattleMgr.GetInstance().V_VipNetLogic.V_Model.F_GetOblivionEnterCount();
-            return num - recordData.count < pDungeonData.q_manual_num;
+            int enterCount = BattleMgr.GetInstance().V_VipNetLogic.V_Model.F_GetOblivionEnterCount();
+            return enterCount - recordData.count < pDungeonData.q_manual_num;
         }
 
         public bool F_IsInOblivionMap()
@@ -479,24 +479,24 @@ namespace MU.Scence.Battle.Model
                 for (int i = 0; i < numStr.Length; i++)
                 {
                     string[] pairStr = numStr[i].Split('_');
-                    int num = int.Parse(pairStr[0]);
+                    int encourageNum = int.Parse(pairStr[0]);
 
-                    if (!num2PriceDict.ContainsKey(num))
+                    if (!num2PriceDict.ContainsKey(encourageNum))
                     {
                         int pirce = int.Parse(pairStr[2]);
-                        num2PriceDict.Add(num, pirce);
+                        num2PriceDict.Add(encourageNum, pirce);
                     }
 
-                    if (!num2BonusPer.ContainsKey(num))
+                    if (!num2BonusPer.ContainsKey(encourageNum))
                     {
                         float bonusPer = float.Parse(pairStr[3]);
-                        num2BonusPer.Add(num, bonusPer);
+                        num2BonusPer.Add(encourageNum, bonusPer);
                     }
 
-                    if (!num2CurrencyType.ContainsKey(num))
+                    if (!num2CurrencyType.ContainsKey(encourageNum))
                     {
                         int type = int.Parse(pairStr[1]);
-                        num2CurrencyType.Add(num, type);
+                        num2CurrencyType.Add(encourageNum, type);
                     }
                 }
             }
