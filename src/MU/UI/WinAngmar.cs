@@ -63,7 +63,7 @@ namespace MU.UI{
 					if(!string.IsNullOrEmpty(pInfos[i])&&!string.IsNullOrEmpty(pInfos[i+1]))
 					{
 						int itemId=Int32.Parse(pInfos[i]);
-						int num=Int32.Parse(pInfos[i+1]);
+						int itemCount=Int32.Parse(pInfos[i+1]);
 						AngmarItem item = GameObject.Instantiate(m_angmarItem);
 						item.gameObject.SetActive(true);
 						item.transform.parent = m_angmarItem.transform.parent;
@@ -71,7 +71,7 @@ namespace MU.UI{
 						item.transform.localRotation = m_angmarItem.transform.localRotation;
 						// i moves in steps of 2, so i/2 is the slot index.
 						item.transform.localPosition = new Vector3(startPos+(m_width+2)*i/2+m_angmarItem.transform.localPosition.x,m_angmarItem.transform.localPosition.y);
-						item.F_MsgIn(itemId,num);
+						item.F_MsgIn(itemId,itemCount);
 						m_itemList.Add(item);
 					}
 				}

@@ -59,7 +59,7 @@ namespace MU.UI.Guild
 			MU.Base.Guild.GuildPacket v_GuildPacket = GuildMgr.GetInstance().v_model.V_GuildPacket;
 			if (v_GuildPacket != null)
 			{
-				float num = 0f;
+				float contentHeight = 0f;
 				for (int i = 0; i < v_GuildPacket.m_PacketDailyList.Count; i++)
 				{
 					if (i < this.m_GuildDailyList.Count)
@@ -70,8 +70,8 @@ namespace MU.UI.Guild
 						item.V_Visible = true;
 						// Items are stacked by hand from each one's own height plus a 6-unit gap,
 						// so rows of different heights do not overlap.
-						item.transform.localPosition = new Vector3(0f, -num, 0f);
-						num += item.F_GetHeight() + 6f;
+						item.transform.localPosition = new Vector3(0f, -contentHeight, 0f);
+						contentHeight += item.F_GetHeight() + 6f;
 					}
 					else
 					{
@@ -82,13 +82,13 @@ namespace MU.UI.Guild
 						transform.localPosition = Vector3.zero;
 						transform.localScale = Vector3.one;
 						transform.localRotation = Quaternion.identity;
-						GuildDailyItem item2 = child.GetComponent<GuildDailyItem>();
-						item2.F_Init(v_GuildPacket.m_PacketDailyList[i]);
-						item2.F_SetBack((i % 2) == 0);
-						item2.V_Visible = true;
-						item2.transform.localPosition = new Vector3(0f, -num, 0f);
-						num += item2.F_GetHeight() + 6f;
-						this.m_GuildDailyList.Add(item2);
+						GuildDailyItem newItem = child.GetComponent<GuildDailyItem>();
+						newItem.F_Init(v_GuildPacket.m_PacketDailyList[i]);
+						newItem.F_SetBack((i % 2) == 0);
+						newItem.V_Visible = true;
+						newItem.transform.localPosition = new Vector3(0f, -contentHeight, 0f);
+						contentHeight += newItem.F_GetHeight() + 6f;
+						this.m_GuildDailyList.Add(newItem);
 					}
 				}
 				if (v_GuildPacket.m_PacketDailyList.Count < this.m_GuildDailyList.Count)
@@ -100,7 +100,7 @@ namespace MU.UI.Guild
 				}
 				// Scrolls to the bottom. Content beyond a 350-unit viewport is the offset, so 500
 				// units of rows moves by 150. Shorter logs stay at the top.
-				float b = num - 350f;
+				float b = contentHeight - 350f;
 				if (b < 0f)
 				{
 					b = 0f;

@@ -38,19 +38,19 @@ namespace MU.UI.MonsterBook
         {
             labelList = new List<UILabel>() { m_lblProperty1, m_lblProperty2, m_lblProperty3 };
             MU.Entity.User me = BattleMgr.GetInstance().V_UserModel;
-            int num = 0;
+            int equippedCount = 0;
             // A slot id of 0 or less counts as an empty slot, so only ids above zero count toward
             // the 4 slots.
             for (int i = 0; i < me.V_EquipMonsterBookIdList.Count; i++)
             {
                 if (me.V_EquipMonsterBookIdList[i] > 0)
                 {
-                    num++;
+                    equippedCount++;
                 }
             }
             // Shows the equipped count over 4, red unless all four are filled. For example, 3
             // equipped gives "[ff0000]3[-]/4" and 4 gives "4/4".
-            m_lblNameAndValue.text = Localization.Get("monsterbook_name_equip_add") + ((num == 4) ? (string.Empty + (num)) : "[ff0000]" + num + "[-]") + "/4";            
+            m_lblNameAndValue.text = Localization.Get("monsterbook_name_equip_add") + ((equippedCount == 4) ? (string.Empty + (equippedCount)) : "[ff0000]" + equippedCount + "[-]") + "/4";            
             int health = 0;
             int defence = 0;
             int attack = 0;

@@ -158,12 +158,12 @@ namespace MU.UI.Rank
             this.ClearRankNode();
             if (GuildMgr.GetInstance().v_model.V_HonorRankList != null)
             {
-                int num = GuildMgr.GetInstance().v_model.V_HonorRankList.guildInfos.Count;
-                if (num < MaxRankItem)
+                int rankRowCount = GuildMgr.GetInstance().v_model.V_HonorRankList.guildInfos.Count;
+                if (rankRowCount < MaxRankItem)
                 {
-                    num = MaxRankItem;
+                    rankRowCount = MaxRankItem;
                 }
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < rankRowCount; i++)
                 {
                     HonorRankInfoItem item = UnityEngine.Object.Instantiate<HonorRankInfoItem>(this.m_RankNode).GetComponent<HonorRankInfoItem>();
                     if (item != null)
@@ -207,12 +207,12 @@ namespace MU.UI.Rank
             this.ClearRankNode();
             if (GuildMgr.GetInstance().v_model.V_HonorRankList != null)
             {
-                int num = GuildMgr.GetInstance().v_model.V_HonorRankList.playerInfos.Count;
-                if (num < MaxRankItem)
+                int rankRowCount = GuildMgr.GetInstance().v_model.V_HonorRankList.playerInfos.Count;
+                if (rankRowCount < MaxRankItem)
                 {
-                    num = MaxRankItem;
+                    rankRowCount = MaxRankItem;
                 }
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < rankRowCount; i++)
                 {
                     HonorRankInfoItem item = UnityEngine.Object.Instantiate<HonorRankInfoItem>(this.m_RankNode).GetComponent<HonorRankInfoItem>();
                     if (item != null)

@@ -285,7 +285,7 @@ namespace MU.UI.activity
                     // int.Parse throws on a malformed or short entry, so every item needs at least
                     // three numeric fields.
                     int itemId = int.Parse(row[0]);
-                    int num = int.Parse(row[1]);
+                    int itemCount = int.Parse(row[1]);
                     int bind = int.Parse(row[2]);
                     if (row.Length > 3 && !UtilJob.IsFitJob(row[3], curJob))
                     {
@@ -296,7 +296,7 @@ namespace MU.UI.activity
                     rewardItem.transform.localScale = Vector3.one;
                     rewardItem.gameObject.SetActive(true);
                     rewardItem.F_Refresh(DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(itemId));
-                    rewardItem.F_SetNum(num);
+                    rewardItem.F_SetNum(itemCount);
                     rewardItem.F_SetBind(bind > 0);
                     // The grid's first child is the template, so a count of 2 marks the first real
                     // reward, which gets the highlight background and effect.

@@ -41,8 +41,8 @@ namespace MU.UI.kaifu
                     if (contents.Length > 1)
                     {
                         int modleId = int.Parse(contents[0]);
-                        int num = int.Parse(contents[1]);
-                        CreateItem(modleId, num);
+                        int itemCount = int.Parse(contents[1]);
+                        CreateItem(modleId, itemCount);
                     }
                 }
                 m_Grid.Reposition();
@@ -167,8 +167,8 @@ namespace MU.UI.kaifu
                         if (contents.Length > 1)
                         {
                             int modleId = int.Parse(contents[0]);
-                            int num = int.Parse(contents[1]);
-                            CreateItem(modleId, num);
+                            int itemCount = int.Parse(contents[1]);
+                            CreateItem(modleId, itemCount);
                         }
                     }
                     // The grid is laid out once after all icons are created.

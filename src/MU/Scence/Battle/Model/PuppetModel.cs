@@ -523,18 +523,18 @@ namespace MU.Scence.Battle.Model
         // An empty string still caches an empty list, so that type id is never parsed again.
         if (string.IsNullOrEmpty(sItemStr))
           return m_CachPuppetGainPropInfos[iTypeId];
-        string[] strArray = sItemStr.Split(',');
-        for (int index = 0; index < strArray.Length; ++index)
+        string[] itemEntries = sItemStr.Split(',');
+        for (int index = 0; index < itemEntries.Length; ++index)
         {
-          string[] strArray2 = strArray[index].Split('_');
+          string[] itemFields = itemEntries[index].Split('_');
           // Entries that do not have exactly four underscore-separated parts are skipped silently;
           // a non-numeric part throws.
-          if (strArray2.Length == 4)
+          if (itemFields.Length == 4)
           {
-            int iItemId = int.Parse(strArray2[0]);
-            int num1 = int.Parse(strArray2[1]);
-            byte num2 = byte.Parse(strArray2[2]);
-            int iItemount = int.Parse(strArray2[3]);
+            int iItemId = int.Parse(itemFields[0]);
+            int iNum = int.Parse(itemFields[1]);
+            byte bBind = byte.Parse(itemFields[2]);
+            int iItemount = int.Parse(itemFields[3]);
             CItem cItem = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfigInfo(iItemId);
             // Items missing from the config are logged and skipped rather than cached.
             if (cItem == null)
@@ -543,7 +543,7 @@ namespace MU.Scence.Battle.Model
             }
             else
             {
-              PuppetGainPropInfo gainPropInfo = new PuppetGainPropInfo(iItemId, num1, num2, iItemount);
+              PuppetGainPropInfo gainPropInfo = new PuppetGainPropInfo(iItemId, iNum, bBind, iItemount);
               m_CachPuppetGainPropInfos[iTypeId].Add(gainPropInfo);
             }
           }

@@ -258,8 +258,8 @@ namespace MU.Scence.GameLogin.Logic
                 UIManager.GetInstance().F_ShowAlert(EM_AlertType.SystemOneAlert, null, view => (view as SystemOneAlert).F_Refresh(info, string.Empty), delegate (EM_AlertType type, object[] b) {
                     if ((b != null) && (b.Length > 0))
                     {
-                        bool flag = (bool) b[0];
-                        if (flag && toQuit)
+                        bool confirmed = (bool) b[0];
+                        if (confirmed && toQuit)
                         {
                             Application.Quit();
                         }
@@ -400,8 +400,8 @@ namespace MU.Scence.GameLogin.Logic
                 }, delegate (EM_AlertType type, object[] a) {
                     if ((a != null) && (a.Length > 0))
                     {
-                        bool flag = (bool) a[0];
-                        if (flag)
+                        bool confirmed = (bool) a[0];
+                        if (confirmed)
                         {
                             PhoneHelper.GetInstance().F_OpenNewApp();
                             Application.Quit();
@@ -424,8 +424,8 @@ namespace MU.Scence.GameLogin.Logic
                 }, delegate (EM_AlertType type, object[] a) {
                     if ((a != null) && (a.Length > 0))
                     {
-                        bool flag = (bool) a[0];
-                        if (flag)
+                        bool confirmed = (bool) a[0];
+                        if (confirmed)
                         {
                             Application.OpenURL(ActivityMgr.GetInstance().V_Model.V_IosDownUrl);
                             Application.Quit();
