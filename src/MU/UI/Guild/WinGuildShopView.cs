@@ -101,7 +101,7 @@ namespace MU.UI.Guild
         {
             // The pool size is captured before new items can be added, so the hide loop below only
             // touches views that existed before this refresh.
-            int num = m_itemList.Count;
+            int pooledCount = m_itemList.Count;
 
             GuildShop guildShop = GuildMgr.GetInstance().v_model.V_GuildShop;
             CGuildbanner guildeBalker = GuildMgr.GetInstance().v_model.V_Guildbanner;
@@ -125,14 +125,14 @@ namespace MU.UI.Guild
                             // An item whose prefab reference is missing is skipped. m_itemList
                             // then ends up shorter than the shop list, and later indices shift
                             // onto the wrong goods.
-                            GameObject obj = GameObject.Instantiate(m_GuildShopItem);
-                            obj.name = "ShopItem" + i;
-                            obj.transform.parent = m_grid.transform;
-                            obj.transform.localPosition = Vector3.zero;
-                            obj.transform.localScale = Vector3.one;
-                            obj.transform.localRotation = Quaternion.identity;
+                            GameObject itemObj = GameObject.Instantiate(m_GuildShopItem);
+                            itemObj.name = "ShopItem" + i;
+                            itemObj.transform.parent = m_grid.transform;
+                            itemObj.transform.localPosition = Vector3.zero;
+                            itemObj.transform.localScale = Vector3.one;
+                            itemObj.transform.localRotation = Quaternion.identity;
 
-                            GuildShopItem item = obj.GetComponent<GuildShopItem>();
+                            GuildShopItem item = itemObj.GetComponent<GuildShopItem>();
                             item.F_Init(guildShop.v_ShopList[i]);
 
                             m_itemList.Add(item);
@@ -146,10 +146,10 @@ namespace MU.UI.Guild
 
                 m_ShopName.text = guildeBalker.q_shop_name;
 
-                if (num > guildShop.v_ShopList.Count)
+                if (pooledCount > guildShop.v_ShopList.Count)
                 {
                     //吧没用的隐藏
-                    for (int j = guildShop.v_ShopList.Count; j < num; j++)
+                    for (int j = guildShop.v_ShopList.Count; j < pooledCount; j++)
                     {
                         m_itemList[j].V_bVisible = false;
                     }

@@ -90,8 +90,8 @@ namespace MU.UI.activity
                     bool empty = true;
                     foreach (KeyValuePair<int, int> item in m_itemDic)
                     {
-                        int num = BagMgr.GetInstance().V_BagModel.F_GetItemCount(item.Key);
-                        if (num < item.Value)
+                        int ownedCount = BagMgr.GetInstance().V_BagModel.F_GetItemCount(item.Key);
+                        if (ownedCount < item.Value)
                         {
                             empty = false; ;
                             break;
@@ -155,8 +155,8 @@ namespace MU.UI.activity
                     bool empty = true;
                     foreach (KeyValuePair<int, int> item in m_itemDic)
                     {
-                        int num = BagMgr.GetInstance().V_BagModel.F_GetItemCount(item.Key);
-                        if (num < item.Value)
+                        int ownedCount = BagMgr.GetInstance().V_BagModel.F_GetItemCount(item.Key);
+                        if (ownedCount < item.Value)
                         {
                             empty = false; ;
                             break;
@@ -270,16 +270,16 @@ namespace MU.UI.activity
                     if (null != cwi)
                     {
                         cwi.F_Refresh(id);
-                        int num = int.Parse(item[1]);
+                        int needCount = int.Parse(item[1]);
                         // Repeated ids add up, so the requirement check compares the bag against
                         // the total, e.g. "5_2;5_3" needs 5 of item 5.
                         if (m_itemDic.ContainsKey(id))
                         {
-                            m_itemDic[id] += num;
+                            m_itemDic[id] += needCount;
                         }
                         else
                         {
-                            m_itemDic.Add(id, num);
+                            m_itemDic.Add(id, needCount);
                         }
                         cwi.F_UpdateNumber();
                     }

@@ -98,13 +98,13 @@ namespace MU.UI.activity
 				}
 				// This sum of q_num_limit is overwritten by the day entry of global config 772
 				// when one matches. Either way, it ends up used as the system-message id.
-				int num = 0;
+				int systemMessageId = 0;
 				for (int i = 0; i < this.m_ScoreGainInfos.Count; i++)
 				{
 					CMagicianAtivity cMagicianAtivity = DBMgr.GetInstance().V_MageActivityDB.F_GetMageConfigInfo(this.m_ScoreGainInfos[i].type);
 					if (cMagicianAtivity != null)
 					{
-						num += cMagicianAtivity.q_num_limit;
+						systemMessageId += cMagicianAtivity.q_num_limit;
 					}
 				}
 				this.m_totalPointL.text = string.Format(Localization.Get("design_mage_desc16"), magicianCeremondScoreData.score);
@@ -117,17 +117,17 @@ namespace MU.UI.activity
 				});
 				for (int j = 0; j < array.Length; j++)
 				{
-					string[] array2 = array[j].Split(new char[]
+					string[] dayPair = array[j].Split(new char[]
 					{
 						'_'
 					});
-					if (int.Parse(array2[0]) == magicianCeremondScoreData.currentDayNum)
+					if (int.Parse(dayPair[0]) == magicianCeremondScoreData.currentDayNum)
 					{
-						num = int.Parse(array2[1]);
+						systemMessageId = int.Parse(dayPair[1]);
 						break;
 					}
 				}
-				CSystemmessage systemMessageConfig = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig(num);
+				CSystemmessage systemMessageConfig = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig(systemMessageId);
 				if (systemMessageConfig != null)
 				{
 					this.m_Desc.text = systemMessageConfig.q_system_message;
@@ -162,10 +162,10 @@ namespace MU.UI.activity
 				this.m_acScrollItemList.F_ResetItem(l, true);
 			}
 			// Scroll the reward row to the first entry whose state is 1.
-			int num2 = this.m_RewardStates.IndexOf(1);
-			if (num2 != -1)
+			int scrollIndex = this.m_RewardStates.IndexOf(1);
+			if (scrollIndex != -1)
 			{
-				this.m_acScrollItemList.F_ChangeIndex(num2);
+				this.m_acScrollItemList.F_ChangeIndex(scrollIndex);
 			}
 			this.m_acScrollItemList.F_UpdateItemList();
 			this.m_haiScrollItemList.F_UpdateItemList();

@@ -109,13 +109,13 @@ namespace MU.UI.eudemon
         {
             if (this.m_ModelShowPrefab != null)
             {
-                GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(this.m_ModelShowPrefab);
-                Vector3 localPosition = obj2.transform.localPosition;
+                GameObject modelShowObj = UnityEngine.Object.Instantiate<GameObject>(this.m_ModelShowPrefab);
+                Vector3 localPosition = modelShowObj.transform.localPosition;
                 // Raises the model rig 100 units from the prefab's own position, keeping it apart
                 // from other objects near the origin.
                 localPosition.y += 100f;
-                obj2.transform.localPosition = localPosition;
-                this.m_ModelShow = obj2.GetComponent<EudemonShow>();
+                modelShowObj.transform.localPosition = localPosition;
+                this.m_ModelShow = modelShowObj.GetComponent<EudemonShow>();
                 if (null != this.m_ModelShow)
                 {
                     // The UI texture displays what the model's camera renders, so the 3D model
@@ -157,16 +157,16 @@ namespace MU.UI.eudemon
 
         private void CreateItem(int idx, CMagicbookQuality cfg)
         {
-            GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(this.m_ItemPrefab);
-            if (null != obj2)
+            GameObject itemObj = UnityEngine.Object.Instantiate<GameObject>(this.m_ItemPrefab);
+            if (null != itemObj)
             {
-                obj2.SetActive(true);
-                obj2.transform.parent = this.m_Grid.transform;
-                obj2.transform.localScale = Vector3.one;
-                obj2.transform.localPosition = Vector3.zero;
+                itemObj.SetActive(true);
+                itemObj.transform.parent = this.m_Grid.transform;
+                itemObj.transform.localScale = Vector3.one;
+                itemObj.transform.localPosition = Vector3.zero;
                 // OnCenterItem relies on this name to recover the tier index.
-                obj2.name = idx.ToString();
-                EudemonPreviewItem component = obj2.GetComponent<EudemonPreviewItem>();
+                itemObj.name = idx.ToString();
+                EudemonPreviewItem component = itemObj.GetComponent<EudemonPreviewItem>();
                 if (null != component)
                 {
                     component.F_Select(false);
@@ -289,14 +289,14 @@ namespace MU.UI.eudemon
 
         private void CreateSkillIcon(int modelId, int lv)
         {
-            GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(this.m_SkillItemPrefab);
-            if (null != obj2)
+            GameObject skillItemObj = UnityEngine.Object.Instantiate<GameObject>(this.m_SkillItemPrefab);
+            if (null != skillItemObj)
             {
-                obj2.SetActive(true);
-                obj2.transform.parent = this.m_SkillGrid.transform;
-                obj2.transform.localPosition = Vector3.zero;
-                obj2.transform.localScale = Vector3.one;
-                EudemonSkillItemIcon component = obj2.GetComponent<EudemonSkillItemIcon>();
+                skillItemObj.SetActive(true);
+                skillItemObj.transform.parent = this.m_SkillGrid.transform;
+                skillItemObj.transform.localPosition = Vector3.zero;
+                skillItemObj.transform.localScale = Vector3.one;
+                EudemonSkillItemIcon component = skillItemObj.GetComponent<EudemonSkillItemIcon>();
                 if (null != component)
                 {
                     component.F_SetModel(modelId);
