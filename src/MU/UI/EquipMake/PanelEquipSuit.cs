@@ -164,11 +164,11 @@ namespace MU.UI.EquipMake
                                         if (ss != null && ss.Length > 0)
                                         {
                                             int itemId = int.Parse(ss[0]);
-                                            int num = int.Parse(ss[1]);
+                                            int needNum = int.Parse(ss[1]);
                                             if (itemId > 0)
                                             {
                                                 int cnt = BagMgr.GetInstance().V_BagModel.F_GetItemCount(itemId);
-                                                if (cnt < num)
+                                                if (cnt < needNum)
                                                 {
                                                     enough = false;
                                                     break;
@@ -724,12 +724,12 @@ namespace MU.UI.EquipMake
                                             if (info != null && info.Length > 0)
                                             {
                                                 int itemId = int.Parse(info[0]);
-                                                int num = int.Parse(info[1]);
+                                                int needNum = int.Parse(info[1]);
                                                 // The first amount for an id wins, so a repeated id
                                                 // in the current tier is ignored.
                                                 if (!IdList.ContainsKey(itemId))
                                                 {
-                                                    IdList.Add(itemId, num);
+                                                    IdList.Add(itemId, needNum);
                                                 }
 
                                             }
@@ -769,7 +769,7 @@ namespace MU.UI.EquipMake
                                             if (info != null && info.Length > 0)
                                             {
                                                 int itemId = int.Parse(info[0]);
-                                                int num = int.Parse(info[1]);
+                                                int needNum = int.Parse(info[1]);
                                                 int curNum = 0;
                                                 if (IdList.ContainsKey(itemId))
                                                 {
@@ -778,11 +778,11 @@ namespace MU.UI.EquipMake
                                                     // costs 1001_5 and the next costs 1001_8, the slot
                                                     // asks for 3. Items that only the next tier needs
                                                     // are shown at their full count.
-                                                    curNum = num - IdList[itemId];
+                                                    curNum = needNum - IdList[itemId];
                                                 }
                                                 else
                                                 {
-                                                    curNum = num;
+                                                    curNum = needNum;
                                                 }
                                                 // Slot j matches the j-th entry in the next tier's
                                                 // list for this kind. Ids of 0 or less, and entries
@@ -974,10 +974,10 @@ namespace MU.UI.EquipMake
                     string[] ss = strs[i].Split(':');
                     if (ss.Length > 1)
                     {
-                        int num = int.Parse(ss[0]);
-                        if (m_MaxCnt < num)
+                        int pieceCount = int.Parse(ss[0]);
+                        if (m_MaxCnt < pieceCount)
                         {
-                            m_MaxCnt = num;
+                            m_MaxCnt = pieceCount;
                         }
                     }
                 }

@@ -470,11 +470,11 @@ namespace MU.UI.Ring
             for (int i = 0; i < m_materialItems.Length; i++)
             {
                 UIMaterialItem item = m_materialItems[i];
-                int num = m_itemNums[i];
+                int ownedCount = m_itemNums[i];
                 CItem itemDef = m_itemList[i];
                 string iconPath = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.BagItemIcon, itemDef.q_item_icon);
                 int quality = UtilItem.F_GetItemRealQuality(itemDef);
-                item.num.text = num == 0 ? "[ff0000]" + num + "[-]" : string.Empty + num;
+                item.num.text = ownedCount == 0 ? "[ff0000]" + ownedCount + "[-]" : string.Empty + ownedCount;
                 AtlasHelper.GetInstance().F_ChangeImageAtlas(item.icon, iconPath);
                 if (quality > 1)
                 {
@@ -679,9 +679,9 @@ namespace MU.UI.Ring
                 // fixes the animation length.
                 m_rule = m_toProValue - m_fromProValue;
                 m_isPlaying = true;
-                GameObject obj = NGUITools.AddChild(m_dynamicLabel.transform.parent.gameObject, m_dynamicLabel.gameObject);
-                obj.gameObject.SetActive(true);
-                UILabel label = obj.GetComponent<UILabel>();
+                GameObject labelObj = NGUITools.AddChild(m_dynamicLabel.transform.parent.gameObject, m_dynamicLabel.gameObject);
+                labelObj.gameObject.SetActive(true);
+                UILabel label = labelObj.GetComponent<UILabel>();
                 label.text = string.Format(Localization.Get("magic_ring_quality4"), dynamicValue);
                 TweenPosition tPos = label.GetComponent<TweenPosition>();
                 TweenAlpha tAlpha = label.GetComponent<TweenAlpha>();
@@ -694,7 +694,7 @@ namespace MU.UI.Ring
                     TimerHeap.AddTimer((uint)(1000 * tPos.duration), 0, () =>
                     {
                         if(this)
-                            GameObject.Destroy(obj);
+                            GameObject.Destroy(labelObj);
                     });
                 }
                 GameObject upgradeMask = m_materialItems[m_currentSel].mask;

@@ -362,16 +362,16 @@ namespace MU.UI.TitansWar
         void BigDragonBeKilled(params object[] args)
         {
             // args[0] must be a boxed int, or the cast throws.
-            int flag = (int)args[0];
-            if (flag == 1)
+            int killSide = (int)args[0];
+            if (killSide == 1)
             {
                 // Switching the effect off and then on again restarts it even if it is already
-                // showing. A flag of 1 means the left side and 2 means the right side; any other
+                // showing. A killSide of 1 means the left side and 2 means the right side; any other
                 // value is ignored.
                 m_LeftKillDragonEff.SetActive(false);
                 m_LeftKillDragonEff.SetActive(true);
             }
-            else if (flag == 2)
+            else if (killSide == 2)
             {
                 m_RightKillDragonEff.SetActive(false);
                 m_RightKillDragonEff.SetActive(true);
@@ -584,16 +584,16 @@ namespace MU.UI.TitansWar
                     // Tower and crystal templates are picked by comparing q_camp with
                     // UserCamp. The icon is created once per pid and reused after that.
                     bool isFriend = (towerCrystal.q_camp == UserCamp);
-                    GameObject obj = null;
+                    GameObject iconTemp = null;
                     if (iconType == MapIconItemType.Crystal)
                     {
-                        obj = isFriend ? friendCrystalTemp : enemyCrystalTemp;
+                        iconTemp = isFriend ? friendCrystalTemp : enemyCrystalTemp;
                     }
                     else
                     {
-                        obj = isFriend ? friendTowerTemp : enemyTowerTemp;
+                        iconTemp = isFriend ? friendTowerTemp : enemyTowerTemp;
                     }
-                    GameObject res = CloneGameObject(obj);
+                    GameObject res = CloneGameObject(iconTemp);
                     //将生成的miniMap上怪物图标放在map上的管理列表里
                     mTowerCrystal.Add(pid, res);
                     curObj = res;
@@ -758,9 +758,9 @@ namespace MU.UI.TitansWar
             {
                 for (int i = 0; i < 5; ++i)
                 {
-                    GameObject obj = CloneGameObject(mstTemp);
-                    obj.SetActive(false);
-                    mstPool.Add(obj);
+                    GameObject mstIcon = CloneGameObject(mstTemp);
+                    mstIcon.SetActive(false);
+                    mstPool.Add(mstIcon);
                 }
             }
         }
