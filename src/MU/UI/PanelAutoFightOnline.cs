@@ -206,8 +206,8 @@ namespace MU.UI
 
 		private void OnEventShowUIGuide(params object[] args)
 		{
-			int num = (int)args[0];
-			if (num == 39)
+			int guideId = (int)args[0];
+			if (guideId == 39)
 			{
 				this.moveToBuyMedicine();
 			}
@@ -226,34 +226,34 @@ namespace MU.UI
 		/// </summary>
 		private void OnHPMPScaleChange()
 		{
-			int num = Mathf.RoundToInt(this.m_SliderHP.value * 100f);
+			int hpRounded = Mathf.RoundToInt(this.m_SliderHP.value * 100f);
 			// The byte cast is safe here because the slider value in 0..1 gives 0..100 after
 			// rounding.
-			byte b = (byte)num;
-			if (b >= 100)
+			byte hpPercent = (byte)hpRounded;
+			if (hpPercent >= 100)
 			{
-				b = 99;
+				hpPercent = 99;
 				this.m_SliderHP.value = 0.99f;
 			}
-			else if (b <= 0)
+			else if (hpPercent <= 0)
 			{
-				b = 1;
+				hpPercent = 1;
 				this.m_SliderHP.value = 0.01f;
 			}
-			int num2 = Mathf.RoundToInt(this.m_SliderMP.value * 100f);
-			byte b2 = (byte)num2;
-			if (b2 >= 100)
+			int mpRounded = Mathf.RoundToInt(this.m_SliderMP.value * 100f);
+			byte mpPercent = (byte)mpRounded;
+			if (mpPercent >= 100)
 			{
-				b2 = 99;
+				mpPercent = 99;
 				this.m_SliderMP.value = 0.99f;
 			}
-			else if (b2 <= 0)
+			else if (mpPercent <= 0)
 			{
-				b2 = 1;
+				mpPercent = 1;
 				this.m_SliderMP.value = 0.01f;
 			}
-			this.m_LabelHP.text = string.Format("{0}%", b);
-			this.m_LabelMP.text = string.Format("{0}%", b2);
+			this.m_LabelHP.text = string.Format("{0}%", hpPercent);
+			this.m_LabelMP.text = string.Format("{0}%", mpPercent);
 		}
 
 		/// <summary>
@@ -262,31 +262,31 @@ namespace MU.UI
 		/// </summary>
 		private void OnSaveHPMPScaleChange()
 		{
-			int num = Mathf.RoundToInt(this.m_SliderHP.value * 100f);
-			byte b = (byte)num;
-			if (b >= 100)
+			int hpRounded = Mathf.RoundToInt(this.m_SliderHP.value * 100f);
+			byte hpPercent = (byte)hpRounded;
+			if (hpPercent >= 100)
 			{
-				b = 99;
+				hpPercent = 99;
 				this.m_SliderHP.value = 0.99f;
 			}
-			else if (b <= 0)
+			else if (hpPercent <= 0)
 			{
-				b = 1;
+				hpPercent = 1;
 				this.m_SliderHP.value = 0.01f;
 			}
-			int num2 = Mathf.RoundToInt(this.m_SliderMP.value * 100f);
-			byte b2 = (byte)num2;
-			if (b2 >= 100)
+			int mpRounded = Mathf.RoundToInt(this.m_SliderMP.value * 100f);
+			byte mpPercent = (byte)mpRounded;
+			if (mpPercent >= 100)
 			{
-				b2 = 99;
+				mpPercent = 99;
 				this.m_SliderMP.value = 0.99f;
 			}
-			else if (b2 <= 0)
+			else if (mpPercent <= 0)
 			{
-				b2 = 1;
+				mpPercent = 1;
 				this.m_SliderMP.value = 0.01f;
 			}
-			BattleMgr.GetInstance().V_AllViewMgr.V_UserView.V_AutoFightView.F_UpdateHPMPScale(b, b2);
+			BattleMgr.GetInstance().V_AllViewMgr.V_UserView.V_AutoFightView.F_UpdateHPMPScale(hpPercent, mpPercent);
 		}
 
 		private void OnAutoTeamChange()
@@ -465,10 +465,10 @@ namespace MU.UI
 				this.m_TogPointFight.value = (v_Model.V_FightType == AUTOFIGHT_TYPE.TYPE_POINT);
 				this.m_TogRangeFight.value = (v_Model.V_FightType == AUTOFIGHT_TYPE.TYPE_RANGE);
 				// Model scales are whole percentages, so 30 becomes slider value 0.30.
-				float value = v_Model.V_HPScale / 100f;
-				float value2 = v_Model.V_MPScale / 100f;
-				this.m_SliderHP.value = value;
-				this.m_SliderMP.value = value2;
+				float hpSliderValue = v_Model.V_HPScale / 100f;
+				float mpSliderValue = v_Model.V_MPScale / 100f;
+				this.m_SliderHP.value = hpSliderValue;
+				this.m_SliderMP.value = mpSliderValue;
 				this.m_LabelHP.text = string.Format("{0}%", v_Model.V_HPScale);
 				this.m_LabelMP.text = string.Format("{0}%", v_Model.V_MPScale);
 				// Set is used here instead of value; the pickup toggles below use value.

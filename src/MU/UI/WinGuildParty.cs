@@ -62,8 +62,8 @@ namespace MU.UI
             // Each entry is "key_text", split by '|'. An entry with no '_' keeps an empty time
             // text. An entry whose key is not a number makes int.Parse throw.
             string[] txt1 = txt.Split('|');
-            Dictionary<int, string> dictionary1 = new Dictionary<int, string>();
-            Dictionary<int, string> dictionary2 = new Dictionary<int, string>();
+            Dictionary<int, string> startTimes = new Dictionary<int, string>();
+            Dictionary<int, string> endTimes = new Dictionary<int, string>();
             string[] txt2 = string.IsNullOrEmpty(endTxt) ? new string[0] : endTxt.Split('|');
             List<int> list = new List<int>();
             for (int index = 0; index < txt1.Length; ++index)
@@ -80,7 +80,7 @@ namespace MU.UI
                     // then from the end entries; it is used to list the open days.
                     if (!list.Contains(key))
                         list.Add(key);
-                    dictionary1[key] = empty;
+                    startTimes[key] = empty;
                 }
             }
             for (int index = 0; index < txt2.Length; ++index)
@@ -95,16 +95,16 @@ namespace MU.UI
                     int key = int.Parse(strArray[0]);
                     if (!list.Contains(key))
                         list.Add(key);
-                    dictionary2[key] = empty;
+                    endTimes[key] = empty;
                 }
             }
             // Key -1 applies every day, and it wins over any day keys.
-            if (dictionary1.ContainsKey(-1))
+            if (startTimes.ContainsKey(-1))
             {
-                if (dictionary2.ContainsKey(-1))
-                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}-{1}", dictionary1[-1], dictionary2[-1]);
+                if (endTimes.ContainsKey(-1))
+                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}-{1}", startTimes[-1], endTimes[-1]);
                 else
-                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}", dictionary1[-1]);
+                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}", startTimes[-1]);
             }
             else
             {
@@ -114,13 +114,13 @@ namespace MU.UI
                 DateTime time = localTime.AddSeconds(serverTime);
                 // The day keys run from 1 for Sunday to 7 for Saturday, because DayOfWeek counts
                 // from Sunday as 0.
-                int num2 = (int)(time.DayOfWeek + 1);
-                if (dictionary1.ContainsKey(num2))
+                int dayKey = (int)(time.DayOfWeek + 1);
+                if (startTimes.ContainsKey(dayKey))
                 {
-                    if (dictionary2.ContainsKey(num2))
-                        txt = string.Format("[e2be6e]{0}-{1}", dictionary1[num2], dictionary2[num2]);
+                    if (endTimes.ContainsKey(dayKey))
+                        txt = string.Format("[e2be6e]{0}-{1}", startTimes[dayKey], endTimes[dayKey]);
                     else
-                        txt = string.Format("[e2be6e]{0}", dictionary1[num2]);
+                        txt = string.Format("[e2be6e]{0}", startTimes[dayKey]);
                 }
                 else
                 {

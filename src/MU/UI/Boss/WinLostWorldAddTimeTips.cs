@@ -93,9 +93,9 @@ namespace MU.UI.Boss
                     // A negative shortfall means more are owned than needed. The red colour and
                     // the cost tip are only used when it is positive.
                     int num6 = num3 - hasCount;
-                    string str3 = (num6 > 0) ? "[ff0000]" : string.Empty;
-                    string str2 = (num6 > 0) ? "[-]" : string.Empty;
-                    this.m_CostItemCount.text = string.Format("{0}{1}{2}/{3}", new object[] { str3, hasCount, str2, num3 });
+                    string colorStart = (num6 > 0) ? "[ff0000]" : string.Empty;
+                    string colorEnd = (num6 > 0) ? "[-]" : string.Empty;
+                    this.m_CostItemCount.text = string.Format("{0}{1}{2}/{3}", new object[] { colorStart, hasCount, colorEnd, num3 });
                     this.m_CostTip.gameObject.SetActive(num6 > 0);
                     CShop shopInfoById = DBMgr.GetInstance().V_ShopConfigDB.F_GetShopInfoById(220002);
                     // The shortfall is priced at the unit gold of shop entry 220002. For example,
