@@ -325,12 +325,12 @@ namespace MU.UI
                 }
             }
 
-            Dictionary<EM_EquWearType, int> values2 = new Dictionary<EM_EquWearType, int>();
+            Dictionary<EM_EquWearType, int> rareStars = new Dictionary<EM_EquWearType, int>();
             if (equips.Count > 0)
             {
                 foreach (KeyValuePair<EM_EquWearType, CEquipItem> item in equips)
                 {
-                    values2.Add(item.Key, item.Value.V_RareStar);
+                    rareStars.Add(item.Key, item.Value.V_RareStar);
                 }
             }
 
@@ -338,23 +338,23 @@ namespace MU.UI
             foreach (var item in data)
             {
                 List<EM_EquWearType> temp = new List<EM_EquWearType>();
-                foreach (var item2 in values)
+                foreach (var qualityEntry in values)
                 {
-                    if (item2.Value >= item.y)
+                    if (qualityEntry.Value >= item.y)
                     {
-                        temp.Add(item2.Key);
+                        temp.Add(qualityEntry.Key);
                     }
                 }
 
-                int num = 0;
+                int matchCount = 0;
                 foreach (var wearType in temp)
                 {
-                    if (values2.ContainsKey(wearType) && values2[wearType] >= item.z)
+                    if (rareStars.ContainsKey(wearType) && rareStars[wearType] >= item.z)
                     {
-                        num++;
+                        matchCount++;
                     }
                 }
-                if (num < item.x)
+                if (matchCount < item.x)
                 {
                     yes = false;
                 }
@@ -374,19 +374,19 @@ namespace MU.UI
             {
                 data.Add(int.Parse(conditions[i]));
             }
-            int num = 0;
+            int washAttrTotal = 0;
             Dictionary<EM_EquWearType, CEquipItem> equips = BattleMgr.GetInstance().V_UserModel.GetAllEquips();
             if (equips.Count > 0)
             {
                 foreach (KeyValuePair<EM_EquWearType, CEquipItem> item in equips)
                 {
-                    num += UtilItem.F_GetWashAttrs(item.Value).Count;
+                    washAttrTotal += UtilItem.F_GetWashAttrs(item.Value).Count;
                 }
             }
             bool yes = true;
             foreach (var item in data)
             {
-                if (num < item)
+                if (washAttrTotal < item)
                 {
                     yes = false;
                 }
@@ -405,24 +405,24 @@ namespace MU.UI
             {
                 data.Add(int.Parse(conditions[i]));
             }
-            int num = 0;
+            int gemLevelTotal = 0;
             Dictionary<EM_EquWearType, CEquipItem> equips = BattleMgr.GetInstance().V_UserModel.GetAllEquips();
             if (equips.Count > 0)
             {
                 foreach (KeyValuePair<EM_EquWearType, CEquipItem> item in equips)
                 {
-                    foreach (KeyValuePair<int, GemInfo> item2 in item.Value.V_GemInfo)
+                    foreach (KeyValuePair<int, GemInfo> gemEntry in item.Value.V_GemInfo)
                     {
-                        var info = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(item2.Value.itemModelId, 0);
+                        var info = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(gemEntry.Value.itemModelId, 0);
                         CGem gem = DBMgr.GetInstance().V_GemStoneDB.F_GetGemStoneInfoById(int.Parse(info.q_value));
-                        num += gem.q_level;
+                        gemLevelTotal += gem.q_level;
                     }
                 }
             }
             bool yes = true;
             foreach (var item in data)
             {
-                if (num < item)
+                if (gemLevelTotal < item)
                 {
                     yes = false;
                 }
@@ -561,15 +561,15 @@ namespace MU.UI
             bool yes = true;
             foreach (var item in data)
             {
-                int num = 0;
-                foreach (var item3 in dic)
+                int matchCount = 0;
+                foreach (var countEntry in dic)
                 {
-                    if (item3.Key >= item.x)
+                    if (countEntry.Key >= item.x)
                     {
-                        num += item3.Value;
+                        matchCount += countEntry.Value;
                     }
                 }
-                if (num < item.y)
+                if (matchCount < item.y)
                 {
                     yes = false;
                 }
@@ -588,11 +588,11 @@ namespace MU.UI
                 data.Add(int.Parse(conditions[i + 1]));
             }
 
-            int num = RuneMgr.GetInstance().V_Model.V_OpenGrooveNum;
+            int openGrooveNum = RuneMgr.GetInstance().V_Model.V_OpenGrooveNum;
             bool yes = true;
             foreach (var item in data)
             {
-                if (num < item)
+                if (openGrooveNum < item)
                 {
                     yes = false;
                 }
@@ -612,19 +612,19 @@ namespace MU.UI
                 data.Add(int.Parse(conditions[i]));
             }
 
-            int num = 0;
+            int strengLvTotal = 0;
             Dictionary<EM_EquWearType, CEquipItem> equips = BattleMgr.GetInstance().V_UserModel.GetAllEquips();
             if (equips.Count > 0)
             {
                 foreach (KeyValuePair<EM_EquWearType, CEquipItem> item in equips)
                 {
-                    num += item.Value.V_StrengLv;
+                    strengLvTotal += item.Value.V_StrengLv;
                 }
             }
             bool yes = true;
             foreach (var item in data)
             {
-                if (num < item)
+                if (strengLvTotal < item)
                 {
                     yes = false;
                 }
@@ -666,15 +666,15 @@ namespace MU.UI
             bool yes = true;
             foreach (var item in data)
             {
-                int num = 0;
-                foreach (var item3 in dic)
+                int matchCount = 0;
+                foreach (var countEntry in dic)
                 {
-                    if (item3.Key >= item.x)
+                    if (countEntry.Key >= item.x)
                     {
-                        num += item3.Value;
+                        matchCount += countEntry.Value;
                     }
                 }
-                if (num < item.y)
+                if (matchCount < item.y)
                 {
                     yes = false;
                 }
@@ -716,15 +716,15 @@ namespace MU.UI
             bool yes = true;
             foreach (var item in data)
             {
-                int num = 0;
-                foreach (var item3 in dic)
+                int matchCount = 0;
+                foreach (var countEntry in dic)
                 {
-                    if (item3.Key >= item.x)
+                    if (countEntry.Key >= item.x)
                     {
-                        num += item3.Value;
+                        matchCount += countEntry.Value;
                     }
                 }
-                if (num < item.y)
+                if (matchCount < item.y)
                 {
                     yes = false;
                 }
@@ -767,15 +767,15 @@ namespace MU.UI
             bool yes = true;
             foreach (var item in data)
             {
-                int num = 0;
-                foreach (var item3 in dic)
+                int matchCount = 0;
+                foreach (var countEntry in dic)
                 {
-                    if (item3.Key >= item.Key)
+                    if (countEntry.Key >= item.Key)
                     {
-                        num += item3.Value;
+                        matchCount += countEntry.Value;
                     }
                 }
-                if (num < item.Value)
+                if (matchCount < item.Value)
                 {
                     yes = false;
                 }

@@ -55,12 +55,12 @@ namespace MU.UI.Soul
 			this.selJoySytemType = pJobSystemType;
 			// The stage name is built from the row's own step level, so it can differ from the
 			// panel's stage.
-			string text = string.Format(Localization.Get("SoulEquip_Stage"), Util.F_Num2CNString(equipInfo.q_equip_steplv));
-			this.m_txt_attributeStage.text = string.Format(Localization.Get("SoulEquip_AttributeNameShowColor"), text);
-			string text2 = string.Format(Localization.Get("SoulEquip_Star"), equipInfo.q_star_num);
-			this.m_txt_attributeTotalStar.text = string.Format(Localization.Get("SoulEquip_TotalStarShowColor"), text2);
+			string stageName = string.Format(Localization.Get("SoulEquip_Stage"), Util.F_Num2CNString(equipInfo.q_equip_steplv));
+			this.m_txt_attributeStage.text = string.Format(Localization.Get("SoulEquip_AttributeNameShowColor"), stageName);
+			string starText = string.Format(Localization.Get("SoulEquip_Star"), equipInfo.q_star_num);
+			this.m_txt_attributeTotalStar.text = string.Format(Localization.Get("SoulEquip_TotalStarShowColor"), starText);
 			// Cached for F_ChangeActive, which formats the labels again without the config.
-			this.stName = text;
+			this.stName = stageName;
 			this.starNum = equipInfo.q_star_num;
 			this.GetAddAttribute(equipInfo.q_attr);
 		}
@@ -72,12 +72,12 @@ namespace MU.UI.Soul
 		{
 			if (pStr.IndexOf(";") != -1)
 			{
-				string[] array = pStr.Split(new char[]
+				string[] jobEntries = pStr.Split(new char[]
 				{
 					';'
 				});
-				int num = (int)this.selJoySytemType;
-				return array[num - 1].Split(new char[]
+				int jobIndex = (int)this.selJoySytemType;
+				return jobEntries[jobIndex - 1].Split(new char[]
 				{
 					'_'
 				})[1];
@@ -94,36 +94,36 @@ namespace MU.UI.Soul
 		{
 			if (pStr.IndexOf(";") != -1)
 			{
-				string[] array = pStr.Split(new char[]
+				string[] attrPairs = pStr.Split(new char[]
 				{
 					';'
 				});
-				if (array != null)
+				if (attrPairs != null)
 				{
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < attrPairs.Length; i++)
 					{
-						string text = array[i];
-						string[] array2 = text.Split(new char[]
+						string attrPair = attrPairs[i];
+						string[] typeAndValue = attrPair.Split(new char[]
 						{
 							'_'
 						});
-						if (array2 != null)
+						if (typeAndValue != null)
 						{
 							// int.Parse throws on a non-numeric type.
-							int num = int.Parse(array2[0]);
-							switch (num)
+							int attrType = int.Parse(typeAndValue[0]);
+							switch (attrType)
 							{
 							case 1:
-								this.m_txt_attributeHp.text = string.Format(Localization.Get("SoulEquip_HpSelColor"), array2[1]);
-								this.hp = array2[1];
+								this.m_txt_attributeHp.text = string.Format(Localization.Get("SoulEquip_HpSelColor"), typeAndValue[1]);
+								this.hp = typeAndValue[1];
 								break;
 							case 2:
-								this.m_txt_attributeDef.text = string.Format(Localization.Get("SoulEquip_DefSelColor"), array2[1]);
-								this.def = array2[1];
+								this.m_txt_attributeDef.text = string.Format(Localization.Get("SoulEquip_DefSelColor"), typeAndValue[1]);
+								this.def = typeAndValue[1];
 								break;
 							case 3:
-								this.m_txt_attributeBelmeza.text = string.Format(Localization.Get("SoulEquip_BelmezaSelColor"), array2[1]);
-								this.belmeza = array2[1];
+								this.m_txt_attributeBelmeza.text = string.Format(Localization.Get("SoulEquip_BelmezaSelColor"), typeAndValue[1]);
+								this.belmeza = typeAndValue[1];
 								break;
 							}
 						}
@@ -141,8 +141,8 @@ namespace MU.UI.Soul
 			if (pActive)
 			{
 				this.m_txt_attributeStage.text = string.Format(Localization.Get("SoulEquip_AttributeNameColor"), this.stName);
-				string text = string.Format(Localization.Get("SoulEquip_Star"), this.starNum);
-				this.m_txt_attributeTotalStar.text = string.Format(Localization.Get("SoulEquip_TotalStarColor"), text);
+				string starText = string.Format(Localization.Get("SoulEquip_Star"), this.starNum);
+				this.m_txt_attributeTotalStar.text = string.Format(Localization.Get("SoulEquip_TotalStarColor"), starText);
 				this.m_txt_attributeHp.text = string.Format(Localization.Get("SoulEquip_HpSelColor"), this.hp);
 				this.m_txt_attributeDef.text = string.Format(Localization.Get("SoulEquip_HpSelColor"), this.def);
 				this.m_txt_attributeBelmeza.text = string.Format(Localization.Get("SoulEquip_HpSelColor"), this.belmeza);
@@ -153,8 +153,8 @@ namespace MU.UI.Soul
 			else
 			{
 				this.m_txt_attributeStage.text = string.Format(Localization.Get("SoulEquip_AttributeNameShowColor"), this.stName);
-				string text = string.Format(Localization.Get("SoulEquip_Star"), this.starNum);
-				this.m_txt_attributeTotalStar.text = string.Format(Localization.Get("SoulEquip_TotalStarShowColor"), text);
+				string starText = string.Format(Localization.Get("SoulEquip_Star"), this.starNum);
+				this.m_txt_attributeTotalStar.text = string.Format(Localization.Get("SoulEquip_TotalStarShowColor"), starText);
 				this.m_txt_attributeHp.text = string.Format(Localization.Get("SoulEquip_HpUnSelColor"), this.hp);
 				this.m_txt_attributeDef.text = string.Format(Localization.Get("SoulEquip_HpUnSelColor"), this.def);
 				this.m_txt_attributeBelmeza.text = string.Format(Localization.Get("SoulEquip_HpUnSelColor"), this.belmeza);
