@@ -142,20 +142,20 @@ namespace MU.Scence.Battle.Model {
 				return;
 			}
 
-			bool flag = false;
+			bool beatsEquipped = false;
 			for (int i = 0; i < this.V_EquipMobaRingList.Count; i++) {
-				int num = this.V_EquipMobaRingList[i];
-				if (this.V_MobaSeasonRingDic.ContainsKey(num)) {
-					int attrId2 = this.V_MobaSeasonRingDic[num];
-					CTitansRing ctitansRing2 = DBMgr.GetInstance().V_RingConfigDB.F_GetTitansRing(attrId2);
-					if (ctitansRing.q_fight > ctitansRing2.q_fight) {
-						flag = true;
+				int equippedRingId = this.V_EquipMobaRingList[i];
+				if (this.V_MobaSeasonRingDic.ContainsKey(equippedRingId)) {
+					int equippedAttrId = this.V_MobaSeasonRingDic[equippedRingId];
+					CTitansRing equippedRing = DBMgr.GetInstance().V_RingConfigDB.F_GetTitansRing(equippedAttrId);
+					if (ctitansRing.q_fight > equippedRing.q_fight) {
+						beatsEquipped = true;
 						break;
 					}
 				}
 			}
 
-			if (flag) {
+			if (beatsEquipped) {
 				DBMgr.GetInstance().F_SetGlobalVal(EM_GlobalDataType.UpgradeMobaRing, "true");
 			} else {
 				DBMgr.GetInstance().F_SetGlobalVal(EM_GlobalDataType.UpgradeMobaRing, "false");
@@ -191,20 +191,20 @@ namespace MU.Scence.Battle.Model {
 				return;
 			}
 
-			bool flag = false;
+			bool beatsEquipped = false;
 			for (int i = 0; i < this.V_EquipRingList.Count; i++) {
-				int num = this.V_EquipRingList[i];
-				if (this.V_SeasonRingDic.ContainsKey(num)) {
-					int attrId2 = this.V_SeasonRingDic[num];
-					CLadderRing cladderRing2 = DBMgr.GetInstance().V_RingConfigDB.F_GetLadderRing(attrId2);
-					if (cladderRing.q_fight > cladderRing2.q_fight) {
-						flag = true;
+				int equippedRingId = this.V_EquipRingList[i];
+				if (this.V_SeasonRingDic.ContainsKey(equippedRingId)) {
+					int equippedAttrId = this.V_SeasonRingDic[equippedRingId];
+					CLadderRing equippedRing = DBMgr.GetInstance().V_RingConfigDB.F_GetLadderRing(equippedAttrId);
+					if (cladderRing.q_fight > equippedRing.q_fight) {
+						beatsEquipped = true;
 						break;
 					}
 				}
 			}
 
-			if (flag) {
+			if (beatsEquipped) {
 				DBMgr.GetInstance().F_SetGlobalVal(EM_GlobalDataType.UpgradeLadderRing, "true");
 			} else {
 				DBMgr.GetInstance().F_SetGlobalVal(EM_GlobalDataType.UpgradeLadderRing, "false");
@@ -227,10 +227,10 @@ namespace MU.Scence.Battle.Model {
 
 			List<int> list = new List<int>();
 			for (int i = 0; i < this.V_EquipMobaRingList.Count; i++) {
-				int num = this.V_EquipMobaRingList[i];
-				if (this.V_MobaSeasonRingDic.ContainsKey(num)) {
+				int equippedRingId = this.V_EquipMobaRingList[i];
+				if (this.V_MobaSeasonRingDic.ContainsKey(equippedRingId)) {
 					CTitansRing ctitansRing = DBMgr.GetInstance().V_RingConfigDB
-						.F_GetTitansRing(this.V_MobaSeasonRingDic[num]);
+						.F_GetTitansRing(this.V_MobaSeasonRingDic[equippedRingId]);
 					if (ctitansRing != null) {
 						list.Add(ctitansRing.q_fight);
 					}
@@ -240,10 +240,10 @@ namespace MU.Scence.Battle.Model {
 			foreach (KeyValuePair<int, int> keyValuePair in this.V_MobaSeasonRingDic) {
 				int key = keyValuePair.Key;
 				int value = keyValuePair.Value;
-				CTitansRing ctitansRing2 = DBMgr.GetInstance().V_RingConfigDB.F_GetTitansRing(value);
-				if (ctitansRing2 != null && !this.V_EquipMobaRingList.Contains(key)) {
+				CTitansRing ownedRing = DBMgr.GetInstance().V_RingConfigDB.F_GetTitansRing(value);
+				if (ownedRing != null && !this.V_EquipMobaRingList.Contains(key)) {
 					for (int j = 0; j < list.Count; j++) {
-						if (ctitansRing2.q_fight > list[j]) {
+						if (ownedRing.q_fight > list[j]) {
 							DBMgr.GetInstance().F_SetGlobalVal(EM_GlobalDataType.UpgradeMobaRing, "true");
 							return;
 						}
@@ -274,10 +274,10 @@ namespace MU.Scence.Battle.Model {
 
 			List<int> list = new List<int>();
 			for (int i = 0; i < this.V_EquipRingList.Count; i++) {
-				int num = this.V_EquipRingList[i];
-				if (this.V_SeasonRingDic.ContainsKey(num)) {
+				int equippedRingId = this.V_EquipRingList[i];
+				if (this.V_SeasonRingDic.ContainsKey(equippedRingId)) {
 					CLadderRing cladderRing = DBMgr.GetInstance().V_RingConfigDB
-						.F_GetLadderRing(this.V_SeasonRingDic[num]);
+						.F_GetLadderRing(this.V_SeasonRingDic[equippedRingId]);
 					if (cladderRing != null) {
 						list.Add(cladderRing.q_fight);
 					}
@@ -287,10 +287,10 @@ namespace MU.Scence.Battle.Model {
 			foreach (KeyValuePair<int, int> keyValuePair in this.V_SeasonRingDic) {
 				int key = keyValuePair.Key;
 				int value = keyValuePair.Value;
-				CLadderRing cladderRing2 = DBMgr.GetInstance().V_RingConfigDB.F_GetLadderRing(value);
-				if (cladderRing2 != null && !this.V_EquipRingList.Contains(key)) {
+				CLadderRing ownedRing = DBMgr.GetInstance().V_RingConfigDB.F_GetLadderRing(value);
+				if (ownedRing != null && !this.V_EquipRingList.Contains(key)) {
 					for (int j = 0; j < list.Count; j++) {
-						if (cladderRing2.q_fight > list[j]) {
+						if (ownedRing.q_fight > list[j]) {
 							DBMgr.GetInstance().F_SetGlobalVal(EM_GlobalDataType.UpgradeLadderRing, "true");
 							return;
 						}
@@ -482,7 +482,7 @@ namespace MU.Scence.Battle.Model {
 		/// them.
 		/// </summary>
 		public void F_RefreshSoulRing(bool pActive, long pExp, int pLevel) {
-			bool flag = false;
+			bool leveledUp = false;
 			if (this.V_SoulRingInfo.V_Level > 0 && pLevel > this.V_SoulRingInfo.V_Level) {
 				MainUIView mainUIView =
 					UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MainUIView;
@@ -490,14 +490,14 @@ namespace MU.Scence.Battle.Model {
 					mainUIView.F_ShowSoulUp();
 				}
 
-				flag = true;
+				leveledUp = true;
 			}
 
 			this.V_SoulRingInfo.V_Active = pActive;
 			this.V_SoulRingInfo.V_Exp = pExp;
 			this.V_SoulRingInfo.V_Level = pLevel;
 			this.Refresh(EM_RingModelMsg.SoulRing, new object[] {
-				flag
+				leveledUp
 			});
 		}
 
@@ -616,10 +616,10 @@ namespace MU.Scence.Battle.Model {
 			int race = int.Parse(ring.q_race);
 			// Captured before F_ChangeRing so it reflects whether the ring was owned before this
 			// grant. Only a first-time grant sets the new-ring markers and raises RingGet.
-			bool flag = this.HadGetRing(iModelId);
+			bool hadRing = this.HadGetRing(iModelId);
 			RaceData raceData = this.m_RaceList[(EM_RingRaceType) race];
 			raceData.F_ChangeRing(ring, true);
-			if (!flag) {
+			if (!hadRing) {
 				this.m_NewGetRing = (EM_RingType) iModelId;
 
 				if (this.m_NewGetRing == EM_RingType.Rt_Invade || this.m_NewGetRing == EM_RingType.Rt_Defense) {
@@ -653,9 +653,9 @@ namespace MU.Scence.Battle.Model {
 				if (cringChapter != null) {
 					// Progress of 100 or more switches the chapter ring's state 1 on, and anything
 					// lower switches it off for every race.
-					bool flag = BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.RINGCHAPTER_PROGRESS) >=
+					bool chapterDone = BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.RINGCHAPTER_PROGRESS) >=
 					            100L;
-					if (flag) {
+					if (chapterDone) {
 						this.m_RaceList[EM_RingRaceType.Human].F_SetRingRunState(cringChapter.q_ring, 1, true);
 						this.m_RaceList[EM_RingRaceType.Dwarf].F_SetRingRunState(cringChapter.q_ring, 1, true);
 						this.m_RaceList[EM_RingRaceType.Genius].F_SetRingRunState(cringChapter.q_ring, 1, true);
@@ -678,16 +678,16 @@ namespace MU.Scence.Battle.Model {
 					// q_openui is split on '_'. The first part must be numeric and equal 110, and
 					// the second part is the ring id given state 2. FiveRing is handled separately
 					// below.
-					string[] array2 = mainTaskModel.V_TaskConfig.q_openui.Split(new char[] {
+					string[] openUiParts = mainTaskModel.V_TaskConfig.q_openui.Split(new char[] {
 						'_'
 					});
-					if (array2.Length > 1 && Enum.IsDefined(typeof(EM_WinType), int.Parse(array2[0])) &&
-					    int.Parse(array2[0]) == 110) {
-						this.m_RaceList[EM_RingRaceType.Human].F_SetRingRunState(int.Parse(array2[1]), 2, true);
-						this.m_RaceList[EM_RingRaceType.Dwarf].F_SetRingRunState(int.Parse(array2[1]), 2, true);
-						this.m_RaceList[EM_RingRaceType.Genius].F_SetRingRunState(int.Parse(array2[1]), 2, true);
-						this.m_RaceList[EM_RingRaceType.God].F_SetRingRunState(int.Parse(array2[1]), 2, true);
-						this.m_RaceList[EM_RingRaceType.King].F_SetRingRunState(int.Parse(array2[1]), 2, true);
+					if (openUiParts.Length > 1 && Enum.IsDefined(typeof(EM_WinType), int.Parse(openUiParts[0])) &&
+					    int.Parse(openUiParts[0]) == 110) {
+						this.m_RaceList[EM_RingRaceType.Human].F_SetRingRunState(int.Parse(openUiParts[1]), 2, true);
+						this.m_RaceList[EM_RingRaceType.Dwarf].F_SetRingRunState(int.Parse(openUiParts[1]), 2, true);
+						this.m_RaceList[EM_RingRaceType.Genius].F_SetRingRunState(int.Parse(openUiParts[1]), 2, true);
+						this.m_RaceList[EM_RingRaceType.God].F_SetRingRunState(int.Parse(openUiParts[1]), 2, true);
+						this.m_RaceList[EM_RingRaceType.King].F_SetRingRunState(int.Parse(openUiParts[1]), 2, true);
 					}
 				}
 
@@ -830,9 +830,9 @@ namespace MU.Scence.Battle.Model {
 		public int F_LevelUpRingId() {
 			foreach (KeyValuePair<EM_RingRaceType, RaceData> keyValuePair in this.m_RaceList) {
 				RaceData value = keyValuePair.Value;
-				int num = value.F_LevelUpRingId();
-				if (num > 0) {
-					return num;
+				int levelUpRingId = value.F_LevelUpRingId();
+				if (levelUpRingId > 0) {
+					return levelUpRingId;
 				}
 			}
 
@@ -898,29 +898,29 @@ namespace MU.Scence.Battle.Model {
 
 			CDiamondQuality cdiamondQuality =
 				DBMgr.GetInstance().V_DiamondConfigDB.F_GetDiamondQuality(pType, diamondData.v_quality);
-			CDiamondQuality cdiamondQuality2 =
+			CDiamondQuality nextQuality =
 				DBMgr.GetInstance().V_DiamondConfigDB.F_GetDiamondQuality(pType, diamondData.v_quality + 1);
-			if (cdiamondQuality2 == null) {
+			if (nextQuality == null) {
 				return false;
 			}
 
 			List<CItem> itemByEffect =
 				DBMgr.GetInstance().V_ItemConfigDB.GetItemByEffect(cdiamondQuality.q_effect_type);
-			int num = 0;
+			int usableCount = 0;
 			if (itemByEffect == null || itemByEffect.Count == 0) {
 				return false;
 			}
 
 			foreach (CItem config in itemByEffect) {
-				num += BagMgr.GetInstance().V_BagModel.F_GetItemCanUseCount(config);
+				usableCount += BagMgr.GetInstance().V_BagModel.F_GetItemCanUseCount(config);
 			}
 
-			return num >= 10;
+			return usableCount >= 10;
 		}
 
 		public bool F_IsShowDot() {
-			foreach (int num in this.v_diamonds.Keys) {
-				if (this.F_IsShowDotByType(num)) {
+			foreach (int diamondType in this.v_diamonds.Keys) {
+				if (this.F_IsShowDotByType(diamondType)) {
 					return true;
 				}
 			}
@@ -1080,8 +1080,8 @@ namespace MU.Scence.Battle.Model {
 		public bool F_ISMasteryCanActive(int masteryId) {
 			CRingmastery ringMasteryById = DBMgr.GetInstance().V_RingConfigDB.F_GetRingMasteryById(masteryId);
 			if (ringMasteryById != null) {
-				int num = (int) BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.LEVEL);
-				if (num < ringMasteryById.q_activelev) {
+				int playerLevel = (int) BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.LEVEL);
+				if (playerLevel < ringMasteryById.q_activelev) {
 					return false;
 				}
 
@@ -1103,9 +1103,9 @@ namespace MU.Scence.Battle.Model {
 		/// nulls the list, so the next call rebuilds the known set.
 		/// </summary>
 		private void F_InitHasInitMasteryIds() {
-			bool flag = false;
+			bool isFirstCall = false;
 			if (this.m_HasOpenMasteryIds == null) {
-				flag = true;
+				isFirstCall = true;
 				this.m_HasOpenMasteryIds = new List<int>();
 			}
 
@@ -1120,7 +1120,7 @@ namespace MU.Scence.Battle.Model {
 									(int) jobSystemType);
 							for (int i = 0; i < canActiveMastery.Count; i++) {
 								if (this.F_ISMasteryCanActive(canActiveMastery[i].q_id)) {
-									if (flag) {
+									if (isFirstCall) {
 										this.m_HasOpenMasteryIds.Add(canActiveMastery[i].q_id);
 									} else {
 										this.F_AddNewMasteryIds(canActiveMastery[i].q_id);
@@ -1197,12 +1197,12 @@ namespace MU.Scence.Battle.Model {
 		public void F_ShowRingMasteryRedTip() {
 			this.F_InitHasInitMasteryIds();
 			RaceData raceData = this.F_GetRaceData(EM_RingRaceType.FiveRing);
-			bool flag = false;
+			bool hasRedTip = false;
 			if (raceData != null) {
 				using (Dictionary<int, RingData>.Enumerator enumerator = raceData.v_RingList.GetEnumerator()) {
 					while (enumerator.MoveNext()) {
-						flag = this.F_HasCanButNotSelectTip(enumerator.Current.Value);
-						if (flag) {
+						hasRedTip = this.F_HasCanButNotSelectTip(enumerator.Current.Value);
+						if (hasRedTip) {
 							break;
 						}
 					}
@@ -1210,9 +1210,9 @@ namespace MU.Scence.Battle.Model {
 			}
 
 			this.Refresh(EM_RingModelMsg.RingMasteryChangeRedTip, new object[] {
-				flag
+				hasRedTip
 			});
-			DBMgr.GetInstance().F_SetGlobalVal(EM_GlobalDataType.RingMastery, flag.ToString());
+			DBMgr.GetInstance().F_SetGlobalVal(EM_GlobalDataType.RingMastery, hasRedTip.ToString());
 		}
 
 		/// <summary>
@@ -1260,12 +1260,12 @@ namespace MU.Scence.Battle.Model {
 		/// </summary>
 		public int F_GetFirstRingMasteryRedTip() {
 			RaceData raceData = this.F_GetRaceData(EM_RingRaceType.FiveRing);
-			bool flag = false;
+			bool showsTip = false;
 			if (raceData != null) {
 				using (Dictionary<int, RingData>.Enumerator enumerator = raceData.v_RingList.GetEnumerator()) {
 					while (enumerator.MoveNext()) {
-						flag = this.F_HasCanButNotSelectTip(enumerator.Current.Value);
-						if (flag) {
+						showsTip = this.F_HasCanButNotSelectTip(enumerator.Current.Value);
+						if (showsTip) {
 							return enumerator.Current.Value.v_RingConfig.q_id;
 						}
 					}
@@ -1284,11 +1284,11 @@ namespace MU.Scence.Battle.Model {
 				this.m_notOpenRingIds = new List<int>();
 				CGlobal cglobalConfig = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(999);
 				if (cglobalConfig != null && !string.IsNullOrEmpty(cglobalConfig.q_string_value)) {
-					string[] array = cglobalConfig.q_string_value.Split(new char[] {
+					string[] notOpenIds = cglobalConfig.q_string_value.Split(new char[] {
 						','
 					});
-					for (int i = 0; i < array.Length; i++) {
-						this.m_notOpenRingIds.Add(int.Parse(array[i]));
+					for (int i = 0; i < notOpenIds.Length; i++) {
+						this.m_notOpenRingIds.Add(int.Parse(notOpenIds[i]));
 					}
 				}
 			}
@@ -1325,16 +1325,16 @@ namespace MU.Scence.Battle.Model {
 		private void ResetUpdateLevelEvent() {
 			User v_UserModel = BattleMgr.GetInstance().V_UserModel;
 			if (v_UserModel != null) {
-				string text = string.Format("{0}{1}", v_UserModel.GetModelName(), EM_Property.LEVEL);
-				BattleMgr.GetInstance().V_UserModel.AddEventHandler(text, this.OnLevelUpdate);
+				string levelEventKey = string.Format("{0}{1}", v_UserModel.GetModelName(), EM_Property.LEVEL);
+				BattleMgr.GetInstance().V_UserModel.AddEventHandler(levelEventKey, this.OnLevelUpdate);
 			}
 		}
 
 		private void RemoveUpdateLevelEvent() {
 			User v_UserModel = BattleMgr.GetInstance().V_UserModel;
 			if (v_UserModel != null) {
-				string text = string.Format("{0}{1}", v_UserModel.GetModelName(), EM_Property.LEVEL);
-				BattleMgr.GetInstance().V_UserModel.RemoveEventHandler(text, this.OnLevelUpdate);
+				string levelEventKey = string.Format("{0}{1}", v_UserModel.GetModelName(), EM_Property.LEVEL);
+				BattleMgr.GetInstance().V_UserModel.RemoveEventHandler(levelEventKey, this.OnLevelUpdate);
 			}
 		}
 
@@ -1387,18 +1387,17 @@ namespace MU.Scence.Battle.Model {
 		public int F_GetRingId(CRing pConfig) {
 			string q_changeID = pConfig.q_changeID;
 			if (!string.IsNullOrEmpty(q_changeID)) {
-				string[] array = q_changeID.Split(new char[] {
+				string[] campAndIdPairs = q_changeID.Split(new char[] {
 					','
 				});
 				int Job = BattleMgr.GetInstance().V_UserModel.V_Job;
-				for (int i = 0; i < array.Length; i++) {
-					string[] strCampAndId = array[i].Split(new char[] {
+				for (int i = 0; i < campAndIdPairs.Length; i++) {
+					string[] strCampAndId = campAndIdPairs[i].Split(new char[] {
 						'_'
 					});
 					bool flag_check = UtilJob.F_JudgeCurJobProfession(strCampAndId[0], Job);
 					if (flag_check) {
-						int result = int.Parse(strCampAndId[1]);
-						return result;
+						return int.Parse(strCampAndId[1]);
 					}
 				}
 			}
@@ -1421,11 +1420,11 @@ namespace MU.Scence.Battle.Model {
 			CRing cring = DBMgr.GetInstance().V_RingConfigDB.F_GetRing(ringId);
 			if (cring != null) {
 				int job = BattleMgr.GetInstance().V_UserModel.V_Job;
-				string[] array = cring.q_skill.Split(new char[] {
+				string[] skillPairs = cring.q_skill.Split(new char[] {
 					','
 				});
-				for (int i = 0; i < array.Length; i++) {
-					string[] strCampAndId = array[i].Split(new char[] {
+				for (int i = 0; i < skillPairs.Length; i++) {
+					string[] strCampAndId = skillPairs[i].Split(new char[] {
 						'_'
 					});
 					bool flag_check = UtilJob.F_JudgeCurJobProfession(strCampAndId[0], job);
