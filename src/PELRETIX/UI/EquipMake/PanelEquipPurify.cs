@@ -208,19 +208,19 @@ namespace MU.UI.EquipMake
         /// </summary>
         private int F_GetFullTipId()
         {
-            int num = 0;
+            int tipId = 0;
             if (this.m_CurType == Define.EM_EquipPurifyType.ShenBing)
             {
                 if (this.m_IsFull1)
                 {
-                    num = 199003;
+                    tipId = 199003;
                 }
             }
             else if (this.m_IsFull2)
             {
-                num = 199006;
+                tipId = 199006;
             }
-            return num;
+            return tipId;
         }
 
         /// <summary>
@@ -256,17 +256,17 @@ namespace MU.UI.EquipMake
             {
                 list = new List<string> { "jinglian_0005", "jinglian_0007", "jinglian_0009", "jinglian_0011" };
             }
-            int num = 0;
+            int stageIndex = 0;
             if (cfg != null)
             {
-                num = (cfg.q_stage >= list.Count) ? (list.Count - 1) : cfg.q_stage;
+                stageIndex = (cfg.q_stage >= list.Count) ? (list.Count - 1) : cfg.q_stage;
             }
             UISprite[] componentsInChildren = item.GetComponentsInChildren<UISprite>();
             foreach (UISprite sprite in componentsInChildren)
             {
                 if (sprite.gameObject.name == "bg")
                 {
-                    sprite.spriteName = list[num];
+                    sprite.spriteName = list[stageIndex];
                     sprite.MakePixelPerfect();
                     return;
                 }
@@ -392,10 +392,10 @@ namespace MU.UI.EquipMake
                 list.Add(12);
                 list.Add(9);
                 list.Add(10);
-                List<int> list2 = list;
+                List<int> excludedKinds = list;
                 foreach (Property.CEquipItem item in allEquips.Values)
                 {
-                    if (!list2.Contains(item.V_Cfg.q_kind))
+                    if (!excludedKinds.Contains(item.V_Cfg.q_kind))
                     {
                         this.AddEquipItem(item);
                     }
@@ -699,13 +699,13 @@ namespace MU.UI.EquipMake
             {
                 // q_consume is "itemId_count"; for example, "20001_3" means 3 of item 20001. With
                 // fewer than two parts the slot keeps its previous contents.
-                string[] strArray = cfg.q_consume.Split(new char[] { '_' });
-                if (strArray.Length > 1)
+                string[] consumeParts = cfg.q_consume.Split(new char[] { '_' });
+                if (consumeParts.Length > 1)
                 {
-                    int itemId = int.Parse(strArray[0]);
-                    int num2 = int.Parse(strArray[1]);
+                    int itemId = int.Parse(consumeParts[0]);
+                    int needNum = int.Parse(consumeParts[1]);
                     this.m_CastItem1.F_Refresh(itemId);
-                    this.m_CastItem1.F_SetNeedNum(num2);
+                    this.m_CastItem1.F_SetNeedNum(needNum);
                 }
                 string str = string.Empty;
                 if (!isFull)
@@ -753,30 +753,30 @@ namespace MU.UI.EquipMake
                 this.m_TipLabel1.text = str;
                 if (!string.IsNullOrEmpty(cfg.q_up_client))
                 {
-                    string[] strArray2 = cfg.q_up_client.Split(new char[] { '_' });
-                    if (strArray2.Length > 1)
+                    string[] upParts = cfg.q_up_client.Split(new char[] { '_' });
+                    if (upParts.Length > 1)
                     {
-                        int num3 = int.Parse(strArray2[0]);
-                        int num4 = int.Parse(strArray2[1]);
-                        this.m_AttrNameLabel1.text = Localization.Get(string.Format("equipPurify_AttrType_{0}", num3));
+                        int attrType = int.Parse(upParts[0]);
+                        int attrBonus = int.Parse(upParts[1]);
+                        this.m_AttrNameLabel1.text = Localization.Get(string.Format("equipPurify_AttrType_{0}", attrType));
                         // Bonus is stored in hundredths of a percent; for example, 250 shows as
                         // +2.5%.
-                        this.m_AttrVal1.text = string.Format("+{0}%", num4 / 100f);
+                        this.m_AttrVal1.text = string.Format("+{0}%", attrBonus / 100f);
                         if (!isFull)
                         {
                             this.m_LastAttrVal1.gameObject.SetActive(true);
-                            int num5 = 0;
+                            int lastBonus = 0;
                             if ((lastCfg != null) && !string.IsNullOrEmpty(lastCfg.q_up_client))
                             {
                                 // The current-level value is taken from the second part of
                                 // lastCfg.q_up. With no lastCfg (level 0) it shows 0%.
-                                string[] strArray3 = lastCfg.q_up.Split(new char[] { '_' });
-                                if (strArray3.Length > 1)
+                                string[] lastUpParts = lastCfg.q_up.Split(new char[] { '_' });
+                                if (lastUpParts.Length > 1)
                                 {
-                                    num5 = int.Parse(strArray3[1]);
+                                    lastBonus = int.Parse(lastUpParts[1]);
                                 }
                             }
-                            this.m_LastAttrVal1.text = string.Format("{0}%", num5 / 100f);
+                            this.m_LastAttrVal1.text = string.Format("{0}%", lastBonus / 100f);
                         }
                         else
                         {
@@ -794,13 +794,13 @@ namespace MU.UI.EquipMake
         {
             if (cfg != null)
             {
-                string[] strArray = cfg.q_consume.Split(new char[] { '_' });
-                if (strArray.Length > 1)
+                string[] consumeParts = cfg.q_consume.Split(new char[] { '_' });
+                if (consumeParts.Length > 1)
                 {
-                    int itemId = int.Parse(strArray[0]);
-                    int num2 = int.Parse(strArray[1]);
+                    int itemId = int.Parse(consumeParts[0]);
+                    int needNum = int.Parse(consumeParts[1]);
                     this.m_CastItem2.F_Refresh(itemId);
-                    this.m_CastItem2.F_SetNeedNum(num2);
+                    this.m_CastItem2.F_SetNeedNum(needNum);
                 }
                 string str = string.Empty;
                 if (!isFull)
@@ -842,26 +842,26 @@ namespace MU.UI.EquipMake
                 this.m_TipLabel2.text = str;
                 if (!string.IsNullOrEmpty(cfg.q_up))
                 {
-                    string[] strArray2 = cfg.q_up_client.Split(new char[] { '_' });
-                    if (strArray2.Length > 1)
+                    string[] upParts = cfg.q_up_client.Split(new char[] { '_' });
+                    if (upParts.Length > 1)
                     {
-                        int num3 = int.Parse(strArray2[0]);
-                        int num4 = int.Parse(strArray2[1]);
-                        this.m_AttrNameLabel2.text = Localization.Get(string.Format("equipPurify_AttrType_{0}", num3));
-                        this.m_AttrVal2.text = string.Format("+{0}%", num4 / 100f);
+                        int attrType = int.Parse(upParts[0]);
+                        int attrBonus = int.Parse(upParts[1]);
+                        this.m_AttrNameLabel2.text = Localization.Get(string.Format("equipPurify_AttrType_{0}", attrType));
+                        this.m_AttrVal2.text = string.Format("+{0}%", attrBonus / 100f);
                         if (!isFull)
                         {
                             this.m_LastAttrVal2.gameObject.SetActive(true);
-                            int num5 = 0;
+                            int lastBonus = 0;
                             if ((lastCfg != null) && !string.IsNullOrEmpty(lastCfg.q_up_client))
                             {
-                                string[] strArray3 = lastCfg.q_up.Split(new char[] { '_' });
-                                if (strArray3.Length > 1)
+                                string[] lastUpParts = lastCfg.q_up.Split(new char[] { '_' });
+                                if (lastUpParts.Length > 1)
                                 {
-                                    num5 = int.Parse(strArray3[1]);
+                                    lastBonus = int.Parse(lastUpParts[1]);
                                 }
                             }
-                            this.m_LastAttrVal2.text = string.Format("{0}%", num5 / 100f);
+                            this.m_LastAttrVal2.text = string.Format("{0}%", lastBonus / 100f);
                         }
                         else
                         {
@@ -896,33 +896,33 @@ namespace MU.UI.EquipMake
                     // q_max_promote is "max1_max2"; for example, "10_5" caps track 1 at 10 and
                     // track 2 at 5. With fewer than two parts both caps are 0, so both tracks
                     // count as full.
-                    string[] strArray = this.m_Item.V_Cfg.q_max_promote.Split(new char[] { '_' });
-                    int num = 0;
-                    int num2 = 0;
-                    if (strArray.Length > 1)
+                    string[] maxParts = this.m_Item.V_Cfg.q_max_promote.Split(new char[] { '_' });
+                    int maxLv1 = 0;
+                    int maxLv2 = 0;
+                    if (maxParts.Length > 1)
                     {
-                        num = int.Parse(strArray[0]);
-                        num2 = int.Parse(strArray[1]);
+                        maxLv1 = int.Parse(maxParts[0]);
+                        maxLv2 = int.Parse(maxParts[1]);
                     }
-                    bool flag = this.m_Item.V_EquPurifyLv1 >= num;
+                    bool trackFull = this.m_Item.V_EquPurifyLv1 >= maxLv1;
                     // When full, the config at the cap is shown, so there is always a config to
                     // display. Otherwise the next level is shown; for example, level 3 of 10 shows
                     // level 4.
-                    int lvValue = flag ? num : (this.m_Item.V_EquPurifyLv1 + 1);
+                    int lvValue = trackFull ? maxLv1 : (this.m_Item.V_EquPurifyLv1 + 1);
                     Data.Config.CEquipPromote nextCfg = this.GetPurifyInfo(this.m_Item.V_Cfg, 1, lvValue);
                     Data.Config.CEquipPromote curCfg = this.GetPurifyInfo(this.m_Item.V_Cfg, 1, this.m_Item.V_EquPurifyLv1);
-                    this.RefreshAttrInfos1(nextCfg, curCfg, flag);
+                    this.RefreshAttrInfos1(nextCfg, curCfg, trackFull);
                     this.m_LvLabel1.text = string.Format(Localization.Get("equipPurify_Lv_1"), this.m_Item.V_EquPurifyLv1);
-                    this.m_IsFull1 = flag;
+                    this.m_IsFull1 = trackFull;
                     // The stage frame follows the current level, not the next.
                     this.F_UpdateStage(this.m_CastItem1, curCfg);
-                    flag = this.m_Item.V_EquPurifyLv2 >= num2;
-                    lvValue = flag ? num2 : (this.m_Item.V_EquPurifyLv2 + 1);
+                    trackFull = this.m_Item.V_EquPurifyLv2 >= maxLv2;
+                    lvValue = trackFull ? maxLv2 : (this.m_Item.V_EquPurifyLv2 + 1);
                     nextCfg = this.GetPurifyInfo(this.m_Item.V_Cfg, 2, lvValue);
                     curCfg = this.GetPurifyInfo(this.m_Item.V_Cfg, 2, this.m_Item.V_EquPurifyLv2);
-                    this.RefreshAttrInfos2(nextCfg, curCfg, flag);
+                    this.RefreshAttrInfos2(nextCfg, curCfg, trackFull);
                     this.m_LvLabel2.text = string.Format(Localization.Get("equipPurify_Lv_2"), this.m_Item.V_EquPurifyLv2);
-                    this.m_IsFull2 = flag;
+                    this.m_IsFull2 = trackFull;
                     this.F_UpdateStage(this.m_CastItem2, curCfg);
                     if (this.m_DiamondComsume > 0)
                     {
