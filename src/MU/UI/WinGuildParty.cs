@@ -62,8 +62,8 @@ namespace MU.UI
             // Each entry is "key_text", split by '|'. An entry with no '_' keeps an empty time
             // text. An entry whose key is not a number makes int.Parse throw.
             string[] txt1 = txt.Split('|');
-            Dictionary<int, string> dictionary1 = new Dictionary<int, string>();
-            Dictionary<int, string> dictionary2 = new Dictionary<int, string>();
+            Dictionary<int, string> startTimes = new Dictionary<int, string>();
+            Dictionary<int, string> endTimes = new Dictionary<int, string>();
             string[] txt2 = string.IsNullOrEmpty(endTxt) ? new string[0] : endTxt.Split('|');
             List<int> list = new List<int>();
             for (int index = 0; index < txt1.Length; ++index)
@@ -80,7 +80,7 @@ namespace MU.UI
                     // then from the end entries; it is used to list the open days.
                     if (!list.Contains(key))
                         list.Add(key);
-                    dictionary1[key] = empty;
+                    startTimes[key] = empty;
                 }
             }
             for (int index = 0; index < txt2.Length; ++index)
@@ -95,32 +95,32 @@ namespace MU.UI
                     int key = int.Parse(strArray[0]);
                     if (!list.Contains(key))
                         list.Add(key);
-                    dictionary2[key] = empty;
+                    endTimes[key] = empty;
                 }
             }
             // Key -1 applies every day, and it wins over any day keys.
-            if (dictionary1.ContainsKey(-1))
+            if (startTimes.ContainsKey(-1))
             {
-                if (dictionary2.ContainsKey(-1))
-                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}-{1}", (object)dictionary1[-1], (object)dictionary2[-1]);
+                if (endTimes.ContainsKey(-1))
+                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}-{1}", startTimes[-1], endTimes[-1]);
                 else
-                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}", (object)dictionary1[-1]);
+                    this.m_TimeLabel.text = string.Format("[e2be6e]{0}", startTimes[-1]);
             }
             else
             {
                 // Server time counts seconds from 1970-01-01, turned into local time.
                 DateTime localTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
                 uint serverTime = (uint)MU.Scence.Battle.BattleMgr.V_ServerTime;
-                DateTime time = localTime.AddSeconds((double)serverTime);
+                DateTime time = localTime.AddSeconds(serverTime);
                 // The day keys run from 1 for Sunday to 7 for Saturday, because DayOfWeek counts
                 // from Sunday as 0.
-                int num2 = (int)(time.DayOfWeek + 1);
-                if (dictionary1.ContainsKey(num2))
+                int dayKey = (int)(time.DayOfWeek + 1);
+                if (startTimes.ContainsKey(dayKey))
                 {
-                    if (dictionary2.ContainsKey(num2))
-                        txt = string.Format("[e2be6e]{0}-{1}", (object)dictionary1[num2], (object)dictionary2[num2]);
+                    if (endTimes.ContainsKey(dayKey))
+                        txt = string.Format("[e2be6e]{0}-{1}", startTimes[dayKey], endTimes[dayKey]);
                     else
-                        txt = string.Format("[e2be6e]{0}", (object)dictionary1[num2]);
+                        txt = string.Format("[e2be6e]{0}", startTimes[dayKey]);
                 }
                 else
                 {
@@ -129,11 +129,11 @@ namespace MU.UI
                     List<string> strList = new List<string>();
                     for (int index = 0; index < list.Count; ++index)
                     {
-                        string key = string.Format("Activity_Day_{0}", (object)list[index]);
+                        string key = string.Format("Activity_Day_{0}", list[index]);
                         strList.Add(Localization.Get(key));
                     }
                     string str = string.Join(Localization.Get("script_WinGuildParty_desc0"), strList.ToArray());
-                    txt = string.Format(Localization.Get("Activity_Tip_4"), (object)str);
+                    txt = string.Format(Localization.Get("Activity_Tip_4"), str);
                 }
                 this.m_TimeLabel.text = txt;
             }
@@ -153,7 +153,7 @@ namespace MU.UI
                 for (int i = 0; i < infos.Length; i++)
                 {
                     int id = int.Parse(infos[i]);
-                    GameObject item = GameObject.Instantiate(m_ItemPrefab) as GameObject;
+                    GameObject item = GameObject.Instantiate(m_ItemPrefab);
                     if (null != item)
                     {
                         item.SetActive(true);

@@ -362,16 +362,16 @@ namespace MU.UI.TitansWar
         void BigDragonBeKilled(params object[] args)
         {
             // args[0] must be a boxed int, or the cast throws.
-            int flag = (int)args[0];
-            if (flag == 1)
+            int killSide = (int)args[0];
+            if (killSide == 1)
             {
                 // Switching the effect off and then on again restarts it even if it is already
-                // showing. A flag of 1 means the left side and 2 means the right side; any other
+                // showing. A killSide of 1 means the left side and 2 means the right side; any other
                 // value is ignored.
                 m_LeftKillDragonEff.SetActive(false);
                 m_LeftKillDragonEff.SetActive(true);
             }
-            else if (flag == 2)
+            else if (killSide == 2)
             {
                 m_RightKillDragonEff.SetActive(false);
                 m_RightKillDragonEff.SetActive(true);
@@ -584,16 +584,16 @@ namespace MU.UI.TitansWar
                     // Tower and crystal templates are picked by comparing q_camp with
                     // UserCamp. The icon is created once per pid and reused after that.
                     bool isFriend = (towerCrystal.q_camp == UserCamp);
-                    GameObject obj = null;
+                    GameObject iconTemp = null;
                     if (iconType == MapIconItemType.Crystal)
                     {
-                        obj = isFriend ? friendCrystalTemp : enemyCrystalTemp;
+                        iconTemp = isFriend ? friendCrystalTemp : enemyCrystalTemp;
                     }
                     else
                     {
-                        obj = isFriend ? friendTowerTemp : enemyTowerTemp;
+                        iconTemp = isFriend ? friendTowerTemp : enemyTowerTemp;
                     }
-                    GameObject res = CloneGameObject(obj);
+                    GameObject res = CloneGameObject(iconTemp);
                     //将生成的miniMap上怪物图标放在map上的管理列表里
                     mTowerCrystal.Add(pid, res);
                     curObj = res;
@@ -608,8 +608,8 @@ namespace MU.UI.TitansWar
                 // each time the boss shows up, not on every update.
                 if (idx < m_WildBossList.Count && !m_WildBossList[idx].gameObject.activeSelf)
                 {
-                    float mstPositX = (float)mapItemInfo.position.x;
-                    float mstPositY = (float)mapItemInfo.position.y;
+                    float mstPositX = mapItemInfo.position.x;
+                    float mstPositY = mapItemInfo.position.y;
 
                     EffectMgr.GetInstance().F_PlayUIEffect(mstAppearEff.transform.parent.gameObject, mstAppearEff, 4f, (Object eff) =>
                     {
@@ -730,7 +730,7 @@ namespace MU.UI.TitansWar
             }
             if (curObj != null)
             {
-                SetObjPos(curObj, EntityPos.F_Pixel2Grid((float)mapItemInfo.position.x, (float)mapItemInfo.position.y));
+                SetObjPos(curObj, EntityPos.F_Pixel2Grid(mapItemInfo.position.x, mapItemInfo.position.y));
             }
         }
 
@@ -758,9 +758,9 @@ namespace MU.UI.TitansWar
             {
                 for (int i = 0; i < 5; ++i)
                 {
-                    GameObject obj = CloneGameObject(mstTemp);
-                    obj.SetActive(false);
-                    mstPool.Add(obj);
+                    GameObject mstIcon = CloneGameObject(mstTemp);
+                    mstIcon.SetActive(false);
+                    mstPool.Add(mstIcon);
                 }
             }
         }
@@ -777,7 +777,7 @@ namespace MU.UI.TitansWar
             {
                 if (rate == 0)
                 {
-                    rate = (float)info.q_map_width / (float)info.q_map_height;
+                    rate = info.q_map_width / (float)info.q_map_height;
                     rate = (rate * m_v2MapSize.y) / info.q_map_width;
                 }
                 return rate;
@@ -795,7 +795,7 @@ namespace MU.UI.TitansWar
             {
                 if (Yrate == 0)
                 {
-                    Yrate = m_v2MapSize.y / (float)info.q_map_height;
+                    Yrate = m_v2MapSize.y / info.q_map_height;
                 }
                 return Yrate;
             }
@@ -852,7 +852,7 @@ namespace MU.UI.TitansWar
         {
             // Clones are parented under the icon root with unit scale, so positions from
             // GetPosInMap apply directly.
-            GameObject result = GameObject.Instantiate(obj) as GameObject;
+            GameObject result = GameObject.Instantiate(obj);
             result.transform.parent = m_IconInMapRoot;
             result.transform.localScale = Vector3.one;
 
@@ -937,7 +937,7 @@ namespace MU.UI.TitansWar
                 {
                     return;
                 }
-                myourCrystalTowerUnderBelmezaEff.transform.localPosition = GetPosInMap(EntityPos.F_Pixel2Grid((float)posX, (float)posY));
+                myourCrystalTowerUnderBelmezaEff.transform.localPosition = GetPosInMap(EntityPos.F_Pixel2Grid(posX, posY));
                 myourCrystalTowerUnderBelmezaEff.SetActive(false);
                 myourCrystalTowerUnderBelmezaEff.SetActive(true);
                 return;
@@ -964,7 +964,7 @@ namespace MU.UI.TitansWar
                     {
                         return;
                     }
-                    myourCrystalTowerUnderBelmezaEff.transform.localPosition = GetPosInMap(EntityPos.F_Pixel2Grid((float)posX, (float)posY));
+                    myourCrystalTowerUnderBelmezaEff.transform.localPosition = GetPosInMap(EntityPos.F_Pixel2Grid(posX, posY));
                     myourCrystalTowerUnderBelmezaEff.SetActive(false);
                     myourCrystalTowerUnderBelmezaEff.SetActive(true);
                 }

@@ -258,8 +258,8 @@ namespace MU.Scence.GameLogin.Logic
                 UIManager.GetInstance().F_ShowAlert(EM_AlertType.SystemOneAlert, null, view => (view as SystemOneAlert).F_Refresh(info, string.Empty), delegate (EM_AlertType type, object[] b) {
                     if ((b != null) && (b.Length > 0))
                     {
-                        bool flag = (bool) b[0];
-                        if (flag && toQuit)
+                        bool confirmed = (bool) b[0];
+                        if (confirmed && toQuit)
                         {
                             Application.Quit();
                         }
@@ -355,7 +355,7 @@ namespace MU.Scence.GameLogin.Logic
                 // V_ServerTime is taken as seconds since 1970 and shown in the device's time zone.
                 // The refresh is triggered by a change in day of month, not by a count of elapsed
                 // days.
-                DateTime time = startTime.AddSeconds((double) BattleMgr.V_ServerTime);
+                DateTime time = startTime.AddSeconds(BattleMgr.V_ServerTime);
                 int day = time.Day;
                 // m_iCurDay starts at -1. The first heartbeat after a player exists only records
                 // the day and sends no refresh.
@@ -400,8 +400,8 @@ namespace MU.Scence.GameLogin.Logic
                 }, delegate (EM_AlertType type, object[] a) {
                     if ((a != null) && (a.Length > 0))
                     {
-                        bool flag = (bool) a[0];
-                        if (flag)
+                        bool confirmed = (bool) a[0];
+                        if (confirmed)
                         {
                             PhoneHelper.GetInstance().F_OpenNewApp();
                             Application.Quit();
@@ -424,8 +424,8 @@ namespace MU.Scence.GameLogin.Logic
                 }, delegate (EM_AlertType type, object[] a) {
                     if ((a != null) && (a.Length > 0))
                     {
-                        bool flag = (bool) a[0];
-                        if (flag)
+                        bool confirmed = (bool) a[0];
+                        if (confirmed)
                         {
                             Application.OpenURL(ActivityMgr.GetInstance().V_Model.V_IosDownUrl);
                             Application.Quit();
