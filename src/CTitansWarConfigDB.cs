@@ -157,8 +157,7 @@ public class CTitansWarConfigDB : ConfigBase
     public int F_GetTitansWarDungeon()
     {
         // The call is chained straight on the lookup of global entry 88, so that entry must exist.
-        int num = DBMgr.GetInstance().V_CrossServerConfigDB.F_GetCrossGlobalInfo(88).q_int_value;
-        return num;
+        return DBMgr.GetInstance().V_CrossServerConfigDB.F_GetCrossGlobalInfo(88).q_int_value;
     }
 
     public int F_GetBossSelectDis()

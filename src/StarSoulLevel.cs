@@ -22,13 +22,13 @@ public class StarSoulLevel : BaseMonoBehaviour
         base.Awake();
         for (int i = 1; i < 8; i++ )
         {
-            GameObject obj = transform.FindChild("" + i).gameObject;
-            StarSoulNew soul = obj.GetComponent<StarSoulNew>();
+            GameObject starObj = transform.FindChild("" + i).gameObject;
+            StarSoulNew soul = starObj.GetComponent<StarSoulNew>();
             m_starSoulList.Add(soul);
         }
-        GameObject obj2 = transform.FindChild("Special").gameObject;
-        StarSoulNew soul2 = obj2.GetComponent<StarSoulNew>();
-        m_specialSoul = soul2;
+        GameObject specialObj = transform.FindChild("Special").gameObject;
+        StarSoulNew specialSoul = specialObj.GetComponent<StarSoulNew>();
+        m_specialSoul = specialSoul;
     }
 
     /// <summary>

@@ -245,7 +245,7 @@ namespace MU.Data.Net
 			this.trulyTotleCount = base.readInt();
 			// Records are appended onto whatever the list already holds, so a reused instance
 			// keeps its earlier entries.
-			for (int num = base.readShort(), i = 0; i < num; i++)
+			for (int recordCount = base.readShort(), i = 0; i < recordCount; i++)
 			{
 				this.records.Add(base.readBean<RecordMonster>());
 			}

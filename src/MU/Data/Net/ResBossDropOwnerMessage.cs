@@ -47,7 +47,7 @@ namespace MU.Data.Net
 		{
 			// Adds onto the existing list without clearing it, so reading twice into one instance
 			// leaves every owner listed twice.
-			for (int num = base.readShort(), i = 0; i < num; i++)
+			for (int ownerCount = base.readShort(), i = 0; i < ownerCount; i++)
 			{
 				this.owners.Add(base.readLong());
 			}

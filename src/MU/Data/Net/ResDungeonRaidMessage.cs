@@ -107,13 +107,13 @@ namespace MU.Data.Net
 			this.exp = base.readLong();
 			this.soul = base.readInt();
 			// A negative length reads no items.
-			int num = (int)base.readShort();
-			for (int i = 0; i < num; i++)
+			int itemsModelIdCount = base.readShort();
+			for (int i = 0; i < itemsModelIdCount; i++)
 			{
 				this.itemsModelId.Add(base.readInt());
 			}
-			int num2 = (int)base.readShort();
-			for (int i = 0; i < num2; i++)
+			int itemsNumCount = base.readShort();
+			for (int i = 0; i < itemsNumCount; i++)
 			{
 				this.itemsNum.Add(base.readInt());
 			}

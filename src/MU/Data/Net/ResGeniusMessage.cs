@@ -53,8 +53,8 @@ namespace MU.Data.Net
 		{
 			// Items are appended to the existing list rather than replacing it; a zero count reads
 			// nothing.
-			int num = (int)base.readShort();
-			for (int i = 0; i < num; i++)
+			int infoCount = base.readShort();
+			for (int i = 0; i < infoCount; i++)
 			{
 				this.infos.Add(this.readBean<GeniusInfo>(0f));
 			}

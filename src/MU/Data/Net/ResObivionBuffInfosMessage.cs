@@ -56,8 +56,8 @@ namespace MU.Data.Net
 		protected override bool reading()
 		{
 			// Appends to the existing list, so a reused instance accumulates buffs.
-			int num = (int)base.readShort();
-			for (int i = 0; i < num; i++)
+			int buffInfoCount = base.readShort();
+			for (int i = 0; i < buffInfoCount; i++)
 			{
 				this.buffInfos.Add(base.readBean<OblivionBuffDto>());
 			}

@@ -90,13 +90,13 @@ namespace MU.Data.Net
 		/// </summary>
 		protected override bool reading()
 		{
-			int num = this.readShort();
-			for (int i = 0; i < num; i++)
+			int labelCount = this.readShort();
+			for (int i = 0; i < labelCount; i++)
 			{
 				this.labels.Add(this.readBean<TotemLabelInfo>());
 			}
-			int num2 = this.readShort();
-			for (int j = 0; j < num2; j++)
+			int backpackCount = this.readShort();
+			for (int j = 0; j < backpackCount; j++)
 			{
 				this.backpack.Add(this.readBean<TotemEquipInfo>());
 			}
