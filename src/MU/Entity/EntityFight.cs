@@ -109,9 +109,9 @@ namespace MU.Entity
 			}
 			Player player = model as Player;
 			bool v_Invade = player.V_Invade;
-			bool flag = CrossServerMgr.GetInstance().V_Model.V_InvadeState != v_Invade;
+			bool isDiffInvadeState = CrossServerMgr.GetInstance().V_Model.V_InvadeState != v_Invade;
 			// Also requires OFFLINEFIGHT above 0.
-			return flag && player.F_GetProperty(EM_Property.OFFLINEFIGHT) > 0L;
+			return isDiffInvadeState && player.F_GetProperty(EM_Property.OFFLINEFIGHT) > 0L;
 		}
 		/// <summary>
 		/// A property that was never set reads as 0.
@@ -168,31 +168,30 @@ namespace MU.Entity
 		/// </summary>
 		public virtual float F_GetAttackAccAnimSpeed()
 		{
-			float num = 1f;
-			long num2 = this.F_GetAttackSpeed();
-			double num3 = (double)num2 / 100.0;
-			if (num3 > 200.0)
+			float animSpeed = 1f;
+			long attackSpeed = this.F_GetAttackSpeed();
+			double speedPercent = attackSpeed / 100.0;
+			if (speedPercent > 200.0)
 			{
-				num3 = 200.0;
+				speedPercent = 200.0;
 			}
-			num = (float)num3 / 100f;
-			if (num > 2.5f)
+			animSpeed = (float)speedPercent / 100f;
+			if (animSpeed > 2.5f)
 			{
-				Debuger.LogWarning(this.V_ID + "的攻击速度太大了，算出来为：" + num);
-				num = 2.5f;
+				Debuger.LogWarning(this.V_ID + "的攻击速度太大了，算出来为：" + animSpeed);
+				animSpeed = 2.5f;
 			}
-			if (num < 0.1f)
+			if (animSpeed < 0.1f)
 			{
-				Debuger.LogWarning(this.V_ID + "的攻击速度太小了，算出来为：" + num);
-				num = 0.1f;
+				Debuger.LogWarning(this.V_ID + "的攻击速度太小了，算出来为：" + animSpeed);
+				animSpeed = 0.1f;
 			}
-			return num;
+			return animSpeed;
 		}
 		public float F_GetMoveAnimSpeed()
 		{
 			// This reduces to V_Speed / V_DefMoveSpeed: 20 / 4.5 is about 4.44.
-			float result = 1f + (this.V_Speed - this.V_DefMoveSpeed) / this.V_DefMoveSpeed;
-			return result;
+			return 1f + (this.V_Speed - this.V_DefMoveSpeed) / this.V_DefMoveSpeed;
 		}
 		public override string F_GetResPath()
 		{
@@ -244,21 +243,21 @@ namespace MU.Entity
 		/// </summary>
 		public void F_TryDelBuffByModelId(ref List<int> iIdList)
 		{
-			bool flag = false;
+			bool removedAny = false;
 			for (int i = 0; i < iIdList.Count; i++)
 			{
-				int num = iIdList[i];
+				int modelId = iIdList[i];
 				for (int j = 0; j < this.V_BuffList.Count; j++)
 				{
-					if (this.V_BuffList[j].V_ModelID == num)
+					if (this.V_BuffList[j].V_ModelID == modelId)
 					{
 						this.V_BuffList.RemoveAt(j);
-						flag = true;
+						removedAny = true;
 						break;
 					}
 				}
 			}
-			if (flag)
+			if (removedAny)
 			{
 				this.Refresh(EM_PlayerEvent.BuffInfoChange, new object[0]);
 			}
@@ -270,15 +269,15 @@ namespace MU.Entity
 		}
 		public int F_GetCanShowIconBuff()
 		{
-			int num = 0;
+			int iconBuffCount = 0;
 			for (int i = 0; i < this.V_BuffList.Count; i++)
 			{
 				if (this.V_BuffList[i].V_BuffInfo != null && !string.IsNullOrEmpty(this.V_BuffList[i].V_BuffInfo.q_ico))
 				{
-					num++;
+					iconBuffCount++;
 				}
 			}
-			return num;
+			return iconBuffCount;
 		}
 		public void F_GetCanShowIconBuff(List<CBuffItem> hasIconBuff)
 		{

@@ -96,13 +96,13 @@ namespace MU.Entity
 				// first dot is dropped, so "s1.Guild" becomes "Guild".
 				if (!string.IsNullOrEmpty(this.m_GuildName))
 				{
-					string text = this.m_GuildName;
-					int num = text.IndexOf('.');
-					if (num >= 0)
+					string guildName = this.m_GuildName;
+					int dotIndex = guildName.IndexOf('.');
+					if (dotIndex >= 0)
 					{
-						text = text.Substring(num + 1);
+						guildName = guildName.Substring(dotIndex + 1);
 					}
-					this.m_GuildName = text;
+					this.m_GuildName = guildName;
 					base.Refresh(EM_PlayerEvent.AddGuildTilte, new object[]
 					{
 						this.m_GuildName
@@ -130,12 +130,12 @@ namespace MU.Entity
 				// first two parts are used. A name without a dot leaves m_ServerName unchanged.
 				if (value.Contains("."))
 				{
-					string[] array = value.Split(new char[]
+					string[] nameParts = value.Split(new char[]
 					{
 						'.'
 					});
-					this.m_ServerName = array[0];
-					this.m_Name = array[1];
+					this.m_ServerName = nameParts[0];
+					this.m_Name = nameParts[1];
 				}
 				else
 				{
@@ -388,15 +388,15 @@ namespace MU.Entity
 				List<int> list = new List<int>();
 				foreach (int current2 in dictionary.Keys)
 				{
-					int num2 = dictionary[current2];
+					int pieceCount = dictionary[current2];
 					CSuitEffect cSuitEffect = null;
 					// This steps the piece count down until a configured tier is found. For
 					// example, with 5 pieces and tiers at 2 and 4, it queries 5, then 4, and
 					// stops.
-					while (cSuitEffect == null && num2 > 0)
+					while (cSuitEffect == null && pieceCount > 0)
 					{
-						cSuitEffect = DBMgr.GetInstance().V_ItemConfigDB.F_GetSuitEffInfo(current2, num2);
-						num2--;
+						cSuitEffect = DBMgr.GetInstance().V_ItemConfigDB.F_GetSuitEffInfo(current2, pieceCount);
+						pieceCount--;
 					}
 					// Different suits can resolve to the same effect, and each q_id is listed
 					// once.
@@ -462,11 +462,11 @@ namespace MU.Entity
 					// The packed value keeps the real item's q_id in the high 32 bits and the
 					// disguise id in the low 32 bits. For example, q_id 5 and disguise 7 give (5
 					// << 32) + 7 = 21474836487.
-					this.m_DicDisguisingEquip.Add(current.Key, ((long)this.m_DicEquip[current.Key].V_Cfg.q_id << 32) + (long)current.Value);
+					this.m_DicDisguisingEquip.Add(current.Key, ((long)this.m_DicEquip[current.Key].V_Cfg.q_id << 32) + current.Value);
 				}
 				else
 				{
-					this.m_DicDisguisingEquip.Add(current.Key, (long)current.Value);
+					this.m_DicDisguisingEquip.Add(current.Key, current.Value);
 				}
 				base.Refresh(EM_PlayerEvent.EquInfoChange, new object[]
 				{
@@ -691,16 +691,16 @@ namespace MU.Entity
 		public bool F_IsSoulAwakening()
 		{
 			// Soul awakening counts as reached from job level 4 upward.
-			int num = UtilJob.F_GetJobLevel((int)base.F_GetProperty(EM_Property.JOB));
-			return num >= 4;
+			int jobLevel = UtilJob.F_GetJobLevel((int)base.F_GetProperty(EM_Property.JOB));
+			return jobLevel >= 4;
 		}
 
 		public bool F_IsHeightLevel()
 		{
-			int num = Util.F_GetHeightLevel();
+			int heightLevel = Util.F_GetHeightLevel();
 			// This is true only when the level exactly equals the value from
 			// Util.F_GetHeightLevel.
-			return (int)base.F_GetProperty(EM_Property.LEVEL) == num;
+			return (int)base.F_GetProperty(EM_Property.LEVEL) == heightLevel;
 		}
 
 		public CEquipItem F_GetFashionInfoByType(EM_EquWearType type)

@@ -1236,11 +1236,11 @@ namespace MU.Property
                                 // never less than 1. For example, 3000 * 50 / 10000 gives 15, and
                                 // 100 * 50 / 10000 gives 0, which is raised to 1. Both type
                                 // branches compute the same thing.
-                                score += Mathf.Max((int)((long)valuescore[keyscore] * (long)V_GoodAttributes[keyList[i]] / 10000), 1);
+                                score += Mathf.Max((int)(valuescore[keyscore] * (long)V_GoodAttributes[keyList[i]] / 10000), 1);
                             }
                             else
                             {
-                                score += Mathf.Max((int)((long)valuescore[keyscore] * (long)V_GoodAttributes[keyList[i]] / 10000), 1);
+                                score += Mathf.Max((int)(valuescore[keyscore] * (long)V_GoodAttributes[keyList[i]] / 10000), 1);
                             }
                         }
                     }
@@ -1332,12 +1332,12 @@ namespace MU.Property
                             string type = UtilItem.F_GetZhuoyueType(key);
                             if (type == "1")
                             {
-                                int pscore = Mathf.Max((int)((long)mStarAttr[key] * (long)V_GoodAttributes[keyList[i]] / 10000), 1);
+                                int pscore = Mathf.Max((int)(mStarAttr[key] * (long)V_GoodAttributes[keyList[i]] / 10000), 1);
                                 score += pscore;
                             }
                             else
                             {
-                                int pscore = Mathf.Max((int)((long)mStarAttr[key] * (long)V_GoodAttributes[keyList[i]] / 10000), 1);
+                                int pscore = Mathf.Max((int)(mStarAttr[key] * (long)V_GoodAttributes[keyList[i]] / 10000), 1);
                                 score += pscore;
                             }
                         }
@@ -1351,7 +1351,7 @@ namespace MU.Property
                     {
                         // Wash attributes are weighted with the same excellent-score table and the
                         // same rule of a minimum of 1 per entry.
-                        score += Mathf.Max((int)((long)mStarAttr[pAttr.Key] * (long)pAttr.Value / 10000), 1);
+                        score += Mathf.Max((int)(mStarAttr[pAttr.Key] * (long)pAttr.Value / 10000), 1);
                     }
                 }
 
@@ -1361,7 +1361,7 @@ namespace MU.Property
                     // Each forge value is taken as a fraction of the base score in units of
                     // 1/10000, with a minimum of 1. V_BaseScore is re-evaluated on every
                     // iteration.
-                    score += Mathf.Max((int)((long)V_BaseScore * (long)cAttr / 10000), 1);
+                    score += Mathf.Max((int)(V_BaseScore * (long)cAttr / 10000), 1);
                 }
 
                 return score;
@@ -1433,10 +1433,10 @@ namespace MU.Property
                 {
                     return m_TotalStar;
                 }
-                int num = 0;
+                int totalStar = 0;
                 foreach (int star in V_StarAttributePara.Values)
-                    num += star;
-                return num;
+                    totalStar += star;
+                return totalStar;
             }
         }
         #endregion

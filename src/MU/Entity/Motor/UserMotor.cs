@@ -172,8 +172,8 @@ namespace MU.Entity.Motor
             { 
                 if (OnTraceReach != null)
                 {
-                    bool flag = Vector2.Distance(m_grid, m_UserView.V_EntityPos.V_Grid) < m_dis;
-                    OnTraceReach(flag);
+                    bool reached = Vector2.Distance(m_grid, m_UserView.V_EntityPos.V_Grid) < m_dis;
+                    OnTraceReach(reached);
                 }
 
                 mfind = false;

@@ -113,12 +113,12 @@ namespace MU.Scence.Bagpack.Logic
                 BagMgr.GetInstance().V_BagModel.F_InheritPanelBagItem(item);
             }
 
-            Property.CEquipItem item2 = BagMgr.GetInstance().F_GetEquipItem(inheritEquipInfo.itemId);
-            if (item2 != null)
+            Property.CEquipItem inheritItem = BagMgr.GetInstance().F_GetEquipItem(inheritEquipInfo.itemId);
+            if (inheritItem != null)
             {
-                item2.UpdateAllAttrs(inheritEquipInfo);
-                BagMgr.GetInstance().V_BagModel.F_InheritBagEquipItem(item2);
-                BagMgr.GetInstance().V_BagModel.F_InheritPanelBagItem(item2);
+                inheritItem.UpdateAllAttrs(inheritEquipInfo);
+                BagMgr.GetInstance().V_BagModel.F_InheritBagEquipItem(inheritItem);
+                BagMgr.GetInstance().V_BagModel.F_InheritPanelBagItem(inheritItem);
             }
         }
 
