@@ -101,8 +101,8 @@ namespace MU.Scence.Battle.EntityView
 		/// </summary>
 		private void OnFocusBack(params object[] args)
 		{
-			bool flag = (bool)args[0];
-			if (flag)
+			bool hasFocus = (bool)args[0];
+			if (hasFocus)
 			{
 				F_ReqStatues();
 			}
@@ -169,26 +169,26 @@ namespace MU.Scence.Battle.EntityView
 		private void StatueChange(params object[] args)
 		{
 			timer = 0f;
-			bool flag = (bool)args[0];
+			bool isStatueActive = (bool)args[0];
 			isChangeCamera = false;
 			MainUIView mainUIView = UIManager.GetInstance().F_GetWindowByType(EM_WinType.MainUIView) as MainUIView;
 			if (mainUIView != null)
 			{
-				mainUIView.F_ShowWorshipBtn(flag);
-				mainUIView.F_UpdateWorshipBtnState(flag);
+				mainUIView.F_ShowWorshipBtn(isStatueActive);
+				mainUIView.F_UpdateWorshipBtnState(isStatueActive);
 			}
 			WorshipStatueView worshipStatueView = null;
 			// When active, the statue nearest the player's view is selected; with no statues
 			// nothing is selected and CurSelected becomes null.
-			if (flag)
+			if (isStatueActive)
 			{
-				float num = float.MaxValue;
+				float nearestDistance = float.MaxValue;
 				foreach (WorshipStatueView value in statues.Values)
 				{
-					float num2 = Vector3.Distance(value.transform.position, BattleMgr.GetInstance().V_AllViewMgr.V_UserView.transform.position);
-					if (num2 < num)
+					float distance = Vector3.Distance(value.transform.position, BattleMgr.GetInstance().V_AllViewMgr.V_UserView.transform.position);
+					if (distance < nearestDistance)
 					{
-						num = num2;
+						nearestDistance = distance;
 						worshipStatueView = value;
 					}
 				}
@@ -227,8 +227,8 @@ namespace MU.Scence.Battle.EntityView
 		/// </summary>
 		public void F_AddTest(int mapId)
 		{
-			int num = DBMgr.GetInstance().V_MapConfigDB.F_GetStatueNum(mapId);
-			for (int i = 0; i < num; i++)
+			int statueCount = DBMgr.GetInstance().V_MapConfigDB.F_GetStatueNum(mapId);
+			for (int i = 0; i < statueCount; i++)
 			{
 				BattleMgr.GetInstance().V_EntityModel.F_AddStatue(i, null);
 			}
@@ -311,14 +311,14 @@ namespace MU.Scence.Battle.EntityView
 			{
 				return;
 			}
-			float num = Vector3.Distance(se.transform.position, MySelfView.transform.position);
+			float distance = Vector3.Distance(se.transform.position, MySelfView.transform.position);
 			// The config is loaded again here in case Start ran before the config database was
 			// ready.
 			if (distanceCfg == null)
 			{
 				distanceCfg = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(1817);
 			}
-			if (num > (float)distanceCfg.q_int_value)
+			if (distance > distanceCfg.q_int_value)
 			{
 				Vector3 vector = se.transform.position - MySelfView.transform.position;
 				Vector3 canMovePosInRage = se.V_EntityPos.F_GetCanMovePosInRage(-vector, distanceCfg.q_int_value);
@@ -368,20 +368,20 @@ namespace MU.Scence.Battle.EntityView
 			{
 				return;
 			}
-			string text = ((type != 0) ? "mobai_model_bomb" : "mobai_model_rose");
-			AssetManager.GetInstance().F_GetAsset(PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.RoleOther, text), delegate(Object obj)
+			string modelName = ((type != 0) ? "mobai_model_bomb" : "mobai_model_rose");
+			AssetManager.GetInstance().F_GetAsset(PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.RoleOther, modelName), delegate(Object modelObj)
 			{
-				GameObject gameObject = obj as GameObject;
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.position = tFrom.transform.position;
-				gameObject.transform.localScale = Vector3.one;
-				ParabolaMove parabolaMove = gameObject.AddComponent<ParabolaMove>();
+				GameObject thrownObj = modelObj as GameObject;
+				thrownObj.transform.parent = base.transform;
+				thrownObj.transform.position = tFrom.transform.position;
+				thrownObj.transform.localScale = Vector3.one;
+				ParabolaMove parabolaMove = thrownObj.AddComponent<ParabolaMove>();
 				// The flight lasts about 1 time unit with a -12 parabola factor; on arrival it
 				// spawns the hit effect, removes the thrown object and shows the number.
 				parabolaMove.F_Init(tFrom, tTo, 1f, -12f, delegate
 				{
-					string text2 = ((type != 0) ? "tx_mobai_bombhit" : "tx_mobai_flowerhit");
-					AssetManager.GetInstance().F_GetAsset(PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.GameEff, text2), delegate(Object effObj)
+					string hitEffName = ((type != 0) ? "tx_mobai_bombhit" : "tx_mobai_flowerhit");
+					AssetManager.GetInstance().F_GetAsset(PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.GameEff, hitEffName), delegate(Object effObj)
 					{
 						GameObject eff = effObj as GameObject;
 						eff.transform.position = tTo.transform.position;
@@ -395,7 +395,7 @@ namespace MU.Scence.Battle.EntityView
 							}
 						});
 					});
-					Object.Destroy(gameObject);
+					Object.Destroy(thrownObj);
 					EM_HitResType eM_HitResType = ((type == 0) ? EM_HitResType.worship_add : EM_HitResType.worship_minus);
 					int hitNum = ((type == 0) ? addCfg.q_int_value : minusCfg.q_int_value);
 					MU.UI.entityEff.EntityHitEff.GetInstance().F_ShowFightHitInfo(statueView, hitNum, eM_HitResType, Vector3.zero, 0f);
@@ -403,12 +403,12 @@ namespace MU.Scence.Battle.EntityView
 					// and 273010 for a bomb.
 					if (BattleMgr.GetInstance().V_UserModel.V_ID == playerId)
 					{
-						int num = ((type == 0) ? 273013 : 273010);
-						CSystemmessage systemMessageConfig = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig(num);
+						int messageId = ((type == 0) ? 273013 : 273010);
+						CSystemmessage systemMessageConfig = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig(messageId);
 						if (systemMessageConfig != null)
 						{
-							string text3 = systemMessageConfig.q_system_message;
-							UIManager.GetInstance().F_ShowTips(EM_TipsType.SystemTips, new object[] { text3 }, false, true);
+							string tipText = systemMessageConfig.q_system_message;
+							UIManager.GetInstance().F_ShowTips(EM_TipsType.SystemTips, new object[] { tipText }, false, true);
 						}
 					}
 				});
@@ -456,8 +456,8 @@ namespace MU.Scence.Battle.EntityView
 						CSystemmessage systemMessageConfig = DBMgr.GetInstance().V_SystemmessageConfigDB.GetSystemMessageConfig(273003);
 						if (systemMessageConfig != null)
 						{
-							string text = systemMessageConfig.q_system_message;
-							UIManager.GetInstance().F_ShowTips(EM_TipsType.SystemTips, new object[] { text }, false, true);
+							string tipText = systemMessageConfig.q_system_message;
+							UIManager.GetInstance().F_ShowTips(EM_TipsType.SystemTips, new object[] { tipText }, false, true);
 						}
 						timer = 0f;
 					}

@@ -175,7 +175,7 @@ namespace MU.Scence.Battle.EntityView
 		{
 			if (m_HeadUI != null)
 			{
-				((Component)m_HeadUI).gameObject.SetActive(true);
+				m_HeadUI.gameObject.SetActive(true);
 			}
 			else
 			{
@@ -215,8 +215,8 @@ namespace MU.Scence.Battle.EntityView
 		/// </summary>
 		private void ShowWorshipEff(params object[] args)
 		{
-			bool flag = (bool)args[0];
-			if (flag && ActivityMgr.GetInstance().V_Model.V_IsWorshipOpen)
+			bool isStatueActive = (bool)args[0];
+			if (isStatueActive && ActivityMgr.GetInstance().V_Model.V_IsWorshipOpen)
 			{
 				if (m_WorshipEffObj != null)
 				{
