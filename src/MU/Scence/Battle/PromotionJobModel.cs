@@ -371,9 +371,9 @@ namespace MU.Scence.Battle
             // level is exactly one below FORTH_TRANS. In every other case it is cleared.
             if(FunctionOpenMgr.GetInstance().V_Model.F_IsFunctionIdOpen(EM_QFunction.PromotionJobFour) && UtilJob.F_GetJobLevel(BattleMgr.GetInstance().V_UserModel.V_Job) == (int)(EM_JobTransType.FORTH_TRANS) - 1)
             {
-                bool flag = F_CheckSoulAwakening();
-                bool flag2 = F_CheckLightUpNextSoulGrid();
-                if (flag || flag2)
+                bool canAwakenSoul = F_CheckSoulAwakening();
+                bool canLightUpGrid = F_CheckLightUpNextSoulGrid();
+                if (canAwakenSoul || canLightUpGrid)
                 {
                     // The tip is toggled only when its state differs. The global value is written
                     // on every call, as the strings "True" or "False".
@@ -563,9 +563,9 @@ namespace MU.Scence.Battle
             if (FunctionOpenMgr.GetInstance().V_Model.F_IsFunctionIdOpen(EM_QFunction.PromotionJobFive)
                 && UtilJob.F_GetJobLevel(BattleMgr.GetInstance().V_UserModel.V_Job) == (int)(EM_JobTransType.FORTH_TRANS))
             {
-                bool flag1 = F_IsReadyEnterNextStage();
-                bool flag2 = F_CheckLightUpNextSoulGrid(false);
-                if (flag1 || flag2)
+                bool isReadyForNextStage = F_IsReadyEnterNextStage();
+                bool canLightUpGrid = F_CheckLightUpNextSoulGrid(false);
+                if (isReadyForNextStage || canLightUpGrid)
                 {
                     if (!FunctionOpenMgr.GetInstance().V_Model.F_GetIconTipState(EM_FunctionType.PromotionJobFive))
                         FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(EM_FunctionType.PromotionJobFive, true);

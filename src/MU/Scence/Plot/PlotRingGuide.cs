@@ -45,11 +45,11 @@ namespace MU.Scence.Plot
                    }
                    
                    string weakSkillPath = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.UI,"guide/GuideForce_Ring_Back");
-                   AssetManager.GetInstance().F_GetAsset(weakSkillPath, (obj1) =>
+                   AssetManager.GetInstance().F_GetAsset(weakSkillPath, (guideAsset) =>
                    {
-                       if (obj1 != null)
+                       if (guideAsset != null)
                        {
-                           GameObject tempG1 = obj1 as GameObject;
+                           GameObject tempG1 = guideAsset as GameObject;
                            tempG1.transform.parent = UIManager.GetInstance().V_GuideRootTrans;
                            tempG1.transform.localScale = Vector3.one;
                            tempG1.transform.localPosition = Vector3.zero;

@@ -185,14 +185,14 @@ namespace MU.UI.Bag
             // attached to the same button.
             if (btn != null && effect == null)
             {
-                GameObject obj = GameObject.Instantiate(m_BtnOpenEffectSource) as GameObject;
-                obj.transform.parent = btn.gameObject.transform;
-                obj.transform.localPosition = Vector3.zero;
-                obj.transform.localScale = Vector3.one;
-                obj.name = m_btnOpenEffectName;
-                UIEventListener listener = obj.GetComponent<UIEventListener>();
+                GameObject effectObj = GameObject.Instantiate(m_BtnOpenEffectSource);
+                effectObj.transform.parent = btn.gameObject.transform;
+                effectObj.transform.localPosition = Vector3.zero;
+                effectObj.transform.localScale = Vector3.one;
+                effectObj.name = m_btnOpenEffectName;
+                UIEventListener listener = effectObj.GetComponent<UIEventListener>();
                 if (listener == null)
-                    obj.AddComponent<UIEventListener>();
+                    effectObj.AddComponent<UIEventListener>();
 
                 // This runs once per created effect. HideBtnOpenEffect removes it again after the
                 // first click.
@@ -231,11 +231,11 @@ namespace MU.UI.Bag
             // The name check keeps repeated calls from stacking lock overlays.
             if (btn != null && effect == null)
             {
-                GameObject obj = GameObject.Instantiate(m_LockSp) as GameObject;
-                obj.transform.parent = btn.gameObject.transform;
-                obj.transform.localPosition = Vector3.zero;
-                obj.transform.localScale = Vector3.one;
-                obj.name = m_btnLockName;
+                GameObject lockObj = GameObject.Instantiate(m_LockSp);
+                lockObj.transform.parent = btn.gameObject.transform;
+                lockObj.transform.localPosition = Vector3.zero;
+                lockObj.transform.localScale = Vector3.one;
+                lockObj.name = m_btnLockName;
             }
         }
 
@@ -283,7 +283,7 @@ namespace MU.UI.Bag
         /// <param name="type"></param>
         public void F_ShowOpenBtn(EM_QFunction type)
         {
-            bool flag = false;
+            bool anyBtnShown = false;
 
             // Does nothing for types that have no mapped button, or when called before Start has
             // built the map.
@@ -303,11 +303,11 @@ namespace MU.UI.Bag
                     // Unlike the name-based overload, this path adds no open effect.
                     HideBtnOpenLock(m_FunctonBtns[btnTypeArr[i]].transform);
 
-                    flag = true;
+                    anyBtnShown = true;
                 }
             }
 
-            if (flag)
+            if (anyBtnShown)
             {
                 // Halts springs still moving buttons from an earlier layout before the grid is
                 // laid out again.

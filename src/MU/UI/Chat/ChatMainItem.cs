@@ -135,7 +135,7 @@ namespace MU.UI.Chat
 			ImageManager.F_SetChatGM(this.m_GMMark, this.m_chatInfo.V_Chatergmlevel);
 			// Leading pad in front of the name, grown by each visible badge so the text starts
 			// after them. Example: GM plus VIP gives 54 + 114 + 41 = 209; neither gives 54.
-			int num = 54;
+			int padWidth = 54;
 			// With a GM badge shown the VIP badge moves right to m_GMVipPos so the two don't
 			// overlap; otherwise it sits at m_VipPos.
 			if (this.m_chatInfo.V_Chatergmlevel > 0)
@@ -143,7 +143,7 @@ namespace MU.UI.Chat
 				Vector3 localPosition = this.m_VIPMark.transform.localPosition;
 				localPosition.x = this.m_GMVipPos;
 				this.m_VIPMark.transform.localPosition = localPosition;
-				num += 114;
+				padWidth += 114;
 			}
 			else
 			{
@@ -164,7 +164,7 @@ namespace MU.UI.Chat
 				{
 					this.m_VIPMark.spriteName = "v_" + (this.m_chatInfo.V_senderviplevel + 1);
 				}
-				num += 41;
+				padWidth += 41;
 			}
 			else
 			{
@@ -175,13 +175,13 @@ namespace MU.UI.Chat
 			// goods.
 			if (this.m_chatInfo.V_VoiceMsgId > 0L)
 			{
-				string text = this.m_chatInfo.V_condition;
+				string chatText = this.m_chatInfo.V_condition;
 				string playerName = ChatManager.GetInstance().V_ChatModel.F_GetChatPlayerName(this.m_chatInfo);
-				if (string.IsNullOrEmpty(text))
+				if (string.IsNullOrEmpty(chatText))
 				{
-					text = Localization.Get("chat_YuYinText");
+					chatText = Localization.Get("chat_YuYinText");
 				}
-				string label = this.F_GetSpace(num) + Util.F_ParseRoleStr(this.m_chatInfo.V_chater, playerName, this.m_chatInfo.V_chaterlevel, this.m_chatInfo.V_teamId, this.m_chatInfo.V_guildId, this.m_chatInfo.V_chaterjob) + text;
+				string label = this.F_GetSpace(padWidth) + Util.F_ParseRoleStr(this.m_chatInfo.V_chater, playerName, this.m_chatInfo.V_chaterlevel, this.m_chatInfo.V_teamId, this.m_chatInfo.V_guildId, this.m_chatInfo.V_chaterjob) + chatText;
 				this.F_InitChat(label, this.m_MinLabelLen, this.m_MaxLabelLen, true, true);
 			}
 			else
@@ -192,10 +192,10 @@ namespace MU.UI.Chat
 				{
 					this.m_TextClick.info.V_goods = this.m_chatInfo.V_other;
 				}
-				string text2 = this.m_chatInfo.V_condition;
-				string playerName2 = ChatManager.GetInstance().V_ChatModel.F_GetChatPlayerName(this.m_chatInfo);
-				string label2 = this.F_GetSpace(num) + Util.F_ParseRoleStr(this.m_chatInfo.V_chater, playerName2, this.m_chatInfo.V_chaterlevel, this.m_chatInfo.V_teamId, this.m_chatInfo.V_guildId, this.m_chatInfo.V_chaterjob) + text2;
-				this.F_InitChat(label2, this.m_MinLabelLen, this.m_MaxLabelLen, true, true);
+				string chatText = this.m_chatInfo.V_condition;
+				string playerName = ChatManager.GetInstance().V_ChatModel.F_GetChatPlayerName(this.m_chatInfo);
+				string label = this.F_GetSpace(padWidth) + Util.F_ParseRoleStr(this.m_chatInfo.V_chater, playerName, this.m_chatInfo.V_chaterlevel, this.m_chatInfo.V_teamId, this.m_chatInfo.V_guildId, this.m_chatInfo.V_chaterjob) + chatText;
+				this.F_InitChat(label, this.m_MinLabelLen, this.m_MaxLabelLen, true, true);
 			}
 		}
 		/// <summary>
