@@ -245,9 +245,9 @@ namespace MU.UI
                                 if (dataLen > 2)
                                 {
                                     int itemId = int.Parse(dataArr[1]);
-                                    int num = int.Parse(dataArr[2]);
+                                    int needNum = int.Parse(dataArr[2]);
                                     int curNum = BagMgr.GetInstance().V_BagModel.F_GetItemCount(itemId);
-                                    if (curNum >= num)
+                                    if (curNum >= needNum)
                                     {
                                         m_UserEudemonInfo.F_AddUnlockStep(step);
                                     }
@@ -298,17 +298,17 @@ namespace MU.UI
                 return;
             }
             int lv = 0;
-            int num = 0;
-            int num2 = 0;
-            // The value is "lv_num_num2": below level lv the player needs num swallow value,
-            // otherwise num2. For example, with "50_10_20", level 30 needs 10 and level 60 needs
-            // 20.
+            int lowLvNeedNum = 0;
+            int highLvNeedNum = 0;
+            // The value is "lv_lowLvNeedNum_highLvNeedNum": below level lv the player needs
+            // lowLvNeedNum swallow value, otherwise highLvNeedNum. For example, with "50_10_20",
+            // level 30 needs 10 and level 60 needs 20.
             var datas = m_SwallowGlobalCfg.q_string_value.Split('_');
             if (datas.Length > 2)
             {
                 lv = int.Parse(datas[0]);
-                num = int.Parse(datas[1]);
-                num2 = int.Parse(datas[2]);
+                lowLvNeedNum = int.Parse(datas[1]);
+                highLvNeedNum = int.Parse(datas[2]);
             }
             int curNum = 0;
             Dictionary<int, CItemBase> itemList = BagMgr.GetInstance().V_BagModel.F_GetAllPackInfo();
@@ -327,13 +327,13 @@ namespace MU.UI
             int ownLv = m_UserEudemonInfo.V_Lv;
             if (ownLv < lv)
             {
-                if (curNum >= num)
+                if (curNum >= lowLvNeedNum)
                 {
                     SetCanSwallow(true);
                     return;
                 }
             }
-            else if (curNum >= num2)
+            else if (curNum >= highLvNeedNum)
             {
                 SetCanSwallow(true);
                 return;

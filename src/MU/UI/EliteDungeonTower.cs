@@ -82,12 +82,12 @@ namespace MU.UI
 		/// </summary>
 		private bool IsBossLev(string pCondition)
 		{
-			string[] array = pCondition.Split(new char[]
+			string[] conditionParts = pCondition.Split(new char[]
 			{
 				'_'
 			});
-			int num = int.Parse(array[2]);
-			return num != 0;
+			int bossField = int.Parse(conditionParts[2]);
+			return bossField != 0;
 		}
 
 		private void OnClick()
