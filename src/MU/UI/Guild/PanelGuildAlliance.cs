@@ -74,13 +74,13 @@ namespace MU.UI.Guild
         public void F_CloseOperate()
         {
             this.m_OperateView.V_Visible = false;
-            int num = this.m_GuildShowList.F_GetCount();
-            for (int i = 0; i < num; i++)
+            int itemCount = this.m_GuildShowList.F_GetCount();
+            for (int i = 0; i < itemCount; i++)
             {
-                GameObject obj2 = this.m_GuildShowList.F_GetItem(i);
-                if (obj2 != null)
+                GameObject itemObj = this.m_GuildShowList.F_GetItem(i);
+                if (itemObj != null)
                 {
-                    GuildAllianceItem component = obj2.GetComponent<GuildAllianceItem>();
+                    GuildAllianceItem component = itemObj.GetComponent<GuildAllianceItem>();
                     component.F_bSel(false);
                 }
             }
@@ -108,8 +108,8 @@ namespace MU.UI.Guild
             }, delegate (EM_AlertType type, object[] args) {
                 if ((args != null) && (args.Length > 0))
                 {
-                    bool flag = (bool) args[0];
-                    if (flag)
+                    bool confirmed = (bool) args[0];
+                    if (confirmed)
                     {
                         GuildMgr.GetInstance().v_net.F_ReqDismissAllianceMessage();
                     }
@@ -251,8 +251,8 @@ namespace MU.UI.Guild
         /// </summary>
         private void OnInputChange()
         {
-            int num = (this.m_Name_Input.value.Length < 6) ? this.m_Name_Input.value.Length : 6;
-            this.m_Name_Input.value = this.m_Name_Input.value.Substring(0, num);
+            int keepLength = (this.m_Name_Input.value.Length < 6) ? this.m_Name_Input.value.Length : 6;
+            this.m_Name_Input.value = this.m_Name_Input.value.Substring(0, keepLength);
         }
 
         /// <summary>
@@ -325,12 +325,12 @@ namespace MU.UI.Guild
             NGUITools.SetActive(this.m_Btn_ApplyList.gameObject, false);
             GuildInfo vUserGuildInfo = GuildMgr.GetInstance().v_model.V_UserGuildInfo;
             GuildMember vUserInfo = GuildMgr.GetInstance().v_model.V_UserInfo;
-            int num = GuildMgr.GetInstance().v_model.V_AllianceInviteList.Count;
+            int inviteCount = GuildMgr.GetInstance().v_model.V_AllianceInviteList.Count;
             if ((vUserInfo != null) && (vUserInfo.V_Info.guildPowerLevel <= 2))
             {
                 // The apply list shows only while the guild has no ally and there are pending
                 // invites. Disband shows only while an ally exists.
-                if ((vUserGuildInfo.allianceGuildId <= 0L) && (num > 0))
+                if ((vUserGuildInfo.allianceGuildId <= 0L) && (inviteCount > 0))
                 {
                     NGUITools.SetActive(this.m_Btn_ApplyList.gameObject, true);
                 }
@@ -416,15 +416,15 @@ namespace MU.UI.Guild
                 {
                     case 1:
                         guildList.Sort(delegate (GuildShortInfo a, GuildShortInfo b) {
-                            int num = string.Compare(a.serverName, b.serverName);
-                            return !this.m_bAllianceSortUp ? (0 - num) : num;
+                            int serverCompare = string.Compare(a.serverName, b.serverName);
+                            return !this.m_bAllianceSortUp ? (0 - serverCompare) : serverCompare;
                         });
                         break;
 
                     case 2:
                         guildList.Sort(delegate (GuildShortInfo a, GuildShortInfo b) {
-                            int num = a.memberCount - b.memberCount;
-                            return !this.m_bAllianceSortUp ? (0 - num) : num;
+                            int memberDiff = a.memberCount - b.memberCount;
+                            return !this.m_bAllianceSortUp ? (0 - memberDiff) : memberDiff;
                         });
                         break;
 
@@ -433,8 +433,8 @@ namespace MU.UI.Guild
                         // ascending puts unallied guilds first.
                         guildList.Sort(delegate (GuildShortInfo a, GuildShortInfo b) {
                             int r2 = (a.allianceGuildId > 0L) ? 1 : 0;
-                            int num2 = (b.allianceGuildId > 0L) ? 1 : 0;
-                            return !this.m_bAllianceSortUp ? (0 - (r2 - num2)) : (r2 - num2);
+                            int bHasAlly = (b.allianceGuildId > 0L) ? 1 : 0;
+                            return !this.m_bAllianceSortUp ? (0 - (r2 - bHasAlly)) : (r2 - bHasAlly);
                         });
                         break;
 
@@ -451,16 +451,16 @@ namespace MU.UI.Guild
                             {
                                 return b.allianceGuildId.CompareTo(a.allianceGuildId);
                             }
-                            int num = GuildMgr.GetInstance().v_model.F_IsCanAlliance(a) ? 1 : 0;
-                            int num2 = GuildMgr.GetInstance().v_model.F_IsCanAlliance(b) ? 1 : 0;
-                            if (num != num2)
+                            int aCanAlly = GuildMgr.GetInstance().v_model.F_IsCanAlliance(a) ? 1 : 0;
+                            int bCanAlly = GuildMgr.GetInstance().v_model.F_IsCanAlliance(b) ? 1 : 0;
+                            if (aCanAlly != bCanAlly)
                             {
-                                return (num2 - num);
+                                return (bCanAlly - aCanAlly);
                             }
-                            int num3 = string.Compare(a.serverName, b.serverName);
-                            if (num3 != 0)
+                            int serverCompare = string.Compare(a.serverName, b.serverName);
+                            if (serverCompare != 0)
                             {
-                                return num3;
+                                return serverCompare;
                             }
                             if (a.memberCount != b.memberCount)
                             {

@@ -58,11 +58,11 @@ namespace MU.UI.Guild
                 }
                 else
                 {
-                    long num2 = MU.Scence.Battle.BattleMgr.GetInstance().V_UserModel.F_GetProperty(MU.Define.EM_Property.MONEY);
+                    long userMoney = MU.Scence.Battle.BattleMgr.GetInstance().V_UserModel.F_GetProperty(MU.Define.EM_Property.MONEY);
                     MU.Data.Config.CGlobal globalConfig = MU.Manager.DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(0x159);
                     // If money is short, no request is sent. A tip for the money item is shown
                     // instead, listing ways to get it.
-                    if (num2 >= globalConfig.q_int_value)
+                    if (userMoney >= globalConfig.q_int_value)
                     {
                         MU.Guild.GuildMgr.GetInstance().v_net.F_ReqCreateGuildMessage(this.m_GuildName.value);
                         this.m_bCreate = true;
@@ -92,8 +92,8 @@ namespace MU.UI.Guild
             {
                 // The first argument is a byte, and any nonzero value closes the window. The flag
                 // is cleared either way, so another attempt can be made.
-                byte num = (byte) p[0];
-                if (num > 0)
+                byte createResult = (byte) p[0];
+                if (createResult > 0)
                 {
                     this.OnClickCloseBtn();
                 }
