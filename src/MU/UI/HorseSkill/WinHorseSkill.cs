@@ -136,8 +136,8 @@ namespace MU.UI.HorseSkill
 			// The cost area is hidden once the skill is at max level.
 			this.m_ButtomObj.SetActive(data.V_Lv != data.V_MaxLv);
 			this.m_CurSelectSkill = data;
-			int num = this.InitItemInfo();
-			CItem itemConfig = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(num, 0);
+			int itemId = this.InitItemInfo();
+			CItem itemConfig = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(itemId, 0);
 			this.m_CurItem = itemConfig;
 			if (itemConfig != null && this.m_Item != null)
 			{
@@ -155,18 +155,18 @@ namespace MU.UI.HorseSkill
 			{
 				return 0;
 			}
-			string text = this.m_CurSelectSkill.V_IsLearn ? this.m_CurSelectSkill.nextCfg.q_item : this.m_CurSelectSkill.cfg.q_item;
-			string[] array = text.Split(new char[]
+			string costStr = this.m_CurSelectSkill.V_IsLearn ? this.m_CurSelectSkill.nextCfg.q_item : this.m_CurSelectSkill.cfg.q_item;
+			string[] costParts = costStr.Split(new char[]
 			{
 				'_'
 			});
-			int num = int.Parse(array[0]);
-			int itemCount = BagMgr.GetInstance().V_BagModel.F_GetItemCount(num);
-			int num2 = int.Parse(array[1]);
+			int itemId = int.Parse(costParts[0]);
+			int itemCount = BagMgr.GetInstance().V_BagModel.F_GetItemCount(itemId);
+			int needCount = int.Parse(costParts[1]);
 			// Green when the bag holds enough, e.g. 3 owned of 2 needed shows "3/2" in green.
-			string arg = (itemCount >= num2) ? "[00FF00]" : "[FFFFFF]";
-			this.m_bookNumLabel.text = string.Format("{0}{1}/{2}[-]", arg, itemCount, num2);
-			return num;
+			string arg = (itemCount >= needCount) ? "[00FF00]" : "[FFFFFF]";
+			this.m_bookNumLabel.text = string.Format("{0}{1}/{2}[-]", arg, itemCount, needCount);
+			return itemId;
 		}
 		/// <summary>
 		/// Merges learned skills with config skills not yet learned, keyed by skill id so each
@@ -179,7 +179,7 @@ namespace MU.UI.HorseSkill
 			Dictionary<int, CBaseHorseSkill> dictionary3 = SkillMgr.GetInstance().V_SkillModel.F_GetAllLearnHorseSkill();
 			Dictionary<int, CBaseHorseSkill> dictionary4 = new Dictionary<int, CBaseHorseSkill>();
 			this.m_skillPanel.F_SetWin(this);
-			int num = 0;
+			int unlockedNewCount = 0;
 			using (Dictionary<int, CHorseSkill>.Enumerator enumerator = dictionary2.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -197,14 +197,14 @@ namespace MU.UI.HorseSkill
 						{
 							// q_need_level is "level index_required level"; the skill stays locked
 							// while the horse's level at that index is below the requirement.
-							string[] array = enumerator.Current.Value.q_need_level.ToString().Split(new char[]
+							string[] needLevelParts = enumerator.Current.Value.q_need_level.ToString().Split(new char[]
 							{
 								'_'
 							});
-							int num2 = int.Parse(array[0]);
-							int num3 = int.Parse(array[1]);
-							int num4 = this.m_curHorseInfo.F_GetHorseLevel(num2);
-							CBaseHorseSkill cBaseHorseSkill = new CBaseHorseSkill(enumerator.Current.Value, num3 > num4);
+							int levelIndex = int.Parse(needLevelParts[0]);
+							int needLevel = int.Parse(needLevelParts[1]);
+							int horseLevel = this.m_curHorseInfo.F_GetHorseLevel(levelIndex);
+							CBaseHorseSkill cBaseHorseSkill = new CBaseHorseSkill(enumerator.Current.Value, needLevel > horseLevel);
 							if (!dictionary4.ContainsKey(enumerator.Current.Value.q_skill_id))
 							{
 								dictionary4.Add(enumerator.Current.Value.q_skill_id, cBaseHorseSkill);
@@ -212,7 +212,7 @@ namespace MU.UI.HorseSkill
 								{
 									// Counts unlocked but unlearned skills for the unlock total
 									// shown below.
-									num++;
+									unlockedNewCount++;
 								}
 							}
 						}
@@ -226,30 +226,30 @@ namespace MU.UI.HorseSkill
 				return;
 			}
 			// Rounds the page count up, e.g. 13 skills give 3 pages.
-			int num5 = (count % 6 == 0) ? (count / 6) : (count / 6 + 1);
-			for (int i = 0; i < num5; i++)
+			int pageCount = (count % 6 == 0) ? (count / 6) : (count / 6 + 1);
+			for (int i = 0; i < pageCount; i++)
 			{
 				this.m_skillPanel.F_CreatePageItem(i);
 			}
 			List<int> list = new List<int>(dictionary4.Keys);
 			Dictionary<int, CBaseHorseSkill> dictionary5 = SkillMgr.GetInstance().V_SkillModel.F_GetNewHorseSkillDic();
-			int num6 = -1;
+			int firstGroupId = -1;
 			int pageIdx = -1;
 			for (int j = 0; j < list.Count; j++)
 			{
-				int num7 = j / 6;
+				int skillPageIdx = j / 6;
 				// The first skill flagged new decides the page to open and the default selection;
 				// its page's items play the lock effect.
 				if (dictionary5.ContainsKey(list[j]) && this.m_SpIndex == -1)
 				{
-					this.m_SpIndex = num7;
+					this.m_SpIndex = skillPageIdx;
 					this.m_DefaultSelectId = dictionary4[list[j]].V_GroupId;
 				}
-				int num8 = this.m_skillPanel.F_CreateSkillItem(dictionary4[list[j]], num7, this.m_SpIndex == num7);
-				if (num6 == -1 && num8 != 0)
+				int groupId = this.m_skillPanel.F_CreateSkillItem(dictionary4[list[j]], skillPageIdx, this.m_SpIndex == skillPageIdx);
+				if (firstGroupId == -1 && groupId != 0)
 				{
-					num6 = num8;
-					pageIdx = num7;
+					firstGroupId = groupId;
+					pageIdx = skillPageIdx;
 				}
 			}
 			this.m_skillPanel.F_RepositionPageGrid();
@@ -257,9 +257,9 @@ namespace MU.UI.HorseSkill
 			// the first skill in the list.
 			if (this.m_DefaultSelectId == -1)
 			{
-				if (num6 != -1)
+				if (firstGroupId != -1)
 				{
-					this.m_DefaultSelectId = num6;
+					this.m_DefaultSelectId = firstGroupId;
 					this.m_SpIndex = pageIdx;
 				}
 				else
@@ -268,7 +268,7 @@ namespace MU.UI.HorseSkill
 				}
 			}
 			this.m_skillPanel.F_SetSelectItem(dictionary4[this.m_DefaultSelectId]);
-			this.SetUnlockSkillText(dictionary3.Count + num);
+			this.SetUnlockSkillText(dictionary3.Count + unlockedNewCount);
 			if (this.m_SpIndex != -1)
 			{
 				// Paging is delayed so the grid has been repositioned before centring on the page.
@@ -280,9 +280,9 @@ namespace MU.UI.HorseSkill
 			this.m_skillPanel.F_GoSpecificPage(this.m_SpIndex);
 			base.CancelInvoke("SetPage");
 		}
-		private void SetUnlockSkillText(int num)
+		private void SetUnlockSkillText(int unlockedCount)
 		{
-			this.m_unlockSkillNumLabel.text = num + "/" + this.m_TotalSkillNum;
+			this.m_unlockSkillNumLabel.text = unlockedCount + "/" + this.m_TotalSkillNum;
 		}
 		private void F_SetHorseLayer(int layer)
 		{

@@ -54,14 +54,14 @@ namespace MU.UI.HorseSkill
 			base.Awake();
 			// Global config 886 holds type ids separated by ';'; each must parse as an int.
 			MU.Data.Config.CGlobal globalConfig = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(886);
-			string[] array = globalConfig.q_string_value.Split(new char[]
+			string[] typeIdStrs = globalConfig.q_string_value.Split(new char[]
 			{
 				';'
 			});
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < typeIdStrs.Length; i++)
 			{
-				int item = int.Parse(array[i]);
-				this.m_TypeFilter.Add(item);
+				int typeId = int.Parse(typeIdStrs[i]);
+				this.m_TypeFilter.Add(typeId);
 			}
 		}
 		public void F_Refresh(HorseSkillPanelItem horseSkillPanelItem, bool isLock = false)
@@ -103,10 +103,10 @@ namespace MU.UI.HorseSkill
 		}
 		private string GetTypeStr(int type)
 		{
-			string str = Localization.Get("ZuoQiSkillTip_10");
-			string str2 = Localization.Get("ZuoQiSkillTip_11");
+			string filteredTypeLabel = Localization.Get("ZuoQiSkillTip_10");
+			string otherTypeLabel = Localization.Get("ZuoQiSkillTip_11");
 			// Types in the filter get the first label, all others the second.
-			return this.m_TypeFilter.Contains(type) ? str : str2;
+			return this.m_TypeFilter.Contains(type) ? filteredTypeLabel : otherTypeLabel;
 		}
 	}
 }

@@ -99,17 +99,17 @@ namespace MU.UI.MonsterBook
                 {
                     // Type 3 cards carry several "attr_value" pairs joined by ';', e.g.
                     // "1_50;3_20" gives two lines, "+50" and "+20", each with its attribute label.
-                    string[] str1 = config.q_attr.Split(";"[0]);
+                    string[] attrPairs = config.q_attr.Split(";"[0]);
                     string desc = string.Empty;
-                    for (int i = 0; i < str1.Length; i++)
+                    for (int i = 0; i < attrPairs.Length; i++)
                     {
-                        string[] str2 = str1[i].Split("_"[0]);
+                        string[] attrPair = attrPairs[i].Split("_"[0]);
                         // Pairs with an empty or zero value are skipped; a pair without '_' makes
-                        // str2[1] throw.
-                        if (string.IsNullOrEmpty(str2[1]) || int.Parse(str2[1]) == 0)
+                        // attrPair[1] throw.
+                        if (string.IsNullOrEmpty(attrPair[1]) || int.Parse(attrPair[1]) == 0)
                             continue;
 
-                        desc += GetPropertyType(int.Parse(str2[0])) + "+" + str2[1] + "\n";
+                        desc += GetPropertyType(int.Parse(attrPair[0])) + "+" + attrPair[1] + "\n";
                     }
                     m_lblProperty.text = desc;
                 }
