@@ -179,10 +179,10 @@ namespace MU.UI
 
 		private void OnEventRingDungeonAnimationFinish(params object[] e)
 		{
-			bool flag = (bool)e[0];
+			bool showIcon = (bool)e[0];
 			if (this != null && m_spRingIcon != null)
 			{
-				m_spRingIcon.gameObject.SetActive(flag);
+				m_spRingIcon.gameObject.SetActive(showIcon);
 			}
 		}
 
@@ -214,13 +214,13 @@ namespace MU.UI
 					CRing cRing = DBMgr.GetInstance().V_RingConfigDB.F_GetRing(cChapter.q_ring);
 					if (cRing != null)
 					{
-						string text = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.RingIcon, cRing.q_icon);
+						string iconPath = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.RingIcon, cRing.q_icon);
 						UITexture tex = this.m_spRingIcon.GetComponent<UITexture>();
 						if (tex == null)
 						{
 							tex = this.m_spRingIcon.AddComponent<UITexture>();
 						}
-						AssetManager.GetInstance().F_GetAsset(text, delegate(UnityEngine.Object go)
+						AssetManager.GetInstance().F_GetAsset(iconPath, delegate(UnityEngine.Object go)
 						{
 							Texture2D texture2D = go as Texture2D;
 							if (texture2D != null)
@@ -277,8 +277,8 @@ namespace MU.UI
 					this.m_bgsprite.SetActive(true);
 					this.m_title.text = cDungeonBase.q_name + string.Format(Localization.Get("script_PanelDungeonDetail_desc0"), pData.v_line);
 					CAngemaReward cAngemaReward = DBMgr.GetInstance().V_AngmarConfigDB.F_GetAngmarExpInfo(pData.v_totlePoint);
-					string text = string.Empty;
-					string text2 = string.Empty;
+					string scoreText = string.Empty;
+					string rewardExpText = string.Empty;
 					// The score pulse plays only when the total rises, not on repeats or drops.
 					if (pData.v_totlePoint > this.m_preTotalScore)
 					{
@@ -291,26 +291,26 @@ namespace MU.UI
 						long p = BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.JOB);
 						long p2 = BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.LEVEL);
 						CCharacter cCharacter = DBMgr.GetInstance().V_CCharacterConfigDB.getInfoByLevel((int)p, (int)p2);
-						text = string.Format(Localization.Get("design_PanelDungeonDetail_Angma1"), pData.v_totlePoint, cAngemaReward.q_score);
+						scoreText = string.Format(Localization.Get("design_PanelDungeonDetail_Angma1"), pData.v_totlePoint, cAngemaReward.q_score);
 						// Widened to long before multiplying, for example 200 × 5000 = 1,000,000.
-						text2 = string.Format(Localization.Get("design_PanelDungeonDetail_Angma2"), Util.F_Num2String((long)cAngemaReward.q_exp * (long)cCharacter.q_rexp));
+						rewardExpText = string.Format(Localization.Get("design_PanelDungeonDetail_Angma2"), Util.F_Num2String(cAngemaReward.q_exp * (long)cCharacter.q_rexp));
 					}
 					else
 					{
-						text = Localization.Get("design_PanelDungeonDetail_Angma3");
-						text2 = Localization.Get("design_PanelDungeonDetail_Angma4");
+						scoreText = Localization.Get("design_PanelDungeonDetail_Angma3");
+						rewardExpText = Localization.Get("design_PanelDungeonDetail_Angma4");
 					}
 					this.m_LblTarget.text = cDungeonBase.q_complete_target.Replace("\\n", "\n");
 					// The stage is zero-based, so +1 gives the display number, clamped to the
 					// stage count.
-					int num = DBMgr.GetInstance().V_AngmarConfigDB.F_GetAngmarStage(cAngemaReward) + 1;
-					int num2 = DBMgr.GetInstance().V_AngmarConfigDB.F_GetExpCount();
+					int stageNum = DBMgr.GetInstance().V_AngmarConfigDB.F_GetAngmarStage(cAngemaReward) + 1;
+					int stageCount = DBMgr.GetInstance().V_AngmarConfigDB.F_GetExpCount();
 					this.m_LblDetail.text = string.Format(Localization.Get("design_PanelDungeonDetail_Angma"), new object[]
 					{
-						(num > num2) ? num2 : num,
-						num2,
-						text,
-						text2
+						(stageNum > stageCount) ? stageCount : stageNum,
+						stageCount,
+						scoreText,
+						rewardExpText
 					});
 					this.m_CDCoolDown = pData.v_endTime;
 					if (this.m_CDCoolDown < 0)
@@ -364,8 +364,8 @@ namespace MU.UI
 				return;
 			}
 			this.m_bgsprite.SetActive(true);
-			string text = Localization.Get("design_Dungeon_Desc6");
-			this.m_LblTarget.text = text;
+			string targetText = Localization.Get("design_Dungeon_Desc6");
+			this.m_LblTarget.text = targetText;
 			this.m_LblDetail.text = string.Empty;
 			this.m_title.text = this.m_base.q_name;
 		}
@@ -376,13 +376,13 @@ namespace MU.UI
 			this.m_base = DBMgr.GetInstance().V_DungeonConfigDB.F_GetDungeonBaseInfoById(msg.moduleId);
 			// The second '_' field of q_complete is the required value, for example "4_50" gives
 			// 50. A missing field throws, and a null m_base throws before this.
-			int num = int.Parse(this.m_base.q_complete.Split(new char[]
+			int needValue = int.Parse(this.m_base.q_complete.Split(new char[]
 			{
 				'_'
 			})[1]);
-			string text = string.Format(Localization.Get("design_PanelDungeonDetail_material"), (msg.angerValue < num) ? string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_False"), msg.angerValue, num) : string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_True"), msg.angerValue, num));
+			string detailText = string.Format(Localization.Get("design_PanelDungeonDetail_material"), (msg.angerValue < needValue) ? string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_False"), msg.angerValue, needValue) : string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_True"), msg.angerValue, needValue));
 			this.m_title.text = this.m_base.q_name;
-			this.m_LblMaterialDungeonDetail.text = text;
+			this.m_LblMaterialDungeonDetail.text = detailText;
 			this.clear();
 			this.m_CDCoolDown = msg.endTime;
 			if (this.m_CDCoolDown < 0)
@@ -410,7 +410,7 @@ namespace MU.UI
 			CDungeonBase cDungeonBase = DBMgr.GetInstance().V_DungeonConfigDB.F_GetDungeonBaseInfoById(DungeonMgr.GetInstance().V_Model.V_CurDungeonModuleId);
 			if (cDungeonBase != null && cDungeonBase.q_encourage > 0)
 			{
-				int num = 0;
+				int encourageStacks = 0;
 				int expBuffAdd = this.GetExpBuffAdd();
 				List<CBuffItem> v_BuffList = BattleMgr.GetInstance().V_UserModel.V_BuffList;
 				if (v_BuffList != null && v_BuffList.Count > 0)
@@ -419,15 +419,15 @@ namespace MU.UI
 					{
 						if (cDungeonBase.q_encourage == v_BuffList[i].V_ModelID)
 						{
-							num = v_BuffList[i].V_OverLay;
+							encourageStacks = v_BuffList[i].V_OverLay;
 							break;
 						}
 					}
 				}
 				// Each stack of the encourage buff adds 10%, so 3 stacks show 30%.
-				string encourageText = (num > 0) ? string.Format("[1eff00]{0}%[-]", 10 * num) : Localization.Get("script_PanelDungeonDetail_desc1");
+				string encourageText = (encourageStacks > 0) ? string.Format("[1eff00]{0}%[-]", 10 * encourageStacks) : Localization.Get("script_PanelDungeonDetail_desc1");
 				string expText = (expBuffAdd > 0) ? string.Format("[1eff00]{0}%[-]", expBuffAdd) : Localization.Get("script_PanelDungeonDetail_desc2");
-				int num2 = 0;
+				int nearTeammateCount = 0;
 				using (List<TeamMemberInfo>.Enumerator enumerator = TeamMgr.GetInstance().V_Model.V_TeamMember.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
@@ -435,13 +435,13 @@ namespace MU.UI
 						TeamMemberInfo current = enumerator.Current;
 						if (current.memberid != BattleMgr.GetInstance().V_UserModel.V_ID && current.isonline > 0 && WinTeam.IsNearTeammate(current))
 						{
-							num2++;
+							nearTeammateCount++;
 						}
 					}
 				}
 				// Each online, nearby teammate other than the player adds 10%. Zero is shown in
 				// red, and players without a team get the fallback text.
-				string teamText = (BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.TEAMID) > 0L) ? string.Format((num2 < 1) ? "[ff0000]{0}%[-]" : "[1eff00]{0}%[-]", num2 * 10) : Localization.Get("script_PanelDungeonDetail_desc3");
+				string teamText = (BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.TEAMID) > 0L) ? string.Format((nearTeammateCount < 1) ? "[ff0000]{0}%[-]" : "[1eff00]{0}%[-]", nearTeammateCount * 10) : Localization.Get("script_PanelDungeonDetail_desc3");
 				this.m_LblDetail.text = string.Format(Localization.Get("design_PanelDungeonDetail_normal_detail"), new object[]
 				{
 					encourageText,
@@ -485,12 +485,12 @@ namespace MU.UI
 					this.ParseDailyDungeonTarget(ref pInfo);
 				}
 			}
-			string text = string.Empty;
-			string text2 = string.Empty;
+			string detailText = string.Empty;
+			string targetText = string.Empty;
 			switch (pInfo.type)
 			{
 			case 1:
-				text2 = string.Format((BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.TEAMID) > 0L) ? Localization.Get("design_PanelDungeonDetail_normal_Team") : Localization.Get("design_PanelDungeonDetail_normal"), new object[]
+				targetText = string.Format((BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.TEAMID) > 0L) ? Localization.Get("design_PanelDungeonDetail_normal_Team") : Localization.Get("design_PanelDungeonDetail_normal"), new object[]
 				{
 					pInfo.rounds,
 					pInfo.maxRounds,
@@ -498,24 +498,24 @@ namespace MU.UI
 					Util.F_Num2String(pInfo.rewardExp)
 				});
 				this.RefreshDungeonNormalDetail(new object[0]);
-				text = this.m_LblDetail.text;
+				detailText = this.m_LblDetail.text;
 				break;
 			case 8:
 			case 36:
-				text2 = cDungeonBase.q_complete_target.Replace("\\n", "\n");
-				text = cDungeonBase.q_complete_describe.Replace("\\n", "\n");
+				targetText = cDungeonBase.q_complete_target.Replace("\\n", "\n");
+				detailText = cDungeonBase.q_complete_describe.Replace("\\n", "\n");
 				break;
 			case 18:
-				text2 = cDungeonBase.q_complete_target.Replace("\\n", "\n");
-				text = cDungeonBase.q_complete_describe.Replace("\\n", "\n");
+				targetText = cDungeonBase.q_complete_target.Replace("\\n", "\n");
+				detailText = cDungeonBase.q_complete_describe.Replace("\\n", "\n");
 				break;
 			case 14:
-				text2 = cDungeonBase.q_complete_target.Replace("\\n", "\n");
-				text = cDungeonBase.q_complete_describe.Replace("\\n", "\n");
+				targetText = cDungeonBase.q_complete_target.Replace("\\n", "\n");
+				detailText = cDungeonBase.q_complete_describe.Replace("\\n", "\n");
 				break;
 			case 26:
 			{
-				text2 = cDungeonBase.q_complete_target.Replace("\\n", "\n");
+				targetText = cDungeonBase.q_complete_target.Replace("\\n", "\n");
 				string expText = string.Empty;
 				if (pInfo.rewardExp > 0L)
 				{
@@ -535,7 +535,7 @@ namespace MU.UI
 					pointText = Localization.Get("guildParty_Tip2");
 				}
 				string describe = string.Format(cDungeonBase.q_complete_describe, expText, pointText);
-				text = describe.Replace("\\n", "\n");
+				detailText = describe.Replace("\\n", "\n");
 				break;
 			}
 			case 3:
@@ -544,7 +544,7 @@ namespace MU.UI
 				case 69:
 				case 70:
 				{
-					string text3 = string.Empty;
+					string bossKillText = string.Empty;
 					for (int i = 0; i < pInfo.records.Count; i++)
 					{
 						CMonster cMonster = DBMgr.GetInstance().V_MapConfigDB.F_GetMapMonsterInfo(pInfo.records[i].monsterModelId, EM_MonsterType.None);
@@ -554,33 +554,33 @@ namespace MU.UI
 							// "..._CountEnough_True" or "..._CountEnough_False". Both keys must
 							// exist with exactly that casing.
 							string p = string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_" + (pInfo.records[i].deadCount >= pInfo.records[i].totleCount).ToString()), pInfo.records[i].deadCount, pInfo.records[i].totleCount);
-							text3 += string.Format(Localization.Get("design_PanelDungeonDetail_BOSSKill"), cMonster.q_name, p);
+							bossKillText += string.Format(Localization.Get("design_PanelDungeonDetail_BOSSKill"), cMonster.q_name, p);
 						}
 					}
-					text2 = Localization.Get("design_PanelDungeonDetail_BOSS") + text3;
-					text = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
+					targetText = Localization.Get("design_PanelDungeonDetail_BOSS") + bossKillText;
+					detailText = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
 					break;
 				}
 				case 71:
 				case 72:
 				{
-					string text4 = string.Empty;
+					string bossKillText = string.Empty;
 					for (int j = 0; j < pInfo.records.Count; j++)
 					{
 						CMonster cMonster2 = DBMgr.GetInstance().V_MapConfigDB.F_GetMapMonsterInfo(pInfo.records[j].monsterModelId, EM_MonsterType.None);
 						if (cMonster2 != null && cMonster2.q_monster_type == 3)
 						{
 							string p2 = string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_" + (pInfo.records[j].deadCount >= pInfo.records[j].totleCount).ToString()), pInfo.records[j].deadCount, pInfo.records[j].totleCount);
-							text4 += string.Format(Localization.Get("design_PanelDungeonDetail_BOSSKill"), cMonster2.q_name, p2);
+							bossKillText += string.Format(Localization.Get("design_PanelDungeonDetail_BOSSKill"), cMonster2.q_name, p2);
 						}
 					}
-					text2 = Localization.Get("design_PanelDungeonDetail_BOSS") + text4;
-					text = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
+					targetText = Localization.Get("design_PanelDungeonDetail_BOSS") + bossKillText;
+					detailText = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
 					break;
 				}
 				case 73:
 				{
-					string text5 = string.Empty;
+					string monsterKillText = string.Empty;
 					for (int k = 0; k < pInfo.records.Count; k++)
 					{
 						CMonster cMonster3 = DBMgr.GetInstance().V_MapConfigDB.F_GetMapMonsterInfo(pInfo.records[k].monsterModelId, EM_MonsterType.None);
@@ -589,121 +589,121 @@ namespace MU.UI
 							// m_MaxNeedKill is only set by ParseDailyDungeonTarget for this group.
 							// Until that has run, the previous dungeon's target (or 0) is shown.
 							string p3 = string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_" + (pInfo.records[k].deadCount >= this.m_MaxNeedKill).ToString()), pInfo.records[k].deadCount, this.m_MaxNeedKill);
-							text5 += string.Format("{0} {1} \n", cMonster3.q_name, p3);
+							monsterKillText += string.Format("{0} {1} \n", cMonster3.q_name, p3);
 						}
 					}
-					text2 = string.Format(Localization.Get("design_PanelDungeonDetail_Monster1"), text5);
-					text = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
+					targetText = string.Format(Localization.Get("design_PanelDungeonDetail_Monster1"), monsterKillText);
+					detailText = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
 					break;
 				}
 				case 74:
 				{
-					string text6 = string.Empty;
+					string pointsText = string.Empty;
 					for (int l = 0; l < pInfo.records.Count; l++)
 					{
 						CMonster cMonster4 = DBMgr.GetInstance().V_MapConfigDB.F_GetMapMonsterInfo(pInfo.records[l].monsterModelId, EM_MonsterType.None);
 						if (cMonster4 != null)
 						{
-							text6 += string.Format(Localization.Get("design_PanelDungeonDetail_Monster2Kill"), cMonster4.q_name, pInfo.records[l].currentPoints);
+							pointsText += string.Format(Localization.Get("design_PanelDungeonDetail_Monster2Kill"), cMonster4.q_name, pInfo.records[l].currentPoints);
 						}
 					}
 					string p4 = string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_" + (pInfo.gainPoints >= pInfo.completePoints).ToString()), pInfo.gainPoints, pInfo.completePoints);
 					// The text above was already built from the raw points. Only the bean is
 					// capped, for example 120 of 100 is stored as 100.
 					pInfo.gainPoints = ((pInfo.gainPoints < pInfo.completePoints) ? pInfo.gainPoints : pInfo.completePoints);
-					text2 = string.Format(Localization.Get("design_PanelDungeonDetail_Monster2"), p4);
-					text = cDungeonBase.q_complete_describe.Replace("\\n", "\n");
+					targetText = string.Format(Localization.Get("design_PanelDungeonDetail_Monster2"), p4);
+					detailText = cDungeonBase.q_complete_describe.Replace("\\n", "\n");
 					break;
 				}
 				case 75:
 				{
-					int num = 0;
-					int num2 = 0;
+					int deadSum = 0;
+					int countSum = 0;
 					for (int m = 0; m < pInfo.records.Count; m++)
 					{
-						num += pInfo.records[m].deadCount;
-						num2 += pInfo.records[m].totleCount;
+						deadSum += pInfo.records[m].deadCount;
+						countSum += pInfo.records[m].totleCount;
 					}
 					CMonster cMonster5 = DBMgr.GetInstance().V_MapConfigDB.F_GetMapMonsterInfo(this.m_LeadMonsterId, EM_MonsterType.None);
 					if (cMonster5 != null)
 					{
 						string p5 = string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_" + (pInfo.trulyDeadCount >= pInfo.trulyTotleCount).ToString()), pInfo.trulyDeadCount, pInfo.trulyTotleCount);
 						string p6 = string.Format(Localization.Get("design_PanelDungeonDetail_Monster4Kill"), cMonster5.q_name, p5);
-						text2 = string.Format(Localization.Get("design_PanelDungeonDetail_Monster3"), p6);
-						text = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
+						targetText = string.Format(Localization.Get("design_PanelDungeonDetail_Monster3"), p6);
+						detailText = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
 					}
 					break;
 				}
 				case 76:
 				{
-					string text7 = string.Empty;
+					string monsterKillText = string.Empty;
 					for (int n = 0; n < pInfo.records.Count; n++)
 					{
 						CMonster cMonster6 = DBMgr.GetInstance().V_MapConfigDB.F_GetMapMonsterInfo(pInfo.records[n].monsterModelId, EM_MonsterType.None);
 						if (cMonster6 != null)
 						{
-							int num3 = 0;
+							int needKill = 0;
 							// A monster missing from config 408 gets a target of 0, so any kill
 							// count shows as met.
 							if (this.m_DicMaxNeedKill.ContainsKey(pInfo.records[n].monsterModelId))
 							{
-								num3 = this.m_DicMaxNeedKill[pInfo.records[n].monsterModelId];
+								needKill = this.m_DicMaxNeedKill[pInfo.records[n].monsterModelId];
 							}
-							string p7 = string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_" + (pInfo.records[n].deadCount >= num3).ToString()), pInfo.records[n].deadCount, num3);
-							text7 += string.Format(Localization.Get("design_PanelDungeonDetail_Monster4Kill"), cMonster6.q_name, p7);
+							string p7 = string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_" + (pInfo.records[n].deadCount >= needKill).ToString()), pInfo.records[n].deadCount, needKill);
+							monsterKillText += string.Format(Localization.Get("design_PanelDungeonDetail_Monster4Kill"), cMonster6.q_name, p7);
 						}
 					}
 					// Before the dungeon starts (negative end time), static goal text replaces the
 					// per-monster progress.
 					if (pInfo.endTime < 0)
 					{
-						text2 = Localization.Get("design_PanelDungeonDetail_Monster4");
+						targetText = Localization.Get("design_PanelDungeonDetail_Monster4");
 					}
 					else
 					{
-						text2 = text7;
+						targetText = monsterKillText;
 					}
-					text = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
+					detailText = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
 					break;
 				}
 				case 77:
 				{
-					int num4 = 0;
+					int killCount = 0;
 					string empty = string.Empty;
 					string empty2 = string.Empty;
-					for (int num5 = 0; num5 < pInfo.records.Count; num5++)
+					for (int recordIdx = 0; recordIdx < pInfo.records.Count; recordIdx++)
 					{
-						CMonster cMonster7 = DBMgr.GetInstance().V_MapConfigDB.F_GetMapMonsterInfo(pInfo.records[num5].monsterModelId, EM_MonsterType.None);
+						CMonster cMonster7 = DBMgr.GetInstance().V_MapConfigDB.F_GetMapMonsterInfo(pInfo.records[recordIdx].monsterModelId, EM_MonsterType.None);
 						if (cMonster7 != null && cMonster7.q_ai_level == 7)
 						{
-							string p8 = string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_" + (pInfo.records[num5].deadCount >= pInfo.records[num5].totleCount).ToString()), pInfo.records[num5].deadCount, pInfo.records[num5].totleCount);
+							string p8 = string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_" + (pInfo.records[recordIdx].deadCount >= pInfo.records[recordIdx].totleCount).ToString()), pInfo.records[recordIdx].deadCount, pInfo.records[recordIdx].totleCount);
 							empty += string.Format(Localization.Get("design_PanelDungeonDetail_Monster5Kill"), cMonster7.q_name, p8);
 						}
 						else
 						{
-							num4 += pInfo.records[num5].deadCount;
+							killCount += pInfo.records[recordIdx].deadCount;
 							// Every monster except ai level 7 feeds one shared counter checked
 							// against the config 409 target. The text is rebuilt each pass, so the
 							// last value holds the full total.
-							empty2 = string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_" + (num4 >= this.m_MaxNeedKill).ToString()), num4, this.m_MaxNeedKill);
+							empty2 = string.Format(Localization.Get("design_PanelDungeonDetail_CountEnough_" + (killCount >= this.m_MaxNeedKill).ToString()), killCount, this.m_MaxNeedKill);
 						}
 					}
 					if (pInfo.endTime < 0)
 					{
-						text2 = Localization.Get("design_PanelDungeonDetail_Monster5");
+						targetText = Localization.Get("design_PanelDungeonDetail_Monster5");
 					}
 					else
 					{
-						text2 = string.Format(Localization.Get("design_PanelDungeonDetail_Monster5_Monster"), empty, empty2);
+						targetText = string.Format(Localization.Get("design_PanelDungeonDetail_Monster5_Monster"), empty, empty2);
 					}
-					text = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
+					detailText = Localization.Get("design_PanelDungeonDetail_all") + cDungeonBase.q_complete_describe.Replace("\\n", "\n");
 					break;
 				}
 				}
 				break;
 			}
-			this.m_LblDetail.text = text;
-			this.m_LblTarget.text = text2;
+			this.m_LblDetail.text = detailText;
+			this.m_LblTarget.text = targetText;
 			this.m_CDCoolDown = pInfo.endTime;
 			if (this.m_CDCoolDown < 0)
 			{
@@ -732,16 +732,16 @@ namespace MU.UI
 			this.m_LblTarget.text = string.Empty;
 			CDungeonBase cDungeonBase = DBMgr.GetInstance().V_DungeonConfigDB.F_GetDungeonBaseInfoById(m_TrainInfo.moduleId);
 			this.m_title.text = cDungeonBase.q_name;
-			string text = string.Empty;
-			string text2 = string.Empty;
-			bool flag = false;
+			string detailText = string.Empty;
+			string targetText = string.Empty;
+			bool isBossKilled = false;
 			// A round of 0 or less (not started) is shown as round 1.
-			int num = (m_TrainInfo.rounds <= 0) ? 1 : m_TrainInfo.rounds;
+			int displayRound = (m_TrainInfo.rounds <= 0) ? 1 : m_TrainInfo.rounds;
 			// A round tip shows once per new round, not while a tip is still up (m_TipTimer set),
 			// and never after the boss round's tip has set m_IsBoss.
-			if (m_TrainInfo.rounds > 0 && this.m_TipTimer == 0u && !this.m_IsBoss && this.m_CurRound != num)
+			if (m_TrainInfo.rounds > 0 && this.m_TipTimer == 0u && !this.m_IsBoss && this.m_CurRound != displayRound)
 			{
-				this.m_CurRound = num;
+				this.m_CurRound = displayRound;
 				this.ShowRoundTip();
 				this.m_TipTimer = TimerHeap.AddTimer(2000u, 0, new Action(this.OnTipTimerComplete), 0);
 			}
@@ -752,8 +752,8 @@ namespace MU.UI
 			}
 			if (m_TrainInfo.rounds >= m_TrainInfo.maxRounds)
 			{
-				text2 = cDungeonBase.q_complete_target.Replace("\\n", "\n");
-				flag = (m_TrainInfo.killMonsterCount >= m_TrainInfo.totleMonsterCount);
+				targetText = cDungeonBase.q_complete_target.Replace("\\n", "\n");
+				isBossKilled = (m_TrainInfo.killMonsterCount >= m_TrainInfo.totleMonsterCount);
 				// A new rating on the boss round clears m_IsPlayEff, so the boss effect plays
 				// again for that rating.
 				if (this.m_CurBossAppRaise != m_TrainInfo.appraise)
@@ -769,15 +769,15 @@ namespace MU.UI
 			}
 			else
 			{
-				text2 = Localization.Get("design_PanelDungeonDetail_BOSS") + string.Format(Localization.Get("design_tboss_desc6"), new object[]
+				targetText = Localization.Get("design_PanelDungeonDetail_BOSS") + string.Format(Localization.Get("design_tboss_desc6"), new object[]
 				{
-					Util.F_Num2CNString(num),
+					Util.F_Num2CNString(displayRound),
 					(m_TrainInfo.killMonsterCount >= m_TrainInfo.totleMonsterCount) ? "[1eff00]" : "[ffffff]",
 					m_TrainInfo.killMonsterCount,
 					m_TrainInfo.totleMonsterCount
 				});
 			}
-			this.m_LblTarget.text = text2;
+			this.m_LblTarget.text = targetText;
 			// appraise is offset by one into the sprite name, for example appraise 2 gives
 			// "moduo_0003".
 			this.m_PassEval.spriteName = string.Format("moduo_000{0}", m_TrainInfo.appraise + 1);
@@ -808,8 +808,8 @@ namespace MU.UI
 			}
 			// q_complete_describe holds one text per round separated by '#'. Round 2 uses the
 			// second segment, and a missing segment gives empty text.
-			text = this.F_GetPassDesc(cDungeonBase.q_complete_describe.Replace("\\n", "\n"), num - 1);
-			this.m_LblDetail.text = text;
+			detailText = this.F_GetPassDesc(cDungeonBase.q_complete_describe.Replace("\\n", "\n"), displayRound - 1);
+			this.m_LblDetail.text = detailText;
 			// Any earlier round timer is stopped first, so only one OnTryTimer runs after each
 			// refresh.
 			this.OnTryTimerComplete();
@@ -832,16 +832,16 @@ namespace MU.UI
 					}
 					else
 					{
-						this.m_PassDesc.text = string.Format(Localization.Get("design_tboss_desc8"), Util.F_Time2TimeString(this.m_RemainTime), Util.F_Num2CNString(num));
+						this.m_PassDesc.text = string.Format(Localization.Get("design_tboss_desc8"), Util.F_Time2TimeString(this.m_RemainTime), Util.F_Num2CNString(displayRound));
 					}
 				}
 				// The round countdown runs only after round 1 starts and stops once the boss round
 				// is fully killed.
-				if (m_TrainInfo.rounds > 0 && !flag)
+				if (m_TrainInfo.rounds > 0 && !isBossKilled)
 				{
 					this.m_TryTimer = TimerHeap.AddTimer(1000u, 1000, new Action(this.OnTryTimer), 0);
 				}
-				if (flag && this.m_bFirst)
+				if (isBossKilled && this.m_bFirst)
 				{
 					this.m_PassDesc.text = string.Format(Localization.Get("design_tboss_desc10"), Util.F_GetEvalString(m_TrainInfo.appraise));
 				}
@@ -1027,13 +1027,13 @@ namespace MU.UI
 
 		private string F_GetPassDesc(string pDesc, int pRound)
 		{
-			string[] array = pDesc.Split(new char[]
+			string[] roundDescs = pDesc.Split(new char[]
 			{
 				'#'
 			});
-			if (array.Length > pRound)
+			if (roundDescs.Length > pRound)
 			{
-				return array[pRound];
+				return roundDescs[pRound];
 			}
 			return string.Empty;
 		}
@@ -1061,18 +1061,18 @@ namespace MU.UI
 						// Rating 1 reads the buff id from the third field of entry 0, because that
 						// entry's first field is the monster id. Higher ratings read the second
 						// field. For example, appraise 3 reads strs[2], field [1].
-						int num = pInfo.appraise - 1;
+						int entryIdx = pInfo.appraise - 1;
 						int id;
-						if (num == 0)
+						if (entryIdx == 0)
 						{
-							id = int.Parse(strs[num].Split(new char[]
+							id = int.Parse(strs[entryIdx].Split(new char[]
 							{
 								'_'
 							})[2]);
 						}
 						else
 						{
-							id = int.Parse(strs[num].Split(new char[]
+							id = int.Parse(strs[entryIdx].Split(new char[]
 							{
 								'_'
 							})[1]);
@@ -1082,14 +1082,14 @@ namespace MU.UI
 						{
 							string path = PathHelper.GetInstance().F_GetResPath(EM_ResPathStyle.BuffEffObj, cBuff.q_swf);
 							EM_EffectPointType buffPos = (EM_EffectPointType)cBuff.q_buffswf_location;
-							Transform transform = monsterViewById.F_GetAttachTransform(buffPos);
-							if (transform != null)
+							Transform buffTrans = monsterViewById.F_GetAttachTransform(buffPos);
+							if (buffTrans != null)
 							{
 								// m_RemainTime is read when the one-second delay fires, not when
 								// it is scheduled. The effect lasts for whatever round time is
 								// left at that moment.
 								float layTime = m_RemainTime;
-								EffectMgr.GetInstance().F_ShowEffectToView(transform, path, layTime, false, true, null, 0L, monsterViewById.F_IsUser(), false, cBuff.q_buff_shape);
+								EffectMgr.GetInstance().F_ShowEffectToView(buffTrans, path, layTime, false, true, null, 0L, monsterViewById.F_IsUser(), false, cBuff.q_buff_shape);
 							}
 						}
 					}
@@ -1101,14 +1101,14 @@ namespace MU.UI
 		{
 			TrainBean m_TrainInfo = DungeonMgr.GetInstance().V_Model.m_TrainInfo;
 			this.m_PassEval1.spriteName = string.Format("moduo_000{0}", m_TrainInfo.appraise + 1);
-			string[] array = pStr.Split(new char[]
+			string[] evalDescs = pStr.Split(new char[]
 			{
 				';'
 			});
-			int num = this.m_CurAppraise - 1;
-			if (num < array.Length)
+			int appraiseIdx = this.m_CurAppraise - 1;
+			if (appraiseIdx < evalDescs.Length)
 			{
-				this.m_PassDesc1.text = array[num];
+				this.m_PassDesc1.text = evalDescs[appraiseIdx];
 			}
 			// The rating animation runs as a chain of named Invoke calls, so renaming any of these
 			// methods silently breaks it. F_ShowMoveAnimation slides in for 0.5s. After 2.5s,
@@ -1133,17 +1133,17 @@ namespace MU.UI
 				pInfo.localMembers,
 				pInfo.localBanners
 			});
-			UISprite component = this.m_SelfResoure.transform.FindChild("Icon").GetComponent<UISprite>();
-			if (component != null)
+			UISprite iconSprite = this.m_SelfResoure.transform.FindChild("Icon").GetComponent<UISprite>();
+			if (iconSprite != null)
 			{
 				// GUILDGROUP above 1 swaps which icon and background each side uses. The enemy
 				// side below always gets the opposite pair.
-				component.spriteName = ((p > 1L) ? "zhanmengyaosai_0004" : "zhanmengyaosai_0005");
+				iconSprite.spriteName = ((p > 1L) ? "zhanmengyaosai_0004" : "zhanmengyaosai_0005");
 			}
-			UISprite component2 = this.m_SelfResoure.transform.FindChild("BG").GetComponent<UISprite>();
-			if (component2 != null)
+			UISprite bgSprite = this.m_SelfResoure.transform.FindChild("BG").GetComponent<UISprite>();
+			if (bgSprite != null)
 			{
-				component2.spriteName = ((p > 1L) ? "zhanmengyaosai_0009" : "zhanmengyaosai_0010");
+				bgSprite.spriteName = ((p > 1L) ? "zhanmengyaosai_0009" : "zhanmengyaosai_0010");
 			}
 			this.m_EnemyResoure.text = string.Format(Localization.Get("design_GuildBattle_EnemyResoure"), new object[]
 			{
@@ -1152,15 +1152,15 @@ namespace MU.UI
 				pInfo.targetMembers,
 				pInfo.targetBanners
 			});
-			component = this.m_EnemyResoure.transform.FindChild("Icon").GetComponent<UISprite>();
-			if (component != null)
+			iconSprite = this.m_EnemyResoure.transform.FindChild("Icon").GetComponent<UISprite>();
+			if (iconSprite != null)
 			{
-				component.spriteName = ((p > 1L) ? "zhanmengyaosai_0005" : "zhanmengyaosai_0004");
+				iconSprite.spriteName = ((p > 1L) ? "zhanmengyaosai_0005" : "zhanmengyaosai_0004");
 			}
-			component2 = this.m_EnemyResoure.transform.FindChild("BG").GetComponent<UISprite>();
-			if (component2 != null)
+			bgSprite = this.m_EnemyResoure.transform.FindChild("BG").GetComponent<UISprite>();
+			if (bgSprite != null)
 			{
-				component2.spriteName = ((p > 1L) ? "zhanmengyaosai_0010" : "zhanmengyaosai_0009");
+				bgSprite.spriteName = ((p > 1L) ? "zhanmengyaosai_0010" : "zhanmengyaosai_0009");
 			}
 			this.m_CDCoolDown = pInfo.time;
 			this.m_goCountDown.SetActive(UIManager.GetInstance().F_GetAlertByType(EM_AlertType.DungeonStartCountDown) == null);
@@ -1274,7 +1274,7 @@ namespace MU.UI
 				CDungeonBase cDungeonBase = DBMgr.GetInstance().V_DungeonConfigDB.F_GetDungeonBaseInfoById(DungeonMgr.GetInstance().V_Model.V_CurDungeonModuleId);
 				if (cDungeonBase != null && cDungeonBase.q_encourage > 0)
 				{
-					int num = 0;
+					int encourageStacks = 0;
 					int expBuffAdd = this.GetExpBuffAdd();
 					List<CBuffItem> v_BuffList = BattleMgr.GetInstance().V_UserModel.V_BuffList;
 					if (v_BuffList != null && v_BuffList.Count > 0)
@@ -1283,15 +1283,15 @@ namespace MU.UI
 						{
 							if (cDungeonBase.q_encourage == v_BuffList[i].V_ModelID)
 							{
-								num = v_BuffList[i].V_OverLay;
+								encourageStacks = v_BuffList[i].V_OverLay;
 								break;
 							}
 						}
 					}
-					string encourageText = (num > 0) ? string.Format("[1eff00]{0}%[-]", 10 * num) : Localization.Get("script_PanelDungeonDetail_desc1");
+					string encourageText = (encourageStacks > 0) ? string.Format("[1eff00]{0}%[-]", 10 * encourageStacks) : Localization.Get("script_PanelDungeonDetail_desc1");
 					string expText = (expBuffAdd > 0) ? string.Format("[1eff00]{0}%[-]", expBuffAdd) : Localization.Get("script_PanelDungeonDetail_desc2");
 					int count = TeamMgr.GetInstance().V_Model.V_TeamMember.Count;
-					int num2 = 0;
+					int nearTeammateCount = 0;
 					using (List<TeamMemberInfo>.Enumerator enumerator = TeamMgr.GetInstance().V_Model.V_TeamMember.GetEnumerator())
 					{
 						while (enumerator.MoveNext())
@@ -1299,11 +1299,11 @@ namespace MU.UI
 							TeamMemberInfo current = enumerator.Current;
 							if (current.memberid != BattleMgr.GetInstance().V_UserModel.V_ID && current.isonline > 0 && WinTeam.IsNearTeammate(current))
 							{
-								num2++;
+								nearTeammateCount++;
 							}
 						}
 					}
-					string teamText = (BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.TEAMID) > 0L) ? string.Format((num2 < 1) ? "[ff0000]{0}%[-]" : "[1eff00]{0}%[-]", num2 * 10) : Localization.Get("script_PanelDungeonDetail_desc3");
+					string teamText = (BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.TEAMID) > 0L) ? string.Format((nearTeammateCount < 1) ? "[ff0000]{0}%[-]" : "[1eff00]{0}%[-]", nearTeammateCount * 10) : Localization.Get("script_PanelDungeonDetail_desc3");
 					this.m_LblDetail.text = string.Format(Localization.Get("design_PanelDungeonDetail_normal_detail"), new object[]
 					{
 						encourageText,
@@ -1316,7 +1316,7 @@ namespace MU.UI
 
 		private int GetExpBuffAdd()
 		{
-			int num = 0;
+			int expRatioSum = 0;
 			List<CBuffItem> v_BuffList = BattleMgr.GetInstance().V_UserModel.V_BuffList;
 			if (v_BuffList != null && v_BuffList.Count > 0)
 			{
@@ -1324,21 +1324,21 @@ namespace MU.UI
 				{
 					if (v_BuffList[i].V_BuffInfo != null && v_BuffList[i].V_BuffInfo.q_action_type_client != null)
 					{
-						string[] array = v_BuffList[i].V_BuffInfo.q_action_type_client.Split(new char[]
+						string[] actionTypes = v_BuffList[i].V_BuffInfo.q_action_type_client.Split(new char[]
 						{
 							';'
 						});
 						// "12" must match a whole ';' field exactly, so "112" does not count.
-						if (System.Array.IndexOf<string>(array, "12") >= 0)
+						if (System.Array.IndexOf<string>(actionTypes, "12") >= 0)
 						{
-							num += v_BuffList[i].V_BuffInfo.q_effect_ratio;
+							expRatioSum += v_BuffList[i].V_BuffInfo.q_effect_ratio;
 						}
 					}
 				}
 			}
 			// q_effect_ratio values are summed, then integer-divided by 100. For example 1500+500
 			// gives 20, and 150 gives 1.
-			return num / 100;
+			return expRatioSum / 100;
 		}
 
 		/// <summary>
@@ -1429,14 +1429,14 @@ namespace MU.UI
 						// Config 392 reads as "leadMonsterId_killTarget", and both fields must be
 						// present and numeric.
 						string q_string_value = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(392).q_string_value;
-						string[] array = q_string_value.Split(new char[]
+						string[] leadConfigParts = q_string_value.Split(new char[]
 						{
 							'_'
 						});
-						if (array.Length > 0)
+						if (leadConfigParts.Length > 0)
 						{
-							this.m_LeadMonsterId = int.Parse(array[0]);
-							this.m_MaxNeedKill = int.Parse(array[1]);
+							this.m_LeadMonsterId = int.Parse(leadConfigParts[0]);
+							this.m_MaxNeedKill = int.Parse(leadConfigParts[1]);
 						}
 						break;
 					}
@@ -1444,16 +1444,16 @@ namespace MU.UI
 					{
 						this.m_DicMaxNeedKill.Clear();
 						string q_string_value2 = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(408).q_string_value;
-						string[] array2 = q_string_value2.Split(new char[]
+						string[] needKillParts = q_string_value2.Split(new char[]
 						{
 							'_',
 							';'
 						});
-						if (array2.Length > 0)
+						if (needKillParts.Length > 0)
 						{
-							for (int j = 0; j < array2.Length; j += 2)
+							for (int j = 0; j < needKillParts.Length; j += 2)
 							{
-								this.m_DicMaxNeedKill.Add(int.Parse(array2[j]), int.Parse(array2[j + 1]));
+								this.m_DicMaxNeedKill.Add(int.Parse(needKillParts[j]), int.Parse(needKillParts[j + 1]));
 							}
 						}
 						break;
@@ -1478,23 +1478,23 @@ namespace MU.UI
 			List<int> list = new List<int>();
 			// The first character of q_complete picks the format and must be a digit, or int.Parse
 			// throws. Kind 3 and any kind not listed return an empty list, not null.
-			int num = int.Parse(pCompleteStr.Substring(0, 1));
-			switch (num)
+			int targetKind = int.Parse(pCompleteStr.Substring(0, 1));
+			switch (targetKind)
 			{
 			case 2:
 			{
 				// Kind 2 lists "2_id_count_id_count…", and everything after the kind goes into the
 				// list. For example "2_101_3_102_5" gives [101,3,102,5]. Three or more fields are
 				// needed, or the list stays empty.
-				string[] array = pCompleteStr.Split(new char[]
+				string[] targetFields = pCompleteStr.Split(new char[]
 				{
 					'_'
 				});
-				if (array.Length > 2)
+				if (targetFields.Length > 2)
 				{
-					for (int i = 1; i < array.Length; i++)
+					for (int i = 1; i < targetFields.Length; i++)
 					{
-						list.Add(int.Parse(array[i]));
+						list.Add(int.Parse(targetFields[i]));
 					}
 				}
 				break;
@@ -1504,13 +1504,13 @@ namespace MU.UI
 			case 4:
 			case 5:
 			{
-				string[] array2 = pCompleteStr.Split(new char[]
+				string[] targetFields = pCompleteStr.Split(new char[]
 				{
 					'_'
 				});
-				if (array2.Length > 1)
+				if (targetFields.Length > 1)
 				{
-					list.Add(int.Parse(array2[1]));
+					list.Add(int.Parse(targetFields[1]));
 				}
 				break;
 			}
@@ -1519,15 +1519,15 @@ namespace MU.UI
 				// Substring(2) drops the kind digit and its separator. The rest may mix '_', '|'
 				// and ';', and every field must be an integer.
 				pCompleteStr = pCompleteStr.Substring(2);
-				string[] array3 = pCompleteStr.Split(new char[]
+				string[] targetFields = pCompleteStr.Split(new char[]
 				{
 					'_',
 					'|',
 					';'
 				});
-				for (int j = 0; j < array3.Length; j++)
+				for (int j = 0; j < targetFields.Length; j++)
 				{
-					list.Add(int.Parse(array3[j]));
+					list.Add(int.Parse(targetFields[j]));
 				}
 				break;
 			}
