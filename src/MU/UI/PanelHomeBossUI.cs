@@ -153,11 +153,11 @@ namespace MU.UI
             }
             // This is float division, so a zero max does not throw. With pRage 50 and a max of
             // 100, the red bar gets 0.5 and the black bar gets 0.5.
-            float num2 = ((float) pRage) / ((float) this.MAXRAGE);
+            float rageRatio = pRage / ((float) this.MAXRAGE);
             if ((this.m_RagePro != null) && (this.m_BlackPro != null))
             {
-                this.m_RagePro.value = num2;
-                this.m_BlackPro.value = 1f - num2;
+                this.m_RagePro.value = rageRatio;
+                this.m_BlackPro.value = 1f - rageRatio;
             }
             // Jumps in rage skip hints. From step 1, rage 85 with a max of 100 moves to step 2
             // here, and the chain below then shows desc10 and lands on step 3. Rage at max walks
@@ -204,7 +204,7 @@ namespace MU.UI
                     this.m_TalkBg.width = this.m_TalkText.width + 0x23;
                     this.m_TalkBg.height = this.m_TalkText.height + 50;
                     Vector3 localPosition = this.m_TalkText.transform.localPosition;
-                    this.m_TimeLab.transform.localPosition = new Vector3(localPosition.x + (this.m_TalkText.width / 2), localPosition.y - ((float) this.m_TalkText.height), this.m_TimeLab.transform.localPosition.y);
+                    this.m_TimeLab.transform.localPosition = new Vector3(localPosition.x + (this.m_TalkText.width / 2), localPosition.y - this.m_TalkText.height, this.m_TimeLab.transform.localPosition.y);
                     this.m_RemainTime = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(0x46).q_int_value;
                     this.F_SetDialogObjActive(true, true);
                     // A pending hide from F_ShowDialog(string) is cancelled so it cannot close the
@@ -319,7 +319,7 @@ namespace MU.UI
                 this.m_TalkText.text = pStr;
                 this.m_TalkBg.width = this.m_TalkText.width + 0x23;
                 this.m_TalkBg.height = this.m_TalkText.height + 0x23;
-                uint num = (uint) DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(0x4d).q_int_value;
+                uint hideSeconds = (uint) DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(0x4d).q_int_value;
                 this.F_SetDialogObjActive(true, false);
                 if (this.m_LbDisappearTimerId != 0)
                 {
@@ -327,7 +327,7 @@ namespace MU.UI
                 }
                 // The config value is in seconds and is scaled by 1000 for the timer. Each new
                 // hint restarts the hide delay.
-                this.m_LbDisappearTimerId = TimerHeap.AddTimer((uint) (num * 0x3e8), 0, new System.Action(this.OnDialogTimer), 0);
+                this.m_LbDisappearTimerId = TimerHeap.AddTimer(hideSeconds * 0x3e8, 0, new System.Action(this.OnDialogTimer), 0);
             }
         }
 
@@ -412,7 +412,7 @@ namespace MU.UI
             CNpc npc = DBMgr.GetInstance().V_NpcConfigDB.F_GetNpc(npcId);
             if (npc != null)
             {
-                BattleMgr.GetInstance().V_AllViewMgr.V_UserView.F_Move(EntityPos.F_Grid2World(new UnityEngine.Vector2((float) npc.q_x, (float) npc.q_y)), 3, null);
+                BattleMgr.GetInstance().V_AllViewMgr.V_UserView.F_Move(EntityPos.F_Grid2World(new UnityEngine.Vector2(npc.q_x, npc.q_y)), 3, null);
                 // The callback is set after F_Move is called and selects the NPC by model id when
                 // the run ends.
                 BattleMgr.GetInstance().V_AllViewMgr.V_UserView.m_RunEndCallBack = delegate {
@@ -541,8 +541,8 @@ namespace MU.UI
         /// </summary>
         private void Update()
         {
-            int num = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(73).q_int_value;
-            if (num == MU.Manager.SceneMgr.GetInstance().V_CurrentMapId)
+            int bossMapId = DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(73).q_int_value;
+            if (bossMapId == MU.Manager.SceneMgr.GetInstance().V_CurrentMapId)
             {
                 bool b = UIManager.GetInstance().F_IsHaveWinByOpen();
                 this.SetProEffActive(!b);

@@ -117,8 +117,8 @@ namespace MU.UI
 			{
 				// The bar effect is hidden while F_IsOtherWinOpen reports true for the ids in
 				// m_UIFilterList.
-				bool flag = UIManager.GetInstance().F_IsOtherWinOpen(this.m_UIFilterList);
-				this.m_SliderEffGo.SetActive(!flag);
+				bool otherWinOpen = UIManager.GetInstance().F_IsOtherWinOpen(this.m_UIFilterList);
+				this.m_SliderEffGo.SetActive(!otherWinOpen);
 			}
 		}
 		private void RefreshTeamApply(params object[] args)
@@ -221,7 +221,7 @@ namespace MU.UI
 		{
 			// Fraction of the configured maximum, e.g. 25 of 100 gives 0.25 on the energy slider
 			// and 0.75 on the black slider, so the two always sum to 1.
-			float value = (float)v / (float)this.m_MaxEnergyNum;
+			float value = v / (float)this.m_MaxEnergyNum;
 			this.m_EnergySlider.value = value;
 			this.m_BlackSlider.value = 1f - value;
 			this.m_EnergyLb.text = v.ToString();
@@ -235,7 +235,7 @@ namespace MU.UI
 					this.m_TalkBg.width = this.m_TalkText.width + 35;
 					this.m_TalkBg.height = this.m_TalkText.height + 50;
 					Vector3 localPosition = this.m_TalkText.transform.localPosition;
-					this.m_TimeLab.transform.localPosition = new Vector3(localPosition.x + (float)(this.m_TalkText.width / 2), localPosition.y - (float)this.m_TalkText.height, this.m_TimeLab.transform.localPosition.y);
+					this.m_TimeLab.transform.localPosition = new Vector3(localPosition.x + this.m_TalkText.width / 2, localPosition.y - this.m_TalkText.height, this.m_TimeLab.transform.localPosition.y);
 					COblivion cOblivion = DBMgr.GetInstance().V_DungeonConfigDB.F_GetOblivionData(6);
 					this.m_RemainTime = cOblivion.q_int_value;
 					// The bubble text and its countdown label are shown together here;

@@ -450,8 +450,8 @@ namespace MU.UI.Promotion
 			{
 				// The window closes only when the task run reports success, so a failed run leaves
 				// the player here.
-				bool flag = TaskMgr.GetInstance().v_net.F_RunTask(m_CurTaskModel.V_TaskPayType, m_CurTaskModel.V_ModelId);
-				if (flag)
+				bool taskRun = TaskMgr.GetInstance().v_net.F_RunTask(m_CurTaskModel.V_TaskPayType, m_CurTaskModel.V_ModelId);
+				if (taskRun)
 				{
 					// 关闭转职界面
 					Core.Panel.UIManager.GetInstance().F_CloseWin(EM_WinType.WinPromotionJob);

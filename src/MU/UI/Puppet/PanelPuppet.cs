@@ -102,14 +102,14 @@ namespace MU.UI.Puppet
                         }
                     }
                 };
-                Action<EM_AlertType, object[]> onResult = delegate (EM_AlertType type, object[] obj) {
+                Action<EM_AlertType, object[]> onResult = delegate (EM_AlertType type, object[] alertArgs) {
                     // The alert returns its choice as a bool in the first slot. Use happens only
                     // when that is true and the item passes the usability check, and exactly one
                     // is consumed.
-                    if ((obj != null) && (obj.Length > 0))
+                    if ((alertArgs != null) && (alertArgs.Length > 0))
                     {
-                        bool flag = (bool) obj[0];
-                        if (flag && UtilItem.F_CheckCanUse(item.V_Cfg))
+                        bool confirmed = (bool) alertArgs[0];
+                        if (confirmed && UtilItem.F_CheckCanUse(item.V_Cfg))
                         {
                             BagMgr.GetInstance().V_BagpackNetLogic.F_RequestUseBatches(item.V_ID, 1);
                         }
@@ -122,11 +122,11 @@ namespace MU.UI.Puppet
                 CItem itemConfig = DBMgr.GetInstance().V_ItemConfigDB.GetItemConfig(q_int_value, 0);
                 if (itemConfig != null)
                 {
-                    CPackItem item2 = new CPackItem(itemConfig);
+                    CPackItem tipItem = new CPackItem(itemConfig);
                     // A constructor never returns null, so this check always passes.
-                    if (item2 != null)
+                    if (tipItem != null)
                     {
-                        UtilTip.F_ShowTip(item2, new object[] { EM_ItemTipType.WaysForAchieving });
+                        UtilTip.F_ShowTip(tipItem, new object[] { EM_ItemTipType.WaysForAchieving });
                     }
                 }
             }
@@ -134,8 +134,8 @@ namespace MU.UI.Puppet
 
         public void OnClickQuestionBtn()
         {
-            UIManager.GetInstance().F_ShowWin(EM_WinType.WinQuestionTip, true, obj => {
-                WinQuestionTip tip = obj as WinQuestionTip;
+            UIManager.GetInstance().F_ShowWin(EM_WinType.WinQuestionTip, true, win => {
+                WinQuestionTip tip = win as WinQuestionTip;
                 tip.F_SetTitleDesc(Localization.Get("boss_WinGuildFightInfor_desc1"), Localization.Get("design_puppet_tips_desc1"), false);
             }, true, false, false);
         }
@@ -239,18 +239,18 @@ namespace MU.UI.Puppet
             }
             else if (v_PuppetStatus == EM_PuppetStatus.Enstrustor)
             {
-                string str2 = PuppetMgr.GetInstance().V_Model.V_AdopterName;
-                this.m_AdopterPlayerName.text = string.Format(Localization.Get("design_puppet_entrust_desc1"), str2);
+                string adopterName = PuppetMgr.GetInstance().V_Model.V_AdopterName;
+                this.m_AdopterPlayerName.text = string.Format(Localization.Get("design_puppet_entrust_desc1"), adopterName);
             }
         }
 
         private void RefreshScoreRewardDot(params object[] param)
         {
-            bool flag = PuppetMgr.GetInstance().V_Model.HasScoreReward();
+            bool hasScoreReward = PuppetMgr.GetInstance().V_Model.HasScoreReward();
             // Both reward dots follow one flag because only one of their roots is visible at a
             // time.
-            this.m_NoEstablishScoreRewardDot.SetActive(flag);
-            this.m_AdopterScoreRewardDot.SetActive(flag);
+            this.m_NoEstablishScoreRewardDot.SetActive(hasScoreReward);
+            this.m_AdopterScoreRewardDot.SetActive(hasScoreReward);
         }
 
         private void RefreshSummonStatus(params object[] param)
