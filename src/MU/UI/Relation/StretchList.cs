@@ -84,7 +84,7 @@ namespace MU.UI.Relation
 				}
 				if (!bHaveItem)
 				{
-					if ((Object)m_SelItem == (Object)m_StretchItemList[i])
+					if (m_SelItem == m_StretchItemList[i])
 					{
 						m_SelItem = null;
 					}
@@ -123,7 +123,7 @@ namespace MU.UI.Relation
 
 			if (reItem == null)
 			{
-				GameObject itemObj = Instantiate(m_StretchItem) as GameObject;
+				GameObject itemObj = Instantiate(m_StretchItem);
 				itemObj.SetActive(true);
 				Transform itemTrans = itemObj.transform;
 				itemTrans.parent = m_Grid.transform;
@@ -191,7 +191,7 @@ namespace MU.UI.Relation
 		/// </summary>
 		public void F_AddRelation(RelationInfo vInfo)
 		{
-			GameObject itemObj = Instantiate(m_StretchItem) as GameObject;
+			GameObject itemObj = Instantiate(m_StretchItem);
 			itemObj.SetActive(true);
 			Transform itemTrans = itemObj.transform;
 			itemTrans.parent = m_Grid.transform;
@@ -216,7 +216,7 @@ namespace MU.UI.Relation
 			{
 				if (m_StretchItemList[i].V_Info.playerId == vInfo.playerId)
 				{
-					if ((Object)m_SelItem == (Object)m_StretchItemList[i])
+					if (m_SelItem == m_StretchItemList[i])
 					{
 						m_SelItem = null;
 					}
@@ -343,7 +343,7 @@ namespace MU.UI.Relation
         /// </summary>
         public void F_UpdateNum()
 		{
-			int num = 0;
+			int onlineCount = 0;
 			int max = 0;
 
             List<RelationInfo> List = null; 
@@ -356,7 +356,7 @@ namespace MU.UI.Relation
 					{
 						if (RelationMgr.GetInstance().v_model.V_RecentChat.onlineStatus > 0)
 						{ 
-							num = 1;
+							onlineCount = 1;
 						}
 						max++;
 					}
@@ -380,12 +380,12 @@ namespace MU.UI.Relation
             {
                 if (List[i].onlineStatus > 0)
                 {
-                    num += 1;
+                    onlineCount += 1;
                 }
             }
 
-			m_ShowNum_Open.text = "" + num + "/" + max;
-			m_ShowNum_Close.text = "" + num + "/" + max;
+			m_ShowNum_Open.text = "" + onlineCount + "/" + max;
+			m_ShowNum_Close.text = "" + onlineCount + "/" + max;
 		}
 
 		public void F_SetSelItem(long PlayerId)

@@ -87,17 +87,17 @@ namespace MU.UI.Ring {
                 // throw.
                 string[] des = atts [i].Split ('_');
                 int id = int.Parse (des [0]);
-                int num = int.Parse (des [1]);
+                int addValue = int.Parse (des [1]);
                 // Ids other than 1, 2 or 3 add no line.
                 switch (id) {
                     case 1:
-                        txt += Localization.Get ("design_invade_ring_desc11") + num + "\n";
+                        txt += Localization.Get ("design_invade_ring_desc11") + addValue + "\n";
                         break;
                     case 2:
-                        txt += Localization.Get ("design_invade_ring_desc12") + num + "\n";
+                        txt += Localization.Get ("design_invade_ring_desc12") + addValue + "\n";
                         break;
                     case 3:
-                        txt += Localization.Get ("design_invade_ring_desc13") + num + "\n";
+                        txt += Localization.Get ("design_invade_ring_desc13") + addValue + "\n";
                         break;
                 }
             }

@@ -320,7 +320,7 @@ namespace MU.UI.SelRole
             // This applies only to screens wider than 16:9, for example 2340x1080 gives about
             // 2.17, which is more than 1.78. The widgets are resized every frame only while their
             // parent is active.
-            var aspect = (float)Screen.width/(float)Screen.height;
+            var aspect = Screen.width / (float)Screen.height;
             if (aspect > 16f/9f)
             {
                 bool active = m_Chuangjue.transform.parent.gameObject.activeInHierarchy;
@@ -406,9 +406,9 @@ namespace MU.UI.SelRole
             }
 
             // All class models are hidden first, so exactly one model is visible afterwards.
-            foreach (GameObject obj in m_CreateRoleList.Values)
+            foreach (GameObject roleModel in m_CreateRoleList.Values)
             {
-                setShow(obj, false);
+                setShow(roleModel, false);
             }
 
             setShow(m_CreateRoleList[m_CreateRoleType], true);
@@ -458,9 +458,9 @@ namespace MU.UI.SelRole
             m_SkillDescpTween.SetActive(false);
         }
 
-        private void setShow(GameObject obj1, bool ifShow)
+        private void setShow(GameObject target, bool ifShow)
         {
-            obj1.SetActive(ifShow);
+            target.SetActive(ifShow);
         }
         public void F_OnSkillButtonClick(MyUIToggle currentToggle)
         {
@@ -1009,7 +1009,7 @@ namespace MU.UI.SelRole
                 return;
             }
             // 所有职业均可直接创建，这里写这么复杂是为了方便以后扩展
-            if ((int)m_CreateRoleType == (int)RoleType.RoleType_SM
+            if (m_CreateRoleType == RoleType.RoleType_SM
                 || m_CreateRoleType == RoleType.RoleType_AC
                 || m_CreateRoleType == RoleType.RoleType_MG
                 || m_CreateRoleType == RoleType.RoleType_EG)

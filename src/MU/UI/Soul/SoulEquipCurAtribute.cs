@@ -33,10 +33,10 @@ namespace MU.UI.Soul
 		{
 			this.V_CurSoulEquip = equipInfo;
 			this.selJoySytemType = pJobSystemType;
-			string text = string.Format(Localization.Get("SoulEquip_Stage"), Util.F_Num2CNString(equipInfo.q_equip_steplv));
-			this.m_txt_attributeStage.text = string.Format(Localization.Get("SoulEquip_AttributeNameColor"), text);
-			string text2 = string.Format(Localization.Get("SoulEquip_Star"), equipInfo.q_star_num);
-			this.m_txt_attributeTotalStar.text = string.Format(Localization.Get("SoulEquip_TotalStarColor"), text2);
+			string stageText = string.Format(Localization.Get("SoulEquip_Stage"), Util.F_Num2CNString(equipInfo.q_equip_steplv));
+			this.m_txt_attributeStage.text = string.Format(Localization.Get("SoulEquip_AttributeNameColor"), stageText);
+			string starText = string.Format(Localization.Get("SoulEquip_Star"), equipInfo.q_star_num);
+			this.m_txt_attributeTotalStar.text = string.Format(Localization.Get("SoulEquip_TotalStarColor"), starText);
 			this.GetAddAttribute(equipInfo.q_attr);
 		}
 
@@ -44,12 +44,12 @@ namespace MU.UI.Soul
 		{
 			if (pStr.IndexOf(";") != -1)
 			{
-				string[] array = pStr.Split(new char[]
+				string[] stageEntries = pStr.Split(new char[]
 				{
 					';'
 				});
-				int num = (int)this.selJoySytemType;
-				return array[num - 1].Split(new char[]
+				int jobSystemIdx = (int)this.selJoySytemType;
+				return stageEntries[jobSystemIdx - 1].Split(new char[]
 				{
 					'_'
 				})[1];
@@ -64,32 +64,32 @@ namespace MU.UI.Soul
 		{
 			if (pStr.IndexOf(";") != -1)
 			{
-				string[] array = pStr.Split(new char[]
+				string[] attrEntries = pStr.Split(new char[]
 				{
 					';'
 				});
-				if (array != null)
+				if (attrEntries != null)
 				{
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < attrEntries.Length; i++)
 					{
-						string text = array[i];
-						string[] array2 = text.Split(new char[]
+						string attrEntry = attrEntries[i];
+						string[] attrPair = attrEntry.Split(new char[]
 						{
 							'_'
 						});
-						if (array2 != null)
+						if (attrPair != null)
 						{
-							int num = int.Parse(array2[0]);
-							switch (num)
+							int attrType = int.Parse(attrPair[0]);
+							switch (attrType)
 							{
 							case 1:
-								this.m_txt_attributeHp.text = string.Format(Localization.Get("SoulEquip_HpSelColor"), array2[1]);
+								this.m_txt_attributeHp.text = string.Format(Localization.Get("SoulEquip_HpSelColor"), attrPair[1]);
 								break;
 							case 2:
-								this.m_txt_attributeDef.text = string.Format(Localization.Get("SoulEquip_DefSelColor"), array2[1]);
+								this.m_txt_attributeDef.text = string.Format(Localization.Get("SoulEquip_DefSelColor"), attrPair[1]);
 								break;
 							case 3:
-								this.m_txt_attributeBelmeza.text = string.Format(Localization.Get("SoulEquip_BelmezaSelColor"), array2[1]);
+								this.m_txt_attributeBelmeza.text = string.Format(Localization.Get("SoulEquip_BelmezaSelColor"), attrPair[1]);
 								break;
 							}
 						}

@@ -81,7 +81,7 @@ namespace MU.UI.Tip
             // m_equipItem is only assigned when pItem is an equip item and is never reset here. A
             // later refresh with a non-equip item on this same instance still sees the previous
             // equip.
-            m_itemBase = pItem as CItemBase;
+            m_itemBase = pItem;
 
             if (pItem is CEquipItem)
             {
@@ -461,9 +461,9 @@ namespace MU.UI.Tip
             if (m_txtLimit != null && m_itemBase.V_Cfg!= null && m_itemBase.V_Cfg.q_type == 83)
             {
                 int limit = Manager.DBMgr.GetInstance().V_CGlobalConfigDB.GetGlobalConfig(828).q_int_value;
-                var num = Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr.V_UserView.V_LeftGatherCnt;
+                var leftGatherCnt = Scence.Battle.BattleMgr.GetInstance().V_AllViewMgr.V_UserView.V_LeftGatherCnt;
                 // A count of zero or less is shown as a red 0, using NGUI color markup.
-                string s = num <= 0 ? "[ff0000]" + "0" + "[-]" : num.ToString();
+                string s = leftGatherCnt <= 0 ? "[ff0000]" + "0" + "[-]" : leftGatherCnt.ToString();
                 m_txtLimit.gameObject.SetActive(true);
                 m_txtLimit.text = string.Format(Localization.Get("ItemTip_Desc_GatherLimitInfo"), s, limit);
             }
