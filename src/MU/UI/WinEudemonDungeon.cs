@@ -108,16 +108,16 @@ namespace MU.UI
 
         void CreateListItem(CDungeonBase cfg, int idx)
         {
-            GameObject obj = GameObject.Instantiate(m_ListItemPrefab) as GameObject;
-            if (null == obj)
+            GameObject itemObj = GameObject.Instantiate(m_ListItemPrefab);
+            if (null == itemObj)
             {
                 return;
             }
-            obj.SetActive(true);
-            obj.transform.parent = m_ListGrid.transform;
-            obj.transform.localScale = Vector3.one;
-            obj.transform.localPosition = Vector3.zero;
-            EudemonDungeonItem item = obj.GetComponent<EudemonDungeonItem>();
+            itemObj.SetActive(true);
+            itemObj.transform.parent = m_ListGrid.transform;
+            itemObj.transform.localScale = Vector3.one;
+            itemObj.transform.localPosition = Vector3.zero;
+            EudemonDungeonItem item = itemObj.GetComponent<EudemonDungeonItem>();
             if (null != item)
             {
                 item.F_Refresh(cfg);
@@ -205,7 +205,7 @@ namespace MU.UI
                     if (infoArry.Length > 1)
                     {
                         int id = int.Parse(infoArry[0]);
-                        int num = int.Parse(infoArry[1]);
+                        int itemNum = int.Parse(infoArry[1]);
                         // Icons are matched to pairs by their position in the split array, so a
                         // skipped entry leaves its slot hidden. Existing icons are reused and new
                         // ones are only created past the end of the pool.
@@ -213,22 +213,22 @@ namespace MU.UI
                         {
                             m_DropItems[i].gameObject.SetActive(true);
                             m_DropItems[i].F_Refresh(id);
-                            m_DropItems[i].F_SetNum(num);
+                            m_DropItems[i].F_SetNum(itemNum);
                         }
                         else
                         {
-                            GameObject obj = GameObject.Instantiate(m_ItemPrefab) as GameObject;
-                            if (null != obj)
+                            GameObject iconObj = GameObject.Instantiate(m_ItemPrefab);
+                            if (null != iconObj)
                             {
-                                obj.SetActive(true);
-                                obj.transform.parent = m_ItemGrid.transform;
-                                obj.transform.localScale = Vector3.one;
-                                obj.transform.localPosition = Vector3.zero;
-                                ItemIconBase item = obj.GetComponent<ItemIconBase>();
+                                iconObj.SetActive(true);
+                                iconObj.transform.parent = m_ItemGrid.transform;
+                                iconObj.transform.localScale = Vector3.one;
+                                iconObj.transform.localPosition = Vector3.zero;
+                                ItemIconBase item = iconObj.GetComponent<ItemIconBase>();
                                 if (null != item)
                                 {
                                     item.F_Refresh(id);
-                                    item.F_SetNum(num);
+                                    item.F_SetNum(itemNum);
                                     m_DropItems.Add(item);
                                 }
                             }

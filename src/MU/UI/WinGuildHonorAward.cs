@@ -84,7 +84,7 @@ namespace MU.UI
                 // One clone of the template per tier, placed under the template's parent. Each is
                 // set 100 units below the previous one: tier i sits at y = -100 * i, so the third
                 // tier is at -200. Tier numbers passed on are 1-based.
-                GuildHonorRankItem item = ((GuildHonorRankItem) UnityEngine.Object.Instantiate(this.m_NodeItem)).GetComponent<GuildHonorRankItem>();
+                GuildHonorRankItem item = UnityEngine.Object.Instantiate(this.m_NodeItem).GetComponent<GuildHonorRankItem>();
                 if (item != null)
                 {
                     item.transform.parent = this.m_NodeItem.transform.parent;
@@ -96,11 +96,11 @@ namespace MU.UI
                     // row.
                     if (!string.IsNullOrEmpty(msg.infos[i].rankRange) && (msg.infos[i].rankRange.Split(new char[] { '_' }).Length > 1))
                     {
-                        int num2 = int.Parse(msg.infos[i].rankRange.Split(new char[] { '_' })[0]);
-                        int num3 = int.Parse(msg.infos[i].rankRange.Split(new char[] { '_' })[1]);
+                        int rankLow = int.Parse(msg.infos[i].rankRange.Split(new char[] { '_' })[0]);
+                        int rankHigh = int.Parse(msg.infos[i].rankRange.Split(new char[] { '_' })[1]);
                         // Equivalent to low <= myRank <= high. For example, with "4_10" a rank of
                         // 7 switches that row's toggle on.
-                        if (((msg.myRank == num2) || (msg.myRank == num3)) || ((msg.myRank > num2) && (msg.myRank < num3)))
+                        if (((msg.myRank == rankLow) || (msg.myRank == rankHigh)) || ((msg.myRank > rankLow) && (msg.myRank < rankHigh)))
                         {
                             UIToggle component = item.gameObject.GetComponent<UIToggle>();
                             if (component != null)

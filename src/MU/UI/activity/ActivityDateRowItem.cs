@@ -38,7 +38,7 @@ namespace MU.UI.activity
                 return;
             }
 
-            GameObject go = GameObject.Instantiate(m_DateItemPrefab) as GameObject;
+            GameObject go = GameObject.Instantiate(m_DateItemPrefab);
             if (null != go)
             {
                 go.transform.parent = m_Pos;
@@ -66,13 +66,13 @@ namespace MU.UI.activity
             List<string[]> l = new List<string[]>() { cfg.q_monday.Split('|'), cfg.q_tuesday.Split('|'), cfg.q_wednsday.Split('|'),
             cfg.q_thursday.Split('|'),cfg.q_friday.Split('|'),cfg.q_saturday.Split('|'),cfg.q_sunday.Split('|')};
 
-	        bool flag = Scence.Battle.ActivityMgr.GetInstance().V_Model.F_IsCrossServerAnswerOpened();
+	        bool answerOpened = Scence.Battle.ActivityMgr.GetInstance().V_Model.F_IsCrossServerAnswerOpened();
 	        string activityTxt = string.Empty;
 	        for (int i = 0; i < l.Count;i++ )
 	        {
 		        // While cross-server answer is open, the second '|' part of a day replaces the
 		        // first if present and non-empty; otherwise the first part is used.
-		        if (flag && l[i].Length>1 && !string.IsNullOrEmpty(l[i][1]))
+		        if (answerOpened && l[i].Length>1 && !string.IsNullOrEmpty(l[i][1]))
 		        {
 			        activityTxt = l[i][1];
 		        }else{

@@ -46,8 +46,8 @@ namespace MU.UI.kaifu
                     if (contents.Length > 1)
                     {
                         int modleId = int.Parse(contents[0]);
-                        int num = int.Parse(contents[1]);
-                        CreateItem(modleId, num);
+                        int itemNum = int.Parse(contents[1]);
+                        CreateItem(modleId, itemNum);
                     }
                 }
                 // Reposition runs once after all icons are added, so the grid lays out the new
@@ -175,8 +175,8 @@ namespace MU.UI.kaifu
                         if (contents.Length > 1)
                         {
                             int modleId = int.Parse(contents[0]);
-                            int num = int.Parse(contents[1]);
-                            CreateItem(modleId, num);
+                            int itemNum = int.Parse(contents[1]);
+                            CreateItem(modleId, itemNum);
                         }
                     }
                     m_Grid.Reposition();

@@ -67,15 +67,15 @@ namespace MU.UI.rune
                 }
                 if (m_CornerMark != null)
                 {
-                    int num = int.Parse(arr[1]);
+                    int cornerType = int.Parse(arr[1]);
                     // Corner values other than 0, 1 or 2 show the mark with whatever sprite it
                     // already had.
-                    m_CornerMark.gameObject.SetActive(num == 0 ? false : true);
-                    if (num == 1)
+                    m_CornerMark.gameObject.SetActive(cornerType == 0 ? false : true);
+                    if (cornerType == 1)
                     {
                         m_CornerMark.spriteName = "jipinxunbao_0005";
                     }
-                    else if (num == 2)
+                    else if (cornerType == 2)
                     {
                         m_CornerMark.spriteName = "jipinxunbao_0006";
                     }

@@ -72,20 +72,20 @@ namespace MU.Scence.Battle.Model
         {
             string[] phyInfo = str.Split(';');
             int modelId = 0;
-            int num = 0;
+            int itemNum = 0;
             byte isBind = 0;
             if (phyInfo.Length > 1)
             {
                 EM_JobType curJob = (EM_JobType)BattleMgr.GetInstance().V_UserModel.F_GetProperty(EM_Property.JOB);
                 int jobRepreIntenger = (int)curJob - (int)curJob % 100;
                 string selfJobByType = string.Concat("#" + jobRepreIntenger);
-                for (int num2 = 0; num2 < phyInfo.Length; num2++)
+                for (int i = 0; i < phyInfo.Length; i++)
                 {
-                    string[] itemInfo = phyInfo[num2].Split('_');
+                    string[] itemInfo = phyInfo[i].Split('_');
                     if (itemInfo[3] == selfJobByType)
                     {
                         modelId = int.Parse(itemInfo[0]);
-                        num = int.Parse(itemInfo[1]);
+                        itemNum = int.Parse(itemInfo[1]);
                         isBind = byte.Parse(itemInfo[2]);
                         break;
                     }
@@ -95,12 +95,12 @@ namespace MU.Scence.Battle.Model
             {
                 string[] itemInfo = phyInfo[0].Split('_');
                 modelId = int.Parse(itemInfo[0]);
-                num = int.Parse(itemInfo[1]);
+                itemNum = int.Parse(itemInfo[1]);
                 isBind = byte.Parse(itemInfo[2]);
             }
             ItemInfo itemInfos = new ItemInfo();
             itemInfos.itemModelId = modelId;
-            itemInfos.num = num;
+            itemInfos.num = itemNum;
             itemInfos.isBind = isBind;
             return itemInfos;
         }
@@ -156,7 +156,7 @@ namespace MU.Scence.Battle.Model
 
             FunctionOpenMgr.GetInstance().V_Model.F_RefreshOperateTip(EM_FunctionType.Sign, bTip);
 
-            Refresh((Enum)EM_ActivityEvent.SignChange);
+            Refresh(EM_ActivityEvent.SignChange);
         }
 
         /// <summary>
