@@ -94,6 +94,10 @@ namespace MU.Common
                 while ((theEntry = zis.GetNextEntry()) != null)
                 {
                     string decCheck = decPath + "/" + theEntry.Name;
+                    if (!Path.GetFullPath(decCheck).StartsWith(Path.GetFullPath(decPath + "/"), StringComparison.Ordinal))
+                    {
+                        continue;
+                    }
                     if (theEntry.IsDirectory)
                     {
                         if (!Directory.Exists(decCheck))
