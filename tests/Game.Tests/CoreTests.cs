@@ -185,6 +185,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ZlibBytesComeBackFromEitherDecompression()
+		{
+			byte[] data = System.Text.Encoding.UTF8.GetBytes("q_item\t3001\tHorse Fodder\nq_item\t3003\tMount Skill Book\n");
+			byte[] packed = UtilCompress.CompressInZlib(data);
+			Assert.Equal(data, UtilCompress.DecompressFromZlib(packed));
+			Assert.Equal(data, UtilCompress.ICDecompressFromZlib(packed));
+		}
+
+		[Fact]
 		public void ChineseNumeralsAndDurations()
 		{
 			Assert.Equal("十二", MU.Common.Util.F_Num2CNString(12));

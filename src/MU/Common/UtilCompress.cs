@@ -4,6 +4,7 @@ using System.IO;
 using MU.Tool;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Checksum;
 
@@ -38,7 +39,7 @@ namespace MU.Common
         {
             MemoryStream ms = new MemoryStream(bytesToDecompress);
             MemoryStream msTemp = new MemoryStream();
-            using (ZipInputStream iz = new ZipInputStream(ms))
+            using (InflaterInputStream iz = new InflaterInputStream(ms))
             {
                 byte[] buffer = new byte[4096];
                 StreamUtils.Copy(iz, msTemp, buffer);
