@@ -111,7 +111,11 @@ namespace MU.Manager
             {
                 if (m_CacheDatas.Count > 0)
                 {
-                    CTranslateData translateData = m_CacheDatas.Peek();
+                    CTranslateData translateData = null;
+                    lock (m_CacheDatas)
+                    {
+                        translateData = m_CacheDatas.Peek();
+                    }
                     if (translateData == null)
                     {
                         continue;
@@ -157,8 +161,14 @@ namespace MU.Manager
                         translateData.V_Log = szRevertJson;
                     }
 
-                    m_CacheDatas.Dequeue();
-                    m_FinisDatas.Add(translateData);
+                    lock (m_CacheDatas)
+                    {
+                        m_CacheDatas.Dequeue();
+                    }
+                    lock (m_FinisDatas)
+                    {
+                        m_FinisDatas.Add(translateData);
+                    }
                 }
                 else
                 {
@@ -204,7 +214,10 @@ namespace MU.Manager
                     }
                 }
 
-                m_FinisDatas.RemoveRange(0, count);
+                lock (m_FinisDatas)
+                {
+                    m_FinisDatas.RemoveRange(0, count);
+                }
             }
         }
 
@@ -239,12 +252,19 @@ namespace MU.Manager
             data.V_ID = translateId;
             data.V_Data = UtilVoice.EncodeToWAV(clip, cutlen);
 
-            m_CacheDatas.Enqueue(data);
+            lock (m_CacheDatas)
+            {
+                m_CacheDatas.Enqueue(data);
+            }
         }
 
         public void F_AddVoiceId(int translateId,long voiceId)
         {
-            CTranslateData[] datas = m_CacheDatas.ToArray();
+            CTranslateData[] datas = null;
+            lock (m_CacheDatas)
+            {
+                datas = m_CacheDatas.ToArray();
+            }
             for (int i = 0; i < datas.Length; i++)
             {
                 CTranslateData data = datas[i];
