@@ -369,7 +369,8 @@ public class PresentationTests : IDisposable
 		}
 	}
 
-	// Tools (MapEdit): block points export one "id|map|radius|x|z|type" line each; a removed point is gone.
+	// Tools (MapEdit): block points export one "id|map|radius|x|z|type" line each, with the editor's map id;
+	// a removed point is gone.
 	[Fact]
 	public void BlockPointsExportOneLineEachAndARemovedPointIsGone()
 	{
@@ -382,6 +383,7 @@ public class PresentationTests : IDisposable
 			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 			typeof(MU.MapEdit.MapBlockRefresh).GetField("safeBlockPrefab", flags).SetValue(refresh, safe);
 			typeof(MU.MapEdit.MapBlockRefresh).GetField("neutralityBlockPrefab", flags).SetValue(refresh, neutral);
+			refresh.mapId = 100001;
 			refresh.AddSafeBlock(new Vector3(1.3f, 0f, 0.2f));
 			refresh.AddNeutralityBlock(new Vector3(2f, 0f, 2.4f));
 			refresh.AddSafeBlock(new Vector3(5f, 0f, 5f));
@@ -392,8 +394,8 @@ public class PresentationTests : IDisposable
 			Assert.Equal(3, lines.Length);
 			string[] a = lines[0].Split('|');
 			string[] b = lines[1].Split('|');
-			Assert.Equal(new[] { "3", "0", "1" }, new[] { a[3], a[4], a[5] });
-			Assert.Equal(new[] { "4", "5", "2" }, new[] { b[3], b[4], b[5] });
+			Assert.Equal(new[] { "100001", "3", "0", "1" }, new[] { a[1], a[3], a[4], a[5] });
+			Assert.Equal(new[] { "100001", "4", "5", "2" }, new[] { b[1], b[3], b[4], b[5] });
 
 			refresh.RemovePoint(int.Parse(a[0]));
 			refresh.Save(file);

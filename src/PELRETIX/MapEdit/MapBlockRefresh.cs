@@ -64,6 +64,7 @@ namespace MU.MapEdit
 				pm = point.AddComponent<MapBlockRefreshPoint> ();
 			int id = GetId ();
 			pm.id = id;
+			pm.mapId = mapId;
 			pm.type = MapBlockRefreshPoint.BlockType.Safe;
 			// Type is set before InitConfig here; the neutral path sets it after, and InitConfig
 			// does not read it.
@@ -81,6 +82,7 @@ namespace MU.MapEdit
 				pm = point.AddComponent<MapBlockRefreshPoint> ();
 			int id = GetId ();
 			pm.id = id;
+			pm.mapId = mapId;
 			pm.InitConfig ();
 			pm.type = MapBlockRefreshPoint.BlockType.Neutrality;
 			m_blockDic [id] = pm;
