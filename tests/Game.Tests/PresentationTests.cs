@@ -178,6 +178,38 @@ public class PresentationTests : IDisposable
 		Assert.Equal(new List<string> { "a:play" }, log);
 	}
 
+	// The plot editor's timed dialogue shows each line's portrait on its speaker's side: the NPC
+	// picture its icon names (TextureAtlas holds it for the side's texture), turned when the line's flip says so.
+	[Fact]
+	public void PlotEditorHeadShowsEachLinesPortraitTurnedAsTheLineSays()
+	{
+		GameObject go = new GameObject("PlotEditorHead");
+		try
+		{
+			PlotEditorHead head = go.AddComponent<PlotEditorHead>();
+			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			foreach (string name in new[] { "m_ChatName_L", "m_ChatText_L", "m_ChatIcon_L", "m_ChatName_R", "m_ChatText_R", "m_ChatIcon_R", "m_DownBorder", "m_NextChat" })
+			{
+				GameObject child = new GameObject(name);
+				child.transform.parent = go.transform;
+				object widget = name.StartsWith("m_ChatIcon") ? child.AddComponent<UITexture>() : name.StartsWith("m_Chat") ? child.AddComponent<UILabel>() : child;
+				typeof(PlotEditorHead).GetField(name, flags).SetValue(head, widget);
+			}
+			MU.Tool.TextureAtlas atlas = MU.Tool.TextureAtlas.GetInstance();
+
+			head.F_Init(null, new[] { true, false }, new[] { 5f, 5f }, new[] { "Lia", "Bram" }, new[] { "Welcome.", "Well met." }, new[] { "npc_lia", "npc_bram" }, new[] { false, true }, null, null);
+			Assert.Equal(1, atlas.F_GetRef("Icons/npcbust/npc_lia"));
+			Assert.Equal(UIBasicSprite.Flip.Nothing, go.transform.Find("m_ChatIcon_L").GetComponent<UITexture>().flip);
+			head.F_NextChat();
+			Assert.Equal(1, atlas.F_GetRef("Icons/npcbust/npc_bram"));
+			Assert.Equal(UIBasicSprite.Flip.Horizontally, go.transform.Find("m_ChatIcon_R").GetComponent<UITexture>().flip);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(go);
+		}
+	}
+
 	// A setting kept on the server is sent as ReqChangeSetting 511217 with every saved value.
 	[Fact]
 	public void ASettingChangeIsSentAsReqChangeSetting()

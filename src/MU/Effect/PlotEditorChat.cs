@@ -1,5 +1,7 @@
 using Core;
 using Core.Sound;
+using MU.Define;
+using MU.Tool;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -162,13 +164,20 @@ namespace MU.Effect
             }
 
 
-            // Only the listed placeholder values clear the portrait. Any other value leaves the
-            // existing texture unchanged, since no texture is loaded here.
+            // The listed placeholder values clear the portrait; any other value loads that NPC portrait.
             if (m_iCurChatIndex < m_IconList.Count)
             {
                 if (string.IsNullOrEmpty(m_IconList[m_iCurChatIndex]) || m_IconList[m_iCurChatIndex] == "NULL" || m_IconList[m_iCurChatIndex] == "null" || m_IconList[m_iCurChatIndex] == "User" || m_IconList[m_iCurChatIndex] == "user")
                 {
                     _icon.mainTexture = null;
+                }
+                else
+                {
+                    TextureAtlas.GetInstance().F_SetTexture(_icon, EM_ResPathStyle.NpcIcon, m_IconList[m_iCurChatIndex]);
+                }
+                if (m_iCurChatIndex < m_FlipList.Count)
+                {
+                    _icon.flip = m_FlipList[m_iCurChatIndex] ? UIBasicSprite.Flip.Horizontally : UIBasicSprite.Flip.Nothing;
                 }
             }
 
