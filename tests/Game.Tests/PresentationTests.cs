@@ -178,6 +178,38 @@ public class PresentationTests : IDisposable
 		Assert.Equal(new List<string> { "a:play" }, log);
 	}
 
+	// The plot editor's timed dialogue shows each line's portrait on its speaker's side: the NPC
+	// picture its icon names (TextureAtlas holds it for the side's texture), turned when the line's flip says so.
+	[Fact]
+	public void PlotEditorHeadShowsEachLinesPortraitTurnedAsTheLineSays()
+	{
+		GameObject go = new GameObject("PlotEditorHead");
+		try
+		{
+			PlotEditorHead head = go.AddComponent<PlotEditorHead>();
+			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			foreach (string name in new[] { "m_ChatName_L", "m_ChatText_L", "m_ChatIcon_L", "m_ChatName_R", "m_ChatText_R", "m_ChatIcon_R", "m_DownBorder", "m_NextChat" })
+			{
+				GameObject child = new GameObject(name);
+				child.transform.parent = go.transform;
+				object widget = name.StartsWith("m_ChatIcon") ? child.AddComponent<UITexture>() : name.StartsWith("m_Chat") ? child.AddComponent<UILabel>() : child;
+				typeof(PlotEditorHead).GetField(name, flags).SetValue(head, widget);
+			}
+			MU.Tool.TextureAtlas atlas = MU.Tool.TextureAtlas.GetInstance();
+
+			head.F_Init(null, new[] { true, false }, new[] { 5f, 5f }, new[] { "Lia", "Bram" }, new[] { "Welcome.", "Well met." }, new[] { "npc_lia", "npc_bram" }, new[] { false, true }, null, null);
+			Assert.Equal(1, atlas.F_GetRef("Icons/npcbust/npc_lia"));
+			Assert.Equal(UIBasicSprite.Flip.Nothing, go.transform.Find("m_ChatIcon_L").GetComponent<UITexture>().flip);
+			head.F_NextChat();
+			Assert.Equal(1, atlas.F_GetRef("Icons/npcbust/npc_bram"));
+			Assert.Equal(UIBasicSprite.Flip.Horizontally, go.transform.Find("m_ChatIcon_R").GetComponent<UITexture>().flip);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(go);
+		}
+	}
+
 	// A setting kept on the server is sent as ReqChangeSetting 511217 with every saved value.
 	[Fact]
 	public void ASettingChangeIsSentAsReqChangeSetting()
@@ -369,7 +401,8 @@ public class PresentationTests : IDisposable
 		}
 	}
 
-	// Tools (MapEdit): block points export one "id|map|radius|x|z|type" line each; a removed point is gone.
+	// Tools (MapEdit): block points export one "id|map|radius|x|z|type" line each, with the editor's map id;
+	// a removed point is gone.
 	[Fact]
 	public void BlockPointsExportOneLineEachAndARemovedPointIsGone()
 	{
@@ -382,6 +415,7 @@ public class PresentationTests : IDisposable
 			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 			typeof(MU.MapEdit.MapBlockRefresh).GetField("safeBlockPrefab", flags).SetValue(refresh, safe);
 			typeof(MU.MapEdit.MapBlockRefresh).GetField("neutralityBlockPrefab", flags).SetValue(refresh, neutral);
+			refresh.mapId = 100001;
 			refresh.AddSafeBlock(new Vector3(1.3f, 0f, 0.2f));
 			refresh.AddNeutralityBlock(new Vector3(2f, 0f, 2.4f));
 			refresh.AddSafeBlock(new Vector3(5f, 0f, 5f));
@@ -392,8 +426,8 @@ public class PresentationTests : IDisposable
 			Assert.Equal(3, lines.Length);
 			string[] a = lines[0].Split('|');
 			string[] b = lines[1].Split('|');
-			Assert.Equal(new[] { "3", "0", "1" }, new[] { a[3], a[4], a[5] });
-			Assert.Equal(new[] { "4", "5", "2" }, new[] { b[3], b[4], b[5] });
+			Assert.Equal(new[] { "100001", "3", "0", "1" }, new[] { a[1], a[3], a[4], a[5] });
+			Assert.Equal(new[] { "100001", "4", "5", "2" }, new[] { b[1], b[3], b[4], b[5] });
 
 			refresh.RemovePoint(int.Parse(a[0]));
 			refresh.Save(file);
