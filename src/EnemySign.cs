@@ -432,7 +432,7 @@ public class EnemySign : BaseMonoBehaviour {
                         }
                         else if (m_listEnemyScreenObj[i].transform.localPosition.x < -screenWidth / 4)
                         {
-                            m_listEnemyScreenObj[i].transform.localPosition = new Vector3(-m_listEnemyScreenObj[i].transform.localPosition.x, -screenHeight / 4, 0);
+                            m_listEnemyScreenObj[i].transform.localPosition = new Vector3(-screenWidth / 4, m_listEnemyScreenObj[i].transform.localPosition.y, 0);
                         }
 
                         if (!m_listEnemyScreenObj[i].activeSelf)
@@ -748,11 +748,11 @@ public class EnemySign : BaseMonoBehaviour {
                         m_listEnemyScreenObj[i].transform.localPosition -= new Vector3(0, m_listEnemyScreenObj[i].transform.localPosition.y / 2, 0);
                         if (m_listEnemyScreenObj[i].transform.localPosition.x > screenWidth / 4)
                         {
-                            m_listEnemyScreenObj[i].transform.localPosition = new Vector3(-screenWidth / 4, m_listEnemyScreenObj[i].transform.localPosition.y, 0);
+                            m_listEnemyScreenObj[i].transform.localPosition = new Vector3(screenWidth / 4, m_listEnemyScreenObj[i].transform.localPosition.y, 0);
                         }
                         else if (m_listEnemyScreenObj[i].transform.localPosition.x < -screenWidth / 4)
                         {
-                            m_listEnemyScreenObj[i].transform.localPosition = new Vector3(m_listEnemyScreenObj[i].transform.localPosition.x, -screenHeight / 4, 0);
+                            m_listEnemyScreenObj[i].transform.localPosition = new Vector3(-screenWidth / 4, m_listEnemyScreenObj[i].transform.localPosition.y, 0);
                         }
                         if (!m_listEnemyScreenObj[i].activeSelf)
                         {

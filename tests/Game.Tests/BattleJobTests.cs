@@ -408,5 +408,43 @@ namespace Game.Tests
 			Assert.Equal(1002, SkillMgr.GetInstance().V_SkillModel.F_GetShortCutSkill(3));
 			UnityEngine.Object.Destroy(go);
 		}
+
+		// Edge arrows of units off screen (EnemySign, under a UI root of a 1080-pixel design height on
+		// the 1280 x 720 screen): a unit left of the screen at about the user's height gets its arrow
+		// on the left edge at its own height, and one below the screen on the right gets it on the right.
+		[Fact]
+		public void EdgeArrowsSitOnTheSideOfTheirUnit()
+		{
+			FreshMapAt(30, 30);
+			MonsterView left = MonsterAt(580, 0, 31);
+			MonsterView below = MonsterAt(581, 42, 16);
+			GameObject uiCamera = new GameObject("UI2DCamera");
+			Camera cam = uiCamera.AddComponent<Camera>();
+			cam.orthographic = true;
+			cam.orthographicSize = 1f;
+			GameObject root = new GameObject("UIRoot");
+			root.transform.localScale = Vector3.one * (2f / 1080f);
+			GameObject go = new GameObject("EnemySign");
+			go.transform.parent = root.transform;
+			go.transform.localScale = Vector3.one;
+			EnemySign sign = go.AddComponent<EnemySign>();
+			GameObject arrow = new GameObject("arrow");
+			typeof(EnemySign).GetField("effect", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(sign, arrow);
+			sign.AddEnemyInScreen(left, 580);
+			sign.AddEnemyInScreen(below, 581);
+			Frames(2);
+			sign.UpdateEnemyInScreen();
+
+			Vector3 leftArrow = sign.m_listEnemyScreenObj[0].transform.localPosition;
+			Vector3 belowArrow = sign.m_listEnemyScreenObj[1].transform.localPosition;
+			Assert.Equal(-Screen.width / 4f, leftArrow.x);
+			Assert.True(leftArrow.y > 0f);
+			Assert.Equal(Screen.width / 4f, belowArrow.x);
+			Assert.Equal(-Screen.height / 4f, belowArrow.y);
+			UnityEngine.Object.Destroy(root);
+			UnityEngine.Object.Destroy(uiCamera);
+			UnityEngine.Object.Destroy(arrow);
+			LeaveMap();
+		}
 	}
 }
