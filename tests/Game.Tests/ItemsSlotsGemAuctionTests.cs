@@ -175,6 +175,68 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>The bag's cell list scrolled pY down from its top, as its scroll view moves it, and its bar set to pValue.</summary>
+		private static void ScrollBag(Component pBag, float pY, float pValue)
+		{
+			UIPanel panel = pBag.transform.Find("m_BagPack/PageList").GetComponent<UIPanel>();
+			panel.transform.localPosition = new Vector3(panel.transform.localPosition.x, pY, 0);
+			panel.clipOffset = new Vector2(panel.clipOffset.x, -pY);
+			pBag.transform.Find("m_BagPack/PageList/m_scrollBar").GetComponent<UIScrollBar>().value = pValue;
+		}
+
+		// Bag cells: a bag whose bar starts past its first page's share (the stand-in's full bar) builds its four
+		// pages at once; scrolled 300 down and back to the top, the first page's cells show (cell 1).
+		[Fact]
+		public void BagCellsBuiltPastTheFirstPageShowAsTheListScrolls()
+		{
+			LoadShippedTables("q_item");
+			Scene();
+			ShippedBag();
+			BaseWindow bag = OpenWin<BaseWindow>(EM_WinType.WinBag);
+			try
+			{
+				WaitActive(bag, "m_BagPack/PageList/item30");
+				ScrollBag(bag, 300, 0.2f);
+				ScrollBag(bag, 0, 0f);
+				Assert.True(bag.transform.Find("m_BagPack/PageList/item1").gameObject.activeSelf);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinBag);
+				Frames(2);
+			}
+		}
+
+		// Bag cells: a bag opened at the top of its bar builds the two pages its view reaches; one scroll of 1000
+		// down builds the pages it passes, each its own, and the third page's top cells, now below the view's
+		// second page, show (cell 55).
+		[Fact]
+		public void BagCellsOfEachPageAScrollPassesShow()
+		{
+			LoadShippedTables("q_item");
+			Scene();
+			ShippedBag();
+			BaseWindow bag = null;
+			UIManager.GetInstance().F_ShowWin(EM_WinType.WinBag, false, view =>
+			{
+				bag = view;
+				view.transform.Find("m_BagPack/PageList/m_scrollBar").GetComponent<UIScrollBar>().value = 0f;
+			});
+			Until(() => bag != null);
+			try
+			{
+				WaitActive(bag, "m_BagPack/PageList/item50");
+				Assert.Null(bag.transform.Find("m_BagPack/PageList/item51"));
+				ScrollBag(bag, 1000, 0.6f);
+				Assert.True(bag.transform.Find("m_BagPack/PageList/item55").gameObject.activeSelf);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinBag);
+				Frames(2);
+			}
+		}
+
 		/// <summary>The equip-make window on its gem inlay tab, with the worn sword (two sockets) and pGems Rubies in the bag.</summary>
 		private static PanelStoneInlay OpenStoneInlay(out WinEquipMake pWin, long pSword, long pGem, int pGems)
 		{

@@ -55,11 +55,16 @@ namespace MU.UI
             }
             List<PageListObj> addPage = new List<PageListObj>();
             // Slots are numbered from 1, so pages 1..curPage create slots 1 through
-            // curPage*onePageCount; they are all stored under the single key curPage.
+            // curPage*onePageCount; each page's slots are stored under its own page number.
             for (int i = 1; i < curPage * onePageCount + 1; ++i)
             {
                 PageListObj temp = AddPageListObj(i);
                 addPage.Add(temp);
+                if (i % onePageCount == 0 && i < curPage * onePageCount)
+                {
+                    PageDict.Add(i / onePageCount, addPage);
+                    addPage = new List<PageListObj>();
+                }
             }
             PageDict.Add(curPage, addPage);
             EventDelegate.Add(m_scrollBar.onChange, OnScrollBarChange);
@@ -82,16 +87,16 @@ namespace MU.UI
             // beyond its top.
             showNextPage = Mathf.CeilToInt((m_panel.transform.localPosition.y - origionY - itemHeight) / (itemHeight * rowCount));//上滑界面移出界面一格的范围再显示新界面
             // Pages are only ever added, never rebuilt, and never beyond maxPage; the new slots
-            // continue numbering from the last created one.
-            if (nextPage > curPage && nextPage <= maxPage)
+            // continue numbering from the last created one, one page under each key.
+            while (nextPage > curPage && nextPage <= maxPage)
             {
                 List<PageListObj> addPage = new List<PageListObj>();
-                for (int i = curPage * onePageCount + 1; i < nextPage * onePageCount + 1; ++i)
+                for (int i = curPage * onePageCount + 1; i < (curPage + 1) * onePageCount + 1; ++i)
                 {
                     PageListObj temp = AddPageListObj(i);
                     addPage.Add(temp);
                 }
-                curPage = nextPage;
+                curPage = curPage + 1;
                 PageDict.Add(curPage, addPage);
             }
 
