@@ -559,6 +559,39 @@ namespace Game.Tests
 				Frames(2);
 			}
 		}
+
+		// Equipment making: with two worn swords and auto-strengthen on, a try counted for the first sword (10/30,
+		// not yet sent) goes out for that sword (130201: its id, one try) when the second sword's row is touched.
+		[Fact]
+		public void AutoStrengthenTriesCountedGoOutForTheirItemWhenAnotherIsPicked()
+		{
+			LoadShippedItems();
+			Scene();
+			ShippedBag(Item(1, 1, 1, 5));
+			Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 35, itemModelId = 3 }, posite = (int)EM_EquWearType.MainHand });
+			Deliver(new WearEquipItemMessage { equip = new EquipInfo { itemId = 36, itemModelId = 3 }, posite = (int)EM_EquWearType.SecondHand });
+			MU.UI.EquipMake.WinEquipMake win = OpenWin<MU.UI.EquipMake.WinEquipMake>(EM_WinType.WinEquipMake);
+			try
+			{
+				MU.UI.EquipMake.PanelEquipStrength panel = null;
+				Until(() => (panel = win.GetComponentInChildren<MU.UI.EquipMake.PanelEquipStrength>()) != null && panel.GetComponentsInChildren<EquipMakeItemView>().Length == 2);
+				EquipMakeItemView first = Array.Find(panel.GetComponentsInChildren<EquipMakeItemView>(), r => r.V_Item.V_ID == 35);
+				EquipMakeItemView second = Array.Find(panel.GetComponentsInChildren<EquipMakeItemView>(), r => r.V_Item.V_ID == 36);
+				UICamera.Notify(first.gameObject, "OnClick", null);
+				Click(panel, "m_AutoStrengthTog");
+				Until(() => panel.transform.Find("m_BlessLabel").GetComponent<UILabel>().text == "10/30");
+				Assert.Equal("10/30", panel.transform.Find("m_BlessLabel").GetComponent<UILabel>().text);
+				ReqStrengItemToServerMessage req = Sent<ReqStrengItemToServerMessage>(() => UICamera.Notify(second.gameObject, "OnClick", null));
+				Assert.Equal(35, req.itemid);
+				Assert.Equal(1, req.num);
+			}
+			finally
+			{
+				UIManager.GetInstance().F_CloseWin(EM_WinType.WinEquipMake);
+				Frames(2);
+				Deliver(new UnwearEquipItemMessage { itemId = 36, gridId = 9, pos = (byte)EM_EquWearType.SecondHand });
+			}
+		}
 		#endregion
 	}
 }

@@ -655,14 +655,14 @@ namespace MU.UI.EquipMake
 
         public void F_Refresh(Property.CEquipItem item)
         {
+            // Switching items first sends any batched ticks for the old id, while m_ID is still
+            // unchanged, and then turns auto mode off.
+            OnAutoStrengthRelease();
             ClearView();
             if (item == null)
             {
                 return;
             }
-            // Switching items first sends any batched ticks for the old id, because m_ID is still
-            // unchanged at this point, and then turns auto mode off.
-            OnAutoStrengthRelease();
             m_AutoStrengthTog.value =  false;
             // The sound plays only when the same item is shown again with changed proficiency,
             // which is checked before m_ID and m_StrengthProficientVal are overwritten. Note that
