@@ -408,5 +408,41 @@ namespace Game.Tests
 			Assert.Equal(1002, SkillMgr.GetInstance().V_SkillModel.F_GetShortCutSkill(3));
 			UnityEngine.Object.Destroy(go);
 		}
+
+		// Skill book, passive page: entries sharing a second group show one of them; with the group's skill (Iron
+		// Will) owned, the highest step (Guard II over Guard I), and without it the lowest (Focus I over Focus II).
+		[Fact]
+		public void PassivePageShowsOneStepOfEachSecondGroup()
+		{
+			LoadTables(new[] { "q_skill_model", SKILL_HEADER,
+				Row(SKILL_HEADER, ("q_skillID_q_grade", "5000_1"), ("q_skillID", 5000), ("q_skillName", "Iron Will"), ("q_trigger_type", 1), ("q_job_client", "1"), ("q_ui_visible", 1), ("q_index", 1)),
+				Row(SKILL_HEADER, ("q_skillID_q_grade", "5101_1"), ("q_skillID", 5101), ("q_skillName", "Guard I"), ("q_trigger_type", 1), ("q_job_client", "1"), ("q_ui_visible", 1), ("q_first_group", "51_1"), ("q_second_group", "5000_1"), ("q_index", 2)),
+				Row(SKILL_HEADER, ("q_skillID_q_grade", "5201_1"), ("q_skillID", 5201), ("q_skillName", "Guard II"), ("q_trigger_type", 1), ("q_job_client", "1"), ("q_ui_visible", 1), ("q_first_group", "52_1"), ("q_second_group", "5000_2"), ("q_index", 3)),
+				Row(SKILL_HEADER, ("q_skillID_q_grade", "6101_1"), ("q_skillID", 6101), ("q_skillName", "Focus II"), ("q_trigger_type", 1), ("q_job_client", "1"), ("q_ui_visible", 1), ("q_first_group", "61_1"), ("q_second_group", "6000_2"), ("q_index", 4)),
+				Row(SKILL_HEADER, ("q_skillID_q_grade", "6201_1"), ("q_skillID", 6201), ("q_skillName", "Focus I"), ("q_trigger_type", 1), ("q_job_client", "1"), ("q_ui_visible", 1), ("q_first_group", "62_1"), ("q_second_group", "6000_1"), ("q_index", 5)) });
+			DBMgr.GetInstance().V_SkillConfigDB.F_InitConfigInfo();
+			Scene();
+			Deliver(new ResMyPlayerInfoMessage { personId = ME, name = "knight", level = 45, job = 1 });
+			Deliver(new SkillInfosMessage { skills = { new SkillInfo { skillId = 1, skillModelId = 5000, skillLevel = 1 } } });
+			Core.Panel.BaseWindow book = Open<Core.Panel.BaseWindow>(EM_WinType.WinSkillbook);
+			try
+			{
+				Until(() => book.V_IsEffectFinish);
+				Click(book, "m_TabBtnList/m_AllTabBtn/Passive/TabBtn");
+				Frames(2);
+				List<string> names = new List<string>();
+				foreach (SkillbookItemView item in book.transform.Find("m_TabBtnList/m_AllTabBtn/Passive/TabPanelObj").GetComponentsInChildren<SkillbookItemView>())
+				{
+					names.Add(Text(item, "m_NameLabel"));
+				}
+				Assert.Equal(new[] { "Iron Will", "Guard II", "Focus I" }, names);
+			}
+			finally
+			{
+				Close(EM_WinType.WinSkillbook);
+				Deliver(new SkillInfosMessage());
+				BattleTables();
+			}
+		}
 	}
 }

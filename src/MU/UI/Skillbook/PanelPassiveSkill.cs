@@ -246,9 +246,9 @@ namespace MU.UI.Skillbook
                                 var tmpcfg = tmpupidcfgdic[secondgroupid];
                                 string[] _secondgrouparr = tmpcfg.q_second_group.Split('_');
                                 int _nextgroupid = int.Parse(_secondgrouparr[1]);
-                                if (_nextgroupid > nextgroupid)
+                                if (_nextgroupid < nextgroupid)
                                 {
-                                    tmpupidcfgdic[secondgroupid] = tmpcfg;
+                                    tmpupidcfgdic[secondgroupid] = cfg;
                                 }
                             }
                             else
@@ -268,9 +268,9 @@ namespace MU.UI.Skillbook
                                 var tmpcfg = tmplowidcfgdic[secondgroupid];
                                 string[] _secondgrouparr = tmpcfg.q_second_group.Split('_');
                                 int _nextgroupid = int.Parse(_secondgrouparr[1]);
-                                if (_nextgroupid < nextgroupid)
+                                if (_nextgroupid > nextgroupid)
                                 {
-                                    tmplowidcfgdic[secondgroupid] = tmpcfg;
+                                    tmplowidcfgdic[secondgroupid] = cfg;
                                 }
                             }
                             else
