@@ -1,4 +1,4 @@
-// The eudemon window's star, a new mount skill kept off the bar, the daily tracker's
+// The eudemon window's star and its preview's tiers, a new mount skill kept off the bar, the daily tracker's
 // cool-down, the ring window of a ring with no skill, and the lock page's answer refusals.
 using System.Collections.Generic;
 using Core.Panel;
@@ -55,6 +55,60 @@ namespace Game.Tests
 			finally
 			{
 				Close(EM_WinType.WinEudemon);
+				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
+				DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
+			}
+		}
+
+		// The eudemon preview (no opener: built here with its grid and tier template) names each step's tier and
+		// reads its star from the step infos: step 1 at star 1 of 2, step 2 (no step info) locked, as level 0.
+		[Fact]
+		public void TheEudemonPreviewsTiersShowTheirNamesAndTheStepsStar()
+		{
+			Tables("q_global", "q_item", "q_magicbook_level");
+			List<string> quality = new List<string>(Shipped("q_magicbook_quality")) { "4\tCrimson Grimoire\t2\t\t\t0\t\t\t\tmfs_2\t\t\t0\t2" };
+			LoadTables(quality.ToArray());
+			DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
+			DBMgr.GetInstance().V_EudemonCofigDB.F_InitConfigInfo();
+			GrowthActivityJobTests.EnterAs(8706);
+			BattleMgr.GetInstance().V_UserModel.F_SetPropertyAndNotify(EM_Property.MAGICBOOK_QUALITY, 0);
+			BattleMgr.GetInstance().V_AllViewMgr.F_CreateUserView(BattleMgr.GetInstance().V_UserModel);
+			GameObject go = new GameObject("WinEudemonPreview");
+			GameObject template = new GameObject("m_ItemPrefab");
+			try
+			{
+				Deliver(new ResChangeMagicbookShowMessage { playerId = 8706, type = 1 });
+				ResMagicbookMessage steps = new ResMagicbookMessage();
+				steps.infos.Add(new MagicbookStepInfo { type = 1, step = 1 });
+				Deliver(steps);
+				System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+				template.SetActive(false);
+				MU.UI.eudemon.EudemonPreviewItem item = template.AddComponent<MU.UI.eudemon.EudemonPreviewItem>();
+				foreach (string name in new[] { "m_NameLabel", "m_Mark", "m_Widget", "m_LvLabel", "m_NewMark", "m_Dot", "m_QualityLabel" })
+				{
+					System.Reflection.FieldInfo field = typeof(MU.UI.eudemon.EudemonPreviewItem).GetField(name, flags);
+					GameObject child = new GameObject(name);
+					child.transform.parent = template.transform;
+					field.SetValue(item, field.FieldType == typeof(GameObject) ? child : child.AddComponent(field.FieldType));
+				}
+				MU.UI.eudemon.WinEudemonPreview win = go.AddComponent<MU.UI.eudemon.WinEudemonPreview>();
+				UIGrid grid = new GameObject("m_Grid").AddComponent<UIGrid>();
+				grid.transform.parent = go.transform;
+				typeof(MU.UI.eudemon.WinEudemonPreview).GetField("m_Grid", flags).SetValue(win, grid);
+				typeof(MU.UI.eudemon.WinEudemonPreview).GetField("m_Center", flags).SetValue(win, grid.gameObject.AddComponent<UICenterOnChild>());
+				typeof(MU.UI.eudemon.WinEudemonPreview).GetField("m_ItemPrefab", flags).SetValue(win, template);
+				Frames(2);
+
+				Assert.Equal("Azure Grimoire", Text(grid, "0/m_NameLabel"));
+				Assert.Equal(string.Format(Localization.Get("design_Eudemon_decs10"), 1), Text(grid, "0/m_LvLabel"));
+				Assert.Equal(Localization.Get("design_eudemon_quality_1"), Text(grid, "0/m_QualityLabel"));
+				Assert.Equal("Crimson Grimoire", Text(grid, "1/m_NameLabel"));
+				Assert.Equal(Localization.Get("design_Eudemon_decs9"), Text(grid, "1/m_LvLabel"));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(go);
+				UnityEngine.Object.DestroyImmediate(template);
 				BattleMgr.GetInstance().V_AllViewMgr.F_ClearMapView(true);
 				DBMgr.GetInstance().V_EudemonCofigDB.F_UnLoadNoUseConfigInfo();
 			}

@@ -169,6 +169,10 @@ namespace MU.UI.eudemon
                 EudemonPreviewItem component = itemObj.GetComponent<EudemonPreviewItem>();
                 if (null != component)
                 {
+                    // The player's star in this tier's step; a locked step (-1), or no eudemon info,
+                    // shows as level 0, the locked text.
+                    int lv = (this.m_UserEudemonInfo != null) ? this.m_UserEudemonInfo.F_GetStepLv(cfg.q_steplv) : 0;
+                    component.F_Refresh(cfg, (lv < 0) ? 0 : lv, DBMgr.GetInstance().V_EudemonCofigDB.F_GetMaxStarByStepLv(cfg.q_steplv));
                     component.F_Select(false);
                     // Keys match positions in m_QualityList. If an item lacks the component, it
                     // gets no entry, and lookups that use ContainsKey skip it.
