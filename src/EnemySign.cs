@@ -228,10 +228,11 @@ public class EnemySign : BaseMonoBehaviour {
             if (m_listEnemyScreenObj[i].name == id.ToString())
             {
                 // The arrow goes through the holding list, which is destroyed and emptied in the
-                // same call. break stops after the first match, so one arrow per id is removed per
-                // call and RemoveAt never shifts an index the loop still reads.
+                // same call; its unit, at the same index, is dropped with it even if destroyed. break
+                // stops after the first match, so RemoveAt never shifts an index the loop still reads.
                 m_listEnemyScreenObjToRemove.Add(m_listEnemyScreenObj[i]);
                 m_listEnemyScreenObj.RemoveAt(i);
+                m_listEnemyObj.RemoveAt(i);
                 for (int j = 0; j < m_listEnemyScreenObjToRemove.Count; j++ )
                 {
                     GameObject.Destroy(m_listEnemyScreenObjToRemove[j]);
@@ -243,10 +244,14 @@ public class EnemySign : BaseMonoBehaviour {
         for (int i = 0; i < m_listEnemyObj.Count; i++)
         {
             // A destroyed unit compares equal to null under Unity's overloaded ==. Entries whose
-            // unit is gone are dropped along with the one named by id.
+            // unit is gone, and any other named by id, are dropped with their arrow at the same
+            // index; i-- reads next the entry that moved into i.
             if (m_listEnemyObj[i] == null || m_listEnemyObj[i].name == id.ToString())
             {
                 m_listEnemyObj.RemoveAt(i);          
+                GameObject.Destroy(m_listEnemyScreenObj[i]);
+                m_listEnemyScreenObj.RemoveAt(i);
+                i--;
             }
         }
     }
@@ -296,7 +301,7 @@ public class EnemySign : BaseMonoBehaviour {
         for (int i = 0; i < m_listEnemyScreenObj.Count; i++)
         {
             // The two lists are paired by index, so arrow i points at unit i. AddEnemyInScreen
-            // appends to both in one call, and removal matches by name in each list, so both must
+            // appends to both in one call, and removal drops an arrow and its unit together, so both
             // keep the same order. If the main camera or either entry is missing, that arrow stays
             // where it was last frame.
             if (m_listEnemyObj.Count > i && m_listEnemyObj[i] != null && m_listEnemyScreenObj[i] != null && Camera.main != null)

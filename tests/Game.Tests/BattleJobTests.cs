@@ -447,6 +447,47 @@ namespace Game.Tests
 			LeaveMap();
 		}
 
+		// Edge arrows on a guild battlefield: of three tracked monsters the middle one dies and its
+		// view goes (no leave event for it), then the last one leaves; the first keeps its arrow,
+		// and the other two arrows go.
+		[Fact]
+		public void ArrowsOfAGoneUnitAndOfALeavingUnitGoTogether()
+		{
+			FreshMapAt(30, 30);
+			MonsterAt(580, 0, 31);
+			MonsterAt(581, 42, 16);
+			MonsterAt(582, 0, 10);
+			GameObject uiCamera = new GameObject("UI2DCamera");
+			uiCamera.AddComponent<Camera>().orthographic = true;
+			GameObject go = new GameObject("EnemySign");
+			EnemySign sign = go.AddComponent<EnemySign>();
+			GameObject arrow = new GameObject("arrow");
+			typeof(EnemySign).GetField("effect", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(sign, arrow);
+			DungeonMgr.GetInstance().V_Model.V_CurDungeonType = EM_DungeonType.GuildBattleField;
+			try
+			{
+				Frames(1);
+				EventMgr.GetInstance().RaiseEvent(EM_EventType.EnemyAppear.ToString(), 580L, true);
+				EventMgr.GetInstance().RaiseEvent(EM_EventType.EnemyAppear.ToString(), 581L, true);
+				EventMgr.GetInstance().RaiseEvent(EM_EventType.EnemyAppear.ToString(), 582L, true);
+				Deliver(new ResMonsterDieMessage { monsterId = 581, die = 1, killer = ME });
+				BattleMgr.GetInstance().V_AllViewMgr.V_MonsterListView.F_DelDeadMonster(581);
+				Frames(1);
+				EventMgr.GetInstance().RaiseEvent(EM_EventType.EnemyAppear.ToString(), 582L, false);
+
+				Assert.Equal(new[] { "580" }, sign.m_listEnemyScreenObj.ConvertAll(a => a.name));
+				Assert.Equal(new[] { "580" }, sign.m_listEnemyObj.ConvertAll(u => u.name));
+			}
+			finally
+			{
+				DungeonMgr.GetInstance().V_Model.V_CurDungeonType = EM_DungeonType.None;
+				UnityEngine.Object.Destroy(go);
+				UnityEngine.Object.Destroy(uiCamera);
+				UnityEngine.Object.Destroy(arrow);
+				LeaveMap();
+			}
+		}
+
 		// Skill book, passive page: entries sharing a second group show one of them; with the group's skill (Iron
 		// Will) owned, the highest step (Guard II over Guard I), and without it the lowest (Focus I over Focus II).
 		[Fact]
