@@ -535,6 +535,40 @@ namespace Game.Tests
 			}
 		}
 
+		// Boss home's transfer below the next floor's VIP: in 50001, WinHomeBossTransfer's enter for 50002 (q_vip 1)
+		// at VIP 0 opens WinHomeBossAlert with the floor's text and asks for no entry (ReqEnterDungeonMessage).
+		[Fact]
+		public void BossHomeTransferBelowTheFloorsVipShowsTheAlertText()
+		{
+			LoadTables(new[] { "q_dungeon_base", DUNGEON_HEADER, "50002\tBoss Home 2F\t0\t50002\t200030\t1\t999\t\t0\t\t\t\t\t0\t\t\t\t0\t0\t\t\t\t0\t\t0\t0\t1" });
+			DBMgr.GetInstance().V_DungeonConfigDB.F_InitConfigInfo();
+			EnterAs(9638);
+			Deliver(new ResVIPInfoMessage { vipinfo = new VipInfo { level = 0, realLevel = 0 } });
+			DungeonMgr.GetInstance().V_Model.V_CurDungeonModuleId = 50001;
+			UnityEngine.GameObject go = new UnityEngine.GameObject("WinHomeBossTransfer");
+			go.SetActive(false);
+			WinHomeBossTransfer transfer = go.AddComponent<WinHomeBossTransfer>();
+			UnityEngine.GameObject enter = new UnityEngine.GameObject("m_BtnSingleEnter");
+			enter.transform.SetParent(go.transform);
+			typeof(WinHomeBossTransfer).GetField("m_BtnSingleEnter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(transfer, enter.AddComponent<UIButton>());
+			go.SetActive(true);
+			try
+			{
+				Frames(1);
+				List<int> ids = SentIds(() => UICamera.Notify(enter, "OnClick", null));
+				WinHomeBossAlert alert = WaitFor<WinHomeBossAlert>(EM_WinType.WinHomeBossAlert);
+				Assert.Equal(Localization.Get("script_WinHomeBossTransfer_desc1"), ((UILabel)Field(alert, "m_DescLabel")).text);
+				Assert.DoesNotContain(new ReqEnterDungeonMessage().getId(), ids);
+			}
+			finally
+			{
+				Close(EM_WinType.WinHomeBossAlert);
+				DungeonMgr.GetInstance().V_Model.V_CurDungeonModuleId = 0;
+				UnityEngine.Object.Destroy(go);
+				Frames(1);
+			}
+		}
+
 		// Find treasure: the draw page's warehouse entry asks for the storage (528203) and opens the warehouse, which
 		// shows the server's stored items (528211).
 		[Fact]

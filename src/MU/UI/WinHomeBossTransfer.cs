@@ -143,6 +143,7 @@ namespace MU.UI
                         {
                             str = Localization.Get("script_WinHomeBossTransfer_desc2");
                         }
+                        ((WinHomeBossAlert)win).ShowDungeonEnter(str, _dungeonInfo.q_map_id, null);
                     }, true, false, false);
                     return;
                 }
