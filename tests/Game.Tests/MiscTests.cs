@@ -122,4 +122,81 @@ public class MiscTests
 			http.Stop();
 		}
 	}
+
+	// A clip the recognition service fails (it answers HTTP 500) is logged and dropped from the queue, and the
+	// translate thread goes on: the next recorded clip is still posted and its text comes back.
+	[Fact]
+	public void AVoiceClipTheServiceFailsDoesNotStopTheNextClip()
+	{
+		TcpListener http = new TcpListener(IPAddress.Loopback, 0);
+		http.Start();
+		string url = "http://127.0.0.1:" + ((IPEndPoint)http.LocalEndpoint).Port + "/voice/";
+		int posts = 0;
+		new Thread(() =>
+		{
+			try
+			{
+				while (true)
+				{
+					using (TcpClient c = http.AcceptTcpClient())
+					using (NetworkStream s = c.GetStream())
+					{
+						string head = string.Empty;
+						while (!head.EndsWith("\r\n\r\n"))
+						{
+							head += (char)s.ReadByte();
+						}
+						string status = "200 OK";
+						string answer = "{\"access_token\":\"t-2\"}";
+						if (head.StartsWith("POST"))
+						{
+							int length = int.Parse(Array.Find(head.Split("\r\n"), l => l.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)).Substring(15).Trim());
+							byte[] body = new byte[length];
+							for (int read = 0; read < length; read += s.Read(body, read, length - read)) { }
+							posts++;
+							status = posts == 1 ? "500 Internal Server Error" : status;
+							answer = posts == 1 ? string.Empty : "{\"result\":[\"again\"]}";
+						}
+						byte[] reply = Encoding.UTF8.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + Encoding.UTF8.GetByteCount(answer) + "\r\nConnection: close\r\n\r\n" + answer);
+						s.Write(reply, 0, reply.Length);
+					}
+				}
+			}
+			catch (Exception) { }   // the listener was stopped
+		}) { IsBackground = true }.Start();
+		CSettingConfigDB settings = DBMgr.GetInstance().V_SettingConfigDB;
+		string tokenUrl = settings.F_GetSettingValue(EM_SettingConstant.VoiceTokenURL);
+		string serverUrl = settings.F_GetSettingValue(EM_SettingConstant.VoiceServerURL);
+		settings.F_SaveSettingToLocal(EM_SettingConstant.VoiceTokenURL, url + "token");
+		settings.F_SaveSettingToLocal(EM_SettingConstant.VoiceServerURL, url + "server_api");
+		try
+		{
+			VoiceMgr voice = VoiceMgr.GetInstance();
+			long gotId = 0;
+			string gotText = null;
+			voice.F_AddCallback((id, text) => { gotId = id; gotText = text; });
+			int failedId = voice.F_GetTranslateId();
+			voice.F_TranslateVoice(failedId, AudioClip.Create("voice", 16000, 1, 8000, false), 4000);
+			voice.F_AddVoiceId(failedId, 81);
+			int nextId = voice.F_GetTranslateId();
+			voice.F_TranslateVoice(nextId, AudioClip.Create("voice", 16000, 1, 8000, false), 4000);
+			voice.F_AddVoiceId(nextId, 82);
+			voice.F_ReqToken();
+			for (int i = 0; i < 500 && gotText == null; i++)
+			{
+				Game.Tests.Support.Frames(1);
+				Thread.Sleep(10);
+			}
+
+			Assert.Equal(2, posts);
+			Assert.Equal(82, gotId);
+			Assert.Equal("again", gotText);
+		}
+		finally
+		{
+			settings.F_SaveSettingToLocal(EM_SettingConstant.VoiceTokenURL, tokenUrl);
+			settings.F_SaveSettingToLocal(EM_SettingConstant.VoiceServerURL, serverUrl);
+			http.Stop();
+		}
+	}
 }

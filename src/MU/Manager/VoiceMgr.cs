@@ -131,21 +131,29 @@ namespace MU.Manager
                     json["len"] = soundBytes.Length;//len保证为字节长度
                     json["speech"] = System.Convert.ToBase64String(soundBytes);
 
-                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(m_ServerURL);
-                    request.Method = "POST";
-                    request.ContentType = "application/json ; charset=utf-8";
-                    byte[] buffer = Encoding.UTF8.GetBytes(json.ToJson());
-                    request.ContentLength = buffer.Length;
-                    Stream writer = request.GetRequestStream();
-                    writer.Write(buffer, 0, buffer.Length);
-                    writer.Close();
+                    string szRevertJson;
+                    try
+                    {
+                        HttpWebRequest request = (HttpWebRequest)WebRequest.Create(m_ServerURL);
+                        request.Method = "POST";
+                        request.ContentType = "application/json ; charset=utf-8";
+                        byte[] buffer = Encoding.UTF8.GetBytes(json.ToJson());
+                        request.ContentLength = buffer.Length;
+                        Stream writer = request.GetRequestStream();
+                        writer.Write(buffer, 0, buffer.Length);
+                        writer.Close();
 
-                    HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                    Stream stream = response.GetResponseStream();
-                    StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("utf-8"));
-                    string szRevertJson = sr.ReadToEnd();
-                    sr.Close();
-                    stream.Close();
+                        HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                        Stream stream = response.GetResponseStream();
+                        StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("utf-8"));
+                        szRevertJson = sr.ReadToEnd();
+                        sr.Close();
+                        stream.Close();
+                    }
+                    catch (WebException e)
+                    {
+                        szRevertJson = e.Message;
+                    }
 
                     int startIndex = szRevertJson.IndexOf("result");
 
